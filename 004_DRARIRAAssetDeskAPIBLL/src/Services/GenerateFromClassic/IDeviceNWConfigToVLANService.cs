@@ -1,0 +1,24 @@
+using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
+using DRARIRA.AssetDesk.API.BLL.OModels.DTO.GenerateFromClassic;
+using DRARIRA.AssetDesk.API.Core.Autofac;
+using DRARIRA.AssetDesk.API.Core.Response;
+using DRARIRA.AssetDesk.Log;
+using DRARIRA.AssetDesk.API.Model.Models;
+
+namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
+{
+    /// <summary>
+    /// Every method returns a JsonResponse, so outcomes are read from the response body.
+    /// </summary>
+    public interface IDeviceNWConfigToVLANService : IScopedDependency
+    {
+        /// <summary>
+        /// pageIndex and pageSize share type int, so a swapped argument order still compiles and
+        /// goes unnoticed.
+        /// </summary>
+        Task<JsonResponse> GetAsync(CancellationToken cancellationToken, int pageIndex, int pageSize);
+        Task<JsonResponse> GetByIdAsync(long id, CancellationToken cancellationToken);
+        Task<JsonResponse> StoreAsync(DeviceNWConfigToVLANIOModel model, CancellationToken cancellationToken);
+        Task<JsonResponse> DeleteAsync(long id, CancellationToken cancellationToken);
+    }
+}

@@ -1,0 +1,24 @@
+using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
+using DRARIRA.AssetDesk.API.BLL.OModels.DTO.GenerateFromClassic;
+using DRARIRA.AssetDesk.API.Core.Autofac;
+using DRARIRA.AssetDesk.API.Core.Response;
+using DRARIRA.AssetDesk.Log;
+using DRARIRA.AssetDesk.API.Model.Models;
+
+namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
+{
+    /// <summary>
+    /// Every method returns a JsonResponse, so outcomes are read from the response body.
+    /// </summary>
+    public interface IDeviceNWPortService : IScopedDependency
+    {
+        /// <summary>
+        /// The token comes first here only; pageIndex and pageSize are both int, so swapping them
+        /// still compiles.
+        /// </summary>
+        Task<JsonResponse> GetAsync(CancellationToken cancellationToken, int pageIndex, int pageSize);
+        Task<JsonResponse> GetByIdAsync(long id, CancellationToken cancellationToken);
+        Task<JsonResponse> StoreAsync(DeviceNWPortIOModel model, CancellationToken cancellationToken);
+        Task<JsonResponse> DeleteAsync(long id, CancellationToken cancellationToken);
+    }
+}

@@ -1,0 +1,27 @@
+using DRARIRA.AssetDesk.API.Core.Autofac;
+using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
+using DRARIRA.AssetDesk.API.Core.Response;
+using DRARIRA.AssetDesk.API.Core.Pagination;
+
+namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic;
+
+/// <summary>
+/// Contract for SNMPPRIVATE records, registered as scoped through IScopedDependency. Every member
+/// returns a JsonResponse.
+/// </summary>
+public interface ISNMPPRIVATEService : IScopedDependency
+{
+    /// <summary>
+    /// Pages through records, pageIndex picking the page and pageSize its length.
+    /// </summary>
+    Task<JsonResponse> GetAsync(CancellationToken cancellationToken, int pageIndex, int pageSize);
+
+    Task<JsonResponse> GetByIdAsync(long id, CancellationToken cancellationToken);
+    Task<JsonResponse> StoreAsync(SNMPPRIVATEIOModel model, CancellationToken cancellationToken);
+    Task<JsonResponse> DeleteAsync(long id, CancellationToken cancellationToken);
+
+    /// <summary>
+    /// Looks up the record by the id of an asset.
+    /// </summary>
+    Task<JsonResponse> GetByAssetIdAsync(long assetid, CancellationToken cancellationToken);
+}

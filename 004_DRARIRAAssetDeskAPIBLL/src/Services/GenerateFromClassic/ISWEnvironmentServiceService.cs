@@ -1,0 +1,26 @@
+using DRARIRA.AssetDesk.API.Core.Autofac;
+using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
+using DRARIRA.AssetDesk.API.Core.Response;
+using DRARIRA.AssetDesk.API.Core.Pagination;
+
+namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic;
+
+/// <summary>
+/// Contract for system services, registered as scoped. Every member returns a JsonResponse.
+/// </summary>
+public interface ISWEnvironmentServiceService : IScopedDependency
+{
+    /// <summary>
+    /// Pages through services, pageIndex picking the page and pageSize its length.
+    /// </summary>
+    Task<JsonResponse> GetAsync(CancellationToken cancellationToken, int pageIndex, int pageSize);
+
+    Task<JsonResponse> GetByIdAsync(long id, CancellationToken cancellationToken);
+    Task<JsonResponse> StoreAsync(SWEnvironmentServiceIOModel model, CancellationToken cancellationToken);
+    Task<JsonResponse> DeleteAsync(long id, CancellationToken cancellationToken);
+
+    /// <summary>
+    /// Returns a list, since one asset can have many services.
+    /// </summary>
+    Task<JsonResponse> GetListByAssetIdAsync(long assetid, CancellationToken cancellationToken);
+}

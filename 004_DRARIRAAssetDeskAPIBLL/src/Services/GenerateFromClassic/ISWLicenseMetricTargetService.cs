@@ -1,0 +1,22 @@
+using DRARIRA.AssetDesk.API.Core.Autofac;
+using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
+using DRARIRA.AssetDesk.API.Core.Response;
+using DRARIRA.AssetDesk.API.Core.Pagination;
+
+namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic;
+
+/// <summary>
+/// Contract for license metric targets, registered as scoped. Every member returns a JsonResponse.
+/// </summary>
+public interface ISWLicenseMetricTargetService : IScopedDependency
+{
+    /// <summary>
+    /// Pages through targets, pageIndex picking the page and pageSize its length.
+    /// </summary>
+    Task<JsonResponse> GetAsync(CancellationToken cancellationToken, int pageIndex, int pageSize);
+
+    Task<JsonResponse> GetByIdAsync(long id, CancellationToken cancellationToken);
+    Task<JsonResponse> StoreAsync(SWLicenseMetricTargetIOModel model, CancellationToken cancellationToken);
+    Task<JsonResponse> DeleteAsync(long id, CancellationToken cancellationToken);
+
+}

@@ -1,0 +1,19 @@
+using DRARIRA.AssetDesk.API.Core.Autofac;
+using DRARIRA.AssetDesk.API.Core.Response;
+
+namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic;
+
+/// <summary>
+/// Scoped per request via IScopedDependency; results come back wrapped in a JsonResponse.
+/// </summary>
+public interface IUnitService : IScopedDependency
+{
+    /// <summary>
+    /// The token precedes pageIndex and pageSize here, so positional arguments must follow that
+    /// order.
+    /// </summary>
+    Task<JsonResponse> GetAsync(CancellationToken cancellationToken, int pageIndex, int pageSize);
+    Task<JsonResponse> GetByIdAsync(long id, CancellationToken cancellationToken);
+    Task<JsonResponse> StoreAsync(IOModels.GenerateFromClassic.UnitIOModel model, CancellationToken cancellationToken);
+    Task<JsonResponse> DeleteAsync(long id, CancellationToken cancellationToken);
+}

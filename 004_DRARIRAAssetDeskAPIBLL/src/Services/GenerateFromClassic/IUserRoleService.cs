@@ -1,0 +1,19 @@
+using DRARIRA.AssetDesk.API.Core.Autofac;
+using DRARIRA.AssetDesk.API.Core.Response;
+
+namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic;
+
+/// <summary>
+/// Scoped per request via IScopedDependency; results come back wrapped in a JsonResponse.
+/// </summary>
+public interface IUserRoleService : IScopedDependency
+{
+    Task<JsonResponse> GetAsync(CancellationToken cancellationToken, int pageIndex, int pageSize);
+    Task<JsonResponse> GetByIdAsync(long id, CancellationToken cancellationToken);
+    Task<JsonResponse> StoreAsync(IOModels.GenerateFromClassic.UserRoleIOModel model, CancellationToken cancellationToken);
+    Task<JsonResponse> DeleteAsync(long id, CancellationToken cancellationToken);
+    /// <summary>
+    /// Takes no paging values, unlike GetAsync.
+    /// </summary>
+    Task<JsonResponse> GetFullInfoListAsync(CancellationToken cancellationToken);
+}

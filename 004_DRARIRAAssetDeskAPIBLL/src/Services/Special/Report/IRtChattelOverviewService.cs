@@ -1,0 +1,13 @@
+using DRARIRA.AssetDesk.API.Core.Autofac;
+using DRARIRA.AssetDesk.API.Core.Response;
+
+namespace DRARIRA.AssetDesk.API.BLL.Services.Special.Report
+{
+    public interface IRtChattelOverviewService : IScopedDependency
+    {
+        /// <summary>
+        /// Paged report limited to the given tree node.
+        /// </summary>
+        Task<JsonResponse> GetWithTreeNodeIdAsync(long treeNodeID, CancellationToken cancellationToken, int pageIndex, int pageSize);
+    }
+}

@@ -1,0 +1,13 @@
+using DRARIRA.AssetDesk.API.Core.Data;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+
+#nullable disable
+
+namespace DRARIRA.AssetDesk.API.Core.Migrations
+{
+    public partial class CloudTransferOption : Migration
+    {
+    }
+}

@@ -1,0 +1,15 @@
+using DRARIRA.AssetDesk.API.Core.Data;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+
+#nullable disable
+
+namespace DRARIRA.AssetDesk.API.Core.Migrations
+{
+    /// <inheritdoc />
+    [DbContext(typeof(ApplicationDbContext))]
+    [Migration("20230711100112_DataGridSetting")]
+    public partial class DataGridSetting : Migration
+    {
+    }
+}

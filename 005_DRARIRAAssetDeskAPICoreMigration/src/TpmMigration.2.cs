@@ -1,0 +1,11 @@
+using Microsoft.EntityFrameworkCore.Migrations;
+
+#nullable disable
+
+namespace DRARIRA.AssetDesk.API.Core.Migrations
+{
+    /// <inheritdoc />
+    public partial class TpmMigration : Migration
+    {
+    }
+}

@@ -1,0 +1,35 @@
+namespace DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic
+{
+    using DRARIRA.AssetDesk.API.Core.Models;
+    using System;
+    using System.Collections.Generic;
+    using System.ComponentModel.DataAnnotations;
+    
+    /// <summary>
+    /// Reusable wording for order events, optionally tied to a culture.
+    /// </summary>
+    public class PurchaseOrderEventText : IEntity
+    {
+        public PurchaseOrderEventText()
+        {
+            this.PurchaseOrderEvents = new HashSet<PurchaseOrderEvent>();
+        }
+    
+        [Key]
+        public int PurchaseOrderEventTextID { get; set; }
+        public int OrderEventType { get; set; }
+        public string OrderEventText { get; set; }
+        /// <summary>
+        /// Null CultureCodeID leaves the text without a culture.
+        /// </summary>
+        public Nullable<int> CultureCodeID { get; set; }
+        /// <summary>
+        /// IsSystem separates built-in texts from user-defined ones.
+        /// </summary>
+        public bool IsSystem { get; set; }
+        public System.DateTime LastUpdate { get; set; }
+    
+        public virtual CultureCode CultureCode { get; set; }
+        public virtual ICollection<PurchaseOrderEvent> PurchaseOrderEvents { get; set; }
+    }
+}

@@ -1,0 +1,75 @@
+namespace DRARIRA.AssetDesk.API.WebAPI.Controllers.GenerateFromClassic;
+
+using System.Threading;
+using System.Threading.Tasks;
+using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
+using DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic;
+using DRARIRA.AssetDesk.API.Core.Entities.Config;
+using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Mvc;
+
+
+[Route("api/[controller]")]
+[ApiController]
+[Authorize]
+public class ADImportSettingsController : ControllerBase
+{
+    private readonly IADImportSettingsService _adimportsettingsService;
+
+    public ADImportSettingsController(IADImportSettingsService adimportsettingsService)
+    {
+        _adimportsettingsService = adimportsettingsService;
+    }
+
+    /// <summary>
+    /// Paging values go to the service unchanged; pageSize -1 is the default when no size is given.
+    /// </summary>
+    [HttpGet]
+    public async Task<IActionResult> Get(CancellationToken cancellationToken, [FromQuery] int pageIndex = 0,
+        [FromQuery] int pageSize = -1)
+    {
+        var response = await _adimportsettingsService.GetAsync(cancellationToken, pageIndex, pageSize);
+        return Ok(response);
+    }
+
+    /// <summary>
+    /// Gets the specified identifier.
+    /// </summary>
+    /// <param name="id">The import settings identifier.</param>
+    /// <param name="cancellationToken">The cancellation token.</param>
+    /// <returns>IActionResult.</returns>
+    [HttpGet("{id}")]
+    public async Task<IActionResult> Get([FromRoute] string id, CancellationToken cancellationToken)
+    {
+        // The id comes in as a string and is parsed here, so a non-numeric id throws instead of
+        // failing model binding.
+        var response = await _adimportsettingsService.GetByIdAsync(long.Parse(id), cancellationToken);
+        return Ok(response);
+    }
+
+    /// <summary>
+    /// Puts the import settings.
+    /// </summary>
+    /// <param name="model">The import settings.</param>
+    /// <param name="cancellationToken">The cancellation token.</param>
+    /// <returns>IActionResult.</returns>
+    [HttpPut]
+    public async Task<IActionResult> Put([FromBody] ADImportSettingsIOModel model, CancellationToken cancellationToken)
+    {
+        var response = await _adimportsettingsService.StoreAsync(model, cancellationToken);
+        return Ok(response);
+    }
+
+    /// <summary>
+    /// Deletes import settings from the database
+    /// </summary>
+    /// <param name="id"></param>
+    /// <param name="cancellationToken">The cancellation token.</param>
+    /// <returns></returns>
+    [HttpDelete("{id}")]
+    public async Task<IActionResult> Delete([FromRoute] long id, CancellationToken cancellationToken)
+    {
+        var response = await _adimportsettingsService.DeleteAsync(id, cancellationToken);
+        return Ok(response);
+    }
+}

@@ -1,0 +1,102 @@
+using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Mvc;
+
+using DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic;
+using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
+
+namespace DRARIRA.AssetDesk.API.WebAPI.Controllers.GenerateFromClassic
+{
+    /// <summary>
+    /// API for administrator create edit ADTrackerSet table's data's endpoint API.
+    /// </summary>
+    [Route("api/[controller]")]
+    [ApiController]
+    [Authorize]
+    public class ADTrackerSetController : ControllerBase
+    {
+        #region Private Readonly Declaration
+
+        /// <summary>
+        /// Set once in the constructor and shared by every action of this controller for the
+        /// request.
+        /// </summary>
+        private readonly IADTrackerSetService _adtrackersetService;
+
+        #endregion Private Readonly Declaration
+
+        #region Constructors
+
+        /// <summary>
+        /// Our default constructor.
+        /// </summary>
+        /// <param name="adtrackersetService"></param>
+        public ADTrackerSetController(IADTrackerSetService adtrackersetService)
+        {
+            // The service is supplied by the dependency container; this controller never creates
+            // one itself.
+            _adtrackersetService = adtrackersetService;
+        }
+        #endregion Constructors
+
+        #region HTTP AJAX (POST/PUT/DELETE) Endpoints
+
+        /// <summary>
+        /// Get endpoint to retrieve rows from the ADTrackerSet DB table.
+        /// </summary>
+        /// <param name="cancellationToken">Behavior on single request cancellation.</param>
+        /// <param name="pageIndex">Current page index.</param>
+        /// <param name="pageSize">Max rows per page.</param>
+        /// <returns>Http Ok status code if success, otherwise internal server error status code.</returns>
+        [HttpGet]
+        public async Task<IActionResult> Get(CancellationToken cancellationToken, [FromQuery] int pageIndex = 0, [FromQuery] int pageSize = -1)
+        {
+            // The pageIndex and pageSize query values go to the service unchanged, so the default
+            // pageSize of -1 takes whatever meaning the service gives it. The result is always
+            // wrapped in a 200 response.
+            return Ok(await _adtrackersetService.GetAsync(cancellationToken, pageIndex, pageSize));
+        }
+
+        /// <summary>
+        /// Get endpoint to retrieve one ADTrackerSet row's data by its primary ID.
+        /// </summary>
+        /// <param name="id">Row data's primary ID.</param>
+        /// <param name="cancellationToken">Behavior on single request cancellation.</param>
+        /// <returns>Http Ok status code if success, otherwise internal server error status code.</returns>
+        [HttpGet("{id}")]
+        public async Task<IActionResult> Get([FromRoute] string id, CancellationToken cancellationToken)
+        {
+            // The string id is parsed here. Non-numeric input throws FormatException and
+            // out-of-range input throws OverflowException, instead of giving a binding 400.
+            return Ok(await _adtrackersetService.GetByIdAsync(long.Parse(id), cancellationToken));
+        }
+
+        /// <summary>
+        /// Store api to create new ADTrackerSet row data to the DB.
+        /// </summary>
+        /// <param name="model">ADTrackerSet IO Model.</param>
+        /// <param name="cancellationToken">Behavior on single request cancellation.</param>
+        /// <returns>Http Ok status code if success, otherwise internal server error status code.</returns>
+        [HttpPut]
+        public async Task<IActionResult> Put([FromBody] ADTrackerSetIOModel model, CancellationToken cancellationToken)
+        {
+            // The body goes to the service without a ModelState check in this action. Any
+            // validation relies on the ApiController attribute or on the service.
+            return Ok(await _adtrackersetService.StoreAsync(model, cancellationToken));
+        }
+
+        /// <summary>
+        /// Delete api to delete one ADTrackerSet row by its ID.
+        /// </summary>
+        /// <param name="id">Row's primary ID to delete.</param>
+        /// <param name="cancellationToken">Behavior on single request cancellation.</param>
+        /// <returns>Http Ok status code if success, otherwise internal server error status code.</returns>
+        [HttpDelete("{id}")]
+        public async Task<IActionResult> Delete([FromRoute] long id, CancellationToken cancellationToken)
+        {
+            // The long route binding rejects non-numeric ids before this line runs.
+            return Ok(await _adtrackersetService.DeleteAsync(id, cancellationToken));
+        }
+
+        #endregion HTTP AJAX (POST/PUT/DELETE) Endpoints
+    }
+}

@@ -1,0 +1,100 @@
+using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Mvc;
+
+using DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic;
+using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
+
+namespace DRARIRA.AssetDesk.API.WebAPI.Controllers.GenerateFromClassic
+{
+    /// <summary>
+    /// API for administrator create edit ApplicationMeteringFilePath table's data's endpoint API.
+    /// </summary>
+    [Route("api/[controller]")]
+    [ApiController]
+    [Authorize]
+    public class ApplicationMeteringFilePathController : ControllerBase
+    {
+        #region Private Readonly Declaration
+
+        /// <summary>
+        /// Set once in the constructor and shared by every action of this controller for the
+        /// request.
+        /// </summary>
+        private readonly IApplicationMeteringFilePathService _applicationmeteringfilepathService;
+
+        #endregion Private Readonly Declaration
+
+        #region Constructors
+
+        /// <summary>
+        /// Our default constructor.
+        /// </summary>
+        /// <param name="applicationmeteringfilepathService"></param>
+        public ApplicationMeteringFilePathController(IApplicationMeteringFilePathService applicationmeteringfilepathService)
+        {
+            // The service is supplied by the dependency container; this controller never creates
+            // one itself.
+            _applicationmeteringfilepathService = applicationmeteringfilepathService;
+        }
+        #endregion Constructors
+
+        #region HTTP AJAX (POST/PUT/DELETE) Endpoints
+
+        /// <summary>
+        /// Get endpoint to retrieve rows from the ApplicationMeteringFilePath DB table.
+        /// </summary>
+        /// <param name="cancellationToken">Behavior on single request cancellation.</param>
+        /// <param name="pageIndex">Current page index.</param>
+        /// <param name="pageSize">Max rows per page.</param>
+        /// <returns>Http Ok status code if success, otherwise internal server error status code.</returns>
+        [HttpGet]
+        public async Task<IActionResult> Get(CancellationToken cancellationToken, [FromQuery] int pageIndex = 0, [FromQuery] int pageSize = -1)
+        {
+            // The pageIndex and pageSize query values go to the service unchanged, so the default
+            // pageSize of -1 takes whatever meaning the service gives it.
+            return Ok(await _applicationmeteringfilepathService.GetAsync(cancellationToken, pageIndex, pageSize));
+        }
+
+        /// <summary>
+        /// Get endpoint to retrieve one ApplicationMeteringFilePath row's data by its primary ID.
+        /// </summary>
+        /// <param name="id">Row data's primary ID.</param>
+        /// <param name="cancellationToken">Behavior on single request cancellation.</param>
+        /// <returns>Http Ok status code if success, otherwise internal server error status code.</returns>
+        [HttpGet("{id}")]
+        public async Task<IActionResult> Get([FromRoute] string id, CancellationToken cancellationToken)
+        {
+            // The string id is parsed here. Non-numeric input throws FormatException and
+            // out-of-range input throws OverflowException, instead of giving a binding 400.
+            return Ok(await _applicationmeteringfilepathService.GetByIdAsync(long.Parse(id), cancellationToken));
+        }
+
+        /// <summary>
+        /// Store api to create new ApplicationMeteringFilePath row data to the DB.
+        /// </summary>
+        /// <param name="model">ApplicationMeteringFilePath IO Model.</param>
+        /// <param name="cancellationToken">Behavior on single request cancellation.</param>
+        /// <returns>Http Ok status code if success, otherwise internal server error status code.</returns>
+        [HttpPut]
+        public async Task<IActionResult> Put([FromBody] ApplicationMeteringFilePathIOModel model, CancellationToken cancellationToken)
+        {
+            // The body goes to the service without a ModelState check in this action.
+            return Ok(await _applicationmeteringfilepathService.StoreAsync(model, cancellationToken));
+        }
+
+        /// <summary>
+        /// Delete api to delete one ApplicationMeteringFilePath row by its ID.
+        /// </summary>
+        /// <param name="id">Row's primary ID to delete.</param>
+        /// <param name="cancellationToken">Behavior on single request cancellation.</param>
+        /// <returns>Http Ok status code if success, otherwise internal server error status code.</returns>
+        [HttpDelete("{id}")]
+        public async Task<IActionResult> Delete([FromRoute] long id, CancellationToken cancellationToken)
+        {
+            // The long route binding rejects non-numeric ids before this line runs.
+            return Ok(await _applicationmeteringfilepathService.DeleteAsync(id, cancellationToken));
+        }
+
+        #endregion HTTP AJAX (POST/PUT/DELETE) Endpoints
+    }
+}

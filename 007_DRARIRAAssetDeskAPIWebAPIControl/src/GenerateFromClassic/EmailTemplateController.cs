@@ -1,0 +1,68 @@
+using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Mvc;
+using DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic;
+using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+using DRARIRA.AssetDesk.API.Core.Response;
+
+namespace DRARIRA.AssetDesk.API.WebAPI.Controllers.GenerateFromClassic
+{
+    /// <summary>
+    /// Every action needs a signed-in user, and the route takes the class name minus "Controller",
+    /// so renaming the class changes the URL.
+    /// </summary>
+    [Route("api/[controller]")]
+    [ApiController]
+    [Authorize]
+    public class EmailTemplateController : ControllerBase
+    {
+        private readonly IEmailTemplateService _emailtemplateService;
+
+        public EmailTemplateController(IEmailTemplateService emailtemplateService)
+        {
+            _emailtemplateService = emailtemplateService;
+        }
+
+        [HttpGet]
+        public async Task<IActionResult> Get(
+            CancellationToken cancellationToken,
+            [FromQuery] int pageIndex = 0,
+            [FromQuery] int pageSize = -1)
+        {
+            // Paging values pass through unchanged; pageSize defaults to -1 when the query omits
+            // it, and the service decides what that means.
+            var response = await _emailtemplateService.GetAsync(cancellationToken, pageIndex, pageSize);
+            return Ok(response);
+        }
+
+        [HttpGet("{id}")]
+        public async Task<IActionResult> Get([FromRoute] string id, CancellationToken cancellationToken)
+        {
+            // long.Parse throws on an id that is not numeric or does not fit a long, since the
+            // route binds it as a string.
+            var response = await _emailtemplateService.GetByIdAsync(long.Parse(id), cancellationToken);
+
+            return Ok(response);
+        }
+
+        [HttpPut]
+        public async Task<IActionResult> Put([FromBody]  EmailTemplateIOModel model, CancellationToken cancellationToken)
+        {
+            // PUT serves both insert and update, and the service decides which from the model.
+            var response = await _emailtemplateService.StoreAsync(model, cancellationToken);
+
+            return Ok(response);
+        }
+
+        [HttpDelete("{id}")]
+        public async Task<IActionResult> Delete([FromRoute] long id, CancellationToken cancellationToken)
+        {
+            // The result is always returned as 200 OK, so the outcome lives in the response body.
+            var response = await _emailtemplateService.DeleteAsync(id, cancellationToken);
+
+            return Ok(response);
+        }
+    }
+}

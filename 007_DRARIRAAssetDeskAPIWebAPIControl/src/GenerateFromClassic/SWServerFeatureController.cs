@@ -1,0 +1,62 @@
+using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
+using DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic;
+using DRARIRA.AssetDesk.API.Core.Response;
+using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Mvc;
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace DRARIRA.AssetDesk.API.WebAPI.Controllers.GenerateFromClassic
+{
+    /// <summary>
+    /// Every action needs an authenticated caller; the route segment comes from the class name
+    /// without the Controller suffix.
+    /// </summary>
+    [Route("api/[controller]")]
+    [ApiController]
+    [Authorize]
+    public class SWServerFeatureController : ControllerBase
+    {
+        private readonly ISWServerFeatureService _swserverfeatureService;
+        public SWServerFeatureController(ISWServerFeatureService swserverfeatureService)
+        {
+            _swserverfeatureService = swserverfeatureService;
+        }
+
+        [HttpGet]
+        public async Task<IActionResult> Get(CancellationToken cancellationToken, [FromQuery] int pageIndex = 0, [FromQuery] int pageSize = -1)
+        {
+            return Ok(await _swserverfeatureService.GetAsync(cancellationToken, pageIndex, pageSize));
+        }
+
+        [HttpGet("{id}")]
+        public async Task<IActionResult> Get([FromRoute] string id, CancellationToken cancellationToken)
+        {
+            // long.Parse throws on a non-numeric or out-of-range id instead of the framework
+            // answering with a model-binding error.
+            return Ok(await _swserverfeatureService.GetByIdAsync(long.Parse(id), cancellationToken));
+        }
+
+
+        [HttpPut()]
+        public async Task<IActionResult> Put([FromBody] SWServerFeatureIOModel model, CancellationToken cancellationToken)
+        {
+            return Ok(await _swserverfeatureService.StoreAsync(model, cancellationToken));
+        }
+
+        [HttpDelete("{id}")]
+        public async Task<IActionResult> Delete([FromRoute] long id, CancellationToken cancellationToken)
+        {
+            return Ok(await _swserverfeatureService.DeleteAsync(id, cancellationToken));
+        }
+
+        [HttpGet("GetByAssetId/{assetid}")]
+        public async Task<IActionResult> GetByAssetId([FromRoute] string assetid, CancellationToken cancellationToken)
+        {
+            // The asset id arrives as a string and is parsed here, so a malformed value throws
+            // rather than being rejected by binding.
+            return Ok(await _swserverfeatureService.GetByAssetIdAsync(long.Parse(assetid), cancellationToken));
+        }
+    }
+}

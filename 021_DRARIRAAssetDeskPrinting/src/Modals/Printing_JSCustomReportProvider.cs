@@ -1,0 +1,17 @@
+using DevExpress.XtraReports.Services;
+using DevExpress.XtraReports.UI;
+
+namespace DRARIRA.AssetDesk.Printing.Modals
+{
+    public class Printing_JSCustomReportProvider : IReportProvider
+    {
+        public static XtraReport print_XtraReport;
+        /// <summary>
+        /// Ignores id and context; every request gets the report last stored in print_XtraReport.
+        /// </summary>
+        public XtraReport GetReport(string id, ReportProviderContext context)
+        {
+            return print_XtraReport;
+        }
+    }
+}

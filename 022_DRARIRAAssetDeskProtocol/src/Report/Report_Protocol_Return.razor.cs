@@ -1,0 +1,658 @@
+using DevExpress.Blazor;
+using DRARIRA.AssetDesk.API.BLL.IOModels.USVisual.Transaction;
+using DRARIRA.AssetDesk.API.BLL.Operations;
+using DRARIRA.AssetDesk.API.Core.Classes.Localization;
+using DRARIRA.AssetDesk.API.Core.Enums;
+using DRARIRA.AssetDesk.API.Core.Models;
+using DRARIRA.AssetDesk.Controls;
+using DRARIRA.AssetDesk.PdfViewer.Modals;
+using DRARIRA.AssetDesk.Protocol.Logging;
+using DRARIRA.AssetDesk.Protocol.Printing;
+using DRARIRA.CommonFunct.Classes;
+using DRARIRA.Controls.Classes;
+using Microsoft.AspNetCore.Components;
+using System.Dynamic;
+using System.Net.Http.Json;
+using System.Text.Json;
+
+namespace DRARIRA.AssetDesk.Protocol.Report
+{
+    public partial class Report_Protocol_Return : ComponentBase
+    {
+        #region Inject
+
+        [Inject]
+        private LocalizationDataHelper DBLocalizationData { get; set; } = default!;
+
+        [Inject]
+        private ADManagerSetHelper ADManagerSetClassic { get; set; } = default!;
+
+        [Inject]
+        private NavigationManager Navigation { get; set; } = default!;
+
+        [Inject]
+        private Microsoft.JSInterop.IJSRuntime JsRuntime { get; set; } = default!;
+
+        [Inject]
+        HttpClient httpClient { get; set; } = default!;
+
+        [Inject]
+        private DRARIRA.AssetDesk.Controls.Controllers.ApiHttpClientFactory apiHttpClient { get; set; } = default!;
+
+
+        #endregion
+
+        #region Variables
+
+        private DRARIRA.Controls.Classes.GridSetting gridSetting = default!;
+        private DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid.DRARIRADxReportGridExpando DRARIRAReportGrid { get; set; } = default!;
+        private HandoverReturnPrintProcess HandoverReturnPrint = default!;
+        private PdfViewerModal PdfViewer = default!;
+
+        private Controls.Classes.ToolbarItemSetting ToolbarItemSettingOpenReceipt { get; set; } = default!;
+        #endregion
+
+
+        #region Functions
+
+        protected override async Task OnInitializedAsync()
+        {
+            await Task.Run(() =>
+            {
+                // The IsReturnProtocol = true filter limits the master grid to return protocols.
+                // Their handovers are loaded as child data through GetGridChildData.
+                gridSetting = new()
+                {
+                    Name = "ReturnsReport",
+                    Caption = Resources.ADProtocolRESX.CaptionReportReturn,
+                    GridUISettingID = 503,
+
+                    RequestUri = "ObjectHandoverProtocol/GetByFilterWithChildData",
+                    RequestParametersForFilter = new Dictionary<string, KeyValuePair<TypeCode, object>>()
+                    {
+                        { "IsReturnProtocol", new KeyValuePair<TypeCode, object>(TypeCode.Boolean, true) },
+                    },
+
+                    OnCreateColumnSetting = CreateColumnSetting,
+                    GridSetDetailRowTemplate = new GridSettingDetailRowTemplate()
+                    {
+                        CaptionHeaderChildData = Resources.ADProtocolRESX.Handover,
+                        OnCreateColumnSettingChild_DifferentReport = CreateColumnSettingChild,
+                        OnGetGridChildData = GetGridChildData,
+                    },
+                    OnGridRowDblClick = OnGridDblClick,
+                    OnSelectedDataItemChanged = OnSelectedDataItemChanged,
+                    OnAddLocalizationInJsonList = AddLocalizationInJsonList
+
+                };
+
+                gridSetting.ToolbarSet = new Controls.Classes.ToolbarSetting();
+                gridSetting.ToolbarSet.Items = new List<Controls.Classes.ToolbarItemSetting>()
+                {
+                    new Controls.Classes.ToolbarItemSetting()
+                    {
+                        // The create button is enabled through AutoEnableBySelectionChanged,
+                        // unlike the open-receipt button, which is switched by hand.
+                        Text = Resources.ADProtocolRESX.CreateReceipt,
+                        AutoEnableBySelectionChanged = true,
+                        BeginGroup = true,
+                        Click = EventCallback.Factory.Create<ToolbarItemClickEventArgs>(this,e => PrintProtocol()),
+                    },
+                };
+
+                // The open-receipt button is kept in a field so OnSelectedDataItemChanged can
+                // switch it. It starts disabled until a row with a receipt is selected.
+                ToolbarItemSettingOpenReceipt = new Controls.Classes.ToolbarItemSetting()
+                {
+                    Text = Resources.ADProtocolRESX.OpenReceipt,
+                    Enabled = false,
+                    BeginGroup = true,
+                    Click = EventCallback.Factory.Create<ToolbarItemClickEventArgs>(this, e => OpenReceipt()),
+                };
+                gridSetting.ToolbarSet.Items.Add(ToolbarItemSettingOpenReceipt);
+            });
+        }
+
+        private async Task AddLocalizationInJsonList(List<Dictionary<string, object>>? lstDataJson)
+        {
+            try
+            {
+                // Rows are looked up in the DeviceType localization by their RefSubtype value.
+                // RefSubtypeName is the row property paired with TypeName.
+                Controls.LocalizationDataSetting localizationDataSetting = new Controls.LocalizationDataSetting()
+                {
+                    TableName = "DeviceType",
+                    PropNamePKID = "RefSubtype",
+                    LstPropertiesDifferentNames = new List<KeyValuePair<string, string>>() { new KeyValuePair<string, string>("RefSubtypeName", "TypeName") },
+
+                };
+                await DBLocalizationData.ReadLocalizationInListExpando(lstDataJson, localizationDataSetting);
+            }
+            catch (Exception ex)
+            {
+                // The error is logged and swallowed, so a localization failure does not stop the
+                // list from loading.
+                Logging.LogToFileAssetDeskProtocol.LOGFILE._LogToFile(ex);
+            }
+        }
+
+        private List<GridColumnSetting> CreateColumnSetting(List<Dictionary<string, object>>? lstgridData, Dictionary<string, TypeCode>? dicColumnTypeCode = null, object? lstUserDefInfosSettingIOModel = null)
+        {
+            var lstColumn = new DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid.GridColumnSettingList(lstgridData, dicColumnTypeCode);
+            lstColumn.Add(name: "InventoryNo", caption: Resources.ADProtocolRESX.InventoryNo, visible: true, promptCaption: null, width: "150px", sortEnabled: true);
+            lstColumn.Add(name: "ObjectHandoverProtocolTargetTypeName", caption: Resources.ADProtocolRESX.TargetType, visible: true, promptCaption: null, width: "150px", sortEnabled: true);
+            lstColumn.Add(name: "RefName", caption: Resources.ADProtocolRESX.Name, visible: true, promptCaption: null, width: "150px", sortEnabled: true);
+            lstColumn.Add(name: "RefSubtypeName", caption: Resources.ADProtocolRESX.Type, visible: true, promptCaption: null, width: "150px", sortEnabled: true);
+            lstColumn.Add(name: "Model", caption: Resources.ADProtocolRESX.Model, visible: true, promptCaption: null, width: "150px", sortEnabled: true);
+            lstColumn.Add(name: "SerialNo", caption: Resources.ADProtocolRESX.SerialNo, visible: true, promptCaption: null, width: "150px", sortEnabled: true);
+            lstColumn.Add(name: "Employee", caption: Resources.ADProtocolRESX.FromEmployee, visible: true, promptCaption: null, width: "150px", sortEnabled: true);
+            lstColumn.Add(name: "Department", caption: Resources.ADProtocolRESX.FromDepartment, visible: true, promptCaption: null, width: "150px", sortEnabled: true);
+            lstColumn.Add(name: "GroupName", caption: Resources.ADProtocolRESX.ToGroup, visible: true, promptCaption: null, width: "150px", sortEnabled: true);
+            lstColumn.Add(name: "Reason", caption: Resources.ADProtocolRESX.Reason, visible: true, promptCaption: null, width: "150px", sortEnabled: true);
+            lstColumn.Add(name: "CreateDate", caption: Resources.ADProtocolRESX.DateReturn, visible: true, promptCaption: null, width: "150px", sortEnabled: true);
+            // The 30px width holds just the 16px icon drawn by the cell template.
+            lstColumn.Add(name: "ExistsReceipt", caption: Resources.ADProtocolRESX.Receipt, visible: true, promptCaption: null, width: "30px", sortEnabled: true, onCellDisplayTemplate: OnCellDisplayTemplateExistsReceipt);
+            lstColumn.Add(name: "ReceiptStatusReceipt", caption: Resources.ADProtocolRESX.StatusReceipt, visible: true, promptCaption: null, width: "150px", sortEnabled: true, onCellDisplayTemplate: OnCellDisplayTemplateStatusReceipt);
+            lstColumn.Add(name: "ReceiptStatusEmail", caption: Resources.ADProtocolRESX.Email, visible: true, promptCaption: null, width: "150px", sortEnabled: true, onCellDisplayTemplate: OnCellDisplayTemplateStatusEmail);
+            lstColumn.Add(name: "ByEmployee", caption: Resources.ADProtocolRESX.ByEmployee, visible: true, promptCaption: null, width: "150px", sortEnabled: true);
+            lstColumn.Add(name: "ByEmployeeDepartment", caption: Resources.ADProtocolRESX.ByDepartment, visible: true, promptCaption: null, width: "150px", sortEnabled: true);
+
+
+            // The columns below are defined but start hidden.
+            lstColumn.Add(name: "SerialNoChassis", caption: Resources.ADProtocolRESX.SerialNoChassis, visible: false, promptCaption: null, width: "150px", sortEnabled: true);
+            lstColumn.Add(name: "IsPrinted", caption: Resources.ADProtocolRESX.IsPrinted, visible: false, promptCaption: null, width: "150px", sortEnabled: true);
+            lstColumn.Add(name: "ProcessNumber", caption: Resources.ADProtocolRESX.ProcessNumber, visible: false, promptCaption: null, width: "150px", sortEnabled: true);
+            lstColumn.Add(name: "ProcessCaption", caption: Resources.ADProtocolRESX.ProcessCaption, visible: false, promptCaption: null, width: "150px", sortEnabled: true);
+            lstColumn.Add(name: "ProcessDescription", caption: Resources.ADProtocolRESX.ProcessDescription, visible: false, promptCaption: null, width: "150px", sortEnabled: true);
+            lstColumn.Add(name: "ProcessCostCenter", caption: Resources.ADProtocolRESX.ProcessCostCenter, visible: false, promptCaption: null, width: "150px", sortEnabled: true);
+
+
+            return lstColumn.LstGridColumnSetting;
+        }
+
+
+
+        private RenderFragment OnCellDisplayTemplateExistsReceipt(GridDataColumnCellDisplayTemplateContext e)
+        {
+            RenderFragment renderCellDisplay = (builder) =>
+            {
+
+                string? receiptFileName = null;
+                if (e.DataItem is IDictionary<string, object?> dataItem)
+                {
+                    if (dataItem is not null && dataItem.ContainsKey("ObjectHandoverProtocolReceiptFileName"))
+                    {
+                        receiptFileName = dataItem["ObjectHandoverProtocolReceiptFileName"]?.ToString();
+                    }
+                }
+
+
+                object? value = e.Value;
+                if (value is not null)
+                {
+                    // Only the value "1" draws the PDF icon. Any other value, and null, leave the
+                    // cell empty.
+                    if (value.ToString() == "1")
+                    {
+
+                        string? image = "Icon_Pdf";
+                        // Builder sequence numbers must stay constant for each source position.
+                        // Gaps between them are allowed, so they need not be contiguous.
+                        builder.OpenElement(1, "div");
+
+                        if (image != string.Empty)
+                        {
+                            builder.AddAttribute(2, "style", "display: flex; justify-content: center;");
+                            builder.OpenElement(6, "img");
+                            builder.AddAttribute(7, "src", $"/Images/Icons/StatusHandoverReceipt/{image}.png");
+                            // The tooltip is the stored receipt file name. When the row has no
+                            // such field, or it is null, the title attribute is null.
+                            builder.AddAttribute(8, "title", receiptFileName);
+                            builder.AddAttribute(9, "style", "width: 16px; height: 16px;");
+                            builder.CloseElement();
+                        }
+
+                        builder.CloseElement();
+
+                    }
+                }
+            };
+            return renderCellDisplay;
+        }
+
+        private RenderFragment OnCellDisplayTemplateStatusReceipt(GridDataColumnCellDisplayTemplateContext e)
+        {
+            RenderFragment renderCellDisplay = (builder) =>
+            {
+                object? value = e.Value;
+                if (value is not null)
+                {
+                    string image = string.Empty;
+                    string toolTip = string.Empty;
+                    // 1 shows red and 2 shows green. Any other non-null value shows grey, while a
+                    // null value renders nothing.
+                    if (value.ToString() == 1.ToString())
+                    {
+                        image = "ledred";
+                        toolTip = Resources.ADProtocolRESX.StatusReceipt_1;
+                    }
+                    else if (value.ToString() == 2.ToString())
+                    {
+                        image = "ledgreen";
+                        toolTip = Resources.ADProtocolRESX.StatusReceipt_2;
+                    }
+                    else
+                    {
+                        image = "ledgrey";
+                        toolTip = Resources.ADProtocolRESX.StatusReceipt_0;
+                    }
+
+                    builder.OpenElement(1, "div");
+
+                    if (image != string.Empty)
+                    {
+                        builder.AddAttribute(2, "style", $"display: flex; justify-content: center;");
+                        builder.OpenElement(6, "img");
+                        builder.AddAttribute(7, "src", $"/Images/Icons/StatusHandoverReceipt/{image}.png");
+                        builder.AddAttribute(8, "title", toolTip);
+                        builder.AddAttribute(9, "style", "width: 16px; height: 16px;");
+                        builder.CloseElement();
+                    }
+                    else
+                    {
+                        builder.AddAttribute(2, "style", $"display: flex; justify - content: center;");
+                        builder.AddAttribute(3, "title", toolTip);
+                    }
+
+                    builder.CloseElement();
+
+                }
+            };
+            return renderCellDisplay;
+        }
+
+        private RenderFragment OnCellDisplayTemplateStatusEmail(GridDataColumnCellDisplayTemplateContext e)
+        {
+            RenderFragment renderCellDisplay = (builder) =>
+            {
+                object? value = e.Value;
+                if (value is not null)
+                {
+                    string image = string.Empty;
+                    string toolTip = string.Empty;
+                    // 1 shows the right arrow and 2 shows the left arrow. Any other non-null value
+                    // leaves an empty div with no tooltip.
+                    if (value.ToString() == 1.ToString())
+                    {
+                        //-------RIGHT
+                        image = "arrow_right";
+                        toolTip = Resources.ADProtocolRESX.StatusEmail_1;
+                    }
+                    else if (value.ToString() == 2.ToString())
+                    {
+                        //-------LEFT
+                        image = "arrow_left";
+                        toolTip = Resources.ADProtocolRESX.StatusEmail_2;
+                    }
+
+                    builder.OpenElement(1, "div");
+
+                    if (image != string.Empty)
+                    {
+                        builder.AddAttribute(2, "style", $"display: flex; justify-content: center;");
+                        builder.OpenElement(6, "img");
+                        builder.AddAttribute(7, "src", $"/Images/Icons/StatusHandoverReceipt/{image}.png");
+                        builder.AddAttribute(8, "title", toolTip);
+                        builder.AddAttribute(9, "style", "width: 16px; height: 16px;");
+                        builder.CloseElement();
+                    }
+
+                    builder.CloseElement();
+
+                }
+            };
+            return renderCellDisplay;
+        }
+
+
+
+        /// <summary>
+        /// A double-click does nothing unless a row is selected.
+        /// </summary>
+        private void OnGridDblClick(GridRowClickEventArgs e)
+        {
+            if (DRARIRAReportGrid?.SelectedDataItems is null || DRARIRAReportGrid.SelectedDataItems.Count == 0)
+            {
+                return;
+            }
+
+            if (e?.Column is not null)
+            {
+                if (!((e?.Column as DxGridDataColumn) is null))
+                {
+                    // Double-clicking the receipt icon column opens the stored PDF instead of
+                    // expanding the row.
+                    if ((e?.Column as DxGridDataColumn)?.FieldName == "ExistsReceipt")
+                    {
+                        OpenReceipt();
+                        return;
+                    }
+                }
+            }
+            // Any other column expands the row to show its earlier handovers.
+            DRARIRAReportGrid.OpenTree();
+        }
+
+
+        private void OnSelectedDataItemChanged(object newSelection)
+        {
+            // The selection can change before OnInitializedAsync has created the button, so it may
+            // still be null here.
+            if (ToolbarItemSettingOpenReceipt is null)
+            {
+                return;
+            }
+            // The button is reset to disabled first. A deselection, a null selection or a row
+            // without a receipt therefore leaves it disabled.
+            ToolbarItemSettingOpenReceipt.Enabled = false;
+            if (newSelection is not null)
+            {
+                if (newSelection is IDictionary<string, object?> dataItem)
+                {
+                    if (dataItem is not null && dataItem.ContainsKey("ExistsReceipt"))
+                    {
+                        // Only the string "1" enables the button, matching the value the receipt
+                        // icon column uses to show its icon.
+                        if (dataItem["ExistsReceipt"]?.ToString() == "1")
+                        {
+                            ToolbarItemSettingOpenReceipt.Enabled = true;
+                        }
+                    }
+                }
+            }
+        }
+
+
+        private async Task OpenReceipt()
+        {
+            try
+            {
+                if (DRARIRAReportGrid?.SelectedDataItems is null || DRARIRAReportGrid.SelectedDataItems.Count == 0)
+                {
+                    return;
+                }
+
+                // Only the first selected item is opened, even when several rows are selected.
+                if (DRARIRAReportGrid?.SelectedDataItems[0] is IDictionary<string, object?> dataItem)
+                {
+                    if (dataItem is not null && dataItem.ContainsKey("ObjectHandoverProtocolReceiptFilePathName"))
+                    {
+                        string? filePathName = dataItem["ObjectHandoverProtocolReceiptFilePathName"]?.ToString();
+                        // A row without a stored file path opens nothing.
+                        if (filePathName is not null)
+                        {
+                            // PdfViewer is only bound once the markup renders it inside the
+                            // gridSetting check, so it can still be null before the first render.
+                            if (PdfViewer is not null)
+                            {
+                                // The username comes from HandoverReturnReceiptUsername. When that
+                                // is null or empty, DocumentAllocationUsername is read instead.
+                                string? username = await ADManagerSetClassic.GetValueString("HandoverReturnReceiptUsername", "");
+                                if ((username ?? string.Empty) == string.Empty)
+                                {
+                                    username = await ADManagerSetClassic.GetValueString("DocumentAllocationUsername", "");
+                                }
+
+                                string? password;
+                                // If both username keys are empty, DocumentAllocationPassword is
+                                // used. Any non-empty username selects
+                                // HandoverReturnReceiptPassword.
+                                if ((username ?? string.Empty) == string.Empty)
+                                {
+                                    password = await ADManagerSetClassic.GetValueString("DocumentAllocationPassword", "");
+                                }
+                                else
+                                {
+                                    password = await ADManagerSetClassic.GetValueString("HandoverReturnReceiptPassword", "");
+                                }
+                                // The stored password is encoded and is decoded here before it
+                                // goes to the viewer.
+                                string? passwordD = PasswordEncodingHelper.PasswordDecode(password);
+
+                                await PdfViewer.ShowPopup(filePathName, username, passwordD);
+                            }
+
+                        }
+                    }
+                }
+
+            }
+            catch (Exception ex)
+            {
+                // Failures are only logged. The user gets no message and the viewer stays closed.
+                Logging.LogToFileAssetDeskProtocol.LOGFILE._LogToFile(ex);
+            }
+        }
+
+
+
+        #region GridChild in master grid
+
+        /// <summary> Create the columns of the child grid
+        /// </summary>
+        /// <param name="lstgridData"></param>
+        /// <param name="dicColumnTypeCode"></param>
+        /// <param name="lstUserDefInfosSettingIOModel"></param>
+        /// <returns></returns>
+        private List<GridColumnSetting> CreateColumnSettingChild(List<Dictionary<string, object?>>? lstgridData, Dictionary<string, TypeCode>? dicColumnTypeCode = null, object? lstUserDefInfosSettingIOModel = null)
+        {
+            var lstColumn = new DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid.GridColumnSettingList(lstgridData, dicColumnTypeCode);
+            // Captions read "from group" and "to employee" here because child rows are handovers,
+            // the reverse direction of the master return rows.
+            lstColumn.Add(name: "GroupName", caption: Resources.ADProtocolRESX.FromGroup, visible: true, promptCaption: null, width: "150px", sortEnabled: true);
+            lstColumn.Add(name: "Employee", caption: Resources.ADProtocolRESX.ToEmployee, visible: true, promptCaption: null, width: "150px", sortEnabled: true);
+            lstColumn.Add(name: "Department", caption: Resources.ADProtocolRESX.ToDepartment, visible: true, promptCaption: null, width: "150px", sortEnabled: true);
+            lstColumn.Add(name: "CreateDate", caption: Resources.ADProtocolRESX.DateHandover, visible: true, promptCaption: null, width: "150px", sortEnabled: true);
+            lstColumn.Add(name: "ByEmployee", caption: Resources.ADProtocolRESX.ByEmployee, visible: true, promptCaption: null, width: "150px", sortEnabled: true);
+            lstColumn.Add(name: "ByEmployeeDepartment", caption: Resources.ADProtocolRESX.ByDepartment, visible: true, promptCaption: null, width: "150px", sortEnabled: true);
+            lstColumn.Add(name: "Reason", caption: Resources.ADProtocolRESX.Reason, visible: true, promptCaption: null, width: "150px", sortEnabled: true);
+            lstColumn.Add(name: "IsPrinted", caption: Resources.ADProtocolRESX.IsPrinted, visible: true, promptCaption: null, width: "150px", sortEnabled: true);
+            // The child grid reuses the master cell templates, so status values in child rows
+            // follow the same image rules.
+            lstColumn.Add(name: "ExistsReceipt", caption: Resources.ADProtocolRESX.Receipt, visible: true, promptCaption: null, width: "30px", sortEnabled: true, onCellDisplayTemplate: OnCellDisplayTemplateExistsReceipt);
+            lstColumn.Add(name: "ReceiptStatusReceipt", caption: Resources.ADProtocolRESX.StatusReceipt, visible: true, promptCaption: null, width: "150px", sortEnabled: true, onCellDisplayTemplate: OnCellDisplayTemplateStatusReceipt);
+            lstColumn.Add(name: "ReceiptStatusEmail", caption: Resources.ADProtocolRESX.Email, visible: true, promptCaption: null, width: "150px", sortEnabled: true, onCellDisplayTemplate: OnCellDisplayTemplateStatusEmail);
+            return lstColumn.LstGridColumnSetting;
+        }
+
+        /// <summary>
+        /// Return DetailRowTemplateData from ResponseModel of child data
+        /// </summary>
+        /// <param name="rtExpandoData"></param>
+        /// <returns></returns>
+        private GridSettingDetailRowTemplateData? GetGridChildData(object? rtExpandoData)
+        {
+            GridSettingDetailRowTemplateData? gridSettingDetailRowTemplateData = null;
+
+            try
+            {
+                // Null input, or any type other than RtReportExpandoDataChildResponseModel, means
+                // no detail data at all.
+                if (rtExpandoData is null)
+                {
+                    return null;
+                }
+
+                if (rtExpandoData is not DRARIRA.AssetDesk.API.BLL.IOModels.Special.Report.RtReportExpandoDataChildResponseModel)
+                {
+                    return null;
+                }
+
+                DRARIRA.AssetDesk.API.BLL.IOModels.Special.Report.RtReportExpandoDataChildResponseModel rtMethodDataChildResponseModel = (DRARIRA.AssetDesk.API.BLL.IOModels.Special.Report.RtReportExpandoDataChildResponseModel)rtExpandoData;
+
+
+                ExpandoDataHelper expandoDataHelper = new ExpandoDataHelper(rtMethodDataChildResponseModel.Data, rtMethodDataChildResponseModel.DicColumnTypeCode);
+
+                var lstgGridData = expandoDataHelper.DataAsListDictionary;
+
+                var dicGridDataByPK = new Dictionary<object, List<Dictionary<string, object?>>?>();
+
+                // If the helper yields no list, the result stays null rather than an empty
+                // template.
+                if (lstgGridData is not null)
+                {
+
+                    gridSettingDetailRowTemplateData = new GridSettingDetailRowTemplateData()
+                    {
+                        PKNameOfGridData = "ParentObjectHandoverProtocolID",
+                        DataByPK = new Dictionary<object, GridSettingDetailRowTemplateDxGridData>(),
+                    };
+
+
+                    // Child rows are grouped by their ObjectHandoverProtocolID. For example, rows
+                    // with IDs 5, 5, 7 give DataByPK {5: two rows, 7: one row}. Rows without the
+                    // key are skipped.
+                    foreach (var gridData in lstgGridData)
+                    {
+                        if (gridData.ContainsKey("ObjectHandoverProtocolID"))
+                        {
+                            object? pkID = gridData["ObjectHandoverProtocolID"];
+
+                            // A row whose ID is null gets a fresh list that is never stored below,
+                            // so it is dropped from the result.
+                            List<Dictionary<string, object?>>? lstGridDataByPK = (pkID is not null && dicGridDataByPK.ContainsKey(pkID)) ? dicGridDataByPK[pkID] : new List<Dictionary<string, object?>>();
+
+                            lstGridDataByPK!.Add(gridData);
+
+
+                            if ((pkID is not null) && !dicGridDataByPK.ContainsKey(pkID))
+                            {
+                                dicGridDataByPK.Add(pkID, lstGridDataByPK);
+                            }
+                        }
+                    }
+
+
+                    // Every stored list holds at least one row and is never null, because lists
+                    // are only added after a row was put in them.
+                    foreach (KeyValuePair<object, List<Dictionary<string, object?>>?> item in dicGridDataByPK)
+                    {
+                        GridSettingDetailRowTemplateDxGridData DxGridData = new GridSettingDetailRowTemplateDxGridData()
+                        {
+                            GridData = item.Value!.ToArray().ToExpandoListForBulk(),
+                        };
+                        gridSettingDetailRowTemplateData.DataByPK.Add(item.Key, DxGridData);
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                // The exception is logged, not rethrown. The caller receives whatever was built so
+                // far, which may be null or only partly filled.
+                Logging.LogToFileAssetDeskProtocol.LOGFILE._LogToFile(ex);
+            }
+
+            return gridSettingDetailRowTemplateData;
+        }
+
+
+        #endregion
+
+
+        private async Task PrintProtocol()
+        {
+            if (DRARIRAReportGrid is not null)
+            {
+                // A non-null selection in the expanded detail grid takes precedence over the
+                // master grid selection. With both present, the print covers the handover rows of
+                // the detail grid, not the selected return.
+                IReadOnlyList<object>? SelectedDataItems = DRARIRAReportGrid.DxGridDetailRow?.SelectedDataItems ?? DRARIRAReportGrid.SelectedDataItems;
+
+                if (SelectedDataItems is not null)
+                {
+                    // The form type follows the same check as the selection above. Detail-grid
+                    // rows print as Handover, master rows print as Return, so the two must never
+                    // be derived from different conditions.
+                    TypeOfFormType typeOfFormType = (DRARIRAReportGrid.DxGridDetailRow?.SelectedDataItems is not null) ? TypeOfFormType.Handover : TypeOfFormType.Return;
+
+                    List<Dictionary<string, object?>>? lsSelectedDataItems = null;
+                    List<long>? lstSelectedDataItemsIDs = null;
+                    foreach (object? selectedDataItem in SelectedDataItems)
+                    {
+                        if (selectedDataItem is not null)
+                        {
+                            // Only ExpandoObject rows are collected. Any other item type in the
+                            // selection is ignored.
+                            if (selectedDataItem is ExpandoObject)
+                            {
+                                IDictionary<string, object?>? dictionary = selectedDataItem as IDictionary<string, object?>;
+                                if (dictionary is not null)
+                                {
+                                    // Master rows are passed on as full dictionaries and later
+                                    // turned into a DataTable. Detail rows are passed only by
+                                    // their ObjectHandoverProtocolID. A detail row without that
+                                    // key, or with a null value, is left out.
+                                    if (DRARIRAReportGrid.DxGridDetailRow?.SelectedDataItems is null)
+                                    {
+                                        lsSelectedDataItems ??= new List<Dictionary<string, object?>>();
+                                        lsSelectedDataItems.Add(dictionary.ToDictionary());
+                                    }
+                                    else
+                                    {
+                                        if (dictionary.TryGetValue("ObjectHandoverProtocolID", out object? objectHandoverProtocolID))
+                                        {
+                                            if (objectHandoverProtocolID is not null)
+                                            {
+                                                lstSelectedDataItemsIDs ??= new List<long>();
+                                                lstSelectedDataItemsIDs.Add(Convert.ToInt64(objectHandoverProtocolID));
+                                            }
+                                        }
+                                    }
+
+
+
+
+                                }
+                            }
+                        }
+                    }
+
+
+
+                    if (HandoverReturnPrint is not null)
+                    {
+                        // At most one of the two lists is filled, because the branch above is
+                        // fixed for the whole loop. If neither is filled, for example because
+                        // nothing usable was selected, nothing is printed.
+                        if (lsSelectedDataItems is not null)
+                        {
+                            var dataTable = ListConverter.ToDataTable(lsSelectedDataItems, DRARIRAReportGrid.DicColumnTypeCode!);
+                            var isDone = await HandoverReturnPrint.DoPrint(dataTable, typeOfFormType);
+                            if (isDone)
+                            {
+                                // The grid reloads only after a print that reports success, so the
+                                // receipt and status columns show the new state. The current
+                                // filter is kept rather than reset to the stored settings.
+                                await DRARIRAReportGrid.LoadDataFromAPI(isFromFilter: false, isForceResetToSettingsFilter: false);
+                            }
+                        }
+                        else if (lstSelectedDataItemsIDs is not null)
+                        {
+                            var isDone = await HandoverReturnPrint.DoPrint(lstSelectedDataItemsIDs, typeOfFormType);
+                            if (isDone)
+                            {
+                                await DRARIRAReportGrid.LoadDataFromAPI(isFromFilter: false, isForceResetToSettingsFilter: false);
+                            }
+                        }
+                    }
+
+
+
+                }
+            }
+        }
+
+
+        #endregion
+    }
+}
