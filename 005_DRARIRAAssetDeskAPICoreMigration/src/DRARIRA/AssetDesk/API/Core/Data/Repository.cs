@@ -13,6 +13,7 @@ using DRARIRA.AssetDesk.API.Core.Models;
 using Microsoft.Data.SqlClient;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.ChangeTracking;
+using Microsoft.EntityFrameworkCore.Storage;
 using Z.EntityFramework.Plus;
 
 namespace DRARIRA.AssetDesk.API.Core.Data;
@@ -355,7 +356,25 @@ public class Repository<TEntity>(ApplicationDbContext dbContext) : IRepository<T
         command.CommandText = storedProcedureName;
         command.CommandType = CommandType.StoredProcedure;
 
-        command.Parameters.AddRange(parameters);
+        if (dbContext.Database.IsSqlServer())
+        {
+            command.Parameters.AddRange(parameters);
+        }
+        else
+        {
+            // Other providers call the procedure as a function that returns a table, with named
+            // arguments, so that a parameter left out takes its default.
+            command.CommandType = CommandType.Text;
+            command.CommandText = $"SELECT * FROM \"{storedProcedureName}\"("
+                + string.Join(", ", parameters.Select(p => $"\"{p.ParameterName.TrimStart('@')}\" => @{p.ParameterName.TrimStart('@')}")) + ")";
+            foreach (var parameter in parameters)
+            {
+                var providerParameter = command.CreateParameter();
+                providerParameter.ParameterName = parameter.ParameterName.TrimStart('@');
+                providerParameter.Value = parameter.Value ?? DBNull.Value;
+                command.Parameters.Add(providerParameter);
+            }
+        }
 
         try
         {
@@ -400,19 +419,19 @@ public class Repository<TEntity>(ApplicationDbContext dbContext) : IRepository<T
 
     public Task<DataTable> ExecuteFromSql(string sql)
     {
-        var connectionString = dbContext.Database.GetConnectionString();
         var dt = new DataTable();
-        // This opens a separate connection from the connection string, outside the context's
-        // connection and transaction. The work is synchronous and the task is already completed.
-        using (var connection = new SqlConnection(connectionString))
+        // This runs on the context's own connection, outside its transaction. The work is
+        // synchronous and the task is already completed.
+        var connection = dbContext.Database.GetDbConnection();
+        using (var cmd = connection.CreateCommand())
         {
-            var cmd = new SqlCommand(sql, connection)
-            {
-                CommandType = CommandType.Text
-            };
-            var da = new SqlDataAdapter(cmd);
+            cmd.CommandText = sql;
+            cmd.CommandType = CommandType.Text;
             connection.Open();
-            da.Fill(dt);
+            using (var reader = cmd.ExecuteReader())
+            {
+                dt.Load(reader);
+            }
             connection.Close();
         }
 
@@ -422,18 +441,17 @@ public class Repository<TEntity>(ApplicationDbContext dbContext) : IRepository<T
     public Task<string> ExecuteSql(string sql)
     {
         var errorMessage = string.Empty;
-        using var connection = new SqlConnection(dbContext.Database.GetConnectionString());
+        var connection = dbContext.Database.GetDbConnection();
 
-        SqlCommand cmd = null;
+        System.Data.Common.DbCommand cmd = null;
 
         try
         {
             connection.Open();
 
-            cmd = new SqlCommand(sql, connection)
-            {
-                CommandType = CommandType.Text
-            };
+            cmd = connection.CreateCommand();
+            cmd.CommandText = sql;
+            cmd.CommandType = CommandType.Text;
             try
             {
                 cmd.ExecuteNonQuery();
@@ -453,7 +471,7 @@ public class Repository<TEntity>(ApplicationDbContext dbContext) : IRepository<T
         finally
         {
             // cmd.Connection is the same object as connection. Closing an already closed
-            // SqlConnection does nothing.
+            // connection does nothing.
             if (cmd is not null)
             {
                 if (cmd.Connection.State == ConnectionState.Open)
