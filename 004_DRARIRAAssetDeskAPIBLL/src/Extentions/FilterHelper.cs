@@ -1,4 +1,3 @@
-using DRARIRA.AssetDesk.API.Core.Interfaces.IO_Models;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.CommonFunct.Classes;
 using Microsoft.AspNetCore.Http;

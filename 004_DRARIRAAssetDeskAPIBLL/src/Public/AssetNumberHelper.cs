@@ -1,6 +1,5 @@
 using DRARIRA.AssetDesk.API.Core.Data;
 using DRARIRA.AssetDesk.API.Core.Enums;
-using DRARIRA.AssetDesk.API.Model.Concretes;
 using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
 using DRARIRA.CommonFunct.Classes;
 using Microsoft.EntityFrameworkCore;

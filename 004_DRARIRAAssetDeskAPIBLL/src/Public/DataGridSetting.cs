@@ -1,4 +1,3 @@
-using DRARIRA.AssetDesk.API.Model.Entities.Global;
 using System.Collections.Generic;
 
 namespace DRARIRA.AssetDesk.API.BLL.Public

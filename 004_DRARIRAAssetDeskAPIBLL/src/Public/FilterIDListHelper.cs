@@ -1,4 +1,3 @@
-using DRARIRA.AssetDesk.API.Core.Entities;
 using System;
 using System.Collections.Generic;
 using System.Linq;

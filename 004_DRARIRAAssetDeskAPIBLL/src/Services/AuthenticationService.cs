@@ -7,11 +7,9 @@ using DRARIRA.AssetDesk.API.Core.Authentication;
 using DRARIRA.AssetDesk.API.Core.Crypto;
 using DRARIRA.AssetDesk.API.Core.Data;
 using DRARIRA.AssetDesk.API.Core.Enums;
-using DRARIRA.AssetDesk.API.Core.Extensions;
 using DRARIRA.AssetDesk.API.Core.Models;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.API.Core.Setting;
-using DRARIRA.AssetDesk.API.Core.StateManager;
 using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
 using DRARIRA.AssetDesk.License.DRARIRALicenseAssetDesk;
 using DRARIRA.CommonFunct.Classes;
@@ -99,7 +97,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services
                 isTradeNotExist.UserPassword = password;
             }
 
-            await _useradminRepository.AddAsync(isTradeNotExist, cancellationToken, autosave: true);
+            await _useradminRepository.AddAsync(isTradeNotExist, cancellationToken, saveNow: true);
 
             var causin = await LoginAsync(new UserLoginIOModel
             {
@@ -125,12 +123,12 @@ namespace DRARIRA.AssetDesk.API.BLL.Services
 
         public async Task SetLockoutEndDateAsync(UserAdmin user, CancellationToken cancellationToken)
         {
-            await _useradminRepository.UpdateAsync(user, cancellationToken, autosave: true);
+            await _useradminRepository.UpdateAsync(user, cancellationToken, saveNow: true);
         }
 
         public async Task FailedLoginAsync(UserAdmin user, CancellationToken cancellationToken)
         {
-            await _useradminRepository.UpdateAsync(user, cancellationToken, autosave: true);
+            await _useradminRepository.UpdateAsync(user, cancellationToken, saveNow: true);
         }
         public async Task<JsonResponse> LoginAsync(UserLoginIOModel model, CancellationToken cancellationToken)
         {
@@ -338,7 +336,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services
             var password = _cryptoService.Hash(model.NewPassword ?? string.Empty);
 
             user.UserPasswordForWeb = password;
-            await _useradminRepository.UpdateAsync(user, cancellationToken, autosave: true);
+            await _useradminRepository.UpdateAsync(user, cancellationToken, saveNow: true);
 
             return new JsonResponse
             {

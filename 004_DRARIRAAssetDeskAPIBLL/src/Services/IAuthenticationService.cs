@@ -1,4 +1,3 @@
-using DRARIRA.AssetDesk.API.BLL.IOModels.Common;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special;
 using DRARIRA.AssetDesk.API.Core.Autofac;

@@ -4,7 +4,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic;
-using DRARIRA.AssetDesk.API.Core.Entities.Config;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 

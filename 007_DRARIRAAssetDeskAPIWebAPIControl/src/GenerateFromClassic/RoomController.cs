@@ -1,16 +1,9 @@
 using DRARIRA.AssetDesk.API.BLL.Attributes;
 using DRARIRA.AssetDesk.API.BLL.IOModels;
-using DRARIRA.AssetDesk.API.BLL.IOModels.Administration;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special;
-using DRARIRA.AssetDesk.API.BLL.Services.Administration;
-using DRARIRA.AssetDesk.API.BLL.Services.Extension;
 using DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic;
-using DRARIRA.AssetDesk.API.Core.Constants;
-using DRARIRA.AssetDesk.API.Core.Errors;
-using DRARIRA.AssetDesk.API.Core.Param;
 using DRARIRA.AssetDesk.API.Core.Response;
-using DRARIRA.AssetDesk.API.WebAPI.Controllers.Administration;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 

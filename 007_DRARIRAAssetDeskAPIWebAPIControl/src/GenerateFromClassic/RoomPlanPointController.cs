@@ -1,7 +1,6 @@
 using DRARIRA.AssetDesk.API.BLL.Attributes;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic;
-using DRARIRA.AssetDesk.API.BLL.Services.Extension;
 using DRARIRA.AssetDesk.API.Core.Response;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;

@@ -1,5 +1,4 @@
 using DRARIRA.AssetDesk.API.Core.Response;
-using DRARIRA.AssetDesk.API.Core.Utility;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic;
 using Microsoft.AspNetCore.Authorization;

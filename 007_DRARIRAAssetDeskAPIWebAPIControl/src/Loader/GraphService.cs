@@ -10,7 +10,6 @@ using DRARIRA.AssetDesk.API.BLL.IOModels.Loader;
 using DRARIRA.AssetDesk.API.BLL.Services.Loader;
 using DRARIRA.AssetDesk.API.Core.Autofac;
 using DRARIRA.AssetDesk.API.Core.Enums;
-using DRARIRA.AssetDesk.API.Core.Extensions;
 using DRARIRA.AssetDesk.API.Core.Response;
 using Microsoft.Graph;
 using Microsoft.Graph.Models;

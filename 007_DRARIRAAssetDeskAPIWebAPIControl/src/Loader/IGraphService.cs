@@ -1,4 +1,3 @@
-using DRARIRA.ActiveDirectory.Models;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Loader;
 using DRARIRA.AssetDesk.API.Core.Autofac;
 using DRARIRA.AssetDesk.API.Core.Enums;

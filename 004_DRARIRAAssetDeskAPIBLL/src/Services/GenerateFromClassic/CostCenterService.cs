@@ -8,8 +8,6 @@ using DRARIRA.AssetDesk.API.Core.Data;
 using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
-using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromExchange;
-using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromSAPSRM;
 using DRARIRA.CommonFunct.Classes;
 using Microsoft.Data.SqlClient;
 using Microsoft.EntityFrameworkCore;

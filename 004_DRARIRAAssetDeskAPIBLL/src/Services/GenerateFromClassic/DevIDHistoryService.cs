@@ -1,4 +1,3 @@
-using AutoMapper;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.Core.Authentication;
 using DRARIRA.AssetDesk.API.Core.Autofac;

@@ -1,9 +1,7 @@
 using System;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
-using DRARIRA.AssetDesk.API.BLL.Services.CustomizeColumns.IOModels;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special;
 using DRARIRA.AssetDesk.API.Core.Autofac;
-using DRARIRA.AssetDesk.API.Core.ControllerException;
 using DRARIRA.AssetDesk.API.Core.Data;
 using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.Core.Response;
@@ -12,7 +10,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using DRARIRA.AssetDesk.API.Core.Authentication;
-using DRARIRA.AssetDesk.API.Model.Entities.Tickets;
 
 namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic;
 

@@ -1,13 +1,10 @@
 using System;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
-using DRARIRA.AssetDesk.API.BLL.Services.CustomizeColumns.IOModels;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special.Lifecycle.ObjectHandover;
 using DRARIRA.AssetDesk.API.Core.Autofac;
-using DRARIRA.AssetDesk.API.Core.ControllerException;
 using DRARIRA.AssetDesk.API.Core.Data;
 using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
-using DRARIRA.AssetDesk.API.Model.Entities.Tickets;
 using DRARIRA.AssetDesk.API.Core.Response;
 using Microsoft.EntityFrameworkCore;
 using System.Linq;

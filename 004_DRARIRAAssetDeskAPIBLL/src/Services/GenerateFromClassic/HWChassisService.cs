@@ -1,6 +1,5 @@
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.Core.Autofac;
-using DRARIRA.AssetDesk.API.Core.Data.Extensions;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
 using Microsoft.EntityFrameworkCore;

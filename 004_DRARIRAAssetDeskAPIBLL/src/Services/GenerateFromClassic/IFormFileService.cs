@@ -1,8 +1,6 @@
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.Core.Autofac;
 using DRARIRA.AssetDesk.API.Core.Response;
-using DRARIRA.AssetDesk.Log;
-using DRARIRA.AssetDesk.API.Model.Models;
 
 namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 {

@@ -1,6 +1,3 @@
-using DRARIRA.AssetDesk.API.BLL.Common.TreeService;
-using DRARIRA.AssetDesk.API.BLL.DataEntryServices;
-using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic.Special.BuildTreeData;
 
 namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 {

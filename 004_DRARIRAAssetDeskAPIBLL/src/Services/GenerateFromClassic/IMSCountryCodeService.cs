@@ -1,4 +1,3 @@
-using DRARIRA.AssetDesk.API.BLL.Common;
 
 namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 {

@@ -1,4 +1,3 @@
-using DRARIRA.AssetDesk.API.BLL.DataEntryServices;
 
 namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 {

@@ -1,5 +1,3 @@
-using DRARIRA.AssetDesk.API.BLL.Common;
-using DRARIRA.AssetDesk.API.BLL.Const;
 
 
 namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic

@@ -1,4 +1,3 @@
-using DRARIRA.AssetDesk.API.BLL.DataModels.FromClassic.Dictionary;
 using DRARIRA.AssetDesk.API.BLL.IOModels;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.Core.Autofac;

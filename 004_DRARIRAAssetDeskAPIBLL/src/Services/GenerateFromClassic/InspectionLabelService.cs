@@ -1,4 +1,3 @@
-using DRARIRA.AssetDesk.API.BLL.IOModels.Core;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.Core.Authentication;
 using DRARIRA.AssetDesk.API.Core.Autofac;

@@ -1,9 +1,7 @@
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special.Report;
 using DRARIRA.AssetDesk.API.Core.Autofac;
-using DRARIRA.AssetDesk.API.Core.DataAnnotations;
 using DRARIRA.AssetDesk.API.Core.Enums;
-using DRARIRA.AssetDesk.API.Core.Request;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.Core.Data;

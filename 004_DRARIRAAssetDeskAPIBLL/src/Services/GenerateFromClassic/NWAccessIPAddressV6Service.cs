@@ -1,10 +1,8 @@
-using DRARIRA.AssetDesk.API.BLL.IServices.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 
 using DRARIRA.AssetDesk.API.Core.Autofac;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.API.Core.Enums;
-using DRARIRA.AssetDesk.API.Core.Private.Extensions;
 using DRARIRA.AssetDesk.API.Core.Data;
 
 using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;

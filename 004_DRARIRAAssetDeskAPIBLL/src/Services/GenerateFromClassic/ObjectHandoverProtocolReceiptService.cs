@@ -1,7 +1,6 @@
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special.Report;
 using DRARIRA.ActiveDirectory;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
-using DRARIRA.AssetDesk.API.Core.Appsettings;
 using DRARIRA.AssetDesk.API.Core.Authentication;
 using DRARIRA.AssetDesk.API.Core.Autofac;
 using DRARIRA.AssetDesk.API.Core.Data;

@@ -3,7 +3,6 @@ using DRARIRA.AssetDesk.API.Core.Authentication;
 using DRARIRA.AssetDesk.API.Core.Autofac;
 using DRARIRA.AssetDesk.API.Core.Data;
 using DRARIRA.AssetDesk.API.Core.Enums;
-using DRARIRA.AssetDesk.API.Core.Pagination;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
 using Microsoft.EntityFrameworkCore;

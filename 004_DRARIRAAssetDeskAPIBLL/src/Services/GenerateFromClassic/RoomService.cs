@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Data.SqlTypes;
 using DRARIRA.ActiveDirectory;
-using DRARIRA.AssetDesk.API.BLL.Emailing.Models;
-using DRARIRA.AssetDesk.API.BLL.Emailing;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special.Report;
@@ -14,9 +12,6 @@ using DRARIRA.AssetDesk.API.Core.Data;
 using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
-using DRARIRA.AssetDesk.API.Model.EntityExtensions;
-using DRARIRA.AssetDesk.API.Model.ExtendedModels;
-using DRARIRA.AssetDesk.API.Model.ExtendedModels.SpecialInputModels;
 using DRARIRA.CommonFunct.Classes;
 using DRARIRA.License;
 using Microsoft.Data.SqlClient;

@@ -1,16 +1,12 @@
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special.Report;
-using DRARIRA.AssetDesk.API.BLL.ViewModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.Core.Autofac;
 using DRARIRA.AssetDesk.API.Core.Authentication;
 using DRARIRA.AssetDesk.API.Core.Data;
 using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.API.Core.Response;
-using DRARIRA.AssetDesk.API.Core.Security;
-using DRARIRA.AssetDesk.API.Core.Services;
 using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
-using DRARIRA.AssetDesk.API.Model.Enums;
 using DRARIRA.CommonFunct.Classes;
 using Microsoft.Data.SqlClient;
 using Microsoft.EntityFrameworkCore;

@@ -1,13 +1,11 @@
 using DRARIRA.AssetDesk.API.Core.Autofac;
 using DRARIRA.AssetDesk.API.Core.Data;
 using DRARIRA.AssetDesk.API.Core.Response;
-using DRARIRA.AssetDesk.API.Model.Entities.Collections;
 using System.Threading.Tasks;
 using System.Threading;
 using System;
 using System.Linq;
 using Microsoft.EntityFrameworkCore;
-using DRARIRA.AssetDesk.API.BLL.IOModels.Collections;
 using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;

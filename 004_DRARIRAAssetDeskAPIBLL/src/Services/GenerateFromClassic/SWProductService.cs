@@ -4,7 +4,6 @@ using DRARIRA.AssetDesk.API.Core.Autofac;
 using DRARIRA.AssetDesk.API.Core.Data;
 using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.API.Core.Response;
-using DRARIRA.AssetDesk.API.Model.Context;
 using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
 using Microsoft.EntityFrameworkCore;
 using DRARIRA.AssetDesk.API.Core.Authentication;

@@ -16,7 +16,6 @@ using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.CommonFunct.Classes;
 using Microsoft.Data.SqlClient;
 using Microsoft.EntityFrameworkCore;
-using DRARIRA.AssetDesk.API.BLL.IOModels.Special.EF.Report;
 namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 {
     /// <summary>

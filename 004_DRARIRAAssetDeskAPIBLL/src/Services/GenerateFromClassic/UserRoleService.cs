@@ -1,5 +1,4 @@
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
-using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic.Validator;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special.Report;
 using DRARIRA.AssetDesk.API.BLL.Resources;
 using DRARIRA.AssetDesk.API.Core.Autofac;
@@ -16,32 +15,13 @@ using System.Data;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using DRARIRA.AssetDesk.API.Core.Common;
-using DRARIRA.AssetDesk.API.Core.Helpers;
-using AutoMapper;
 using Azure;
-using DRARIRA.AssetDesk.API.Model.Entities.Special.Report;
-using DRARIRA.AssetDesk.API.BLL.IOModels.Special.Report.Validator;
-using DRARIRA.AssetDesk.API.BLL.Helpers;
-using DRARIRA.AssetDesk.API.Model.Entities.Special;
 using System.Data.Common;
 using DRARIRA.AssetDesk.API.Core.Models;
 using System.Diagnostics.CodeAnalysis;
-using DRARIRA.AssetDesk.API.Core.Common.GenerationLogic;
-using DRARIRA.AssetDesk.API.Core.Common.GenerationLogic.Helpers;
-using DRARIRA.CommonFunct.Classes.Special;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Data.SqlClient;
-using DRARIRA.AssetDesk.API.Model.Entities.Base;
-using DRARIRA.AssetDesk.API.Core.Common.Enums;
-using DRARIRA.AssetDesk.API.Core.Common.HelperAbstractLogic;
-using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic.Filter;
-using DRARIRA.AssetDesk.API.BLL.Helpers.ODataExtension;
-using Microsoft.AspNetCore.OData.Results;
-using Microsoft.OData.Edm;
-using Microsoft.AspNetCore.OData.Deltas;
 using System.Dynamic;
-using System.Linq.Dynamic.Core.Exceptions;
 
 namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 {

@@ -6,7 +6,6 @@ using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using Microsoft.Data.SqlClient;
 using DRARIRA.AssetDesk.API.BLL.Public;
-using DRARIRA.AssetDesk.API.Model.Data;
 
 namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 {

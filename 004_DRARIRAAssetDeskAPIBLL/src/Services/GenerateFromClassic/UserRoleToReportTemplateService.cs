@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using DRARIRA.AssetDesk.API.BLL.DAO.IServices.GenerateFromClassic;
-using DRARIRA.AssetDesk.API.BLL.IDAO.IServices.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.Core.Autofac;
 using DRARIRA.AssetDesk.API.Core.Authentication;

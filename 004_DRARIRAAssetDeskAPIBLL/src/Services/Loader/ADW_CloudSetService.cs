@@ -1,6 +1,4 @@
 using DRARIRA.AssetDesk.API.BLL.IOModels.Loader;
-using DRARIRA.AssetDesk.API.BLL.Models;
-using DRARIRA.AssetDesk.API.BLL.Services.HardwareItemService;
 using DRARIRA.AssetDesk.API.Core.Autofac;
 using DRARIRA.AssetDesk.API.Core.Data;
 using DRARIRA.AssetDesk.API.Core.Enums;

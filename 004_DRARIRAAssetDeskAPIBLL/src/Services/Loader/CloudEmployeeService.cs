@@ -2,7 +2,6 @@ using DRARIRA.AssetDesk.API.Core.Autofac;
 using DRARIRA.AssetDesk.API.Core.Data;
 using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.API.Core.Response;
-using DRARIRA.AssetDesk.API.Core.Services;
 using DRARIRA.AssetDesk.API.BLL.Services.Loader.EmployeeDependence;
 using DRARIRA.AssetDesk.API.Model.Entities.Loader;
 using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;

@@ -2,7 +2,6 @@ namespace DRARIRA.AssetDesk.API.WebAPI.Controllers.Special.LM;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special.LM;
 using DRARIRA.AssetDesk.API.BLL.Services.Special.LM;
 using DRARIRA.AssetDesk.API.Core.Response;
-using DRARIRA.AssetDesk.API.DAL.DTO.Special.LM;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using System.Threading;

@@ -2,7 +2,6 @@ namespace DRARIRA.AssetDesk.API.WebAPI.Controllers.Special.Report;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special;
 using DRARIRA.AssetDesk.API.BLL.Services.Special.Report;
 using DRARIRA.AssetDesk.API.Core.Response;
-using DRARIRA.AssetDesk.API.DAL.DTO.Special.Report;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using System.Threading;

@@ -1,9 +1,6 @@
 namespace DRARIRA.AssetDesk.API.WebAPI.Controllers.Special.Tree;
 
-using DRARIRA.AssetDesk.API.BLL.IOModels.Common.ModelViewers;
-using DRARIRA.AssetDesk.API.BLL.IOModels.Common.Tree;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special.Tree;
-using DRARIRA.AssetDesk.API.BLL.Managers.Common;
 using DRARIRA.AssetDesk.API.BLL.Services.Special.Tree;
 using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.API.Core.Response;

@@ -1,5 +1,4 @@
 using DRARIRA.AssetDesk.API.BLL.Extentions;
-using DRARIRA.AssetDesk.API.BLL.IOModels.Common;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special.Report;
 using DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.Core.Authentication;

@@ -6,7 +6,6 @@ using DRARIRA.AssetDesk.API.Core.Authentication;
 using DRARIRA.AssetDesk.API.Core.Autofac;
 using DRARIRA.AssetDesk.API.Core.Data;
 using DRARIRA.AssetDesk.API.Core.Response;
-using DRARIRA.AssetDesk.API.Model.Context;
 using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
 using DRARIRA.CommonFunct.Classes;
 

@@ -1,4 +1,3 @@
-using DRARIRA.AssetDesk.API.Model.Context;
 using DRARIRA.AssetDesk.API.Core.Autofac;
 using DRARIRA.AssetDesk.API.Core.Data;
 using DRARIRA.AssetDesk.API.Core.Response;

@@ -1,0 +1,185 @@
+namespace DRARIRA.AssetDesk.API.Core.Enums;
+
+/// <summary>
+/// The kind of a cloud application.
+/// </summary>
+public enum CloudAppType
+{
+    AzureActiveDirectory = 1,
+    CloudWeb = 2,
+}
+
+/// <summary>
+/// The kinds of generated numbers of an asset.
+/// </summary>
+public enum TypeOfAssetNumber
+{
+    DeviceInventoryNumber = 1,
+    StockItemArticleNumber = 2,
+    SystemContractNumber = 3,
+    SystemInventoryNumber = 4,
+    SystemServiceId = 5,
+}
+
+/// <summary>
+/// What a contract is assigned to.
+/// </summary>
+public enum TypeOfContractAssignRefType
+{
+    Contract = 1,
+    Employee = 2,
+    Object = 3,
+    OwnerBusinessUnit = 4,
+    SWLicense = 5,
+}
+
+/// <summary>
+/// The print form of a handover or return protocol. Names that callers spell several ways share a value.
+/// </summary>
+public enum TypeOfFormType
+{
+    HandoverProtocol = 1,
+    HandoveProtocol = 1,
+    Handover = 2,
+    HandoverProtocolExport = 3,
+    HandoverProtocolExportAssetsByEmployee = 4,
+    ReportAssetDisposal = 5,
+    Return = 6,
+    ReturnAll = 7,
+    ReturnProtocol = 8,
+}
+
+/// <summary>
+/// The object kinds that user-defined fields belong to. Names that callers spell several ways share a value.
+/// </summary>
+public enum TypeOfTableUserDefInfos
+{
+    AbstractObject = 1,
+    ObjectAbstract = 1,
+    Asset = 2,
+    AssetMobile = 3,
+    AssetPC = 4,
+    AssetPrinter = 5,
+    Assignment = 6,
+    Building = 7,
+    BUILDING = 7,
+    Buildings = 7,
+    Chattel = 8,
+    Contract = 9,
+    Department = 10,
+    Device = 11,
+    DeviceType = 12,
+    Employee = 13,
+    Enterprise = 14,
+    FA_Asset = 15,
+    FA_Org1 = 16,
+    FA_Org2 = 17,
+    Floor = 18,
+    Floors = 18,
+    udi_Floor = 18,
+    General = 19,
+    Inventory_Rooms = 20,
+    Location = 21,
+    Locations = 21,
+    Phone = 22,
+    PurchaseProcess = 23,
+    Room = 24,
+    SWCatToObject = 25,
+    SWCatalog = 26,
+    SWLicenses = 27,
+    SWLicences = 27,
+    ServiceRequest = 28,
+    ServiceType = 29,
+    Software = 30,
+    User = 31,
+}
+
+/// <summary>
+/// The object kinds of a change-history entry.
+/// </summary>
+public enum TypeOfUserChangeHistory
+{
+    All_Contracts = 1,
+    Asset = 2,
+    AssetAndAnnualReports = 3,
+    AssetChattel = 4,
+    AssetCommercial = 5,
+    AssetData = 6,
+    AssetDetailEventLog = 7,
+    AssetManaged = 8,
+    AssetMobile = 9,
+    AssetPrinter = 10,
+    Asset_SNMP = 11,
+    ChangeUserForContract = 12,
+    Chattel = 13,
+    CommercialData = 14,
+    Contract = 15,
+    Department = 16,
+    Device = 17,
+    ENBLOC_ASSET_PARAMETER_ABSTRACT = 18,
+    EnBlocChattel = 19,
+    EnBlocEditSNMP = 20,
+    Enblocdata = 21,
+    Managed = 22,
+    Modified = 23,
+    Person = 24,
+    SWCatalog = 25,
+    SWCatalogToObject = 26,
+    SWLicenses = 27,
+    ServiceType = 28,
+    TreeNodeToResponsible = 29,
+    UserAdminAsset_CarManagement = 30,
+    UserAdminAsset_ComputersOnline = 31,
+    UserAdminAsset_ERPModule = 32,
+    ValueChangedAnAsset = 33,
+}
+
+/// <summary>
+/// The kind of change of a change-history entry. Names that callers spell several ways share a value.
+/// </summary>
+public enum TypeOfUserChangeHistoryHistoryEventType
+{
+    ChangeTheDetailsOfTheConfigurationItem = 1,
+    Changed = 2,
+    Create = 3,
+    Created = 3,
+    CurrentData = 4,
+    Edit = 5,
+    Editation = 6,
+    ItemModified = 7,
+    Modified = 8,
+    ModifyItemsOfList = 9,
+    ModifyManualEdit = 10,
+    ModifyProps = 11,
+    Restored = 12,
+    Update = 13,
+    UPDATE = 13,
+    Updated = 13,
+    UpdatedByUser = 14,
+}
+
+/// <summary>
+/// How a user-defined field is shown and filled.
+/// </summary>
+public enum TypeOfUserDefInfosDisplay
+{
+    Combo = 1,
+    ComboList = 2,
+    Report = 3,
+    ReportSQL = 4,
+    Simple = 5,
+}
+
+/// <summary>
+/// The object kinds that a user role grants rights to.
+/// </summary>
+public enum TypeOfUserRoleToAbstract
+{
+    AdDevice = 1,
+    AdNodeType = 2,
+    AdPlace = 3,
+    AdSoft = 4,
+    AdSuplier = 5,
+    Contract = 6,
+    ContractGroup = 7,
+}
