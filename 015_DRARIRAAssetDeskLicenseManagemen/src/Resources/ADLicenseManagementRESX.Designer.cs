@@ -1,0 +1,81 @@
+namespace DRARIRA.AssetDesk.LicenseManagement.Resources {
+    public class ADLicenseManagementRESX {
+        private static global::System.Resources.ResourceManager resourceMan;
+
+        public static global::System.Resources.ResourceManager ResourceManager =>
+            resourceMan ??= new global::System.Resources.ResourceManager("DRARIRA.AssetDesk.LicenseManagement.Resources.ADLicenseManagementRESX", typeof(ADLicenseManagementRESX).Assembly);
+
+        public static string Affected => ResourceManager.GetString("Affected");
+        public static string Allocated => ResourceManager.GetString("Allocated");
+        public static string AllocatedAt => ResourceManager.GetString("AllocatedAt");
+        public static string Bought => ResourceManager.GetString("Bought");
+        public static string CaptionSWCatalogToObject => ResourceManager.GetString("CaptionSWCatalogToObject");
+        public static string CatalogNumber => ResourceManager.GetString("CatalogNumber");
+        public static string Category => ResourceManager.GetString("Category");
+        public static string CountLicenses => ResourceManager.GetString("CountLicenses");
+        public static string Date => ResourceManager.GetString("Date");
+        public static string Difference => ResourceManager.GetString("Difference");
+        public static string FilterReport => ResourceManager.GetString("FilterReport");
+        public static string Free => ResourceManager.GetString("Free");
+        public static string gridBandLicense => ResourceManager.GetString("gridBandLicense");
+        public static string gridBandProduct => ResourceManager.GetString("gridBandProduct");
+        public static string gridBandTarget => ResourceManager.GetString("gridBandTarget");
+        public static string Group => ResourceManager.GetString("Group");
+        public static string InstalledAt => ResourceManager.GetString("InstalledAt");
+        public static string Inventory => ResourceManager.GetString("Inventory");
+        public static string IsAutoallocate => ResourceManager.GetString("IsAutoallocate");
+        public static string IsAutoallocateToolTip => ResourceManager.GetString("IsAutoallocateToolTip");
+        public static string IsCoveredByBundle => ResourceManager.GetString("IsCoveredByBundle");
+        public static string IsCoveredByDataCenter => ResourceManager.GetString("IsCoveredByDataCenter");
+        public static string IsCoveredByDataCenterToolTip => ResourceManager.GetString("IsCoveredByDataCenterToolTip");
+        public static string IsLicenseRequired => ResourceManager.GetString("IsLicenseRequired");
+        public static string IsSecondaryUse => ResourceManager.GetString("IsSecondaryUse");
+        public static string Key => ResourceManager.GetString("Key");
+        public static string Language => ResourceManager.GetString("Language");
+        public static string LastUpdate => ResourceManager.GetString("LastUpdate");
+        public static string LicenseOverview => ResourceManager.GetString("LicenseOverview");
+        public static string LicenseRequired => ResourceManager.GetString("LicenseRequired");
+        public static string LicenseRule_IsAutoallocate => ResourceManager.GetString("LicenseRule_IsAutoallocate");
+        public static string LicenseRule_IsAutoallocateToolTip => ResourceManager.GetString("LicenseRule_IsAutoallocateToolTip");
+        public static string LicenseRule_IsBackupLicense => ResourceManager.GetString("LicenseRule_IsBackupLicense");
+        public static string LicenseRule_IsBackupLicenseToolTip => ResourceManager.GetString("LicenseRule_IsBackupLicenseToolTip");
+        public static string LicenseRule_IsBundleDowngrade => ResourceManager.GetString("LicenseRule_IsBundleDowngrade");
+        public static string LicenseRule_IsBundleDowngradeToolTip => ResourceManager.GetString("LicenseRule_IsBundleDowngradeToolTip");
+        public static string LicenseRule_IsOEMLicense => ResourceManager.GetString("LicenseRule_IsOEMLicense");
+        public static string LicenseRule_IsOEMLicenseToolTip => ResourceManager.GetString("LicenseRule_IsOEMLicenseToolTip");
+        public static string LicenseRule_IsSecondaryUseRight => ResourceManager.GetString("LicenseRule_IsSecondaryUseRight");
+        public static string LicenseRule_IsSecondaryUseRightToolTip => ResourceManager.GetString("LicenseRule_IsSecondaryUseRightToolTip");
+        public static string LicenseRule_IsServerDataCenter => ResourceManager.GetString("LicenseRule_IsServerDataCenter");
+        public static string LicenseRule_IsServerDataCenterToolTip => ResourceManager.GetString("LicenseRule_IsServerDataCenterToolTip");
+        public static string LicenseRule_IsServerStandard => ResourceManager.GetString("LicenseRule_IsServerStandard");
+        public static string LicenseRule_IsServerStandardToolTip => ResourceManager.GetString("LicenseRule_IsServerStandardToolTip");
+        public static string LicenseRule_IsTestLicense => ResourceManager.GetString("LicenseRule_IsTestLicense");
+        public static string LicenseRule_IsTestLicenseToolTip => ResourceManager.GetString("LicenseRule_IsTestLicenseToolTip");
+        public static string LicenseRule_IsUnlimitedLicense => ResourceManager.GetString("LicenseRule_IsUnlimitedLicense");
+        public static string LicenseRule_IsUnlimitedLicenseToolTip => ResourceManager.GetString("LicenseRule_IsUnlimitedLicenseToolTip");
+        public static string LicenseRule_IsUpgrade => ResourceManager.GetString("LicenseRule_IsUpgrade");
+        public static string LicenseRule_IsUpgradeToolTip => ResourceManager.GetString("LicenseRule_IsUpgradeToolTip");
+        public static string LicensesPlusMinus => ResourceManager.GetString("LicensesPlusMinus");
+        public static string LicensesPotential => ResourceManager.GetString("LicensesPotential");
+        public static string LicensesRisk => ResourceManager.GetString("LicensesRisk");
+        public static string LMOverview_all => ResourceManager.GetString("LMOverview_all");
+        public static string LMOverview_Bundle => ResourceManager.GetString("LMOverview_Bundle");
+        public static string LMOverview_ccNames => ResourceManager.GetString("LMOverview_ccNames");
+        public static string LMOverview_companyCodes => ResourceManager.GetString("LMOverview_companyCodes");
+        public static string LMOverview_displayWithoutLicenses => ResourceManager.GetString("LMOverview_displayWithoutLicenses");
+        public static string LMOverview_searchButton => ResourceManager.GetString("LMOverview_searchButton");
+        public static string Metric => ResourceManager.GetString("Metric");
+        public static string Name => ResourceManager.GetString("Name");
+        public static string Period => ResourceManager.GetString("Period");
+        public static string ProductNumber => ResourceManager.GetString("ProductNumber");
+        public static string Requirement => ResourceManager.GetString("Requirement");
+        public static string Rule => ResourceManager.GetString("Rule");
+        public static string SupportTo => ResourceManager.GetString("SupportTo");
+        public static string Threshold => ResourceManager.GetString("Threshold");
+        public static string txtNone => ResourceManager.GetString("txtNone");
+        public static string Usable => ResourceManager.GetString("Usable");
+        public static string Used => ResourceManager.GetString("Used");
+        public static string Vendor => ResourceManager.GetString("Vendor");
+        public static string Version => ResourceManager.GetString("Version");
+    }
+}
