@@ -25,7 +25,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Extentions
 
         public async Task<List<DomainConfig>> GetDomainConfigSetting()
         {
-            var response = await _adloadersettingsdomainService.GetAsync();
+            var response = await _adloadersettingsdomainService.GetAsync(default, 0, -1);
 
             // Anything other than a successful response, including a null response, ends in null.
             if (response?.IsSuccess == true)

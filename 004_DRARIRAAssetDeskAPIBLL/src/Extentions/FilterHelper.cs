@@ -6,13 +6,13 @@ using Microsoft.EntityFrameworkCore.Query;
 
 namespace DRARIRA.AssetDesk.API.BLL.Extentions
 {
-    internal class FilterHelper
+    internal static class FilterHelper
     {
         /// <summary>
         /// Adds one parameter per filter entry, named "@" plus the filter key, so the SQL text must
         /// use the same names. A null filter adds nothing.
         /// </summary>
-        public static void FillSQLParameter(List<SqlParameter> lstParameters, Dictionary<string, KeyValuePair<TypeCode, object>>? rtFilter)
+        public static void FillSQLParameter(this List<SqlParameter> lstParameters, Dictionary<string, KeyValuePair<TypeCode, object>>? rtFilter)
         {
             if (rtFilter is not null)
             {

@@ -93,7 +93,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Public
                                     // Loads every device data row with its device once per call
                                     // and reuses it for all candidates; this blocks on the async
                                     // calls.
-                                    lstCommercialDevData = _commercialDevDataRepository.GetAsync(x => true, cancellationToken).Result.Include(x => x.Device).ToListAsync().Result;
+                                    lstCommercialDevData = _commercialDevDataRepository.GetAsync(x => true, cancellationToken).Include(x => x.Device).ToListAsync().Result;
                                 }
 
                                 if(lstCommercialDevData != null)
@@ -202,7 +202,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Public
             List<Model.Entities.GenerateFromClassic.AssetNumber> lstAssetNumber;
 
             // Check
-            lstAssetNumber = _assetNumberRepository.GetAsync(x => x.IsActive == true && x.AssetNumberType == (int)assetNumberType, cancellationToken).Result.ToListAsync().Result;
+            lstAssetNumber = _assetNumberRepository.GetAsync(x => x.IsActive == true && x.AssetNumberType == (int)assetNumberType, cancellationToken).ToListAsync().Result;
             if (lstAssetNumber.Count > 0)
             {
                 // Nach Gruppen filtern

@@ -4,13 +4,13 @@ using System.Linq;
 
 namespace DRARIRA.AssetDesk.API.BLL.Public
 {
-    public class FilterIDListHelper
+    public static class FilterIDListHelper
     {
         /// <summary>
         /// Builds "#1#2#3#" from 1, 2 and 3, so every ID is wrapped in '#' delimiters. It returns
         /// null for a null or empty list.
         /// </summary>
-        public static string GetFilterStringByList(IEnumerable<long> lstValues)
+        public static string GetFilterStringByList(this IEnumerable<long> lstValues)
         {
             string filterKeyString = null;
 

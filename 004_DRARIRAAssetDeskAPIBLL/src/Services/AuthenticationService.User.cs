@@ -1,3 +1,5 @@
+using DRARIRA.AssetDesk.API.BLL.IOModels.Special;
+
 namespace DRARIRA.AssetDesk.API.BLL.Services
 {
     public partial class AuthenticationService

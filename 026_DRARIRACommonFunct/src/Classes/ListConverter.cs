@@ -7,7 +7,7 @@ namespace DRARIRA.CommonFunct.Classes;
 public static class ListConverter
 {
     /// <summary>One T per row; each column fills the writable property of the same name (any case). DBNull and values that don't convert leave the property as it is.</summary>
-    public static List<T> ToList<T>(DataTable dt)
+    public static List<T> ToList<T>(this DataTable dt)
     {
         List<T> result = new();
         if (dt == null)
@@ -27,15 +27,15 @@ public static class ListConverter
     }
 
     /// <summary>The rows as column name/value dictionaries, DBNull as null.</summary>
-    public static List<Dictionary<string, object>> ToListDynamic(DataTable dt) =>
+    public static List<Dictionary<string, object>> ToListDynamic(this DataTable dt) =>
         dt?.Rows.Cast<DataRow>().Select(row => dt.Columns.Cast<DataColumn>()
             .ToDictionary(c => c.ColumnName, c => row[c] == DBNull.Value ? null : row[c])).ToList();
 
-    public static Dictionary<string, TypeCode> ToDicTypeCode(DataTable dt) =>
+    public static Dictionary<string, TypeCode> ToDicTypeCode(this DataTable dt) =>
         dt?.Columns.Cast<DataColumn>().ToDictionary(c => c.ColumnName, c => Type.GetTypeCode(c.DataType));
 
     /// <summary>One column per public property of a plain type (numbers, text, dates, enums as their number, Guid, byte[]); other properties are left out.</summary>
-    public static DataTable ToDataTable<T>(IEnumerable<T> items)
+    public static DataTable ToDataTable<T>(this IEnumerable<T> items)
     {
         if (typeof(IDictionary<string, object>).IsAssignableFrom(typeof(T)))
             return ToDataTable(items?.Cast<IDictionary<string, object>>(), null);

@@ -35,4 +35,10 @@ public static class StringExtensions
 
     /// <summary>Empty for null, so the result can be split at once.</summary>
     public static string ConvertUTF8ByteArrayToString(this byte[] bytes) => bytes == null ? string.Empty : Encoding.UTF8.GetString(bytes);
+
+    /// <summary>A text that is neither null nor blank.</summary>
+    public static bool HasValue(this string strText) => !string.IsNullOrWhiteSpace(strText);
+
+    /// <summary>An id other than 0.</summary>
+    public static bool HasValue(this int iValue) => iValue != 0;
 }

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
+#if OTHER_COPY // ContractIOModel stands twice; the build uses the copy in ContractIOModel.2.cs
 /// <summary>
 /// Input/output shape of a contract. Nullable amounts and rates here are stored as 0 by ToContract.
 /// </summary>
@@ -163,6 +164,7 @@ public class ContractIOModel
 	/// </summary>
 	public string? PartnerRefType_Text { get; set; }
 }
+#endif
 
 public static partial class Extensions
 {

@@ -7,7 +7,7 @@ namespace DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic
     /// dropped silently until it is added here. For types that have both, the single-item and list
     /// methods write out their own field lists, so both must be changed together.
     /// </summary>
-    public static class Extensions
+    public static partial class Extensions
     {
         /// <summary>
         /// This type only maps from IO models to ObjectBookInvoice, as a list. Passing a null list

@@ -7,7 +7,7 @@ namespace DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic
     /// field. Every call builds new objects and never changes its input. Records built here are new
     /// instances, so no Entity Framework context tracks them until one is attached or added.
     /// </summary>
-    public static class Extensions
+    public static partial class Extensions
     {
 
         #region Complaint

@@ -5,6 +5,7 @@ namespace DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic
     using System.Collections.Generic;
     using System.Linq;
 
+#if OTHER_COPY // RoomNWSocketIOModel stands twice; the build uses the copy in GenerateFromClassic.cs
     /// <summary>
     /// Transfer shape for a network socket in a room. PlugSocketNo is text, so leading zeros or
     /// letters are kept as given.
@@ -21,6 +22,7 @@ namespace DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic
 
         #endregion
     }
+#endif
 
     public static partial class Extensions
     {

@@ -5,6 +5,7 @@ namespace DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic
     using System.Collections.Generic;
     using System.Linq;
 
+#if OTHER_COPY // RoomNotificationEventIOModel stands twice; the build uses the copy in GenerateFromClassic.cs
     /// <summary>
     /// Transfer shape for one room notification event as the service exchanges it; it holds plain
     /// values only, with no link to a tracked entity.
@@ -47,6 +48,7 @@ namespace DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic
 
         #endregion
     }
+#endif
 
     public static partial class Extensions
     {

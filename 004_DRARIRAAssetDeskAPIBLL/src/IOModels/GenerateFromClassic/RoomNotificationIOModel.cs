@@ -5,6 +5,7 @@ namespace DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic
     using System.Collections.Generic;
     using System.Linq;
 
+#if OTHER_COPY // RoomNotificationIOModel stands twice; the build uses the copy in GenerateFromClassic.cs
     /// <summary>
     /// Transfer shape for a room's notification settings: when mail is generated, where it goes,
     /// and the schedule fields.
@@ -53,6 +54,7 @@ namespace DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic
 
         #endregion
     }
+#endif
 
     public static partial class Extensions
     {

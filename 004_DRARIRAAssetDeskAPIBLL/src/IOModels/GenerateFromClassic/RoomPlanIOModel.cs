@@ -5,6 +5,7 @@ namespace DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic
     using System.Collections.Generic;
     using System.Linq;
 
+#if OTHER_COPY // RoomPlanIOModel stands twice; the build uses the copy in GenerateFromClassic.cs
     /// <summary>
     /// Transfer shape for a room plan header. Its objects, points and wall elements have their own
     /// models and refer back by RoomPlanID.
@@ -21,6 +22,7 @@ namespace DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic
 
         #endregion
     }
+#endif
 
     public static partial class Extensions
     {

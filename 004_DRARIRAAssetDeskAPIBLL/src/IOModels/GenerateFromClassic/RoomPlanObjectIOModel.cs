@@ -5,6 +5,7 @@ namespace DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic
     using System.Collections.Generic;
     using System.Linq;
 
+#if OTHER_COPY // RoomPlanObjectIOModel stands twice; the build uses the copy in GenerateFromClassic.cs
     /// <summary>
     /// A device placed on a room plan. X and Y give its position, Width and Height its size, and
     /// Rotation is a double, so fractional angles survive the mapping.
@@ -37,6 +38,7 @@ namespace DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic
 
         #endregion
     }
+#endif
 
     public static partial class Extensions
     {

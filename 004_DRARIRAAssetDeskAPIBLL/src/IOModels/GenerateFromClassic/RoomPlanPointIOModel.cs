@@ -5,6 +5,7 @@ namespace DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic
     using System.Collections.Generic;
     using System.Linq;
 
+#if OTHER_COPY // RoomPlanPointIOModel stands twice; the build uses the copy in GenerateFromClassic.cs
     /// <summary>
     /// A single vertex of a room plan's outline. Wall elements refer to it by RoomPlanPointID.
     /// </summary>
@@ -22,6 +23,7 @@ namespace DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic
 
         #endregion
     }
+#endif
 
     public static partial class Extensions
     {

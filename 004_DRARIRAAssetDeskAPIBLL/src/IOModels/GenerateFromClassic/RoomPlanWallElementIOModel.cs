@@ -5,6 +5,7 @@ namespace DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic
     using System.Collections.Generic;
     using System.Linq;
 
+#if OTHER_COPY // RoomPlanWallElementIOModel stands twice; the build uses the copy in GenerateFromClassic.cs
     /// <summary>
     /// A door, window or similar element on a wall, anchored at a plan point. Its position is
     /// DistanceToWallAnchor along the wall from that point, and its extent is Width.
@@ -40,6 +41,7 @@ namespace DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic
 
         #endregion
     }
+#endif
 
     public static partial class Extensions
     {

@@ -5,6 +5,7 @@ namespace DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic
     using System.Collections.Generic;
     using System.Linq;
 
+#if OTHER_COPY // RoomTypeIOModel stands twice; the build uses the copy in GenerateFromClassic.cs
     /// <summary>
     /// Transfer shape for a room type. SystemEntry marks rows that the mappings copy like any
     /// other; they apply no protection of their own.
@@ -36,6 +37,7 @@ namespace DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic
 
         #endregion
     }
+#endif
 
     public static partial class Extensions
     {

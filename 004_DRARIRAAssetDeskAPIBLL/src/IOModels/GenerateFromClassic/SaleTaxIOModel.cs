@@ -5,6 +5,7 @@ namespace DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic
     using System.Collections.Generic;
     using System.Linq;
 
+#if OTHER_COPY // SaleTaxIOModel stands twice; the build uses the copy in GenerateFromClassic.cs
     /// <summary>
     /// A tax rate for one country, valid from ValidFrom. A null ValidTo stays null through the
     /// mapping.
@@ -31,6 +32,7 @@ namespace DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic
 
         #endregion
     }
+#endif
 
     public static partial class Extensions
     {

@@ -2,7 +2,6 @@ using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special.Report;
 using DRARIRA.AssetDesk.API.BLL.Resources;
 using DRARIRA.AssetDesk.API.Core.Enums;
-using DRARIRA.AssetDesk.API.Model.Static.Enums;
 
 namespace DRARIRA.AssetDesk.API.BLL.IOModels.Special
 {

@@ -98,7 +98,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                 entity.LastUpdateUser = userID;
                 entity.LastUpdateLogOnUser = userID;
 
-                await _aDLoaderSettingsDomainRepository.UpdateAsync(entity, cancellationToken, saveChanges: true);
+                await _aDLoaderSettingsDomainRepository.UpdateAsync(entity, cancellationToken, saveNow: true);
 
                 // Runs only after the save has committed, so the next cache rebuild reads the new
                 // row; a failed update throws first and leaves the cache as it was.
@@ -115,7 +115,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
         public async Task<JsonResponse> DeleteAsync(long id, CancellationToken cancellationToken)
         {
             // Reports success even when no row matches the id.
-            await _aDLoaderSettingsDomainRepository.DeleteAsync(x => x.ADLoaderSettingsDomainID == id, cancellationToken, saveChanges: true);
+            await _aDLoaderSettingsDomainRepository.DeleteAsync(x => x.ADLoaderSettingsDomainID == id, cancellationToken, saveNow: true);
 
             return new JsonResponse
             {

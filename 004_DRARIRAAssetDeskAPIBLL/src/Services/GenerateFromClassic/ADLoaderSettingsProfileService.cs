@@ -90,7 +90,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                 entity.LastUpdateUser = userID;
                 entity.LastUpdateLogOnUser = userID;
 
-                await _aDLoaderSettingsProfileRepository.UpdateAsync(entity, cancellationToken, saveChanges: true);
+                await _aDLoaderSettingsProfileRepository.UpdateAsync(entity, cancellationToken, saveNow: true);
             }
 
             return new JsonResponse
@@ -103,7 +103,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
         public async Task<JsonResponse> DeleteAsync(long id, CancellationToken cancellationToken)
         {
             // Succeeds even when nothing was deleted.
-            await _aDLoaderSettingsProfileRepository.DeleteAsync(x => x.ADLoaderSettingsProfileID == id, cancellationToken, saveChanges: true);
+            await _aDLoaderSettingsProfileRepository.DeleteAsync(x => x.ADLoaderSettingsProfileID == id, cancellationToken, saveNow: true);
 
             return new JsonResponse
             {

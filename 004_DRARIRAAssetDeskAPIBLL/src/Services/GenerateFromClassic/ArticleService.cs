@@ -25,7 +25,7 @@ public class ArticleService : IArticleService, IScopedDependency
 
     public async Task<JsonResponse> GetAsync(CancellationToken cancellationToken, int pageIndex, int pageSize)
     {
-        var query = _articleRepository.GetAsync(cancellationToken: cancellationToken, predict: x => true);
+        var query = _articleRepository.GetAsync(cancellationToken: cancellationToken, predicate: x => true);
         
         // The total is counted over the whole query before paging, so TotalCount covers all rows,
         // not just the returned page.

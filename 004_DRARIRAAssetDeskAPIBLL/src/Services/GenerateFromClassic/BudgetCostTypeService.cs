@@ -112,7 +112,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                 budgetcosttype.LastUpdate = DateTime.Now;
                 budgetcosttype.LastUpdateUser = username;
                 budgetcosttype.LastUpdateLogOnUser = username;
-                await _budgetCostTypeRepository.UpdateAsync(budgetcosttype, cancellationToken, save: true);
+                await _budgetCostTypeRepository.UpdateAsync(budgetcosttype, cancellationToken, saveNow: true);
             }
 
             return new JsonResponse
@@ -126,7 +126,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
         public async Task<JsonResponse> DeleteAsync(long id, CancellationToken cancellationToken)
         {
             // Success is reported whether or not any row matched the id.
-            await _budgetCostTypeRepository.DeleteAsync(x => x.BudgetCostTypeID == id, cancellationToken, save: true);
+            await _budgetCostTypeRepository.DeleteAsync(x => x.BudgetCostTypeID == id, cancellationToken, saveNow: true);
 
             return new JsonResponse() { IsSuccess = true };
         }

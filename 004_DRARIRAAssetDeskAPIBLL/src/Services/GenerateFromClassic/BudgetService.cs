@@ -113,7 +113,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                 // Both user fields get the same name from the current context.
                 budget.LastUpdateUser = username;
                 budget.LastUpdateLogOnUser = username;
-                await _budgetRepository.UpdateAsync(budget, cancellationToken, save: true);
+                await _budgetRepository.UpdateAsync(budget, cancellationToken, saveNow: true);
             }
 
             return new JsonResponse
@@ -127,7 +127,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
         public async Task<JsonResponse> DeleteAsync(long id, CancellationToken cancellationToken)
         {
             // The response is a success even when no budget has this id.
-            await _budgetRepository.DeleteAsync(x => x.BudgetID == id, cancellationToken, save: true);
+            await _budgetRepository.DeleteAsync(x => x.BudgetID == id, cancellationToken, saveNow: true);
 
             return new JsonResponse() { IsSuccess = true };
         }

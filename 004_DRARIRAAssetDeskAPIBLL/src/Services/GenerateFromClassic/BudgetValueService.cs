@@ -112,7 +112,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                 budgetvalue.LastUpdate = DateTime.Now;
                 budgetvalue.LastUpdateUser = username;
                 budgetvalue.LastUpdateLogOnUser = username;
-                await _budgetValueRepository.UpdateAsync(budgetvalue, cancellationToken, save: true);
+                await _budgetValueRepository.UpdateAsync(budgetvalue, cancellationToken, saveNow: true);
             }
 
             return new JsonResponse
@@ -126,7 +126,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
         public async Task<JsonResponse> DeleteAsync(long id, CancellationToken cancellationToken)
         {
             // The result is always success, so a caller cannot tell whether a row was removed.
-            await _budgetValueRepository.DeleteAsync(x => x.BudgetValueID == id, cancellationToken, save: true);
+            await _budgetValueRepository.DeleteAsync(x => x.BudgetValueID == id, cancellationToken, saveNow: true);
 
             return new JsonResponse() { IsSuccess = true };
         }

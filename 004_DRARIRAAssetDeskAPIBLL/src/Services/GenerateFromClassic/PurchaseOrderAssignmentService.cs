@@ -67,14 +67,14 @@ public class PurchaseOrderAssignmentService : IPurchaseOrderAssignmentService, I
             purchaseorderassignment.LastUpdateUser = username;
             purchaseorderassignment.LastUpdateLogOnUser = username;
 
-            await _purchaseOrderAssignmentRepository.UpdateAsync(purchaseorderassignment, cancellationToken, autoSave: true);
+            await _purchaseOrderAssignmentRepository.UpdateAsync(purchaseorderassignment, cancellationToken, saveNow: true);
         }
         return new JsonResponse { IsSuccess = true, Data = purchaseorderassignment?.PurchaseOrderAssignmentID };
     }
         
     public async Task<JsonResponse> DeleteAsync(long id, CancellationToken cancellationToken)
     {
-        await _purchaseOrderAssignmentRepository.DeleteAsync(x => x.PurchaseOrderAssignmentID == id, cancellationToken, autoSave: true);
+        await _purchaseOrderAssignmentRepository.DeleteAsync(x => x.PurchaseOrderAssignmentID == id, cancellationToken, saveNow: true);
         return new JsonResponse { IsSuccess = true };
     }
 

@@ -63,7 +63,7 @@ public class PurchaseOrderEventService : IPurchaseOrderEventService, IScopedDepe
             purchaseorderevent.LastUpdateUser = username;
             purchaseorderevent.LastUpdateLogOnUser = username;
 
-            await _purchaseOrderEventRepository.UpdateAsync(purchaseorderevent, cancellationToken, autoSave: true);
+            await _purchaseOrderEventRepository.UpdateAsync(purchaseorderevent, cancellationToken, saveNow: true);
         }
         // Data is the id on the entity after the update, or null when no model was given.
         return new JsonResponse { IsSuccess = true, Data = purchaseorderevent?.PurchaseOrderEventID };
@@ -73,7 +73,7 @@ public class PurchaseOrderEventService : IPurchaseOrderEventService, IScopedDepe
     {
         // The response does not say whether any row matched the id. Exceptions from the delete are
         // not caught here.
-        await _purchaseOrderEventRepository.DeleteAsync(x => x.PurchaseOrderEventID == id, cancellationToken, autoSave: true);
+        await _purchaseOrderEventRepository.DeleteAsync(x => x.PurchaseOrderEventID == id, cancellationToken, saveNow: true);
         return new JsonResponse { IsSuccess = true };
     }
 

@@ -59,14 +59,14 @@ public class PurchaseOrderEventTextService : IPurchaseOrderEventTextService, ISc
             // clock.
             purchaseordereventtext.LastUpdate = DateTime.Now;
 
-            await _purchaseOrderEventTextRepository.UpdateAsync(purchaseordereventtext, cancellationToken, autoSave: true);
+            await _purchaseOrderEventTextRepository.UpdateAsync(purchaseordereventtext, cancellationToken, saveNow: true);
         }
         return new JsonResponse { IsSuccess = true, Data = purchaseordereventtext?.PurchaseOrderEventTextID };
     }
         
     public async Task<JsonResponse> DeleteAsync(long id, CancellationToken cancellationToken)
     {
-        await _purchaseOrderEventTextRepository.DeleteAsync(x => x.PurchaseOrderEventTextID == id, cancellationToken, autoSave: true);
+        await _purchaseOrderEventTextRepository.DeleteAsync(x => x.PurchaseOrderEventTextID == id, cancellationToken, saveNow: true);
         return new JsonResponse { IsSuccess = true };
     }
 

@@ -3,7 +3,6 @@ using DRARIRA.AssetDesk.API.Core.Autofac;
 using DRARIRA.AssetDesk.API.Core.Data;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
-using SortCriteria = DRARIRA.AssetDesk.API.BLL.IOModels.SortCriteria;
 using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
 using Microsoft.EntityFrameworkCore;
 using System.Linq.Expressions;

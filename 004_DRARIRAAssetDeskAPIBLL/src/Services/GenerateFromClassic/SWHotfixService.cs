@@ -34,7 +34,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
         )
         {
 
-            var query = _sWHotfixRepository.GetAsync(filter: x => true, cancellationToken);
+            var query = _sWHotfixRepository.GetAsync(predicate: x => true, cancellationToken);
 
             // Counted before paging, so TotalCount covers every row, not just the page returned.
             int total = query.Count();
@@ -73,7 +73,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             {
                 // No matching id gives IsSuccess true with null Data, not an error.
                 var data = await _sWHotfixRepository
-                    .GetAsync(filter: x => x.SWHotfixID == id, cancellationToken)
+                    .GetAsync(predicate: x => x.SWHotfixID == id, cancellationToken)
                     .FirstOrDefaultAsync();
                 return new JsonResponse()
                 {
@@ -86,7 +86,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                 return new JsonResponse()
                 {
                     IsSuccess = false,
-                    ErrorCode = Enums.ErrorCodes.GeneralException,
+                    ErrorCode = ErrorCodes.GeneralException,
                     Message = exc.Message,
                 };
             }
@@ -130,7 +130,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             {
                 // Returns only the first hotfix found for the device, even if several match.
                 var data = await _sWHotfixRepository
-                    .GetAsync(filter: x => x.DeviceID == assetid, cancellationToken)
+                    .GetAsync(predicate: x => x.DeviceID == assetid, cancellationToken)
                     .FirstOrDefaultAsync();
                 return new JsonResponse()
                 {
@@ -143,7 +143,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                 return new JsonResponse()
                 {
                     IsSuccess = false,
-                    ErrorCode = Enums.ErrorCodes.GeneralException,
+                    ErrorCode = ErrorCodes.GeneralException,
                     Message = exc.Message,
                 };
             }

@@ -34,7 +34,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
         )
         {
 
-            var query = _sWLicenseMetricRepository.GetAsync(filter: x => true, cancellationToken);
+            var query = _sWLicenseMetricRepository.GetAsync(predicate: x => true, cancellationToken);
 
             // Counted before paging, so TotalCount covers all rows whatever page is asked for.
             int total = query.Count();
@@ -72,7 +72,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             {
                 // An unknown id still returns IsSuccess true, with null Data.
                 var data = await _sWLicenseMetricRepository
-                    .GetAsync(filter: x => x.SWLicenseMetricID == id, cancellationToken)
+                    .GetAsync(predicate: x => x.SWLicenseMetricID == id, cancellationToken)
                     .FirstOrDefaultAsync();
                 return new JsonResponse()
                 {
@@ -85,7 +85,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                 return new JsonResponse()
                 {
                     IsSuccess = false,
-                    ErrorCode = Enums.ErrorCodes.GeneralException,
+                    ErrorCode = ErrorCodes.GeneralException,
                     Message = exc.Message,
                 };
             }

@@ -30,7 +30,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
         )
         {
 
-            var query = _sWLicenseMetricTargetRepository.GetAsync(filter: x => true, cancellationToken);
+            var query = _sWLicenseMetricTargetRepository.GetAsync(predicate: x => true, cancellationToken);
 
             // Counted before paging, so TotalCount covers every row, not just the returned page.
             int total = query.Count();
@@ -70,7 +70,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                 // No match gives IsSuccess true with null Data; exceptions become a
                 // GeneralException response carrying the message.
                 var data = await _sWLicenseMetricTargetRepository
-                    .GetAsync(filter: x => x.SWLicenseMetricTargetID == id, cancellationToken)
+                    .GetAsync(predicate: x => x.SWLicenseMetricTargetID == id, cancellationToken)
                     .FirstOrDefaultAsync();
                 return new JsonResponse()
                 {
@@ -83,7 +83,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                 return new JsonResponse()
                 {
                     IsSuccess = false,
-                    ErrorCode = Enums.ErrorCodes.GeneralException,
+                    ErrorCode = ErrorCodes.GeneralException,
                     Message = exc.Message,
                 };
             }

@@ -109,7 +109,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
                     // The role is saved first so that its UserRoleID is available for the
                     // assignment rows built below.
-                    await _userRoleRepository.UpdateAsync(userrole, cancellationToken, saveChanges: true);
+                    await _userRoleRepository.UpdateAsync(userrole, cancellationToken, saveNow: true);
 
                     var allocatedUsers = model?.AllocatedUsers;
                     if (allocatedUsers != null)
@@ -120,7 +120,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                         // added, so the saved AllocatedUsers fully replaces the old set; an empty
                         // list leaves the role with no users, while a null list leaves assignments
                         // untouched.
-                        await _userAdminToUserRoleRepository.DeleteAsync(x => userrole != null && x.UserRoleID == userrole.UserRoleID, cancellationToken, saveChanges: true);
+                        await _userAdminToUserRoleRepository.DeleteAsync(x => userrole != null && x.UserRoleID == userrole.UserRoleID, cancellationToken, saveNow: true);
 
                         foreach (AllocatedUser allocatedUser in allocatedUsers)
                         {
@@ -130,7 +130,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                                 UserRoleID = userrole.UserRoleID
                             });
                         }
-                        await _userAdminToUserRoleRepository.AddRangeAsync(userAdminToUserRoles, cancellationToken, saveChanges: true);
+                        await _userAdminToUserRoleRepository.AddRangeAsync(userAdminToUserRoles, cancellationToken, saveNow: true);
                     }
                 }
                 return new JsonResponse { IsSuccess = true, Data = userrole?.UserRoleID };

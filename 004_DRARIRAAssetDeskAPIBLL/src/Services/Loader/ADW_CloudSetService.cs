@@ -10,7 +10,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using IoModels = DRARIRA.AssetDesk.API.BLL.Models;
 
 namespace DRARIRA.AssetDesk.API.BLL.Services.Loader
 {
@@ -233,7 +232,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.Loader
         /// </summary>
         public async Task<CloudSettingsGraphModel> GetLoaderData(long id)
         {
-            var result = await ( _adw_CloudSetRepository.GetAsync(x => x.ADW_CloudSetID == id)).FirstOrDefaultAsync();
+            var result = await ( _adw_CloudSetRepository.GetAsync(x => x.ADW_CloudSetID == id, default)).FirstOrDefaultAsync();
 
 
             if (result == null)

@@ -5,11 +5,11 @@ using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.API.BLL.Services.Loader.EmployeeDependence;
 using DRARIRA.AssetDesk.API.Model.Entities.Loader;
 using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
-using IOModels = DRARIRA.AssetDesk.API.BLL.IOModels.Loader;
 using EntityModels = DRARIRA.AssetDesk.API.Model.Entities.Loader;
 
 namespace DRARIRA.AssetDesk.API.BLL.Services.Loader
 {
+    using IOModels = DRARIRA.AssetDesk.API.BLL.IOModels.Loader;
     /// <summary>
     /// Imports checked cloud directory entries into the employee table, links each one to its
     /// stored employee through an external number record, and reports property changes as
@@ -68,8 +68,8 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.Loader
                 // Employees and links are loaded once, so the lookups inside the loop run in
                 // memory. The ExternalID filter lets Equals at the link lookup run without a null
                 // check.
-                var existEmployeeList = _empRepo.GetAsync(x => true).ToList();
-                var extIdQuery = _externalNoRepo.GetAsync(x => x.ADInterfacingTypeID == adInterfacingType && x.ExternalID != null).ToList();
+                var existEmployeeList = _empRepo.GetAsync(x => true, default).ToList();
+                var extIdQuery = _externalNoRepo.GetAsync(x => x.ADInterfacingTypeID == adInterfacingType && x.ExternalID != null, default).ToList();
 
                 // Ein schon vorhanden Datei wird gesucht und modifiziert oder ein neue Datei wird angelegt.
                 foreach (var adEmployee in employeeList.Where(x => x.IsChecked))
@@ -111,7 +111,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.Loader
                                 // EmployeeID left on the new entity.
                                 _empRepo.Add(newEmployee, saveNow);
                                 var exInterfacing = CreateADInterfacing(adEmployee.ADguid, newEmployee.EmployeeID);
-                                await _externalNoRepo.AddAsync(exInterfacing, saveNow: saveNow);
+                                await _externalNoRepo.AddAsync(exInterfacing, default, saveNow: saveNow);
                             }
                             // ADguid is reported only for new employees. Email, Mobile, Fax and
                             // Phone are reported only for matched ones.
@@ -133,7 +133,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.Loader
                                 var exInterfacing = CreateADInterfacing(adEmployee.ADguid, existEmployee.EmployeeID);
                                 if (saveNow)
                                 {
-                                    await _externalNoRepo.AddAsync(exInterfacing, saveNow: saveNow);
+                                    await _externalNoRepo.AddAsync(exInterfacing, default, saveNow: saveNow);
                                 }
                             }
 
@@ -164,7 +164,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.Loader
                             {
                                 existEmployee.LastUpdate = DateTime.Now;
                                 existEmployee.LastUpdateUser = updateUser;
-                                await _empRepo.UpdateAsync(existEmployee, saveNow: true);
+                                await _empRepo.UpdateAsync(existEmployee, default, saveNow: true);
                             }
                             else
                             {

@@ -4,11 +4,11 @@ using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.API.Core.Response;
 using Microsoft.EntityFrameworkCore;
 
-using IOModels = DRARIRA.AssetDesk.API.BLL.IOModels.Loader;
 using EntityModels = DRARIRA.AssetDesk.API.Model.Entities.Loader;
 
 namespace DRARIRA.AssetDesk.API.BLL.Services.Loader
 {
+    using IOModels = DRARIRA.AssetDesk.API.BLL.IOModels.Loader;
     /// <summary>
     /// Keeps the excluded entries of each cloud set. A row exists only while its entry is marked
     /// excluded.

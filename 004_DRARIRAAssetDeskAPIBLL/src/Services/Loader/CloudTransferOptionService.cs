@@ -72,7 +72,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.Loader
 
         private List<CloudTransferOptionModel> GetList()
         {
-            return _cloudTransferOptionsRepo.GetAsync(x => true).ToADW_CloudTransferOptionModel().ToList();
+            return _cloudTransferOptionsRepo.GetAsync(x => true, default).ToADW_CloudTransferOptionModel().ToList();
         }
     }
 }

@@ -95,7 +95,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.Special
                         // Each item is saved on its own with no enclosing transaction, so items
                         // saved before a failure stay saved. Exceptions are not caught here and
                         // reach the caller.
-                        await _deviceVirtualRepository.UpdateAsync(deviceVirtual, cancellationToken, shouldSave: true);
+                        await _deviceVirtualRepository.UpdateAsync(deviceVirtual, cancellationToken, saveNow: true);
                     }
                     // The flag is written even when ToDeviceVirtual returns null, so the virtual
                     // flag can change without a link record being stored.

@@ -1,7 +1,7 @@
 using DRARIRA.AssetDesk.API.BLL.Attributes;
 using System.ComponentModel.DataAnnotations;
 
-namespace DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic.UserDefInfos
+namespace DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic
 {
     /// <summary>
     /// Custom-field row linked to a building.

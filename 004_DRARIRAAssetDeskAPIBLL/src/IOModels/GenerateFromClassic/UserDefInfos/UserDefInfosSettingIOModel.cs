@@ -3,7 +3,7 @@ using DRARIRA.AssetDesk.API.Core.Enums;
 using System;
 using System.ComponentModel;
 
-namespace DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic.UserDefInfos
+namespace DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic
 {
     /// <summary>
     /// Defines one custom field: the table type it belongs to, its column, how it is displayed and

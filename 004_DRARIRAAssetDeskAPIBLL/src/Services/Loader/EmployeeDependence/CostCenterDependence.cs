@@ -39,7 +39,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.Loader.EmployeeDependence
 
             if (costCenters == null)
             {
-                costCenters = _repository.GetAsync(x => true).ToList();
+                costCenters = _repository.GetAsync(x => true, default).ToList();
             }
             // With no cost centers in the table nothing is linked or created, not even from the
             // cloud value.

@@ -33,7 +33,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.Loader.EmployeeDependence
 
             if (departments == null)
             {
-                departments = _departmentRepo.GetAsync(x => true).ToList();
+                departments = _departmentRepo.GetAsync(x => true, default).ToList();
             }
             // An empty department table stops the transfer entirely, so no first department is
             // ever created here.

@@ -37,7 +37,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.Loader.EmployeeDependence
 
             if (locations == null)
             {
-                locations = _repository.GetAsync(x => true).ToList();
+                locations = _repository.GetAsync(x => true, default).ToList();
             }
             // An empty location table stops the transfer, so no location is created on a first
             // run.

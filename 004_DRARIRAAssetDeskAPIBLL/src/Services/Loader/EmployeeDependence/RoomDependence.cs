@@ -41,7 +41,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.Loader.EmployeeDependence
             {
                 // Rooms are read untracked, so changes to these cached rooms are not saved by the
                 // context.
-                rooms = _repository.GetAsync(x => true).AsNoTracking().ToList();
+                rooms = _repository.GetAsync(x => true, default).AsNoTracking().ToList();
             }
 
             // An empty room table stops the transfer, so no room is created on a first run.

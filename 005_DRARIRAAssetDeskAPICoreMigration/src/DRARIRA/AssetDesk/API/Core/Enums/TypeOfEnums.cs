@@ -183,3 +183,147 @@ public enum TypeOfUserRoleToAbstract
     Contract = 6,
     ContractGroup = 7,
 }
+
+/// <summary>
+/// The life status of an asset.
+/// </summary>
+public enum AssetLifeStatus
+{
+    Active = 1,
+}
+
+/// <summary>
+/// The kind of tree node or object that a record is connected to. Names that callers spell several ways share a value.
+/// </summary>
+public enum ConnectedNodeType
+{
+    None = 0,
+    Location = 1,
+    Building = 2,
+    Buildings = 2,
+    Floor = 3,
+    Room = 4,
+    Rooms = 4,
+    Department = 5,
+    Employee = 6,
+    Mobile = 7,
+    MasterData = 8,
+    ADEmployees = 9,
+    ADManager = 10,
+    ADManagerGroup = 11,
+    AssetFlowHall = 12,
+    CodeUnassigned = 13,
+    DynamicGroup = 14,
+    ForRunner = 15,
+    IsNetworkRoot = 16,
+    Redirect = 17,
+    VL_ClientName = 18,
+    VL_Group = 19,
+    VL_NewADEmployee = 20,
+    VL_Type = 21,
+    WorkingFile = 22,
+    software_distribution = 23,
+}
+
+/// <summary>
+/// The life status of a device.
+/// </summary>
+public enum DeviceLifeStatus
+{
+    Active = 1,
+}
+
+/// <summary>
+/// The status of a device.
+/// </summary>
+public enum DeviceStatus
+{
+    Active = 1,
+}
+
+/// <summary>
+/// The kind of object that a software catalog entry is assigned to.
+/// </summary>
+public enum SWCatalogToObjectRefType
+{
+    Workstation = 1,
+    Server = 2,
+}
+
+/// <summary>
+/// The kind of node that an object is stored under.
+/// </summary>
+public enum StoreNodeType
+{
+    Workstation = 1,
+}
+
+/// <summary>
+/// The object kind passed to the delete procedures.
+/// </summary>
+public enum StoredProcedureRefType
+{
+    Department = 1,
+}
+
+/// <summary>
+/// What a tree node refers to.
+/// </summary>
+public enum TreeNodeRef
+{
+    Device = 1,
+    TreeRootInventory = 2,
+}
+
+/// <summary>
+/// The kind of a tree node.
+/// </summary>
+public enum TreeNodeType
+{
+    Room = 1,
+}
+
+/// <summary>
+/// The asset groups. Names that callers spell several ways share a value.
+/// </summary>
+public enum TypeOfAssetGroup
+{
+    Client = 1,
+    PC = 2,
+    DEVICE_PERSONAL_COMPUTER = 2,
+    Desktops = 2,
+    Laptops = 3,
+    Mobile = 4,
+    Printer = 5,
+    Server = 6,
+    Servers = 6,
+    DEVICE_SERVER = 6,
+    DEVICE_SCANNER = 7,
+}
+
+/// <summary>
+/// The kind of partner of a contract. Names that callers spell several ways share a value.
+/// </summary>
+public enum TypeOfContractPartner
+{
+    Vendor = 1,
+    Employee = 2,
+    Employeer = 2,
+    Partner = 3,
+}
+
+/// <summary>
+/// What a contract reminder refers to.
+/// </summary>
+public enum TypeOfContractReminderRefType
+{
+    Appointment = 1,
+}
+
+/// <summary>
+/// The kind of a reminder.
+/// </summary>
+public enum TypeOfReminderType
+{
+    Contract = 1,
+}
