@@ -79,8 +79,24 @@ DomainConfigManager.Services = app.Services;
 
 using (var scope = app.Services.CreateScope())
 {
-    // The schema comes from the model on an empty database.
-    scope.ServiceProvider.GetRequiredService<ApplicationDbContext>().Database.EnsureCreated();
+    // The schema comes from the model on an empty database; then the procedures that the
+    // services call are written (005's SQL scripts, for PostgreSQL).
+    var database = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>().Database;
+    database.EnsureCreated();
+    if (database.IsNpgsql())
+    {
+        var scripts = typeof(ApplicationDbContext).Assembly;
+        var connection = database.GetDbConnection();
+        connection.Open();
+        foreach (var name in scripts.GetManifestResourceNames().Where(n => n.EndsWith(".sql")).Order())
+        {
+            using var command = connection.CreateCommand();
+            command.CommandText = new StreamReader(scripts.GetManifestResourceStream(name)).ReadToEnd();
+            command.ExecuteNonQuery();
+        }
+
+        connection.Close();
+    }
 }
 
 app.UseAuthentication();

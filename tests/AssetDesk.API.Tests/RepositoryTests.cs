@@ -4,6 +4,7 @@ using Microsoft.EntityFrameworkCore;
 
 namespace AssetDesk.API.Tests;
 
+[Collection("Database")]
 public class RepositoryTests
 {
     [Fact]

@@ -9,7 +9,7 @@ namespace AssetDesk.API.Tests;
 public static class TestDatabase
 {
     public static readonly string ConnectionString = Environment.GetEnvironmentVariable("ASSETDESK_TEST_DB")
-        ?? "Host=127.0.0.1;Port=5432;Database=assetdesk_test;Username=postgres;Password=postgres";
+        ?? "Server=127.0.0.1;Port=5432;Database=assetdesk_test;User Id=postgres;Password=postgres";
 
     private static readonly Lazy<bool> Created = new(() =>
     {

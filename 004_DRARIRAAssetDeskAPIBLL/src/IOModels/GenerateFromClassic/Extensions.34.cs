@@ -241,6 +241,23 @@ public static partial class Extensions
         MonPlugAndPlayID = model.MonPlugAndPlayID,
     };
 
+    public static DeviceMDLogGroupIOModel ToDeviceMDLogGroupIOModel(this DeviceMDLogGroup entity) => new()
+    {
+        DeviceMDLogGroupID = entity.DeviceMDLogGroupID,
+        DeviceID = entity.DeviceID,
+        LocationID = entity.LocationID,
+        BuildingID = entity.BuildingID,
+        FloorID = entity.FloorID,
+        RoomID = entity.RoomID,
+        DepartmentID = entity.DepartmentID,
+        EmployeeID = entity.EmployeeID,
+        ResponsibleEmployeeID = entity.ResponsibleEmployeeID,
+        CostCenterID = entity.CostCenterID,
+        BudgetID = entity.BudgetID,
+        CostUnit = entity.CostUnit,
+        LastUpdate = entity.LastUpdate,
+    };
+
     public static DeviceMDLogGroup ToDeviceMDLogGroup(this DeviceMDLogGroupIOModel model) => new()
     {
         DeviceMDLogGroupID = model.DeviceMDLogGroupID,

@@ -145,32 +145,25 @@ public class FormFileToDeviceTypeService : IFormFileToDeviceTypeService, IScoped
     #region Non Interface Implementation
     
     /// <summary>
-    /// Lists one entry per distinct combination of specific form type, culture code, form type,
-    /// label and short code. Only links whose FormDeviceType is in use are included.
+    /// Lists one entry per distinct combination of device type and form type. Only links whose
+    /// form file is in use are included; a link without a device type covers every type of its
+    /// device group.
     /// </summary>
     public async Task<JsonResponse> GetProtocolDeviceTypeListAsync(CancellationToken cancellationToken)
     {
         // Links that share a combination collapse into a single entry, and no count is kept.
-        // ProtocolId receives the group's CultureCodeID, and DeviceTypeId receives its
-        // SpecificFormTypeId.
         var response = await _formFileToDeviceTypeRepository.GetAsync(
-            x => x.FormDeviceType.IsNotInUse == false,
+            x => x.FormFile.IsNotInUse != true,
             cancellationToken)
 
-            .GroupBy(x => new 
-            { x.SpecificFormTypeId,
-              x.FormDeviceType.CultureCodeID,
-              x.FormDeviceType.FormTypeType,
-              x.FormDeviceType.Label,
-              x.SpecificFormType.SpecificFormTypeShortCode })
+            .SelectMany(x => x.DeviceGroup.DeviceTypes.Where(d => x.DeviceTypeID == null || d.DeviceTypeID == x.DeviceTypeID),
+                        (x, d) => new { d.DeviceTypeID, x.FormFile.FormType.FormTypeType })
+            .Distinct()
             
             .Select(y => new ProtocolDeviceTypeReponseModel
                         {
-                            ProtocolId = y.Key.CultureCodeID,
-                            DeviceTypeId = y.Key.SpecificFormTypeId,
-                            Label = y.Key.Label,
-                            Protocolname = y.Key.SpecificFormTypeShortCode,
-                            Type = y.Key.FormTypeType,
+                            DeviceTypeID = y.DeviceTypeID,
+                            FormType = (TypeOfFormType)y.FormTypeType,
                         }).ToListAsync(cancellationToken);
 
         

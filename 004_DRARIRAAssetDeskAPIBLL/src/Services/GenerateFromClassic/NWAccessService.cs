@@ -115,49 +115,39 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 		{
 			try
 			{
-				// These queries are composed but not yet run. Each is filtered by device and then
-				// inner-joined to access entries, so an address whose NWAccessID has no entry is
-				// left out.
+				// These queries are composed but not yet run. Each is filtered by device and read
+				// per access entry below, newest address first.
 				var nwaccessipaddress_query = _nWAccessIPAddressRepository.GetAsync(x => x.DeviceID == assetid, cancellationToken);
 				var nwaccessipaddressV6_query = _nWAccessIPAddressV6Repository.GetAsync(x => x.DeviceID == assetid, cancellationToken);
 
-				var nwaccessIPAddressList = await (from nwa in _nWAccessRepository.GetAsync()
-												   join nwaip in nwaccessipaddress_query on nwa.NWAccessID equals nwaip.NWAccessID
-												   select new NWAccess_IPAddressDataIOModel
-												   {
-													   // IPv4 rows fill IPAddresses and leave both IPv6
-													   // fields empty, so both lists share one shape.
-													   NWAccessID = nwa.NWAccessID,
-													   NWAccessIPAddressID = nwaip.NWAccessIPAddressID,
-													   AccessName = nwa.AccessName,
-													   Protocol = nwa.Protocol,
-													   IPAddresses = nwaip.IPAddress,
-													   IPv6Address = "",
-													   FormattedIPv6Address = ""
-												   }).OrderByDescending(x => x.NWAccessIPAddressID).ToListAsync();
-
-				var nwaccessIPv6AddressList = await (from nwa in _nWAccessRepository.GetAsync()
-													 join nwaip in nwaccessipaddressV6_query on nwa.NWAccessID equals nwaip.NWAccessID
-													 select new NWAccess_IPAddressDataIOModel
-													 {
-														 // NWAccessIPAddressID carries the IPv6 row id here,
-														 // so ids from both tables share one field; the
-														 // non-empty address field tells which table a row
-														 // came from.
-														 NWAccessID = nwa.NWAccessID,
-														 NWAccessIPAddressID = nwaip.NWAccessIPAddressV6ID,
-														 AccessName = nwa.AccessName,
-														 Protocol = nwa.Protocol,
-														 IPAddresses = "",
-														 IPv6Address = nwaip.FullIPAddress,
-														 FormattedIPv6Address = nwaip.FormattedIPv6IPAddress
-													 }).OrderByDescending(x => x.NWAccessIPAddressID).ToListAsync();
-
-				nwaccessIPv6AddressList ??= new List<NWAccess_IPAddressDataIOModel>();
-				// Each list is sorted on its own and appended, not re-sorted: IPv4 ids 7 and 3
-				// with IPv6 id 9 come out as 7, 3, 9.
-				if (nwaccessIPv6AddressList is not null && nwaccessIPv6AddressList.Any())
-					nwaccessIPAddressList = nwaccessIPAddressList.Concat(nwaccessIPv6AddressList).ToList();
+				// One entry per network card of the device, with its IPv4 and IPv6 address lists.
+				var nwaccessIPAddressList = await _nWAccessRepository.GetAsync(x => x.DeviceID == assetid, cancellationToken)
+					.Select(nwa => new NWAccess_IPAddressDataIOModel
+					{
+						NWAccessID = nwa.NWAccessID,
+						AssetID = nwa.DeviceID,
+						MACAddress = nwa.MACAddress,
+						DNSHost = nwa.DNSHost,
+						DNSDomain = nwa.DNSDomain,
+						WINS1 = nwa.WINS1,
+						WINS2 = nwa.WINS2,
+						Gateway = nwa.Gateway,
+						Descr = nwa.Descr,
+						// The flag is stored as text.
+						DHCPEnabled = nwa.DHCPEnabled == "True" || nwa.DHCPEnabled == "1",
+						DHCPLeaseExpires = nwa.DHCPLeaseExpires,
+						DHCPLeaseObtained = nwa.DHCPLeaseObtained,
+						DHCPServer = nwa.DHCPServer,
+						NodeType = nwa.NodeType,
+						DNSSuffixlist = nwa.DNSSuffixlist,
+						DNSServerlist = nwa.DNSServerlist,
+						DHCPClassID = nwa.DHCPClassID,
+						WINSlist = nwa.WINS2 == null ? nwa.WINS1 : nwa.WINS1 + ", " + nwa.WINS2,
+						IPAddresses = nwaccessipaddress_query.Where(ip => ip.NWAccessID == nwa.NWAccessID).OrderByDescending(ip => ip.NWAccessIPAddressID)
+							.Select(ip => new NWAccess_IPAddressIOModel { IPAddress = ip.IPAddress, SubnetMask = ip.SubnetMask }).ToList(),
+						IPAddressesV6 = nwaccessipaddressV6_query.Where(ip => ip.NWAccessID == nwa.NWAccessID).OrderByDescending(ip => ip.NWAccessIPAddressV6ID)
+							.Select(ip => new NWAccess_IPAddressV6IOModel { IPAddress = ip.IPAddress, PrefixLength = ip.PrefixLength }).ToList()
+					}).ToListAsync();
 
 				return new JsonResponse()
 				{

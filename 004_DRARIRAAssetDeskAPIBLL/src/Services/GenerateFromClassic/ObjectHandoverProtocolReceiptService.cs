@@ -178,44 +178,21 @@ ICurrentContextService currentContextService)
             #region Base
                
             
-            long? employeeID = rtFilter.TryParseToNullableLong("employeeID", out long _employeeID) ? _employeeID : null;
+            long? employeeID = rtFilter.TryParseToNullableLong("EmployeeID", out long _employeeID) ? _employeeID : null;
             
-            // Store and its TemplateObjectHandoverProtocol are included because the projection
-            // below reads them after the query has run.
-            var genObjectHandoverProtocolRepositoryData = await _objectHandoverProtocolRepository.GetAsync(x =>
-                                  (employeeID == null || x.EmployeeID == employeeID), cancellationToken, includes: x => x.IncludeDynamic($"{nameof(ObjectHandoverProtocol.Store)}.{nameof(ObjectHandoverProtocol.Store.TemplateObjectHandoverProtocol)}")).ToListAsync();
-            
-            var genObjectHandoverProtocolReceiptRepositoryData = await _objectHandoverProtocolReceiptRepository.GetAsync(x =>true,cancellationToken).ToListAsync();
-            var genObjectHandoverProtocolToReceiptRepositoryData = await _objectHandoverProtocolToReceiptRepository.GetAsync(x =>true,cancellationToken).ToListAsync();
-           
-            // The join runs in memory over fully loaded lists, so every receipt and every link row
-            // is read before filtering. A receipt appears once per linked protocol, and only if
-            // both the receipt and the protocol belong to the employee.
-            var lstData = (from v_1  in genObjectHandoverProtocolReceiptRepositoryData
-join v_2 in genObjectHandoverProtocolToReceiptRepositoryData on v_1.ObjectHandoverProtocolReceiptID equals v_2.ObjectHandoverProtocolReceiptID
-join v_3 in genObjectHandoverProtocolRepositoryData on v_2.ObjectHandoverProtocolID equals v_3.ObjectHandoverProtocolID
-where v_1.IsDeleted == false &&  v_2.IsDeleted == false &&  v_3.IsDeleted == false
-     && ((employeeID != null && v_1.EmployeeID == employeeID && v_3.EmployeeID == employeeID))
-select new
-{ template = v_3.Store.TemplateObjectHandoverProtocol.Template, templateType = v_3.Store.TemplateObjectHandoverProtocol.TemplateType, storeType = v_3.Store.StoreType, storeName = v_3.Store.StoreName, storeNameGeneration = v_3.Store.StoreNameGeneration, employeeFirstName = v_3.Employee.FirstName, employeeLastName = v_3.Employee.LastName, employeeInitials = v_3.Employee.Initials, v_1.ObjectHandoverProtocolReceiptID } )
-.ToList();
+            // The employee's receipts, each with its link rows and their protocols. Without an
+            // employee no receipt matches.
+            var genObjectHandoverProtocolReceiptRepositoryData = await _objectHandoverProtocolReceiptRepository.GetAsync(x => x.EmployeeID == employeeID, cancellationToken)
+                .Include(x => x.ObjectHandoverProtocolToReceipts).ThenInclude(x => x.ObjectHandoverProtocol).ToListAsync();
             #endregion
      
             #region Map
-#pragma warning disable CS0472 // The result of the expression is always the same since a value of this type is never equal to 'null'
-      
-// Column order per row: template label, protocol type, store name, generated store name, employee
-// full name, receipt ID. Rows with an empty template show a fixed label instead of the template
-// type.
-resdata.lstDataRow.AddRange(lstData.Select(x => (new List<object>
-                        {
-                            string.IsNullOrEmpty(x.template) ? "Pro Vlastní Šablonu" : x.templateType.ToString(),
-(ObjectHandoverProtocolTypeEnum)((storesEnum)x.storeType).ConvertTo(typeof(ObjectHandoverProtocolTypeEnum)),
-x.storeName,
-StoreStoreNameGenerationHelper.GenerateName(x.storeNameGeneration, x.storeName),
-                        CommonFormatWordHelper.FullName(CommonFormatWordHelper.TitleFirstLetter(x.employeeFirstName), CommonFormatWordHelper.TitleFirstLetter(x.employeeLastName), CommonFormatWordHelper.TitleFirstLetter(x.employeeInitials)),
-x.ObjectHandoverProtocolReceiptID })));
-#pragma warning restore CS0472 // The result of the expression is always the same since a value of this type is never equal to 'null'
+// One row per receipt; the child rows list each receipt's protocols under its receipt ID.
+var dt = genObjectHandoverProtocolReceiptRepositoryData.Select(x => new { x.ObjectHandoverProtocolReceiptID, x.FileName, x.FilePathName, x.StatusReceipt, x.StatusEmail, x.CreateDate, x.LastUpdate }).ToDataTable();
+resdata.Data = dt.ToListDynamic();
+resdata.DicColumnTypeCode = dt.ToDicTypeCode();
+var dtChild = genObjectHandoverProtocolReceiptRepositoryData.SelectMany(x => x.ObjectHandoverProtocolToReceipts).Select(x => new { x.ObjectHandoverProtocolReceiptID, x.ObjectHandoverProtocolID, x.ObjectHandoverProtocol.InventoryNo, x.ObjectHandoverProtocol.RefType, x.ObjectHandoverProtocol.RefName, x.ObjectHandoverProtocol.RefSubtypeName }).ToDataTable();
+resdata.rtReportExpandoDataChild = new RtReportExpandoDataChildResponseModel { Data = dtChild.ToListDynamic(), DicColumnTypeCode = dtChild.ToDicTypeCode() };
         #endregion
         
         return new JsonResponse

@@ -155,15 +155,11 @@ public class SWCatalogToObjectService : ISWCatalogToObjectService, IScopedDepend
     #region Views
 
     /// <summary>
-    /// Builds the assigned software list for one device with an EF projection, including vendor,
-    /// licence group, metric and currency details.
+    /// Builds the assigned software list for one device with an EF projection, including catalog,
+    /// category, licence, licence group and metric details.
     /// </summary>
     public async Task<JsonResponse> GetSWByIdAsync(int connectedNodeType, long connectedNodeid, CancellationToken cancellationToken)
     {
-        // The rule list is loaded before the try block, so a failure here throws to the caller
-        // instead of becoming a failed reply.
-        var lstSWLicensesToRule = await GetSWLicensesToRulesList();
-
         try
         {
 
@@ -172,36 +168,44 @@ public class SWCatalogToObjectService : ISWCatalogToObjectService, IScopedDepend
             var swCatalogToObjectRefType =
                 connectedNodeType == (int)StoreNodeType.Workstation ? (int)SWCatalogToObjectRefType.Workstation : (int)SWCatalogToObjectRefType.Server;
 
-            // Group, metric and currency are null-checked because they can be missing. Manufact is
-            // read without a check.
+            // The licence and its group can be missing; their fields then read as null (group ID 0).
             List<SWCatalogToObject_SWResponseModel> swCatalogWorkstationstResult =
                     await _sWCatalogToObjectRepository
-                        .GetAsync(x => x.SWCatalogToObjectRefType == swCatalogToObjectRefType && x.SWCatalogToObjectRefID == connectedNodeid, cancellationToken)
-                        .Include(x => x.SWLicenses).Include(z => z.SWLicenses.CurrencyType)
-                        .Include(x => x.SWLicenses.SWLicenseGroup)
-                        .Include(x => x.SWLicenses.Manufact)
-                        .Include(x => x.SWLicenses.CurrencyType)
-                        .Include(x => x.SWLicenses.SWLicenseMetric)
+                        .GetAsync(x => x.RefType == swCatalogToObjectRefType && x.RefID == connectedNodeid, cancellationToken)
                         .Select(x => new SWCatalogToObject_SWResponseModel()
                         {
-                            SWCompanyId = x.SWLicenses.Manufact.BackgroundcheckActionID,
-                            SWCompanyName = x.SWLicenses.Manufact.CompanyName,
-                            SWCatalogId = x.SWLicensesID,
-                            SWName = x.SWLicenses.Name,
-                            SWVersion = x.SWLicenses.Version,
-                            SWGroupId = x.SWLicenses.LicenseGroupID,
-                            SWGroupName = x.SWLicenses.SWLicenseGroup != null ? x.SWLicenses.SWLicenseGroup.Name : null,
-                            SWMetricId = x.SWLicenses.LicenseMetricsID,
-                            SWMetricName = x.SWLicenses.SWLicenseMetric != null ? x.SWLicenses.SWLicenseMetric.Name : null,
-                            SWUnitCost = x.SWLicenses.UnitCost,
-                            SWCurrencyId = x.SWLicenses.CurrencyTypeID,
-                            SWCurrencyCode = x.SWLicenses.CurrencyType != null ? x.SWLicenses.CurrencyType.Code : null,
-                            SWCurrencySymbol = x.SWLicenses.CurrencyType != null ? x.SWLicenses.CurrencyType.Symbol : null,
-                            SWCategoryID = x.SWLicenses.SWCategoryID,
-                            SWOptionsID = x.SWLicenses.SWLicensesOptions,
-                            SWIsLicenseRequire = x.SWLicenses.SWLicensesOptions == "LICENSE_REQUIRED" || x.SWLicenses.SWLicensesOptions == "EDIT_LICENSE_REQUIRED",
-                            IsSWLicensesToRulesRequire = lstSWLicensesToRule.Contains(x.SWLicensesID + "_" + x.SWLicenses.LicenseMetricsID)
-
+                            SWCatalogToObjectID = x.SWCatalogToObjectID,
+                            SWCatalogID = x.SWCatalogID,
+                            SWCatalogToObjectRefType = x.RefType,
+                            SWCatalogToObjectRefID = x.RefID,
+                            IsSecondaryUse = x.IsSecondaryUse,
+                            IsCoveredByDataCenter = x.IsCoveredByDataCenter,
+                            IsCoveredByBundle = x.IsCoveredByBundle,
+                            SWLicensesID = x.SWLicensesID,
+                            SWLicenseMetricID = x.SWLicenseMetricID,
+                            LicenseGroupID = x.SWLicenses.LicenseGroupID ?? 0,
+                            ProductKey = x.ProductKey,
+                            LicenseNo = x.LicenseNo,
+                            Description = x.Descr,
+                            ProductNo = x.ProductNo,
+                            Mapping = x.Mapping,
+                            InstalledAt = x.InstalledAt,
+                            LicRequirement = x.LicRequirement,
+                            LicQuantity = x.LicQuantity,
+                            LicAllocatedAt = x.LicAllocatedAt,
+                            SWCatalog_ProdName = x.SWCatalog.ProdName,
+                            SWCatalog_ProdVersion = x.SWCatalog.ProdVersion,
+                            SWCatalog_ProdLanguage = x.SWCatalog.ProdLanguage,
+                            SWCatalog_ProdVendor = x.SWCatalog.ProdVendor,
+                            SWCatalog_SupportTo = x.SWCatalog.SupportTo,
+                            SWCatalog_IsLicenseRequired = x.SWCatalog.IsLicenseRequired,
+                            SWCategory_CategoryName = x.SWCatalog.SWCategory.CategoryName,
+                            SWCategory_Color = x.SWCatalog.SWCategory.Color,
+                            SWLicenses_InventoryNo = x.SWLicenses.InventoryNo,
+                            SWLicenses_AllocationPeriod = x.SWLicenses.AllocationPeriod,
+                            SWLicensesSWCatalog_ProdName = x.SWLicenses.SWCatalog.ProdName,
+                            SWLicenseMetric_SWLicenseMetricName = x.SWLicenseMetric.SWLicenseMetricName,
+                            SWLicenseGroup_LicenseGroupName = x.SWLicenses.LicenseGroup.TypeName
                         }).ToListAsync();
 
             return new JsonResponse()

@@ -1,5 +1,6 @@
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special;
+using DRARIRA.AssetDesk.API.BLL.IOModels.Special.Report;
 using DRARIRA.AssetDesk.API.Core.Autofac;
 using DRARIRA.AssetDesk.API.Core.Data;
 using DRARIRA.AssetDesk.API.Core.Enums;
@@ -171,7 +172,20 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
         /// </summary>
         public async Task<JsonResponse> GetOSByAssetIdAsync(long assetid, CancellationToken cancellationToken)
         {
-            var data = await _sWProductRepository.GetOSByAssetIdAsync(assetid);
+            // The operating system is the product that carries the OS fields (architecture or kernel).
+            var data = await _sWProductRepository.GetAsync(x => x.DeviceID == assetid && (x.OSArchitecture != null || x.Linux_Kernel != null), cancellationToken)
+                .Select(x => new SWProductOSIOModel
+                {
+                    SWProductID = x.SWProductID, AssetID = x.DeviceID, SWProductCatalogID = x.SWProductCatalogID, ProductKey = x.ProductKey, BuildNo = x.BuildNo,
+                    SerialNo = x.SerialNo, IDNumber = x.IDNumber, InstDir = x.InstDir, UninstallString = x.UninstallString, InstDate = x.InstDate, ProductID = x.ProductID,
+                    OSArchitecture = x.OSArchitecture, OSReleaseID = x.OSReleaseID, OSDataExecutionProtection = x.OSDataExecutionProtection, TimeZone = x.TimeZone,
+                    CountryName = x.CountryName, CodeSet = x.CodeSet, Linux_Firmware = x.Linux_Firmware, Linux_FirmwareVersion = x.Linux_FirmwareVersion,
+                    Linux_FirmwareDescription = x.Linux_FirmwareDescription, Linux_Kernel = x.Linux_Kernel, Linux_KernelVersion = x.Linux_KernelVersion,
+                    SQLCollation = x.SQLCollation, SQLInstanceName = x.SQLInstanceName, FileSize = x.FileSize,
+                    SWProductCatalog_ProductName = x.SWProductCatalog.ProdName, SWProductCatalog_ProductVersion = x.SWProductCatalog.ProdVersion,
+                    SWProductCatalog_ProductLanguage = x.SWProductCatalog.ProdLanguage, SWProductCatalog_ProductVendor = x.SWProductCatalog.ProdVendor,
+                    SWProductCatalog_DescrAsServicePack = x.SWProductCatalog.Descr
+                }).FirstOrDefaultAsync(cancellationToken);
             return new JsonResponse()
             {
                 IsSuccess = true,
@@ -181,7 +195,22 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
         public async Task<JsonResponse> GetSWByAssetIdAsync(long assetid, CancellationToken cancellationToken)
         {
-            var data = await _sWProductRepository.GetSWByAssetIdAsync(assetid);
+            // The installed software without the operating system, as report rows; the category
+            // comes from the licence catalog entry that the product catalog row maps to.
+            var lstSW = await (from x in _sWProductRepository.GetAsync(x => x.DeviceID == assetid && x.OSArchitecture == null && x.Linux_Kernel == null, cancellationToken)
+                               join c in _sWCatalogRepository.GetQuery() on x.SWProductCatalog.SWCatalogID equals c.SWCatalogID into lstSWCatalog
+                               from c in lstSWCatalog.DefaultIfEmpty()
+                               select new SWProductSWIOModel
+                               {
+                                   SWProductID = x.SWProductID, AssetID = x.DeviceID, SWProductCatalogID = x.SWProductCatalogID, ProductKey = x.ProductKey, InstDir = x.InstDir,
+                                   UninstallString = x.UninstallString, InstDate = x.InstDate, ProductID = x.ProductID, LastUpdate = x.LastUpdate,
+                                   SQLCollation = x.SQLCollation, SQLInstanceName = x.SQLInstanceName, FileSize = x.FileSize,
+                                   SWProductCatalog_ProductName = x.SWProductCatalog.ProdName, SWProductCatalog_ProductVersion = x.SWProductCatalog.ProdVersion,
+                                   SWProductCatalog_ProductLanguage = x.SWProductCatalog.ProdLanguage, SWProductCatalog_ProductVendor = x.SWProductCatalog.ProdVendor,
+                                   SWProductCatalog_Descr = x.SWProductCatalog.Descr, SWCategory_CategoryName = c.SWCategory.CategoryName, SWCategory_Color = c.SWCategory.Color
+                               }).ToListAsync(cancellationToken);
+            var dt = lstSW.ToDataTable();
+            var data = new RtReportExpandoDataResponseModel { Data = dt.ToListDynamic(), DicColumnTypeCode = dt.ToDicTypeCode() };
             return new JsonResponse()
             {
                 IsSuccess = true,

@@ -47,7 +47,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.Special.Tree
 
                 if (treeNode2 != null)
                 {
-                    if (treeNode2.ConnectedNodeType != ConnectedNodeType.None && treeNode2.TreeNodeID != default(long))
+                    if (treeNode2.ConnectedNodeType != (int)ConnectedNodeType.None && treeNode2.TreeNodeID != default(long))
                     {
                         parentNodeList.Add(new TreeNodeData(treeNode2.DisplayName,
                                                             Convert.ToInt64(treeNode2.TreeNodeID),

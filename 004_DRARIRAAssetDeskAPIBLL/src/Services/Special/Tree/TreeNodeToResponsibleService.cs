@@ -28,13 +28,16 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.Special.Tree
 
         public async Task<JsonResponse> GetByTreeNodeIdAsync(long treenodeid, CancellationToken cancellationToken)
         {
-            DeviceMDLogGroupIOModel? model = await _deviceMDLogGroupRepository.GetAsync(x => x.LogGroupID == treenodeid, cancellationToken).Select(x => x.ToDeviceMDLogGroupIOModel()).FirstOrDefaultAsync();
+            // The tree node ID is a LogGroupID; the log group names its DeviceMDLogGroup.
+            var deviceMDLogGroupIDs = _logGroupRepository.GetAsync(x => x.LogGroupID == treenodeid, cancellationToken).Select(x => x.DeviceMDLogGroupID);
+            DeviceMDLogGroupIOModel? model = await _deviceMDLogGroupRepository.GetAsync(x => deviceMDLogGroupIDs.Contains(x.DeviceMDLogGroupID), cancellationToken).Select(x => x.ToDeviceMDLogGroupIOModel()).FirstOrDefaultAsync();
             return new JsonResponse { IsSuccess = true, Data = model };
         }
 
         public async Task<JsonResponse> GetByEnBlocResponsibleAsync(List<long> treeNodeIds, CancellationToken cancellationToken)
         {
-            List<DeviceMDLogGroupIOModel>? model = await _deviceMDLogGroupRepository.GetAsync(x => x.LogGroupID != null && treeNodeIds.Contains((long)x.LogGroupID), cancellationToken).Select(x => x.ToDeviceMDLogGroupIOModel()).ToListAsync();
+            var deviceMDLogGroupIDs = _logGroupRepository.GetAsync(x => treeNodeIds.Contains(x.LogGroupID), cancellationToken).Select(x => x.DeviceMDLogGroupID);
+            List<DeviceMDLogGroupIOModel>? model = await _deviceMDLogGroupRepository.GetAsync(x => deviceMDLogGroupIDs.Contains(x.DeviceMDLogGroupID), cancellationToken).Select(x => x.ToDeviceMDLogGroupIOModel()).ToListAsync();
             return new JsonResponse { IsSuccess = true, Data = model };
         }
 

@@ -327,3 +327,14 @@ public enum TypeOfReminderType
 {
     Contract = 1,
 }
+
+/// <summary>
+/// The kinds of adapter cards, by the type names that the card rows hold.
+/// </summary>
+public enum HW_AdapterType
+{
+    NET = 1,
+    網路卡 = 2,
+    音效卡 = 3,
+    影像輸出卡 = 4,
+}

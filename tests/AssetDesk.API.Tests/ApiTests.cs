@@ -1,0 +1,33 @@
+using System.Net;
+using System.Net.Http.Json;
+using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
+using DRARIRA.AssetDesk.API.Core.Enums;
+
+namespace AssetDesk.API.Tests;
+
+[Collection("Database")]
+public class ApiTests(ApiFactory factory)
+{
+    [Fact]
+    public async Task LoginAnswersTheLicenceErrorWithoutALicence()
+    {
+        var response = await factory.CreateClient()
+            .PostAsJsonAsync("api/Authentication/login", new { Username = "admin", Password = "secret" }).ReadResponse<object>();
+
+        Assert.False(response.IsSuccess);
+        Assert.Equal(ErrorCodes.LicenseNoExists, response.ErrorCode);
+    }
+
+    [Fact]
+    public async Task ARequestWithoutTokenIsRefusedAndTheTokensUserIsTheCurrentUser()
+    {
+        Assert.Equal(HttpStatusCode.Unauthorized, (await factory.CreateClient().GetAsync("api/Building")).StatusCode);
+
+        var client = factory.ClientFor(7, "tester");
+        var stored = await client.PutAsJsonAsync("api/Building", new BuildingIOModel { BuildingName = "Current user" }).ReadResponse<BuildingIOModel>();
+        Assert.True(stored.IsSuccess);
+        var read = await client.GetAsync("api/Building").ReadResponse<List<BuildingIOModel>>();
+        Assert.Equal("tester", read.Data.Single(b => b.BuildingName == "Current user").LastUpdateUser);
+    }
+}
+
