@@ -15,7 +15,7 @@ public class ApiTests(ApiFactory factory)
             .PostAsJsonAsync("api/Authentication/login", new { Username = "admin", Password = "secret" }).ReadResponse<object>();
 
         Assert.False(response.IsSuccess);
-        Assert.Equal(ErrorCodes.LicenseNoExists, response.ErrorCode);
+        Assert.Equal(ErrorCodes.LicenseNoExists, (ErrorCodes)(int)response.ErrorCode);
     }
 
     [Fact]

@@ -42,7 +42,7 @@ public class MasterDataTests(ApiFactory factory)
         var response = await factory.ClientFor(1, "tester").GetAsync("api/Building/987654").ReadResponse<object>();
 
         Assert.False(response.IsSuccess);
-        Assert.Equal(ErrorCodes.BUILDING_UNKNOWN, response.ErrorCode);
+        Assert.Equal(ErrorCodes.BUILDING_UNKNOWN, (ErrorCodes)(int)response.ErrorCode);
     }
 
     private static string Camel(string name) => char.ToLowerInvariant(name[0]) + name[1..];

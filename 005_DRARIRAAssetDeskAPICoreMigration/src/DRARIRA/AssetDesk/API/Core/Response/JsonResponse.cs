@@ -12,7 +12,7 @@ public class JsonResponse
 
     public object Data { get; set; }
 
-    public ErrorCodes ErrorCode { get; set; }
+    public ErrorCode ErrorCode { get; set; }
 
     public string Message { get; set; }
 
