@@ -3,12 +3,8 @@ using DRARIRA.Controls.Logging;
 using System.Net.Http.Json;
 using System.Text.Json;
 using System.Text.Json.Serialization;
-using static DRARIRA.AssetDesk.API.BLL.IOModels.Special.RolesIOModel.TableAccessIOModel;
-using DRARIRA.AssetDesk.API.BLL.IOModels.Defaults;
-using DRARIRA.AssetDesk.API.BLL.IOModels.EnhancedModels;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special;
-using DRARIRA.AssetDesk.API.BLL.IOModels.SQLHelperModels;
 using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.Controls.Resources;
 

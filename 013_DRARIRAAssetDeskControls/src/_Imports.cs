@@ -11,10 +11,7 @@ global using DRARIRA.AssetDesk.API.BLL.IOModels.Special;
 global using DRARIRA.AssetDesk.API.BLL.IOModels;
 global using Microsoft.JSInterop;
 global using DRARIRA.AssetDesk.Controls.Controllers;
-global using DRARIRA.AssetDesk.Controls.Pages;
-global using DRARIRA.AssetDesk.API.BLL.Bussiness.Core;
 global using DRARIRA.Controls;
-global using DRARIRA.AssetDesk.Controls.Components;
 
 namespace DRARIRA.AssetDesk.Controls
 {

@@ -1,5 +1,4 @@
 using DRARIRA.AssetDesk.API.BLL;
-using DRARIRA.AssetDesk.API.Core.BaseModels;
 using DRARIRA.AssetDesk.API.Core.Models;
 using System;
 using System.Collections.Generic;

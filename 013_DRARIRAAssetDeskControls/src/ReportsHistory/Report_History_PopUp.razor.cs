@@ -5,7 +5,6 @@ using DRARIRA.Controls.Classes;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid;
 using DRARIRA.AssetDesk.Controls.Resources;
-using DRARIRA.AssetDesk.Controls.Methods;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Localization;
 using System.Globalization;
@@ -173,7 +172,7 @@ public partial class Report_History_PopUp
                     // Keeps the current page size and page index so a new search does not reset
                     // paging.
                     await DRARIRADxReportGridExpando.LoadDataFromAPI(
-                        resetPageSize: false, resetPageIndex: false);
+                        false, false);
                 }
             }
         }

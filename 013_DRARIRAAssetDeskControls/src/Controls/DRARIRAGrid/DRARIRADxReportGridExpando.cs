@@ -79,7 +79,7 @@ namespace DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid
                 }
                 else
                 {
-                    if (apiResponse != null && apiResponse.ErrorCode == JsonResponse.ERROR_CODE_LOGIN_401)
+                    if (apiResponse != null && apiResponse.ErrorCode == 401)
                     {
                         // On 401 the stored token is removed, and the forced navigation reloads
                         // the app on the login redirect.
@@ -116,7 +116,7 @@ namespace DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid
 
                 // The layout is written with System.Text.Json but read back with Newtonsoft in
                 // Grid_LayoutAutoLoading, so it has to round-trip under both.
-                var gridLayoutSetting = JsonSerializer.Serialize(e.Layout);
+                var gridLayoutSetting = System.Text.Json.JsonSerializer.Serialize(e.Layout);
 
                 var userGridSettingModel = new ADW_UserGridSettingIOModel() { GridID = gridUISettingId, Setting = gridLayoutSetting, ADW_UserGridSettingID = this.userGridSettingId };
 
@@ -259,7 +259,7 @@ namespace DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid
                 }
                 else
                 {
-                    if (apiResponse?.ErrorCode == JsonResponse.ERROR_CODE_LOGIN_401)
+                    if (apiResponse?.ErrorCode == 401)
                     {
                         await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
 
@@ -476,20 +476,20 @@ namespace DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid
                 }
                 else
                 {
-                    if (apiResponse != null && apiResponse.ErrorCode == JsonResponse.ERROR_CODE_LOGIN_401)
+                    if (apiResponse != null && apiResponse.ErrorCode == 401)
                     {
                         await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
 
                         Navigation.NavigateTo("/redirectToLogin", true);
                     }
-                    else if (apiResponse != null && apiResponse.ErrorCode == JsonResponse.ERROR_CODE_TABLE_IS_USED_CANCELED)
+                    else if (apiResponse != null && apiResponse.ErrorCode == 621)
                     {
                         await PopupMessageBox.ShowWarning(string.Format(ADControlsRESX.MasterData_CanNotDelete,
                             apiResponse?.Data?.ToString() ?? ""));
 
                         await LoadDataFromAPI();
                     }
-                    else if (apiResponse != null && apiResponse.ErrorCode == JsonResponse.ERROR_CODE_DATAROW_IS_USED)
+                    else if (apiResponse != null && apiResponse.ErrorCode == 642)
                     {
                         await PopupMessageBox.ShowWarning(string.Format(ADControlsRESX.DataRow_CanNotDelete,
                             apiResponse?.Data?.ToString() ?? ""));

@@ -3,11 +3,8 @@ using DRARIRA.AssetDesk.API.BLL;
 using DRARIRA.AssetDesk.API.BLL.Extentions;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.Core.Enums;
-using DRARIRA.AssetDesk.API.Core.Resources;
-using DRARIRA.AssetDesk.Controls.Common;
 using DRARIRA.AssetDesk.Controls.Resources;
 using DRARIRA.Controls.Classes;
-using DRARIRA.Controls.Common;
 using DRARIRA.Controls.Controls.DRARIRAGrid;
 
 using Microsoft.AspNetCore.Components;

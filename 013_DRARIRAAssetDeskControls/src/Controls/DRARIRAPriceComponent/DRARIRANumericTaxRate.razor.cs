@@ -1,6 +1,5 @@
 using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.Controls.Logging;
-using DRARIRA.Controls.Common;
 using DRARIRA.Controls.Resources;
 using Microsoft.AspNetCore.Components;
 

@@ -2,8 +2,8 @@ using DevExpress.Blazor;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special.Report;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Controls.Controllers;
-using DRARIRA.AssetDesk.Controls.Controls.Common;
 using DRARIRA.AssetDesk.Controls.Logging;
+using static DRARIRA.AssetDesk.Controls.Logging.LogToFileAssetDeskControls;
 using DRARIRA.AssetDesk.Controls.Resources;
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls.Common;
@@ -22,7 +22,6 @@ using System.Net.Http.Json;
 using System.Text;
 using System.Text.Json;
 using System.Threading.Tasks;
-using DRARIRA.AssetDesk.Controls.Controls.DRARIRAReport;
 
 namespace DRARIRA.AssetDesk.Controls.Controls.DRARIRATreeList
 {
@@ -87,7 +86,7 @@ namespace DRARIRA.AssetDesk.Controls.Controls.DRARIRATreeList
                             e.TreeList.AutoFitColumnWidths();
                         }
                     }
-                    else if (response?.ErrorCode == JsonResponse.ErrorUnAuthorized)
+                    else if (response?.ErrorCode == 401)
                     {
                         // An unauthorized reply drops the stored token and forces a full page load
                         // to the login redirect.
@@ -240,7 +239,7 @@ namespace DRARIRA.AssetDesk.Controls.Controls.DRARIRATreeList
                     }
                     else
                     {
-                        if (obj?.ErrorCode == JsonResponse.ErrorUnAuthorized)
+                        if (obj?.ErrorCode == 401)
                         {
                             await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                             Navigation.NavigateTo("/redirectToLogin", true);
@@ -471,7 +470,7 @@ namespace DRARIRA.AssetDesk.Controls.Controls.DRARIRATreeList
             }
             else
             {
-                if (response?.ErrorCode == JsonResponse.ErrorUnAuthorized)
+                if (response?.ErrorCode == 401)
                 {
                     await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                     Navigation.NavigateTo("/redirectToLogin", true);

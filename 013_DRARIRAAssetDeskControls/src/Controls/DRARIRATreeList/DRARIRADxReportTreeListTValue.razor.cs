@@ -1,9 +1,7 @@
 using DevExpress.Blazor;
-using DRARIRA.AssetDesk.API.BLL.IOModels.ControlAPIModels;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.CommonFunct.Classes;
 using DRARIRA.Controls.Classes;
-using DRARIRA.Controls.Controllers.ControlAPIControllers;
 using DRARIRA.Controls.Controls.Common;
 using DRARIRA.Controls.Controls.DRARIRADxBase;
 using DRARIRA.Controls.Controls.DRARIRATreeList;
@@ -25,7 +23,6 @@ using System.Net.Http.Headers;
 using Microsoft.AspNetCore.Mvc;
 using Blazored.LocalStorage;
 using Microsoft.AspNetCore.Mvc.ViewFeatures;
-using DRARIRA.Controls.Controls.Form;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Controls.Logging;
 

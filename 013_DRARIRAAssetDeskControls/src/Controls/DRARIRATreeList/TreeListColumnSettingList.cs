@@ -1,5 +1,4 @@
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
-using DRARIRA.AssetDesk.API.BLL.IOModels.InputModels.Common;
 using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.Controls.Logging;
 using DRARIRA.Controls.Classes;
@@ -62,7 +61,7 @@ namespace DRARIRA.AssetDesk.Controls.Controls.DRARIRATreeList
                             }
                         }
 
-                        base.Add(gridBand, item.ColumnName, caption, false, columnWidth: "150", columnType: item.ColumnType);
+                        base.Add(gridBand, item.ColumnName, caption, false, width: "150", typeCode: item.ColumnType);
                     }
                 }
             }
