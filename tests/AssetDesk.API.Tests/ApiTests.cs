@@ -24,7 +24,7 @@ public class ApiTests(ApiFactory factory)
         Assert.Equal(HttpStatusCode.Unauthorized, (await factory.CreateClient().GetAsync("api/Building")).StatusCode);
 
         var client = factory.ClientFor(7, "tester");
-        var stored = await client.PutAsJsonAsync("api/Building", new BuildingIOModel { BuildingName = "Current user" }).ReadResponse<BuildingIOModel>();
+        var stored = await client.PutAsJsonAsync("api/Building", new BuildingIOModel { BuildingName = "Current user" }).ReadResponse<int>();
         Assert.True(stored.IsSuccess);
         var read = await client.GetAsync("api/Building").ReadResponse<List<BuildingIOModel>>();
         Assert.Equal("tester", read.Data.Single(b => b.BuildingName == "Current user").LastUpdateUser);

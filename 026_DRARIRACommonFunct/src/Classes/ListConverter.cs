@@ -6,12 +6,20 @@ namespace DRARIRA.CommonFunct.Classes;
 /// <summary>Between DataTables (stored-procedure results), typed lists and lists of row dictionaries.</summary>
 public static class ListConverter
 {
-    /// <summary>One T per row; each column fills the writable property of the same name (any case). DBNull and values that don't convert leave the property as it is.</summary>
+    /// <summary>One T per row; for a plain type the first column, else each column fills the writable property of the same name (any case). DBNull and values that don't convert leave the property as it is.</summary>
     public static List<T> ToList<T>(this DataTable dt)
     {
         List<T> result = new();
         if (dt == null)
             return result;
+        // A plain value type (a list of ids) takes the first column of each row.
+        var plain = Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T);
+        if ((plain.IsPrimitive || plain == typeof(string) || plain == typeof(decimal)) && dt.Columns.Count > 0)
+        {
+            foreach (DataRow row in dt.Rows)
+                result.Add(row[0] != DBNull.Value && ValueConverter.TryChangeType(row[0], typeof(T), out object value) ? (T)value : default);
+            return result;
+        }
         var map = dt.Columns.Cast<DataColumn>()
             .Select(c => (c, p: typeof(T).GetProperty(c.ColumnName, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase)))
             .Where(x => x.p != null && x.p.CanWrite).ToList();

@@ -22,15 +22,15 @@ public enum TypeOfAssetNumber
 }
 
 /// <summary>
-/// What a contract is assigned to.
+/// What a contract is assigned to (the UI passes these numbers).
 /// </summary>
 public enum TypeOfContractAssignRefType
 {
     Contract = 1,
-    Employee = 2,
-    Object = 3,
-    OwnerBusinessUnit = 4,
-    SWLicense = 5,
+    Object = 2,
+    SWLicense = 3,
+    Employee = 5,
+    OwnerBusinessUnit = 6,
 }
 
 /// <summary>
