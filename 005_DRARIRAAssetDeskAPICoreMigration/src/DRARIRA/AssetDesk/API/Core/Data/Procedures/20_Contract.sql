@@ -1,6 +1,6 @@
 -- Contract management. Numbers: TypeOfContractAssignRefType (Contract 1, Object 2, SWLicense 3,
 -- Employee 5, OwnerBusinessUnit 6), TypeOfUserRoleToAbstract (Contract 6, ContractGroup 7),
--- TypeOfContractPartner (Vendor 1, Employee 2), TypeOfReminderType.Contract 1, TreeNodeRef.Device 1,
+-- TypeOfContractPartner (Vendor 1, company code 2), TypeOfReminderType.Contract 1, TreeNodeRef.Device 1,
 -- ConnectedNodeType.Employee 6. A right of 0 hides a row; no right set leaves it visible.
 
 -- Device nodes of the tree: the node itself when it is a device, then its children (all levels or the first).
@@ -97,7 +97,7 @@ RETURNS TABLE("ContractID" bigint, "ContractGroupID" integer, "ContractGroupName
 LANGUAGE sql STABLE AS $$
     SELECT c."ContractID", c."ContractGroupID", g."ShortName", g."ContractGroupTypeID", c."InventoryNo", c."ContractNo",
         c."BookingNo", c."Description", c."PartnerRefType",
-        CASE c."PartnerRefType" WHEN 1 THEN v."VendorName1" WHEN 2 THEN nullif(concat_ws(', ', pe."Name", pe."Prename"), '') END,
+        CASE c."PartnerRefType" WHEN 1 THEN v."VendorName1" WHEN 2 THEN concat_ws(' ', pe."CompanyCodeCode", pe."CompanyCodeName") END,
         c."PartnerContactName", c."PartnerContactPhone", c."SignedAt", c."ValidFrom", c."ValidTo", c."EndCancelPeriodDate",
         c."EndReminding", c."EndRemindDate", cc."CostCenterName", cc."Description", cp."CompanyCodeCode", cp."CompanyCodeName",
         cp."Description", c."ContractType", c."RiskClass", c."ContractStatus",
@@ -118,7 +118,7 @@ LANGUAGE sql STABLE AS $$
     JOIN "ContractGroup" g ON g."ContractGroupID" = c."ContractGroupID"
     CROSS JOIN LATERAL (SELECT "ADW_ContractManagement_ContractRight"($1, c."ContractID", c."ContractGroupID") AS right) r
     LEFT JOIN "Vendor" v ON v."VendorID" = c."PartnerRefID"
-    LEFT JOIN "Employee" pe ON pe."EmployeeID" = c."PartnerRefID"
+    LEFT JOIN "CompanyCode" pe ON pe."CompanyCodeID" = c."PartnerRefID"
     LEFT JOIN "CostCenter" cc ON cc."CostCenterID" = c."CostCenterID"
     LEFT JOIN "CompanyCode" cp ON cp."CompanyCodeID" = cc."CompanyCodeID"
     LEFT JOIN "ContractMobile" sim ON $2 IS NOT TRUE AND sim."ContractID" = c."ContractID"

@@ -1,0 +1,299 @@
+-- Organisation master data. Node types: ConnectedNodeType (Location 1, Building 2, Floor 3, Room 4, Department 5,
+-- Employee 6); the callers' literals 9 (location) and 16 (floor) mean the same. Rights: 2 reads, 3 writes.
+-- Company codes a user sees: those of his roles (UserRoleToCompanyCode); rows without one need right 148.
+
+CREATE OR REPLACE FUNCTION "ADW_Org_MasterDataKind"("NodeType" integer)
+RETURNS integer LANGUAGE sql IMMUTABLE AS $$
+    SELECT CASE $1 WHEN 9 THEN 1 WHEN 16 THEN 3 ELSE $1 END
+$$;
+
+-- The ids of a list such as '#1#2#' or '5|7|9'.
+CREATE OR REPLACE FUNCTION "ADW_Org_IDList"("IDs" text)
+RETURNS integer[] LANGUAGE sql IMMUTABLE AS $$
+    SELECT array_remove(regexp_split_to_array($1, '[#|]'), '')::integer[]
+$$;
+
+CREATE OR REPLACE FUNCTION "ADW_Org_CompanyCodeVisible"("UserAdminID" bigint, "CompanyCodeID" integer)
+RETURNS boolean LANGUAGE sql STABLE AS $$
+    SELECT EXISTS (SELECT 1 FROM "UserAdminToUserRole" u
+        LEFT JOIN "UserRoleToCompanyCode" c ON c."UserRoleID" = u."UserRoleID" AND c."CompanyCodeID" = $2
+        LEFT JOIN "RightsToUserRole" r ON r."UserRoleID" = u."UserRoleID" AND r."RightAssetDeskID" = 148 AND $2 IS NULL
+        WHERE u."UserAdminID" = $1 AND (c."UserRoleToCompanyCodeID" IS NOT NULL OR r."RightsToUserRoleID" IS NOT NULL))
+$$;
+
+-- The preferred address of a master data row.
+CREATE OR REPLACE FUNCTION "ADW_Org_Address"("ConnectedNodeType" integer, "ConnectedNodeID" integer)
+RETURNS TABLE("Street" text, "ZipCode" text, "City" text, "Postbox" text, "Phone" text, "Fax" text, "EMail" text,
+    "Country_CountryName" text) LANGUAGE sql STABLE AS $$
+    SELECT a."Street", a."ZipCode", a."City", a."Postbox", a."Phone", a."Fax", a."EMail", c."CountryName"
+    FROM "Address" a LEFT JOIN "Country" c ON c."CountryID" = a."CountryID"
+    WHERE a."ConnectedNodeType" = $1 AND a."ConnectedNodeID" = $2
+    ORDER BY a."IsPreferred" IS TRUE DESC, a."AddressID" LIMIT 1
+$$;
+
+CREATE OR REPLACE FUNCTION "ADW_Organisation_MasterData_Location"("UserAdminID" bigint)
+RETURNS TABLE("LocationID" integer, "LocationName" text, "FullName" text, "Name1" text, "Name2" text, "Mandator" text,
+    "Street" text, "ZipCode" text, "City" text, "Postbox" text, "Phone" text, "Fax" text, "EMail" text,
+    "Country_CountryName" text, "LastUpdate" timestamp) LANGUAGE sql STABLE AS $$
+    SELECT l."LocationID", l."ShortName", concat_ws(' ', l."Name1", l."Name2"), l."Name1", l."Name2", l."Mandator",
+        a."Street", a."ZipCode", a."City", a."Postbox", a."Phone", a."Fax", a."EMail", a."Country_CountryName", l."LastUpdate"
+    FROM "Location" l LEFT JOIN LATERAL "ADW_Org_Address"(9, l."LocationID") a ON true
+    ORDER BY l."ShortName"
+$$;
+
+CREATE OR REPLACE FUNCTION "ADW_Organisation_MasterData_Building"("UserAdminID" bigint)
+RETURNS TABLE("BuildingID" integer, "BuildingName" text, "Description" text, "Space" double precision, "LocationID" integer,
+    "Location" text, "Street" text, "ZipCode" text, "City" text, "Postbox" text, "Phone" text, "Fax" text, "EMail" text,
+    "Country_CountryName" text, "LastUpdate" timestamp) LANGUAGE sql STABLE AS $$
+    SELECT b."BuildingID", b."BuildingName", b."Description", b."Space", b."LocationID", l."ShortName",
+        a."Street", a."ZipCode", a."City", a."Postbox", a."Phone", a."Fax", a."EMail", a."Country_CountryName", b."LastUpdate"
+    FROM "Building" b LEFT JOIN "Location" l ON l."LocationID" = b."LocationID"
+    LEFT JOIN LATERAL "ADW_Org_Address"(2, b."BuildingID") a ON true
+    ORDER BY l."ShortName", b."BuildingName"
+$$;
+
+CREATE OR REPLACE FUNCTION "ADW_Organisation_MasterData_Floor"("UserAdminID" bigint)
+RETURNS TABLE("FloorID" integer, "FloorName" text, "Description" text, "Space" double precision, "LocationID" integer,
+    "BuildingID" integer, "Location" text, "Building" text, "LastUpdate" timestamp) LANGUAGE sql STABLE AS $$
+    SELECT f."FloorID", f."FloorName", f."Description", f."Space", f."LocationID", f."BuildingID", l."ShortName",
+        b."BuildingName", f."LastUpdate"
+    FROM "Floor" f LEFT JOIN "Location" l ON l."LocationID" = f."LocationID"
+    LEFT JOIN "Building" b ON b."BuildingID" = f."BuildingID"
+    ORDER BY l."ShortName", b."BuildingName", f."FloorName"
+$$;
+
+CREATE OR REPLACE FUNCTION "ADW_Organisation_MasterData_Room"("UserAdminID" bigint)
+RETURNS TABLE("RoomID" integer, "RoomName" text, "Description" text, "LocationID" integer, "BuildingID" integer,
+    "FloorID" integer, "Location" text, "Building" text, "Floor" text, "RoomTypeID" integer, "RoomType_Name" text,
+    "Width" double precision, "Length" double precision, "Height" double precision, "Space" double precision,
+    "NrOfPower" integer, "NrOfNetwork" integer, "NrOfTelephone" integer, "SystemEntry" boolean, "LastUpdate" timestamp)
+LANGUAGE sql STABLE AS $$
+    SELECT r."RoomID", r."RoomName", r."Description", r."LocationID", r."BuildingID", r."FloorID", l."ShortName",
+        b."BuildingName", f."FloorName", r."RoomTypeID", t."TypeName", r."Width", r."Length", r."Height", r."Space",
+        r."NrOfPower", r."NrOfNetwork", r."NrOfTelephone", r."SystemEntry", r."LastUpdate"
+    FROM "Room" r LEFT JOIN "Location" l ON l."LocationID" = r."LocationID"
+    LEFT JOIN "Building" b ON b."BuildingID" = r."BuildingID" LEFT JOIN "Floor" f ON f."FloorID" = r."FloorID"
+    LEFT JOIN "RoomType" t ON t."RoomTypeID" = r."RoomTypeID"
+    ORDER BY l."ShortName", b."BuildingName", f."FloorName", r."RoomName"
+$$;
+
+-- Cost centers, departments and employees go by the company code of their cost center.
+CREATE OR REPLACE FUNCTION "ADW_Organisation_MasterData_CostCenter"("UserAdminID" bigint)
+RETURNS TABLE("CostCenterID" integer, "CostCenterName" text, "CostCenterDescription" text, "VATExemptionRate" double precision,
+    "CompanyCodeID" integer, "CompanyCodeCode" text, "CompanyCodeName" text, "CompanyCodeDescription" text,
+    "EmployeeID" integer, "Leader" text, "UpdatedAt" timestamp) LANGUAGE sql STABLE AS $$
+    SELECT c."CostCenterID", c."CostCenterName", c."Description", c."VATExemptionRate", c."CompanyCodeID",
+        k."CompanyCodeCode", k."CompanyCodeName", k."Description", c."EmployeeID", nullif(concat_ws(', ', e."Name", e."Prename"), ''),
+        c."LastUpdate"
+    FROM "CostCenter" c LEFT JOIN "CompanyCode" k ON k."CompanyCodeID" = c."CompanyCodeID"
+    LEFT JOIN "Employee" e ON e."EmployeeID" = c."EmployeeID"
+    WHERE "ADW_Org_CompanyCodeVisible"($1, c."CompanyCodeID")
+    ORDER BY c."CostCenterName"
+$$;
+
+CREATE OR REPLACE FUNCTION "ADW_Organisation_MasterData_Department"("UserAdminID" bigint)
+RETURNS TABLE("DepartmentID" integer, "DepartmentName" text, "Description" text, "CostCenterID" integer,
+    "CostCenterName" text, "CostCenterDescription" text, "CompanyCodeID" integer, "CompanyCodeCode" text,
+    "CompanyCodeName" text, "CompanyCodeDescription" text, "EmployeeID" integer, "Leader" text, "LastUpdate" timestamp)
+LANGUAGE sql STABLE AS $$
+    SELECT d."DepartmentID", d."DepartmentName", d."Description", d."CostCenterID", c."CostCenterName", c."Description",
+        c."CompanyCodeID", k."CompanyCodeCode", k."CompanyCodeName", k."Description", d."EmployeeID",
+        nullif(concat_ws(', ', e."Name", e."Prename"), ''), d."LastUpdate"
+    FROM "Department" d LEFT JOIN "CostCenter" c ON c."CostCenterID" = d."CostCenterID"
+    LEFT JOIN "CompanyCode" k ON k."CompanyCodeID" = c."CompanyCodeID"
+    LEFT JOIN "Employee" e ON e."EmployeeID" = d."EmployeeID"
+    WHERE "ADW_Org_CompanyCodeVisible"($1, c."CompanyCodeID")
+    ORDER BY d."DepartmentName"
+$$;
+
+CREATE OR REPLACE FUNCTION "ADW_Organisation_MasterData_Employee"("UserAdminID" bigint)
+RETURNS TABLE("EmployeeID" integer, "Name" text, "Prename" text, "PrenameName" text, "UserName" text,
+    "Personalnumber" text, "Company" text, "Phone" text, "Fax" text, "Mobile" text, "Email" text, "Remark" text,
+    "DateIn" timestamp, "DateOut" timestamp, "IsADDeactivated" boolean, "LastUpdateADL" timestamp, "LocationID" integer,
+    "BuildingID" integer, "FloorID" integer, "RoomID" integer, "DepartmentID" integer, "Location" text, "Building" text,
+    "Floor" text, "Room" text, "Department" text, "CostCenterID" integer, "CostCenterName" text,
+    "CostCenterDescription" text, "CompanyCodeID" integer, "CompanyCodeCode" text, "CompanyCodeName" text,
+    "CompanyCodeDescription" text, "ServiceTypeName" text, "LastUpdate" timestamp) LANGUAGE sql STABLE AS $$
+    SELECT e."EmployeeID", e."Name", e."Prename", concat_ws(' ', e."Prename", e."Name"), e."UserName", e."Personalnumber",
+        e."Company", e."Phone", e."Fax", e."Mobile", e."Email", e."Remark", e."DateIn", e."DateOut", e."IsADDeactivated",
+        e."LastUpdateADL", e."LocationID", e."BuildingID", e."FloorID", e."RoomID", e."DepartmentID", l."ShortName",
+        b."BuildingName", f."FloorName", r."RoomName", d."DepartmentName", e."CostCenterID", c."CostCenterName",
+        c."Description", c."CompanyCodeID", k."CompanyCodeCode", k."CompanyCodeName", k."Description", s."ServiceTypeName",
+        e."LastUpdate"
+    FROM "Employee" e LEFT JOIN "Location" l ON l."LocationID" = e."LocationID"
+    LEFT JOIN "Building" b ON b."BuildingID" = e."BuildingID" LEFT JOIN "Floor" f ON f."FloorID" = e."FloorID"
+    LEFT JOIN "Room" r ON r."RoomID" = e."RoomID" LEFT JOIN "Department" d ON d."DepartmentID" = e."DepartmentID"
+    LEFT JOIN "CostCenter" c ON c."CostCenterID" = e."CostCenterID"
+    LEFT JOIN "CompanyCode" k ON k."CompanyCodeID" = c."CompanyCodeID"
+    LEFT JOIN "ServiceType" s ON s."ServiceTypeID" = e."ServiceTypeID"
+    WHERE "ADW_Org_CompanyCodeVisible"($1, c."CompanyCodeID")
+    ORDER BY e."Name", e."Prename"
+$$;
+
+-- Writes the reason of a change into the open history entry of every device placed at that master data row.
+CREATE OR REPLACE FUNCTION "ADW_Organisation_MasterDataUpdateLogGroupHistoryDescr"("ConnectedNodeType" integer,
+    "ConnectedNodeID" bigint, "Description" text)
+RETURNS TABLE("Updated" integer) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
+DECLARE
+    tbl text := (ARRAY['Location','Building','Floor','Room','Department','Employee'])["ADW_Org_MasterDataKind"($1)];
+    n integer := 0;
+BEGIN
+    IF tbl IS NOT NULL THEN
+        EXECUTE format('UPDATE "LogGroupHistory" h SET "Description" = $1 FROM "DeviceMDLogGroup" m
+            WHERE m.%I = $2 AND h."DeviceID" = m."DeviceID" AND h."ToDateTime" IS NULL', tbl || 'ID') USING $3, $2;
+        GET DIAGNOSTICS n = ROW_COUNT;
+    END IF;
+    RETURN QUERY SELECT n;
+END $$;
+
+-- Kinds of documents that still name an employee (Contract 1, PurchaseOffer 2, PurchaseOrder 3); ids as '#1#2#'.
+-- Contracts name him as assigned (TypeOfContractAssignRefType.Employee 5) or responsible (6) employee, or on a SIM card.
+CREATE OR REPLACE FUNCTION "gp_MASTERDATA_Employee_SelectEmployeeWithImportantReferences"("EmployeeIDs" text)
+RETURNS TABLE("EmployeeID" integer, "RefType" integer) LANGUAGE sql STABLE AS $$
+    SELECT DISTINCT x."EmployeeID", x."RefType" FROM (
+        SELECT a."AssignRefID"::integer AS "EmployeeID", 1 AS "RefType" FROM "ContractAssignment" a WHERE a."AssignRefType" IN (5, 6)
+        UNION ALL SELECT m."EmployeeID", 1 FROM "ContractMobile" m
+        UNION ALL SELECT o."EmployeeID", 2 FROM "PurchaseOffer" o WHERE o."IsDeleted" IS NOT TRUE
+        UNION ALL SELECT o."EmployeeID", 3 FROM "PurchaseOrder" o WHERE o."IsDeleted" IS NOT TRUE) x
+    WHERE x."EmployeeID" = ANY ("ADW_Org_IDList"($1))
+    ORDER BY 1, 2
+$$;
+
+-- Deletes a master data row with its address, user-defined row and tree node; 0 when a device is placed there,
+-- its tree node has children, an employee is named in documents, or other rows refer to it (then nothing is deleted).
+CREATE OR REPLACE FUNCTION "PA_DELETE_MASTERDATA"("RefType" integer, "RefID" bigint, "SelectSuccessOnFinished" boolean DEFAULT false)
+RETURNS TABLE("Success" integer) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
+DECLARE
+    kind integer := "ADW_Org_MasterDataKind"($1);
+    tbl text := (ARRAY['Location','Building','Floor','Room','Department','Employee'])[kind];
+    ok integer := 0;
+    free boolean;
+    parents integer[];
+BEGIN
+    IF tbl IS NULL THEN
+        RAISE EXCEPTION 'Unknown master data type %', $1;
+    END IF;
+    EXECUTE format('SELECT NOT EXISTS (SELECT 1 FROM "DeviceMDLogGroup" WHERE %I = $1)', tbl || 'ID') INTO free USING $2;
+    free := free AND NOT (kind = 6 AND EXISTS (SELECT 1 FROM
+        "gp_MASTERDATA_Employee_SelectEmployeeWithImportantReferences"('#' || $2 || '#')));
+    IF free AND NOT EXISTS (SELECT 1 FROM "LogGroup" g JOIN "LogGroup" c ON c."ParentLogGroupID" = g."LogGroupID"
+            WHERE g."RefType" IN ($1, kind) AND g."RefID" = $2 AND g."RefSubtype" IS NULL) THEN
+        BEGIN
+            EXECUTE format('DELETE FROM %I WHERE %I = $1', 'UserDefInfos' || tbl, tbl || 'ID') USING $2;
+            DELETE FROM "Address" WHERE "ConnectedNodeType" IN ($1, kind) AND "ConnectedNodeID" = $2;
+            WITH d AS (DELETE FROM "LogGroup" WHERE "RefType" IN ($1, kind) AND "RefID" = $2 AND "RefSubtype" IS NULL
+                RETURNING "ParentLogGroupID") SELECT array_agg("ParentLogGroupID") INTO parents FROM d;
+            UPDATE "LogGroup" p SET "HasChild" = EXISTS (SELECT 1 FROM "LogGroup" c WHERE c."ParentLogGroupID" = p."LogGroupID")
+            WHERE p."LogGroupID" = ANY (parents);
+            EXECUTE format('DELETE FROM %I WHERE %I = $1', tbl, tbl || 'ID') USING $2;
+            ok := 1;
+        EXCEPTION WHEN foreign_key_violation THEN
+            ok := 0;
+        END;
+    END IF;
+    IF $3 THEN
+        RETURN QUERY SELECT ok;
+    END IF;
+END $$;
+
+-- The user's right on each device type: the type's own right of a role, else the role's right on the group
+-- (4 = inherited), else 3; the highest over his roles. A user without roles gets no rows.
+CREATE OR REPLACE FUNCTION GetUserDeviceTypeWithObjectRight("UserAdminID" bigint)
+RETURNS TABLE("DeviceTypeID" integer, "ObjectRight" integer) LANGUAGE sql STABLE AS $$
+    SELECT t."DeviceTypeID", max(coalesce(nullif(rt."ObjectRight", 4), rg."ObjectRight", 3))::integer
+    FROM "DeviceType" t JOIN "UserAdminToUserRole" u ON u."UserAdminID" = $1
+    LEFT JOIN "UserRoleToDeviceType" rt ON rt."UserRoleID" = u."UserRoleID" AND rt."DeviceTypeID" = t."DeviceTypeID"
+    LEFT JOIN "UserRoleToDeviceGroup" rg ON rg."UserRoleID" = u."UserRoleID" AND rg."DeviceGroupID" = t."DeviceGroupID"
+    GROUP BY t."DeviceTypeID"
+$$;
+
+-- Device types on which the user holds at least ObjectRight; chattels are device group 10.
+CREATE OR REPLACE FUNCTION "ADW_Organisation_Orga_DeviceType"("UserAdminID" bigint, "ObjectRight" integer DEFAULT 2,
+    "HideNonChattels" boolean DEFAULT false, "HideChattels" boolean DEFAULT false)
+RETURNS TABLE("DeviceTypeID" integer, "TypeName" text, "DeviceGroupID" integer, "AssetGroupName" text,
+    "IsDefaultOfObjectGroup" boolean, "IsNWElementByDefault" boolean, "IsSystemEntry" boolean, "RefType" integer,
+    "RoomObjectType" integer, "ObjectRight" integer, "LastUpdate" timestamp) LANGUAGE sql STABLE AS $$
+    SELECT t."DeviceTypeID", t."TypeName", t."DeviceGroupID", g."DeviceGroupName", t."IsDefaultOfObjectGroup",
+        t."IsNWElementByDefault", t."IsSystemEntry", t."RefType", t."RoomObjectType", r."ObjectRight", t."LastUpdate"
+    FROM "DeviceType" t JOIN "DeviceGroup" g ON g."DeviceGroupID" = t."DeviceGroupID"
+    JOIN GetUserDeviceTypeWithObjectRight($1) r ON r."DeviceTypeID" = t."DeviceTypeID"
+    WHERE r."ObjectRight" >= coalesce($2, 2) AND NOT ($3 AND t."DeviceGroupID" <> 10) AND NOT ($4 AND t."DeviceGroupID" = 10)
+    ORDER BY g."DeviceGroupName", t."TypeName"
+$$;
+
+-- Deletes a device type that is no system entry and that no device, service type or numbering uses.
+CREATE OR REPLACE FUNCTION "ADW_Organisation_Orga_DeviceType_Delete"("DeviceTypeID" bigint)
+RETURNS TABLE("Deleted" integer) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
+DECLARE n integer := 0;
+BEGIN
+    IF EXISTS (SELECT 1 FROM "DeviceType" WHERE "DeviceTypeID" = $1 AND "IsSystemEntry" IS NOT TRUE) THEN
+        BEGIN
+            DELETE FROM "FormFileToDeviceType" WHERE "DeviceTypeID" = $1;
+            DELETE FROM "HandoverCheckListToDeviceType" WHERE "DeviceTypeID" = $1;
+            DELETE FROM "FormHostDesigner" WHERE "DeviceTypeID" = $1;
+            DELETE FROM "DeviceType" WHERE "DeviceTypeID" = $1;
+            n := 1;
+        EXCEPTION WHEN foreign_key_violation THEN
+            n := 0;
+        END;
+    END IF;
+    RETURN QUERY SELECT n;
+END $$;
+
+-- Carries a device type's new group over to its settings and to the tree nodes of its devices.
+CREATE OR REPLACE FUNCTION "ADW_Organisation_Orga_DeviceType_UpdateDeviceGroup"("DeviceTypeID" bigint,
+    "DeviceGroupID" bigint, "NewDeviceGroupID" bigint)
+RETURNS TABLE("Updated" integer) LANGUAGE sql AS $$
+    UPDATE "FormFileToDeviceType" SET "DeviceGroupID" = $3 WHERE "DeviceTypeID" = $1;
+    UPDATE "HandoverCheckListToDeviceType" SET "DeviceGroupID" = $3 WHERE "DeviceTypeID" = $1;
+    UPDATE "FormHostDesigner" SET "DeviceGroupID" = $3 WHERE "DeviceTypeID" = $1;
+    UPDATE "AssetNumber" SET "DeviceGroupID" = $3 WHERE "DeviceTypeID" = $1;
+    WITH u AS (UPDATE "LogGroup" SET "RefSubGrouptype" = $3 WHERE "RefType" = 1 AND "RefSubtype" = $1 RETURNING 1)
+    SELECT count(*)::integer FROM u
+$$;
+
+CREATE OR REPLACE FUNCTION "ADW_Commercial_II_ServiceType"()
+RETURNS TABLE("ServiceTypeID" integer, "ServiceTypeName" text, "Description" text, "Costs" numeric,
+    "CostsNotDeductible" numeric, "CostsWithTax" numeric, "TaxRate" double precision, "DeviceTypeID" integer,
+    "AssetTypeName" text, "RefType" integer, "SystemEntry" boolean, "LastUpdate" timestamp) LANGUAGE sql STABLE AS $$
+    SELECT s."ServiceTypeID", s."ServiceTypeName", s."Description", s."Costs", s."CostsNotDeductible",
+        round(s."Costs" * (1 + coalesce(s."TaxRate", 0)::numeric / 100), 4), s."TaxRate", s."DeviceTypeID", t."TypeName",
+        s."RefType", s."SystemEntry", s."LastUpdate"
+    FROM "ServiceType" s LEFT JOIN "DeviceType" t ON t."DeviceTypeID" = s."DeviceTypeID"
+    ORDER BY s."ServiceTypeName"
+$$;
+
+-- Deletes a service type that is no system entry and that no employee or asset uses.
+CREATE OR REPLACE FUNCTION "ADW_Commercial_II_ServiceType_Delete"("ServiceTypeID" bigint)
+RETURNS TABLE("Deleted" integer) LANGUAGE plpgsql AS $$
+#variable_conflict use_column
+DECLARE n integer := 0;
+BEGIN
+    BEGIN
+        DELETE FROM "ServiceType" WHERE "ServiceTypeID" = $1 AND "SystemEntry" IS NOT TRUE;
+        GET DIAGNOSTICS n = ROW_COUNT;
+    EXCEPTION WHEN foreign_key_violation THEN
+        n := 0;
+    END;
+    RETURN QUERY SELECT n;
+END $$;
+
+-- Devices of the given device groups ('#1#2#') that the user may read, with the cost center of their placement.
+CREATE OR REPLACE FUNCTION "ADW_Device_List"("UserAdminID" bigint, "ValidObjectGroupIDs" text DEFAULT NULL)
+RETURNS TABLE("AssetID" integer, "AssetName" text, "AssetTypeID" integer, "AssetTypeName" text, "DeviceGroupID" integer,
+    "CostCenterID" integer, "CostCenterName" text, "CostCenterDescription" text, "CompanyCodeCode" text,
+    "CompanyCodeName" text) LANGUAGE sql STABLE AS $$
+    SELECT d."DeviceID", coalesce(d."HostName", d."DeviceName"), t."DeviceTypeID", t."TypeName", t."DeviceGroupID",
+        c."CostCenterID", c."CostCenterName", c."Description", k."CompanyCodeCode", k."CompanyCodeName"
+    FROM "Device" d JOIN "DeviceType" t ON t."DeviceTypeID" = d."DeviceTypeID"
+    JOIN GetUserDeviceTypeWithObjectRight($1) r ON r."DeviceTypeID" = t."DeviceTypeID" AND r."ObjectRight" >= 2
+    LEFT JOIN LATERAL (SELECT m."CostCenterID" FROM "DeviceMDLogGroup" m WHERE m."DeviceID" = d."DeviceID"
+        ORDER BY m."DeviceMDLogGroupID" DESC LIMIT 1) m ON true
+    LEFT JOIN "CostCenter" c ON c."CostCenterID" = m."CostCenterID"
+    LEFT JOIN "CompanyCode" k ON k."CompanyCodeID" = c."CompanyCodeID"
+    WHERE $2 IS NULL OR t."DeviceGroupID" = ANY ("ADW_Org_IDList"($2))
+    ORDER BY 2
+$$;
