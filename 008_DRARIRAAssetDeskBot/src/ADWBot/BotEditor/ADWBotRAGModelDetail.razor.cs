@@ -88,7 +88,7 @@ namespace DRARIRA.AssetDesk.Bot.ADWBot.BotEditor
             if (_botRAGModelInfo != null)
             {
                 HttpClient apiClient = await this.GetAuthenticatedClient(apiHttpClient);
-                Task<HttpResponseMessage> httpResponseMessage = apiClient.PutAsJsonAsync($"ADW_BotRAGModel/StoreBotTextAndVectorList", _botRAGModelInfo);
+                Task<HttpResponseMessage> httpResponseMessage = apiClient.PutAsJsonAsync($"ADW_BotRAGModel/StoreBotRAGModelList", _botRAGModelInfo);
                 var jsonResponse = await apiHttpClient.GetFromJsonAsync<JsonResponse>(httpResponseMessage);
 
                 if (jsonResponse?.IsSuccess == true)

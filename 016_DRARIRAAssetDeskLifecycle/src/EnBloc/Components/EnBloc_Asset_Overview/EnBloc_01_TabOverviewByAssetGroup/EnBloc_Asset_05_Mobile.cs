@@ -245,7 +245,7 @@ namespace DRARIRA.AssetDesk.Lifecycle.EnBloc.Components.EnBloc_Asset_Overview.En
 
             // The request is started here but awaited inside GetFromJsonAsync; the same task is
             // passed to ShowError so the popup can use the response.
-            Task<HttpResponseMessage> response = httpClient.PutAsJsonAsync("AssetMobile/GetByAssetId", DetailBaseData?.PKIDDetails is null ? null : DetailBaseData.PKIDDetails.Select(x => x.PKID).ToList());
+            Task<HttpResponseMessage> response = httpClient.PutAsJsonAsync("Asset/GetEnBlocMobileInfo", DetailBaseData?.PKIDDetails is null ? null : DetailBaseData.PKIDDetails.Select(x => x.PKID).ToList());
 
             JsonResponse<List<MobileIOModel>> result = await this.apiHttpClient.GetFromJsonAsync<JsonResponse<List<MobileIOModel>>>(response);
 

@@ -1,0 +1,304 @@
+using System.Data;
+using System.Linq.Expressions;
+using DRARIRA.AssetDesk.API.BLL.IOModels.Special.Tree;
+using DRARIRA.AssetDesk.API.BLL.Public;
+using DRARIRA.AssetDesk.API.Core.Authentication;
+using Microsoft.Data.SqlClient;
+
+namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic;
+
+/// <summary>
+/// The asset tree (table LogGroup): its nodes, the branch that leads to a node, and the nodes'
+/// store, move and delete. A device's node has RefType TreeNodeRef.Device, RefID its DeviceID and
+/// RefSubtype its device type; every other node is a group.
+/// </summary>
+public class LogGroupService(
+    IRepository<LogGroup> logGroupRepository,
+    IRepository<DeviceMDLogGroup> deviceMDLogGroupRepository,
+    IRepository<LogGroupHistory> logGroupHistoryRepository,
+    IRepository<UserRoleToDeviceGroup> userRoleToDeviceGroupRepository,
+    IUserAdminService userAdminService,
+    ICurrentContextService currentContextService) : ILogGroupService, IScopedDependency
+{
+    public async Task<JsonResponse> GetAsync(CancellationToken cancellationToken, int pageIndex, int pageSize)
+    {
+        var query = logGroupRepository.GetAsync(x => true, cancellationToken);
+        int total = query.Count();
+        // A page size of -1 returns every row as page 0.
+        var list = pageSize == -1 ? await query.ToListAsync(cancellationToken) : await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync(cancellationToken);
+        return new JsonResponse { IsSuccess = true, Data = list.ToLogGroupIOModel(), PageIndex = pageSize == -1 ? 0 : pageIndex, PageSize = pageSize == -1 ? total : pageSize, TotalCount = total };
+    }
+
+    public async Task<JsonResponse> GetByIdAsync(long id, CancellationToken cancellationToken)
+    {
+        var logGroup = await logGroupRepository.GetAsync(x => x.LogGroupID == id, cancellationToken).FirstOrDefaultAsync(cancellationToken);
+        return new JsonResponse { IsSuccess = true, Data = logGroup?.ToLogGroupIOModel() };
+    }
+
+    /// <summary>
+    /// A node marked CanDelete false is kept (LogGroupCanNotDeleted); any other goes, with what
+    /// lies under it, through the tree's delete procedure.
+    /// </summary>
+    public async Task<JsonResponse> DeleteAsync(long id, CancellationToken cancellationToken)
+    {
+        if (await logGroupRepository.GetAsync(x => x.LogGroupID == id && x.CanDelete == false, cancellationToken).AnyAsync(cancellationToken))
+        {
+            return new JsonResponse { IsSuccess = false, ErrorCode = ErrorCodes.LogGroupCanNotDeleted };
+        }
+        var parameters = new List<SqlParameter>
+        {
+            new SqlParameter("@LogGroupIDs", new[] { id }.GetFilterStringByList()),
+            new SqlParameter("@UserAdminID", currentContextService.GetCurrentUserId()),
+            new SqlParameter("@SelectSuccessOnFinished", true)
+        };
+        return ToResponse(await logGroupRepository.ExecuteFromStoredProcedure("PA_TREE_DELETE_NODE_MULTI", parameters.ToArray()));
+    }
+
+    public async Task<JsonResponse> GetChildrenByParentIdAsync(int pId, CancellationToken cancellationToken)
+        => new JsonResponse { IsSuccess = true, Data = await GetNodesAsync(x => x.ParentLogGroupID == pId, cancellationToken) };
+
+    /// <summary>
+    /// The branch from the root down to the node: each level holds all children of the node above,
+    /// the ancestors are the nodes to expand, and the node itself is the one to select.
+    /// </summary>
+    public async Task<JsonResponse> BuildRelatedTreeAsync(long nodeId, CancellationToken cancellationToken)
+    {
+        var selected = await logGroupRepository.GetAsync(x => x.LogGroupID == nodeId, cancellationToken).AsNoTracking().FirstOrDefaultAsync(cancellationToken);
+        if (selected == null)
+        {
+            return new JsonResponse { IsSuccess = false, ErrorCode = ErrorCodes.TreeNodeNotFound };
+        }
+        var path = new List<LogGroup> { selected };
+        while (path[0].ParentLogGroupID is int parentId && path.All(x => x.LogGroupID != parentId))
+        {
+            var parent = await logGroupRepository.GetAsync(x => x.LogGroupID == parentId, cancellationToken).AsNoTracking().FirstOrDefaultAsync(cancellationToken);
+            if (parent == null) break;
+            path.Insert(0, parent);
+        }
+        var root = ToTreeNodeData((await GetNodesAsync(x => x.LogGroupID == path[0].LogGroupID, cancellationToken))[0]);
+        var current = root;
+        foreach (var step in path.Skip(1))
+        {
+            current.Children.AddRange((await GetNodesAsync(x => x.ParentLogGroupID == current.TreeNodeID, cancellationToken)).Select(ToTreeNodeData));
+            current = current.Children.First(x => x.TreeNodeID == step.LogGroupID);
+        }
+        return new JsonResponse
+        {
+            IsSuccess = true,
+            Data = new SearchTreeResponseModel
+            {
+                ExpandedNodes = path.SkipLast(1).Select(x => x.LogGroupID.ToString()).ToList(),
+                SelectedNode = selected.ToLogGroupIOModel(),
+                IconURL = current.IconUrl,
+                DoExpandNode = true,
+                NodesData = root
+            }
+        };
+    }
+
+    public async Task<JsonResponse> BuildRelatedTreeAsync(int connectedNodeType, long connectedNodeID, CancellationToken cancellationToken)
+    {
+        var nodeId = await logGroupRepository.GetAsync(x => x.RefType == connectedNodeType && x.RefID == connectedNodeID, x => (int?)x.LogGroupID, cancellationToken).FirstOrDefaultAsync(cancellationToken);
+        return nodeId == null ? new JsonResponse { IsSuccess = false, ErrorCode = ErrorCodes.TreeNodeNotFound } : await BuildRelatedTreeAsync(nodeId.Value, cancellationToken);
+    }
+
+    /// <summary>
+    /// The user's tree setting, the root nodes that his roles grant (ADW_TREE), and for every node
+    /// that the setting keeps expanded (and whose parents are expanded) its children, parents
+    /// before children.
+    /// </summary>
+    public async Task<JsonResponse> GetRootAsync(CancellationToken cancellation)
+    {
+        var treeSetting = (await userAdminService.GetUserAdminTreeStateAsync(cancellation)).Data as UserAdminTreeSettingIOModel;
+        var expandedKeys = treeSetting?.TREEExpandedNodeWeb_StringList ?? [];
+        var roots = await logGroupRepository.ExecuteFromStoredProcedure("ADW_TREE", new SqlParameter("@UserAdminID", currentContextService.GetCurrentUserId()));
+        var data = new TreeViewDataWithTreeSettingIOModel
+        {
+            TreeSetting = treeSetting,
+            RootNodes = roots.ToList<TreeNodeIOModel>(),
+            ExpandedData = []
+        };
+        var open = new Queue<TreeNodeIOModel>(data.RootNodes);
+        while (open.TryDequeue(out var node))
+        {
+            if (!expandedKeys.Contains(node.TreeNodeID.ToString())) continue;
+            var children = await GetNodesAsync(x => x.ParentLogGroupID == node.TreeNodeID, cancellation);
+            data.ExpandedData.Add(new ExpandedNodeDataIOModel { NodeData = node, ChildrenList = children });
+            children.ForEach(open.Enqueue);
+        }
+        return new JsonResponse { IsSuccess = true, Data = data };
+    }
+
+    /// <summary>
+    /// Puts existing devices under the given groups, one node each; Data holds the new nodes' ids.
+    /// </summary>
+    public async Task<JsonResponse> StoreAsync(List<NewDeviceDialogDataModel> model, CancellationToken cancellationToken)
+    {
+        var ids = new List<int>();
+        foreach (var item in model?.Where(x => x.DeviceID != null) ?? [])
+        {
+            var stored = await StoreAsync(new LogGroupIOModel
+            {
+                ParentLogGroupID = item.ParentLogGroupID,
+                RefType = (int)TreeNodeRef.Device,
+                RefID = item.DeviceID,
+                RefSubtype = item.DeviceTypeID,
+                RefSubGrouptype = item.DeviceGroupID,
+                CanDelete = true,
+                GroupName = item.ObjectName,
+                RefStatus = (int)DeviceStatus.Active,
+                DevicePercent = 100,
+                CompanyCodeID = item.CompanyCodeID
+            }, item.CostCenterID, cancellationToken);
+            if (!stored.IsSuccess) return stored;
+            ids.Add((int)stored.Data);
+        }
+        return new JsonResponse { IsSuccess = true, Data = ids };
+    }
+
+    /// <summary>
+    /// Stores a node; Data is its id. A group named like another group under the same parent is
+    /// refused (LogGroupIsDuplicated). A device's node without a DeviceMDLogGroup gets one, placed
+    /// at the location, building, floor, room, department and employee nodes above it and charged
+    /// to costCenterID.
+    /// </summary>
+    public async Task<JsonResponse> StoreAsync(LogGroupIOModel model, int? costCenterID, CancellationToken cancellationToken)
+    {
+        bool isDevice = model.RefType == (int)TreeNodeRef.Device && model.RefSubtype != null;
+        if (!isDevice && await logGroupRepository.GetAsync(x => x.GroupName == model.GroupName && x.ParentLogGroupID == model.ParentLogGroupID
+                && x.LogGroupID != model.LogGroupID && !(x.RefType == (int)TreeNodeRef.Device && x.RefSubtype != null), cancellationToken).AnyAsync(cancellationToken))
+        {
+            return new JsonResponse { IsSuccess = false, ErrorCode = ErrorCodes.LogGroupIsDuplicated };
+        }
+        var userName = currentContextService.GetCurrentUserName();
+        var logGroup = model.ToLogGroup();
+        var stored = await logGroupRepository.GetAsync(x => x.LogGroupID == logGroup.LogGroupID, cancellationToken).FirstOrDefaultAsync(cancellationToken);
+        if (stored != null)
+        {
+            // The caller's copy replaces the tracked one; what the model leaves empty is kept.
+            logGroupRepository.Detach(stored);
+            logGroup.DeviceMDLogGroupID ??= stored.DeviceMDLogGroupID;
+        }
+        logGroup.CreateDate = stored?.CreateDate ?? DateTime.Now;
+        logGroup.CreateBy = stored?.CreateBy ?? userName;
+        logGroup.LastUpdate = DateTime.Now;
+        if (isDevice && logGroup.DeviceMDLogGroupID == null && logGroup.RefID != null)
+        {
+            var deviceMDLogGroup = new DeviceMDLogGroup { DeviceID = logGroup.RefID.Value, CostCenterID = costCenterID, LastUpdate = DateTime.Now };
+            var visited = new HashSet<int>();
+            for (var parentId = logGroup.ParentLogGroupID; parentId != null && visited.Add(parentId.Value);)
+            {
+                var parent = await logGroupRepository.GetAsync(x => x.LogGroupID == parentId, cancellationToken).AsNoTracking().FirstOrDefaultAsync(cancellationToken);
+                switch ((ConnectedNodeType?)parent?.RefType)
+                {
+                    case ConnectedNodeType.Location: deviceMDLogGroup.LocationID ??= parent.RefID; break;
+                    case ConnectedNodeType.Building: deviceMDLogGroup.BuildingID ??= parent.RefID; break;
+                    case ConnectedNodeType.Floor: deviceMDLogGroup.FloorID ??= parent.RefID; break;
+                    case ConnectedNodeType.Room: deviceMDLogGroup.RoomID ??= parent.RefID; break;
+                    case ConnectedNodeType.Department: deviceMDLogGroup.DepartmentID ??= parent.RefID; break;
+                    case ConnectedNodeType.Employee: deviceMDLogGroup.EmployeeID ??= parent.RefID; break;
+                }
+                parentId = parent?.ParentLogGroupID;
+            }
+            await deviceMDLogGroupRepository.AddAsync(deviceMDLogGroup, cancellationToken);
+            logGroup.DeviceMDLogGroupID = deviceMDLogGroup.DeviceMDLogGroupID;
+        }
+        await logGroupRepository.UpdateAsync(logGroup, cancellationToken);
+        return new JsonResponse { IsSuccess = true, Data = logGroup.LogGroupID };
+    }
+
+    /// <summary>
+    /// Rebuilds the tree from the master data, through the tree's generate procedure.
+    /// </summary>
+    public async Task<JsonResponse> GenerateTree(CancellationToken cancellation)
+    {
+        var parameters = new List<SqlParameter>
+        {
+            new SqlParameter("@UserAdminID", currentContextService.GetCurrentUserId()),
+            new SqlParameter("@SelectSuccessOnFinished", true)
+        };
+        return ToResponse(await logGroupRepository.ExecuteFromStoredProcedure("PA_TREE_GENERATE", parameters.ToArray()));
+    }
+
+    /// <summary>
+    /// Every node that is not a device, for granting roles their groups.
+    /// </summary>
+    public async Task<JsonResponse> GetRoleGroupsTreeDataAsync(CancellationToken cancellation)
+        => new JsonResponse { IsSuccess = true, Data = await GetNodesAsync(x => !(x.RefType == (int)TreeNodeRef.Device && x.RefSubtype != null), cancellation) };
+
+    /// <summary>
+    /// Hangs the nodes under the target and records, for the devices among them, the move in
+    /// their history with the given reason.
+    /// </summary>
+    public async Task<JsonResponse> MoveTreeNodeAsync(List<int> logGroupIDsSource, long logGroupIDTarget, string treeNodeHistoryDescription)
+    {
+        var target = await logGroupRepository.GetAsync(x => x.LogGroupID == logGroupIDTarget, CancellationToken.None).AsNoTracking().FirstOrDefaultAsync();
+        if (target == null)
+        {
+            return new JsonResponse { IsSuccess = false, ErrorCode = ErrorCodes.TreeNodeNotFound };
+        }
+        var now = DateTime.Now;
+        var userName = currentContextService.GetCurrentUserName();
+        await logGroupRepository.UpdateAsync(x => logGroupIDsSource.Contains(x.LogGroupID),
+            x => new LogGroup { ParentLogGroupID = target.LogGroupID, LastMoveDate = now, MovedBy = userName, LastUpdate = now }, CancellationToken.None);
+        var devices = await logGroupRepository.GetAsync(x => logGroupIDsSource.Contains(x.LogGroupID) && x.RefType == (int)TreeNodeRef.Device && x.RefSubtype != null && x.RefID != null, CancellationToken.None)
+            .AsNoTracking().ToListAsync();
+        foreach (var device in devices)
+        {
+            await logGroupHistoryRepository.UpdateAsync(x => x.LogGroupID == device.LogGroupID && x.ToDateTime == null, x => new LogGroupHistory { ToDateTime = now }, CancellationToken.None);
+            await logGroupHistoryRepository.AddAsync(new LogGroupHistory
+            {
+                LogGroupID = device.LogGroupID,
+                DeviceMDLogGroupID = device.DeviceMDLogGroupID,
+                DeviceID = device.RefID.Value,
+                GroupName = target.GroupName,
+                CompanyCodeID = device.CompanyCodeID,
+                DevicePercent = device.DevicePercent,
+                IsPhys = device.IsPhys,
+                FromDateTime = now,
+                Description = treeNodeHistoryDescription,
+                UserName = userName
+            }, CancellationToken.None);
+        }
+        return new JsonResponse { IsSuccess = true };
+    }
+
+    /// <summary>
+    /// The nodes as the tree shows them, groups before devices and by name: whether they have
+    /// children, a device's asset type and the current user's object right on its asset group.
+    /// </summary>
+    private async Task<List<TreeNodeIOModel>> GetNodesAsync(Expression<Func<LogGroup, bool>> predicate, CancellationToken cancellationToken)
+    {
+        var userAdminID = currentContextService.GetCurrentUserId();
+        var allNodes = logGroupRepository.GetQuery();
+        var rights = userRoleToDeviceGroupRepository.GetAsync(r => r.UserRole.UserAdminToUserRoles.Any(u => u.UserAdminID == userAdminID), cancellationToken);
+        var rows = await logGroupRepository.GetAsync(predicate, cancellationToken).AsNoTracking()
+            .OrderBy(x => x.RefType == (int)TreeNodeRef.Device && x.RefSubtype != null).ThenBy(x => x.GroupName)
+            .Select(x => new
+            {
+                Node = x,
+                HasChild = allNodes.Any(c => c.ParentLogGroupID == x.LogGroupID),
+                ObjectRight = x.RefType == (int)TreeNodeRef.Device && x.RefSubtype != null ? rights.Where(r => r.DeviceGroupID == x.RefSubGrouptype).Max(r => (int?)r.ObjectRight) : null
+            }).ToListAsync(cancellationToken);
+        return rows.Select(x =>
+        {
+            var node = x.Node.ToTreeNodeIOModel();
+            node.HasChild = x.HasChild;
+            node.ObjectRight = x.ObjectRight;
+            node.AssetTypeID = node.ConnectedNodeType == (int)TreeNodeRef.Device ? x.Node.RefSubtype : null;
+            node.IconUrl = node.AssetTypeID == null ? $"{node.ConnectedNodeType}.png" : $"{node.ConnectedNodeType}-{node.AssetTypeID}.png";
+            return node;
+        }).ToList();
+    }
+
+    private static TreeNodeData ToTreeNodeData(TreeNodeIOModel node)
+        => new(node.DisplayName, node.TreeNodeID, node.ParentNodeID, node.ConnectedNodeID, node.ConnectedNodeType, node.HasChild, node.IconUrl, node.AssetTypeID, node.ObjectRight);
+
+    /// <summary>
+    /// A tree procedure's answer: a Success column that is false fails with its ErrorMessage.
+    /// </summary>
+    private static JsonResponse ToResponse(DataTable result)
+        => result.Columns.Contains("Success") && result.Rows.Count > 0 && !Convert.ToBoolean(result.Rows[0]["Success"])
+            ? new JsonResponse { IsSuccess = false, Message = result.Columns.Contains("ErrorMessage") ? result.Rows[0]["ErrorMessage"].ToString() : "Unknown" }
+            : new JsonResponse { IsSuccess = true };
+}
