@@ -85,7 +85,7 @@ public class ContractProcedureTests(ApiFactory factory)
         var device = devices[0];
         Stored(new CommercialDevData { DeviceID = device.DeviceID, InventoryNo = $"{tag}-inv", PurchasePrice = 100, TaxRate = 19 });
         var employeeNode = Stored(new LogGroup { GroupName = tag, RefType = 6, RefID = employees[0].EmployeeID })[0];
-        Stored(devices.Select(d => new LogGroup { ParentLogGroupID = employeeNode.LogGroupID, RefType = 1, RefID = d.DeviceID }).ToArray());
+        Stored(devices.Select(d => new LogGroup { ParentLogGroupID = employeeNode.LogGroupID, RefType = 3, RefID = d.DeviceID }).ToArray());
         var licence = Licence(out _, out _);
         Stored(new SWCatalogToObject { SWCatalogID = licence.SWCatalogID, RefType = 1, RefID = device.DeviceID, SWLicensesID = licence.SWLicensesID, LicQuantity = 2, SWLicenseMetricID = licence.SWLicenseMetricID });
         var add = new (int type, long id)[] { (5, employees[0].EmployeeID), (6, employees[1].EmployeeID), (2, device.DeviceID), (1, target), (3, licence.SWLicensesID) }
@@ -118,7 +118,7 @@ public class ContractProcedureTests(ApiFactory factory)
         var client = factory.ClientFor(1, tag);
         var licence = Licence(out var child, out var notRequired);
         var devices = Stored(new Device { HostName = $"{tag}-1" }, new Device { HostName = $"{tag}-2" });
-        Stored(devices.Select(d => new LogGroup { RefType = 1, RefID = d.DeviceID }).ToArray());
+        Stored(devices.Select(d => new LogGroup { RefType = 3, RefID = d.DeviceID }).ToArray());
         var installs = Stored(
             new SWCatalogToObject { SWCatalogID = licence.SWCatalogID, RefType = 1, RefID = devices[0].DeviceID, SWLicensesID = licence.SWLicensesID, LicRequirement = 1, LicQuantity = 1, SWLicenseMetricID = licence.SWLicenseMetricID },
             new SWCatalogToObject { SWCatalogID = child, RefType = 1, RefID = devices[0].DeviceID, IsCoveredByBundle = true, LicRequirement = 1, SWLicenseMetricID = licence.SWLicenseMetricID },
@@ -149,7 +149,7 @@ public class ContractProcedureTests(ApiFactory factory)
         var type = Stored(new DeviceType { TypeName = tag, DeviceGroup = new DeviceGroup() })[0];
         var devices = Stored(new Device { HostName = $"{tag}-1", DeviceTypeID = type.DeviceTypeID }, new Device { HostName = $"{tag}-2", DeviceTypeID = type.DeviceTypeID });
         var node = Stored(new LogGroup { GroupName = tag, RefType = 6, RefID = employee.EmployeeID })[0];
-        Stored(devices.Select(d => new LogGroup { ParentLogGroupID = node.LogGroupID, RefType = 1, RefID = d.DeviceID }).ToArray());
+        Stored(devices.Select(d => new LogGroup { ParentLogGroupID = node.LogGroupID, RefType = 3, RefID = d.DeviceID }).ToArray());
         var form = Stored(new FormType { FormTypeType = 1 })[0];
         var file = Stored(new FormFile { FormTypeID = form.FormTypeID, FileName = $"{tag}.repx", Description = tag })[0];
         Stored<object>(new FormFileToDeviceType { FormFileID = file.FormFileID, DeviceGroupID = type.DeviceGroupID }, new FormDir { FormTypeID = form.FormTypeID, Directory = "forms" });
@@ -187,8 +187,8 @@ public class ContractProcedureTests(ApiFactory factory)
         Stored(new CommercialDevData { DeviceID = devices[0].DeviceID, InventoryNo = $"{tag}-inv" });
         var root = Stored(new LogGroup { GroupName = tag })[0];
         var room = Stored(new LogGroup { GroupName = $"{tag}-room", ParentLogGroupID = root.LogGroupID })[0];
-        Stored(new LogGroup { ParentLogGroupID = root.LogGroupID, RefType = 1, RefID = devices[0].DeviceID },
-            new LogGroup { ParentLogGroupID = room.LogGroupID, RefType = 1, RefID = devices[1].DeviceID });
+        Stored(new LogGroup { ParentLogGroupID = root.LogGroupID, RefType = 3, RefID = devices[0].DeviceID },
+            new LogGroup { ParentLogGroupID = room.LogGroupID, RefType = 3, RefID = devices[1].DeviceID });
         Stored(new AssetDisposedData { AssetID = devices[2].DeviceID, DisposalReason = "broken", DisposalDate = DateTime.Today });
 
         var labels = await Report(client.GetAsync($"api/Printing/GetLabelData/{root.LogGroupID}/false"));

@@ -27,7 +27,7 @@ public class OrganisationProcedureTests(ApiFactory factory)
         await Add(new Department { CostCenterID = otherCostCenter.CostCenterID, DepartmentName = $"XD{tag}" });
         var location = await Add(new Location { ShortName = $"L{tag}" });
         var buildingId = (await client.PutAsJsonAsync("api/Building", new { BuildingName = $"B{tag}", location.LocationID }).ReadResponse<int>()).Data;
-        await Add(new Address { ConnectedNodeType = 2, ConnectedNodeID = buildingId, Street = "Main St 1" });
+        await Add(new Address { ConnectedNodeType = (int)ConnectedNodeType.Building, ConnectedNodeID = buildingId, Street = "Main St 1" });
         var floor = await Add(new Floor { LocationID = location.LocationID, BuildingID = buildingId, FloorName = $"F{tag}" });
         var roomType = await Add(new RoomType { TypeName = "Office" });
         var room = await Add(new Room { LocationID = location.LocationID, BuildingID = buildingId, FloorID = floor.FloorID, RoomTypeID = roomType.RoomTypeID, RoomName = $"R{tag}" });

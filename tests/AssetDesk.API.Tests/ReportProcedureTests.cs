@@ -156,7 +156,7 @@ public class ReportProcedureTests(ApiFactory factory)
             var md = new DeviceMDLogGroup { DeviceID = pc, EmployeeID = employee.EmployeeID, CostCenterID = costCenter.CostCenterID, CostUnit = "CU" };
             context.Add(md);
             context.SaveChanges();
-            context.Set<LogGroup>().Single(x => x.RefType == 1 && x.RefID == pc).DeviceMDLogGroupID = md.DeviceMDLogGroupID;
+            context.Set<LogGroup>().Single(x => x.RefType == 3 && x.RefID == pc).DeviceMDLogGroupID = md.DeviceMDLogGroupID;
             context.SaveChanges();
         }
 
@@ -175,7 +175,7 @@ public class ReportProcedureTests(ApiFactory factory)
     {
         var type = Store(new DeviceType { TypeName = name, DeviceGroupID = groupId, LastUpdate = DateTime.Now });
         var device = Store(new Device { HostName = name, DeviceTypeID = type.DeviceTypeID, AssetLifeStatus = 1, LastUpdate = DateTime.Now });
-        Store(new LogGroup { GroupName = name, ParentLogGroupID = parentNode, RefType = 1, RefID = device.DeviceID,
+        Store(new LogGroup { GroupName = name, ParentLogGroupID = parentNode, RefType = 3, RefID = device.DeviceID,
             RefSubGrouptype = groupId, DevicePercent = 100, LastUpdate = DateTime.Now });
         return device.DeviceID;
     }

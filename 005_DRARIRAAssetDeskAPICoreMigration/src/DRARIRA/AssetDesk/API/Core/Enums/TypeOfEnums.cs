@@ -198,31 +198,31 @@ public enum AssetLifeStatus
 public enum ConnectedNodeType
 {
     None = 0,
-    Location = 1,
-    Building = 2,
-    Buildings = 2,
-    Floor = 3,
     Room = 4,
     Rooms = 4,
     Department = 5,
     Employee = 6,
-    Mobile = 7,
-    MasterData = 8,
-    ADEmployees = 9,
-    ADManager = 10,
-    ADManagerGroup = 11,
-    AssetFlowHall = 12,
-    CodeUnassigned = 13,
-    DynamicGroup = 14,
-    ForRunner = 15,
-    IsNetworkRoot = 16,
-    Redirect = 17,
-    VL_ClientName = 18,
-    VL_Group = 19,
-    VL_NewADEmployee = 20,
-    VL_Type = 21,
-    WorkingFile = 22,
-    software_distribution = 23,
+    Building = 7,
+    Buildings = 7,
+    Location = 9,
+    Floor = 16,
+    Mobile = 20,
+    MasterData = 21,
+    ADEmployees = 22,
+    ADManager = 23,
+    ADManagerGroup = 24,
+    AssetFlowHall = 25,
+    CodeUnassigned = 26,
+    DynamicGroup = 27,
+    ForRunner = 28,
+    IsNetworkRoot = 29,
+    Redirect = 30,
+    VL_ClientName = 31,
+    VL_Group = 32,
+    VL_NewADEmployee = 33,
+    VL_Type = 34,
+    WorkingFile = 35,
+    software_distribution = 36,
 }
 
 /// <summary>
@@ -263,7 +263,7 @@ public enum StoreNodeType
 /// </summary>
 public enum StoredProcedureRefType
 {
-    Department = 1,
+    Department = 5,
 }
 
 /// <summary>
@@ -271,8 +271,8 @@ public enum StoredProcedureRefType
 /// </summary>
 public enum TreeNodeRef
 {
-    Device = 1,
-    TreeRootInventory = 2,
+    Device = 3,
+    TreeRootInventory = 1,
 }
 
 /// <summary>
@@ -280,7 +280,7 @@ public enum TreeNodeRef
 /// </summary>
 public enum TreeNodeType
 {
-    Room = 1,
+    Room = 4,
 }
 
 /// <summary>

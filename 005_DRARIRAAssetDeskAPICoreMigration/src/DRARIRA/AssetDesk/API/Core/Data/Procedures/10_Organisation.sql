@@ -1,10 +1,11 @@
--- Organisation master data. Node types: ConnectedNodeType (Location 1, Building 2, Floor 3, Room 4, Department 5,
--- Employee 6); the callers' literals 9 (location) and 16 (floor) mean the same. Rights: 2 reads, 3 writes.
+-- Organisation master data. Node types: ConnectedNodeType (Location 9, Building 7, Floor 16, Room 4, Department 5,
+-- Employee 6); device nodes have TreeNodeRef.Device 3. Rights: 2 reads, 3 writes.
 -- Company codes a user sees: those of his roles (UserRoleToCompanyCode); rows without one need right 148.
 
-CREATE OR REPLACE FUNCTION "ADW_Org_MasterDataKind"("NodeType" integer)
-RETURNS integer LANGUAGE sql IMMUTABLE AS $$
-    SELECT CASE $1 WHEN 9 THEN 1 WHEN 16 THEN 3 ELSE $1 END
+CREATE OR REPLACE FUNCTION "ADW_Org_MasterDataTable"("NodeType" integer)
+RETURNS text LANGUAGE sql IMMUTABLE AS $$
+    SELECT CASE $1 WHEN 9 THEN 'Location' WHEN 7 THEN 'Building' WHEN 16 THEN 'Floor' WHEN 4 THEN 'Room'
+        WHEN 5 THEN 'Department' WHEN 6 THEN 'Employee' END
 $$;
 
 -- The ids of a list such as '#1#2#' or '5|7|9'.
@@ -48,7 +49,7 @@ RETURNS TABLE("BuildingID" integer, "BuildingName" text, "Description" text, "Sp
     SELECT b."BuildingID", b."BuildingName", b."Description", b."Space", b."LocationID", l."ShortName",
         a."Street", a."ZipCode", a."City", a."Postbox", a."Phone", a."Fax", a."EMail", a."Country_CountryName", b."LastUpdate"
     FROM "Building" b LEFT JOIN "Location" l ON l."LocationID" = b."LocationID"
-    LEFT JOIN LATERAL "ADW_Org_Address"(2, b."BuildingID") a ON true
+    LEFT JOIN LATERAL "ADW_Org_Address"(7, b."BuildingID") a ON true
     ORDER BY l."ShortName", b."BuildingName"
 $$;
 
@@ -136,7 +137,7 @@ CREATE OR REPLACE FUNCTION "ADW_Organisation_MasterDataUpdateLogGroupHistoryDesc
 RETURNS TABLE("Updated" integer) LANGUAGE plpgsql AS $$
 #variable_conflict use_column
 DECLARE
-    tbl text := (ARRAY['Location','Building','Floor','Room','Department','Employee'])["ADW_Org_MasterDataKind"($1)];
+    tbl text := "ADW_Org_MasterDataTable"($1);
     n integer := 0;
 BEGIN
     IF tbl IS NOT NULL THEN
@@ -166,8 +167,7 @@ CREATE OR REPLACE FUNCTION "PA_DELETE_MASTERDATA"("RefType" integer, "RefID" big
 RETURNS TABLE("Success" integer) LANGUAGE plpgsql AS $$
 #variable_conflict use_column
 DECLARE
-    kind integer := "ADW_Org_MasterDataKind"($1);
-    tbl text := (ARRAY['Location','Building','Floor','Room','Department','Employee'])[kind];
+    tbl text := "ADW_Org_MasterDataTable"($1);
     ok integer := 0;
     free boolean;
     parents integer[];
@@ -176,14 +176,14 @@ BEGIN
         RAISE EXCEPTION 'Unknown master data type %', $1;
     END IF;
     EXECUTE format('SELECT NOT EXISTS (SELECT 1 FROM "DeviceMDLogGroup" WHERE %I = $1)', tbl || 'ID') INTO free USING $2;
-    free := free AND NOT (kind = 6 AND EXISTS (SELECT 1 FROM
+    free := free AND NOT ($1 = 6 AND EXISTS (SELECT 1 FROM
         "gp_MASTERDATA_Employee_SelectEmployeeWithImportantReferences"('#' || $2 || '#')));
     IF free AND NOT EXISTS (SELECT 1 FROM "LogGroup" g JOIN "LogGroup" c ON c."ParentLogGroupID" = g."LogGroupID"
-            WHERE g."RefType" IN ($1, kind) AND g."RefID" = $2 AND g."RefSubtype" IS NULL) THEN
+            WHERE g."RefType" = $1 AND g."RefID" = $2 AND g."RefSubtype" IS NULL) THEN
         BEGIN
             EXECUTE format('DELETE FROM %I WHERE %I = $1', 'UserDefInfos' || tbl, tbl || 'ID') USING $2;
-            DELETE FROM "Address" WHERE "ConnectedNodeType" IN ($1, kind) AND "ConnectedNodeID" = $2;
-            WITH d AS (DELETE FROM "LogGroup" WHERE "RefType" IN ($1, kind) AND "RefID" = $2 AND "RefSubtype" IS NULL
+            DELETE FROM "Address" WHERE "ConnectedNodeType" = $1 AND "ConnectedNodeID" = $2;
+            WITH d AS (DELETE FROM "LogGroup" WHERE "RefType" = $1 AND "RefID" = $2 AND "RefSubtype" IS NULL
                 RETURNING "ParentLogGroupID") SELECT array_agg("ParentLogGroupID") INTO parents FROM d;
             UPDATE "LogGroup" p SET "HasChild" = EXISTS (SELECT 1 FROM "LogGroup" c WHERE c."ParentLogGroupID" = p."LogGroupID")
             WHERE p."LogGroupID" = ANY (parents);
@@ -251,7 +251,7 @@ RETURNS TABLE("Updated" integer) LANGUAGE sql AS $$
     UPDATE "HandoverCheckListToDeviceType" SET "DeviceGroupID" = $3 WHERE "DeviceTypeID" = $1;
     UPDATE "FormHostDesigner" SET "DeviceGroupID" = $3 WHERE "DeviceTypeID" = $1;
     UPDATE "AssetNumber" SET "DeviceGroupID" = $3 WHERE "DeviceTypeID" = $1;
-    WITH u AS (UPDATE "LogGroup" SET "RefSubGrouptype" = $3 WHERE "RefType" = 1 AND "RefSubtype" = $1 RETURNING 1)
+    WITH u AS (UPDATE "LogGroup" SET "RefSubGrouptype" = $3 WHERE "RefType" = 3 AND "RefSubtype" = $1 RETURNING 1)
     SELECT count(*)::integer FROM u
 $$;
 

@@ -1,4 +1,4 @@
--- The tree (LogGroup). A device node has RefType 1 (TreeNodeRef.Device), RefID = DeviceID and RefSubtype = its device
+-- The tree (LogGroup). A device node has RefType 3 (TreeNodeRef.Device), RefID = DeviceID and RefSubtype = its device
 -- type; every other node is a group. A user sees the groups his roles have a right on (UserRoleToLogGroup) and the
 -- devices in them, or granted themselves, whose device type he may read (right 2 or more).
 
@@ -8,8 +8,8 @@ RETURNS TABLE("LogGroupID" integer, "ObjectRight" integer) LANGUAGE sql STABLE A
             JOIN "UserRoleToLogGroup" l ON l."UserRoleID" = u."UserRoleID" WHERE u."UserAdminID" = $1),
         rights AS (SELECT * FROM GetUserDeviceTypeWithObjectRight($1))
     SELECT g."LogGroupID", r."ObjectRight" FROM "LogGroup" g
-    LEFT JOIN rights r ON g."RefType" = 1 AND r."DeviceTypeID" = g."RefSubtype"
-    WHERE CASE WHEN g."RefType" = 1 AND g."RefSubtype" IS NOT NULL
+    LEFT JOIN rights r ON g."RefType" = 3 AND r."DeviceTypeID" = g."RefSubtype"
+    WHERE CASE WHEN g."RefType" = 3 AND g."RefSubtype" IS NOT NULL
         THEN r."ObjectRight" >= 2 AND (g."LogGroupID" IN (SELECT * FROM granted) OR g."ParentLogGroupID" IN (SELECT * FROM granted))
         ELSE g."LogGroupID" IN (SELECT * FROM granted) END
 $$;
@@ -41,7 +41,7 @@ RETURNS TABLE("Rights" integer) LANGUAGE sql AS $$
         SELECT g."LogGroupID" FROM "LogGroup" g WHERE g."LogGroupID" = ANY ("ADW_Org_IDList"($3))
         UNION
         SELECT c."LogGroupID" FROM "LogGroup" c JOIN t ON c."ParentLogGroupID" = t."LogGroupID"
-        WHERE NOT (c."RefType" = 1 AND c."RefSubtype" IS NOT NULL)),
+        WHERE NOT (c."RefType" = 3 AND c."RefSubtype" IS NOT NULL)),
     ins AS (INSERT INTO "UserRoleToLogGroup"("LogGroupID", "UserRoleID")
         SELECT "LogGroupID", $1 FROM t
         UNION SELECT g."LogGroupID", $1 FROM "LogGroup" g WHERE g."LogGroupID" = ANY ("ADW_Org_IDList"($2))
@@ -71,12 +71,12 @@ BEGIN
         END IF;
         WITH RECURSIVE t AS (
             SELECT g."LogGroupID" FROM "LogGroup" g WHERE g."LogGroupID" = ANY (ids)
-                AND (coalesce($5, 0) <> 1 OR (g."RefType" = 1 AND g."RefSubtype" IS NOT NULL))
+                AND (coalesce($5, 0) <> 1 OR (g."RefType" = 3 AND g."RefSubtype" IS NOT NULL))
             UNION
             SELECT c."LogGroupID" FROM "LogGroup" c JOIN t ON c."ParentLogGroupID" = t."LogGroupID")
         SELECT array_agg(t."LogGroupID") INTO nodes FROM t;
         SELECT array_agg(DISTINCT g."RefID") INTO devices FROM "LogGroup" g
-        WHERE g."LogGroupID" = ANY (nodes) AND g."RefType" = 1 AND g."RefSubtype" IS NOT NULL;
+        WHERE g."LogGroupID" = ANY (nodes) AND g."RefType" = 3 AND g."RefSubtype" IS NOT NULL;
         IF $3 = 1 THEN
             INSERT INTO "DisposedObjects"("ObjectType", "InventoryNo", "ObjectName", "Model", "Manufacturer", "Descr",
                 "SerialNo", "SerialNoChassis", "LastLocation", "LastBuilding", "LastFloor", "LastDepartment", "LastRoom",
@@ -97,7 +97,7 @@ BEGIN
             LEFT JOIN "UserAdmin" u ON u."UserAdminID" = $2
             WHERE d."DeviceID" = ANY (devices);
             nodes := nodes || ARRAY(SELECT g."LogGroupID" FROM "LogGroup" g
-                WHERE g."RefType" = 1 AND g."RefSubtype" IS NOT NULL AND g."RefID" = ANY (devices));
+                WHERE g."RefType" = 3 AND g."RefSubtype" IS NOT NULL AND g."RefID" = ANY (devices));
         END IF;
         UPDATE "LogGroup" p SET "HasChild" = EXISTS (SELECT 1 FROM "LogGroup" c
             WHERE c."ParentLogGroupID" = p."LogGroupID" AND NOT c."LogGroupID" = ANY (nodes))

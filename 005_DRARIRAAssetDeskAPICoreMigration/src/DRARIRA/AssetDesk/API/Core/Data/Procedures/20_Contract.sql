@@ -1,6 +1,6 @@
 -- Contract management. Numbers: TypeOfContractAssignRefType (Contract 1, Object 2, SWLicense 3,
 -- Employee 5, OwnerBusinessUnit 6), TypeOfUserRoleToAbstract (Contract 6, ContractGroup 7),
--- TypeOfContractPartner (Vendor 1, company code 2), TypeOfReminderType.Contract 1, TreeNodeRef.Device 1,
+-- TypeOfContractPartner (Vendor 1, company code 2), TypeOfReminderType.Contract 1, TreeNodeRef.Device 3,
 -- ConnectedNodeType.Employee 6. A right of 0 hides a row; no right set leaves it visible.
 
 -- Device nodes of the tree: the node itself when it is a device, then its children (all levels or the first).
@@ -11,7 +11,7 @@ RETURNS TABLE("LogGroupID" integer, "DeviceID" integer) LANGUAGE sql STABLE AS $
         UNION ALL
         SELECT c."LogGroupID", c."RefType", c."RefID", t.depth + 1 FROM "LogGroup" c
         JOIN t ON c."ParentLogGroupID" = t."LogGroupID" WHERE $2 OR t.depth = 0)
-    SELECT DISTINCT t."LogGroupID", t."RefID" FROM t WHERE t."RefType" = 1 AND t."RefID" IS NOT NULL
+    SELECT DISTINCT t."LogGroupID", t."RefID" FROM t WHERE t."RefType" = 3 AND t."RefID" IS NOT NULL
 $$;
 
 -- Where a device stands in the tree: its node, the parent's name, the employee node above it, its company code.
@@ -19,7 +19,7 @@ CREATE OR REPLACE FUNCTION "ADW_LC_DevicePlace"("DeviceID" integer)
 RETURNS TABLE("LogGroupID" integer, "GroupName" text, "EmployeeID" integer, "CompanyCodeID" integer) LANGUAGE sql STABLE AS $$
     WITH RECURSIVE up AS (
         SELECT g."LogGroupID", g."ParentLogGroupID", g."RefType", g."RefID", 0 AS depth FROM "LogGroup" g
-        WHERE g."RefType" = 1 AND g."RefID" = $1
+        WHERE g."RefType" = 3 AND g."RefID" = $1
         UNION ALL
         SELECT p."LogGroupID", p."ParentLogGroupID", p."RefType", p."RefID", up.depth + 1 FROM "LogGroup" p
         JOIN up ON p."LogGroupID" = up."ParentLogGroupID" WHERE up.depth < 100)

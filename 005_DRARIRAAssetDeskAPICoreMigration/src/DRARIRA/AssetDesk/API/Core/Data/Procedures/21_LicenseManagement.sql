@@ -49,7 +49,7 @@ $$;
 
 -- Licence figures per catalog that has objects or licences; only licence-required catalogs unless
 -- IsShowSWCatWithoutLic. Counts only objects and licences of the company codes in "#id#id#" (all when null;
--- 0 stands for none): objects take the company code of their tree node, licences that of their cost center.
+-- 0 stands for none): objects take the company code of their device node (RefType 3), licences that of their cost center.
 CREATE OR REPLACE FUNCTION "ADW_LM_SWLicenseAllocationOverview"("UserAdminID" bigint, "CompanyCodeIDs" text DEFAULT NULL,
     "IsShowSWCatWithoutLic" boolean DEFAULT false)
 RETURNS TABLE("SWCatalogID" integer, "CatalogNo" text, "ProdName" text, "ProdVersion" text, "ProdVendor" text,
@@ -61,7 +61,7 @@ RETURNS TABLE("SWCatalogID" integer, "CatalogNo" text, "ProdName" text, "ProdVer
 LANGUAGE sql STABLE AS $$
     WITH o AS (
         SELECT o.* FROM "SWCatalogToObject" o
-        LEFT JOIN "LogGroup" g ON g."RefType" = 1 AND g."RefID" = o."RefID"
+        LEFT JOIN "LogGroup" g ON g."RefType" = 3 AND g."RefID" = o."RefID"
         WHERE $2 IS NULL OR strpos($2, '#' || coalesce(g."CompanyCodeID", 0) || '#') > 0),
     inst AS (
         SELECT o."SWCatalogID", count(DISTINCT (o."RefType", o."RefID"))::integer AS affected,

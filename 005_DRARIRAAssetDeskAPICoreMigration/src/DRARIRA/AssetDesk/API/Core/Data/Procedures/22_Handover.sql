@@ -1,4 +1,4 @@
--- Handover and return protocols of devices (RefType = TreeNodeRef.Device 1). A return protocol points to its
+-- Handover and return protocols of devices (RefType = TreeNodeRef.Device 3). A return protocol points to its
 -- handover protocol through ParentObjectHandoverProtocolID; a handover without a return is open.
 
 -- The latest protocol of each device under a tree node: no parent (a handover) means a return is due,
@@ -8,7 +8,7 @@ RETURNS TABLE("RefID" integer, "ParentObjectHandoverProtocolID" integer)
 LANGUAGE sql STABLE AS $$
     SELECT p."RefID", p."ParentObjectHandoverProtocolID"
     FROM "ADW_LC_DeviceNodes"($1, true) n
-    CROSS JOIN LATERAL (SELECT * FROM "ObjectHandoverProtocol" h WHERE h."RefType" = 1 AND h."RefID" = n."DeviceID"
+    CROSS JOIN LATERAL (SELECT * FROM "ObjectHandoverProtocol" h WHERE h."RefType" = 3 AND h."RefID" = n."DeviceID"
         ORDER BY h."CreateDate" DESC, h."ObjectHandoverProtocolID" DESC LIMIT 1) p
     ORDER BY p."RefID"
 $$;
@@ -22,7 +22,7 @@ RETURNS TABLE("ObjectHandoverProtocolID" integer, "ParentObjectHandoverProtocolI
     "SerialNoChassis" text, "GroupName" text, "Department" text, "EmployeeID" integer, "Employee" text, "IsPrinted" boolean,
     "CreateDate" timestamp, "CreateUser" text, "CreateLogOnUser" text)
 LANGUAGE sql STABLE AS $$
-    SELECT 0, h."ObjectHandoverProtocolID", 1, d."DeviceID", coalesce(d."DeviceTypeID", 0), coalesce(t."TypeName", ''),
+    SELECT 0, h."ObjectHandoverProtocolID", 3, d."DeviceID", coalesce(d."DeviceTypeID", 0), coalesce(t."TypeName", ''),
         cd."InventoryNo", coalesce(d."DeviceName", d."HostName"), d."Model", d."SerialNo", d."SerialNoChassis", pl."GroupName",
         coalesce(h."Department", dp."DepartmentName"), coalesce(h."EmployeeID", e."EmployeeID"),
         coalesce(h."Employee", concat_ws(', ', e."Name", e."Prename")), false, now()::timestamp, u."UserName", u."UserName"
@@ -33,7 +33,7 @@ LANGUAGE sql STABLE AS $$
     LEFT JOIN LATERAL "ADW_LC_DevicePlace"(d."DeviceID") pl ON true
     LEFT JOIN "Employee" e ON e."EmployeeID" = pl."EmployeeID"
     LEFT JOIN "Department" dp ON dp."DepartmentID" = e."DepartmentID"
-    LEFT JOIN LATERAL (SELECT * FROM "ObjectHandoverProtocol" o WHERE o."RefType" = 1 AND o."RefID" = d."DeviceID"
+    LEFT JOIN LATERAL (SELECT * FROM "ObjectHandoverProtocol" o WHERE o."RefType" = 3 AND o."RefID" = d."DeviceID"
         AND o."ParentObjectHandoverProtocolID" IS NULL AND NOT EXISTS (SELECT 1 FROM "ObjectHandoverProtocol" r
             WHERE r."ParentObjectHandoverProtocolID" = o."ObjectHandoverProtocolID")
         ORDER BY o."CreateDate" DESC, o."ObjectHandoverProtocolID" DESC LIMIT 1) h ON true

@@ -1,4 +1,4 @@
--- Asset reports and KPI. A report row is a device node of the tree (LogGroup RefType = TreeNodeRef.Device 1);
+-- Asset reports and KPI. A report row is a device node of the tree (LogGroup RefType = TreeNodeRef.Device 3);
 -- its place comes from the node's DeviceMDLogGroup, else from the parent node (ConnectedNodeType Room 4,
 -- Department 5, Employee 6). Chattels are device group 10. A user reads the rows of the device types on which
 -- he holds ObjectRight >= 2 (GetUserDeviceTypeWithObjectRight, 10_Organisation.sql).
@@ -92,7 +92,7 @@ LEFT JOIN "CompanyCode" co ON co."CompanyCodeID" = coalesce(cc."CompanyCodeID", 
 LEFT JOIN LATERAL (SELECT nullif(count(*), 0)::integer AS "Count_CPUs", sum(h."NumberOfCores")::integer AS "Count_Cores",
     sum(h."NumberOfLogicalProcessors")::integer AS "Count_Threads" FROM "HWCPU" h WHERE h."DeviceID" = d."DeviceID") cpu ON true
 LEFT JOIN LATERAL (SELECT * FROM "SWBios" x WHERE x."DeviceID" = d."DeviceID" ORDER BY x."SWBiosID" LIMIT 1) bios ON true
-WHERE n."RefType" = 1;
+WHERE n."RefType" = 3;
 
 -- The rows of a view over "ADW_RPT_Asset" (given by a NULL of its row type) under a tree node that the user may
 -- read, each with the user's ObjectRight.
