@@ -142,6 +142,19 @@ public class OrganisationProcedureTests(ApiFactory factory)
     }
 
     [Fact]
+    public async Task GeneratingTheTreeHangsEachPlaceUnderItsParent()
+    {
+        var location = await Add(new Location { ShortName = $"Loc{tag}" });
+        var building = await Add(new Building { LocationID = location.LocationID, BuildingName = $"Bld{tag}", LastUpdate = DateTime.Now });
+
+        Assert.True((await factory.ClientFor(1, "tester").GetAsync("api/LogGroup/GenerateTree").ReadResponse<object>()).IsSuccess);
+
+        using var context = TestDatabase.NewContext();
+        var nodes = context.Set<LogGroup>().Where(g => (g.RefType == 9 && g.RefID == location.LocationID) || (g.RefType == 7 && g.RefID == building.BuildingID)).ToList();
+        Assert.Equal(nodes.Single(g => g.RefType == 9).LogGroupID, nodes.Single(g => g.RefType == 7).ParentLogGroupID);
+    }
+
+    [Fact]
     public async Task DeletesRemoveWhatIsFreeAndKeepWhatIsInUse()
     {
         var (userId, roleId) = await NewUser();

@@ -125,3 +125,25 @@ BEGIN
         RAISE EXCEPTION '%', msg;
     END IF;
 END $$;
+
+-- Regenerates the tree from the master data: every location (9), building (7), floor (16) and room (4) without a node
+-- gets one, under the node of its nearest parent (room, floor, building, location); nodes that exist keep their place.
+CREATE OR REPLACE FUNCTION "PA_TREE_GENERATE"("UserAdminID" bigint DEFAULT NULL, "SelectSuccessOnFinished" boolean DEFAULT true)
+RETURNS TABLE("Success" boolean, "ErrorMessage" text) LANGUAGE plpgsql AS $$
+BEGIN
+    FOR level IN 1..4 LOOP
+        INSERT INTO "LogGroup"("GroupName", "RefType", "RefID", "ParentLogGroupID", "CanDelete", "HasChild", "CreateDate", "LastUpdate")
+        SELECT m.name, m.t, m.id, (SELECT p."LogGroupID" FROM "LogGroup" p WHERE p."RefType" = m.pt AND p."RefID" = m.pid LIMIT 1),
+            true, false, now(), now()
+        FROM (SELECT 9 AS t, "LocationID" AS id, "ShortName" AS name, NULL::integer AS pt, NULL::integer AS pid, 1 AS lvl FROM "Location"
+            UNION ALL SELECT 7, "BuildingID", "BuildingName", 9, "LocationID", 2 FROM "Building"
+            UNION ALL SELECT 16, "FloorID", "FloorName", CASE WHEN "BuildingID" IS NULL THEN 9 ELSE 7 END,
+                coalesce("BuildingID", "LocationID"), 3 FROM "Floor"
+            UNION ALL SELECT 4, "RoomID", "RoomName",
+                CASE WHEN "FloorID" IS NOT NULL THEN 16 WHEN "BuildingID" IS NOT NULL THEN 7 ELSE 9 END,
+                coalesce("FloorID", "BuildingID", "LocationID"), 4 FROM "Room") m
+        WHERE m.lvl = level AND NOT EXISTS (SELECT 1 FROM "LogGroup" g WHERE g."RefType" = m.t AND g."RefID" = m.id);
+    END LOOP;
+    UPDATE "LogGroup" p SET "HasChild" = EXISTS (SELECT 1 FROM "LogGroup" c WHERE c."ParentLogGroupID" = p."LogGroupID");
+    RETURN QUERY SELECT true, NULL::text;
+END $$;
