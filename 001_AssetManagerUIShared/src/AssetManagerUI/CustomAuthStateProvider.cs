@@ -1,7 +1,4 @@
-using AssetManagerUI.Shared.Enums;
 using Blazored.LocalStorage;
-using DRARIRA.AssetDesk.API.Core.Authentication.ADEntry.Types;
-using DRARIRA.AssetDesk.API.Core.Authentication.Interfaces;
 using DRARIRA.AssetDesk.API.Core.Setting;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using Microsoft.AspNetCore.Components.Authorization;

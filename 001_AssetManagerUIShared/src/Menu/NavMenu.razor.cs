@@ -1,8 +1,6 @@
 using AntDesign;
 using AssetManagerUI.Resources;
-using AssetManagerUI.Services;
 using AssetManagerUI.Shared.Components.Reports.Resources;
-using AssetManagerUI.Shared.ModalManager;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;

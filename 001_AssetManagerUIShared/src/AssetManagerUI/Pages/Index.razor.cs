@@ -29,16 +29,6 @@ public partial class Index
     protected string errorMessage;
 
     [Inject] private IStringLocalizer<Index> localizer { get; set; }
-    [Inject] private LocalizationDataHelper DBLocalizationData { get; set; }
-    [Inject] private DictionaryHelper DBDictionary { get; set; }
-    [Inject] private ADManagerSetHelper ADManagerSetClassic { get; set; }
-    [Inject] NavigationManager Navigation { get; set; }
-    [Inject] private IJSRuntime JsRuntime { get; set; }
-    [Inject] private ApiHttpClientFactory apiHttpClient { get; set; }
-    [Inject] private ILocalStorageService LocalStorage { get; set; }
-    [Inject] private HttpClient httpClient { get; set; }
-    [Inject] ProtectedSessionStorage ProtectedSessionStore { get; set; }
-    [Inject] ProtectedLocalStorage ProtectedLocalStore { get; set; }
     [Inject] protected SearchEventService? searchEventService { get; set; }
     [CascadingParameter] private DRARIRAPopupMessageBox? PopupMessageBox { get; set; }
 

@@ -107,7 +107,7 @@ namespace AssetManagerUI.Pages
                 Password = user.Password
             };
 
-            var client = await apiHttpClient.GetAuthenticatedClient(secureMode: true);
+            var client = await apiHttpClient.GetAuthenticatedClient(setRequesAnonymous: true);
 
             var response = await client.PostAsJsonAsync("Authentication/login", request);
 

@@ -36,34 +36,6 @@ namespace AssetManagerUI.wwwroot.css
         [Parameter]
         public string? ConnectedNode_Type { get; set; }
 
-        [Inject]
-        private LocalizationDataHelper DBLocalizationData { get; set; } = default!;
-
-        [Inject]
-        private DictionaryHelper DBDictionary { get; set; } = default!;
-
-        [Inject]
-        private ADManagerSetHelper ADManagerSetClassic { get; set; } = default!;
-
-        [Inject]
-        private NavigationManager Navigation { get; set; } = default!;
-
-        [Inject]
-        private IJSRuntime JsRuntime { get; set; } = default!;
-        [Inject]
-        private ApiHttpClientFactory apiHttpClient { get; set; } = default!;
-
-        [Inject]
-        private ILocalStorageService LocalStorage { get; set; } = default!;
-        [Inject]
-        private HttpClient httpClient { get; set; } = default!;
-
-        [Inject]
-        private ProtectedSessionStorage ProtectedSessionStore { get; set; } = default!;
-
-        [Inject]
-        private ProtectedLocalStorage ProtectedLocalStore { get; set; } = default!;
-
 #pragma warning restore
         DRARIRA.Controls.Classes.FormDetailBaseData DetailBaseData { get; set; } = new();
         List<GroupReportsMenu> GroupReportMenu { get; set; } = default!;

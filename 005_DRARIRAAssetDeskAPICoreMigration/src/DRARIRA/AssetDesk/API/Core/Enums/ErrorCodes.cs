@@ -2,7 +2,9 @@ namespace DRARIRA.AssetDesk.API.Core.Enums;
 
 /// <summary>
 /// The error codes of a <see cref="Response.JsonResponse"/>. Names that callers spell several ways for one
-/// meaning share a value: 0 success, 401 not authorised, 621 still used elsewhere, 642 has related rows.
+/// meaning share a value: 0 success, 401 not authorised, 604/606 unknown user or wrong password,
+/// 622-625 licence missing, expired, broken or of another version, 634 inactive user, 635 directory error, 621 still used
+/// elsewhere, 642 has related rows (the numbers the UI reads).
 /// </summary>
 public enum ErrorCodes
 {
@@ -23,8 +25,8 @@ public enum ErrorCodes
     CannotBeDeletedUsedIn = 621,
     CatchError = 1012,
     Code600 = 1013,
-    CompanyLicenseFileError = 1014,
-    CompanyLicenseVersionError = 1015,
+    CompanyLicenseFileError = 624,
+    CompanyLicenseVersionError = 625,
     ConstraintDataExists = 1016,
     ConstraintHasChildData = 621,
     ControllerException = 1017,
@@ -90,14 +92,14 @@ public enum ErrorCodes
     InternalServerError = 1076,
     InternalSystemError = 1077,
     InternalalServerError = 1078,
-    InvalidCredential = 1079,
+    InvalidCredential = 606,
     InvalidRequest = 1080,
     JsonFormat = 1081,
     KomunikatFYI_ERR = 1082,
-    LicenseExpired = 1083,
+    LicenseExpired = 623,
     LicenseFileNotFound = 1084,
-    LicenseIsExpired = 1085,
-    LicenseNoExists = 1086,
+    LicenseIsExpired = 623,
+    LicenseNoExists = 622,
     LicenseNumberError = 1087,
     LogGroupCanNotDeleted = 1088,
     LogGroupIsDuplicated = 1089,
@@ -108,7 +110,7 @@ public enum ErrorCodes
     NotFound = 1092,
     NotSuccess = 1093,
     OK = 0,
-    ObjectNotFound = 1094,
+    ObjectNotFound = 604,
     ObjectValidations = 1095,
     OperationError = 1096,
     OperationRelatedError = 1097,
@@ -160,8 +162,8 @@ public enum ErrorCodes
     UnknownException = 1137,
     UserDefinedFieldsPleaseCreateForUDI = 1138,
     UserExist = 1139,
-    UserInActive = 1140,
-    UserInValid = 1141,
+    UserInActive = 634,
+    UserInValid = 635,
     UserNameExist = 1142,
     ValidationError = 1143,
     WrongError = 1144,

@@ -1,0 +1,4 @@
+// The browser's language, which RedirectToLogin and CultureSelector map to a culture.
+export function getBrowserLocale() {
+    return navigator.language;
+}
