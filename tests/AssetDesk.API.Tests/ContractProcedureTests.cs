@@ -31,8 +31,8 @@ public class ContractProcedureTests(ApiFactory factory)
         var (client, userRoleId) = UserWithRole();
         int open = await Put(client, "ContractGroup", new ContractGroupIOModel { ShortName = $"{tag}-open", ContractGroupTypeID = 4 });
         int hidden = await Put(client, "ContractGroup", new ContractGroupIOModel { ShortName = $"{tag}-hidden" });
-        Stored(new UserRoleToAbstract { UserRoleID = userRoleId, AbstractRefType = 7, AbstractRefID = open, AbstractRight = 2 },
-            new UserRoleToAbstract { UserRoleID = userRoleId, AbstractRefType = 7, AbstractRefID = hidden, AbstractRight = 0 });
+        Stored(new UserRoleToAbstract { UserRoleID = userRoleId, AbstractRefType = 2, AbstractRefID = open, AbstractRight = 2 },
+            new UserRoleToAbstract { UserRoleID = userRoleId, AbstractRefType = 2, AbstractRefID = hidden, AbstractRight = 0 });
         int first = await NewContract(client, open, "1"), second = await NewContract(client, open, "2");
         await NewContract(client, hidden, "3");
         var employee = Stored(new Employee { Name = tag, Prename = "Sim" })[0];

@@ -171,17 +171,18 @@ public enum TypeOfUserDefInfosDisplay
 }
 
 /// <summary>
-/// The object kinds that a user role grants rights to.
+/// The object kinds that a user role grants rights to (contracts 1 and 2; 7 and 8 are the user-defined fields, as
+/// UserRoleToAbstractService clears them).
 /// </summary>
 public enum TypeOfUserRoleToAbstract
 {
-    AdDevice = 1,
-    AdNodeType = 2,
-    AdPlace = 3,
-    AdSoft = 4,
-    AdSuplier = 5,
-    Contract = 6,
-    ContractGroup = 7,
+    Contract = 1,
+    ContractGroup = 2,
+    AdDevice = 3,
+    AdNodeType = 4,
+    AdPlace = 5,
+    AdSoft = 6,
+    AdSuplier = 9,
 }
 
 /// <summary>

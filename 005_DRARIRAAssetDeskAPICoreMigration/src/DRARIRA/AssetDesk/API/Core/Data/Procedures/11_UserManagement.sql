@@ -1,4 +1,4 @@
--- Users, roles and their rights. UserRoleToAbstract types: TypeOfUserRoleToAbstract (Contract 6, ContractGroup 7);
+-- Users, roles and their rights. UserRoleToAbstract types: TypeOfUserRoleToAbstract (Contract 1, ContractGroup 2);
 -- 8 is the right on one user-defined field (AbstractRefID = UserDefInfosSettingID). Lists name at most ten entries.
 
 CREATE OR REPLACE FUNCTION "ADW_Org_QuotedList"("Names" text[])
@@ -58,12 +58,12 @@ RETURNS TABLE("MASTERKEY" text, "PARENTKEY" text, "Caption" text, "ContractGroup
     SELECT x.*, CASE WHEN x.r IS NULL THEN 'font-medium' ELSE 'font-semibold' END FROM (
         SELECT 'G' || g."ContractGroupID", NULL::text, g."ShortName", g."ContractGroupID", NULL::integer, NULL::text,
             NULL::text, a."AbstractRight" AS r
-        FROM "ContractGroup" g LEFT JOIN "UserRoleToAbstract" a ON a."UserRoleID" = $1 AND a."AbstractRefType" = 7
+        FROM "ContractGroup" g LEFT JOIN "UserRoleToAbstract" a ON a."UserRoleID" = $1 AND a."AbstractRefType" = 2
             AND a."AbstractRefID" = g."ContractGroupID"
         UNION ALL
         SELECT 'C' || c."ContractID", 'G' || c."ContractGroupID", c."Description", c."ContractGroupID", c."ContractID",
             c."InventoryNo", c."ContractNo", a."AbstractRight"
-        FROM "Contract" c LEFT JOIN "UserRoleToAbstract" a ON a."UserRoleID" = $1 AND a."AbstractRefType" = 6
+        FROM "Contract" c LEFT JOIN "UserRoleToAbstract" a ON a."UserRoleID" = $1 AND a."AbstractRefType" = 1
             AND a."AbstractRefID" = c."ContractID") x
     ORDER BY 2 NULLS FIRST, 3
 $$;

@@ -1,5 +1,5 @@
 -- Contract management. Numbers: TypeOfContractAssignRefType (Contract 1, Object 2, SWLicense 3,
--- Employee 5, OwnerBusinessUnit 6), TypeOfUserRoleToAbstract (Contract 6, ContractGroup 7),
+-- Employee 5, OwnerBusinessUnit 6), TypeOfUserRoleToAbstract (Contract 1, ContractGroup 2),
 -- TypeOfContractPartner (Vendor 1, company code 2), TypeOfReminderType.Contract 1, TreeNodeRef.Device 3,
 -- ConnectedNodeType.Employee 6. A right of 0 hides a row; no right set leaves it visible.
 
@@ -39,7 +39,7 @@ $$;
 
 CREATE OR REPLACE FUNCTION "ADW_ContractManagement_ContractRight"("UserAdminID" bigint, "ContractID" integer, "ContractGroupID" integer)
 RETURNS integer LANGUAGE sql STABLE AS $$
-    SELECT coalesce("ADW_ContractManagement_UserRight"($1, 6, $2), "ADW_ContractManagement_UserRight"($1, 7, $3))
+    SELECT coalesce("ADW_ContractManagement_UserRight"($1, 1, $2), "ADW_ContractManagement_UserRight"($1, 2, $3))
 $$;
 
 CREATE OR REPLACE FUNCTION "ADW_ContractManagement_ContractGroup"("UserAdminID" bigint)
@@ -48,7 +48,7 @@ RETURNS TABLE("ContractGroupID" integer, "ContractGroupTypeID" integer, "Contrac
 LANGUAGE sql STABLE AS $$
     SELECT * FROM (
         SELECT g."ContractGroupID", g."ContractGroupTypeID", g."ContractGroupTypeID", g."ShortName", g."Description",
-            coalesce(g."SystemEntry", false), g."LastUpdate", "ADW_ContractManagement_UserRight"($1, 7, g."ContractGroupID") AS r
+            coalesce(g."SystemEntry", false), g."LastUpdate", "ADW_ContractManagement_UserRight"($1, 2, g."ContractGroupID") AS r
         FROM "ContractGroup" g) x
     WHERE x.r IS DISTINCT FROM 0
     ORDER BY 4
@@ -59,7 +59,7 @@ CREATE OR REPLACE FUNCTION "ADW_ContractManagement_Contract_Delete"("ContractID"
 RETURNS TABLE("Deleted" integer) LANGUAGE sql AS $$
     DELETE FROM "Reminder" WHERE "ReminderType" = 1 AND "RefID" = $1;
     DELETE FROM "ContractAssignment" WHERE "AssignRefType" = 1 AND "AssignRefID" = $1;
-    DELETE FROM "UserRoleToAbstract" WHERE "AbstractRefType" = 6 AND "AbstractRefID" = $1;
+    DELETE FROM "UserRoleToAbstract" WHERE "AbstractRefType" = 1 AND "AbstractRefID" = $1;
     WITH d AS (DELETE FROM "Contract" WHERE "ContractID" = $1 RETURNING 1) SELECT count(*)::integer FROM d
 $$;
 
@@ -72,7 +72,7 @@ RETURNS TABLE("Deleted" integer) LANGUAGE sql AS $$
     DELETE FROM "AssetNumber" a USING "ContractGroup" g
     WHERE a."ContractGroupID" = g."ContractGroupID" AND g."ContractGroupID" = $1 AND g."SystemEntry" IS NOT TRUE;
     DELETE FROM "UserRoleToAbstract" ra USING "ContractGroup" g
-    WHERE ra."AbstractRefType" = 7 AND ra."AbstractRefID" = g."ContractGroupID" AND g."ContractGroupID" = $1 AND g."SystemEntry" IS NOT TRUE;
+    WHERE ra."AbstractRefType" = 2 AND ra."AbstractRefID" = g."ContractGroupID" AND g."ContractGroupID" = $1 AND g."SystemEntry" IS NOT TRUE;
     WITH d AS (DELETE FROM "ContractGroup" WHERE "ContractGroupID" = $1 AND "SystemEntry" IS NOT TRUE RETURNING 1)
     SELECT count(*)::integer FROM d
 $$;
