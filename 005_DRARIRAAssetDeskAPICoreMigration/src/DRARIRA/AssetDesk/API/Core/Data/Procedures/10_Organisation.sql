@@ -14,6 +14,10 @@ RETURNS integer[] LANGUAGE sql IMMUTABLE AS $$
     SELECT array_remove(regexp_split_to_array($1, '[#|]'), '')::integer[]
 $$;
 
+-- Whether an id stands in a "#1#2#" list; no list means every id.
+CREATE OR REPLACE FUNCTION "ADW_RPT_InList"("List" text, "ID" bigint)
+RETURNS boolean LANGUAGE sql IMMUTABLE AS $$ SELECT $1 IS NULL OR strpos($1, '#' || $2 || '#') > 0 $$;
+
 CREATE OR REPLACE FUNCTION "ADW_Org_CompanyCodeVisible"("UserAdminID" bigint, "CompanyCodeID" integer)
 RETURNS boolean LANGUAGE sql STABLE AS $$
     SELECT EXISTS (SELECT 1 FROM "UserAdminToUserRole" u

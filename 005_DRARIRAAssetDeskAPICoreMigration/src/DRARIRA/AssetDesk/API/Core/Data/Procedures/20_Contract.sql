@@ -144,8 +144,8 @@ LANGUAGE sql STABLE AS $$
     JOIN "ADW_ContractManagement_Contract"($3) l ON l."ContractID" = a."ContractID"
     WHERE a."AssignRefType" = $1 AND a."AssignRefID" = $2
         AND ($4 IS NULL OR l."ContractNo" ILIKE '%' || $4 || '%')
-        AND ($5 IS NULL OR strpos($5, '#' || l."ContractGroupTypeID" || '#') > 0)
-        AND ($6 IS NULL OR strpos($6, '#' || l."ContractStatusName" || '#') > 0)
+        AND "ADW_RPT_InList"($5, l."ContractGroupTypeID")
+        AND "ADW_RPT_InList"($6, l."ContractStatusName")
     ORDER BY l."InventoryNo", l."ContractID"
 $$;
 

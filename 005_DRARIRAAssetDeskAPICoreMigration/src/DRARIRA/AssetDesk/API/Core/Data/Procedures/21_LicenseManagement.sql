@@ -62,7 +62,7 @@ LANGUAGE sql STABLE AS $$
     WITH o AS (
         SELECT o.* FROM "SWCatalogToObject" o
         LEFT JOIN "LogGroup" g ON g."RefType" = 3 AND g."RefID" = o."RefID"
-        WHERE $2 IS NULL OR strpos($2, '#' || coalesce(g."CompanyCodeID", 0) || '#') > 0),
+        WHERE "ADW_RPT_InList"($2, coalesce(g."CompanyCodeID", 0))),
     inst AS (
         SELECT o."SWCatalogID", count(DISTINCT (o."RefType", o."RefID"))::integer AS affected,
             coalesce(sum(o."LicRequirement") FILTER (WHERE NOT (o."IsSecondaryUse" OR o."IsCoveredByBundle" OR o."IsCoveredByDataCenter")), 0)::integer AS req,
@@ -78,7 +78,7 @@ LANGUAGE sql STABLE AS $$
         LEFT JOIN "CostCenter" cc ON cc."CostCenterID" = l."CostCenterID"
         LEFT JOIN "SWLicenseMetric" m ON m."SWLicenseMetricID" = l."SWLicenseMetricID"
         WHERE l."IsDeactivated" IS NOT TRUE
-            AND ($2 IS NULL OR strpos($2, '#' || coalesce(cc."CompanyCodeID", 0) || '#') > 0)
+            AND "ADW_RPT_InList"($2, coalesce(cc."CompanyCodeID", 0))
         GROUP BY l."SWCatalogID")
     SELECT c."SWCatalogID", c."CatalogNo", c."ProdName", c."ProdVersion", c."ProdVendor", c."LastUpdate", c."IsLicenseRequired",
         c."SupportTo", k."CategoryName", k."Color", coalesce(i.affected, 0), lic.metrics, coalesce(i.req, 0),

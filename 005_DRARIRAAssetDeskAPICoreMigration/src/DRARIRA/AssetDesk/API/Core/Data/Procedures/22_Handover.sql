@@ -40,7 +40,7 @@ LANGUAGE sql STABLE AS $$
     LEFT JOIN "UserAdmin" u ON u."UserAdminID" = $2
     WHERE ($1 IS NOT NULL OR $3 IS NOT NULL)
         AND ($1 IS NULL OR d."DeviceID" IN (SELECT n."DeviceID" FROM "ADW_LC_DeviceNodes"($1, true) n))
-        AND ($3 IS NULL OR strpos($3, '#' || d."DeviceID" || '#') > 0)
+        AND "ADW_RPT_InList"($3, d."DeviceID")
         AND (h."ObjectHandoverProtocolID" IS NOT NULL OR e."EmployeeID" IS NOT NULL)
     ORDER BY d."DeviceID"
 $$;
@@ -91,7 +91,7 @@ LANGUAGE sql STABLE AS $$
     JOIN "FormFileToDeviceType" fd ON fd."FormFileID" = f."FormFileID"
     JOIN "DeviceType" t ON t."DeviceTypeID" = fd."DeviceTypeID" OR (fd."DeviceTypeID" IS NULL AND t."DeviceGroupID" = fd."DeviceGroupID")
     WHERE ($2 IS NULL OR ft."FormTypeType" = $2) AND ($3 IS NULL OR ft."CultureCodeID" IS NULL OR ft."CultureCodeID" = $3)
-        AND ($1 IS NULL OR strpos($1, '#' || t."DeviceTypeID" || '#') > 0)
+        AND "ADW_RPT_InList"($1, t."DeviceTypeID")
     ORDER BY 1, 2
 $$;
 

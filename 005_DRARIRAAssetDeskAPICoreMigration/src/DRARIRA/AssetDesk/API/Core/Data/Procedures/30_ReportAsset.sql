@@ -5,9 +5,6 @@
 -- Filters: "#id#id#" lists; a NULL filter leaves the rows unfiltered.
 DROP VIEW IF EXISTS "ADW_RPT_Asset", "ADW_RPT_AssetDisposed" CASCADE;
 
-CREATE OR REPLACE FUNCTION "ADW_RPT_InList"("List" text, "ID" bigint)
-RETURNS boolean LANGUAGE sql IMMUTABLE AS $$ SELECT $1 IS NULL OR strpos($1, '#' || $2 || '#') > 0 $$;
-
 CREATE OR REPLACE FUNCTION "ADW_RPT_Name"("Name" text, "Prename" text)
 RETURNS text LANGUAGE sql IMMUTABLE AS $$ SELECT nullif(concat_ws(', ', $1, nullif($2, '')), '') $$;
 
