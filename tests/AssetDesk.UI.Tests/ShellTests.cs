@@ -32,81 +32,13 @@ using UiTexts = AssetManagerUI.Resources.LocalizationRESX;
 namespace AssetDesk.UI.Tests;
 
 /// <summary>
-/// The real API on a local port, on a database of its own (the API tests recreate theirs).
-/// </summary>
-public class UiApi : WebApplicationFactory<api::Program>
-{
-    private static readonly NpgsqlConnectionStringBuilder TestDb = new(Environment.GetEnvironmentVariable("ASSETDESK_TEST_DB")
-        ?? "Server=127.0.0.1;Port=5432;Database=assetdesk_test;User Id=postgres;Password=postgres");
-    private static readonly string ConnectionString = $"Server={TestDb.Host};Port={TestDb.Port};Database=assetdesk_uitest;User Id={TestDb.Username};Password={TestDb.Password}";
-
-    public string ApiUrl { get; }
-
-    public UiApi()
-    {
-        using (var context = new ApplicationDbContext(new DbContextOptionsBuilder<ApplicationDbContext>().UseNpgsql(ConnectionString).Options))
-            context.Database.EnsureDeleted();
-        var free = new TcpListener(IPAddress.Loopback, 0);
-        free.Start();
-        int port = ((IPEndPoint)free.LocalEndpoint).Port;
-        free.Stop();
-        UseKestrel(options => options.Listen(IPAddress.Loopback, port));
-        StartServer();
-        ApiUrl = $"http://127.0.0.1:{port}/api/";
-    }
-
-    protected override void ConfigureWebHost(IWebHostBuilder builder)
-    {
-        builder.UseEnvironment("Development");
-        builder.UseSetting("ConnectionStrings:SqlServer", ConnectionString);
-        builder.UseSetting("DatabaseProvider", "PostgreSQL");
-    }
-
-    /// <summary>A stored user and a token issued for it with the API's token settings, as the login would.</summary>
-    public string TokenForStoredUser()
-    {
-        using var scope = Services.CreateScope();
-        var context = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>();
-        var user = new UserAdmin { UserName = "admin", UserFullName = "Admin User", LastUpdate = DateTime.Now };
-        context.Add(user);
-        context.SaveChanges();
-        return api::DRARIRA.AssetDesk.API.WebAPI.Services.TokenManagerService.CreateToken(Services.GetRequiredService<IOptions<SiteSetting>>().Value.TokenSetting,
-            [new Claim("UserAdminID", user.UserAdminID.ToString()), new Claim("UserName", user.UserName), new Claim("UserFullName", user.UserFullName), new Claim("UserRoleID", "")]);
-    }
-}
-
-/// <summary>
 /// The UI program's jobs: its App, pages and layout with the services Program.cs registers, against the real API.
 /// </summary>
-public class ShellTests : BunitContext, IClassFixture<UiApi>
+public class ShellTests : UiTestContext
 {
-    private readonly UiApi api;
-
-    public ShellTests(UiApi api)
+    public ShellTests(UiApi api) : base(api)
     {
-        this.api = api;
-        JSInterop.Mode = JSRuntimeMode.Loose;
-        JSInterop.Setup<string>("localStorage.getItem", "culture").SetResult("en-US");
-        Services.AddSingleton<IConfiguration>(new ConfigurationBuilder().Build());
-        Services.AddBlazoredLocalStorage();
-        Services.AddAntDesign();
-        Services.AddDataProtection();
-        Services.AddScoped<ProtectedLocalStorage>();
-        Services.AddScoped<ProtectedSessionStorage>();
-        Services.AddAuthorizationCore();
-        Services.AddSingleton<IAuthorizationService, DefaultAuthorizationService>();
-        Services.AddSingleton(Options.Create(new ApplicationSettings { ApiUrl = api.ApiUrl }));
-        Services.AddSingleton(api.Services.GetRequiredService<IOptions<SiteSetting>>());
-        Services.AddScoped(_ => new HttpClient());
-        Services.AddScoped<ApiHttpClientFactory>();
-        Services.AddScoped<LocalizationDataHelper>();
-        Services.AddScoped<DictionaryHelper>();
-        Services.AddScoped<ADManagerSetHelper>();
-        Services.AddScoped<SearchEventService>();
-        Services.AddScoped<AuthenticationStateProvider, CustomAuthStateProvider>();
     }
-
-    private string NavigatedTo => Services.GetRequiredService<BunitNavigationManager>().History.FirstOrDefault()?.Uri;
 
     private IRenderedComponent<App> SignedIn()
     {

@@ -1,0 +1,134 @@
+extern alias api;
+
+using System.Globalization;
+using System.Net;
+using System.Net.Sockets;
+using System.Security.Claims;
+using AssetManagerUI;
+using AssetManagerUI.Pages;
+using Blazored.LocalStorage;
+using Bunit;
+using Bunit.TestDoubles;
+using DRARIRA.AssetDesk.API.Core.Data;
+using DRARIRA.AssetDesk.API.Core.Setting;
+using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
+using DRARIRA.AssetDesk.Controls;
+using DRARIRA.AssetDesk.Controls.Controllers;
+using DRARIRA.AssetDesk.Controls.Services;
+using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Components.Authorization;
+using Microsoft.AspNetCore.Components.Server.ProtectedBrowserStorage;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Localization;
+using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Options;
+using Npgsql;
+using UiTexts = AssetManagerUI.Resources.LocalizationRESX;
+
+namespace AssetDesk.UI.Tests;
+
+/// <summary>
+/// The real API on a local port, on a database of its own (the API tests recreate theirs).
+/// </summary>
+public class UiApi : WebApplicationFactory<api::Program>
+{
+    private static readonly NpgsqlConnectionStringBuilder TestDb = new(Environment.GetEnvironmentVariable("ASSETDESK_TEST_DB")
+        ?? "Server=127.0.0.1;Port=5432;Database=assetdesk_test;User Id=postgres;Password=postgres");
+    private static readonly string ConnectionString = $"Server={TestDb.Host};Port={TestDb.Port};Database={TestDb.Database}_ui;User Id={TestDb.Username};Password={TestDb.Password}";
+
+    public string ApiUrl { get; }
+
+    public UiApi()
+    {
+        using (var context = new ApplicationDbContext(new DbContextOptionsBuilder<ApplicationDbContext>().UseNpgsql(ConnectionString).Options))
+            context.Database.EnsureDeleted();
+        var free = new TcpListener(IPAddress.Loopback, 0);
+        free.Start();
+        int port = ((IPEndPoint)free.LocalEndpoint).Port;
+        free.Stop();
+        UseKestrel(options => options.Listen(IPAddress.Loopback, port));
+        StartServer();
+        ApiUrl = $"http://127.0.0.1:{port}/api/";
+    }
+
+    protected override void ConfigureWebHost(IWebHostBuilder builder)
+    {
+        builder.UseEnvironment("Development");
+        builder.UseSetting("ConnectionStrings:SqlServer", ConnectionString);
+        builder.UseSetting("DatabaseProvider", "PostgreSQL");
+    }
+
+    /// <summary>
+    /// A stored user and a token issued for it with the API's token settings, as the login would; with rights
+    /// (RightAssetDesk ids), the user gets a role of its own that holds them.
+    /// </summary>
+    public string TokenForStoredUser(params int[] rights)
+    {
+        using var scope = Services.CreateScope();
+        var context = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>();
+        var user = new UserAdmin { UserName = "admin", UserFullName = "Admin User", LastUpdate = DateTime.Now };
+        context.Add(user);
+        context.SaveChanges();
+        string roleId = "";
+        if (rights.Length > 0)
+        {
+            var role = new UserRole { UserRoleName = "role " + user.UserAdminID, LastUpdate = DateTime.Now };
+            context.Add(role);
+            context.SaveChanges();
+            foreach (int right in rights)
+            {
+                if (context.Set<RightAssetDesk>().Find(right) == null)
+                    context.Database.ExecuteSql($"INSERT INTO \"RightAssetDesk\" (\"RightAssetDeskID\", \"RightName\") VALUES ({right}, {"right " + right})");
+                context.Add(new RightsToUserRole { RightAssetDeskID = right, UserRoleID = role.UserRoleID });
+            }
+            context.Add(new UserAdminToUserRole { UserAdminID = user.UserAdminID, UserRoleID = role.UserRoleID });
+            context.SaveChanges();
+            roleId = role.UserRoleID.ToString();
+        }
+        return api::DRARIRA.AssetDesk.API.WebAPI.Services.TokenManagerService.CreateToken(Services.GetRequiredService<IOptions<SiteSetting>>().Value.TokenSetting,
+            [new Claim("UserAdminID", user.UserAdminID.ToString()), new Claim("UserName", user.UserName), new Claim("UserFullName", user.UserFullName), new Claim("UserRoleID", roleId)]);
+    }
+}
+
+/// <summary>One API and database for every UI test class; they run one after the other.</summary>
+[CollectionDefinition("ui")]
+public class UiCollection : ICollectionFixture<UiApi>;
+
+/// <summary>
+/// A bUnit context with the services the UI's Program.cs registers, against the real API.
+/// </summary>
+[Collection("ui")]
+public abstract class UiTestContext : BunitContext
+{
+    protected readonly UiApi api;
+
+    protected UiTestContext(UiApi api)
+    {
+        this.api = api;
+        JSInterop.Mode = JSRuntimeMode.Loose;
+        JSInterop.Setup<string>("localStorage.getItem", "culture").SetResult("en-US");
+        Services.AddSingleton<IConfiguration>(new ConfigurationBuilder().Build());
+        Services.AddBlazoredLocalStorage();
+        Services.AddAntDesign();
+        Services.AddDataProtection();
+        Services.AddScoped<ProtectedLocalStorage>();
+        Services.AddScoped<ProtectedSessionStorage>();
+        Services.AddAuthorizationCore();
+        Services.AddSingleton<IAuthorizationService, DefaultAuthorizationService>();
+        Services.AddSingleton(Options.Create(new ApplicationSettings { ApiUrl = api.ApiUrl }));
+        Services.AddSingleton(api.Services.GetRequiredService<IOptions<SiteSetting>>());
+        Services.AddScoped(_ => new HttpClient());
+        Services.AddScoped<ApiHttpClientFactory>();
+        Services.AddScoped<LocalizationDataHelper>();
+        Services.AddScoped<DictionaryHelper>();
+        Services.AddScoped<ADManagerSetHelper>();
+        Services.AddScoped<SearchEventService>();
+        Services.AddScoped<AuthenticationStateProvider, CustomAuthStateProvider>();
+    }
+
+    protected string NavigatedTo => Services.GetRequiredService<BunitNavigationManager>().History.FirstOrDefault()?.Uri;
+}
