@@ -16,17 +16,11 @@ using System.Text.Json;
 using System.Xml.Serialization;
 
 using DevExpress.Blazor;
-using DevExpress.XtraPrinting;
-using DevExpress.XtraPdfViewer;
 
 using DRARIRA.AssetDesk.Cloud;
-using DRARIRA.AssetDesk.Cloud.Classes;
-using DRARIRA.AssetDesk.Cloud.Models;
 using DRARIRA.CommonFunct;
-using DRARIRA.AssetDesk.API.BLL.Models;
 using DRARIRA.AssetDesk.API.BLL;
 using DRARIRA.AssetDesk.API.Core;
-using DRARIRA.AssetDesk.API.Core.Entity;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
 

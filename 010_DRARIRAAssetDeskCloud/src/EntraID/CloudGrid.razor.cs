@@ -1,13 +1,10 @@
 using DevExpress.Blazor;
-using DevExpress.Data.Extensions;
-using DevExpress.Utils.CommonDialogs.Internal;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.Core;
 using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
-using DRARIRA.AssetDesk.Controls.Models;
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Resources;
 using Microsoft.AspNetCore.Components.Infrastructure;

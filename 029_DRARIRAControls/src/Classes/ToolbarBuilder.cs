@@ -38,3 +38,9 @@ public static class ToolbarBuilder
         }
     };
 }
+
+/// <summary>Renders the data columns of a GridColumnSetting list, as the report grids do.</summary>
+public static class GridColumnBuilder
+{
+    public static RenderFragment BuildColumnsGrid(List<GridColumnSetting> columns) => b => Controls.DRARIRAGrid.DRARIRADxGridControlBase<object>.RenderColumns(b, columns);
+}

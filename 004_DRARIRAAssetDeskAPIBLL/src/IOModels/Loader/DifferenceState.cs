@@ -9,5 +9,6 @@ namespace DRARIRA.AssetDesk.API.BLL.IOModels.Loader
         Changed,
         Identical,
         Deleted,
+        Error,
     }
 }

@@ -120,7 +120,7 @@ public abstract class DRARIRADxGridControlBase<TItem> : DRARIRADxGridTreeListBas
         b.CloseComponent();
     }
 
-    private static void RenderColumns(RenderTreeBuilder b, List<GridColumnSetting> columns)
+    internal static void RenderColumns(RenderTreeBuilder b, List<GridColumnSetting> columns)
     {
         foreach (var c in columns ?? [])
         {
