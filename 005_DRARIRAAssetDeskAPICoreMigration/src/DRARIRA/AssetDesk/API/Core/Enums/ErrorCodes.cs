@@ -2,7 +2,7 @@ namespace DRARIRA.AssetDesk.API.Core.Enums;
 
 /// <summary>
 /// The error codes of a <see cref="Response.JsonResponse"/>. Names that callers spell several ways for one
-/// meaning share a value: 0 success, 401 not authorised, 604/606 unknown user or wrong password,
+/// meaning share a value: 0 success, 401 not authorised, 604/606 unknown user (or object not found) or wrong password,
 /// 622-625 licence missing, expired, broken or of another version, 634 inactive user, 635 directory error, 621 still used
 /// elsewhere, 642 has related rows (the numbers the UI reads).
 /// </summary>
@@ -107,7 +107,7 @@ public enum ErrorCodes
     NOT_FIND = 1091,
     NotAuthenticated = 401,
     NotAuthorized = 401,
-    NotFound = 1092,
+    NotFound = 604,
     NotSuccess = 1093,
     OK = 0,
     ObjectNotFound = 604,

@@ -1,12 +1,13 @@
 namespace DRARIRA.AssetDesk.API.Core.Enums;
 
 /// <summary>
-/// The kind of a cloud application.
+/// The kind of a cloud application. The UI stores the Entra ID settings as CloudWeb, the API reads them as
+/// AzureActiveDirectory: one value.
 /// </summary>
 public enum CloudAppType
 {
     AzureActiveDirectory = 1,
-    CloudWeb = 2,
+    CloudWeb = 1,
 }
 
 /// <summary>
