@@ -24,6 +24,7 @@ namespace AssetDesk.UI.Tests;
 public class CloudTests : UiTestContext
 {
     private static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
+    private const string Combos = ".dxbl-tabs-content select.drarira-combobox";
 
     public CloudTests(UiApi api) : base(api)
     {
@@ -45,6 +46,9 @@ public class CloudTests : UiTestContext
         return read(scope.ServiceProvider.GetRequiredService<ApplicationDbContext>());
     }
 
+    /// <summary>Finds and triggers in one go, so that a render in between doesn't take the handler away.</summary>
+    private static void On(IRenderedComponent<App> cut, Action act) => cut.InvokeAsync(act).Wait();
+
     private static IElement Box(IRenderedComponent<App> cut, string label) =>
         cut.FindAll("label.drarira-checkbox").Single(l => l.TextContent.Trim() == label).QuerySelector("input");
 
@@ -53,11 +57,11 @@ public class CloudTests : UiTestContext
     {
         var cut = Open("/Cloud/Config", 76, 79);
         cut.WaitForElement("#TenantId", Wait);
-        cut.Find("#DisplayName").Change("Contoso");
-        cut.Find("#TenantId").Change("contoso-tenant");
-        cut.Find("#ClientId").Change("client-1");
-        cut.Find("#ClientSecret").Change("secret-1");
-        cut.Find("form").Submit();
+        On(cut, () => cut.Find("#DisplayName").Change("Contoso"));
+        On(cut, () => cut.Find("#TenantId").Change("contoso-tenant"));
+        On(cut, () => cut.Find("#ClientId").Change("client-1"));
+        On(cut, () => cut.Find("#ClientSecret").Change("secret-1"));
+        On(cut, () => cut.Find("form").Submit());
         cut.WaitForAssertion(() => Assert.Equal("contoso-tenant", Db(c => c.Set<ADW_CloudSet>().Single()).TenantId), Wait);
 
         // Read back: the page opened again shows what was stored.
@@ -72,7 +76,7 @@ public class CloudTests : UiTestContext
         HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:9", true);
         try
         {
-            cut.FindAll("button").Single(b => b.TextContent.Trim() == ADCloudRESX.ValidateSettingsButton).Click();
+            On(cut, () => cut.FindAll("button").Single(b => b.TextContent.Trim() == ADCloudRESX.ValidateSettingsButton).Click());
             cut.WaitForAssertion(() => Assert.Contains(ADCloudRESX.IncorrectCredentials, cut.Markup), Wait);
         }
         finally
@@ -81,9 +85,48 @@ public class CloudTests : UiTestContext
         }
 
         // A required field left empty: the form says so and nothing is stored.
-        cut.Find("#ClientId").Change("");
-        cut.Find("form").Submit();
+        On(cut, () => cut.Find("#ClientId").Change(""));
+        On(cut, () => cut.Find("form").Submit());
         Assert.Contains(string.Format(ADCloudRESX.RequiredError, ADCloudRESX.ADLoaderClientId), cut.Markup);
         Assert.Equal("client-1", Db(c => c.Set<ADW_CloudSet>().Single()).ClientId);
+    }
+
+    [Fact]
+    public void TransferOptionsMapTheAttributesAndSetTheMatchingRules()
+    {
+        Db(c =>
+        {
+            c.AddRange(new CompanyCode { CompanyCodeCode = "CC1", CompanyCodeName = "North" }, new CompanyCode { CompanyCodeCode = "CC2", CompanyCodeName = "South" });
+            return c.SaveChanges();
+        });
+        var cut = OpenTransferOptions();
+        foreach (var label in new[] { ADCloudRESX.TransferLocationLabel, ADCloudRESX.TransferRoomLabel, ADCloudRESX.TransferDepartmentLabel,
+                     ADCloudRESX.TransferCostCenterLabel, ADCloudRESX.TransferAccountingAreaLabel, ADCloudRESX.UserEmail, ADCloudRESX.UserFullName, ADCloudRESX.UserWithSameLocation })
+            On(cut, () => Box(cut, label).Change(true));
+        // Location and room from OfficeLocation, department from EmployeeOrgData.Division, cost centre from
+        // EmployeeOrgData.CostCenter, company code CC2.
+        string[] choice = ["1", "0", "1", "0", "1"];
+        for (int i = 0; i < choice.Length; i++)
+            On(cut, () => cut.FindAll(Combos)[i].Change(choice[i]));
+        On(cut, () => cut.Find("form").Submit());
+        cut.WaitForAssertion(() => Assert.True(Db(c => c.Set<ADW_CloudTransferOption>().Any(o => o.OptionName == "UserSameLocation" && o.IsActivated))), Wait);
+
+        cut = OpenTransferOptions();
+        Assert.Equal(["OfficeLocation", "OfficeLocation", "EmployeeOrgData.Division", "EmployeeOrgData.CostCenter", "CC2 South"],
+            cut.FindAll(Combos).Select(s => s.QuerySelector("option[selected]")?.TextContent));
+        Assert.All([ADCloudRESX.TransferLocationLabel, ADCloudRESX.TransferRoomLabel, ADCloudRESX.TransferAccountingAreaLabel, ADCloudRESX.UserWithSameLocation],
+            label => Assert.True(Box(cut, label).HasAttribute("checked")));
+        Assert.False(Box(cut, ADCloudRESX.Username).HasAttribute("checked"));
+        Assert.False(Box(cut, ADCloudRESX.UserWithSameRoom).HasAttribute("checked"));
+    }
+
+    private IRenderedComponent<App> OpenTransferOptions()
+    {
+        var cut = Open("/Cloud/Config", 76, 79);
+        cut.WaitForElement("#TenantId", Wait);
+        On(cut, () => cut.FindAll("li.dxbl-tabs-item").Single(t => t.TextContent.Trim() == UiTexts.TabCloudTransferOptions).Click());
+        // Loaded: the company codes are in the last list.
+        cut.WaitForAssertion(() => Assert.Contains("CC2 South", cut.FindAll(Combos)[4].TextContent), Wait);
+        return cut;
     }
 }
