@@ -129,4 +129,63 @@ public class CloudTests : UiTestContext
         cut.WaitForAssertion(() => Assert.Contains("CC2 South", cut.FindAll(Combos)[4].TextContent), Wait);
         return cut;
     }
+
+    [Fact]
+    public void CloudUsersAreListedExcludedComparedAndApplied()
+    {
+        // Stored settings, matching by e-mail only, and one employee whom the cloud knows by that address.
+        long settingId = CloudSettings();
+        var options = new CloudTransferOptionUpdateModel();
+        options.Items.ForEach(o => o.IsActivated = false); // reading the named options fills Items
+        options.CheckForEmail.IsActivated = true;
+        Assert.True(ApiClient().PostAsJsonAsync("CloudTransferOption", options).Result.IsSuccessStatusCode);
+        Db(c => { c.Add(new Employee { Name = "Muster", Prename = "Anne", Email = "amuster@demo-tenant.example" }); return c.SaveChanges(); });
+
+        var cut = Open("/cloud/Data", 76, 78);
+        cut.WaitForAssertion(() => Assert.Contains("dtester@demo-tenant.example", cut.Find("table").TextContent), Wait);
+
+        // Two excluded, the selection stored.
+        foreach (var mail in new[] { "bbeispiel@demo-tenant.example", "csample@demo-tenant.example" })
+            On(cut, () => cut.FindAll("tr").First(r => r.TextContent.Contains(mail)).QuerySelector("input[type=checkbox]").Change(false));
+        On(cut, () => Button(cut, ADCloudRESX.StoreSelection).Click());
+        cut.WaitForAssertion(() => Assert.Equal(["7f0a60be-5e52-4e81-a820-b8b06d335309", "99cf846a-b3fe-469e-b89b-98ef2744c7a7"],
+            Db(c => c.Set<ADW_CloudExcluded>().Where(x => x.ADW_CloudSetID == settingId).Select(x => x.ExternalId).OrderBy(x => x).ToList())), Wait);
+
+        // The differences: Anna Muster is matched and changed, the others are new.
+        On(cut, () => Button(cut, ADCloudRESX.ShowDifferences).Click());
+        cut.WaitForAssertion(() => Assert.Contains(ADCloudRESX.Differences_New, cut.Find(".dxbl-modal-body").TextContent), Wait);
+        Assert.DoesNotContain("Beispiel", cut.Find(".dxbl-modal-body").TextContent);
+        On(cut, () => cut.FindAll(".dxbl-modal-body tr.dxbl-grid-group-row td").Single(g => g.TextContent.Contains("Muster, Anna")).Click());
+        Assert.Contains(ADCloudRESX.Difference_Count, cut.Find(".dxbl-modal-body").TextContent);
+        Assert.Contains("PrenameAnneAnna", cut.Find(".dxbl-modal-body").TextContent.Replace(" ", ""));
+        Assert.Equal("Anne", Db(c => c.Set<Employee>().Single(e => e.Email == "amuster@demo-tenant.example").Prename)); // only shown
+
+        // Applied: the matched employee is changed, the others are created, the excluded ones are not.
+        On(cut, () => Button(cut, ADCloudRESX.Apply).Click());
+        cut.WaitForAssertion(() => Assert.Equal("Anna", Db(c => c.Set<Employee>().Single(e => e.Email == "amuster@demo-tenant.example").Prename)), Wait);
+        var mails = Db(c => c.Set<Employee>().Select(e => e.Email).ToList());
+        Assert.Contains("dtester@demo-tenant.example", mails);
+        Assert.DoesNotContain("bbeispiel@demo-tenant.example", mails);
+        Assert.Single(mails, "amuster@demo-tenant.example");
+    }
+
+    private static IElement Button(IRenderedComponent<App> cut, string text) => cut.FindAll("button").Single(b => b.TextContent.Trim() == text);
+
+    private HttpClient ApiClient()
+    {
+        var client = new HttpClient { BaseAddress = new Uri(api.ApiUrl) };
+        client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", api.TokenForStoredUser());
+        return client;
+    }
+
+    /// <summary>The stored Entra ID settings' id; stored first if there are none.</summary>
+    private long CloudSettings()
+    {
+        var client = ApiClient();
+        var stored = client.GetFromJsonAsync<JsonResponse<ADW_CloudSetIOModel>>("CloudSettings").Result;
+        if (stored.IsSuccess)
+            return stored.Data.ADW_CloudSetID;
+        var model = new ADW_CloudSetIOModel { CloudAppType = DRARIRA.AssetDesk.API.Core.Enums.CloudAppType.CloudWeb, DisplayName = "Demo", TenantId = "tenant", ClientId = "client", ClientSecret = "secret" };
+        return client.PostAsJsonAsync("CloudSettings", model).Result.Content.ReadFromJsonAsync<JsonResponse<ADW_CloudSetIOModel>>().Result.Data.ADW_CloudSetID;
+    }
 }
