@@ -7,10 +7,12 @@ using Bunit;
 using Bunit.TestDoubles;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Loader;
 using DRARIRA.AssetDesk.API.Core.Data;
+using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.Model.Entities.Loader;
 using DRARIRA.AssetDesk.Cloud.Resources;
+using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using UiTexts = AssetManagerUI.Resources.LocalizationRESX;
@@ -131,14 +133,11 @@ public class CloudTests : UiTestContext
     }
 
     [Fact]
-    public void CloudUsersAreListedExcludedComparedAndApplied()
+    public async Task CloudUsersAreListedExcludedComparedAndApplied()
     {
         // Stored settings, matching by e-mail only, and one employee whom the cloud knows by that address.
-        long settingId = CloudSettings();
-        var options = new CloudTransferOptionUpdateModel();
-        options.Items.ForEach(o => o.IsActivated = false); // reading the named options fills Items
-        options.CheckForEmail.IsActivated = true;
-        Assert.True(ApiClient().PostAsJsonAsync("CloudTransferOption", options).Result.IsSuccessStatusCode);
+        long settingId = await CloudSettings();
+        await MatchBy("CheckForEmail");
         Db(c => { c.Add(new Employee { Name = "Muster", Prename = "Anne", Email = "amuster@demo-tenant.example" }); return c.SaveChanges(); });
 
         var cut = Open("/cloud/Data", 76, 78);
@@ -169,6 +168,50 @@ public class CloudTests : UiTestContext
         Assert.Single(mails, "amuster@demo-tenant.example");
     }
 
+    [Fact]
+    public async Task EmployeesAreFoundByTheirLinkAndByFullNameOnlyAtTheSameLocation()
+    {
+        long settingId = await CloudSettings();
+        await MatchBy("CheckForFullName", "UserSameLocation");
+        Db(c =>
+        {
+            var hq = new Location { ShortName = "HQ" };
+            c.AddRange(new Employee { Name = "Roe", Prename = "Jane" }, new Employee { Name = "Doe", Prename = "John", Location = hq });
+            return c.SaveChanges();
+        });
+        CloudEmployeeModel jane = new() { ADguid = "g-jane", Name = "Roe", PreName = "Jane" },
+            john = new() { ADguid = "g-john", Name = "Doe", PreName = "John", OfficeLocation = "HQ", Email = "john@example.org" };
+
+        // Jane has no office location, so the name alone doesn't find her: new. John is found at his location.
+        var diff = await Post($"Cloud/Differences/{settingId}", jane, john);
+        Assert.All(diff.Where(d => d.DisplayValue == "Roe, Jane"), d => Assert.Equal(DifferenceState.New, d.State));
+        Assert.Equal(DifferenceState.Changed, diff.Single(d => d.DisplayValue == "Doe, John").State);
+
+        // Applied, each is linked: found by the link next time, even under another name.
+        await Post($"Cloud/Store/{settingId}", jane, john);
+        john.Name = "Doe-Smith";
+        diff = await Post($"Cloud/Differences/{settingId}", jane, john);
+        Assert.Equal([DifferenceState.Identical, DifferenceState.Changed], diff.Select(d => d.State));
+        Assert.Equal(2, Db(c => c.Set<Employee>().Count(e => e.Prename == "Jane")));
+    }
+
+    [Fact]
+    public async Task CloudUsersSayWhenSettingsAreMissingOrTheComparisonFails()
+    {
+        Db(c => c.Set<ADW_CloudExcluded>().ExecuteDelete() + c.Set<ADW_CloudSet>().ExecuteDelete());
+        var cut = Open("/cloud/Data", 76, 78);
+        cut.WaitForAssertion(() => Assert.Contains(ADCloudRESX.CloudSettingsMissing, cut.Markup), Wait);
+        Assert.Empty(cut.FindAll("table tbody tr"));
+
+        await CloudSettings();
+        cut = Open("/cloud/Data", 76, 78);
+        cut.WaitForAssertion(() => Assert.Contains("dtester@demo-tenant.example", cut.Find("table").TextContent), Wait);
+        // The session has ended meanwhile: the comparison is refused, the popup shows one error row.
+        JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult("\"expired\"");
+        On(cut, () => Button(cut, ADCloudRESX.ShowDifferences).Click());
+        cut.WaitForAssertion(() => Assert.Contains(ADCloudRESX.UnexpectedError, cut.Find(".dxbl-modal-body").TextContent), Wait);
+    }
+
     private static IElement Button(IRenderedComponent<App> cut, string text) => cut.FindAll("button").Single(b => b.TextContent.Trim() == text);
 
     private HttpClient ApiClient()
@@ -178,14 +221,29 @@ public class CloudTests : UiTestContext
         return client;
     }
 
+    private async Task<List<DifferenceObject>> Post(string address, params CloudEmployeeModel[] employees)
+    {
+        var response = await (await ApiClient().PostAsJsonAsync(address, employees)).Content.ReadFromJsonAsync<JsonResponse<List<DifferenceObject>>>();
+        Assert.True(response.IsSuccess, response.Message);
+        return response.Data;
+    }
+
+    /// <summary>Stores the transfer options with only these active.</summary>
+    private async Task MatchBy(params string[] active)
+    {
+        string[] all = ["TransferLocation", "TransferRoom", "TransferDepartment", "TransferCostCenter", "AccountingArea", "CheckForEmail", "CheckForFullName", "CheckForUserName", "UserSameRoom", "UserSameLocation"];
+        var options = new CloudTransferOptionUpdateModel { Items = all.Select(n => new CloudTransferOptionModel { OptionName = n, IsActivated = active.Contains(n) }).ToList() };
+        Assert.True((await ApiClient().PostAsJsonAsync("CloudTransferOption", options)).IsSuccessStatusCode);
+    }
+
     /// <summary>The stored Entra ID settings' id; stored first if there are none.</summary>
-    private long CloudSettings()
+    private async Task<long> CloudSettings()
     {
         var client = ApiClient();
-        var stored = client.GetFromJsonAsync<JsonResponse<ADW_CloudSetIOModel>>("CloudSettings").Result;
+        var stored = await client.GetFromJsonAsync<JsonResponse<ADW_CloudSetIOModel>>("CloudSettings");
         if (stored.IsSuccess)
             return stored.Data.ADW_CloudSetID;
-        var model = new ADW_CloudSetIOModel { CloudAppType = DRARIRA.AssetDesk.API.Core.Enums.CloudAppType.CloudWeb, DisplayName = "Demo", TenantId = "tenant", ClientId = "client", ClientSecret = "secret" };
-        return client.PostAsJsonAsync("CloudSettings", model).Result.Content.ReadFromJsonAsync<JsonResponse<ADW_CloudSetIOModel>>().Result.Data.ADW_CloudSetID;
+        var model = new ADW_CloudSetIOModel { CloudAppType = CloudAppType.CloudWeb, DisplayName = "Demo", TenantId = "tenant", ClientId = "client", ClientSecret = "secret" };
+        return (await (await client.PostAsJsonAsync("CloudSettings", model)).Content.ReadFromJsonAsync<JsonResponse<ADW_CloudSetIOModel>>()).Data.ADW_CloudSetID;
     }
 }
