@@ -15,7 +15,59 @@ public class OrganisationProcedureTests(ApiFactory factory)
     private readonly string tag = Guid.NewGuid().ToString("N")[..8];
 
     [Fact]
-    public async Task MasterDataListsShowTheRowsOfTheUsersCompanyCodes()
+    public async Task PlacesAreListedWithTheirHierarchy()
+    {
+        var (client, location, buildingId) = await OrganisationAsync();
+
+        var buildings = await client.GetAsync("api/Building/GetSelectList").ReadResponse<List<JsonElement>>();
+        Assert.Equal(location.ShortName, Find(buildings.Data, "buildingName", $"B{tag}").GetProperty("location").GetString());
+        var report = await client.GetAsync("api/Building/GetFullInfoList").ReadResponse<JsonElement>();
+        Assert.Equal("Main St 1", Find(report.Data.GetProperty("data").EnumerateArray(), "BuildingName", $"B{tag}").GetProperty("Street").GetString());
+        var rooms = await client.GetAsync("api/Room/GetSelectList").ReadResponse<List<JsonElement>>();
+        Assert.Equal($"F{tag}", Find(rooms.Data, "roomName", $"R{tag}").GetProperty("floor").GetString());
+        var floors = await client.GetAsync("api/Floor/GetSelectList").ReadResponse<List<JsonElement>>();
+        Assert.Equal($"B{tag}", Find(floors.Data, "floorName", $"F{tag}").GetProperty("building").GetString());
+        var locations = await client.GetAsync("api/Location/GetSelectList").ReadResponse<List<JsonElement>>();
+        Assert.Contains(locations.Data, x => x.GetProperty("locationName").GetString() == location.ShortName);
+    }
+
+    [Fact]
+    public async Task DepartmentsEmployeesAndCostCentersShowOnlyTheUsersCompanyCodes()
+    {
+        var (client, _, _) = await OrganisationAsync();
+
+        var departments = await client.GetAsync("api/Department/GetSelectList").ReadResponse<List<JsonElement>>();
+        Assert.Equal($"CC{tag} Sales", Find(departments.Data, "departmentName", $"D{tag}").GetProperty("costCenterFullName").GetString());
+        var employees = await client.GetAsync("api/Employee/GetSelectList").ReadResponse<List<JsonElement>>();
+        var employee = Find(employees.Data, "name", $"Doe{tag}");
+        Assert.Equal(($"Doe{tag}, John", $"D{tag}", $"R{tag}", $"S{tag} Seen"), (employee.GetProperty("fullName").GetString(),
+            employee.GetProperty("department").GetString(), employee.GetProperty("room").GetString(), employee.GetProperty("companyCodeFullName").GetString()));
+        var costCenters = await client.GetAsync("api/CostCenter/GetSelectList").ReadResponse<List<JsonElement>>();
+        Assert.Contains(costCenters.Data, x => x.GetProperty("costCenterName").GetString() == $"CC{tag}");
+
+        // Rows of the other company code stay out.
+        Assert.DoesNotContain(departments.Data, x => x.GetProperty("departmentName").GetString() == $"XD{tag}");
+        Assert.DoesNotContain(employees.Data, x => x.GetProperty("name").GetString() == $"Roe{tag}");
+        Assert.DoesNotContain(costCenters.Data, x => x.GetProperty("costCenterName").GetString() == $"XC{tag}");
+    }
+
+    [Fact]
+    public async Task AMovementReasonGoesIntoTheHistoryOfTheDevicesPlacedThere()
+    {
+        var (client, location, buildingId) = await OrganisationAsync();
+
+        // A reason given with a change goes into the open history entry of the devices placed there.
+        var type = await NewDeviceType($"T{tag}");
+        var device = await Add(new Device { DeviceTypeID = type.DeviceTypeID, HostName = $"PC{tag}" });
+        await Add(new DeviceMDLogGroup { DeviceID = device.DeviceID, BuildingID = buildingId });
+        var history = await Add(new LogGroupHistory { DeviceID = device.DeviceID, FromDateTime = DateTime.Now });
+        await client.PutAsJsonAsync("api/Building", new { BuildingID = buildingId, BuildingName = $"B{tag}", location.LocationID, StoreMovementReason = "moved" }).ReadResponse<int>();
+        using var db = TestDatabase.NewContext();
+        Assert.Equal("moved", (await db.Set<LogGroupHistory>().SingleAsync(x => x.LogGroupHistoryID == history.LogGroupHistoryID)).Description);
+    }
+
+    /// <summary>Two company codes, the user seeing the first, and master data under each; the user's client, the location and the building.</summary>
+    private async Task<(HttpClient, Location, int)> OrganisationAsync()
     {
         var seen = await Add(new CompanyCode { CompanyCodeCode = $"S{tag}", CompanyCodeName = "Seen" });
         var hidden = await Add(new CompanyCode { CompanyCodeCode = $"H{tag}" });
@@ -33,40 +85,7 @@ public class OrganisationProcedureTests(ApiFactory factory)
         var room = await Add(new Room { LocationID = location.LocationID, BuildingID = buildingId, FloorID = floor.FloorID, RoomTypeID = roomType.RoomTypeID, RoomName = $"R{tag}" });
         await Add(new Employee { Name = $"Doe{tag}", Prename = "John", CostCenterID = costCenter.CostCenterID, DepartmentID = department.DepartmentID, RoomID = room.RoomID });
         await Add(new Employee { Name = $"Roe{tag}", CostCenterID = otherCostCenter.CostCenterID });
-
-        var buildings = await client.GetAsync("api/Building/GetSelectList").ReadResponse<List<JsonElement>>();
-        Assert.Equal(location.ShortName, Find(buildings.Data, "buildingName", $"B{tag}").GetProperty("location").GetString());
-        var report = await client.GetAsync("api/Building/GetFullInfoList").ReadResponse<JsonElement>();
-        Assert.Equal("Main St 1", Find(report.Data.GetProperty("data").EnumerateArray(), "BuildingName", $"B{tag}").GetProperty("Street").GetString());
-        var rooms = await client.GetAsync("api/Room/GetSelectList").ReadResponse<List<JsonElement>>();
-        Assert.Equal($"F{tag}", Find(rooms.Data, "roomName", $"R{tag}").GetProperty("floor").GetString());
-        var floors = await client.GetAsync("api/Floor/GetSelectList").ReadResponse<List<JsonElement>>();
-        Assert.Equal($"B{tag}", Find(floors.Data, "floorName", $"F{tag}").GetProperty("building").GetString());
-        var locations = await client.GetAsync("api/Location/GetSelectList").ReadResponse<List<JsonElement>>();
-        Assert.Contains(locations.Data, x => x.GetProperty("locationName").GetString() == location.ShortName);
-
-        var departments = await client.GetAsync("api/Department/GetSelectList").ReadResponse<List<JsonElement>>();
-        Assert.Equal($"CC{tag} Sales", Find(departments.Data, "departmentName", $"D{tag}").GetProperty("costCenterFullName").GetString());
-        var employees = await client.GetAsync("api/Employee/GetSelectList").ReadResponse<List<JsonElement>>();
-        var employee = Find(employees.Data, "name", $"Doe{tag}");
-        Assert.Equal(($"Doe{tag}, John", $"D{tag}", $"R{tag}", $"S{tag} Seen"), (employee.GetProperty("fullName").GetString(),
-            employee.GetProperty("department").GetString(), employee.GetProperty("room").GetString(), employee.GetProperty("companyCodeFullName").GetString()));
-        var costCenters = await client.GetAsync("api/CostCenter/GetSelectList").ReadResponse<List<JsonElement>>();
-        Assert.Contains(costCenters.Data, x => x.GetProperty("costCenterName").GetString() == $"CC{tag}");
-
-        // Rows of the other company code stay out.
-        Assert.DoesNotContain(departments.Data, x => x.GetProperty("departmentName").GetString() == $"XD{tag}");
-        Assert.DoesNotContain(employees.Data, x => x.GetProperty("name").GetString() == $"Roe{tag}");
-        Assert.DoesNotContain(costCenters.Data, x => x.GetProperty("costCenterName").GetString() == $"XC{tag}");
-
-        // A reason given with a change goes into the open history entry of the devices placed there.
-        var type = await NewDeviceType($"T{tag}");
-        var device = await Add(new Device { DeviceTypeID = type.DeviceTypeID, HostName = $"PC{tag}" });
-        await Add(new DeviceMDLogGroup { DeviceID = device.DeviceID, BuildingID = buildingId });
-        var history = await Add(new LogGroupHistory { DeviceID = device.DeviceID, FromDateTime = DateTime.Now });
-        await client.PutAsJsonAsync("api/Building", new { BuildingID = buildingId, BuildingName = $"B{tag}", location.LocationID, StoreMovementReason = "moved" }).ReadResponse<int>();
-        using var db = TestDatabase.NewContext();
-        Assert.Equal("moved", (await db.Set<LogGroupHistory>().SingleAsync(x => x.LogGroupHistoryID == history.LogGroupHistoryID)).Description);
+        return (client, location, buildingId);
     }
 
     [Fact]

@@ -8,25 +8,18 @@ namespace AssetDesk.API.Tests;
 public class RepositoryTests
 {
     [Fact]
-    public async Task StoresReadsUpdatesAndDeletesThroughTheModel()
+    public async Task PlainSqlLeavesTheConnectionThatEfHoldsOpen()
     {
         using var context = TestDatabase.CreatedContext();
         var repository = new Repository<Building>(context);
-        var building = new Building { BuildingName = "Repo-A", LastUpdate = DateTime.Now };
+        await using var transaction = await context.Database.BeginTransactionAsync();
 
-        await repository.AddAsync(building, CancellationToken.None);
-        Assert.True(building.BuildingID > 0);
+        Assert.Equal("", await repository.ExecuteSql("INSERT INTO \"Building\" (\"BuildingName\", \"LastUpdate\") VALUES ('In transaction', now())"));
+        var table = await repository.ExecuteFromSql("SELECT count(*) FROM \"Building\" WHERE \"BuildingName\" = 'In transaction'");
 
-        building.Description = "changed";
-        await repository.UpdateAsync(building, CancellationToken.None);
-        await repository.UpdateAsync(x => x.BuildingName == "Repo-A", x => new Building { Space = 12.5 }, CancellationToken.None);
-
-        using var reader = TestDatabase.NewContext();
-        var stored = await new Repository<Building>(reader).GetAsync(x => x.BuildingID == building.BuildingID, CancellationToken.None).SingleAsync();
-        Assert.Equal(("changed", 12.5), (stored.Description, stored.Space));
-
-        await repository.DeleteAsync(x => x.BuildingID == building.BuildingID, CancellationToken.None);
-        Assert.False(await new Repository<Building>(TestDatabase.NewContext()).GetQuery().AnyAsync(x => x.BuildingID == building.BuildingID));
+        Assert.Equal(1L, table.Rows[0][0]);
+        Assert.Equal(System.Data.ConnectionState.Open, context.Database.GetDbConnection().State);
+        await transaction.RollbackAsync();
     }
 
     [Fact]

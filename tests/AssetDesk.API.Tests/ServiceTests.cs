@@ -124,17 +124,9 @@ public class ServiceTests(ApiFactory factory)
     }
 
     [Fact]
-    public async Task ADevicesNodeFollowsItsPlaceAndKeepsItsPlaceWhenNoNodeFits()
+    public async Task ADevicesNodeFollowsItsPlaceAndTheMoveIsInTheHistory()
     {
-        var device = await NewDeviceAsync("placed-pc");
-        var root = await StoreNodeAsync("Place root", null);
-        var roomA = await StoreNodeAsync("Room 601", root, ConnectedNodeType.Room, 601);
-        var roomB = await StoreNodeAsync("Room 602", root, ConnectedNodeType.Room, 602);
-        var deviceNode = await StoreDeviceNodeAsync(device, roomA);
-
-        var place = (await client.GetAsync($"api/DeviceMDLogGroup/GetByTreeNodeId/{deviceNode}").ReadResponse<DeviceMDLogGroupIOModel>()).Data;
-        Assert.Equal((device.DeviceID, (int?)601), (place.DeviceID, place.RoomID));
-        var original = (await client.GetAsync($"api/DeviceMDLogGroup/{place.DeviceMDLogGroupID}").ReadResponse<DeviceMDLogGroupIOModel>()).Data;
+        var (place, deviceNode, roomB) = await PlacedDeviceAsync("placed-pc", 601, 602);
 
         place.RoomID = 602;
         await client.PutAsJsonAsync("api/DeviceMDLogGroup", place).ReadResponse<List<int>>();
@@ -148,19 +140,43 @@ public class ServiceTests(ApiFactory factory)
         }
         var atRoom = await client.GetAsync($"api/DeviceMDLogGroup/GetByMasterDataid/{(int)ConnectedNodeType.Room}/602").ReadResponse<List<DeviceMDLogGroupIOModel>>();
         Assert.Equal(place.DeviceMDLogGroupID, atRoom.Data.Single().DeviceMDLogGroupID);
+    }
+
+    [Fact]
+    public async Task ADevicesPlaceIsRestoredWhenNoNodeFitsIt()
+    {
+        var (place, deviceNode, _) = await PlacedDeviceAsync("unplaced-pc", 611, 612);
+        var original = (await client.GetAsync($"api/DeviceMDLogGroup/{place.DeviceMDLogGroupID}").ReadResponse<DeviceMDLogGroupIOModel>()).Data;
 
         place.RoomID = 699;
         await client.PutAsJsonAsync("api/DeviceMDLogGroup", place).ReadResponse<List<int>>();
-        original.RoomID = 602;
         var failed = await client.PutAsJsonAsync("api/DeviceMDLogGroup/UpdateTree", new DeviceMDLogGroupUpdateModel { DeviceMDLogGroupID = place.DeviceMDLogGroupID, DeviceMDLogGroupOriginalInfoOnFailed = original }).ReadResponse<object>();
         Assert.Equal(620, (int)failed.ErrorCode);
-        Assert.Equal(602, (await client.GetAsync($"api/TreeNodeToResponsible/{deviceNode}").ReadResponse<DeviceMDLogGroupIOModel>()).Data.RoomID);
+        Assert.Equal(611, (await client.GetAsync($"api/TreeNodeToResponsible/{deviceNode}").ReadResponse<DeviceMDLogGroupIOModel>()).Data.RoomID);
+    }
 
-        place.RoomID = 602;
+    [Fact]
+    public async Task TheResponsibleOfSeveralNodesIsStoredAndReadEnBloc()
+    {
+        var (place, deviceNode, _) = await PlacedDeviceAsync("responsible-pc", 621, 622);
+
         place.CostUnit = "CU-7";
         Assert.True((await client.PutAsJsonAsync("api/TreeNodeToResponsible/StoreEnBlocResponsible", new[] { place }).ReadResponse<object>()).IsSuccess);
         var responsible = await client.PutAsJsonAsync("api/TreeNodeToResponsible/GetEnBlocResponsible", new[] { (long)deviceNode }).ReadResponse<List<DeviceMDLogGroupIOModel>>();
         Assert.Equal("CU-7", responsible.Data.Single().CostUnit);
+    }
+
+    /// <summary>A device whose node stands under the first of two room nodes; its place, its node and the second room.</summary>
+    private async Task<(DeviceMDLogGroupIOModel, int, int)> PlacedDeviceAsync(string hostName, int roomA, int roomB)
+    {
+        var device = await NewDeviceAsync(hostName);
+        var root = await StoreNodeAsync(hostName + " root", null);
+        var nodeA = await StoreNodeAsync($"Room {roomA}", root, ConnectedNodeType.Room, roomA);
+        var nodeB = await StoreNodeAsync($"Room {roomB}", root, ConnectedNodeType.Room, roomB);
+        var deviceNode = await StoreDeviceNodeAsync(device, nodeA);
+        var place = (await client.GetAsync($"api/DeviceMDLogGroup/GetByTreeNodeId/{deviceNode}").ReadResponse<DeviceMDLogGroupIOModel>()).Data;
+        Assert.Equal((device.DeviceID, (int?)roomA), (place.DeviceID, place.RoomID));
+        return (place, deviceNode, nodeB);
     }
 
     [Fact]
@@ -189,16 +205,18 @@ public class ServiceTests(ApiFactory factory)
     }
 
     [Fact]
-    public async Task UserRolesAreStoredListedAndReadAndTheLicenceInfoAnswersWithoutALicence()
+    public async Task UserRolesAreStoredListedAndRead()
     {
         var stored = await client.PutAsJsonAsync("api/UserRole", new UserRoleIOModel { UserRoleName = "Listed role" }).ReadResponse<JsonElement>();
         Assert.True(stored.IsSuccess);
         var roles = await client.GetAsync("api/UserRole").ReadResponse<List<UserRoleIOModel>>();
         var role = roles.Data.Single(x => x.UserRoleName == "Listed role");
         Assert.Equal("Listed role", (await client.GetAsync($"api/UserRole/{role.UserRoleID}").ReadResponse<UserRoleIOModel>()).Data.UserRoleName);
-
-        Assert.False((await client.GetAsync("api/AssetDeskLicense/GetInfo").ReadResponse<object>()).IsSuccess);
     }
+
+    [Fact]
+    public async Task TheLicenceInfoAnswersItsErrorWithoutALicence()
+        => Assert.False((await client.GetAsync("api/AssetDeskLicense/GetInfo").ReadResponse<object>()).IsSuccess);
 
     private async Task<int> StoreNodeAsync(string name, int? parent, ConnectedNodeType? type = null, int? refID = null)
         => (await client.PutAsJsonAsync("api/LogGroup", new LogGroupIOModel { GroupName = name, ParentLogGroupID = parent, RefType = (int?)type, RefID = refID, CanDelete = true })

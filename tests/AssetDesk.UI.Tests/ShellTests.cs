@@ -70,13 +70,18 @@ public class ShellTests : UiTestContext
     }
 
     [Fact]
-    public void RootShowsTheLayoutWithLicensedGroupsDisabledAndAboutShowsTheLicenceInfo()
+    public void RootShowsTheLayoutWithLicensedGroupsDisabled()
     {
         var cut = SignedIn();
         Assert.Equal("admin", cut.Find(".topbar__user-icon span").TextContent);
         Assert.Equal("Start", cut.Find(".navMenu a[href='/'] span").TextContent);
         Assert.Equal(6, cut.FindAll(".navMenu div.text-disable").Count);
+    }
 
+    [Fact]
+    public void AboutShowsTheLicenceInfoError()
+    {
+        var cut = SignedIn();
         cut.Find("a.cursor-pointer").Click();
         // Without a licence the API's GetInfo fails, which the popup reports in the message box.
         cut.WaitForAssertion(() => Assert.Contains("GET " + api.ApiUrl + "AssetDeskLicense/GetInfo", cut.Find(".drarira-messagebox").TextContent), TimeSpan.FromSeconds(10));

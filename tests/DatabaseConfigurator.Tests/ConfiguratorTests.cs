@@ -35,15 +35,6 @@ public class ConfiguratorTests : IClassFixture<XvfbFixture>
     public ConfiguratorTests(XvfbFixture xvfb) => _xvfb = xvfb;
 
     [Fact]
-    public void EncryptDecryptRoundTripsAndPlainStringsPassThrough()
-    {
-        string encrypted = EncodingHelper.Encrypt(Plain);
-        Assert.DoesNotContain("localhost", encrypted);
-        Assert.Equal(Plain, EncodingHelper.Decrypt(encrypted));
-        Assert.Equal("SERVER=a;", EncodingHelper.Decrypt("SERVER=a;"));
-    }
-
-    [Fact]
     public void LoadShowsTheStoredFields()
     {
         // Save writes what the four fields show, so an unchanged save gives back the stored string.

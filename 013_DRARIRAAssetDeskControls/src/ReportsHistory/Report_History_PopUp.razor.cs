@@ -169,8 +169,8 @@ public partial class Report_History_PopUp
 
                 if (DRARIRADxReportGridExpando != null)
                 {
-                    // Keeps the current page size and page index so a new search does not reset
-                    // paging.
+                    // Reloads the rows with the new filter: not a first load, and the column
+                    // settings stay as they are.
                     await DRARIRADxReportGridExpando.LoadDataFromAPI(
                         false, false);
                 }

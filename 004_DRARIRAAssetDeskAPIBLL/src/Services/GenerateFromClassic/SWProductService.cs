@@ -167,8 +167,8 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
         }
 
         /// <summary>
-        /// There is no try/catch here, so repository exceptions reach the caller. Data is returned
-        /// as the repository gives it, with no IO model mapping.
+        /// There is no try/catch here, so repository exceptions reach the caller. Data is the OS
+        /// product as an SWProductOSIOModel, or null when the asset has none.
         /// </summary>
         public async Task<JsonResponse> GetOSByAssetIdAsync(long assetid, CancellationToken cancellationToken)
         {

@@ -420,19 +420,20 @@ public class Repository<TEntity>(ApplicationDbContext dbContext) : IRepository<T
     public Task<DataTable> ExecuteFromSql(string sql)
     {
         var dt = new DataTable();
-        // This runs on the context's own connection, outside its transaction. The work is
-        // synchronous and the task is already completed.
+        // This runs on the context's own connection; it is opened (and closed again) only when EF
+        // doesn't hold it open. The work is synchronous and the task is already completed.
         var connection = dbContext.Database.GetDbConnection();
+        var opened = connection.State == ConnectionState.Closed;
         using (var cmd = connection.CreateCommand())
         {
             cmd.CommandText = sql;
             cmd.CommandType = CommandType.Text;
-            connection.Open();
+            if (opened) connection.Open();
             using (var reader = cmd.ExecuteReader())
             {
                 dt.Load(reader);
             }
-            connection.Close();
+            if (opened) connection.Close();
         }
 
         return Task.FromResult(dt);
@@ -444,10 +445,11 @@ public class Repository<TEntity>(ApplicationDbContext dbContext) : IRepository<T
         var connection = dbContext.Database.GetDbConnection();
 
         System.Data.Common.DbCommand cmd = null;
+        var opened = connection.State == ConnectionState.Closed;
 
         try
         {
-            connection.Open();
+            if (opened) connection.Open();
 
             cmd = connection.CreateCommand();
             cmd.CommandText = sql;
@@ -470,17 +472,15 @@ public class Repository<TEntity>(ApplicationDbContext dbContext) : IRepository<T
         }
         finally
         {
-            // cmd.Connection is the same object as connection. Closing an already closed
-            // connection does nothing.
-            if (cmd is not null)
+            // cmd.Connection is the same object as connection: only a connection opened here is
+            // closed here, so one that EF holds open stays open.
+            if (opened && cmd is not null)
             {
                 if (cmd.Connection.State == ConnectionState.Open)
                 {
                     cmd.Connection.Close();
                 }
             }
-
-            connection.Close();
         }
 
         return Task.FromResult(errorMessage);

@@ -2,6 +2,17 @@
 -- Employee 6); device nodes have TreeNodeRef.Device 3. Rights: 2 reads, 3 writes.
 -- Company codes a user sees: those of his roles (UserRoleToCompanyCode); rows without one need right 148.
 
+-- A person's name as every script shows it: "Name, Prename".
+CREATE OR REPLACE FUNCTION "ADW_RPT_Name"("Name" text, "Prename" text)
+RETURNS text LANGUAGE sql IMMUTABLE AS $$ SELECT nullif(concat_ws(', ', $1, nullif($2, '')), '') $$;
+
+-- A value with its tax, less the VAT exemption of the cost center (as ValueWithTaxHelper).
+CREATE OR REPLACE FUNCTION "ADW_RPT_WithTax"("Value" numeric, "TaxRate" double precision, "VATExemptionRate" double precision)
+RETURNS numeric LANGUAGE sql IMMUTABLE AS $$
+    SELECT CASE WHEN coalesce($1, 0) = 0 THEN $1
+        ELSE trim_scale(round($1 * (1 + coalesce($2, 0)::numeric * (100 - coalesce($3, 0)::numeric) / 10000), 6)) END
+$$;
+
 CREATE OR REPLACE FUNCTION "ADW_Org_MasterDataTable"("NodeType" integer)
 RETURNS text LANGUAGE sql IMMUTABLE AS $$
     SELECT CASE $1 WHEN 9 THEN 'Location' WHEN 7 THEN 'Building' WHEN 16 THEN 'Floor' WHEN 4 THEN 'Room'
@@ -88,7 +99,7 @@ RETURNS TABLE("CostCenterID" integer, "CostCenterName" text, "CostCenterDescript
     "CompanyCodeID" integer, "CompanyCodeCode" text, "CompanyCodeName" text, "CompanyCodeDescription" text,
     "EmployeeID" integer, "Leader" text, "UpdatedAt" timestamp) LANGUAGE sql STABLE AS $$
     SELECT c."CostCenterID", c."CostCenterName", c."Description", c."VATExemptionRate", c."CompanyCodeID",
-        k."CompanyCodeCode", k."CompanyCodeName", k."Description", c."EmployeeID", nullif(concat_ws(', ', e."Name", e."Prename"), ''),
+        k."CompanyCodeCode", k."CompanyCodeName", k."Description", c."EmployeeID", "ADW_RPT_Name"(e."Name", e."Prename"),
         c."LastUpdate"
     FROM "CostCenter" c LEFT JOIN "CompanyCode" k ON k."CompanyCodeID" = c."CompanyCodeID"
     LEFT JOIN "Employee" e ON e."EmployeeID" = c."EmployeeID"
@@ -103,7 +114,7 @@ RETURNS TABLE("DepartmentID" integer, "DepartmentName" text, "Description" text,
 LANGUAGE sql STABLE AS $$
     SELECT d."DepartmentID", d."DepartmentName", d."Description", d."CostCenterID", c."CostCenterName", c."Description",
         c."CompanyCodeID", k."CompanyCodeCode", k."CompanyCodeName", k."Description", d."EmployeeID",
-        nullif(concat_ws(', ', e."Name", e."Prename"), ''), d."LastUpdate"
+        "ADW_RPT_Name"(e."Name", e."Prename"), d."LastUpdate"
     FROM "Department" d LEFT JOIN "CostCenter" c ON c."CostCenterID" = d."CostCenterID"
     LEFT JOIN "CompanyCode" k ON k."CompanyCodeID" = c."CompanyCodeID"
     LEFT JOIN "Employee" e ON e."EmployeeID" = d."EmployeeID"

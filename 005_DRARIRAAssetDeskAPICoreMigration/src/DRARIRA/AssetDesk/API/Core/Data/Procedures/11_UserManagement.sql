@@ -28,7 +28,7 @@ RETURNS TABLE("UserAdminID" integer, "UserName" text, "UserFullName" text, "Desc
     "Email" text, "Phone" text, "EmployeeID" integer, "Employee" text, "ADguid" text, "IsConnectedToAD" boolean,
     "AvailableUserRoleRoleNames" text, "AvailableCompanyCodeCodes" text, "LastUpdate" timestamp) LANGUAGE sql STABLE AS $$
     SELECT u."UserAdminID", u."UserName", u."UserFullName", u."Description", u."InActive", u."Email", u."Phone",
-        u."EmployeeID", nullif(concat_ws(', ', e."Name", e."Prename"), ''), u."ADguid", coalesce(u."ADguid", '') <> '',
+        u."EmployeeID", "ADW_RPT_Name"(e."Name", e."Prename"), u."ADguid", coalesce(u."ADguid", '') <> '',
         "ADW_Org_QuotedList"(ARRAY(SELECT r."UserRoleName" FROM "UserAdminToUserRole" ur
             JOIN "UserRole" r ON r."UserRoleID" = ur."UserRoleID" WHERE ur."UserAdminID" = u."UserAdminID")),
         "ADW_Org_QuotedList"(ARRAY(SELECT DISTINCT k."CompanyCodeCode" FROM "UserAdminToUserRole" ur

@@ -101,7 +101,7 @@ LANGUAGE sql STABLE AS $$
         c."PartnerContactName", c."PartnerContactPhone", c."SignedAt", c."ValidFrom", c."ValidTo", c."EndCancelPeriodDate",
         c."EndReminding", c."EndRemindDate", cc."CostCenterName", cc."Description", cp."CompanyCodeCode", cp."CompanyCodeName",
         cp."Description", c."ContractType", c."RiskClass", c."ContractStatus",
-        (SELECT string_agg(concat_ws(', ', e."Name", e."Prename"), '; ' ORDER BY a."SortNo", a."ContractAssignmentID")
+        (SELECT string_agg("ADW_RPT_Name"(e."Name", e."Prename"), '; ' ORDER BY a."SortNo", a."ContractAssignmentID")
             FROM "ContractAssignment" a JOIN "Employee" e ON e."EmployeeID" = a."AssignRefID"
             WHERE a."ContractID" = c."ContractID" AND a."AssignRefType" = 6),
         c."WarrantyTo", c."ContractValue", c."ContractValueWithTax", c."PaymentValueCurrentYear",
@@ -113,7 +113,7 @@ LANGUAGE sql STABLE AS $$
         c."MobileProvider", c."CurrentExtContractPeriod" || '|' || c."CurrentExtPeriodUnit",
         (SELECT count(*)::integer FROM "ContractMemo" m WHERE m."ContractID" = c."ContractID"),
         c."PersonalizedReminding", c."TaxRate", r.right, sim."MobileNo", sim."CardNo", sim."ContractType", sim."Tariff",
-        nullif(concat_ws(', ', se."Name", se."Prename"), '')
+        "ADW_RPT_Name"(se."Name", se."Prename")
     FROM "Contract" c
     JOIN "ContractGroup" g ON g."ContractGroupID" = c."ContractGroupID"
     CROSS JOIN LATERAL (SELECT "ADW_ContractManagement_ContractRight"($1, c."ContractID", c."ContractGroupID") AS right) r
@@ -181,8 +181,8 @@ RETURNS TABLE("ContractAssignmentID" integer, "AssetID" integer, "AssetName" tex
 LANGUAGE sql STABLE AS $$
     SELECT coalesce(a."ContractAssignmentID", 0), d."DeviceID", coalesce(d."DeviceName", d."HostName"), d."DeviceTypeID",
         t."TypeName", d."Model", d."Manufacturer", d."SerialNo", d."Type", cd."InventoryNo", cd."DeliveryNote",
-        cd."PurchaseDate", cd."PurchasePrice", round(cd."PurchasePrice" * (1 + coalesce(cd."TaxRate", 0) / 100)::numeric, 2),
-        nullif(concat_ws(', ', e."Name", e."Prename"), '')
+        cd."PurchaseDate", cd."PurchasePrice", "ADW_RPT_WithTax"(cd."PurchasePrice", cd."TaxRate", ec."VATExemptionRate"),
+        "ADW_RPT_Name"(e."Name", e."Prename")
     FROM "Device" d
     LEFT JOIN "ContractAssignment" a ON a."ContractID" = $1 AND a."AssignRefType" = 2 AND a."AssignRefID" = d."DeviceID"
     LEFT JOIN "DeviceType" t ON t."DeviceTypeID" = d."DeviceTypeID"
@@ -190,6 +190,7 @@ LANGUAGE sql STABLE AS $$
         ORDER BY x."CommercialDevDataID" DESC LIMIT 1) cd ON true
     LEFT JOIN LATERAL "ADW_LC_DevicePlace"(d."DeviceID") pl ON true
     LEFT JOIN "Employee" e ON e."EmployeeID" = pl."EmployeeID"
+    LEFT JOIN "CostCenter" ec ON ec."CostCenterID" = e."CostCenterID"
     WHERE (a."ContractAssignmentID" IS NOT NULL) = ($3 = 1)
     ORDER BY a."SortNo", cd."InventoryNo", d."DeviceID"
 $$;
@@ -233,9 +234,9 @@ LANGUAGE sql STABLE AS $$
         (SELECT sum(coalesce(o."LicQuantity", 0))::integer FROM "SWCatalogToObject" o
             WHERE o."SWLicensesID" = l."SWLicensesID" AND NOT o."IsSecondaryUse"),
         dp."DepartmentName", cc."CostCenterName", cc."Description", cp."CompanyCodeCode", cp."CompanyCodeName",
-        cp."Description", rg."RegionName", nullif(concat_ws(', ', e."Name", e."Prename"), ''), v."VendorName1",
+        cp."Description", rg."RegionName", "ADW_RPT_Name"(e."Name", e."Prename"), v."VendorName1",
         to_char(l."PurchaseDate", 'YYYY-MM-DD'), l."SWValue",
-        round(l."SWValue" * (1 + coalesce(l."TaxRate", 0) / 100)::numeric, 2), l."TaxRate", l."ExtOrderNumber",
+        "ADW_RPT_WithTax"(l."SWValue", l."TaxRate", cc."VATExemptionRate"), l."TaxRate", l."ExtOrderNumber",
         l."DeliveryNote", l."InvoiceNo", l."InvoiceDate"
     FROM "SWLicenses" l
     JOIN "SWCatalog" c ON c."SWCatalogID" = l."SWCatalogID"

@@ -25,7 +25,7 @@ LANGUAGE sql STABLE AS $$
     SELECT 0, h."ObjectHandoverProtocolID", 3, d."DeviceID", coalesce(d."DeviceTypeID", 0), coalesce(t."TypeName", ''),
         cd."InventoryNo", coalesce(d."DeviceName", d."HostName"), d."Model", d."SerialNo", d."SerialNoChassis", pl."GroupName",
         coalesce(h."Department", dp."DepartmentName"), coalesce(h."EmployeeID", e."EmployeeID"),
-        coalesce(h."Employee", concat_ws(', ', e."Name", e."Prename")), false, now()::timestamp, u."UserName", u."UserName"
+        coalesce(h."Employee", "ADW_RPT_Name"(e."Name", e."Prename")), false, now()::timestamp, u."UserName", u."UserName"
     FROM "Device" d
     LEFT JOIN "DeviceType" t ON t."DeviceTypeID" = d."DeviceTypeID"
     LEFT JOIN LATERAL (SELECT x."InventoryNo" FROM "CommercialDevData" x WHERE x."DeviceID" = d."DeviceID"

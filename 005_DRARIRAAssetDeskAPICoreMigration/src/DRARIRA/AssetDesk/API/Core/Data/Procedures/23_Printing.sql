@@ -8,7 +8,7 @@ RETURNS TABLE("LogGroupID" integer, "DeviceID" integer, "InventoryNo" text, "Ass
     "Employee" text, "CompanyCodeCode" text, "CompanyCodeName" text, "PurchaseDate" timestamp)
 LANGUAGE sql STABLE AS $$
     SELECT n."LogGroupID", d."DeviceID", cd."InventoryNo", cd."AssetNo", d."HostName", d."DeviceName", t."TypeName", d."Model",
-        d."Manufacturer", d."SerialNo", pl."GroupName", nullif(concat_ws(', ', e."Name", e."Prename"), ''),
+        d."Manufacturer", d."SerialNo", pl."GroupName", "ADW_RPT_Name"(e."Name", e."Prename"),
         cp."CompanyCodeCode", cp."CompanyCodeName", cd."PurchaseDate"
     FROM "ADW_LC_DeviceNodes"($1, coalesce($3, false)) n
     JOIN "Device" d ON d."DeviceID" = n."DeviceID"

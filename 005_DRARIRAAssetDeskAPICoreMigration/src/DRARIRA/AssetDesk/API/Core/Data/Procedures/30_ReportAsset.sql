@@ -5,20 +5,10 @@
 -- Filters: "#id#id#" lists; a NULL filter leaves the rows unfiltered.
 DROP VIEW IF EXISTS "ADW_RPT_Asset", "ADW_RPT_AssetDisposed" CASCADE;
 
-CREATE OR REPLACE FUNCTION "ADW_RPT_Name"("Name" text, "Prename" text)
-RETURNS text LANGUAGE sql IMMUTABLE AS $$ SELECT nullif(concat_ws(', ', $1, nullif($2, '')), '') $$;
-
 -- Whole months from a date until now.
 CREATE OR REPLACE FUNCTION "ADW_RPT_Months"("Date" timestamp)
 RETURNS integer LANGUAGE sql STABLE AS $$
     SELECT (extract(year FROM age(localtimestamp, $1)) * 12 + extract(month FROM age(localtimestamp, $1)))::integer
-$$;
-
--- A value with its tax, less the VAT exemption of the cost center (as ValueWithTaxHelper).
-CREATE OR REPLACE FUNCTION "ADW_RPT_WithTax"("Value" numeric, "TaxRate" double precision, "VATExemptionRate" double precision)
-RETURNS numeric LANGUAGE sql IMMUTABLE AS $$
-    SELECT CASE WHEN coalesce($1, 0) = 0 THEN $1
-        ELSE trim_scale(round($1 * (1 + coalesce($2, 0)::numeric * (100 - coalesce($3, 0)::numeric) / 10000), 6)) END
 $$;
 
 -- KPI state of a due date: 0 no data, 1 ok, 2 expired (-1, not relevant, is set by the caller).

@@ -32,8 +32,9 @@ LEFT JOIN "CompanyCode" co ON co."CompanyCodeID" = cc."CompanyCodeID";
 CREATE OR REPLACE FUNCTION "ADW_RPT_ContractRows"("RowType" anyelement, "UserAdminID" bigint)
 RETURNS SETOF anyelement LANGUAGE plpgsql STABLE AS $$
 BEGIN
-    RETURN QUERY EXECUTE format('SELECT (jsonb_populate_record(v, jsonb_build_object(''AbstractRight'', r.x))).* FROM %s v
+    RETURN QUERY EXECUTE format('SELECT p.* FROM %s v
         CROSS JOIN LATERAL (SELECT "ADW_ContractManagement_ContractRight"($1, v."ContractID", v."ContractGroupID") AS x) r
+        CROSS JOIN LATERAL jsonb_populate_record(v, jsonb_build_object(''AbstractRight'', r.x)) p
         WHERE r.x IS DISTINCT FROM 0 ORDER BY v."InventoryNo", v."ContractID"', pg_typeof("RowType")) USING "UserAdminID";
 END $$;
 
