@@ -10,7 +10,6 @@ using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAComboBox.MasterData;
 using DRARIRA.AssetDesk.Tree.Resources;
 using DRARIRA.AssetDesk.Tree.MovementReason;
-using DRARIRA.Controls.Controls.Various;
 using DRARIRA.Controls.Controls.Common;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;

@@ -162,6 +162,7 @@ public class SWCatalogToObjectService : ISWCatalogToObjectService, IScopedDepend
     {
         try
         {
+            var lstSWLicensesToRule = await GetSWLicensesToRulesList();
 
             // Only Workstation maps to the workstation reference type. Every other node type value
             // is treated as Server.
@@ -207,6 +208,15 @@ public class SWCatalogToObjectService : ISWCatalogToObjectService, IScopedDepend
                             SWLicenseMetric_SWLicenseMetricName = x.SWLicenseMetric.SWLicenseMetricName,
                             SWLicenseGroup_LicenseGroupName = x.SWLicenses.LicenseGroup.TypeName
                         }).ToListAsync();
+            // The rule types in the order of the flags (1 auto-allocate ... 10 OEM), keyed as in GetSWLicensesToRulesList.
+            foreach (var row in swCatalogWorkstationstResult)
+            {
+                bool Rule(int type) => lstSWLicensesToRule.Contains(row.SWLicensesID + "_" + type);
+                (row.SWLicensesRule_IsAutoallocate, row.SWLicensesRule_IsUpgrade, row.SWLicensesRule_IsBackupLicense, row.SWLicensesRule_IsTestLicense, row.SWLicensesRule_IsSecondaryUseRight)
+                    = (Rule(1), Rule(2), Rule(3), Rule(4), Rule(5));
+                (row.SWLicensesRule_IsServerDataCenterLicense, row.SWLicensesRule_IsServerStandardLicense, row.SWLicensesRule_IsUnlimitedLicense, row.SWLicensesRule_IsBundleDowngradeLicense, row.SWLicensesRule_IsOEMLicense)
+                    = (Rule(6), Rule(7), Rule(8), Rule(9), Rule(10));
+            }
 
             return new JsonResponse()
             {
