@@ -1,6 +1,5 @@
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.Core.Response;
-using DRARIRA.AssetDesk.API.Model.Entities.Common;
 using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.Controls.Controls.Common;

@@ -1,11 +1,9 @@
 using DevExpress.Blazor;
-using DRARIRA.AssetDesk.API.BLL.BMCore;
 using DRARIRA.AssetDesk.API.BLL.Public;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Bot.Keys;
 using DRARIRA.AssetDesk.Bot.Logging;
 using DRARIRA.CommonFunct.Classes;
-using DRARIRA.CommonFunct.Communication.DRARIRAMail;
 using DRARIRA.Controls.Controls;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
@@ -283,7 +281,7 @@ namespace DRARIRA.AssetDesk.Bot.ADWBot
                 }
                 #endregion
             }
-            else if (response?.ErrorCode == ResponseErrorCode.EndSessionSilent_PassCodeIsInvalid) //sessionexception
+            else if (response?.ErrorCode == ErrorCodes.Unauthorized) //sessionexception
             {
                 // An invalid passcode drops the stored token and forces a full reload to the login
                 // page.
@@ -395,7 +393,7 @@ namespace DRARIRA.AssetDesk.Bot.ADWBot
             {
                 await _showToastNotification.InvokeAsync(new DRARIRAToastNotificationArguments { ShowSavedDataSuccess = true });
             }
-            else if (response?.ErrorCode == ResponseErrorCode.EndSessionSilent_PassCodeIsInvalid) //sessionexception
+            else if (response?.ErrorCode == ErrorCodes.Unauthorized) //sessionexception
             {
                 await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                 Navigation.NavigateTo("/redirectToLogin", forceLoad: true);

@@ -1,6 +1,4 @@
-using DRARIRA.AssetDesk.API.BLL.BusinessClasses.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
-using DRARIRA.AssetDesk.API.Core.Request;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Bot.Helper;
 using DRARIRA.AssetDesk.Controls.Controllers;

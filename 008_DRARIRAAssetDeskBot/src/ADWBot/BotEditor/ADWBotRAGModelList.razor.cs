@@ -6,11 +6,7 @@ namespace DRARIRA.AssetDesk.Bot.ADWBot.BotEditor
     using DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid;
     using DRARIRA.AssetDesk.API.BLL.IOModels;
     using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
-    using DRARIRA.AssetDesk.Controls.Controls.DRARIRAButton;
-    using DRARIRA.AssetDesk.Controls.Controls.DRARIRATextBox;
-    using DRARIRA.AssetDesk.Controls.Models.RequestMappingConfig.ADFormTemplate;
     using DRARIRA.AssetDesk.Controls.Services;
-    using DRARIRA.AssetDesk.Controls.Utils;
     using DRARIRA.Controls.Classes;
     using Microsoft.AspNetCore.Components;
     using Microsoft.AspNetCore.Components.Rendering;

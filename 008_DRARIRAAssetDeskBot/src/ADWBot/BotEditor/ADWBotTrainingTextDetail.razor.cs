@@ -1,17 +1,11 @@
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
-using DRARIRA.AssetDesk.API.Core.Client.RouteCollection;
-using DRARIRA.AssetDesk.API.Core.CmnMethod;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Bot.Helper;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Controls.Controls;
-using DRARIRA.AssetDesk.Controls.HttpClientExtensions;
-using DRARIRA.AssetDesk.Routes;
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls.Common;
-using DRARIRA.Core.Resources;
-using DRARIRA.Database.Classes.Models;
 using Microsoft.AspNetCore.Components;
 using Microsoft.JSInterop;
 using System.Net;
@@ -92,7 +86,7 @@ namespace DRARIRA.AssetDesk.Bot.ADWBot.BotEditor
         #endregion
 
         #region Methods
-        EventCallback<DRARIRAToastNotificationArguments> ShowToastNotification { get; set; }
+        [CascadingParameter] EventCallback<DRARIRAToastNotificationArguments> ShowToastNotification { get; set; }
         public async Task<TypeOfStoreResult> Store()
         {
             // Clears an earlier error so its box disappears once this save runs.

@@ -5,7 +5,6 @@ using DRARIRA.AssetDesk.Bot.Logging;
 using DRARIRA.AssetDesk.Bot.Resources;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
-using DRARIRA.AssetDesk.Controls.Controls.Common;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid;
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls.Common;
