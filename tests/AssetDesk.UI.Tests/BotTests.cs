@@ -67,8 +67,12 @@ public class BotTests : UiTestContext
     public async Task TheMostSimilarTextIsTheContextAndAnUnrelatedQuestionGoesWithout()
     {
         SignIn();
+        // An inactive text is left out of the training and never becomes the context.
+        const string buildings = "Die Gebäude finden Sie in den Stammdaten unter Gebäude.";
+        Db(db => db.Add(new ADW_BotTextAndVector { Purpose = "Gebäude", TextContent = buildings, IsActive = false, DateAdded = DateTime.Now }));
         var rag = await Trained(Toner, Logout);
         await rag.LoadFromDBAsync();
+        Assert.NotEqual(buildings, await rag.FindMostSimilarTextAsync("Wo finde ich die Gebäude in den Stammdaten?"));
         Assert.Equal(Logout.Split(": ")[1], await rag.FindMostSimilarTextAsync("Wie kann ich mich abmelden?"));
         Assert.Equal(Toner.Split(": ")[1], await rag.FindMostSimilarTextAsync("Wo liegt der Toner?"));
         Assert.Equal("Mistral", await rag.FindMostSimilarTextAsync("Quantenphysik xyz"));
@@ -100,6 +104,7 @@ public class BotTests : UiTestContext
         SignIn();
         await Trained(Toner, Logout);
         var cut = Open("/askbot");
+        Ask(cut, ""); // an empty question is not sent
         Ask(cut, "Wo liegt der Toner?");
         // The stand-in streams the context passage of the prompt back word by word.
         cut.WaitForAssertion(() => Assert.Equal(["Wo liegt der Toner?", Toner.Split(": ")[1]], Messages(cut)), TimeSpan.FromSeconds(10));
@@ -167,5 +172,64 @@ public class BotTests : UiTestContext
         Press(cut, "Delete");
         cut.WaitForAssertion(() => Assert.DoesNotContain("Zum Abmelden", Grid(cut)), TimeSpan.FromSeconds(10));
         Assert.Single(Rows<ADW_BotTextAndVector>());
+    }
+
+    [Fact]
+    public async Task ModelVersionsAreListedEditedActivatedAndDeleted()
+    {
+        SignIn(40, 41, 117);
+        var rag = await Trained(Toner);
+        Assert.True(await rag.TrainAndTransformAsync(null, await rag.LoadMergedTextsFromDBAsync()));
+        var (older, newer) = (Rows<ADW_BotRAGModel>().MinBy(m => m.ADW_BotRAGModelID), Rows<ADW_BotRAGModel>().MaxBy(m => m.ADW_BotRAGModelID));
+        // A new version is stored active and the one before is switched off.
+        Assert.Equal((false, true), (older.IsActive, newer.IsActive));
+        var cut = Open("/boteditor/801");
+        cut.WaitForAssertion(() => Assert.Contains(older.VersionName, Grid(cut)), TimeSpan.FromSeconds(10));
+        Assert.Contains(newer.VersionName, Grid(cut));
+
+        // The older version, renamed and activated; the newer one switched off.
+        Edit(cut, older.VersionName, "Version Alpha", true);
+        Edit(cut, newer.VersionName, newer.VersionName, false);
+        Assert.Equal("Version Alpha", Rows<ADW_BotRAGModel>().Single(m => m.IsActive == true).VersionName);
+
+        Select(cut, newer.VersionName);
+        Press(cut, "Delete");
+        cut.WaitForAssertion(() => Assert.DoesNotContain(newer.VersionName, Grid(cut)), TimeSpan.FromSeconds(10));
+        Assert.Equal(older.ADW_BotRAGModelID, Assert.Single(Rows<ADW_BotRAGModel>()).ADW_BotRAGModelID);
+    }
+
+    private static void Edit(IRenderedComponent<App> cut, string version, string newName, bool active)
+    {
+        Select(cut, version);
+        Press(cut, "Edit");
+        cut.WaitForAssertion(() => Assert.Equal(version, cut.Find(".drarira-modal input.drarira-textbox").GetAttribute("value")), TimeSpan.FromSeconds(10));
+        cut.Find(".drarira-modal input.drarira-textbox").Change(newName);
+        cut.Find(".drarira-modal input[type=checkbox]").Change(active);
+        Press(cut, "Save");
+        cut.WaitForAssertion(() => Assert.Empty(cut.FindAll(".drarira-modal")), TimeSpan.FromSeconds(10));
+        cut.WaitForAssertion(() => Assert.Contains(newName, Grid(cut)), TimeSpan.FromSeconds(10));
+    }
+
+    [Fact]
+    public async Task TheServersErrorsAndTheConnectionTestEndInTheirMessages()
+    {
+        var message = new DRARIRA.AssetDesk.API.BLL.Public.BotChatMessage();
+        BotLLMAPIHelper Helper(string url) => new(new BotLLMAPIConnectionSetting { ApiUrl = url, ModelName = "m", Username = "", Password = "" }, "Frage", message, null, null);
+        Assert.Equal((true, null), await Helper(LlmUrl.Value).TestApiConnectionAsync());
+
+        // A path the server doesn't hold: the status is the answer.
+        await Helper(LlmUrl.Value + "/wrong").ReadLLMResponseAsync();
+        Assert.Equal($"ApiUrl: {LlmUrl.Value}/wrong/api/generate, Model: m, ERROR: NotFound", message.Message);
+
+        // No server: the connection error is the answer, and the connection test fails with it.
+        var free = new TcpListener(IPAddress.Loopback, 0);
+        free.Start();
+        string closed = $"http://127.0.0.1:{((IPEndPoint)free.LocalEndpoint).Port}";
+        free.Stop();
+        await Helper(closed).ReadLLMResponseAsync();
+        Assert.StartsWith($"ApiUrl: {closed} ERROR: ", message.Message);
+        var (success, error) = await Helper(closed).TestApiConnectionAsync();
+        Assert.False(success);
+        Assert.Contains("refused", error);
     }
 }

@@ -100,6 +100,7 @@ namespace DRARIRA.AssetDesk.Bot.ADWBot.BotEditor
                             _botRAGModelInfo.ADW_BotRAGModelID = (int)DetailDataInfo.PKID!;
                     }
                     await ShowToastNotification.InvokeAsync(new() { ShowSavedDataSuccess = true });
+                    result = TypeOfStoreResult.DoneAddOrEdit;
                 }
                 else if (jsonResponse != null && jsonResponse.ErrorCode == ErrorCodes.Unauhorized)
                 {
