@@ -20,13 +20,19 @@ public class BotTests : UiTestContext
 {
     private static readonly Lazy<string> LlmUrl = new(() =>
     {
-        var free = new TcpListener(IPAddress.Loopback, 0);
-        free.Start();
-        string url = $"http://127.0.0.1:{((IPEndPoint)free.LocalEndpoint).Port}";
-        free.Stop();
+        string url = FreeUrl();
         BotLLMServer.Start(url);
         return url;
     });
+
+    private static string FreeUrl()
+    {
+        var free = new TcpListener(IPAddress.Loopback, 0);
+        free.Start();
+        int port = ((IPEndPoint)free.LocalEndpoint).Port;
+        free.Stop();
+        return $"http://127.0.0.1:{port}";
+    }
 
     private const string Toner = "Drucker: Der Toner für den Drucker liegt im Lager im Keller.";
     private const string Logout = "Abmelden: Zum Abmelden klicken Sie oben rechts auf Ihren Namen und dann auf Abmelden.";
@@ -112,7 +118,7 @@ public class BotTests : UiTestContext
         // No stored text is close: the prompt is the question alone, which the stand-in returns.
         cut.WaitForAssertion(() => Assert.Equal(["Quantenphysik xyz", "Quantenphysik xyz"], Messages(cut)[2..]), TimeSpan.FromSeconds(10));
 
-        // Reopened, the stored history shows again; the reset clears it, also for the next opening.
+        // Reopened, the stored history shows again; the reset clears it, on the screen and in the database.
         var history = Messages(cut);
         // The view stores each turn without awaiting it: the second turn must be in before the reopening.
         Assert.True(SpinWait.SpinUntil(() => Stored().Contains("Quantenphysik"), 5000));
@@ -222,10 +228,7 @@ public class BotTests : UiTestContext
         Assert.Equal($"ApiUrl: {LlmUrl.Value}/wrong/api/generate, Model: m, ERROR: NotFound", message.Message);
 
         // No server: the connection error is the answer, and the connection test fails with it.
-        var free = new TcpListener(IPAddress.Loopback, 0);
-        free.Start();
-        string closed = $"http://127.0.0.1:{((IPEndPoint)free.LocalEndpoint).Port}";
-        free.Stop();
+        string closed = FreeUrl();
         await Helper(closed).ReadLLMResponseAsync();
         Assert.StartsWith($"ApiUrl: {closed} ERROR: ", message.Message);
         var (success, error) = await Helper(closed).TestApiConnectionAsync();
