@@ -5,13 +5,11 @@ using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Routing;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.AspNetCore.Components.Web.Virtualization;
-using Microsoft.AspNetCore.Components.WebAssembly.Http;
 using Microsoft.JSInterop;
 using System.Net.Http;
 using System.Net.Http.Json;
 using System.Text.Json;
 using DevExpress.Blazor;
-using DevExpress.Blazor.Internal;
 
 namespace DRARIRA.AssetDesk.PdfViewer
 {

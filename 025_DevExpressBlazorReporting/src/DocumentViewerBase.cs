@@ -1,4 +1,3 @@
-using DevExpress.AspNetCore.Reporting.WebDocumentViewer.Native.DataContracts;
 using DevExpress.Blazor.Reporting.Base;
 using DevExpress.XtraReports.Web.ClientControls;
 using DevExpress.XtraReports.Web.Native.ClientControls.Services;

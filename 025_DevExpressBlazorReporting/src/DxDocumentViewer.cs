@@ -1,7 +1,6 @@
 using DevExpress.Blazor.Reporting.Base;
 using DevExpress.Blazor.Reporting.Native;
 using DevExpress.XtraReports.Extensions.Models;
-using DevExpress.XtraReports.Native.Parameters;
 using DevExpress.XtraReports.Web.ClientControls;
 using DevExpress.XtraReports.Web.Extensions;
 using DevExpress.XtraReports.Web.Native.ClientControls;
@@ -11,7 +10,6 @@ using DevExpress.XtraReports.Web.QueryBuilder.Native.Services;
 using DevExpress.XtraReports.Web.ReportDesigner;
 using DevExpress.XtraReports.Web.ReportDesigner.Native;
 using DevExpress.XtraReports.Web.ReportDesigner.Native.Services;
-using DevExpress.XtraReports.Web.ReportDesigner.Services;
 using DevExpress.XtraReports.Web.WebDocumentViewer;
 using DevExpress.XtraReports.Web.WebDocumentViewer.Native;
 using DevExpress.XtraReports.Web.WebDocumentViewer.Native.DataContracts;

@@ -4,7 +4,6 @@ using DevExpress.Blazor.Reporting.Native;
 using DevExpress.XtraReports.Web.Native;
 using DevExpress.XtraReports.Web.Native.ClientControls;
 using DevExpress.XtraReports.Web.Native.ClientControls.Services;
-using DevExpress.XtraReports.Web.Native.ClientControls.Services.NetCore;
 using DevExpress.XtraReports.Web.WebDocumentViewer.Native.Services;
 using System;
 using System.ComponentModel;
@@ -15,7 +14,6 @@ using Microsoft.AspNetCore.Routing;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.DependencyInjection.Extensions;
 using DevExpress.XtraReports.Web.Extensions;
-using DevExpress.XtraReports.Web.Extensions.Services;
 using DevExpress.XtraReports.Web.QueryBuilder.Native.Services;
 
 

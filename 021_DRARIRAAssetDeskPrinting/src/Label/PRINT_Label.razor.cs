@@ -1,15 +1,12 @@
 using DevExpress.XtraReports.UI;
-using Domain.Entities.ReportDesigner;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Printing;
 using DRARIRA.AssetDesk.Printing.Modals;
 using DRARIRA.AssetDesk.Printing.Resources;
-using DRARIRA.AssetDesk.API.BLL.IOModels.Special.RepDesigner.DynamicReportDesign;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special.Report;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special.Tree;
 using DRARIRA.AssetDesk.API.Core.Response;
-using DRARIRA.AssetDesk.API.BLL.IOModels.Special.datatools;
 using DRARIRA.Controls.Controls.Common;
 using DRARIRA.CommonFunct.Classes;
 using Microsoft.AspNetCore.Components;
@@ -21,7 +18,6 @@ using System.Net.Http.Json;
 using System.Data;
 using System.Runtime.ExceptionServices;
 using System.Threading.Tasks;
-using static DRARIRA.Controls.Classes.CommonDataStructs;
 
 namespace DRARIRA.AssetDesk.Printing.Label
 {

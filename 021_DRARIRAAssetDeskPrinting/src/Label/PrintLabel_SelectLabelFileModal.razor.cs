@@ -57,7 +57,7 @@ public class PrintLabel_SelectLabelFileModal: ComponentBase
         // An English current culture asks for form type 2, and any other language asks for 1.
         int formType = (Thread.CurrentThread.CurrentCulture.TwoLetterISOLanguageName == "en") ? 2 : 1;
 
-        HttpClient authenticatedClient = await apiHttpClient.GetAuthenticatedClient(showErrorPopupIfInvalidToken: false);
+        HttpClient authenticatedClient = await apiHttpClient.GetAuthenticatedClient(false);
         Task<HttpResponseMessage> responseGetDataTask = authenticatedClient.GetAsync($"FormFile/GetByType/{1}/{formType}");
         JsonResponse<List<FormFileResponseModel>>? jsonResponseLabelFileList = await apiHttpClient.GetFromJsonAsync<JsonResponse<List<FormFileResponseModel>>>(responseGetDataTask)!;
 

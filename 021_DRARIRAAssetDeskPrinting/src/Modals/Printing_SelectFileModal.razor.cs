@@ -5,8 +5,6 @@ using DRARIRA.Controls.Controls.Common;
 using System.Net.Http.Json;
 using System.Text.Json;
 using DRARIRA.AssetDesk.API.Core.Response;
-using DRARIRA.AssetDesk.API.Core.Constants;
-using DRARIRA.AssetDesk.API.Core.Constants.Entities;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.CommonFunct.Classes;
 using DRARIRA.License;

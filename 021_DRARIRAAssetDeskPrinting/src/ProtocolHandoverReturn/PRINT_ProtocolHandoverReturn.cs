@@ -5,6 +5,7 @@ using DevExpress.Blazor;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.UI;
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Components.Rendering;
 
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special;
@@ -61,7 +62,7 @@ namespace DRARIRA.AssetDesk.Printing.ProtocolHandoverReturn
 
     private bool IsJSPrinting { get; set; } = false;
 
-    private License.LicenseDataManagerAssetDesk LicenseInfo = null;
+    private DRARIRA.License.LicenseDataManagerAssetDesk LicenseInfo = null;
 
     [CascadingParameter]
     private DRARIRAPopupMessageBox PopupMessageBox { get; set; }
@@ -403,7 +404,7 @@ namespace DRARIRA.AssetDesk.Printing.ProtocolHandoverReturn
 
             if (this.LicenseInfo != null)
             {
-              REPORT_PRINT_SetParameter(print_XtraReportPage, "ParameterCompany", this.LicenseInfo.GetModuleData(License.TypeOfLicenseModuleAssetDesk.AssetDesk)?.CompanyName);
+              REPORT_PRINT_SetParameter(print_XtraReportPage, "ParameterCompany", this.LicenseInfo.GetModuleData(DRARIRA.License.TypeOfLicenseModuleAssetDesk.AssetDesk)?.CompanyName);
             }
             // Employee
             if (keyPairFileHandoverProtocolDataTable.Value.Columns.Contains("Employee"))
@@ -482,7 +483,7 @@ namespace DRARIRA.AssetDesk.Printing.ProtocolHandoverReturn
       // The request starts here and is awaited inside GetFromJsonAsync. On failure LicenseInfo
       // stays null, so the next page tries again.
       Task<HttpResponseMessage> r = client.GetAsync("AssetDeskLicense/GetInfo");
-      JsonResponse<License.LicenseDataManagerAssetDesk>? result = await this.apiHttpClient.GetFromJsonAsync<JsonResponse<License.LicenseDataManagerAssetDesk>>(r);
+      JsonResponse<DRARIRA.License.LicenseDataManagerAssetDesk>? result = await this.apiHttpClient.GetFromJsonAsync<JsonResponse<DRARIRA.License.LicenseDataManagerAssetDesk>>(r);
       
       if (result?.IsSuccess == true)
       {

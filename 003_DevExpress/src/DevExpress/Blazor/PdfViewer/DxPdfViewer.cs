@@ -1,5 +1,4 @@
 using DevExpress.Blazor.Reporting.Models;
-using DevExpress.Blazor.Viewer;
 using DevExpress.Blazor.Viewer.Internal.Services;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;

@@ -1,6 +1,4 @@
-using DevExpress.Blazor.Reporting.Events.Internal;
 using DevExpress.Blazor.Reporting.Models;
-using DevExpress.Blazor.Reporting.Services.Internal;
 using DevExpress.Blazor.Reporting.Viewer.Internal;
 using DevExpress.Blazor.Reporting.Viewer.Internal.Services;
 using DevExpress.Blazor.Viewer.Internal.Services;
