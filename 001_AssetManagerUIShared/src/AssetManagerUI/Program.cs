@@ -1,5 +1,6 @@
 using AssetManagerUI;
 using Blazored.LocalStorage;
+using DevExpress.Blazor.Reporting;
 using DRARIRA.AssetDesk.API.Core.Setting;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
@@ -27,6 +28,9 @@ builder.Services.AddScoped<ADManagerSetHelper>();
 builder.Services.AddScoped<SaleTaxHelper>();
 builder.Services.AddScoped<SearchEventService>();
 builder.Services.AddScoped<AuthenticationStateProvider, CustomAuthStateProvider>();
+builder.Services.AddDevExpressServerSideBlazorPdfViewer();
+builder.Services.AddDevExpressBlazorReporting();
+builder.Services.AddScoped<DevExpress.XtraReports.Services.IReportProvider, DRARIRA.AssetDesk.Printing.Modals.Printing_JSCustomReportProvider>();
 
 var app = builder.Build();
 

@@ -49,14 +49,14 @@ namespace DRARIRA.AssetDesk.PdfViewer.Modals
                 }
 
                 // A path like "\file.pdf" has no folder part to connect to, so nothing is shown.
-                if (pdfFilePathName.LastIndexOf("\\") == 0)
+                if (pdfFilePathName.LastIndexOf(Path.DirectorySeparatorChar) == 0)
                 {
                     return null;
                 }
 
                 // Also throws when there is no backslash at all (LastIndexOf gives -1); the outer
                 // catch turns that into an error message.
-                string path = pdfFilePathName.Substring(0, pdfFilePathName.LastIndexOf("\\"));
+                string path = pdfFilePathName.Substring(0, pdfFilePathName.LastIndexOf(Path.DirectorySeparatorChar));
 
                 EstablishConnection oEstablishConnection = null;
                 // Only UNC paths with a user name get a share connection; local paths are read as
@@ -96,7 +96,7 @@ namespace DRARIRA.AssetDesk.PdfViewer.Modals
 
                 // The file name after the last backslash, with ".pdf" removed; for example
                 // "\\srv\docs\plan.pdf" gives "plan".
-                DocumentName = pdfFilePathName.GetStringByCharFROMRight("\\").Replace(".pdf", "");
+                DocumentName = pdfFilePathName.GetStringByCharFROMRight(Path.DirectorySeparatorChar.ToString()).Replace(".pdf", "");
 
                 // once we have the contents display the popup
                 if (pdfFileContents != null)

@@ -128,8 +128,8 @@ public class PrintLabel_SelectLabelFileModal: ComponentBase
             string directory = selectedFileItem.Directory;
             // This makes sure a separator sits between directory and file name: "D:\Forms" +
             // "a.lbl" gives "D:\Forms\a.lbl".
-            if (!directory.EndsWith("\\"))
-                directory += "\\";
+            if (!directory.EndsWith(Path.DirectorySeparatorChar))
+                directory += Path.DirectorySeparatorChar;
 
             fullFileName = directory + selectedFileItem.FileName;
 

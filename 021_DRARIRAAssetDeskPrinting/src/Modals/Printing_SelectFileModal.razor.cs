@@ -123,7 +123,7 @@ namespace DRARIRA.AssetDesk.Printing.Modals
             if (strRetVal != null)
             {
                 // For example, "C:\Forms" and "a.rpt" become "C:\Forms\a.rpt".
-                if (!strRetVal.EndsWith("\\")) strRetVal = strRetVal + "\\";
+                if (!strRetVal.EndsWith(Path.DirectorySeparatorChar)) strRetVal = strRetVal + Path.DirectorySeparatorChar;
                 strRetVal = strRetVal + LstFormFile?.Where(x => x.FormFileID == SelectedFormFileID)?.FirstOrDefault()?.FileName;
 
                 // A missing file leaves the result unset and the popup open, so another template

@@ -512,9 +512,9 @@ namespace DRARIRA.AssetDesk.Printing.ProtocolHandoverReturn
         {
           // A trailing backslash is added so the file name joins the directory. The path is
           // non-empty here, so Length - 1 is a valid index.
-          if (strPDFFileName.Substring(strPDFFileName.Length - 1, 1) != @"\")
+          if (strPDFFileName[^1] != Path.DirectorySeparatorChar)
           {
-            strPDFFileName += @"\";
+            strPDFFileName += Path.DirectorySeparatorChar;
           }
 
           switch (oFormType)
@@ -602,9 +602,9 @@ namespace DRARIRA.AssetDesk.Printing.ProtocolHandoverReturn
               if (pRINT_REPXExportPDFSubSetting.PDFFileName != null && pRINT_REPXExportPDFSubSetting.XtraReportPageForExportPDF != null && ( IsJSPrinting == false || pRINT_REPXExportPDFSubSetting.PDFFileContentForExport != null))
               {
                 fullFileName = pRINT_REPXExportPDFSubSetting.PDFFileName;
-                if (fullFileName != null && fullFileName != string.Empty && fullFileName.LastIndexOf("\\") != 0)
+                if (fullFileName != null && fullFileName != string.Empty && fullFileName.LastIndexOf(Path.DirectorySeparatorChar) != 0)
                 {
-                  directoryForDirectPrinting = fullFileName.Substring(0, fullFileName.LastIndexOf("\\"));
+                  directoryForDirectPrinting = fullFileName.Substring(0, fullFileName.LastIndexOf(Path.DirectorySeparatorChar));
                   EstablishConnection? oEstablishConnection = null;
 
                   // A UNC target is connected with the stored credentials before writing, and only
@@ -778,7 +778,7 @@ namespace DRARIRA.AssetDesk.Printing.ProtocolHandoverReturn
                         ObjectHandoverProtocolReceiptIOModel newObjectHandoverProtocolReceiptIOModel = new ObjectHandoverProtocolReceiptIOModel
                         {
                           FilePathName = pRINT_REPXExportPDFSubSetting.PDFFileName,
-                          FileName = STRFunctCommonFunct.GetStringByCharFROMRight(pRINT_REPXExportPDFSubSetting.PDFFileName, @"\"),
+                          FileName = STRFunctCommonFunct.GetStringByCharFROMRight(pRINT_REPXExportPDFSubSetting.PDFFileName, Path.DirectorySeparatorChar.ToString()),
                           EmployeeID = iEmployeeID,
                           StatusReceipt = (int)statusReceipt,
                           CreateDate = DateTime.Now,

@@ -34,12 +34,13 @@ public enum TypeOfContractAssignRefType
 }
 
 /// <summary>
-/// The print form of a handover or return protocol. Names that callers spell several ways share a value.
+/// The print form of a handover or return protocol. Names that callers spell several ways share a value. 1 is the
+/// label templates' type, as the label printing asks for it.
 /// </summary>
 public enum TypeOfFormType
 {
-    HandoverProtocol = 1,
-    HandoveProtocol = 1,
+    HandoverProtocol = 9,
+    HandoveProtocol = 9,
     Handover = 2,
     HandoverProtocolExport = 3,
     HandoverProtocolExportAssetsByEmployee = 4,

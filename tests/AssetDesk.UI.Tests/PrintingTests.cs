@@ -1,0 +1,176 @@
+using Bunit;
+using Bunit.TestDoubles;
+using DevExpress.Blazor.Reporting;
+using DevExpress.XtraReports.Services;
+using DRARIRA.AssetDesk.API.BLL.IOModels.Special.Tree;
+using DRARIRA.AssetDesk.API.Core.Data;
+using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
+using DRARIRA.AssetDesk.PdfViewer.Modals;
+using DRARIRA.AssetDesk.Printing.Disposal;
+using DRARIRA.AssetDesk.Printing.Label;
+using DRARIRA.AssetDesk.Printing.Modals;
+using DRARIRA.AssetDesk.Printing.Resources;
+using DRARIRA.Controls.Controls.Common;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
+using Npgsql;
+using UglyToad.PdfPig;
+
+namespace AssetDesk.UI.Tests;
+
+/// <summary>
+/// Printing (021) and the PDF viewer (020): labels of a tree node, the disposal document, a stored PDF; with the
+/// shipped templates and their form rows (021's Templates/FormFiles.sql), against the real API.
+/// </summary>
+public class PrintingTests : UiTestContext
+{
+    private static readonly string Templates = Path.Combine(AppContext.BaseDirectory, "Templates") + Path.DirectorySeparatorChar;
+    private readonly string tag = "p" + Guid.NewGuid().ToString("N")[..8];
+    private readonly IRenderedComponent<DRARIRAPopupMessageBox> messageBox;
+
+    public PrintingTests(UiApi api) : base(api)
+    {
+        Services.AddDevExpressServerSideBlazorPdfViewer();
+        Services.AddDevExpressBlazorReporting();
+        Services.AddScoped<IReportProvider, Printing_JSCustomReportProvider>();
+        JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult($"\"{api.TokenForStoredUser()}\"");
+        using (var scope = api.Services.CreateScope())
+        {
+            var context = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>();
+            string sql = File.ReadAllText(Templates + "FormFiles.sql").Replace(":'dir'", "@dir");
+            context.Database.ExecuteSqlRaw(sql, new NpgsqlParameter("dir", Templates));
+        }
+        messageBox = Render<DRARIRAPopupMessageBox>();
+    }
+
+    private T[] Stored<T>(params T[] items) where T : class
+    {
+        using var scope = api.Services.CreateScope();
+        var context = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>();
+        context.AddRange(items);
+        context.SaveChanges();
+        return items;
+    }
+
+    private IRenderedComponent<T> Rendered<T>() where T : Microsoft.AspNetCore.Components.IComponent =>
+        Render<T>(p => p.AddCascadingValue(messageBox.Instance));
+
+    /// <summary>The text of the PDF that the preview's export hands to the browser.</summary>
+    private string ExportedPdfText<T>(IRenderedComponent<T> cut) where T : Microsoft.AspNetCore.Components.IComponent
+    {
+        cut.Find(".dxrv-toolbar-item[data-id='ExportToPdf']").Click();
+        cut.WaitForAssertion(() => Assert.NotEmpty(JSInterop.Invocations["DxReporting.download"]));
+        var download = JSInterop.Invocations["DxReporting.download"].Last();
+        using var pdf = PdfDocument.Open(Convert.FromBase64String((string)download.Arguments[1]));
+        return string.Join("\n", pdf.GetPages().Select(p => string.Join(" ", p.GetWords().Select(w => w.Text))));
+    }
+
+    private Device[] Devices(params string[] hostNames)
+    {
+        var type = Stored(new DeviceType { TypeName = tag + "type", DeviceGroup = new DeviceGroup() })[0];
+        return Stored(hostNames.Select(h => new Device { HostName = h, SerialNo = h + "-SN", DeviceTypeID = type.DeviceTypeID }).ToArray());
+    }
+
+    [Fact]
+    public async Task LabelsOfATreeNodeArePreviewedAndExportedWithEachObjectsData()
+    {
+        var devices = Devices(tag + "-a", tag + "-b");
+        var node = Stored(new LogGroup { GroupName = tag, RefType = 9 })[0];
+        Stored(devices.Select(d => new LogGroup { ParentLogGroupID = node.LogGroupID, RefType = 3, RefID = d.DeviceID, GroupName = d.HostName }).ToArray());
+        Stored(new FormFile { FormTypeID = await LabelFormTypeID(), FileName = "Label.repx", Description = tag + " small", IsNotInUse = false });
+        var cut = Rendered<PRINT_Label>();
+
+        var printing = cut.InvokeAsync(() => cut.Instance.DoPrint(new TreeNodeData(tag, node.LogGroupID, null, null, 9, true, null)));
+        // Two label templates: the picker opens; the child-objects box is read-only for a node that is no device.
+        cut.WaitForAssertion(() => Assert.Contains(tag + " small (Label)", cut.Markup), TimeSpan.FromSeconds(20));
+        cut.Find("#label-type").Change(cut.FindAll("#label-type option").First(o => o.TextContent.Contains(tag)).GetAttribute("value"));
+        cut.FindAll("button").First(b => b.TextContent.Trim() == "OK").Click();
+
+        // One label per page; the preview shows one page at a time.
+        cut.WaitForAssertion(() => Assert.Equal("1 / 2", cut.Find(".dxrv-toolbar-item[data-id='PageOfPages']").TextContent), TimeSpan.FromSeconds(20));
+        cut.WaitForAssertion(() => Assert.Contains($"Host name: {tag}-a", cut.Find(".dxrv-page").TextContent));
+        cut.Find(".dxrv-toolbar-item[data-id='NextPage']").Click();
+        cut.WaitForAssertion(() => Assert.Contains($"Serial no.: {tag}-b-SN", cut.Find(".dxrv-page").TextContent));
+        string pdf = ExportedPdfText(cut);
+        Assert.Contains($"{tag}-a-SN", pdf);
+        Assert.Contains($"{tag}-b-SN", pdf);
+
+        cut.FindAll(".dxbl-modal-header button").Last().Click();
+        await printing;
+    }
+
+    private async Task<int> LabelFormTypeID()
+    {
+        using var scope = api.Services.CreateScope();
+        var context = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>();
+        int language = Thread.CurrentThread.CurrentCulture.TwoLetterISOLanguageName == "en" ? 2 : 1;
+        return await context.Set<FormType>().Where(t => t.FormTypeType == 1 && t.CultureCodeID == language).Select(t => t.FormTypeID).FirstAsync();
+    }
+
+    [Fact]
+    public async Task DisposalDocumentListsTheDisposedAssets()
+    {
+        var devices = Devices(tag + "-old", tag + "-broken");
+        Stored(devices.Select(d => new AssetDisposedData { AssetID = d.DeviceID, DisposalReason = "reason " + d.HostName, EmployeeDisposed = "Clerk",
+            DisposalDate = DateTime.Today, LastUpdate = DateTime.Now }).ToArray());
+        var cut = Rendered<PRINT_AssetDisposedData>();
+
+        // One disposal template: it is taken without asking.
+        var printing = cut.InvokeAsync(() => cut.Instance.DoPrint(devices.Select(d => (long)d.DeviceID).ToList()));
+        cut.WaitForAssertion(() => Assert.Contains("Disposal of assets", cut.Markup), TimeSpan.FromSeconds(20));
+        cut.WaitForAssertion(() => Assert.Contains($"reason {tag}-old", cut.Markup));
+        Assert.Contains($"reason {tag}-broken", cut.Markup);
+        Assert.Contains($"reason {tag}-broken", ExportedPdfText(cut));
+
+        cut.FindAll(".dxbl-modal-header button").Last().Click();
+        await printing;
+    }
+
+    [Fact]
+    public async Task StoredPdfIsShownInTheViewer()
+    {
+        string file = Path.Combine(Path.GetTempPath(), tag + ".pdf");
+        byte[] content = "%PDF-1.4 receipt"u8.ToArray();
+        File.WriteAllBytes(file, content);
+        var cut = Rendered<PdfViewerModal>();
+
+        var showing = cut.InvokeAsync(() => cut.Instance.ShowPopup(file));
+        cut.WaitForAssertion(() => Assert.Equal("data:application/pdf;base64," + Convert.ToBase64String(content), cut.Find("iframe.dxrv-pdf").GetAttribute("src")));
+        cut.FindAll(".dxbl-modal-header button").Last().Click();
+        Assert.Null(await showing);
+    }
+
+    [Fact]
+    public async Task MissingPdfGetsTheReadErrorAndNoViewer()
+    {
+        string file = Path.Combine(Path.GetTempPath(), tag, "missing.pdf");
+        var cut = Rendered<PdfViewerModal>();
+
+        var showing = cut.InvokeAsync(() => cut.Instance.ShowPopup(file));
+        messageBox.WaitForAssertion(() => Assert.Contains($"Could not find a part of the path '{file}'", messageBox.Find(".drarira-messagebox").TextContent));
+        Assert.Empty(cut.FindAll("iframe"));
+        messageBox.FindAll("button").Last().Click();
+        Assert.Null(await showing);
+    }
+
+    [Fact]
+    public async Task MissingTemplateFileIsReportedAndThePickerStaysOpen()
+    {
+        var node = Stored(new LogGroup { GroupName = tag, RefType = 3 })[0];
+        Stored(new FormFile { FormTypeID = await LabelFormTypeID(), FileName = tag + ".repx", Description = tag, IsNotInUse = false });
+        var cut = Rendered<PrintLabel_SelectLabelFileModal>();
+
+        var picking = cut.InvokeAsync(() => cut.Instance.ShowPopup(new TreeNodeData(tag, node.LogGroupID, null, null, 3, false, null)));
+        cut.WaitForAssertion(() => Assert.Contains(tag + " (" + tag + ")", cut.Markup), TimeSpan.FromSeconds(20));
+        var missing = cut.FindAll("#label-type option").First(o => o.TextContent.Contains(tag)).GetAttribute("value");
+        cut.Find("#label-type").Change(missing);
+        cut.FindAll("button").First(b => b.TextContent.Trim() == "OK").Click();
+
+        messageBox.WaitForAssertion(() => Assert.Contains(ADPrintingRESX.MsgBoxLabelFileNotFound.Replace("XXX", Templates + tag + ".repx"), messageBox.Markup));
+        messageBox.FindAll("button").Last().Click();
+        Assert.False(picking.IsCompleted);
+        Assert.Contains(tag + " (" + tag + ")", cut.Markup);
+        cut.FindAll("button").First(b => b.TextContent.Trim() == ADPrintingRESX.Cancel).Click();
+        Assert.Null(await picking);
+    }
+}
