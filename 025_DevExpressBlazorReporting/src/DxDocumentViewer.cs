@@ -1,6 +1,5 @@
 using DevExpress.Blazor.Reporting.Base;
 using DevExpress.Blazor.Reporting.Native;
-using DevExpress.XtraReports.Extensions.Models;
 using DevExpress.XtraReports.Web.ClientControls;
 using DevExpress.XtraReports.Web.Extensions;
 using DevExpress.XtraReports.Web.Native.ClientControls;

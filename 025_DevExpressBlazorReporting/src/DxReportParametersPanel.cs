@@ -5,21 +5,16 @@ using DevExpress.XtraReports.Web.WebDocumentViewer.Native;
 using DevExpress.XtraReports.Web.WebDocumentViewer.Native.DataContracts;
 using DevExpress.XtraReports.Web.WebDocumentViewer.Native.Services.Models;
 using System.Text;
-using DevExpress.AspNetCore.Reporting.WebDocumentViewer.Native.DataContracts;
 using System;
 using DevExpress.Blazor.Reporting.Native;
 using DevExpress.XtraReports.Web.ClientControls;
-using DevExpress.XtraReports.UserDesigner;
 using DevExpress.XtraReports.Web.WebDocumentViewer.Native.Services;
 using Microsoft.JSInterop;
 using Microsoft.Extensions.Options;
 using DevExpress.Blazor.Reporting.Base;
-using DevExpress.XtraReports.Native.Parameters;
-using DevExpress.DataAccess.Parameters;
 using DevExpress.XtraReports.Web.Native.ClientControls;
 using DevExpress.XtraReports.Web.Native.ClientControls.Services;
 using DevExpress.XtraReports.Web.ParametersPanel;
-using DevExpress.AspNetCore.Reporting.ParametersPanel.Native.DataContracts;
 using DevExpress.XtraReports.Web.ParametersPanel.Native;
 
 namespace DevExpress.Blazor.Reporting {

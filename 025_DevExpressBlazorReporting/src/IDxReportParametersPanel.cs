@@ -5,7 +5,6 @@ using System.Text.Json;
 using System.Text.Json.Serialization;
 using Microsoft.AspNetCore.Components;
 using DevExpress.XtraReports.Web.WebDocumentViewer.Native;
-using DevExpress.AspNetCore.Reporting.WebDocumentViewer.Native.DataContracts;
 using System.Linq.Expressions;
 using Microsoft.JSInterop;
 using Microsoft.Extensions.Options;

@@ -10,11 +10,9 @@ using System.Text;
 using DevExpress.Blazor.Reporting.Base;
 using DevExpress.Blazor.Viewer.Internal.Services;
 using DevExpress.XtraPrinting;
-using DevExpress.XtraReports.Extensions.Models;
 using DevExpress.XtraReports.Services;
 using DevExpress.XtraReports.UI;
 using DevExpress.XtraReports.Web.ClientControls;
-using DevExpress.XtraReports.Web.Extensions;
 using DevExpress.XtraReports.Web.Native.ClientControls.Services;
 using DevExpress.XtraReports.Web.WebDocumentViewer;
 using DevExpress.XtraReports.Web.WebDocumentViewer.Native;
@@ -33,17 +31,18 @@ namespace DevExpress.Blazor.Reporting.Base
     /// <summary>A settings component hands its model to the viewer it sits in.</summary>
     public class SettingsComponent<TModel> : ComponentBase where TModel : SettingsModel, new()
     {
-        [CascadingParameter] public DxDocumentViewerBase Owner { get; set; }
+        [CascadingParameter] public DxReportingComponentBase Owner { get; set; }
         protected TModel Model { get; } = new();
 
         protected override void OnParametersSet() => Owner?.AssignSettingsModel(Model);
     }
 
     /// <summary>
-    /// The document viewer's base: its settings, and its content, which the derived viewer generates
-    /// (GetJsonAsync) after the first render and again when another report is opened.
+    /// The base of the reporting components (document viewer, designer, parameters panel): their settings, and their
+    /// content, which the derived component generates (GetJsonAsync) after the first render and again when another
+    /// report is opened.
     /// </summary>
-    public abstract class DxDocumentViewerBase : ComponentBase, IDisposable
+    public abstract class DxReportingComponentBase : ComponentBase, IDisposable
     {
         protected bool isInitialized;
         private string content;
@@ -52,36 +51,13 @@ namespace DevExpress.Blazor.Reporting.Base
         [Parameter] public string Height { get; set; }
         [Parameter] public string Width { get; set; }
         [Parameter] public string Id { get; set; }
-        [Parameter] public bool RightToLeft { get; set; }
-        [Parameter] public bool MobileMode { get; set; }
-        [Parameter] public bool AccessibilityCompliant { get; set; }
         [Parameter] public RenderFragment ChildContent { get; set; }
 
         protected string CurrentReportId { get; set; }
         protected string CurrentDocumentId { get; set; }
         protected virtual bool ShouldEnableLocalRequests => true;
-        protected DxDocumentViewerMobileModeSettingsModel MobileModeSettingsModel { get; set; }
-        protected DxDocumentViewerTabPanelSettingsModel TabPanelSettingsModel { get; set; }
-        protected DxDocumentViewerProgressBarSettingsModel ProgressBarSettingsModel { get; set; }
-        protected DxDocumentViewerExportSettingsModel ExportSettingsModel { get; set; }
-        protected DxDocumentViewerRemoteSettingsModel RemoteSettingsModel { get; set; }
-        protected DxDocumentViewerSearchSettingsModel SearchSettingsModel { get; set; }
-        protected DxDocumentViewerCallbacksModel CallbacksModel { get; set; }
 
-        public virtual void AssignSettingsModel(SettingsModel settingsModel)
-        {
-            switch (settingsModel)
-            {
-                case DxDocumentViewerMobileModeSettingsModel m: MobileModeSettingsModel = m; break;
-                case DxDocumentViewerTabPanelSettingsModel m: TabPanelSettingsModel = m; break;
-                case DxDocumentViewerProgressBarSettingsModel m: ProgressBarSettingsModel = m; break;
-                case DxDocumentViewerExportSettingsModel m: ExportSettingsModel = m; break;
-                case DxDocumentViewerRemoteSettingsModel m: RemoteSettingsModel = m; break;
-                case DxDocumentViewerSearchSettingsModel m: SearchSettingsModel = m; break;
-                case DxDocumentViewerCallbacksModel m: CallbacksModel = m; break;
-            }
-        }
-
+        public virtual void AssignSettingsModel(SettingsModel settingsModel) { }
         protected abstract void CloseFromServices();
         protected abstract Task<object> GetJsonAsync();
 
@@ -102,17 +78,46 @@ namespace DevExpress.Blazor.Reporting.Base
 
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
-            builder.OpenComponent<CascadingValue<DxDocumentViewerBase>>(0);
+            builder.OpenComponent<CascadingValue<DxReportingComponentBase>>(0);
             builder.AddComponentParameter(1, "Value", this);
             builder.AddComponentParameter(2, "IsFixed", true);
             builder.AddComponentParameter(3, "ChildContent", ChildContent);
             builder.CloseComponent();
             builder.OpenElement(4, "div");
             builder.AddAttribute(5, "id", Id);
-            builder.AddAttribute(6, "class", "dxrd-document-viewer");
+            builder.AddAttribute(6, "class", "dxrd-reporting");
             builder.AddAttribute(7, "style", $"width:{Width};height:{Height};overflow:auto");
             builder.AddMarkupContent(8, content);
             builder.CloseElement();
+        }
+    }
+
+    public abstract class DxDocumentViewerBase : DxReportingComponentBase
+    {
+        [Parameter] public bool RightToLeft { get; set; }
+        [Parameter] public bool MobileMode { get; set; }
+        [Parameter] public bool AccessibilityCompliant { get; set; }
+
+        protected DxDocumentViewerMobileModeSettingsModel MobileModeSettingsModel { get; set; }
+        protected DxDocumentViewerTabPanelSettingsModel TabPanelSettingsModel { get; set; }
+        protected DxDocumentViewerProgressBarSettingsModel ProgressBarSettingsModel { get; set; }
+        protected DxDocumentViewerExportSettingsModel ExportSettingsModel { get; set; }
+        protected DxDocumentViewerRemoteSettingsModel RemoteSettingsModel { get; set; }
+        protected DxDocumentViewerSearchSettingsModel SearchSettingsModel { get; set; }
+        protected DxDocumentViewerCallbacksModel CallbacksModel { get; set; }
+
+        public override void AssignSettingsModel(SettingsModel settingsModel)
+        {
+            switch (settingsModel)
+            {
+                case DxDocumentViewerMobileModeSettingsModel m: MobileModeSettingsModel = m; break;
+                case DxDocumentViewerTabPanelSettingsModel m: TabPanelSettingsModel = m; break;
+                case DxDocumentViewerProgressBarSettingsModel m: ProgressBarSettingsModel = m; break;
+                case DxDocumentViewerExportSettingsModel m: ExportSettingsModel = m; break;
+                case DxDocumentViewerRemoteSettingsModel m: RemoteSettingsModel = m; break;
+                case DxDocumentViewerSearchSettingsModel m: SearchSettingsModel = m; break;
+                case DxDocumentViewerCallbacksModel m: CallbacksModel = m; break;
+            }
         }
     }
 
@@ -174,32 +179,15 @@ namespace DevExpress.XtraReports.Web.Native.ClientControls.Services
     public interface IJSContentGenerator<TModel>
     {
         void Generate(StringBuilder stb, string name, ClientSideModel<TModel> model, ClientSideModelSettings settings);
+        void GenerateJson(StringBuilder stb, TModel model, ClientSideModelSettings settings);
     }
+
+    public class AspNetCoreControllersOptions { public bool Enabled { get; set; } }
 
     public class AsyncModeSettings(bool useAsyncEngine)
     {
         public bool UseAsyncEngine { get; } = useAsyncEngine;
-    }
-}
-
-namespace DevExpress.XtraReports.Web.Extensions
-{
-    public class AspNetCoreControllersOptions { public bool Enabled { get; set; } }
-}
-
-namespace DevExpress.XtraReports.Extensions.Models
-{
-    public interface IReportModelInfo
-    {
-        string ReportName { get; }
-        XtraReport Report { get; }
-    }
-
-    public record ReportModelInfo(string ReportName, XtraReport Report) : IReportModelInfo;
-
-    public record CachedReportSourceModelInfo(string ReportName, object CachedReportSource) : IReportModelInfo
-    {
-        public XtraReport Report => null;
+        public bool UseReportResolverAsync => useAsyncEngine;
     }
 }
 
@@ -250,11 +238,6 @@ namespace DevExpress.XtraReports.Web.WebDocumentViewer.Native
     {
         public DocumentViewerClientSideEvents ClientSideEvents { get; set; }
     }
-
-    public class WebDocumentViewerRequestController : IWebDocumentViewerRequestController
-    {
-        public void Close(ReportIdDocumentIdPair pair) { }
-    }
 }
 
 namespace DevExpress.XtraReports.Web.WebDocumentViewer.Native.Services.Models.BuildReport
@@ -270,7 +253,25 @@ namespace DevExpress.XtraReports.Web.WebDocumentViewer.Native.Services
         public object CachedReportSource { get; set; }
     }
 
+    public interface IReportModelInfo
+    {
+        string ReportName { get; }
+        XtraReport Report { get; }
+    }
+
+    public record ReportModelInfo(string ReportName, XtraReport Report) : IReportModelInfo;
+
+    public record CachedReportSourceModelInfo(string ReportName, object CachedReportSource) : IReportModelInfo
+    {
+        public XtraReport Report => null;
+    }
+
     public interface IWebDocumentViewerRequestController { }
+
+    public class WebDocumentViewerRequestController : IWebDocumentViewerRequestController
+    {
+        public void Close(DataContracts.ReportIdDocumentIdPair pair) { }
+    }
     public interface IWebDocumentViewerRequestManagerAsync : IRequestManagerAsync { }
     public interface IReportInfoResolverInternalAsync { Task<ReportInfo> GetReportInfoAsync(string reportName, bool throwIfNotFound); }
     public interface IWebDocumentViewerModelGeneratorAsync { Task<WebDocumentViewerModel> GenerateAsync(IReportModelInfo reportModelInfo); }
@@ -310,7 +311,10 @@ namespace DevExpress.XtraReports.Web.WebDocumentViewer.Native.Services
         }
 
         public void Generate(StringBuilder stb, string name, ClientSideModel<WebDocumentViewerModel> model, ClientSideModelSettings settings) =>
-            stb.Append(model.Model.ReportInfo?.Report is XtraReport report ? PageRenderer.ToHtml(report.Pages) : string.Empty);
+            GenerateJson(stb, model.Model, settings);
+
+        public void GenerateJson(StringBuilder stb, WebDocumentViewerModel model, ClientSideModelSettings settings) =>
+            stb.Append(model.ReportInfo?.Report is XtraReport report ? PageRenderer.ToHtml(report.Pages) : string.Empty);
 
         public Task<object> ProcessRequestAsync(NameValueCollection requestParams) => Task.FromResult<object>(null);
     }
