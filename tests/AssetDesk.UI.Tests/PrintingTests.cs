@@ -99,6 +99,29 @@ public class PrintingTests : UiTestContext
         await printing;
     }
 
+    [Fact]
+    public async Task LabelStartPositionLeavesThePlacesBeforeItEmpty()
+    {
+        var device = Devices(tag + "-c")[0];
+        var node = Stored(new LogGroup { GroupName = tag, RefType = 3, RefID = device.DeviceID })[0];
+        var cut = Rendered<PRINT_Label>();
+
+        var printing = cut.InvokeAsync(() => cut.Instance.DoPrint(new TreeNodeData(tag, node.LogGroupID, null, null, 3, false, null)));
+        cut.WaitForAssertion(() => Assert.Contains("Label (Label)", cut.Markup), TimeSpan.FromSeconds(20));
+        cut.FindAll("button").First(b => b.TextContent.Trim() == "OK").Click();
+        cut.WaitForAssertion(() => Assert.Equal("1 / 1", cut.Find(".dxrv-toolbar-item[data-id='PageOfPages']").TextContent), TimeSpan.FromSeconds(20));
+
+        cut.Find(".dxrv-parameters input[name='StartPosition']").Change("3");
+        cut.Find(".dxrv-parameters-submit").Click();
+        cut.WaitForAssertion(() => Assert.Equal("1 / 3", cut.Find(".dxrv-toolbar-item[data-id='PageOfPages']").TextContent));
+        Assert.DoesNotContain(tag, cut.Find(".dxrv-page").TextContent);
+        cut.Find(".dxrv-toolbar-item[data-id='LastPage']").Click();
+        cut.WaitForAssertion(() => Assert.Contains($"Host name: {tag}-c", cut.Find(".dxrv-page").TextContent));
+
+        cut.FindAll(".dxbl-modal-header button").Last().Click();
+        await printing;
+    }
+
     private async Task<int> LabelFormTypeID()
     {
         using var scope = api.Services.CreateScope();
