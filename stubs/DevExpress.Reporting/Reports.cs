@@ -217,7 +217,8 @@ namespace DevExpress.XtraReports.UI
                 Print(band, rows.LastOrDefault(), ref page, 0);
             foreach (XRPdfContent content in AllControls<XRPdfContent>())
                 page.InnerBricks.Add(new PdfContentBrick { Source = content.Source, BrickOwner = content });
-            if (page.InnerBricks.Count == 0 && Pages.Count > 1)
+            // A report without content has no pages (a report that only gathers other reports' pages starts empty).
+            if (page.InnerBricks.Count == 0)
                 Pages.Remove(page);
         }
 
@@ -263,6 +264,8 @@ namespace DevExpress.XtraReports.UI
                 return source;
             PdfDocumentBuilder builder = new();
             PdfDocumentBuilder.AddedFont font = builder.AddStandard14Font(Standard14Font.Helvetica);
+            if (Pages.Count == 0)
+                builder.AddPage(PageSize.A4, !Landscape);
             foreach (Page page in Pages)
             {
                 PdfPageBuilder pdfPage = builder.AddPage(PageSize.A4, !Landscape);
