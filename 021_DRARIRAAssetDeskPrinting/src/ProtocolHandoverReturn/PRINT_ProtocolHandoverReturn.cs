@@ -512,7 +512,7 @@ namespace DRARIRA.AssetDesk.Printing.ProtocolHandoverReturn
         {
           // A trailing backslash is added so the file name joins the directory. The path is
           // non-empty here, so Length - 1 is a valid index.
-          if (strPDFFileName[^1] != Path.DirectorySeparatorChar)
+          if (strPDFFileName.Substring(strPDFFileName.Length - 1, 1) != Path.DirectorySeparatorChar.ToString())
           {
             strPDFFileName += Path.DirectorySeparatorChar;
           }
