@@ -65,6 +65,10 @@ public class ColumnSettingBaseList<TColumn, TContext> : IEnumerable<TColumn> whe
         => Add(string.Empty, fieldName, caption, isVisible, format, width, allowAutoSizeColumn, typeCode, cellDisplayTemplate,
             fixedPosition, filterMenuButtonDisplayMode, sortOrder, sortIndex, toolTip, minWidth, groupIndex);
 
+    /// <summary>The form the installed-software report calls: align is the column's width, formatString its format.</summary>
+    public ColumnSettingBaseList<TColumn, TContext> Add(string fieldName, string caption, bool isVisible, string align, string formatString = null)
+        => Add(fieldName, caption, isVisible, formatString, align);
+
     public IEnumerator<TColumn> GetEnumerator() => _columns.GetEnumerator();
 
     IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();

@@ -6,16 +6,15 @@ using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid;
-using DRARIRA.AssetDesk.Controls.Hierarchies.HierarchyObjectListInTree;
 using DRARIRA.AssetDesk.Controls.ReportsHistory;
+#if LIFECYCLE
 using DRARIRA.AssetDesk.Lifecycle.EnBloc.Components;
 using DRARIRA.AssetDesk.Lifecycle.Resources;
-using DRARIRA.AssetDesk.UserDefFields;
+#endif
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls;
 using DRARIRA.Controls.Controls.Common;
 using DRARIRA.Controls.Controls.DRARIRADxBase;
-using DRARIRA.Controls.Controls.DRARIRALineChart;
 using DRARIRA.License;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
@@ -72,7 +71,9 @@ public class Report_ChattelOverview : ComponentBase
 
     private Report_History_PopUp? report_History_PopUp;
 
+#if LIFECYCLE
     private EnBlocModal enBlocModal;
+#endif
 
     #endregion
 
@@ -112,6 +113,7 @@ public class Report_ChattelOverview : ComponentBase
                             AutoEnableBySelectionChanged = true,
                             BeginGroup = true
                         },
+#if LIFECYCLE
                         new ToolbarItemSetting()
                         {
                             Text = ADLifecycleReportRESX.Edit,
@@ -121,6 +123,7 @@ public class Report_ChattelOverview : ComponentBase
                             AutoEnableBySelectionChanged = true,
                             BeginGroup = true
                         }
+#endif
                     };
                 }
                 else
@@ -226,11 +229,11 @@ public class Report_ChattelOverview : ComponentBase
                 // PurchasePriceWithTax and MonthlyCostsWithTax pass TypeCode.Decimal as their
                 // group type, matching the decimal summaries defined in CreateTotalSummarySetting.
                 columnSettingList.Add(LocalizationReportRESX.gridBandCommercial, "PurchasePriceWithTax",
-                    LocalizationReportRESX.PurchasePriceWithTax, true, groupType: TypeCode.Decimal);
+                    LocalizationReportRESX.PurchasePriceWithTax, true, typeCode: TypeCode.Decimal);
                 columnSettingList.Add(LocalizationReportRESX.gridBandCommercial, "MonthlyCosts",
                     LocalizationReportRESX.MonthlyCosts);
                 columnSettingList.Add(LocalizationReportRESX.gridBandCommercial, "MonthlyCostsWithTax",
-                    LocalizationReportRESX.MonthlyCostsWithTax, true, groupType: TypeCode.Decimal);
+                    LocalizationReportRESX.MonthlyCostsWithTax, true, typeCode: TypeCode.Decimal);
                 columnSettingList.Add(LocalizationReportRESX.gridBandCommercial, "WarrantyEndAt",
                     LocalizationReportRESX.WarrantyEndAt);
                 columnSettingList.Add(LocalizationReportRESX.gridBandCommercial, "WarrantyEndRemindAt",
@@ -327,7 +330,7 @@ public class Report_ChattelOverview : ComponentBase
         summarySettingList.Add("MonthlyCostsWithTax", null, null, TypeCode.Decimal);
         // The average age is shown with two decimals. For example, ages of 12 and 13 months show
         // 12.50. It is kept out of group rows by visibleInGroupSummary.
-        summarySettingList.Add("AgeInMonth", null, "n2", type: GridSummaryItemType.Avg, visibleInGroupSummary: false);
+        summarySettingList.Add("AgeInMonth", null, "n2", summaryItemType: GridSummaryItemType.Avg, visible: false);
 
         return summarySettingList.LstGridSummarySetting;
     }
@@ -368,6 +371,7 @@ public class Report_ChattelOverview : ComponentBase
     }
 
 
+#if LIFECYCLE
     /// <summary>
     /// Builds the batch from the current selection and passes it, together with the first row's
     /// group ID, to the bulk-edit modal.
@@ -447,6 +451,7 @@ public class Report_ChattelOverview : ComponentBase
             }
         }
     }
+#endif
 
     #endregion
 
@@ -509,9 +514,11 @@ public class Report_ChattelOverview : ComponentBase
             builder.AddComponentReferenceCapture(4, value => { report_History_PopUp = (Report_History_PopUp)value; });
             builder.CloseComponent();
 
+#if LIFECYCLE
             builder.OpenComponent<EnBlocModal>(5);
             builder.AddComponentReferenceCapture(6, value => { enBlocModal = (EnBlocModal)value; });
             builder.CloseComponent();
+#endif
         }
     }
 

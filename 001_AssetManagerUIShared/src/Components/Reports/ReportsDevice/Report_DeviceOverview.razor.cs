@@ -1,4 +1,6 @@
+#if LIFECYCLE
 using DRARIRA.AssetDesk.Lifecycle.EnBloc.Components;
+#endif
 using Microsoft.AspNetCore.Components;
 using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.Controls;
@@ -6,16 +8,16 @@ using DRARIRA.Controls.Controls.DRARIRADxBase;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid;
 using AssetManagerUI.Logging;
 using DevExpress.Blazor;
+#if LIFECYCLE
 using DRARIRA.AssetDesk.Lifecycle.EnBloc.Components;
+#endif
 using DRARIRA.Controls.Classes;
-using DRARIRA.Controls.Classes.DictionaryItems;
 using Blazored.LocalStorage;
 using System.Buffers;
 using System.Security.Claims;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.Controls.Controls.Common;
 using DRARIRA.AssetDesk.Controls.ReportsHistory;
-using DRARIRA.AssetDesk.Controls.Enums;
 using AssetManagerUI.Shared.Components.Reports.Resources;
 using System.Dynamic;
 using Microsoft.AspNetCore.Components.Server.ProtectedBrowserStorage;
@@ -28,8 +30,10 @@ namespace AssetManagerUI.Shared.Components.Reports.ReportsDevice
     public partial class Report_DeviceOverview : ComponentBase
     {
         private DRARIRA.Controls.Classes.GridSetting gridSetting;
+#if LIFECYCLE
         private EnBlocModal enBlocModal;
         private EnBloc_WarningPopup enBlocWarningPopup;
+#endif
         private Report_History_PopUp report_History_PopUp;
 
         [Parameter]
@@ -76,8 +80,10 @@ namespace AssetManagerUI.Shared.Components.Reports.ReportsDevice
                         {
                             new ToolbarItemSetting(){ Text = LocalizationReportRESX.OpenInTree, Alignment=ToolbarItemAlignment.Left, AutoEnableBySelectionChanged = true, BeginGroup = true,
                             Click = EventCallback.Factory.Create<ToolbarItemClickEventArgs>(this,e=>CountSelectedItems(this.DRARIRAReportGrid)) },
+#if LIFECYCLE
                             new ToolbarItemSetting(){ Text = DRARIRA.AssetDesk.Lifecycle.Resources.ADLifecycleReportRESX.Edit, Alignment=ToolbarItemAlignment.Left, AutoEnableBySelectionChanged = true, BeginGroup = true,
                             Click = EventCallback.Factory.Create<ToolbarItemClickEventArgs>(this,e=>EditEnBloc()) }
+#endif
                         }
                         };
                     }
@@ -276,6 +282,7 @@ namespace AssetManagerUI.Shared.Components.Reports.ReportsDevice
             return lstGridSummarySetting.LstGridSummarySetting;
         }
 
+#if LIFECYCLE
         private async Task EditEnBloc()
         {
             if (this.DRARIRAReportGrid != null && this.DRARIRAReportGrid.SelectedDataItems != null)
@@ -378,6 +385,7 @@ namespace AssetManagerUI.Shared.Components.Reports.ReportsDevice
                 }
             }
         }
+#endif
 
         private async Task OpenHistory()
         {
@@ -404,7 +412,7 @@ namespace AssetManagerUI.Shared.Components.Reports.ReportsDevice
                 if (report_History_PopUp != null)
                 {
                     // Filtering is limited to asset change history entries for the chosen device.
-                    await report_History_PopUp.ShowPopup(itemToFilterID: assetID, entityTypes: new List<DRARIRA.AssetDesk.API.Core.Enums.TypeOfUserChangeHistory>() { TypeOfUserChangeHistory.Asset }, objectName: assetName);
+                    await report_History_PopUp.ShowPopup(assetID, new List<DRARIRA.AssetDesk.API.Core.Enums.TypeOfUserChangeHistory>() { TypeOfUserChangeHistory.Asset }, assetName);
                 }
             }
         }

@@ -7,7 +7,6 @@ using DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Controls.ReportsHistory;
 using DRARIRA.Controls.Classes;
-using DRARIRA.Controls.Enums;
 using DRARIRA.License;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Server.ProtectedBrowserStorage;
@@ -18,7 +17,6 @@ using System.Dynamic;
 using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
-using static DRARIRA.Controls.CSSHelper;
 using static AssetManagerUI.Shared.Components.Reports.Resources.LocalizationReportRESX;
 
 namespace AssetManagerUI.Shared.Components.Reports.ReportsEnterprise
@@ -285,12 +283,12 @@ namespace AssetManagerUI.Shared.Components.Reports.ReportsEnterprise
 				if (report_History_PopUp != null)
 				{
 					// The history list is limited to these three change types.
-					await report_History_PopUp.ShowPopup(AssetID:assetID, getTypeOfChangeHistoryList: new List<TypeOfUserChangeHistory>()
+					await report_History_PopUp.ShowPopup(assetID, new List<TypeOfUserChangeHistory>()
 									{
 										TypeOfUserChangeHistory.UserAdminAsset_CarManagement,
 										TypeOfUserChangeHistory.UserAdminAsset_ComputersOnline,
 										TypeOfUserChangeHistory.UserAdminAsset_ERPModule,
-									}, name: name);
+									}, name);
 				}
 			}
 		}

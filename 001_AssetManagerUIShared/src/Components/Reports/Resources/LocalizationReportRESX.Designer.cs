@@ -54,6 +54,7 @@ namespace AssetManagerUI.Shared.Components.Reports.Resources {
         public static string FileSize => ResourceManager.GetString("FileSize");
         public static string FinanceTypeName => ResourceManager.GetString("FinanceTypeName");
         public static string Floor => ResourceManager.GetString("Floor");
+        public static string gridBandAsset => ResourceManager.GetString("gridBandAsset");
         public static string gridBandChattel => ResourceManager.GetString("gridBandChattel");
         public static string gridBandCommercial => ResourceManager.GetString("gridBandCommercial");
         public static string gridBandDevice => ResourceManager.GetString("gridBandDevice");
