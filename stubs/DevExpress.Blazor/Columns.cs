@@ -28,7 +28,7 @@ public abstract class DxColumnBase : ComponentBase, IDisposable
     {
         var settings = Settings;
         var changed = !Equals(settings, _settings);
-        if (changed) { _settings = settings; Apply(); }
+        if (changed) { bool first = _settings == null; _settings = settings; Apply(); if (first) View?.LayoutFor(this); }
         if (changed | !Equals(Texts, _texts)) { _texts = Texts; View?.ColumnChanged(); }
     }
 

@@ -50,6 +50,7 @@ public abstract partial class DxDataViewBase : ComponentBase
     private string _search, _searchParam;
     private int _page, _pageSize, _pageSizeParam = -1;
     private bool _chooser, _layoutLoaded;
+    private GridPersistentLayout _layout;
 
     protected IEnumerable<DxDataColumnBase> DataColumns => _columns.OfType<DxDataColumnBase>();
     internal void AddColumn(DxColumnBase c) => _columns.Add(c);
@@ -250,14 +251,17 @@ public abstract partial class DxDataViewBase : ComponentBase
     protected void LoadLayoutCore(GridPersistentLayout layout)
     {
         if (layout == null) return;
+        _layout = layout;
         if (layout.PageSize > 0) _pageSize = layout.PageSize;
-        foreach (var l in layout.Columns ?? new())
-        {
-            var c = DataColumns.FirstOrDefault(x => x.FieldName == l.FieldName);
-            if (c == null) continue;
-            (c.Shown, c.Order, c.CurrentWidth, c.Sort, c.SortIdx) = (l.Visible, l.VisibleIndex, l.Width, l.SortOrder, l.SortIndex);
-        }
+        foreach (var c in DataColumns) LayoutFor(c);
         StateHasChanged();
+    }
+
+    /// <summary>Applies the loaded layout's entry to a column, also to one that registers after the layout was loaded.</summary>
+    internal void LayoutFor(DxColumnBase col)
+    {
+        if (col is DxDataColumnBase c && _layout?.Columns?.FirstOrDefault(x => x.FieldName == c.FieldName) is { } l)
+            (c.Shown, c.Order, c.CurrentWidth, c.Sort, c.SortIdx) = (l.Visible, l.VisibleIndex, l.Width, l.SortOrder, l.SortIndex);
     }
 }
 

@@ -73,15 +73,46 @@ public class ReportTests : UiTestContext
     private static void Search(IRenderedComponent<ReportPage> cut, string text) => cut.Find("input.dxbl-grid-search-box").Input(text);
 
     [Fact]
-    public void DeviceOverviewListsSortsAndSearchesTheDevicesAndKeepsTheLayoutOfTheUser()
+    public void DeviceOverviewListsSortsAndSearchesTheDevicesKeepsTheUsersLayoutAndShowsARowsHistory()
     {
         var s = NewScene();
+        using (var scope = api.Services.CreateScope())
+        {
+            var db = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>();
+            db.Add(new UserChangeHistory { RefType = 2, RefID = s.PcA, Name = $"{s.Tag}-PC-A", IDValue = "Model", OldValue = "M-old", NewValue = "M-PC-A", LastUpdate = DateTime.Now });
+            db.SaveChanges();
+        }
         var cut = Open("/report/100", null, 107);
         cut.WaitForAssertion(() => Assert.NotEmpty(cut.FindAll("input.dxbl-grid-search-box")), Wait);
         Search(cut, s.Tag);
         cut.WaitForAssertion(() => Assert.Equal([$"{s.Tag}-PC-A", $"{s.Tag}-PC-B"], Column(cut, "Device: Asset name")), Wait);
         Assert.Equal(["M-PC-A", "M-PC-B"], Column(cut, "Device: Model"));
-        Search(cut, "PC-B");
-        Assert.Equal([$"{s.Tag}-PC-B"], Column(cut, "Device: Asset name").Where(x => x.StartsWith(s.Tag)));
+
+        // Sorting descending by name is stored as the user's layout of grid 100 and comes back when he opens the report again.
+        var header = () => cut.FindAll("table.dxbl-grid-table thead th").First(x => x.TextContent.StartsWith("Device: Asset name"));
+        header().Click();
+        cut.WaitForAssertion(() => Assert.Matches("\"AssetName\"[^}]*\"SortOrder\":1", StoredLayout(100)), Wait);
+        header().Click();
+        Assert.Equal([$"{s.Tag}-PC-B", $"{s.Tag}-PC-A"], Column(cut, "Device: Asset name"));
+        cut.WaitForAssertion(() => Assert.Matches("\"AssetName\"[^}]*\"SortOrder\":2", StoredLayout(100)), Wait);
+        var again = Render<ReportPage>(p => p.Add(x => x.Id, 100).AddCascadingValue(new List<int> { 107 }).AddCascadingValue(new LicenseDataManagerAssetDesk()));
+        again.WaitForAssertion(() => Assert.NotEmpty(again.FindAll("input.dxbl-grid-search-box")), Wait);
+        Search(again, s.Tag);
+        again.WaitForAssertion(() => Assert.Equal([$"{s.Tag}-PC-B", $"{s.Tag}-PC-A"], Column(again, "Device: Asset name")), Wait);
+
+        // The history of the selected row.
+        Search(cut, "PC-A");
+        cut.FindAll("table.dxbl-grid-table tbody td").First(x => x.TextContent == $"{s.Tag}-PC-A").Click();
+        cut.FindAll("button").First(x => x.TextContent.Trim() == "History").Click();
+        cut.WaitForAssertion(() => Assert.Contains("M-old", cut.Markup), Wait);
+    }
+
+    /// <summary>The layout stored for the last signed-in user and a grid.</summary>
+    private string StoredLayout(int gridId)
+    {
+        using var scope = api.Services.CreateScope();
+        var db = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>();
+        long user = db.Set<UserAdmin>().Max(x => x.UserAdminID);
+        return db.Set<ADW_UserGridSetting>().Where(x => x.UserAdminID == user && x.GridID == gridId).Select(x => x.Setting).FirstOrDefault();
     }
 }
