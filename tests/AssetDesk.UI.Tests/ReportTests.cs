@@ -4,6 +4,7 @@ using Bunit;
 using Bunit.TestDoubles;
 using DRARIRA.AssetDesk.API.Core.Data;
 using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
+using DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid;
 using DRARIRA.License;
 using Microsoft.Extensions.DependencyInjection;
 
@@ -22,7 +23,7 @@ public class ReportTests : UiTestContext
     private static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
 
     /// <summary>Two tree nodes: a PC (with commercial data and software) and a chattel under A, a PC under B.</summary>
-    private record Scene(string Tag, int NodeA, int NodeB, int PcA);
+    private record Scene(string Tag, int NodeA, int NodeB, int PcA, int PcANode);
 
     private Scene NewScene()
     {
@@ -35,11 +36,12 @@ public class ReportTests : UiTestContext
         var pcs = Store(new DeviceGroup { DeviceGroupName = $"{tag}-PCs" });
         var nodeA = Store(new LogGroup { GroupName = "A", RefType = 6, HasChild = true, LastUpdate = DateTime.Now });
         var nodeB = Store(new LogGroup { GroupName = "B", RefType = 6, HasChild = true, LastUpdate = DateTime.Now });
+        var nodes = new List<int>();
         int Device(string name, int group, int node)
         {
             var type = Store(new DeviceType { TypeName = name, DeviceGroupID = group, LastUpdate = DateTime.Now });
             var device = Store(new Device { HostName = $"{tag}-{name}", Model = "M-" + name, DeviceTypeID = type.DeviceTypeID, AssetLifeStatus = 1, LastUpdate = DateTime.Now });
-            Store(new LogGroup { GroupName = name, ParentLogGroupID = node, RefType = 3, RefID = device.DeviceID, RefSubGrouptype = group, LastUpdate = DateTime.Now });
+            nodes.Add(Store(new LogGroup { GroupName = name, ParentLogGroupID = node, RefType = 3, RefID = device.DeviceID, RefSubGrouptype = group, LastUpdate = DateTime.Now }).LogGroupID);
             return device.DeviceID;
         }
         int pcA = Device("PC-A", pcs.DeviceGroupID, nodeA.LogGroupID);
@@ -48,7 +50,7 @@ public class ReportTests : UiTestContext
         Store(new CommercialDevData { DeviceID = pcA, PurchasePrice = 100, TaxRate = 19, LastUpdate = DateTime.Now });
         var catalog = Store(new SWProductCatalog { ProdName = "Office", ProdVersion = "16", LastUpdate = DateTime.Now });
         Store(new SWProduct { DeviceID = pcA, SWProductCatalogID = catalog.SWProductCatalogID, LastUpdate = DateTime.Now });
-        return new Scene(tag, nodeA.LogGroupID, nodeB.LogGroupID, pcA);
+        return new Scene(tag, nodeA.LogGroupID, nodeB.LogGroupID, pcA, nodes[0]);
     }
 
     /// <summary>The page as MainLayout shows it: signed in, with the user's rights and the licence handed down.</summary>
@@ -56,6 +58,11 @@ public class ReportTests : UiTestContext
     {
         JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult($"\"{api.TokenForStoredUser(rights)}\"");
         AddAuthorization().SetAuthorized("admin");
+        return Page(uri, licence, rights);
+    }
+
+    private IRenderedComponent<ReportPage> Page(string uri, LicenseDataManagerAssetDesk licence, params int[] rights)
+    {
         Services.GetRequiredService<BunitNavigationManager>().NavigateTo(uri);
         var segments = uri.Split('/', StringSplitOptions.RemoveEmptyEntries);
         return Render<ReportPage>(p => p.Add(x => x.Id, int.Parse(segments[1]))
@@ -70,6 +77,10 @@ public class ReportTests : UiTestContext
         return cut.FindAll("table.dxbl-grid-table tbody tr:not(.dxbl-grid-group-row)").Select(r => r.Children[i].TextContent.Trim()).ToList();
     }
 
+    /// <summary>Waits for the first rows and the columns built from them.</summary>
+    private static void Loaded(IRenderedComponent<ReportPage> cut) =>
+        cut.WaitForAssertion(() => Assert.NotEmpty(cut.FindAll("table.dxbl-grid-table thead th")), Wait);
+
     private static void Search(IRenderedComponent<ReportPage> cut, string text) => cut.Find("input.dxbl-grid-search-box").Input(text);
 
     [Fact]
@@ -83,7 +94,7 @@ public class ReportTests : UiTestContext
             db.SaveChanges();
         }
         var cut = Open("/report/100", null, 107);
-        cut.WaitForAssertion(() => Assert.NotEmpty(cut.FindAll("input.dxbl-grid-search-box")), Wait);
+        Loaded(cut);
         Search(cut, s.Tag);
         cut.WaitForAssertion(() => Assert.Equal([$"{s.Tag}-PC-A", $"{s.Tag}-PC-B"], Column(cut, "Device: Asset name")), Wait);
         Assert.Equal(["M-PC-A", "M-PC-B"], Column(cut, "Device: Model"));
@@ -96,7 +107,7 @@ public class ReportTests : UiTestContext
         Assert.Equal([$"{s.Tag}-PC-B", $"{s.Tag}-PC-A"], Column(cut, "Device: Asset name"));
         cut.WaitForAssertion(() => Assert.Matches("\"AssetName\"[^}]*\"SortOrder\":2", StoredLayout(100)), Wait);
         var again = Render<ReportPage>(p => p.Add(x => x.Id, 100).AddCascadingValue(new List<int> { 107 }).AddCascadingValue(new LicenseDataManagerAssetDesk()));
-        again.WaitForAssertion(() => Assert.NotEmpty(again.FindAll("input.dxbl-grid-search-box")), Wait);
+        Loaded(again);
         Search(again, s.Tag);
         again.WaitForAssertion(() => Assert.Equal([$"{s.Tag}-PC-B", $"{s.Tag}-PC-A"], Column(again, "Device: Asset name")), Wait);
 
@@ -105,6 +116,79 @@ public class ReportTests : UiTestContext
         cut.FindAll("table.dxbl-grid-table tbody td").First(x => x.TextContent == $"{s.Tag}-PC-A").Click();
         cut.FindAll("button").First(x => x.TextContent.Trim() == "History").Click();
         cut.WaitForAssertion(() => Assert.Contains("M-old", cut.Markup), Wait);
+    }
+
+    [Theory]
+    [InlineData(110, "Chattel: Chattel name", "DESK")]
+    [InlineData(200, "Asset: Asset name", "DESK PC-A PC-B")]
+    [InlineData(120, "Asset name", "PC-A PC-B")]
+    [InlineData(130, "Asset name", "PC-A")]
+    public void ChattelEnterpriseOperatingSystemAndSoftwareReportsListTheirAssets(int id, string column, string names)
+    {
+        var s = NewScene();
+        var cut = Open($"/report/{id}", null, 107);
+        Loaded(cut);
+        Search(cut, s.Tag);
+        cut.WaitForAssertion(() => Assert.Equal(names.Split(' ').Select(x => $"{s.Tag}-{x}"), Column(cut, column)), Wait);
+        if (id == 130)
+            Assert.Equal(["Office"], Column(cut, "Product name"));
+    }
+
+    [Fact]
+    public void AReportForATreeNodeListsOnlyThatBranch()
+    {
+        var s = NewScene();
+        var cut = Open($"/report/100/{s.NodeA}", null, 107);
+        cut.WaitForAssertion(() => Assert.Equal([$"{s.Tag}-PC-A"], Column(cut, "Device: Asset name")), Wait);
+        cut = Page($"/report/200/{s.NodeB}", null, 107);
+        cut.WaitForAssertion(() => Assert.Equal([$"{s.Tag}-PC-B"], Column(cut, "Asset: Asset name")), Wait);
+    }
+
+    [Fact]
+    public void TheCommercialBandNeedsItsLicenceModuleItsPricesTheRightAndTheyAreTotalledAndGrouped()
+    {
+        var s = NewScene();
+        var licence = new LicenseDataManagerAssetDesk { ModuleData = { new LicenseModuleData { Module = TypeOfLicenseModuleAssetDesk.AssetMgmt, IsActive = true } } };
+        var cut = Open("/report/100", licence, 107);
+        Loaded(cut);
+        Assert.Contains("Commercial: Inventory number", cut.Find("table.dxbl-grid-table thead").TextContent);
+        Assert.DoesNotContain("Commercial: Purchase price", cut.Find("table.dxbl-grid-table thead").TextContent);
+
+        cut = Page("/report/100", licence, 107, 87);
+        Loaded(cut);
+        Search(cut, s.Tag);
+        cut.WaitForAssertion(() => Assert.Equal(["100.00", ""], Column(cut, "Commercial: Purchase price")), Wait);
+        var footer = cut.FindAll("table.dxbl-grid-table tfoot td").Select(x => x.TextContent).ToList();
+        Assert.Contains("Sum: 119.00", footer);
+
+        var grid = cut.FindComponent<DRARIRADxReportGridExpando>();
+        grid.Instance.LstGridColumnSetting.Single(x => x.FieldName == "AssetGroupName").GroupIndex = 0;
+        grid.Render();
+        var group = cut.FindAll("tr.dxbl-grid-group-row").Single(x => x.TextContent.Contains(s.Tag)).TextContent;
+        Assert.Contains($"Device: Asset group: {s.Tag}-PCs (Sum: 100.00, Sum: 119.00", group);
+    }
+
+    [Fact]
+    public void TheEnBlocListOpensTheSelectedDeviceInTheTree()
+    {
+        var s = NewScene();
+        var cut = Open("/report/100/EditEnBloc", null, 107);
+        Loaded(cut);
+        Assert.DoesNotContain(cut.FindAll("button"), x => x.TextContent.Trim() == "History");
+        Search(cut, "PC-A");
+        cut.FindAll("table.dxbl-grid-table tbody td").First(x => x.TextContent == $"{s.Tag}-PC-A").Click();
+        cut.FindAll("button").First(x => x.TextContent.Trim() == "Open in tree").Click();
+        cut.WaitForAssertion(() => Assert.Equal(new object[] { $"/{s.PcANode}", "_blank" }, JSInterop.VerifyInvoke("open").Arguments), Wait);
+    }
+
+    [Fact]
+    public void ASessionTheApiRefusesEndsAtTheLogin()
+    {
+        JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult("\"expired\"");
+        AddAuthorization().SetAuthorized("admin");
+        var cut = Page("/report/110", null, 107);
+        cut.WaitForAssertion(() => Assert.Equal("/redirectToLogin", NavigatedTo), Wait);
+        Assert.Equal("accessToken", JSInterop.Invocations["localStorage.removeItem"][0].Arguments[0]);
     }
 
     /// <summary>The layout stored for the last signed-in user and a grid.</summary>

@@ -65,13 +65,20 @@ public class ColumnSettingBaseList<TColumn, TContext> : IEnumerable<TColumn> whe
         => Add(string.Empty, fieldName, caption, isVisible, format, width, allowAutoSizeColumn, typeCode, cellDisplayTemplate,
             fixedPosition, filterMenuButtonDisplayMode, sortOrder, sortIndex, toolTip, minWidth, groupIndex);
 
-    /// <summary>The form the installed-software report calls: align is the column's width, formatString its format.</summary>
-    public ColumnSettingBaseList<TColumn, TContext> Add(string fieldName, string caption, bool isVisible, string align, string formatString = null)
-        => Add(fieldName, caption, isVisible, formatString, align);
-
     public IEnumerator<TColumn> GetEnumerator() => _columns.GetEnumerator();
 
     IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+}
+
+public static class ColumnSettingListExtensions
+{
+    /// <summary>
+    /// The form the installed-software report calls: align is the column's width, formatString its format. An extension,
+    /// so that it only serves calls that name these parameters.
+    /// </summary>
+    public static ColumnSettingBaseList<TColumn, TContext> Add<TColumn, TContext>(this ColumnSettingBaseList<TColumn, TContext> list,
+        string fieldName, string caption, bool isVisible, string align, string formatString = null) where TColumn : ColumnSetting<TContext>, new()
+        => list.Add(fieldName, caption, isVisible, formatString, align);
 }
 
 public class GridColumnSettingBaseList : ColumnSettingBaseList<GridColumnSetting, GridDataColumnCellDisplayTemplateContext>
