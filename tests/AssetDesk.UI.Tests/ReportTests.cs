@@ -169,10 +169,14 @@ public class ReportTests : UiTestContext
     }
 
     [Fact]
-    public void TheEnBlocListOpensTheSelectedDeviceInTheTree()
+    public void TheMenusEnBlocLinkTurnsTheOpenReportIntoTheEnBlocListWhichOpensTheSelectedDeviceInTheTree()
     {
         var s = NewScene();
-        var cut = Open("/report/100/EditEnBloc", null, 107);
+        var cut = Open("/report/100", null, 107);
+        Loaded(cut);
+        Assert.Contains(cut.FindAll("button"), x => x.TextContent.Trim() == "History");
+        Services.GetRequiredService<BunitNavigationManager>().NavigateTo("/report/100/EditEnBloc");
+        cut.Render();
         Loaded(cut);
         Assert.DoesNotContain(cut.FindAll("button"), x => x.TextContent.Trim() == "History");
         Search(cut, "PC-A");
