@@ -1,3 +1,4 @@
+using AntDesign;
 using AssetManagerUI.Logging;
 using AssetManagerUI.Shared.Components.Reports.Resources;
 using Blazored.LocalStorage;
