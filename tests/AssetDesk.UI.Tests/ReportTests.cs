@@ -77,7 +77,7 @@ public class ReportTests : UiTestContext
         return cut.FindAll("table.dxbl-grid-table tbody tr:not(.dxbl-grid-group-row)").Select(r => r.Children[i].TextContent.Trim()).ToList();
     }
 
-    /// <summary>Waits for the first rows and the columns built from them.</summary>
+    /// <summary>Waits for the columns, which the report builds from the first rows it loads.</summary>
     private static void Loaded(IRenderedComponent<ReportPage> cut) =>
         cut.WaitForAssertion(() => Assert.NotEmpty(cut.FindAll("table.dxbl-grid-table thead th")), Wait);
 
@@ -106,7 +106,7 @@ public class ReportTests : UiTestContext
         header().Click();
         Assert.Equal([$"{s.Tag}-PC-B", $"{s.Tag}-PC-A"], Column(cut, "Device: Asset name"));
         cut.WaitForAssertion(() => Assert.Matches("\"AssetName\"[^}]*\"SortOrder\":2", StoredLayout(100)), Wait);
-        var again = Render<ReportPage>(p => p.Add(x => x.Id, 100).AddCascadingValue(new List<int> { 107 }).AddCascadingValue(new LicenseDataManagerAssetDesk()));
+        var again = Page("/report/100", null, 107);
         Loaded(again);
         Search(again, s.Tag);
         again.WaitForAssertion(() => Assert.Equal([$"{s.Tag}-PC-B", $"{s.Tag}-PC-A"], Column(again, "Device: Asset name")), Wait);
