@@ -105,17 +105,18 @@ public class CloudTests : UiTestContext
         foreach (var label in new[] { ADCloudRESX.TransferLocationLabel, ADCloudRESX.TransferRoomLabel, ADCloudRESX.TransferDepartmentLabel,
                      ADCloudRESX.TransferCostCenterLabel, ADCloudRESX.TransferAccountingAreaLabel, ADCloudRESX.UserEmail, ADCloudRESX.UserFullName, ADCloudRESX.UserWithSameLocation })
             On(cut, () => Box(cut, label).Change(true));
-        // Location and room from OfficeLocation, department from EmployeeOrgData.Division, cost centre from
-        // EmployeeOrgData.CostCenter, company code CC2.
-        string[] choice = ["1", "0", "1", "0", "1"];
+        string[] choice = ["OfficeLocation", "OfficeLocation", "EmployeeOrgData.Division", "EmployeeOrgData.CostCenter", "CC2 South"];
         for (int i = 0; i < choice.Length; i++)
-            On(cut, () => cut.FindAll(Combos)[i].Change(choice[i]));
+            On(cut, () =>
+            {
+                var list = cut.FindAll(Combos)[i];
+                list.Change(list.QuerySelectorAll("option").Single(o => o.TextContent == choice[i]).GetAttribute("value"));
+            });
         On(cut, () => cut.Find("form").Submit());
         cut.WaitForAssertion(() => Assert.True(Db(c => c.Set<ADW_CloudTransferOption>().Any(o => o.OptionName == "UserSameLocation" && o.IsActivated))), Wait);
 
         cut = OpenTransferOptions();
-        Assert.Equal(["OfficeLocation", "OfficeLocation", "EmployeeOrgData.Division", "EmployeeOrgData.CostCenter", "CC2 South"],
-            cut.FindAll(Combos).Select(s => s.QuerySelector("option[selected]")?.TextContent));
+        Assert.Equal(choice, cut.FindAll(Combos).Select(s => s.QuerySelector("option[selected]")?.TextContent));
         Assert.All([ADCloudRESX.TransferLocationLabel, ADCloudRESX.TransferRoomLabel, ADCloudRESX.TransferAccountingAreaLabel, ADCloudRESX.UserWithSameLocation],
             label => Assert.True(Box(cut, label).HasAttribute("checked")));
         Assert.False(Box(cut, ADCloudRESX.Username).HasAttribute("checked"));
