@@ -96,9 +96,10 @@ public class CloudTests : UiTestContext
     [Fact]
     public void TransferOptionsMapTheAttributesAndSetTheMatchingRules()
     {
+        var south = new CompanyCode { CompanyCodeCode = "CC2", CompanyCodeName = "South" };
         Db(c =>
         {
-            c.AddRange(new CompanyCode { CompanyCodeCode = "CC1", CompanyCodeName = "North" }, new CompanyCode { CompanyCodeCode = "CC2", CompanyCodeName = "South" });
+            c.AddRange(new CompanyCode { CompanyCodeCode = "CC1", CompanyCodeName = "North" }, south);
             return c.SaveChanges();
         });
         var cut = OpenTransferOptions();
@@ -113,7 +114,7 @@ public class CloudTests : UiTestContext
                 list.Change(list.QuerySelectorAll("option").Single(o => o.TextContent == choice[i]).GetAttribute("value"));
             });
         On(cut, () => cut.Find("form").Submit());
-        cut.WaitForAssertion(() => Assert.True(Db(c => c.Set<ADW_CloudTransferOption>().Any(o => o.OptionName == "UserSameLocation" && o.IsActivated))), Wait);
+        cut.WaitForAssertion(() => Assert.True(Db(c => c.Set<ADW_CloudTransferOption>().Any(o => o.OptionName == "AccountingArea" && o.AttributeName == south.CompanyCodeID.ToString()))), Wait);
 
         cut = OpenTransferOptions();
         Assert.Equal(choice, cut.FindAll(Combos).Select(s => s.QuerySelector("option[selected]")?.TextContent));
