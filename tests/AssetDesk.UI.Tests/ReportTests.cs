@@ -32,7 +32,7 @@ public class ReportTests : UiTestContext
         var db = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>();
         T Store<T>(T entity) where T : class { db.Add(entity); db.SaveChanges(); return entity; }
         if (db.Set<DeviceGroup>().Find(10) == null)
-            Store(new DeviceGroup { DeviceGroupID = 10, DeviceGroupName = "Chattel" });
+            new Repository<DeviceGroup>(db).SaveEntityWithIdentityAsync(new DeviceGroup { DeviceGroupID = 10, DeviceGroupName = "Chattel" }, 10, CancellationToken.None).Wait();
         var pcs = Store(new DeviceGroup { DeviceGroupName = $"{tag}-PCs" });
         var nodeA = Store(new LogGroup { GroupName = "A", RefType = 6, HasChild = true, LastUpdate = DateTime.Now });
         var nodeB = Store(new LogGroup { GroupName = "B", RefType = 6, HasChild = true, LastUpdate = DateTime.Now });
