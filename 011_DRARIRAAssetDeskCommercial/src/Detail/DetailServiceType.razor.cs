@@ -208,7 +208,7 @@ namespace DRARIRA.AssetDesk.Commercial.Detail
 
             //
             // Load Data
-            userDefInfosDataHelperData = await new UserDefInfosDataHelper().LoadData(apiHttpClient, client, TypeOfTableUserDefInfos.DeviceType, DetailDataInfo);
+            userDefInfosDataHelperData = await new UserDefInfosDataHelper().LoadData(apiHttpClient, client, TypeOfTableUserDefInfos.ServiceType, DetailDataInfo);
 
             switch (userDefInfosDataHelperData?.ErrorCode)
             {

@@ -5,7 +5,6 @@ using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
-using DRARIRA.AssetDesk.Controls.Helper.RestResponseHelper;
 using DRARIRA.AssetDesk.UserDefFields.Logging;
 using DRARIRA.CommonFunct.Classes;
 using DRARIRA.Controls.Classes;

@@ -427,10 +427,10 @@ namespace DRARIRA.AssetDesk.UserDefFields.DetailTab
 
 
             UserDefInfosDataHelperData result = await new UserDefInfosDataHelper().StoreData(
-                    apiHttpClient: apiHttpClient, http: http,
-                    lstIOModels: lstIoToSave,
-                    lstIOModelsBeforeStore: this.GetFullLstUserDefInfosIOModel(this.DicUserDefInfosOriginalInfoForPage),
-                    UserChangeHistory_Writer: UserChangeHistory_Writer, standardUnlinkHandling: true);
+                    apiHttpClient, http,
+                    lstIoToSave,
+                    this.GetFullLstUserDefInfosIOModel(this.DicUserDefInfosOriginalInfoForPage),
+                    UserChangeHistory_Writer, true);
 
             //ErrorCode
             if (result?.ErrorCode != null)

@@ -160,9 +160,8 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                     {
                         // Built by hand from this service's own dependencies rather than injected.
                         var userDefInfosSettingService = new UserDefInfosSettingService(_userDefInfosSettingRepository, _currentContextService);
-                        // Settings are always looked up for the ServiceRequest table type,
-                        // whichever entity is being reported.
-                        var tableType = new List<TypeOfTableUserDefInfos> { TypeOfTableUserDefInfos.ServiceRequest };
+                        // The settings of the service types' own user-defined fields.
+                        var tableType = new List<TypeOfTableUserDefInfos> { TypeOfTableUserDefInfos.ServiceType };
                         report.UserDefInfosSettings = await userDefInfosSettingService.GetListUserDefInfosSetting(tableType, srDataList, cancellationToken);
                     }
                 }

@@ -1,5 +1,4 @@
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
-using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic.Detail;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Commercial.Resources;
 using DRARIRA.AssetDesk.Controls;
@@ -9,7 +8,6 @@ using DRARIRA.AssetDesk.Controls.Controls.DRARIRAPriceComponent;
 using DRARIRA.AssetDesk.Controls.Helper.DataIsChangedHelper;
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls.Common;
-using DRARIRA.CommonFunct.CommonFunctions.GeneralCommonFunctions;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.JSInterop;
@@ -204,7 +202,7 @@ public class ServiceType_Overview : ComponentBase, IFormDetail
         // Compares the current model with the snapshot to decide whether the user must confirm
         // discarding changes.
         return await EditFormWarningDataChanged.CheckForDataChangedAsync(
-            objNewData: ServiceTypeInfo, objOriginalData: ServiceTypeOriginalInfo);
+            ServiceTypeInfo, ServiceTypeOriginalInfo);
     }
 
     [CascadingParameter]

@@ -7,6 +7,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 using DRARIRA.AssetDesk.API.Core.Models;
@@ -379,6 +380,15 @@ public class Repository<TEntity>(ApplicationDbContext dbContext) : IRepository<T
         try
         {
             var data = await command.ExecuteReaderAsync();
+            // A PostgreSQL function hands back rows of any shape as a cursor that outlasts the call: fetch and close it.
+            if (data.FieldCount == 1 && data.GetDataTypeName(0) == "refcursor" && await data.ReadAsync())
+            {
+                var cursor = data.GetString(0).Replace("\"", "\"\"");
+                await data.DisposeAsync();
+                command.Parameters.Clear();
+                command.CommandText = $"FETCH ALL FROM \"{cursor}\"; CLOSE \"{cursor}\"";
+                data = await command.ExecuteReaderAsync();
+            }
             var dt = new DataTable();
             dt.Load(data);
 
@@ -425,7 +435,7 @@ public class Repository<TEntity>(ApplicationDbContext dbContext) : IRepository<T
         var connection = dbContext.Database.GetDbConnection();
         using (var cmd = connection.CreateCommand())
         {
-            cmd.CommandText = sql;
+            cmd.CommandText = ForProvider(sql);
             cmd.CommandType = CommandType.Text;
             connection.Open();
             using (var reader = cmd.ExecuteReader())
@@ -450,7 +460,7 @@ public class Repository<TEntity>(ApplicationDbContext dbContext) : IRepository<T
             connection.Open();
 
             cmd = connection.CreateCommand();
-            cmd.CommandText = sql;
+            cmd.CommandText = ForProvider(sql);
             cmd.CommandType = CommandType.Text;
             try
             {
@@ -490,4 +500,15 @@ public class Repository<TEntity>(ApplicationDbContext dbContext) : IRepository<T
     {
         await dbContext.SaveChangesAsync();
     }
+
+    /// <summary>
+    /// SQL written for SQL Server as the other provider takes it: [name] becomes "name", CONVERT(datetime, 'text', style)
+    /// a cast; string literals stay as they are.
+    /// </summary>
+    private string ForProvider(string sql) => dbContext.Database.IsSqlServer() ? sql : SqlServerDialect.Replace(sql, m =>
+        m.Groups[1].Success ? $"CAST({m.Groups[1].Value} AS timestamp)" : m.Groups[2].Success ? m.Value
+            : "\"" + m.Groups[3].Value.Replace("]]", "]").Replace("\"", "\"\"") + "\"");
+
+    private static readonly Regex SqlServerDialect =
+        new(@"CONVERT\(datetime, ('[^']*'), \d+\)|('(?:[^']|'')*')|\[((?:[^\]]|\]\])*)\]", RegexOptions.IgnoreCase);
 }

@@ -159,15 +159,16 @@ public enum TypeOfUserChangeHistoryHistoryEventType
 }
 
 /// <summary>
-/// How a user-defined field is shown and filled.
+/// How a user-defined field is shown and filled: the API and the UI name the combo list and the report each two ways;
+/// a setting without a display type (null, read as 0) is a simple field.
 /// </summary>
 public enum TypeOfUserDefInfosDisplay
 {
     Combo = 1,
-    ComboList = 2,
-    Report = 3,
-    ReportSQL = 4,
-    Simple = 5,
+    ComboList = 1,
+    Report = 2,
+    ReportSQL = 2,
+    Simple = 0,
 }
 
 /// <summary>

@@ -259,16 +259,24 @@ RETURNS TABLE("Updated" integer) LANGUAGE sql AS $$
     SELECT count(*)::integer FROM u
 $$;
 
-CREATE OR REPLACE FUNCTION "ADW_Commercial_II_ServiceType"()
-RETURNS TABLE("ServiceTypeID" integer, "ServiceTypeName" text, "Description" text, "Costs" numeric,
-    "CostsNotDeductible" numeric, "CostsWithTax" numeric, "TaxRate" double precision, "DeviceTypeID" integer,
-    "AssetTypeName" text, "RefType" integer, "SystemEntry" boolean, "LastUpdate" timestamp) LANGUAGE sql STABLE AS $$
+-- The service types with their user-defined fields (ADW_USERDEFINED_Prepare, kind 29) as further columns, through a
+-- cursor (see ADW_USERDEFINED_TableValue).
+DROP FUNCTION IF EXISTS "ADW_Commercial_II_ServiceType"();
+CREATE FUNCTION "ADW_Commercial_II_ServiceType"()
+RETURNS refcursor LANGUAGE plpgsql AS $$
+BEGIN
+    IF EXISTS (SELECT 1 FROM pg_cursors WHERE name = 'ADW_Commercial_II_ServiceType') THEN
+        EXECUTE 'CLOSE "ADW_Commercial_II_ServiceType"';
+    END IF;
+    EXECUTE format('DECLARE "ADW_Commercial_II_ServiceType" CURSOR WITH HOLD FOR
     SELECT s."ServiceTypeID", s."ServiceTypeName", s."Description", s."Costs", s."CostsNotDeductible",
-        round(s."Costs" * (1 + coalesce(s."TaxRate", 0)::numeric / 100), 4), s."TaxRate", s."DeviceTypeID", t."TypeName",
-        s."RefType", s."SystemEntry", s."LastUpdate"
+        round(s."Costs" * (1 + coalesce(s."TaxRate", 0)::numeric / 100), 4) AS "CostsWithTax", s."TaxRate", s."DeviceTypeID",
+        t."TypeName" AS "AssetTypeName", s."RefType", s."SystemEntry", s."LastUpdate"%s
     FROM "ServiceType" s LEFT JOIN "DeviceType" t ON t."DeviceTypeID" = s."DeviceTypeID"
-    ORDER BY s."ServiceTypeName"
-$$;
+    LEFT JOIN "UserDefInfosServiceType" u ON u."ServiceTypeID" = s."ServiceTypeID"
+    ORDER BY s."ServiceTypeName"', (SELECT string_agg(', u.' || quote_ident(f), '') FROM unnest("ADW_USERDEFINED_Prepare"(29)) f));
+    RETURN 'ADW_Commercial_II_ServiceType';
+END $$;
 
 -- Deletes a service type that is no system entry and that no employee or asset uses.
 CREATE OR REPLACE FUNCTION "ADW_Commercial_II_ServiceType_Delete"("ServiceTypeID" bigint)

@@ -119,16 +119,49 @@ RETURNS TABLE("UserDefInfosSettingID" bigint, "UserDefInfosTableType" integer, "
     ORDER BY s."UserDefInfosTableType", s."SortNo"
 $$;
 
--- The stored user-defined values of one object as name/value pairs (a function has a fixed set of columns).
-CREATE OR REPLACE FUNCTION "ADW_USERDEFINED_TableValue"("UserDefInfosTableType" integer, "Connectionid" bigint)
-RETURNS TABLE("ColumnName" text, "Value" text) LANGUAGE plpgsql STABLE AS $$
-DECLARE t record;
+-- Makes the table of one user-defined field kind meet UserDefInfosService's SQL and returns its field columns: a text
+-- column for each field set up that has none yet, and a view under the lower-case names (table, key) that the
+-- service's unquoted SQL reaches. Null for a kind without a table.
+CREATE OR REPLACE FUNCTION "ADW_USERDEFINED_Prepare"("UserDefInfosTableType" integer)
+RETURNS text[] LANGUAGE plpgsql AS $$
+DECLARE t record; c text; cols text[];
 BEGIN
     SELECT * INTO t FROM "ADW_Org_UserDefTable"($1);
-    IF FOUND THEN
-        RETURN QUERY EXECUTE format('SELECT j.key, j.value FROM %I r, jsonb_each_text(to_jsonb(r)) j
-            WHERE r.%I = $1 AND j.key NOT IN (%L, %L)', t."TableName", t."KeyName", t."TableName" || 'ID', t."KeyName") USING $2;
+    IF NOT FOUND OR to_regclass(quote_ident(t."TableName")) IS NULL THEN
+        RETURN NULL;
     END IF;
+    FOR c IN SELECT DISTINCT s."ColumnName" FROM "UserDefInfosSetting" s WHERE s."UserDefInfosTableType" = $1
+        AND s."ColumnName" <> '' LOOP
+        EXECUTE format('ALTER TABLE %I ADD COLUMN IF NOT EXISTS %I text', t."TableName", c);
+    END LOOP;
+    SELECT coalesce(array_agg(i.column_name::text ORDER BY i.ordinal_position), '{}') INTO cols
+    FROM information_schema.columns i
+    WHERE i.table_name = t."TableName" AND i.column_name NOT IN (t."TableName" || 'ID', t."KeyName");
+    IF (SELECT count(*) FROM information_schema.columns i WHERE i.table_name = lower(t."TableName")) <> cardinality(cols) + 1 THEN
+        EXECUTE format('DROP VIEW IF EXISTS %I', lower(t."TableName"));
+        EXECUTE format('CREATE OR REPLACE VIEW %I AS SELECT %I AS %I%s FROM %I', lower(t."TableName"), t."KeyName",
+            lower(t."KeyName"), (SELECT string_agg(', ' || quote_ident(f), '') FROM unnest(cols) f), t."TableName");
+    END IF;
+    RETURN cols;
+END $$;
+
+SELECT "ADW_USERDEFINED_Prepare"(k) FROM generate_series(1, 31) k;
+
+-- The stored values of one object: one row (none while nothing is stored) with a column per field, handed back
+-- through a cursor that outlasts the call, as a function's result columns are otherwise fixed.
+DROP FUNCTION IF EXISTS "ADW_USERDEFINED_TableValue"(integer, bigint);
+CREATE FUNCTION "ADW_USERDEFINED_TableValue"("UserDefInfosTableType" integer, "Connectionid" bigint)
+RETURNS refcursor LANGUAGE plpgsql AS $$
+DECLARE t record; cols text[] := "ADW_USERDEFINED_Prepare"($1);
+BEGIN
+    SELECT * INTO t FROM "ADW_Org_UserDefTable"($1);
+    IF EXISTS (SELECT 1 FROM pg_cursors WHERE name = 'ADW_USERDEFINED_TableValue') THEN
+        EXECUTE 'CLOSE "ADW_USERDEFINED_TableValue"';
+    END IF;
+    EXECUTE 'DECLARE "ADW_USERDEFINED_TableValue" CURSOR WITH HOLD FOR ' || CASE WHEN cols IS NULL THEN 'SELECT WHERE false'
+        ELSE format('SELECT %s FROM %I WHERE %I = $1', array_to_string(ARRAY(SELECT quote_ident(f) FROM unnest(cols) f), ', '),
+            t."TableName", t."KeyName") END USING $2;
+    RETURN 'ADW_USERDEFINED_TableValue';
 END $$;
 
 -- Deletes a role that is no system role, with all its rights.
