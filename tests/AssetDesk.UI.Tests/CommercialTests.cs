@@ -3,6 +3,7 @@ using Bunit;
 using Bunit.TestDoubles;
 using DRARIRA.AssetDesk.API.Core.Data;
 using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
+using DRARIRA.AssetDesk.Commercial.Resources;
 using DRARIRA.AssetDesk.Controls;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
@@ -46,10 +47,10 @@ public class CommercialTests : UiTestContext
     private static void Select(IRenderedComponent<App> cut, string text)
         => cut.FindAll(".dxbl-grid-table tbody tr").First(r => r.TextContent.Contains(text)).QuerySelector("td").Click();
 
-    private T Stored<T>(Func<IQueryable<T>, T> query) where T : class
+    private T Stored<T>(Func<IQueryable<ServiceType>, T> query)
     {
         using var scope = api.Services.CreateScope();
-        return query(scope.ServiceProvider.GetRequiredService<ApplicationDbContext>().Set<T>().AsNoTracking());
+        return query(scope.ServiceProvider.GetRequiredService<ApplicationDbContext>().Set<ServiceType>().AsNoTracking());
     }
 
     [Fact]
@@ -69,7 +70,7 @@ public class CommercialTests : UiTestContext
         cut.FindAll(".drarira-modal .drarira-numeric")[2].Change("30");
         Click(cut, "Save");
         cut.WaitForAssertion(() => Assert.Contains($"Cleaning{tag}", cut.Find(".dxbl-grid-table").TextContent), TimeSpan.FromSeconds(10));
-        var stored = Stored<ServiceType>(q => q.Single(x => x.ServiceTypeName == $"Cleaning{tag}"));
+        var stored = Stored(q => q.Single(x => x.ServiceTypeName == $"Cleaning{tag}"));
         Assert.Equal(("Monthly", 7d, 200m, 30m), (stored.Description, stored.TaxRate, stored.Costs, stored.CostsNotDeductible));
 
         Select(cut, $"Cleaning{tag}");
@@ -82,6 +83,29 @@ public class CommercialTests : UiTestContext
         Select(cut, $"Window cleaning{tag}");
         Click(cut, "Delete");
         cut.WaitForAssertion(() => Assert.DoesNotContain($"Window cleaning{tag}", cut.Find(".dxbl-grid-table").TextContent), TimeSpan.FromSeconds(10));
-        Assert.Null(Stored<ServiceType>(q => q.SingleOrDefault(x => x.ServiceTypeID == stored.ServiceTypeID)));
+        Assert.Null(Stored(q => q.SingleOrDefault(x => x.ServiceTypeID == stored.ServiceTypeID)));
+    }
+
+    [Fact]
+    public void SystemEntriesCantBeEditedOrDeletedAndAnEmptyOrDuplicateNameIsRefused()
+    {
+        Add(new ServiceType { ServiceTypeName = $"System{tag}", SystemEntry = true });
+        Add(new ServiceType { ServiceTypeName = $"Taken{tag}", Description = "Same" });
+        var cut = ServiceTypes(64, 65, 128);
+        cut.WaitForAssertion(() => Assert.Contains($"System{tag}", cut.Markup), TimeSpan.FromSeconds(10));
+        Select(cut, $"System{tag}");
+        Assert.DoesNotContain(cut.FindAll(".drarira-toolbar button"), b => b.TextContent is "Edit" or "Delete");
+        Select(cut, $"Taken{tag}");
+        Assert.Contains(cut.FindAll(".drarira-toolbar button"), b => b.TextContent == "Delete");
+
+        Click(cut, "New");
+        cut.WaitForElement("#servicetype-description").Change("Same");
+        Click(cut, "Save");
+        cut.WaitForAssertion(() => Assert.Contains(ADCommercialRESX.ServiceType, cut.Find(".drarira-messagebox").TextContent), TimeSpan.FromSeconds(10));
+        Click(cut, "OK");
+        cut.Find("#servicetype-name").Change($"Taken{tag}");
+        Click(cut, "Save");
+        cut.WaitForAssertion(() => Assert.Contains(ADCommercialRESX.DuplicateServiceType, cut.Find(".drarira-modal").TextContent), TimeSpan.FromSeconds(10));
+        Assert.Equal(1, Stored(q => q.Count(x => x.ServiceTypeName == $"Taken{tag}")));
     }
 }
