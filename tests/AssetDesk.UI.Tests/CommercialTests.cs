@@ -1,5 +1,6 @@
 using AssetManagerUI;
 using Bunit;
+using Bunit.Rendering;
 using Bunit.TestDoubles;
 using DRARIRA.AssetDesk.API.Core.Data;
 using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
@@ -26,6 +27,14 @@ public class CommercialTests : UiTestContext
     private IRenderedComponent<App> ServiceTypes(params int[] rights)
     {
         JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult($"\"{api.TokenForStoredUser(rights)}\"");
+        using (var scope = api.Services.CreateScope())
+        {
+            // The role may edit every user-defined field (right 3 on AbstractRefType 8).
+            var db = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>();
+            int role = db.Set<UserRole>().Max(x => x.UserRoleID);
+            db.AddRange(db.Set<UserDefInfosSetting>().Select(x => new UserRoleToAbstract { UserRoleID = role, AbstractRefType = 8, AbstractRefID = x.UserDefInfosSettingID, AbstractRight = 3 }).ToList());
+            db.SaveChanges();
+        }
         Services.GetRequiredService<BunitNavigationManager>().NavigateTo("/organisation/701");
         var cut = Render<App>();
         cut.WaitForAssertion(() => Assert.NotEmpty(cut.FindAll(".dxbl-grid-table")), TimeSpan.FromSeconds(20));
@@ -41,11 +50,33 @@ public class CommercialTests : UiTestContext
         return entity;
     }
 
-    private static void Click(IRenderedComponent<App> cut, string button) => cut.FindAll("button").First(b => b.TextContent == button).Click();
+    /// <summary>Does it again while the page re-renders under it (an element found before the render is gone after it);
+    /// a handler that goes on (e.g. waits for the message box) is left running.</summary>
+    private static void Retry(Func<Task> action)
+    {
+        for (int i = 0; ; i++)
+            try { action().Wait(200); return; }
+            catch (Exception e) when ((e as UnknownEventHandlerIdException ?? e.InnerException as UnknownEventHandlerIdException) != null && i < 50) { Thread.Sleep(20); }
+    }
+
+    /// <summary>Clicks the button once it is there and enabled.</summary>
+    private static void Click(IRenderedComponent<App> cut, string button)
+    {
+        bool Enabled(AngleSharp.Dom.IElement b) => b.TextContent == button && !b.HasAttribute("disabled");
+        cut.WaitForAssertion(() => Assert.Contains(cut.FindAll("button"), Enabled), TimeSpan.FromSeconds(10));
+        Retry(() => cut.FindAll("button").First(Enabled).ClickAsync(new()));
+    }
+
+    /// <summary>Enters the value in the n-th field of the selector and waits until the page shows it.</summary>
+    private static void Enter(IRenderedComponent<App> cut, string selector, string value, int n = 0)
+    {
+        Retry(() => cut.FindAll(selector)[n].ChangeAsync(new() { Value = value }));
+        cut.WaitForAssertion(() => Assert.Equal(value, cut.FindAll(selector)[n].GetAttribute("value")), TimeSpan.FromSeconds(10));
+    }
 
     /// <summary>Selects the grid row that shows the text.</summary>
     private static void Select(IRenderedComponent<App> cut, string text)
-        => cut.FindAll(".dxbl-grid-table tbody tr").First(r => r.TextContent.Contains(text)).QuerySelector("td").Click();
+        => Retry(() => cut.FindAll(".dxbl-grid-table tbody tr").First(r => r.TextContent.Contains(text)).QuerySelector("td").ClickAsync(new()));
 
     private T Stored<T>(Func<IQueryable<ServiceType>, T> query)
     {
@@ -62,12 +93,13 @@ public class CommercialTests : UiTestContext
         cut.WaitForAssertion(() => Assert.Contains($"Repair{tag}", cut.Markup), TimeSpan.FromSeconds(10));
 
         Click(cut, "New");
-        cut.WaitForElement("#servicetype-name").Change($"Cleaning{tag}");
-        cut.Find("#servicetype-description").Change("Monthly");
-        var numbers = cut.FindAll(".drarira-modal .drarira-numeric");
-        numbers[0].Change("7");
-        cut.FindAll(".drarira-modal .drarira-numeric")[1].Change("200");
-        cut.FindAll(".drarira-modal .drarira-numeric")[2].Change("30");
+        // A new form fills in the country's tax rate (none set up here: 0) by itself first.
+        cut.WaitForAssertion(() => Assert.Equal("0", cut.Find(".drarira-modal .drarira-numeric").GetAttribute("value")), TimeSpan.FromSeconds(10));
+        Enter(cut, "#servicetype-name", $"Cleaning{tag}");
+        Enter(cut, "#servicetype-description", "Monthly");
+        Enter(cut, ".drarira-modal .drarira-numeric", "7");
+        Enter(cut, ".drarira-modal .drarira-numeric", "200", 1);
+        Enter(cut, ".drarira-modal .drarira-numeric", "30", 2);
         Click(cut, "Save");
         cut.WaitForAssertion(() => Assert.Contains($"Cleaning{tag}", cut.Find(".dxbl-grid-table").TextContent), TimeSpan.FromSeconds(10));
         var stored = Stored(q => q.Single(x => x.ServiceTypeName == $"Cleaning{tag}"));
@@ -76,7 +108,7 @@ public class CommercialTests : UiTestContext
         Select(cut, $"Cleaning{tag}");
         Click(cut, "Edit");
         cut.WaitForAssertion(() => Assert.Equal($"Cleaning{tag}", cut.Find("#servicetype-name").GetAttribute("value")), TimeSpan.FromSeconds(10));
-        cut.Find("#servicetype-name").Change($"Window cleaning{tag}");
+        Enter(cut, "#servicetype-name", $"Window cleaning{tag}");
         Click(cut, "Save");
         cut.WaitForAssertion(() => Assert.Contains($"Window cleaning{tag}", cut.Find(".dxbl-grid-table").TextContent), TimeSpan.FromSeconds(10));
 
@@ -99,13 +131,64 @@ public class CommercialTests : UiTestContext
         Assert.Contains(cut.FindAll(".drarira-toolbar button"), b => b.TextContent == "Delete");
 
         Click(cut, "New");
-        cut.WaitForElement("#servicetype-description").Change("Same");
+        cut.WaitForElement("#servicetype-description");
+        Enter(cut, "#servicetype-description", "Same");
         Click(cut, "Save");
         cut.WaitForAssertion(() => Assert.Contains(ADCommercialRESX.ServiceType, cut.Find(".drarira-messagebox").TextContent), TimeSpan.FromSeconds(10));
         Click(cut, "OK");
-        cut.Find("#servicetype-name").Change($"Taken{tag}");
+        Enter(cut, "#servicetype-name", $"Taken{tag}");
         Click(cut, "Save");
         cut.WaitForAssertion(() => Assert.Contains(ADCommercialRESX.DuplicateServiceType, cut.Find(".drarira-modal").TextContent), TimeSpan.FromSeconds(10));
         Assert.Equal(1, Stored(q => q.Count(x => x.ServiceTypeName == $"Taken{tag}")));
+    }
+
+    /// <summary>A field of the service types as the settings set it up; columnType: the column its maker adds for a field that is no text.</summary>
+    private void Field(string name, int? displayType = null, string columnType = null, string values = null, string script = null)
+    {
+        Add(new UserDefInfosSetting { UserDefInfosTableType = 29, ColumnName = name, Caption = name, UserDefInfosDisplayType = displayType,
+            DisplayTypeValues = values, SQLScript = script, SQLScriptDisplayMember = "Region", SQLScriptValueMember = "Region" });
+        if (columnType != null)
+        {
+            using var scope = api.Services.CreateScope();
+            scope.ServiceProvider.GetRequiredService<ApplicationDbContext>().Database.ExecuteSqlRaw($"ALTER TABLE \"UserDefInfosServiceType\" ADD COLUMN \"{name}\" {columnType}");
+        }
+    }
+
+    [Fact]
+    public void UserDefinedValuesAreEnteredSavedShownAgainAndListed()
+    {
+        Field($"Note{tag}");
+        Field($"Hours{tag}", columnType: "numeric");
+        Field($"Due{tag}", columnType: "timestamp");
+        Field($"Level{tag}", 1, values: "Low\r\nHigh");
+        Field($"Region{tag}", 2, script: "SELECT 'North' AS [Region] UNION ALL SELECT 'South'");
+        Add(new ServiceType { ServiceTypeName = $"Audit{tag}" });
+        var cut = ServiceTypes(64, 128, 23, 196);
+        cut.WaitForAssertion(() => Assert.Contains($"Audit{tag}", cut.Markup), TimeSpan.FromSeconds(10));
+        Select(cut, $"Audit{tag}");
+        Click(cut, "Edit");
+        cut.WaitForAssertion(() => Assert.Contains(ADCommercialRESX.Tab_Userdefined, cut.Find(".drarira-modal").TextContent), TimeSpan.FromSeconds(10));
+        Retry(() => cut.FindAll(".drarira-modal li").First(x => x.TextContent == ADCommercialRESX.Tab_Userdefined).ClickAsync(new()));
+        cut.WaitForAssertion(() => Assert.Contains($"Note{tag}", cut.Find(".drarira-modal").TextContent), TimeSpan.FromSeconds(10));
+        Enter(cut, ".dxbl-tabs-page input.drarira-textbox", "Quarterly");
+        Enter(cut, ".dxbl-tabs-page input.drarira-numeric", "2.5");
+        Enter(cut, ".dxbl-tabs-page input.drarira-datepicker", "2024-03-05");
+        Retry(() => cut.FindAll(".dxbl-tabs-page select")[0].ChangeAsync(new() { Value = "1" }));
+        Retry(() => cut.FindAll(".dxbl-tabs-page select")[1].ChangeAsync(new() { Value = "0" }));
+        Click(cut, "Save");
+        cut.WaitForAssertion(() => Assert.Empty(cut.FindAll(".drarira-modal")), TimeSpan.FromSeconds(10));
+        // The grid has the fields as columns, hidden until the column chooser shows them.
+        Click(cut, "Column chooser");
+        cut.WaitForElement($".dxbl-grid-column-chooser label:contains('Note{tag}') input");
+        Retry(() => cut.Find($".dxbl-grid-column-chooser label:contains('Note{tag}') input").ChangeAsync(new() { Value = true }));
+        cut.WaitForAssertion(() => Assert.Contains("Quarterly", cut.Find(".dxbl-grid-table").TextContent), TimeSpan.FromSeconds(10));
+
+        Select(cut, $"Audit{tag}");
+        Click(cut, "Edit");
+        cut.WaitForAssertion(() => Assert.Contains(ADCommercialRESX.Tab_Userdefined, cut.Find(".drarira-modal").TextContent), TimeSpan.FromSeconds(10));
+        Retry(() => cut.FindAll(".drarira-modal li").First(x => x.TextContent == ADCommercialRESX.Tab_Userdefined).ClickAsync(new()));
+        cut.WaitForAssertion(() => Assert.Equal("Quarterly", cut.Find(".dxbl-tabs-page input.drarira-textbox").GetAttribute("value")), TimeSpan.FromSeconds(10));
+        Assert.Equal(("2.5", "2024-03-05"), (cut.Find(".dxbl-tabs-page input.drarira-numeric").GetAttribute("value"), cut.Find(".dxbl-tabs-page input.drarira-datepicker").GetAttribute("value")));
+        Assert.Equal(("High", "North"), (cut.FindAll(".dxbl-tabs-page select")[0].QuerySelector("option[selected]")?.TextContent, cut.FindAll(".dxbl-tabs-page select")[1].QuerySelector("option[selected]")?.TextContent));
     }
 }
