@@ -126,9 +126,10 @@ public class CommercialTests : UiTestContext
         var cut = ServiceTypes(64, 65, 128);
         cut.WaitForAssertion(() => Assert.Contains($"System{tag}", cut.Markup), TimeSpan.FromSeconds(10));
         Select(cut, $"System{tag}");
-        Assert.DoesNotContain(cut.FindAll(".drarira-toolbar button"), b => b.TextContent is "Edit" or "Delete");
+        bool[] Disabled() => cut.FindAll(".drarira-toolbar button").Where(b => b.TextContent is "Edit" or "Delete").Select(b => b.HasAttribute("disabled")).ToArray();
+        Assert.Equal([true, true], Disabled());
         Select(cut, $"Taken{tag}");
-        Assert.Contains(cut.FindAll(".drarira-toolbar button"), b => b.TextContent == "Delete");
+        Assert.Equal([false, false], Disabled());
 
         Click(cut, "New");
         cut.WaitForElement("#servicetype-description");

@@ -117,7 +117,7 @@ public abstract partial class DRARIRADxGridTreeListBase<TItem> : ComponentBase
     /// <summary>Opens the edit form for the selected row.</summary>
     public Task DoEditClick()
     {
-        if (SelectedDataItem != null && Settings.FormDetailSet.IsEditAllowed(SelectedDataItem))
+        if (SelectedDataItem != null && Settings.FormDetailSet.IsEditAllowed?.Invoke(SelectedDataItem) != false)
             OpenEditForm(SelectedDataItem, false);
         return Task.CompletedTask;
     }
