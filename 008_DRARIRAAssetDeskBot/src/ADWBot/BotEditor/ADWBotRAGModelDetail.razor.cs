@@ -1,6 +1,4 @@
-using DRARIRA.AssetDesk.API.BLL.BusinessClasses.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
-using DRARIRA.AssetDesk.API.Core.Request;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Bot.Helper;
 using DRARIRA.AssetDesk.Controls.Controllers;
@@ -102,6 +100,7 @@ namespace DRARIRA.AssetDesk.Bot.ADWBot.BotEditor
                             _botRAGModelInfo.ADW_BotRAGModelID = (int)DetailDataInfo.PKID!;
                     }
                     await ShowToastNotification.InvokeAsync(new() { ShowSavedDataSuccess = true });
+                    result = TypeOfStoreResult.DoneAddOrEdit;
                 }
                 else if (jsonResponse != null && jsonResponse.ErrorCode == ErrorCodes.Unauhorized)
                 {
