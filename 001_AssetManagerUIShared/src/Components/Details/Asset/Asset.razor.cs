@@ -1,7 +1,6 @@
 using DRARIRA.AssetDesk.Controls.Class;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Controls;
-using DRARIRA.AssetDesk.API.BLL.CombineClasses.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special;
 using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.UserDefFields.DetailTab;
@@ -12,13 +11,11 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
-using DRARIRA.AssetDesk.API.BLL.IOModels.Upload;
 using AssetManagerUI.Resources;
 
 
 #region DevExpress files
 
-using DevExpress.Blazor.Internal;
 using System.Diagnostics.Contracts;
 using System;
 using System.Collections.Generic;

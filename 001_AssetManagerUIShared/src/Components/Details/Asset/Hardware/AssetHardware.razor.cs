@@ -1,16 +1,10 @@
 namespace AssetManagerUI.Shared.Components.Details.Asset.Hardware;
 using AssetManagerUI.Resources;
-using AssetManagerUI.Shared.Components.Details.Asset.General;
-using AssetManagerUI.Shared.Components.General.GeneratorData.Report;
 using Blazored.LocalStorage;
-using DRARIRA.AssetDesk.API.BLL.BLModels.Common.Dictionaries;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
-using DRARIRA.AssetDesk.Controls.Repositories;
 using DRARIRA.Controls;
 using DRARIRA.Controls.Classes;
-using DRARIRA.Controls.General;
-using DRARIRA.Controls.Repositories;
 using Microsoft.AspNetCore.Components;
 using Microsoft.JSInterop;
 

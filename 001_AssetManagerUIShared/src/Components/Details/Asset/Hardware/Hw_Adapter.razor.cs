@@ -1,16 +1,12 @@
 namespace AssetManagerUI.Shared.Components.Details.Asset.Hardware;
 
-using AssetManagerUI.Shared.Components.Details.Asset.General;
 using AssetManagerUI.Shared.Components.Details.Asset.Hardware.HW_Adapter;
 using Blazored.LocalStorage;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
-using DRARIRA.AssetDesk.Controls.Repositories;
 using DRARIRA.Controls;
 using DRARIRA.Controls.Classes;
-using DRARIRA.Controls.General;
-using DRARIRA.Controls.Repositories;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Server.ProtectedBrowserStorage;
 using Microsoft.JSInterop;

@@ -1,14 +1,6 @@
-using AntDesign.Charts;
-using AssetManagerUI.Shared.Components.Details.Asset.User_Account.Usr_InformationTabs;
 using Blazored.LocalStorage;
-using Classes.Database.Manage.Set.Classic.Partitioning;
-using DevExpress.Data.Mask.Services;
-using DevExpress.Data.Svg;
-using DevExpress.XtraReports.Native.Printing;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special;
-using DRARIRA.AssetDesk.API.BLL.IOModels.Special.UserAccount;
 using DRARIRA.AssetDesk.Controls;
-using DRARIRA.AssetDesk.Controls.Classes;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.Controls.Classes;
 using Microsoft.AspNetCore.Components;

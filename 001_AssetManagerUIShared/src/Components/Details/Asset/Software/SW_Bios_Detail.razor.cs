@@ -1,17 +1,11 @@
 using AssetManagerUI.Shared.Components.Details.Resources;
-using DevExpress.XtraReports.Expressions;
-using DRARIRA.AssetDesk.API.BLL.Asset.Software;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
-using DRARIRA.AssetDesk.Controls.Interface;
-using DRARIRA.AssetDesk.Controls.Pages;
 using DRARIRA.AssetDesk.Tree;
 using DRARIRA.Controls;
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls.Common;
-using DRARIRA.Controls.Controls.Dialogs.BasicDialogs;
-using DRARIRA.Controls.Interface;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Server.ProtectedBrowserStorage;

@@ -19,14 +19,9 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Software
     using Blazored.LocalStorage;
     using DRARIRA.AssetDesk.API.BLL.IOModels.Special;
     using Microsoft.AspNetCore.Components.Server.ProtectedBrowserStorage;
-    using DRARIRA.AssetDesk.API.CORE.DTO.WebApp;
     using DRARIRA.Controls.Controls.Common;
-    using DRARIRA.Controls.Models;
-    using DRARIRA.AssetDesk.API.CORE.DTO.WebApp.LocalizationData;
     using DRARIRA.AssetDesk.Controls.Controllers;
-    using DRARIRA.Controls.Services;
     using AssetManagerUI.Shared.Components.Details.Resources;
-    using DRARIRA.AssetDesk.Controls.DataModel;
     #endregion
 
     /// <summary>

@@ -1,7 +1,5 @@
-using AssetManagerUI.Shared.Components.Details.Asset.Detail;
 using AssetManagerUI.Shared.Components.Details.Asset.Hardware.Connection;
 using AssetManagerUI.Shared.Components.Details.Asset.Hardware.HW_IdeScsiPort;
-using AssetManagerUI.Shared.Components.Details.Asset.Hardware.HW_IdeScsiPort.CDRom;
 using Blazored.LocalStorage;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;

@@ -1,6 +1,5 @@
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.Controls;
-using DRARIRA.AssetDesk.Controls.Common;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Lifecycle;
 using DRARIRA.AssetDesk.Tree;

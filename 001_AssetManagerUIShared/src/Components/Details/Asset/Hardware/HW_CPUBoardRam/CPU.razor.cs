@@ -1,6 +1,5 @@
 using AssetManagerUI.Shared.Components;
 using AssetManagerUI.Shared.Components.Details.Resources;
-using AssetManagerUI.Shared.Components.ElementsN;
 using Blazored.LocalStorage;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.Controls;

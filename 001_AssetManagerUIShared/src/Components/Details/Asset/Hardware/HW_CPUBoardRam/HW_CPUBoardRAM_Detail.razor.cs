@@ -4,7 +4,6 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.JSInterop;
 using System.Net.Http;
-using DRARIRA.AssetDesk.API.BLL.Clients.Response.Models;
 using Microsoft.AspNetCore.Components.Server.ProtectedBrowserStorage;
 using DRARIRA.AssetDesk.API.Core;
 using Blazored.LocalStorage;

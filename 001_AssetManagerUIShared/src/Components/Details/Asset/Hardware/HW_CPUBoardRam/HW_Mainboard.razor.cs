@@ -1,7 +1,5 @@
 using AssetManagerUI.Shared.Components.Details.Resources;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
-using DRARIRA.AssetDesk.API.Core.Model;
-using DRARIRA.AssetDesk.API.Core.Repositories;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using Microsoft.AspNetCore.Components;

@@ -1,5 +1,4 @@
 using AssetManagerUI.Shared.Components.Details.Resources;
-using DRARIRA.AssetDesk.API.BLL.IOModels.BaseModels;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;

@@ -1,9 +1,7 @@
 using AssetManagerUI.Shared.Components.Details.Resources;
-using DRARIRA.AssetDesk.API.BLL.BusinessClasses;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
-using DRARIRA.AssetDesk.Protocol.Hardware.HW_Drive;
 using DRARIRA.AssetDesk.Tree;
 using DRARIRA.CommonFunct;
 using Microsoft.AspNetCore.Components;

@@ -2,7 +2,6 @@ using AssetManagerUI.Shared.Components.Details.Resources;
 using Blazored.LocalStorage;
 using DRARIRA.Controls.Controls.Common;
 using DRARIRA.AssetDesk.API.Core.Response;
-using DRARIRA.AssetDesk.AssetManager.DB;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;

@@ -1,13 +1,6 @@
 using AssetManagerUI.Shared.Components.Details;
-using AssetManagerUI.Shared.Components.Details.Asset.Software.SW_InstalledPackage.Documents;
-using AssetManagerUI.Shared.Components.Details.Name;
-using AssetManagerUI.Shared.Components.Layout;
-using AssetManagerUI.Utils;
 using DRARIRA.AssetDesk.API.BLL.IOModels;
-using DRARIRA.AssetDesk.API.BLL.IOModels.CommonModel;
-using DRARIRA.AssetDesk.API.BLL.IOModels.Document;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
-using DRARIRA.AssetDesk.API.BLL.IOModels.IndividualSettings;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.Controls.Controls.Common;

@@ -4,7 +4,6 @@ using DRARIRA.AssetDesk.API.BLL;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
-using DRARIRA.Controls.Controls.Models;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Server.ProtectedBrowserStorage;
@@ -12,8 +11,6 @@ using Microsoft.JSInterop;
 using Blazored.LocalStorage;
 using System.Linq.Expressions;
 using DRARIRA.Controls.Controls.Common;
-using DRARIRA.AssetDesk.Common.Headers;
-using DRARIRA.Controls.Controls.Common.NotificationMenu;
 using AssetManagerUI.Shared.Components.Details.Resources;
 
 namespace AssetManagerUI.Shared.Components.Details.Asset.Hardware.HW_IdeScsiPort

@@ -4,33 +4,17 @@ using Microsoft.AspNetCore.Components.Server.ProtectedBrowserStorage;
 using Microsoft.JSInterop;
 using System.Linq.Expressions;
 using Blazored.LocalStorage;
-using AssetManagerUI.Models;
-using AssetManagerUI.Models.Tree;
-using AssetManagerUI.Shared.Components.Details.Asset.Attributes.Available;
-using AssetManagerUI.Shared.Components.Details.Asset.Attributes.Electronic;
-using AssetManagerUI.Shared.Components.Details.Asset.Attributes.forms;
-using AssetManagerUI.Shared.Components.Details.Asset.Attributes.Users;
-using AssetManagerUI.Shared.Components.Details.Asset.Detail;
 using AssetManagerUI.Shared.Components.Details.Asset.Hardware.Connection;
-using AssetManagerUI.Shared.Components.Details.Asset.Hardware.Tree;
-using AssetManagerUI.Shared.Components.Details.Asset.Software.CALManagementLicense;
-using AssetManagerUI.Shared.Components.Details.Library.CategoryData;
-using AssetManagerUI.Shared.Components.Details.Library.Parts;
 using AssetManagerUI.Shared.Components.Details.Resources;
 using System.Runtime;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
-using DRARIRA.AssetDesk.API.BLL.IOModels.Note;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
-using DRARIRA.AssetDesk.Controls.Controls.Common.DetailsContent;
 using DRARIRA.Controls.Controls.Common;
 using DRARIRA.AssetDesk.API.Core;
 using DRARIRA.AssetDesk.API.Core.Response;
 using System.Net.Http.Json;
 using AssetManagerUI.Shared.Components.Details.Asset.Hardware.HW_IdeScsiPort.Data;
-using DevExpress.Blazor.Internal;
-using AssetManagerUI.Shared.Components.Details.Asset.Hardware.HW_IdeScsiPort.CDRom;
-using DRARIRA.Controls.Controls.Hardware;
 
 namespace AssetManagerUI.Shared.Components.Details.Asset.Hardware.HW_IdeScsiPort
 {

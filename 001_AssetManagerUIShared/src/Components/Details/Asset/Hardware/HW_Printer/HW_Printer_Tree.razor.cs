@@ -1,14 +1,11 @@
 using AssetManagerUI.Shared.Components.Details.Common;
 using AssetManagerUI.Shared.Components.Details.Resources;
-using AssetManagerUI.Shared.Services.ResourceData;
-using static DRARIRA.AssetDesk.Controls.Classes.ErrorHandle;
 using DevExpress.Blazor;
 using DevExpress.XtraReports.UI;
 using DRARIRA.AssetDesk.API.BLL;
 using DRARIRA.AssetDesk.API.BLL.Public;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.Controls;
-using DRARIRA.AssetDesk.Controls.Classes;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.Controls;
 using DRARIRA.Controls.Controls.DRARIRAAntTree;

@@ -15,16 +15,12 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Hardware.HW_Printer
 	using Microsoft.AspNetCore.Http;
 	using Microsoft.JSInterop;
 	using AssetManagerUI.Shared;
-	using AssetManagerUI.Shared.Pages;
 	using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 	using DRARIRA.AssetDesk.Controls;
 	using DRARIRA.AssetDesk.Controls.Controllers;
 	using DRARIRA.Controls.Controls.Common;
-	using AssetManagerUI.Shared.Components.Details.Asset.Info;
 	using DRARIRA.AssetDesk.API.BLL.IOModels;
-	using AssetManagerUI.Shared.Core;
 	using AssetManagerUI.Shared.Components.Details.Resources;
-	using AssetManagerUI.Helper;
 
 	/// <summary>
 	/// Read-only detail panel for one printer. Only the outer container renders until NodeDetail

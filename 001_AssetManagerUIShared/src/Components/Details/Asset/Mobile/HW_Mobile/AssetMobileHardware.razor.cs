@@ -1,9 +1,7 @@
 using DevExpress.Blazor;
 using AssetManagerUI.Shared.Components.Details.Asset.Mobile.HW_Mobile.Mobile_CPU_Board;
 using AssetManagerUI.Shared.Components.Details.Asset.Mobile.HW_Mobile.Mobile_Display;
-using AssetManagerUI.Shared.Components.Details.Asset.Mobile.HW_Mobile.Mobile_Memory;
 using AssetManagerUI.Shared.Components.Details.Asset.Mobile.HW_Mobile.Mobile_Phone;
-using AssetManagerUI.Shared.Components.Details.Asset.Mobile.HW_Mobile.Mobile_Battery;
 using AssetManagerUI.Shared.Components.Details.Asset.Mobile.HW_Mobile.Mobile_Peripherie;
 using AssetManagerUI.Shared.Components.Details.Asset.Mobile.HW_Mobile.Mobile_Sensor;
 using AssetManagerUI.Resources;

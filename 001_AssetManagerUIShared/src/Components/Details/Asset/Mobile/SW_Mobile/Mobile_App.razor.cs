@@ -1,6 +1,5 @@
 using AssetManagerUI.Logging;
 using AssetManagerUI.Resources;
-using DRARIRA.AssetDesk.API.BLL.BusinessLogic;
 using DRARIRA.AssetDesk.API.BLL.IOModels;
 using DRARIRA.AssetDesk.API.BLL.Public;
 using DRARIRA.AssetDesk.API.Core.Response;

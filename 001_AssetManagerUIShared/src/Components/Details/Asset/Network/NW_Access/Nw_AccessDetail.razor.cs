@@ -1,4 +1,3 @@
-using DRARIRA.AssetDesk.API.BLL.BusinessLogic;
 using DRARIRA.AssetDesk.API.BLL.IOModels;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special;
 using DRARIRA.AssetDesk.API.Core.Response;

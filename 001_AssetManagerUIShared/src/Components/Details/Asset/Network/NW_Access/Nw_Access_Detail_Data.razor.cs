@@ -7,14 +7,9 @@ using System.Net.Http;
 using Blazored.LocalStorage;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid;
-using DRARIRA.AssetDesk.Controls.Controls.Common;
-using DRARIRA.Controls.Extensions;
 using DRARIRA.Controls.Classes;
 using DevExpress.Utils;
 using DevExpress.Blazor;
-using AssetManagerUI.Shared.Comman.Flows;
-using DRARIRA.Controls.Dialogs;
-using AssetManagerUI.Shared.Components.Details.Asset.Common.Multidatafield.Userdeffield;
 using AssetManagerUI.Shared.Components.Details.Resources;
 
 namespace AssetManagerUI.Shared.Components.Details.Asset.Network.NW_Access

@@ -1,12 +1,10 @@
 using AssetManagerUI.Shared.Components.Details.Common;
-using DRARIRA.AssetDesk.API.BLL.BusinessLogic;
 using DRARIRA.AssetDesk.API.BLL.IOModels;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special;
 using DRARIRA.AssetDesk.API.BLL.Public;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
-using DRARIRA.AssetDesk.Controls.Controls.DRARIRAAntTree;
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls.DRARIRAAntTree;
 using Microsoft.AspNetCore.Components;

@@ -1,7 +1,5 @@
 using AntDesign;
 using DRARIRA.AssetDesk.API.BLL.Extentions;
-using DRARIRA.AssetDesk.API.BLL.IOModels.General;
-using DRARIRA.AssetDesk.API.BLL.IOModels.Management;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special.SelectBox;
 using DRARIRA.AssetDesk.API.Core;
@@ -13,19 +11,12 @@ using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Controls.Helper.DataIsChangedHelper;
 using DRARIRA.AssetDesk.Controls.ReportsHistory;
 using DRARIRA.Controls.Classes;
-using DRARIRA.Controls.Common;
 using DRARIRA.Controls.Controls.Common;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Server.ProtectedBrowserStorage;
 using Microsoft.JSInterop;
 using System.Net.Http;
 using System.Net.Http.Json;
-using AssetManager.Helper;
-using AssetManagerUI.Localization.Pages.Details.Asset.Overview;
-using AssetManager.Services;
-using AssetManagerUI.Shared.UserSettings;
-using AssetManager.Security;
-using AssetManager.Models.UserSettingFilterPart;
 using AssetManagerUI.Shared.Components.Details.Resources;
 
 namespace AssetManagerUI.Shared.Components.Details.Asset.Overview._01_TabOverviewByAssetGroup;

@@ -2,7 +2,6 @@ using AssetManagerUI.Shared.Components.Details.Resources;
 using AssetManagerUI.Resources;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special.SelectBox;
 using DRARIRA.AssetDesk.Controls;
-using DRARIRA.AssetDesk.Controls.Returns;
 using DRARIRA.Controls.Controls.Common;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
@@ -13,7 +12,6 @@ using DRARIRA.Controls.Classes;
 using System.Net.Http.Json;
 using DRARIRA.AssetDesk.Controls.Class;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special;
-using DRARIRA.AssetDesk.Lifecycle.Attributes;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special.Tree;
 using DRARIRA.AssetDesk.API.BLL.Extentions;
 using DRARIRA.AssetDesk.API.Core.Enums;
@@ -24,8 +22,6 @@ using DRARIRA.AssetDesk.Controls.Controls.DRARIRAComboBox.Organization;
 using DRARIRA.AssetDesk.Controls.Helper;
 using DRARIRA.AssetDesk.Controls.ReportsHistory;
 using DRARIRA.AssetDesk.API.Core.Response;
-using DRARIRA.AssetDesk.UserDefFields.Models;
-using DRARIRA.AssetDesk.Controls.Zvls;
 
 namespace AssetManagerUI.Shared.Components.Details.Asset.Overview._01_TabOverviewByAssetGroup
 {

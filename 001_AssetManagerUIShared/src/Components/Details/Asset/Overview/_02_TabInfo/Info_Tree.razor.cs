@@ -1,4 +1,3 @@
-using ADManagerSubHelper;
 using AssetManagerUI.Resources;
 using AssetManagerUI.Shared.Components.Details.Common;
 using Blazored.LocalStorage;
@@ -6,11 +5,8 @@ using DevExpress.Blazor.Reporting;
 using DRARIRA.AssetDesk.API.BLL.Public;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Class;
-using DRARIRA.AssetDesk.Controls.Classes;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.Controls.Controls.DRARIRAAntTree;
-using DRARIRA.AssetDesk.Lifecycle.Services;
-using DRARIRA.AssetDesk.Protocol.Services;
 using DRARIRA.License;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;

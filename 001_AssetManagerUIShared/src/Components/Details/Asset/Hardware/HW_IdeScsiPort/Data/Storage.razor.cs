@@ -1,7 +1,3 @@
-using AssetManagerUI.Models.Tree;
-using AssetManagerUI.Shared.Components.Details.Asset.Hardware.Tree;
-using AssetManagerUI.Shared.Components.Details.Software.Tree;
-using AssetManagerUI.Shared.Components.Details.User;
 using Blazored.LocalStorage;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;

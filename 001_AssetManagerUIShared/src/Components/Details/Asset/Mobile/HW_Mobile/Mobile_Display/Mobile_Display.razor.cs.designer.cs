@@ -20,7 +20,6 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Mobile.HW_Mobile.Mobile
     using DevExpress.Blazor.Reporting.Models;
     using DevExpress.XtraReports.UI;
     using DevExpress.XtraReports.Web;
-    using AssetManagerUI.Shared.Components.Models;
     using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 
     public partial class Mobile_Display : Microsoft.AspNetCore.Components.ComponentBase

@@ -1,6 +1,5 @@
 using AssetManagerUI.Shared.Components.Details.Common;
 using DRARIRA.AssetDesk.Controls.Controllers;
-using DRARIRA.AssetDesk.Controls.LocalizationResData;
 using DRARIRA.Controls.Classes;
 using Blazored.LocalStorage;
 using Microsoft.AspNetCore.Components;
@@ -10,7 +9,6 @@ using Microsoft.Extensions.Localization;
 using Microsoft.JSInterop;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.BLL.Public;
-using DRARIRA.AssetDesk.Controls.Grids;
 
 namespace AssetManagerUI.Shared.Components.Details.Asset.Mobile.HW_Mobile.Mobile_Peripherie
 {

@@ -1,4 +1,3 @@
-using DRARIRA.Controls.Collation.LocalizationResData;
 using DRARIRA.Controls.Controls.Common;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;

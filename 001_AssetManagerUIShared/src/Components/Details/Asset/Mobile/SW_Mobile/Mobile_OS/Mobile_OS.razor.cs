@@ -1,6 +1,4 @@
-using AssetManagerUI.Shared.Components.Details.Models;
 using AssetManagerUI.Shared.Components.Details.Resources;
-using static AssetManagerUI.Shared.Components.Details.ConstantValues;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Controls;

@@ -3,23 +3,12 @@ using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid;
 using DRARIRA.AssetDesk.Controls.Controllers;
-using AssetManagerUI.Controllers;
-using AssetManagerUI.Helpers;
 using AssetManagerUI.Logging;
-using AssetManagerUI.Offcanvas;
-using AssetManagerUI.Shared.CutomDevExpressControls;
-using AssetManagerUI.Shared.Helpers;
-using AssetManagerUI.Shared.Login;
-using DevExpress.Charts.Native;
-using DevExpress.CodeParser;
-using DevExpress.Printing.Core.Native.PdfExport;
-using DevExpress.XtraGrid.Columns;
 using DRARIRA.AssetDesk.API.BLL.IOModels;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controls;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid;
 using DRARIRA.AssetDesk.Controls.Controllers;
-using DRARIRA.AssetDesk.Controls.ResourceFile;
 using DRARIRA.Controls.Classes;
 using Microsoft.AspNetCore.Http.HttpResults;
 using Microsoft.Extensions.Localization;
@@ -27,12 +16,10 @@ using Microsoft.JSInterop;
 using System.Buffers;
 using System.Text.Json;
 using DevExpress.Blazor;
-using DRARIRA.AssetDesk.API.BLL.IOModels.Group;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using AssetManagerUI.Shared.Components.Details.Resources;
-using DRARIRA.AssetDesk.Controls.Controls.DRARIRACustomFilter;
 
 namespace AssetManagerUI.Shared.Components.Details.Asset.Overview._02_TabInfo.Detail
 {

@@ -1,14 +1,7 @@
 using AssetManagerUI.Shared.Components.Details.Resources;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.Controls;
-using DRARIRA.AssetDesk.Controls.Classes;
 using DRARIRA.AssetDesk.Controls.Controllers;
-using DRARIRA.AssetDesk.Controls.Helpers;
-using DRARIRA.AssetDesk.Lifecycle.Stack;
-using DRARIRA.AssetDesk.Lifecycle.SystemTable;
-using DRARIRA.AssetDesk.Protocol.RCNet.DataHolder;
-using DRARIRA.AssetDesk.Protocol.RCNet.Plugins;
-using DRARIRA.AssetDesk.Protocol.Win32;
 using DRARIRA.AssetDesk.UserDefFields;
 using DRARIRA.CommonFunct;
 using DRARIRA.Controls.Classes;

@@ -11,8 +11,6 @@ using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Class;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAComboBox.Organization;
-using DRARIRA.AssetDesk.Controls.ToolBarData;
-using DRARIRA.AssetDesk.Controls.UserControls.NodeWork;
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls.Common;
 using Microsoft.AspNetCore.Components;

@@ -4,7 +4,6 @@ using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls.Common;
-using DRARIRA.Controls.Controls.Extensions;
 using Microsoft.AspNetCore.Components;
 using Microsoft.JSInterop;
 using System;

@@ -13,7 +13,6 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Server.ProtectedBrowserStorage;
 using Microsoft.JSInterop;
 using System.Net.Http.Json;
-using static DRARIRA.AssetDesk.Controls.Classes.UserInfo;
 
 
 namespace AssetManagerUI.Shared.Components.Details.Asset.Overview._02_TabInfo.Detail.LocalUsersAndAdmins
