@@ -1,5 +1,3 @@
-using AssetManagerUI.Shared.Components.Forms.Device;
-using AssetManagerUI.Shared.Components.Forms.Software;
 using DRARIRA.AssetDesk.API.Core.Enums;
 using Microsoft.AspNetCore.Rewrite;
 using System.Collections.Generic;

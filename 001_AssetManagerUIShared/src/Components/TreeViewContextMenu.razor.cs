@@ -1,13 +1,15 @@
-using AssetManagerUI.Classic;
 using DevExpress.Blazor;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special.Tree;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
+#if LIFECYCLE
 using DRARIRA.AssetDesk.Lifecycle.Disposal;
 using DRARIRA.AssetDesk.Lifecycle.ObjectNewAddClone;
+#endif
 using DRARIRA.AssetDesk.Printing.Label;
+#if PROTOCOL
 using DRARIRA.AssetDesk.Protocol.HandoverReturn;
-using DRARIRA.AssetDesk.Tree.Components;
+#endif
 using DRARIRA.Controls.Controls;
 using DRARIRA.Controls.Controls.Common;
 using DRARIRA.Controls.Controls.DRARIRAAntTree;
@@ -20,6 +22,7 @@ using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using Microsoft.AspNetCore.Http;
 using System.Net.Http;
+using System.Net.Http.Json;
 using AssetManagerUI.Resources;
 
 namespace AssetManagerUI.Shared.Components
@@ -147,7 +150,7 @@ namespace AssetManagerUI.Shared.Components
             }
         }
 
-
+#if LIFECYCLE
         private DisposeModal? disposeModal;
         private NewObjectPopupUp? newObjectPopupUp;
         private NewChattelPopupUp? newChattelModal;
@@ -174,7 +177,8 @@ namespace AssetManagerUI.Shared.Components
                 await newChattelModal.ShowPopup((int)ContextMenuTargetNode.TreeNodeID);
             }
         }
-
+#endif
+#if PROTOCOL
         private HandoverReturnProcess? handoverReturnProcess { get; set; }
         private async Task Handover(ContextMenuItemClickEventArgs e)
         {
@@ -193,9 +197,7 @@ namespace AssetManagerUI.Shared.Components
                 await handoverReturnProcess.HandoverReturn(ContextMenuTargetNode?.TreeNodeID, true);
             }
         }
-
-
-
+#endif
 
         //print label
         PRINT_Label? PrintLabel;
@@ -226,6 +228,7 @@ namespace AssetManagerUI.Shared.Components
                 // Shows the target node's name. It is null before any node has been right-clicked.
                 menu.AddComponentParameter(1, "Text", ContextMenuTargetNode?.DisplayName);
                 menu.AddComponentParameter(2, "IconCssClass", iconCss);
+#if LIFECYCLE
                 menu.AddAttribute(3, "Items", (RenderFragment)(item =>
                 {
                     item.OpenComponent<DxContextMenuItem>(0);
@@ -235,8 +238,10 @@ namespace AssetManagerUI.Shared.Components
                     item.AddComponentParameter(3, "Click", EventCallback.Factory.Create<ContextMenuItemClickEventArgs>(this, DisposeItem));
                     item.CloseComponent();
                 }));
+#endif
                 menu.CloseComponent();
 
+#if LIFECYCLE
                 // object group
                 menu.OpenComponent<DxContextMenuItem>(4);
                 menu.AddComponentParameter(5, "Text", LocalizationRESX.ContextMenu_Object);
@@ -267,7 +272,9 @@ namespace AssetManagerUI.Shared.Components
                     item.CloseComponent();
                 }));
                 menu.CloseComponent();
+#endif
 
+#if PROTOCOL
                 // handover / return group
                 menu.OpenComponent<DxContextMenuItem>(13);
                 // The parent item's state comes from the protocol lookup, not from RightsList.
@@ -290,6 +297,7 @@ namespace AssetManagerUI.Shared.Components
                     item.CloseComponent();
                 }));
                 menu.CloseComponent();
+#endif
 
                 // print group
                 menu.OpenComponent<DxContextMenuItem>(19);
@@ -314,6 +322,7 @@ namespace AssetManagerUI.Shared.Components
 
             // The popups are rendered once beside the menu so their references are captured. Each
             // action method does nothing while its reference is still null.
+#if LIFECYCLE
             builder.OpenComponent<DisposeModal>(4);
             builder.AddComponentReferenceCapture(5, value => disposeModal = (DisposeModal)value);
             builder.CloseComponent();
@@ -325,10 +334,12 @@ namespace AssetManagerUI.Shared.Components
             builder.OpenComponent<NewChattelPopupUp>(8);
             builder.AddComponentReferenceCapture(9, value => newChattelModal = (NewChattelPopupUp)value);
             builder.CloseComponent();
-
+#endif
+#if PROTOCOL
             builder.OpenComponent<HandoverReturnProcess>(10);
             builder.AddComponentReferenceCapture(11, value => handoverReturnProcess = (HandoverReturnProcess)value);
             builder.CloseComponent();
+#endif
 
             builder.OpenComponent<PRINT_Label>(12);
             builder.AddComponentReferenceCapture(13, value => PrintLabel = (PRINT_Label)value);

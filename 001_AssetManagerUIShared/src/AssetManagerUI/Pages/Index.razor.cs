@@ -1,15 +1,14 @@
 using AssetManagerUI.Resources;
+using AssetManagerUI.Shared.Components.Details.GroupReport;
 using Blazored.LocalStorage;
 using DevExpress.Blazor;
 using DRARIRA.AssetDesk.API.BLL.Extentions;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special.Tree;
 using DRARIRA.AssetDesk.API.Core.Enums;
-using DRARIRA.AssetDesk.API.Core.Exceptions.BusinessException;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Class;
-using DRARIRA.AssetDesk.Controls.Class.RightSelectorItems.TypeOfSelect;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Controls.Helper.DataIsChangedHelper;
 using DRARIRA.AssetDesk.Controls.Services;
@@ -33,11 +32,11 @@ public partial class Index
     [CascadingParameter] private DRARIRAPopupMessageBox? PopupMessageBox { get; set; }
 
     [Parameter]
-    public string? TreeNode_ID { get; set; }
+    public long? TreeNode_ID { get; set; }
     [Parameter]
-    public string? ConnectedNode_ID { get; set; }
+    public long? ConnectedNode_ID { get; set; }
     [Parameter]
-    public string? ConnectedNode_Type { get; set; }
+    public int? ConnectedNode_Type { get; set; }
 
     private FormDetailBaseData DetailBaseData { get; set; } = new();
     [CascadingParameter] public UserAdminTreeSettingIOModel TreeSetting { get; set; } = new();
@@ -267,27 +266,5 @@ public partial class Index
         {
             return TypeOfStoreResult.storage_error;
         }
-    }
-
-    /// <summary>
-    /// One report area in the node detail menu, with its icon, title, required user right and
-    /// entries.
-    /// </summary>
-    public class GroupReportsMenu
-    {
-        public List<GroupReportsMenuItem> Items { get; set; }
-        public TypeOfUserRightsClassic UserRight { get; set; }
-        public string Title { get; set; } = string.Empty;
-        public string IconName { get; set; } = string.Empty;
-    }
-
-    /// <summary>
-    /// One link in a report area. Url holds the report route built with the selected node's ID.
-    /// </summary>
-    public class GroupReportsMenuItem
-    {
-        public string Title { get; set; } = string.Empty;
-        public string Url { get; set; } = string.Empty;
-        public string IconName { get; set; } = string.Empty;
     }
 }

@@ -20,14 +20,12 @@ using DRARIRA.AssetDesk.API.Core.Models;
 using DRARIRA.AssetDesk.Controls.Class;
 using DRARIRA.AssetDesk.API.Core.Enums;
 using System.IO.Compression;
-using AssetManagerUI.Pages.Authentication;
 using AntDesign.TableModels;
 using Newtonsoft.Json;
 using AssetManagerUI.Resources;
 using AssetManagerUI.Shared.Components.Details.GroupReport;
 using Blazored.LocalStorage;
 using Microsoft.AspNetCore.Components.Server.ProtectedBrowserStorage;
-using AssetManagerUI.Pages.Index;
 
 namespace AssetManagerUI.Shared.Components.Details
 {

@@ -75,12 +75,18 @@ public class LogGroupService(
             if (parent == null) break;
             path.Insert(0, parent);
         }
-        var root = ToTreeNodeData((await GetNodesAsync(x => x.LogGroupID == path[0].LogGroupID, cancellationToken))[0]);
+        // A node on the branch that the user's roles don't show is not found for him.
+        var rootNodes = await GetNodesAsync(x => x.LogGroupID == path[0].LogGroupID, cancellationToken);
+        var root = rootNodes.Count == 0 ? null : ToTreeNodeData(rootNodes[0]);
         var current = root;
-        foreach (var step in path.Skip(1))
+        foreach (var step in path.Skip(1).TakeWhile(_ => current != null))
         {
             current.Children.AddRange((await GetNodesAsync(x => x.ParentLogGroupID == current.TreeNodeID, cancellationToken)).Select(ToTreeNodeData));
-            current = current.Children.First(x => x.TreeNodeID == step.LogGroupID);
+            current = current.Children.FirstOrDefault(x => x.TreeNodeID == step.LogGroupID);
+        }
+        if (current == null)
+        {
+            return new JsonResponse { IsSuccess = false, ErrorCode = ErrorCodes.TreeNodeNotFound };
         }
         return new JsonResponse
         {
@@ -224,7 +230,7 @@ public class LogGroupService(
     /// Every node that is not a device, for granting roles their groups.
     /// </summary>
     public async Task<JsonResponse> GetRoleGroupsTreeDataAsync(CancellationToken cancellation)
-        => new JsonResponse { IsSuccess = true, Data = await GetNodesAsync(x => !(x.RefType == (int)TreeNodeRef.Device && x.RefSubtype != null), cancellation) };
+        => new JsonResponse { IsSuccess = true, Data = await GetNodesAsync(x => !(x.RefType == (int)TreeNodeRef.Device && x.RefSubtype != null), cancellation, false) };
 
     /// <summary>
     /// Hangs the nodes under the target and records, for the devices among them, the move in
@@ -266,13 +272,18 @@ public class LogGroupService(
     /// <summary>
     /// The nodes as the tree shows them, groups before devices and by name: whether they have
     /// children, a device's asset type and the current user's object right on its asset group.
+    /// With visibleOnly, only the nodes that the user's roles show (ADW_Org_TreeNodes, as ADW_TREE
+    /// shows the roots), and children count only if shown.
     /// </summary>
-    private async Task<List<TreeNodeIOModel>> GetNodesAsync(Expression<Func<LogGroup, bool>> predicate, CancellationToken cancellationToken)
+    private async Task<List<TreeNodeIOModel>> GetNodesAsync(Expression<Func<LogGroup, bool>> predicate, CancellationToken cancellationToken, bool visibleOnly = true)
     {
         var userAdminID = currentContextService.GetCurrentUserId();
-        var allNodes = logGroupRepository.GetQuery();
+        var visible = visibleOnly ? (await logGroupRepository.ExecuteFromStoredProcedure("ADW_Org_TreeNodes", new SqlParameter("@UserAdminID", userAdminID)))
+            .AsEnumerable().Select(r => Convert.ToInt32(r["LogGroupID"])).ToList() : null;
+        var allNodes = logGroupRepository.GetQuery().Where(c => visible == null || visible.Contains(c.LogGroupID));
         var rights = userRoleToDeviceGroupRepository.GetAsync(r => r.UserRole.UserAdminToUserRoles.Any(u => u.UserAdminID == userAdminID), cancellationToken);
         var rows = await logGroupRepository.GetAsync(predicate, cancellationToken).AsNoTracking()
+            .Where(x => visible == null || visible.Contains(x.LogGroupID))
             .OrderBy(x => x.RefType == (int)TreeNodeRef.Device && x.RefSubtype != null).ThenBy(x => x.GroupName)
             .Select(x => new
             {

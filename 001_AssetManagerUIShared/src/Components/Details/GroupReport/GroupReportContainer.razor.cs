@@ -1,6 +1,4 @@
 using AssetManagerUI.Logging;
-using AssetManagerUI.Pages.Index;
-using AssetManagerUI.Shared.Dialogs;
 using Blazored.LocalStorage;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Server.ProtectedBrowserStorage;

@@ -2,8 +2,6 @@ using AntDesign;
 using AntDesign.Internal;
 using AntDesign.Select;
 using AntDesign.TableModels;
-using AssetManagerUI.Pages.Authentication;
-using AssetManagerUI.Pages.Index;
 using AssetManagerUI.Resources;
 using AssetManagerUI.Shared.Components.Details.GroupReport;
 using Blazored.LocalStorage;

@@ -11,6 +11,12 @@ public enum TypeOfUserRightsClassic
     ManageUDFValues = 207,
     ManageCostCenter = 317,
     ManageSupportCenter = 319,
+    // The report groups' rights, as the menu checks them (the tree page's report cards).
+    Inventory_Device = 107,
+    Inventory_Misc = 108,
+    OperatingSystems_ = 109,
+    Software___File_System = 12,
+    AssetApplication = 291,
 }
 
 /// <summary>The same rights under the names the enterprise asset report uses.</summary>
