@@ -7,7 +7,6 @@ using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Class;
 using DRARIRA.AssetDesk.Controls.Controllers;
-using DRARIRA. Common;
 using DRARIRA.Controls.Controls.Common;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;

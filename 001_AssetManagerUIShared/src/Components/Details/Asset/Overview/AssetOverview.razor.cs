@@ -3,7 +3,9 @@ using DevExpress.Blazor;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special;
 using DRARIRA.AssetDesk.API.Core.Enums;
+#if CONTRACT
 using DRARIRA.AssetDesk.Contract.Components.ContractListOnTarget;
+#endif
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Class;
 using DRARIRA.AssetDesk.Controls.Controllers;
@@ -219,6 +221,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Overview
             builder.OpenElement(60, "div");
             builder.AddAttribute(61, "class", DetailGridDivClass);
             builder.AddAttribute(62, "style", "overflow: hidden !important;");
+#if CONTRACT
             builder.OpenComponent<DRARIRA.AssetDesk.Contract.Components.ContractListOnTarget.ContractList>(63);
             builder.AddComponentParameter(64, "AssignRefID", NodeDetailInfo.PKID);
             // The literal 2 tells the contract list what kind of target AssignRefID points to, and
@@ -226,6 +229,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Overview
             builder.AddComponentParameter(65, "AssignRefType", 2);
             builder.AddComponentParameter(66, "DxGridDivClass", gridDivClass);
             builder.CloseComponent();
+#endif
             builder.CloseElement();
         }
 

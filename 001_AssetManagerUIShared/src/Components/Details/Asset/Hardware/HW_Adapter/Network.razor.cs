@@ -1,7 +1,9 @@
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
+#if LIFECYCLE
 using DRARIRA.AssetDesk.Lifecycle;
+#endif
 using DRARIRA.AssetDesk.Tree;
 using DRARIRA.Controls;
 using DRARIRA.License;

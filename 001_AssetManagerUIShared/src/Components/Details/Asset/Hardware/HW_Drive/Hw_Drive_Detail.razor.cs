@@ -3,7 +3,7 @@ using Microsoft.AspNetCore.Components;
 
 namespace AssetManagerUI.Shared.Components.Details.Asset.Hardware.HW_Drive
 {
-    public partial class Hw_Drive_Detail
+    public partial class Hw_Drive_Detail : ComponentBase
     {
         /// <summary>
         /// The same NodeDetail instance is passed unchanged to whichever child view is rendered.

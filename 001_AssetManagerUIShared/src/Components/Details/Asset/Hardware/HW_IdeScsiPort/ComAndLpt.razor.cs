@@ -6,7 +6,7 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.JSInterop;
 
 namespace AssetManagerUI.Shared.Components.Details.Asset.Hardware.HW_IdeScsiPort;
-public partial class ComAndLpt
+public partial class ComAndLpt : ComponentBase
 {
 	[Parameter]
 	public DynamicNodeDetail NodeDetail { get; set; }

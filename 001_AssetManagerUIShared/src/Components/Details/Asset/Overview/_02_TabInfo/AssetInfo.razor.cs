@@ -1,9 +1,13 @@
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Class;
 using DRARIRA.AssetDesk.Controls.Controllers;
+#if LIFECYCLE
 using DRARIRA.AssetDesk.Lifecycle;
 using DRARIRA.AssetDesk.Lifecycle.KPI;
+#endif
+#if PROTOCOL
 using DRARIRA.AssetDesk.Protocol;
+#endif
 using DRARIRA.AssetDesk.UserDefFields;
 using DRARIRA.Controls.Classes;
 using DRARIRA.CommonFunct;

@@ -20,7 +20,9 @@ using System.Text.Json;
 using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAComboBox.MasterData;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAPriceComponent;
+#if CONTRACT
 using DRARIRA.AssetDesk.Contract.Components.ContractListOnTarget;
+#endif
 using Microsoft.AspNetCore.Components.Forms;
 using DRARIRA.License;
 

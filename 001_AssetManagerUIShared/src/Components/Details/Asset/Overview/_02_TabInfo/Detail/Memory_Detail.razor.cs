@@ -12,7 +12,6 @@ using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls.Common;
 using System.Net.Http.Json;
 using System.Runtime.Intrinsics.X86;
-using RadzenUI = AssetManagerUI.Shared.Components.Radzen;
 using Microsoft.JSInterop;
 
 namespace AssetManagerUI.Shared.Components.Details.Asset.Overview._02_TabInfo.Detail
