@@ -14,7 +14,7 @@ namespace AssetManagerUI.Shared
         /// <summary>
         /// Left null by default and must be assigned before use.
         /// </summary>
-        public object NodeData { get; set; } = null!;
+        public dynamic NodeData { get; set; } = null!;
         /// <summary>
         /// prvky které se na DetailFormu nemají resetovat => DetailViewModel
         /// </summary>

@@ -160,7 +160,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Software
             {
                 this.SWProductOSInfo = repStation.Data;
             }
-            else if (repStation?.ErrorCode == JsonResponse.eErrorCode.NOT_AUTHENTICATED)
+            else if (repStation?.ErrorCode == DRARIRA.AssetDesk.API.Core.Enums.ErrorCodes.Unauthorized)
             {
                 // Token ungültig -> löschen und neu einloggen
                 await this.JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");

@@ -132,7 +132,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Hardware.HW_Adapter
                             // Group nodes use fixed IDs 1, 2 and 3 and a null parent. Every group
                             // also shares the key "root", so selectTreeID never leaves "root"
                             // while no card is found.
-                            treeViewData.Add(new TreeDetailData(LocalizationDetailRESX.Network, 1, null, true, nodeData: null, Key: "root"));
+                            treeViewData.Add(new TreeDetailData(LocalizationDetailRESX.Network, 1, null, true, NodeData: null, SearchKey: "root"));
 
                             foreach (var item in _classHW)
                             {
@@ -144,7 +144,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Hardware.HW_Adapter
                                 if (TreeRoot is not null)
                                 {
                                     //加入子節點
-                                    TreeRoot.Children.Add(new TreeDetailData(item.Model ?? item.HWCardID.ToString(), item.HWCardID, 1, false, nodeData: item, Key: item.HWCardID.ToString()));
+                                    TreeRoot.Children.Add(new TreeDetailData(item.Model ?? item.HWCardID.ToString(), item.HWCardID, 1, false, NodeData: item, SearchKey: item.HWCardID.ToString()));
                                 }
 
                                 if (selectTreeID == "root")
@@ -155,7 +155,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Hardware.HW_Adapter
                         }
                         if (_classSound is not null && _classSound.Any())
                         {
-                            treeViewData.Add(new TreeDetailData(LocalizationDetailRESX.Audio, 2, null, true, nodeData: null, Key: "root"));
+                            treeViewData.Add(new TreeDetailData(LocalizationDetailRESX.Audio, 2, null, true, NodeData: null, SearchKey: "root"));
 
                             foreach (var item in _classSound)
                             {
@@ -164,7 +164,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Hardware.HW_Adapter
                                 if (TreeRoot is not null)
                                 {
                                     //加入子節點
-                                    TreeRoot.Children.Add(new TreeDetailData(item.Model ?? item.HWCardID.ToString(), item.HWCardID, 2, false, nodeData: item, Key: item.HWCardID.ToString()));
+                                    TreeRoot.Children.Add(new TreeDetailData(item.Model ?? item.HWCardID.ToString(), item.HWCardID, 2, false, NodeData: item, SearchKey: item.HWCardID.ToString()));
                                 }
 
                                 if (selectTreeID == "root")
@@ -176,7 +176,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Hardware.HW_Adapter
 
                         if (_classOthers is not null && _classOthers.Any())
                         {
-                            treeViewData.Add(new TreeDetailData(LocalizationDetailRESX.Video, 3, null, true, nodeData: null, Key: "root"));
+                            treeViewData.Add(new TreeDetailData(LocalizationDetailRESX.Video, 3, null, true, NodeData: null, SearchKey: "root"));
 
                             foreach (var item in _classOthers)
                             {
@@ -185,7 +185,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Hardware.HW_Adapter
                                 if (TreeRoot is not null)
                                 {
                                     //加入子節點
-                                    TreeRoot.Children.Add(new TreeDetailData(item.Model ?? item.HWCardID.ToString(), item.HWCardID, 3, false, nodeData: item, Key: item.HWCardID.ToString()));
+                                    TreeRoot.Children.Add(new TreeDetailData(item.Model ?? item.HWCardID.ToString(), item.HWCardID, 3, false, NodeData: item, SearchKey: item.HWCardID.ToString()));
                                 }
 
                                 if (selectTreeID == "root")

@@ -43,7 +43,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Hardware.HW_CPUBoardRam
                     __builder.CloseComponent();
                     break;
                 case 2:
-                    __builder.OpenComponent<Motherboard>(2);
+                    __builder.OpenComponent<HW_Mainboard>(2);
                     __builder.AddComponentParameter(3, "NodeDetail", NodeDetail);
                     __builder.CloseComponent();
                     break;

@@ -123,7 +123,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Hardware.HW_Drive
                     {
                         // Group nodes use the drive type value as their ID, and "root" as their
                         // caption.
-                        treeViewData.Add(new TreeDetailData("Floppy", (long)HW_DriveType.Floppy, labelcaptiom: rootNode));
+                        treeViewData.Add(new TreeDetailData("Floppy", (long)HW_DriveType.Floppy, SearchKey: rootNode));
                         foreach (var item in floppyData)
                         {
                             // Child captions fall back to the ID as text when Model is null.
@@ -136,7 +136,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Hardware.HW_Drive
                                         (long)HW_DriveType.Floppy,
                                         false,
                                         item,
-                                        labelcaptiom: HW_DriveType.Floppy.ToString() + "_" + item.HWStorageID.ToString())
+                                        SearchKey: HW_DriveType.Floppy.ToString() + "_" + item.HWStorageID.ToString())
                                     );
                             // Only the first child of the group reached first becomes the default
                             // selection.
@@ -150,7 +150,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Hardware.HW_Drive
 
                     if (tapeData != null && tapeData.Any())
                     {
-                        treeViewData.Add(new TreeDetailData("Tape Drive", (long)HW_DriveType.Tapedrive, labelcaptiom: rootNode));
+                        treeViewData.Add(new TreeDetailData("Tape Drive", (long)HW_DriveType.Tapedrive, SearchKey: rootNode));
                         foreach (var item in tapeData)
                         {
                             var tapeNode = treeViewData.Find(x => x.TreeNodeID == (long)HW_DriveType.Tapedrive);
@@ -162,7 +162,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Hardware.HW_Drive
                                         (long)HW_DriveType.Tapedrive,
                                         false,
                                         item,
-                                        labelcaptiom: HW_DriveType.Tapedrive.ToString() + "_" + item.HWStorageID.ToString())
+                                        SearchKey: HW_DriveType.Tapedrive.ToString() + "_" + item.HWStorageID.ToString())
                                     );
                             if (selectedNode == rootNode)
                             {
@@ -174,7 +174,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Hardware.HW_Drive
 
                     if (usbData != null && usbData.Any())
                     {
-                        treeViewData.Add(new TreeDetailData("USB storages", (long)HW_DriveType.Usb, labelcaptiom: rootNode));
+                        treeViewData.Add(new TreeDetailData("USB storages", (long)HW_DriveType.Usb, SearchKey: rootNode));
                         foreach (var item in usbData)
                         {
                             var usbNode = treeViewData.Find(x => x.TreeNodeID == (long)HW_DriveType.Usb);
@@ -186,7 +186,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Hardware.HW_Drive
                                         (long)HW_DriveType.Usb,
                                         false,
                                         item,
-                                        labelcaptiom: HW_DriveType.Usb.ToString() + "_" + item.HWUSBID.ToString())
+                                        SearchKey: HW_DriveType.Usb.ToString() + "_" + item.HWUSBID.ToString())
                                     );
                             if (selectedNode == rootNode)
                             {
@@ -197,7 +197,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Hardware.HW_Drive
 
                     if (logicalData != null && logicalData.Any())
                     {
-                        treeViewData.Add(new TreeDetailData("Logical disks", (long)HW_DriveType.LogicalDisk, labelcaptiom: rootNode));
+                        treeViewData.Add(new TreeDetailData("Logical disks", (long)HW_DriveType.LogicalDisk, SearchKey: rootNode));
                         foreach (var item in logicalData)
                         {
                             // Null entries in LogicalDisk are skipped, and a group made only of
@@ -213,7 +213,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Hardware.HW_Drive
                                             (long)HW_DriveType.LogicalDisk,
                                             false,
                                             item,
-                                            labelcaptiom: HW_DriveType.LogicalDisk.ToString() + "_" + item?.HWLogicalDiskID.ToString())
+                                            SearchKey: HW_DriveType.LogicalDisk.ToString() + "_" + item?.HWLogicalDiskID.ToString())
                                         );
                                 if (selectedNode == rootNode)
                                 {

@@ -94,7 +94,7 @@ public partial class ComAndLpt : ComponentBase
 				{
 					NodeData = result.Data;
 				}
-				else if (result?.ErrorCode == DRARIRA.AssetDesk.API.Core.Response.ErrorCodes.Unauthorized)
+				else if (result?.ErrorCode == DRARIRA.AssetDesk.API.Core.Enums.ErrorCodes.Unauthorized)
 				{
 					await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
 					Navigation.NavigateTo("/redirectToLogin", true);
@@ -219,7 +219,12 @@ public partial class ComAndLpt : ComponentBase
                 // MaxBaudRate is a nullable int, so a port without a recorded rate renders an
                 // empty numeric box instead of 0. The generic helper infers the numeric control's
                 // value type from this argument.
-                global::__Blazor.AssetManagerUI.Shared.Components.Details.Asset.Hardware.HW_IdeScsiPort.ComAndLpt.TypeInference.CreateDRARIRANumeric_0<int?>(__builder, 62, 63, "comLpt_MaxBaudRate", 64, true, 65, NodeData.MaxBaudRate, 66, Microsoft.AspNetCore.Components.EventCallback.Factory.Create<int?>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => NodeData.MaxBaudRate = __value, NodeData.MaxBaudRate)), 67, () => NodeData.MaxBaudRate);
+                __builder.OpenComponent<DRARIRA.Controls.Controls.Common.DRARIRANumeric<int?>>(62);
+                __builder.AddComponentParameter(63, "Id", "comLpt_MaxBaudRate");
+                __builder.AddComponentParameter(64, "ReadOnly", true);
+                __builder.AddComponentParameter(65, "Value", NodeData.MaxBaudRate);
+                __builder.AddComponentParameter(66, "ValueChanged", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<int?>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => NodeData.MaxBaudRate = __value, NodeData.MaxBaudRate)));
+                __builder.CloseComponent();
                 // The DeviceID and Status captions are fixed text, not taken from
                 // LocalizationDetailRESX, so they stay the same in every language.
                 __builder.AddMarkupContent(68, "<label class=\"font-medium my-auto\" for=\"comLpt_PNPDeviceID\">DeviceID:</label>\r\n\t\t\t\t");

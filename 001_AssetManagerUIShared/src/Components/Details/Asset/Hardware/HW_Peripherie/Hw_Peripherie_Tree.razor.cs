@@ -104,15 +104,15 @@ public class Hw_Peripherie_Tree : ComponentBase
                 {
                     // The root node uses id 0, which the children name as their parent; with no
                     // devices, no root node is added and the tree stays empty.
-                    treeViewData.Add(new TreeDetailData("Peripherie", 0, null, true, sNodeData: null, sValue: sSelect));
+                    treeViewData.Add(new TreeDetailData("Peripherie", 0, null, true, NodeData: null, SearchKey: sSelect));
                     foreach (HWPeripherieIOModel rHWPeripherieIOModel in result.Data)
                     {
                         TreeDetailData treeDetailData = treeViewData.Find(x => x.TreeNodeID == 0);
                         if (treeDetailData != null)
                         {
                             treeDetailData.Children.Add(new TreeDetailData(rHWPeripherieIOModel.Descr ?? rHWPeripherieIOModel.HWPeripherieID.ToString(),
-                                rHWPeripherieIOModel.HWPeripherieID, 0, false, sNodeData: rHWPeripherieIOModel,
-                                sValue: rHWPeripherieIOModel.HWPeripherieID.ToString()));
+                                rHWPeripherieIOModel.HWPeripherieID, 0, false, NodeData: rHWPeripherieIOModel,
+                                SearchKey: rHWPeripherieIOModel.HWPeripherieID.ToString()));
                         }
 
                         // Only the first device changes sSelect, so the first child in the
@@ -127,7 +127,7 @@ public class Hw_Peripherie_Tree : ComponentBase
                 await InvokeAsync(StateHasChanged);
                 
             }
-            else if (result?.ErrorCode == (int)ErrorCode.Unauthorized)
+            else if (result?.ErrorCode == (int)DRARIRA.AssetDesk.API.Core.Enums.ErrorCodes.Unauthorized)
             {
                 await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                 Navigation.NavigateTo("/redirectToLogin", forceLoad: true);

@@ -130,7 +130,7 @@ public class Asset_01_PCAndServer : ComponentBase
             }
             else
             {
-                if (apiResult?.ErrorCode == ErrorCode.Unauthorized)
+                if (apiResult?.ErrorCode == DRARIRA.AssetDesk.API.Core.Enums.ErrorCodes.Unauthorized)
                 {
                     // On an unauthorized reply the stored token is removed first. The forced full
                     // reload to the login route then starts a new circuit without it.
@@ -205,7 +205,7 @@ public class Asset_01_PCAndServer : ComponentBase
             }
             else
             {
-                if (apiResult?.ErrorCode == ErrorCode.Unauthorized)
+                if (apiResult?.ErrorCode == DRARIRA.AssetDesk.API.Core.Enums.ErrorCodes.Unauthorized)
                 {
                     await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                     Navigation.NavigateTo("/redirectToLogin", true);

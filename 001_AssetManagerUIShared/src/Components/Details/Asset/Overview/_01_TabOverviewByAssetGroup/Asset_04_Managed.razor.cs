@@ -137,7 +137,7 @@ public class Asset_04_Managed : ComponentBase
                     }
                     else
                     {
-                        if (responseObj != null && responseObj.ErrorCode == ErrorCodeEnum.Unauthorized)
+                        if (responseObj != null && responseObj.ErrorCode == DRARIRA.AssetDesk.API.Core.Enums.ErrorCodes.Unauthorized)
                         {
                             // Drops the stored token before the forced full reload, so the app
                             // starts again without a login and the redirect page can ask for one.
@@ -227,7 +227,7 @@ public class Asset_04_Managed : ComponentBase
 				// The same handling as when loading: an expired login clears the token and goes to
 				// sign in. Other errors return to read-only and show the message. ManagedInfo
 				// keeps the unsaved edits.
-				if (responseObj != null && responseObj.ErrorCode == ErrorCodeEnum.Unauthorized)
+				if (responseObj != null && responseObj.ErrorCode == DRARIRA.AssetDesk.API.Core.Enums.ErrorCodes.Unauthorized)
 				{
 					await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
 					Navigation.NavigateTo("/redirectToLogin", true);

@@ -97,7 +97,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Mobile.HW_Mobile.Mobile
                 if (assetsloaded.Data != null && assetsloaded.Data.Any())
                 {
                     //Tree Node
-                    treeViewData.Add(new TreeDetailData("Sensor", 1, -1, false, NodeData: null,nodeID: rootID));
+                    treeViewData.Add(new TreeDetailData("Sensor", 1, -1, false, NodeData: null,SearchKey: rootID));
 
                     foreach (var info in assetsloaded.Data)
                     {

@@ -82,7 +82,7 @@ public partial class Info_TPM_Detail : ComponentBase
                     // Data may be null even when the call succeeds; TPM_Detail then gets null.
                     TpmInfo = response.Data;
                 }
-                else if (response is { ErrorCode: 401 })
+                else if (response is { ErrorCode.Value: 401 })
                 {
                     await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                     Navigation.NavigateTo("/redirectToLogin", true);

@@ -95,7 +95,7 @@ public partial class Chassis_Detail : ComponentBase
                     // renders.
                     ChassisData = response.Data;
                 }
-                else if (response is { ErrorCode: 401 })
+                else if (response is { ErrorCode.Value: 401 })
                 {
                     await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                     Navigation.NavigateTo("/redirectToLogin", true);
