@@ -1,4 +1,7 @@
 using AssetManagerUI.Shared.Components.Details.Asset.Hardware;
+using AssetManagerUI.Shared.Components.Details.Asset.Network;
+using AssetManagerUI.Shared.Components.Details.Asset.Software;
+using DRARIRA.AssetDesk.Controls.Class;
 using Bunit;
 using DRARIRA.AssetDesk.API.Core.Data;
 using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
@@ -34,13 +37,56 @@ public class AssetDetailTests : UiTestContext
         var cut = Render<AssetHardware>(p => p.Add(x => x.DetailDataInfo, new FormDetailBaseData { PKID = device.DeviceID }));
 
         cut.WaitForAssertion(() => Assert.Contains($"Xeon {tag}", cut.Markup));
-        cut.FindAll(".dxbl-tabs-item").Single(t => t.TextContent.Trim() == "IDE/SCSI/Ports").Click();
+        Tab(cut, "IDE/SCSI/Ports");
         cut.WaitForAssertion(() => Assert.Contains($"Disk {tag}", cut.Markup));
         Assert.Contains($"IDE ctl {tag}", cut.Markup);
         Assert.Contains($"Primary {tag}", cut.Markup);
         Assert.Contains($"COM1 {tag}", cut.Markup);
         Assert.DoesNotContain($"Floppy {tag}", cut.Markup);
     }
+
+    [Fact]
+    public void SoftwareTabShowsTheBiosTheOperatingSystemAndTheInstalledSoftware()
+    {
+        var device = Device();
+        var os = new SWProductCatalog { ProdName = $"Windows {tag}", ProdVersion = "11", LastUpdate = DateTime.Now };
+        var app = new SWProductCatalog { ProdName = $"Editor {tag}", ProdVersion = "2", LastUpdate = DateTime.Now };
+        Seed(new SWBios { DeviceID = device.DeviceID, BiosName = $"Bios {tag}", Manufacturer = "Acme" }, os, app);
+        Seed(new SWProduct { DeviceID = device.DeviceID, SWProductCatalogID = os.SWProductCatalogID, OSArchitecture = "64-Bit", LastUpdate = DateTime.Now },
+             new SWProduct { DeviceID = device.DeviceID, SWProductCatalogID = app.SWProductCatalogID, LastUpdate = DateTime.Now });
+
+        var cut = Render<AssetSoftware>(p => p.Add(x => x.NodeDetailInfo, new NodeDetailData { PKID = device.DeviceID }));
+
+        cut.WaitForAssertion(() => Assert.Contains($"Bios {tag}", cut.Markup));
+        Tab(cut, AssetManagerUI.Resources.LocalizationRESX.TabSoftwareOperatingSystem);
+        cut.WaitForAssertion(() => Assert.Contains($"Windows {tag}", cut.Markup));
+        Tab(cut, AssetManagerUI.Resources.LocalizationRESX.TabSoftware);
+        cut.WaitForAssertion(() => Assert.Contains($"Editor {tag}", cut.Markup));
+        Assert.DoesNotContain($"Windows {tag}", cut.Markup);
+    }
+
+    [Fact]
+    public void NetworkTabShowsAccessSharesAndNetworkDrives()
+    {
+        var device = Device();
+        var access = new NWAccess { DeviceID = device.DeviceID, MACAddress = "00:11:22:33:44:55", DNSHost = $"host-{tag}", Gateway = "10.0.0.1" };
+        Seed(access);
+        Seed(new NWAccessIPAddress { NWAccessID = access.NWAccessID, DeviceID = device.DeviceID, IPAddress = "10.0.0.7", SubnetMask = "255.255.255.0" },
+             new NWShare { DeviceID = device.DeviceID, ShareName = $"Share {tag}", Path = @"C:\share" },
+             new NWConnection { DeviceID = device.DeviceID, LocalName = "Z:", RemoteName = $@"\\srv\drive-{tag}" });
+
+        var cut = Render<AssetNetwork>(p => p.Add(x => x.NodeDetailInfo, new NodeDetailData { PKID = device.DeviceID }));
+
+        cut.WaitForAssertion(() => Assert.Contains($"host-{tag}", cut.Markup));
+        Assert.Contains("10.0.0.7", cut.Markup);
+        Tab(cut, AssetManagerUI.Resources.LocalizationRESX.TabNetworkkNetShare);
+        cut.WaitForAssertion(() => Assert.Contains($"Share {tag}", cut.Markup));
+        Tab(cut, AssetManagerUI.Resources.LocalizationRESX.TabNetworkkNetDrives);
+        cut.WaitForAssertion(() => Assert.Contains($"drive-{tag}", cut.Markup));
+    }
+
+    private static void Tab(IRenderedComponent<Microsoft.AspNetCore.Components.IComponent> cut, string text) =>
+        cut.FindAll(".dxbl-tabs-item").First(t => t.TextContent.Trim() == text).Click();
 
     private Device Device()
     {
