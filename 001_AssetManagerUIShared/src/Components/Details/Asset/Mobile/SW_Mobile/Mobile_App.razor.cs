@@ -131,30 +131,26 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Mobile.SW_Mobile
             var gridSetting = new GridColumnSettingList(lstgridData, dicColumnTypeCode);
 
             gridSetting.Add(
-                colName: "ProdName",
+                fieldName: "ProdName",
                 Resources.LocalizationDetailRESX.Name,
-                visible: true, minWidth: "150px",
-                allowChangeVisibility: true);
+                isVisible: true, minWidth: "150px");
 
             gridSetting.Add(
-                colName: "ProdVersion",
+                fieldName: "ProdVersion",
                 Resources.LocalizationDetailRESX.Version,
-                visible: true,
-                minWidth: "150px",
-                allowChangeVisibility: true);
+                isVisible: true,
+                minWidth: "150px");
 
             gridSetting.Add(
-                colName: "InstallDate",
+                fieldName: "InstallDate",
                 Resources.LocalizationDetailRESX.InstalledAt,
-                visible: true,
-                minWidth: "150px",
-                allowChangeVisibility: true);
+                isVisible: true,
+                minWidth: "150px");
 
             gridSetting.Add(
-                colName: "UpdateDate",
+                fieldName: "UpdateDate",
                 Resources.LocalizationDetailRESX.UpdatedAt,
-                visible: true, minWidth: "150px",
-                allowChangeVisibility: true);
+                isVisible: true, minWidth: "150px");
             return gridSetting.LstGridColumnSetting;
         }
 

@@ -99,7 +99,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Mobile.HW_Mobile.Mobile
                         }
                     }
                 }
-                else if (result is { ErrorCode: DRARIRA.AssetDesk.API.Core.Enums.ErrorCodes.Unauthorized })
+                else if (result is { ErrorCode.Value: (int)DRARIRA.AssetDesk.API.Core.Enums.ErrorCodes.Unauthorized })
                 {
                     // The stored token is removed before the forced full reload, so the login page
                     // starts without it.

@@ -43,7 +43,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Mobile.HW_Mobile.Mobile
             __builder.AddContent(9, ":");
             __builder.CloseElement();
             __builder.AddMarkupContent(10, "\r\n        ");
-            __builder.OpenComponent<DRARIRA.Controls.Controls.Common.DRARIRATextBox>(11);
+            __builder.OpenComponent<global::DRARIRA.Controls.Controls.Common.DRARIRATextBox>(11);
             __builder.AddAttribute(12, "Id", "display_ScreenSize");
             __builder.AddAttribute(13, "ReadOnly", (bool)(true));
             __builder.AddAttribute(14, "Text", (string)(MobileDisplay.ScreenSize));
@@ -58,7 +58,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Mobile.HW_Mobile.Mobile
             __builder.AddContent(22, ":");
             __builder.CloseElement();
             __builder.AddMarkupContent(23, "\r\n        ");
-            __builder.OpenComponent<DRARIRA.Controls.Controls.Common.DRARIRATextBox>(24);
+            __builder.OpenComponent<global::DRARIRA.Controls.Controls.Common.DRARIRATextBox>(24);
             __builder.AddAttribute(25, "Id", "display_Resolution");
             __builder.AddAttribute(26, "ReadOnly", (bool)(true));
             __builder.AddAttribute(27, "Text", (string)(MobileDisplay.Resolution));
@@ -67,7 +67,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Mobile.HW_Mobile.Mobile
             __builder.CloseComponent();
             __builder.AddMarkupContent(30, "\r\n\r\n        ");
             __builder.AddMarkupContent(31, "<label class=\"font-medium my-auto\" for=\"display_DesityDPI\">Density DPI:</label>\r\n        ");
-            __builder.OpenComponent<DRARIRA.Controls.Controls.Common.DRARIRATextBox>(32);
+            __builder.OpenComponent<global::DRARIRA.Controls.Controls.Common.DRARIRATextBox>(32);
             __builder.AddAttribute(33, "Id", "display_DesityDPI");
             __builder.AddAttribute(34, "ReadOnly", (bool)(true));
             __builder.AddAttribute(35, "Text", (string)(MobileDisplay.DesityDPI));
@@ -76,7 +76,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Mobile.HW_Mobile.Mobile
             __builder.CloseComponent();
             __builder.AddMarkupContent(38, "\r\n        \r\n        ");
             __builder.AddMarkupContent(39, "<label class=\"font-medium my-auto\" for=\"display_LogicalDensity\">Logical Density:</label>\r\n        ");
-            __builder.OpenComponent<DRARIRA.Controls.Controls.Common.DRARIRATextBox>(40);
+            __builder.OpenComponent<global::DRARIRA.Controls.Controls.Common.DRARIRATextBox>(40);
             __builder.AddAttribute(41, "Id", "display_LogicalDensity");
             __builder.AddAttribute(42, "ReadOnly", (bool)(true));
             __builder.AddAttribute(43, "Text", (string)(MobileDisplay.LogicalDensity));
@@ -85,7 +85,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Mobile.HW_Mobile.Mobile
             __builder.CloseComponent();
             __builder.AddMarkupContent(46, "\r\n\r\n        ");
             __builder.AddMarkupContent(47, "<label class=\"font-medium my-auto\" for=\"display_FontScalingFactor\">Font Scaling Factor:</label>\r\n        ");
-            __builder.OpenComponent<DRARIRA.Controls.Controls.Common.DRARIRATextBox>(48);
+            __builder.OpenComponent<global::DRARIRA.Controls.Controls.Common.DRARIRATextBox>(48);
             __builder.AddAttribute(49, "Id", "display_FontScalingFactor");
             __builder.AddAttribute(50, "ReadOnly", (bool)(true));
             __builder.AddAttribute(51, "Text", (string)(MobileDisplay.FontScalingFactor));
@@ -110,7 +110,7 @@ namespace __Blazor.AssetManagerUI.Shared.Components.Details.Asset.Mobile.HW_Mobi
     {
         public static void CreateDRARIRANumeric_0<TValue>(global::Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder, int seq, int __seq0, global::System.String __arg0, int __seq1, global::System.Boolean __arg1, int __seq2, TValue __arg2, int __seq3, global::Microsoft.AspNetCore.Components.EventCallback<TValue> __arg3, int __seq4, global::System.Linq.Expressions.Expression<global::System.Func<TValue>> __arg4)
         {
-        __builder.OpenComponent<DRARIRA.Controls.Controls.Common.DRARIRANumeric<TValue>>(seq);
+        __builder.OpenComponent<global::DRARIRA.Controls.Controls.Common.DRARIRANumeric<TValue>>(seq);
         __builder.AddAttribute(__seq0, "Id", __arg0);
         __builder.AddAttribute(__seq1, "ReadOnly", __arg1);
         __builder.AddAttribute(__seq2, "Value", __arg2);
@@ -120,7 +120,7 @@ namespace __Blazor.AssetManagerUI.Shared.Components.Details.Asset.Mobile.HW_Mobi
         }
         public static void CreateDRARIRANumeric_1<TValue>(global::Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder, int seq, int __seq0, global::System.String __arg0, int __seq1, global::System.Boolean __arg1, int __seq2, TValue __arg2, int __seq3, global::Microsoft.AspNetCore.Components.EventCallback<TValue> __arg3, int __seq4, global::System.Linq.Expressions.Expression<global::System.Func<TValue>> __arg4)
         {
-        __builder.OpenComponent<DRARIRA.Controls.Controls.Common.DRARIRANumeric<TValue>>(seq);
+        __builder.OpenComponent<global::DRARIRA.Controls.Controls.Common.DRARIRANumeric<TValue>>(seq);
         __builder.AddAttribute(__seq0, "Id", __arg0);
         __builder.AddAttribute(__seq1, "ReadOnly", __arg1);
         __builder.AddAttribute(__seq2, "Value", __arg2);

@@ -101,7 +101,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Mobile.HW_Mobile.Mobile
 				var httpClient = await apiHttpClient.GetAuthenticatedClient();
 				try
 				{
-					using var response = await httpClient.GetAsync($"HWMobilePhone/GetByAssetId/{DetailDataInfo.PKID}");
+					var response = httpClient.GetAsync($"HWMobilePhone/GetByAssetId/{DetailDataInfo.PKID}");
 					var data = await apiHttpClient.GetFromJsonAsync<JsonResponse<HWMobilePhoneIOModel>>(response);
 
 					if (data?.IsSuccess == true)
