@@ -1,4 +1,5 @@
 using AssetManagerUI.Shared.Components.Details.Asset.Hardware;
+using AssetManagerUI.Shared.Components.Details.Asset.Mobile.HW_Mobile;
 using AssetManagerUI.Shared.Components.Details.Asset.Network;
 using AssetManagerUI.Shared.Components.Details.Asset.Software;
 using DRARIRA.AssetDesk.Controls.Class;
@@ -46,6 +47,26 @@ public class AssetDetailTests : UiTestContext
     }
 
     [Fact]
+    public void MobileHardwareTabShowsCpuMemoryPhoneAndBattery()
+    {
+        var device = Device(d => d.InternalMemory = 64123);
+        Seed(new HWCPU { DeviceID = device.DeviceID, CPUName = $"Snapdragon {tag}" },
+             new HWMobilePhone { DeviceID = device.DeviceID, PhoneNumber = $"+49 {tag}" },
+             new HWBattery { DeviceID = device.DeviceID, DeviceName = $"Cell {tag}", Chemistry = "LiPo" });
+
+        var cut = Render<AssetMobileHardware>(p => p.Add(x => x.DetailDataInfo, new FormDetailBaseData { PKID = device.DeviceID }));
+
+        cut.WaitForAssertion(() => Assert.Contains($"Snapdragon {tag}", cut.Markup));
+        Tab(cut, AssetManagerUI.Resources.LocalizationRESX.TabHardwareMemory);
+        cut.WaitForAssertion(() => Assert.Contains("64123", cut.Markup));
+        Tab(cut, AssetManagerUI.Resources.LocalizationRESX.TabHardwarePhone);
+        cut.WaitForAssertion(() => Assert.Contains($"+49 {tag}", cut.Markup));
+        Tab(cut, AssetManagerUI.Resources.LocalizationRESX.TabHardwareBattery);
+        cut.WaitForAssertion(() => Assert.Contains($"Cell {tag}", cut.Markup));
+        Assert.Contains("LiPo", cut.Markup);
+    }
+
+    [Fact]
     public void SoftwareTabShowsTheBiosTheOperatingSystemAndTheInstalledSoftware()
     {
         var device = Device();
@@ -88,9 +109,10 @@ public class AssetDetailTests : UiTestContext
     private static void Tab(IRenderedComponent<Microsoft.AspNetCore.Components.IComponent> cut, string text) =>
         cut.FindAll(".dxbl-tabs-item").First(t => t.TextContent.Trim() == text).Click();
 
-    private Device Device()
+    private Device Device(Action<Device> set = null)
     {
         var device = new Device { HostName = $"pc-{tag}", DeviceType = new DeviceType { TypeName = $"T{tag}", DeviceGroup = new DeviceGroup { DeviceGroupName = $"G{tag}" }, LastUpdate = DateTime.Now }, LastUpdate = DateTime.Now };
+        set?.Invoke(device);
         Seed(device);
         return device;
     }

@@ -34,13 +34,6 @@ public class HWBatteryController : ControllerBase
         return Ok(await _hwbatteryService.GetByIdAsync(long.Parse(id),cancellationToken));
     }
 
-    // GET: api/HWBattery/GetByAssetId/x: the mobile hardware tab's battery.
-    [HttpGet("GetByAssetId/{assetid}")]
-    public async Task<IActionResult> GetByAssetId([FromRoute] string assetid, CancellationToken cancellationToken)
-    {
-        return Ok(await _hwbatteryService.GetByAssetIdAsync(long.Parse(assetid), cancellationToken));
-    }
-
     // PUT: api/HWBattery
     [HttpPut]
     public async Task<IActionResult> Put([FromBody] HWBatteryIOModel model, CancellationToken cancellationToken)

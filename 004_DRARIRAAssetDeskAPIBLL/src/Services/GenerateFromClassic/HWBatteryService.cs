@@ -83,13 +83,6 @@ public class HWBatteryService : IHWBatteryService, IScopedDependency
         }
     }
 
-    /// <summary>The device's first battery, as the mobile hardware tab shows it; none gives null Data.</summary>
-    public async Task<JsonResponse> GetByAssetIdAsync(long assetid, CancellationToken cancellationToken)
-    {
-        var item = await _hWBatteryRepository.GetAsync(x => x.DeviceID == assetid, cancellationToken).FirstOrDefaultAsync(cancellationToken);
-        return new JsonResponse { IsSuccess = true, Data = item?.ToHWBatteryIOModel() };
-    }
-
     public async Task<JsonResponse> StoreAsync(HWBatteryIOModel model, CancellationToken cancellationToken)
     {
         var item = model?.ToHWBattery();

@@ -11,7 +11,6 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
     {
         Task<JsonResponse> GetAsync(CancellationToken cancellationToken, int pageIndex, int pageSize);
         Task<JsonResponse> GetByIdAsync(long id, CancellationToken cancellationToken);
-        Task<JsonResponse> GetByAssetIdAsync(long assetid, CancellationToken cancellationToken);
         Task<JsonResponse> StoreAsync(HWBatteryIOModel model, CancellationToken cancellationToken);
         Task<JsonResponse> DeleteAsync(long id, CancellationToken cancellationToken);
         /// <summary>
