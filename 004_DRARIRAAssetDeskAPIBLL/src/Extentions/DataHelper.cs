@@ -34,7 +34,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Extentions {
         /// <param name="itemCurrent">Fresh object</param>
         /// <param name="itemBefore">Old object</param>
         /// <returns>Return true if any object is different, false if not</returns>
-        public static bool HasPropItemChanged(object itemCurrent, object itemBefore, Type typeForPropCompare = null) {
+        public static bool HasPropItemChanged(this object itemCurrent, object itemBefore, Type typeForPropCompare = null) {
 
             // Any exception thrown during the comparison, including reflection or dynamic binding
             // failures, is swallowed and the method falls through to return false, so a failed

@@ -1,3 +1,4 @@
+using System.Net.Http.Json;
 using AssetManagerUI.Resources;
 using AssetManagerUI.Shared.Components.Details.Resources;
 using AntDesign.TableModels;

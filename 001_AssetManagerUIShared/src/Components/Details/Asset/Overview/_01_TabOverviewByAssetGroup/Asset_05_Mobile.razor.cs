@@ -1,3 +1,4 @@
+using DRARIRA.AssetDesk.API.BLL.Extentions;
 using AssetManagerUI.Shared.Components.Details.Resources;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special.SelectBox;

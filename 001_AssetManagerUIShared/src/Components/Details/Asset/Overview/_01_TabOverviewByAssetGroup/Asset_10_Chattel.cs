@@ -1,4 +1,5 @@
 using DRARIRA.AssetDesk.API.BLL.Extentions;
+using DRARIRA.AssetDesk.API.BLL.Extentions;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special.SelectBox;
 using DRARIRA.AssetDesk.API.Core.Enums;

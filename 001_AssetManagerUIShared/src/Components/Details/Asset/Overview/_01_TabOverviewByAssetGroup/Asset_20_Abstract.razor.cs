@@ -174,7 +174,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Overview._01_TabOvervie
 
             // Nothing is sent when no property differs from the baseline. The form just goes back
             // to read-only.
-            if (DataIsChangedHelper.DataIsChangedHelper.HasPropItemChanged(AbstractInfo, AbstractOriginalInfo) == false)
+            if (DRARIRA.AssetDesk.Controls.Helper.DataIsChangedHelper.DataIsChangedHelper.HasPropItemChanged(AbstractInfo, AbstractOriginalInfo) == false)
             {
                 IsReadOnly = true;
                 ShowBtnEdit = (NodeDetailInfo != null && !NodeDetailInfo.DemoMode);

@@ -1,3 +1,4 @@
+using DRARIRA.AssetDesk.API.BLL.Extentions;
 using AssetManagerUI.Shared.Components.Details.Asset.Overview._04_TabLocalization;
 using AssetManagerUI.Shared.Components.Details.Resources;
 using AssetManagerUI.Logging;
@@ -662,7 +663,7 @@ public class Asset_FormHostDesigner : DRARIRAEditFormTemplateAPI
 
         if (assetAllocationTreeControl != null && ret != TypeOfStoreResult.Error)
         {
-            TypeOfStoreResult retAssetAllocationTreeControl = await assetAllocationTreeControl.Store(storeAsnychronLocalStorageData: false);
+            TypeOfStoreResult retAssetAllocationTreeControl = await assetAllocationTreeControl.Store(false);
             // The tree result replaces the form result when the form had nothing to save or when
             // the tree changed. A tree Error after a successful form save leaves the form result
             // as it is, and the tree edit is cancelled.

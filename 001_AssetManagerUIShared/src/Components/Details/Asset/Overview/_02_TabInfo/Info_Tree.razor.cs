@@ -1,3 +1,4 @@
+using DRARIRA.AssetDesk.API.Core.Enums;
 using AssetManagerUI.Resources;
 using AssetManagerUI.Shared.Components.Details.Common;
 using Blazored.LocalStorage;

@@ -1,3 +1,4 @@
+using System.Net.Http.Json;
 using AssetManagerUI.Resources;
 using DRARIRA.AssetDesk.API.BLL.Extentions;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special;
@@ -237,7 +238,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Overview._03_TabCommerc
             ContractSqlParamsIOModel contractSqlParams = new ContractSqlParamsIOModel()
             {
                 AssignRefID = NodeDetailInfo?.PKID,
-                AssignRefType = (int)ContractAssignReferenceTypeCode.Asset,
+                AssignRefType = (int)TypeOfContractAssignRefType.Object,
                 ValidContractStatus = validContractStatus,
                 ValidContractGroupTypes = validContractGroupTypes,
             };

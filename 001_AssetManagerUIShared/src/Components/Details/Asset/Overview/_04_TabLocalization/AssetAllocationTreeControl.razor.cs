@@ -1,3 +1,4 @@
+using DRARIRA.AssetDesk.API.Core.Enums;
 using Blazored.LocalStorage;
 using DRARIRA.AssetDesk.API.BLL.Extentions;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;

@@ -122,11 +122,11 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Overview._05_TabLocaliz
                 .Add("UserName", LocalizationDetailRESX.Username, true, width: "150px")
                 .Add("Location", LocalizationDetailRESX.Location, false)
                 .Add("Building", LocalizationDetailRESX.Building, false)
-                .Add("Room", LocalizationDetailRESX.Room, false, horizontalalignment: "d", width: "150px")
-                .Add("Floor", LocalizationDetailRESX.Floor, false, horizontalalignment: "d", width: "150px")
-                .Add("Employee", LocalizationDetailRESX.Employee, false, horizontalalignment: "d", width: "150px")
-                .Add("Department", LocalizationDetailRESX.Department, false, horizontalalignment: "d", width: "150px")
-                .Add("CostCenter", LocalizationDetailRESX.CostCenter, false, horizontalalignment: "d", width: "150px");
+                .Add("Room", LocalizationDetailRESX.Room, false, width: "150px")
+                .Add("Floor", LocalizationDetailRESX.Floor, false, width: "150px")
+                .Add("Employee", LocalizationDetailRESX.Employee, false, width: "150px")
+                .Add("Department", LocalizationDetailRESX.Department, false, width: "150px")
+                .Add("CostCenter", LocalizationDetailRESX.CostCenter, false, width: "150px");
 
 
             return (m_lstColumns.LstGridColumnSetting);

@@ -86,7 +86,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Overview._02_TabInfo.De
                     {
                         // A null response has a null ErrorCode and falls to the default branch, so
                         // it shows an error rather than redirecting.
-                        switch (response?.ErrorCode?.Value)
+                        switch ((int?)response?.ErrorCode)
                         {
                             case 401:
                                 {

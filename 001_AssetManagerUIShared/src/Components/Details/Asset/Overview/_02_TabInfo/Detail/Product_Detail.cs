@@ -61,7 +61,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Overview._02_TabInfo.De
             if ((DetailDataInfo != null) && (!DetailDataInfo.LstNotReload.Contains(GetType().Name)))
             {
                 DetailDataInfo.LstNotReload.Add(GetType().Name);
-                var client = await apiHttpClient.GetAuthenticatedClient(showLoading: false);
+                var client = await apiHttpClient.GetAuthenticatedClient();
                 // The request is started here and its task handed over unawaited; the helper
                 // awaits it and parses the body, and the same task is passed to ShowError on
                 // failure.

@@ -1,3 +1,4 @@
+using DRARIRA.AssetDesk.Controls.Controls.DRARIRAComboBox.MasterData;
 using AntDesign;
 using AssetManagerUI.Resources;
 using AssetManagerUI.Shared.Components.Details.Resources;
