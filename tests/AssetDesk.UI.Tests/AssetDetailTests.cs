@@ -1,4 +1,6 @@
+using AssetManagerUI.Shared.Components.Details.Asset;
 using AssetManagerUI.Shared.Components.Details.Asset.Hardware;
+using DRARIRA.AssetDesk.API.Core.Enums;
 using AssetManagerUI.Shared.Components.Details.Asset.Mobile.HW_Mobile;
 using AssetManagerUI.Shared.Components.Details.Asset.Network;
 using AssetManagerUI.Shared.Components.Details.Asset.Software;
@@ -8,6 +10,8 @@ using DRARIRA.AssetDesk.API.Core.Data;
 using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
 using DRARIRA.Controls.Classes;
 using Microsoft.Extensions.DependencyInjection;
+
+using UiTexts = AssetManagerUI.Resources.LocalizationRESX;
 
 namespace AssetDesk.UI.Tests;
 
@@ -106,6 +110,41 @@ public class AssetDetailTests : UiTestContext
         cut.WaitForAssertion(() => Assert.Contains($"drive-{tag}", cut.Markup));
     }
 
+    [Fact]
+    public void TheDetailOffersOnlyTheTabsTheUsersRightsHold()
+    {
+        var device = Device(d => d.DeviceType.DeviceGroupID = Group(1));
+        int[] softwareAndHardware = [(int)ModulePermission.TabAssetSoftware, (int)ModulePermission.TabAssetHardware];
+
+        var cut = RenderAsset(device, softwareAndHardware);
+        cut.WaitForAssertion(() => Assert.Contains(UiTexts.TabHardware, Tabs(cut)));
+        Assert.Contains(UiTexts.TabSoftware, Tabs(cut));
+        Assert.DoesNotContain(UiTexts.TabNetwork, Tabs(cut));
+
+        cut = RenderAsset(device, [.. softwareAndHardware, (int)ModulePermission.TabAssetNetwork]);
+        cut.WaitForAssertion(() => Assert.Contains(UiTexts.TabNetwork, Tabs(cut)));
+    }
+
+    private IRenderedComponent<Asset> RenderAsset(Device device, int[] rights) =>
+        Render<Asset>(p => p.Add(x => x.NodeDetailInfo, new NodeDetailData { PKID = device.DeviceID })
+            .AddCascadingValue(new List<int>(rights)));
+
+    private static List<string> Tabs(IRenderedComponent<Microsoft.AspNetCore.Components.IComponent> cut) =>
+        cut.FindAll(".dxbl-tabs-item").Select(t => t.TextContent.Trim()).ToList();
+
+    /// <summary>The device group with this id (the asset group the detail switches on), adding groups until it exists.</summary>
+    private int Group(int id)
+    {
+        using var scope = api.Services.CreateScope();
+        var db = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>();
+        while (db.Set<DeviceGroup>().Find(id) == null)
+        {
+            db.Add(new DeviceGroup { DeviceGroupName = $"G{tag}" });
+            db.SaveChanges();
+        }
+        return id;
+    }
+
     private static void Tab(IRenderedComponent<Microsoft.AspNetCore.Components.IComponent> cut, string text) =>
         cut.FindAll(".dxbl-tabs-item").First(t => t.TextContent.Trim() == text).Click();
 
@@ -113,6 +152,8 @@ public class AssetDetailTests : UiTestContext
     {
         var device = new Device { HostName = $"pc-{tag}", DeviceType = new DeviceType { TypeName = $"T{tag}", DeviceGroup = new DeviceGroup { DeviceGroupName = $"G{tag}" }, LastUpdate = DateTime.Now }, LastUpdate = DateTime.Now };
         set?.Invoke(device);
+        if (device.DeviceType.DeviceGroupID != 0)
+            device.DeviceType.DeviceGroup = null;
         Seed(device);
         return device;
     }
