@@ -1,5 +1,6 @@
 using AssetManagerUI.Shared.Components.Details.Asset;
 using AssetManagerUI.Shared.Components.Details.Asset.Hardware;
+using AssetManagerUI.Shared.Components.Details.Asset.Overview._01_TabOverviewByAssetGroup;
 using DRARIRA.AssetDesk.API.Core.Enums;
 using AssetManagerUI.Shared.Components.Details.Asset.Mobile.HW_Mobile;
 using AssetManagerUI.Shared.Components.Details.Asset.Network;
@@ -109,6 +110,33 @@ public class AssetDetailTests : UiTestContext
         Tab(cut, AssetManagerUI.Resources.LocalizationRESX.TabNetworkkNetDrives);
         cut.WaitForAssertion(() => Assert.Contains($"drive-{tag}", cut.Markup));
     }
+
+    [Fact]
+    public void PcOverviewEditsAndSavesTheDeviceAndWithoutTheEditRightOffersNoEdit()
+    {
+        // A device's commercial row comes with it (the commercial store refuses a device without one).
+        var device = Device(d => d.Model = $"Model {tag}");
+        Seed(new CommercialDevData { DeviceID = device.DeviceID, LastUpdate = DateTime.Now });
+        var messageBox = Render<DRARIRA.Controls.Controls.Common.DRARIRAPopupMessageBox>();
+        var cut = Render<Asset_01_PCAndServer>(p => p.Add(x => x.NodeDetailInfo, new NodeDetailData { PKID = device.DeviceID })
+            .AddCascadingValue(new List<int> { 23, 196 }).AddCascadingValue(messageBox.Instance));
+
+        cut.WaitForAssertion(() => Assert.Equal($"Model {tag}", cut.Find("#PcAndServer-model").GetAttribute("value")));
+        Button(cut, UiTexts.Edit).Click();
+        cut.Find("#PcAndServer-model").Change($"Model {tag} v2");
+        Button(cut, UiTexts.Save).Click();
+        cut.WaitForAssertion(() => Assert.NotEmpty(cut.FindAll("button").Where(b => b.TextContent.Trim() == UiTexts.Edit)));
+        using (var scope = api.Services.CreateScope())
+            Assert.Equal($"Model {tag} v2", scope.ServiceProvider.GetRequiredService<ApplicationDbContext>().Set<Device>().Find(device.DeviceID).Model);
+
+        var readOnly = Render<Asset_01_PCAndServer>(p => p.Add(x => x.NodeDetailInfo, new NodeDetailData { PKID = device.DeviceID })
+            .AddCascadingValue(new List<int> { 196 }));
+        readOnly.WaitForAssertion(() => Assert.Equal($"Model {tag} v2", readOnly.Find("#PcAndServer-model").GetAttribute("value")));
+        Assert.DoesNotContain(readOnly.FindAll("button"), b => b.TextContent.Trim() == UiTexts.Edit);
+    }
+
+    private static AngleSharp.Dom.IElement Button(IRenderedComponent<Microsoft.AspNetCore.Components.IComponent> cut, string text) =>
+        cut.FindAll("button").First(b => b.TextContent.Trim() == text);
 
     [Fact]
     public void TheDetailOffersOnlyTheTabsTheUsersRightsHold()

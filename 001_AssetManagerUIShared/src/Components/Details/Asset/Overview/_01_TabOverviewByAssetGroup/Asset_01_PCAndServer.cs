@@ -515,9 +515,8 @@ public class Asset_01_PCAndServer : ComponentBase
             builder.AddComponentParameter(2, "style", style);
         }
         builder.AddComponentParameter(3, "Click", click);
-        // The button's ChildContent is a RenderFragment<RenderFragment>. This lambda ignores the
-        // context and writes only the caption text.
-        builder.AddAttribute(4, "ChildContent", (RenderFragment<RenderFragment>)(context => content => content.AddContent(0, text)));
+        // The button's ChildContent writes only the caption text.
+        builder.AddAttribute(4, "ChildContent", (RenderFragment)(content => content.AddContent(0, text)));
         builder.CloseComponent();
         builder.CloseRegion();
     }

@@ -418,14 +418,14 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Overview._01_TabOvervie
                     builder.OpenComponent<DRARIRAButton>(81);
                     builder.AddComponentParameter(82, "CssClass", "fcsbtn-green rounded-lg text-xl");
                     builder.AddComponentParameter(83, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, Edit_Click));
-                    builder.AddAttribute(84, "ChildContent", (RenderFragment<RenderFragment>)(context => childBuilder => childBuilder.AddContent(85, LocalizationRESX.Edit)));
+                    builder.AddAttribute(84, "ChildContent", (RenderFragment)(childBuilder => childBuilder.AddContent(85, LocalizationRESX.Edit)));
                     builder.CloseComponent();
 
                     builder.OpenComponent<DRARIRAButton>(86);
                     builder.AddComponentParameter(87, "CssClass", "fcsbtn-secondary rounded-lg text-xl");
                     builder.AddComponentParameter(88, "style", "width: fit-content !important;");
                     builder.AddComponentParameter(89, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, OpenHistory));
-                    builder.AddAttribute(90, "ChildContent", (RenderFragment<RenderFragment>)(context => childBuilder => childBuilder.AddContent(91, LocalizationRESX.ChangeHistory)));
+                    builder.AddAttribute(90, "ChildContent", (RenderFragment)(childBuilder => childBuilder.AddContent(91, LocalizationRESX.ChangeHistory)));
                     builder.CloseComponent();
 
                     builder.CloseElement();
@@ -442,13 +442,13 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Overview._01_TabOvervie
                     // The cast picks the Func<Task> overload so the save is awaited. The returned
                     // TypeOfStoreResult is not used by the button.
                     builder.AddComponentParameter(96, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, (Func<Task>)Store));
-                    builder.AddAttribute(97, "ChildContent", (RenderFragment<RenderFragment>)(context => childBuilder => childBuilder.AddContent(98, LocalizationRESX.Save)));
+                    builder.AddAttribute(97, "ChildContent", (RenderFragment)(childBuilder => childBuilder.AddContent(98, LocalizationRESX.Save)));
                     builder.CloseComponent();
 
                     builder.OpenComponent<DRARIRAButton>(99);
                     builder.AddComponentParameter(100, "CssClass", "fcsbtn-secondary rounded-lg text-xl");
                     builder.AddComponentParameter(101, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, Cancel_Click));
-                    builder.AddAttribute(102, "ChildContent", (RenderFragment<RenderFragment>)(context => childBuilder => childBuilder.AddContent(103, LocalizationRESX.Cancel)));
+                    builder.AddAttribute(102, "ChildContent", (RenderFragment)(childBuilder => childBuilder.AddContent(103, LocalizationRESX.Cancel)));
                     builder.CloseComponent();
 
                     builder.CloseElement();

@@ -548,7 +548,7 @@ public class Asset_04_Managed : ComponentBase
         builder.AddComponentParameter(sequence + 3, "Click", click);
         // The button takes its content as a fragment that receives another fragment. The caption
         // is written into the inner builder with its own sequence number.
-        builder.AddAttribute(sequence + 4, "ChildContent", (RenderFragment<RenderFragment>)(context => content => content.AddContent(sequence + 5, caption)));
+        builder.AddAttribute(sequence + 4, "ChildContent", (RenderFragment)(content => content.AddContent(sequence + 5, caption)));
         builder.CloseComponent();
     }
     #endregion

@@ -508,7 +508,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Overview._01_TabOvervie
                 builder.AddComponentParameter(2, "style", style);
             }
             builder.AddComponentParameter(3, "Click", click);
-            builder.AddComponentParameter(4, "ChildContent", (RenderFragment<RenderFragment>)(context => childBuilder => childBuilder.AddContent(0, text)));
+            builder.AddComponentParameter(4, "ChildContent", (RenderFragment)(childBuilder => childBuilder.AddContent(0, text)));
             builder.CloseComponent();
             builder.CloseRegion();
         }

@@ -456,7 +456,7 @@ public class Asset_10_Chattel : ComponentBase
         builder.AddComponentParameter(3, "Click", click);
         // The button takes its label as a template over a child fragment. Here the context is
         // ignored and only the text is rendered.
-        builder.AddAttribute(4, "ChildContent", (RenderFragment<RenderFragment>)(context => childBuilder => childBuilder.AddContent(0, text)));
+        builder.AddAttribute(4, "ChildContent", (RenderFragment)(childBuilder => childBuilder.AddContent(0, text)));
         builder.CloseComponent();
         builder.CloseRegion();
     }

@@ -600,14 +600,14 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Overview._01_TabOvervie
                     builder.OpenComponent<DRARIRAButton>(161);
                     builder.AddComponentParameter(162, "CssClass", "fcsbtn-green rounded-lg text-xl");
                     builder.AddComponentParameter(163, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, Edit_Click));
-                    builder.AddComponentParameter(164, "ChildContent", (RenderFragment<RenderFragment>)(context => builder2 => builder2.AddContent(165, LocalizationRESX.Edit)));
+                    builder.AddComponentParameter(164, "ChildContent", (RenderFragment)(builder2 => builder2.AddContent(165, LocalizationRESX.Edit)));
                     builder.CloseComponent();
 
                     builder.OpenComponent<DRARIRAButton>(167);
                     builder.AddComponentParameter(168, "CssClass", "fcsbtn-secondary rounded-lg text-xl");
                     builder.AddComponentParameter(169, "style", "width: fit-content !important;");
                     builder.AddComponentParameter(170, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, new Func<Task>(OpenHistory)));
-                    builder.AddComponentParameter(171, "ChildContent", (RenderFragment<RenderFragment>)(context => builder2 => builder2.AddContent(172, LocalizationRESX.ChangeHistory)));
+                    builder.AddComponentParameter(171, "ChildContent", (RenderFragment)(builder2 => builder2.AddContent(172, LocalizationRESX.ChangeHistory)));
                     builder.CloseComponent();
 
                     builder.CloseElement();
@@ -623,13 +623,13 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Overview._01_TabOvervie
                     builder.OpenComponent<DRARIRAButton>(175);
                     builder.AddComponentParameter(176, "CssClass", "fcsbtn-green rounded-lg text-xl");
                     builder.AddComponentParameter(177, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, new Func<Task>(Store)));
-                    builder.AddComponentParameter(178, "ChildContent", (RenderFragment<RenderFragment>)(context => builder2 => builder2.AddContent(179, LocalizationRESX.Save)));
+                    builder.AddComponentParameter(178, "ChildContent", (RenderFragment)(builder2 => builder2.AddContent(179, LocalizationRESX.Save)));
                     builder.CloseComponent();
 
                     builder.OpenComponent<DRARIRAButton>(181);
                     builder.AddComponentParameter(182, "CssClass", "fcsbtn-secondary rounded-lg text-xl");
                     builder.AddComponentParameter(183, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, Cancel_Click));
-                    builder.AddComponentParameter(184, "ChildContent", (RenderFragment<RenderFragment>)(context => builder2 => builder2.AddContent(185, LocalizationRESX.Cancel)));
+                    builder.AddComponentParameter(184, "ChildContent", (RenderFragment)(builder2 => builder2.AddContent(185, LocalizationRESX.Cancel)));
                     builder.CloseComponent();
 
                     builder.CloseElement();

@@ -990,7 +990,7 @@ public class Asset_FormHostDesigner : DRARIRAEditFormTemplateAPI
             builder.OpenComponent<DRARIRAButton>(257);
             builder.AddComponentParameter(258, "CssClass", "fcsbtn-green rounded-lg text-xl");
             builder.AddComponentParameter(259, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, Edit_Click));
-            builder.AddAttribute(260, "ChildContent", (RenderFragment<RenderFragment>)(context => childBuilder =>
+            builder.AddAttribute(260, "ChildContent", (RenderFragment)(childBuilder =>
             {
                 childBuilder.AddContent(261, LocalizationRESX.Edit);
             }));
@@ -1000,7 +1000,7 @@ public class Asset_FormHostDesigner : DRARIRAEditFormTemplateAPI
             builder.AddComponentParameter(264, "CssClass", "fcsbtn-secondary rounded-lg text-xl");
             builder.AddComponentParameter(265, "style", "width: fit-content !important;");
             builder.AddComponentParameter(266, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, OpenHistory));
-            builder.AddAttribute(267, "ChildContent", (RenderFragment<RenderFragment>)(context => childBuilder =>
+            builder.AddAttribute(267, "ChildContent", (RenderFragment)(childBuilder =>
             {
                 childBuilder.AddContent(268, LocalizationRESX.ChangeHistory);
             }));
@@ -1017,7 +1017,7 @@ public class Asset_FormHostDesigner : DRARIRAEditFormTemplateAPI
             builder.OpenComponent<DRARIRAButton>(271);
             builder.AddComponentParameter(272, "CssClass", "fcsbtn-green rounded-lg text-xl");
             builder.AddComponentParameter(273, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, Store));
-            builder.AddAttribute(274, "ChildContent", (RenderFragment<RenderFragment>)(context => childBuilder =>
+            builder.AddAttribute(274, "ChildContent", (RenderFragment)(childBuilder =>
             {
                 childBuilder.AddContent(275, LocalizationRESX.Save);
             }));
@@ -1026,7 +1026,7 @@ public class Asset_FormHostDesigner : DRARIRAEditFormTemplateAPI
             builder.OpenComponent<DRARIRAButton>(277);
             builder.AddComponentParameter(278, "CssClass", "fcsbtn-secondary rounded-lg text-xl");
             builder.AddComponentParameter(279, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, Cancel_Click));
-            builder.AddAttribute(280, "ChildContent", (RenderFragment<RenderFragment>)(context => childBuilder =>
+            builder.AddAttribute(280, "ChildContent", (RenderFragment)(childBuilder =>
             {
                 childBuilder.AddContent(281, LocalizationRESX.Cancel);
             }));

@@ -231,7 +231,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Overview._04_TabLocaliz
                 builder.AddComponentParameter(56, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, Edit_Click));
                 // The context argument is ignored, so the button gets the same label fragment
                 // wherever it is rendered.
-                builder.AddAttribute(57, "ChildContent", (RenderFragment<RenderFragment>)(context => content =>
+                builder.AddAttribute(57, "ChildContent", (RenderFragment)(content =>
                     content.AddContent(58, AssetManagerUI.Resources.LocalizationRESX.Edit)));
                 builder.CloseComponent();
             }
@@ -244,14 +244,14 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Overview._04_TabLocaliz
                 builder.OpenComponent<DRARIRAButton>(61);
                 builder.AddComponentParameter(62, "CssClass", "fcsbtn-green rounded-lg text-xl");
                 builder.AddComponentParameter(63, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, Save_Click));
-                builder.AddAttribute(64, "ChildContent", (RenderFragment<RenderFragment>)(context => content =>
+                builder.AddAttribute(64, "ChildContent", (RenderFragment)(content =>
                     content.AddContent(65, AssetManagerUI.Resources.LocalizationRESX.Save)));
                 builder.CloseComponent();
 
                 builder.OpenComponent<DRARIRAButton>(67);
                 builder.AddComponentParameter(68, "CssClass", "fcsbtn-secondary rounded-lg text-xl");
                 builder.AddComponentParameter(69, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, Cancel_Click));
-                builder.AddAttribute(70, "ChildContent", (RenderFragment<RenderFragment>)(context => content =>
+                builder.AddAttribute(70, "ChildContent", (RenderFragment)(content =>
                     content.AddContent(71, AssetManagerUI.Resources.LocalizationRESX.Cancel)));
                 builder.CloseComponent();
 

@@ -300,7 +300,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Overview._02_TabInfo.De
                 builder.OpenComponent<DRARIRAButton>(26);
                 builder.AddComponentParameter(27, "CssClass", "fcsbtn-green rounded-lg text-xl font-semibold");
                 builder.AddComponentParameter(28, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, Edit_Click));
-                builder.AddAttribute(29, "ChildContent", (RenderFragment<RenderFragment>)(context => childBuilder => childBuilder.AddContent(30, LocalizationRESX.Edit)));
+                builder.AddAttribute(29, "ChildContent", (RenderFragment)(childBuilder => childBuilder.AddContent(30, LocalizationRESX.Edit)));
                 builder.CloseComponent();
             }
 
@@ -314,13 +314,13 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Overview._02_TabInfo.De
                 builder.OpenComponent<DRARIRAButton>(33);
                 builder.AddComponentParameter(34, "CssClass", "fcsbtn-green rounded-lg text-xl");
                 builder.AddComponentParameter(35, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, Store));
-                builder.AddAttribute(36, "ChildContent", (RenderFragment<RenderFragment>)(context => childBuilder => childBuilder.AddContent(37, LocalizationRESX.Save)));
+                builder.AddAttribute(36, "ChildContent", (RenderFragment)(childBuilder => childBuilder.AddContent(37, LocalizationRESX.Save)));
                 builder.CloseComponent();
 
                 builder.OpenComponent<DRARIRAButton>(39);
                 builder.AddComponentParameter(40, "CssClass", "fcsbtn-secondary rounded-lg text-xl");
                 builder.AddComponentParameter(41, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, Cancel_Click));
-                builder.AddAttribute(42, "ChildContent", (RenderFragment<RenderFragment>)(context => childBuilder => childBuilder.AddContent(43, LocalizationRESX.Cancel)));
+                builder.AddAttribute(42, "ChildContent", (RenderFragment)(childBuilder => childBuilder.AddContent(43, LocalizationRESX.Cancel)));
                 builder.CloseComponent();
 
                 builder.CloseElement();

@@ -333,7 +333,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Overview._02_TabInfo.De
                 builder.OpenComponent<DRARIRAButton>(44);
                 builder.AddAttribute(45, "CssClass", "fcsbtn-green rounded-lg text-xl font-semibold");
                 builder.AddAttribute(46, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, Edit_Click));
-                builder.AddAttribute(47, "ChildContent", (RenderFragment<RenderFragment>)(context => childBuilder =>
+                builder.AddAttribute(47, "ChildContent", (RenderFragment)(childBuilder =>
                 {
                     childBuilder.AddContent(48, LocalizationRESX.Edit);
                 }));
@@ -350,7 +350,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Overview._02_TabInfo.De
                 // Store returns Task<bool>. It is wrapped as Func<Task> so that EventCallback
                 // accepts it, and the result is discarded here.
                 builder.AddAttribute(53, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, new Func<Task>(Store)));
-                builder.AddAttribute(54, "ChildContent", (RenderFragment<RenderFragment>)(context => childBuilder =>
+                builder.AddAttribute(54, "ChildContent", (RenderFragment)(childBuilder =>
                 {
                     childBuilder.AddContent(55, LocalizationRESX.Save);
                 }));
@@ -360,7 +360,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Overview._02_TabInfo.De
                 builder.OpenComponent<DRARIRAButton>(57);
                 builder.AddAttribute(58, "CssClass", "fcsbtn-secondary rounded-lg text-xl");
                 builder.AddAttribute(59, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, Cancel_Click));
-                builder.AddAttribute(60, "ChildContent", (RenderFragment<RenderFragment>)(context => childBuilder =>
+                builder.AddAttribute(60, "ChildContent", (RenderFragment)(childBuilder =>
                 {
                     childBuilder.AddContent(61, LocalizationRESX.Cancel);
                 }));
