@@ -1,9 +1,6 @@
 using DevExpress.Blazor;
-using DevExpress.Utils;
 using DRARIRA.AssetDesk.API.BLL;
 using DRARIRA.AssetDesk.API.BLL.Public;
-using DRARIRA.AssetDesk.API.Core.IOModel.IOModelAuth;
-using DRARIRA.AssetDesk.API.Core.IOModel.IOModelContractMgmt;
 using DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail;
 using DRARIRA.AssetDesk.Contract.Resources;
 using DRARIRA.AssetDesk.Contract.Resources.Module.DispositionModule;
@@ -11,12 +8,8 @@ using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAComboBox.MasterData;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid;
-using DRARIRA.AssetDesk.Controls.Controls.DRARIRASearchField;
-using DRARIRA.AssetDesk.Controls.Controls.TreeView;
-using DRARIRA.AssetDesk.Controls.Controls.ValueSelector.FilterDialog;
 using DRARIRA.CommonFunct.Classes;
 using DRARIRA.Controls.Classes;
-using DRARIRA.Controls.Controls.DxControlWrapperComponents;
 using DRARIRA.Controls.Controls.DRARIRADxBase;
 using DRARIRA.License;
 using Microsoft.AspNetCore.Components;
@@ -367,7 +360,7 @@ namespace DRARIRA.AssetDesk.Contract.Reports
                 FormDetailType = typeof(DetailContract),
                 FormDetailCaptionNew = ADContractRESX.NewContract,
                 FormDetailCaptionEdit = ADContractRESX.EditContract,
-                PropNameOfAbstractRight = nameof(ContractDataFlatIOModel.AbstractRight),
+                PropNameOfAbstractRight = "AbstractRight",
                 ShowCommandColumn = false,
             };
             return oResult;

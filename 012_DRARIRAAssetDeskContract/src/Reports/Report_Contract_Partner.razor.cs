@@ -1,9 +1,7 @@
 using DevExpress.Blazor;
 using DRARIRA.AssetDesk.Contract.Logging;
-using DRARIRA.AssetDesk.Contract.Reports.IOModels;
 using DRARIRA.AssetDesk.Contract.Resources;
 using DRARIRA.AssetDesk.Controls;
-using DRARIRA.AssetDesk.Controls.ApiInterface;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid;
 using DRARIRA.CommonFunct;
 using DRARIRA.Controls;
@@ -60,10 +58,10 @@ namespace DRARIRA.AssetDesk.Contract.Reports
                     // them. For example, RequestUri becomes "ReportContract/Contract_Partner".
                     gridSetting = new GridSetting
                     {
-                        Name = nameof(ADReport.ReportContract_Partner),
+                        Name = "ReportContract_Partner",
                         Caption = ADContractRESX.ReportContractPartner,
                         GridUISettingID = 1100,
-                        RequestUri = $"{nameof(ADReport.ReportContract)}/Contract_Partner",
+                        RequestUri = $"{"ReportContract"}/Contract_Partner",
                         OnCreateColumnSetting = CreateColumnSetting,
                         FormDetailSet = CreateFormTemplateSetting(),
                         OpenTreeBtn = false,
@@ -100,30 +98,30 @@ namespace DRARIRA.AssetDesk.Contract.Reports
         {
             GridColumnSettingList lstColumn = new(lstgridData, dicColumnTypeCode);
 
-            lstColumn.Add(ADContractRESX.GridSettingBand_Contract, nameof(IT_Contract_Partner_SQ.InventoryNo), ADContractRESX.InventoryNo, fieldvisible: true);
-            lstColumn.Add(ADContractRESX.GridSettingBand_Contract, nameof(IT_Contract_Partner_SQ.ContractNo), ADContractRESX.ContractNo, fieldvisible: true);
-            lstColumn.Add(ADContractRESX.GridSettingBand_Contract, nameof(IT_Contract_Partner_SQ.Description), ADContractRESX.Caption, fieldvisible: true);
-            lstColumn.Add(ADContractRESX.GridSettingBand_Contract, nameof(IT_Contract_Partner_SQ.ContractGroupName), ADContractRESX.ContractGroup, fieldvisible: true);
-            lstColumn.Add(ADContractRESX.GridSettingBand_Contract, nameof(IT_Contract_Partner_SQ.ValidFrom), ADContractRESX.ValidFrom, fieldvisible: true);
-            lstColumn.Add(ADContractRESX.GridSettingBand_Contract, nameof(IT_Contract_Partner_SQ.ValidTo), ADContractRESX.ValidTo, fieldvisible: true);
-            lstColumn.Add(ADContractRESX.GridSettingBand_Contract, nameof(IT_Contract_Partner_SQ.ResponsibleEmployee), ADContractRESX.ResponsibleEmployee, fieldvisible: true);
-            lstColumn.Add(ADContractRESX.GridSettingBand_Contract, nameof(IT_Contract_Partner_SQ.Partner), ADContractRESX.Partner, fieldvisible: true);
-            lstColumn.Add(ADContractRESX.GridSettingBand_Contract, nameof(IT_Contract_Partner_SQ.CostCenterName), ADContractRESX.CostCenter, fieldvisible: true);
-            lstColumn.Add(ADContractRESX.GridSettingBand_Contract, nameof(IT_Contract_Partner_SQ.CostCenterDescription), ADContractRESX.CostCenterDescription, fieldvisible: false);
-            lstColumn.Add(ADContractRESX.GridSettingBand_Contract, nameof(IT_Contract_Partner_SQ.CompanyCodeCode), ADContractRESX.CompanyCode, fieldvisible: true);
-            lstColumn.Add(ADContractRESX.GridSettingBand_Contract, nameof(IT_Contract_Partner_SQ.CompanyCodeName), ADContractRESX.CompanyCodeName, fieldvisible: false);
-            lstColumn.Add(ADContractRESX.GridSettingBand_Contract, nameof(IT_Contract_Partner_SQ.CompanyCodeDescription), ADContractRESX.CompanyCodeDescription, fieldvisible: false);
+            lstColumn.Add(ADContractRESX.GridSettingBand_Contract, "InventoryNo", ADContractRESX.InventoryNo, isVisible: true);
+            lstColumn.Add(ADContractRESX.GridSettingBand_Contract, "ContractNo", ADContractRESX.ContractNo, isVisible: true);
+            lstColumn.Add(ADContractRESX.GridSettingBand_Contract, "Description", ADContractRESX.Caption, isVisible: true);
+            lstColumn.Add(ADContractRESX.GridSettingBand_Contract, "ContractGroupName", ADContractRESX.ContractGroup, isVisible: true);
+            lstColumn.Add(ADContractRESX.GridSettingBand_Contract, "ValidFrom", ADContractRESX.ValidFrom, isVisible: true);
+            lstColumn.Add(ADContractRESX.GridSettingBand_Contract, "ValidTo", ADContractRESX.ValidTo, isVisible: true);
+            lstColumn.Add(ADContractRESX.GridSettingBand_Contract, "ResponsibleEmployee", ADContractRESX.ResponsibleEmployee, isVisible: true);
+            lstColumn.Add(ADContractRESX.GridSettingBand_Contract, "Partner", ADContractRESX.Partner, isVisible: true);
+            lstColumn.Add(ADContractRESX.GridSettingBand_Contract, "CostCenterName", ADContractRESX.CostCenter, isVisible: true);
+            lstColumn.Add(ADContractRESX.GridSettingBand_Contract, "CostCenterDescription", ADContractRESX.CostCenterDescription, isVisible: false);
+            lstColumn.Add(ADContractRESX.GridSettingBand_Contract, "CompanyCodeCode", ADContractRESX.CompanyCode, isVisible: true);
+            lstColumn.Add(ADContractRESX.GridSettingBand_Contract, "CompanyCodeName", ADContractRESX.CompanyCodeName, isVisible: false);
+            lstColumn.Add(ADContractRESX.GridSettingBand_Contract, "CompanyCodeDescription", ADContractRESX.CompanyCodeDescription, isVisible: false);
             // Only the money columns get an explicit TypeCode.Decimal. The other columns rely on
             // the type codes passed in with the data.
-            lstColumn.Add(ADContractRESX.GridSettingBand_Contract, nameof(IT_Contract_Partner_SQ.ContractValue), ADContractRESX.ContractValue, fieldvisible: false, typeCode: TypeCode.Decimal);
-            lstColumn.Add(ADContractRESX.GridSettingBand_Contract, nameof(IT_Contract_Partner_SQ.ContractValueWithTax), ADContractRESX.ContractValueWithTax, fieldvisible: false, typeCode: TypeCode.Decimal);
-            lstColumn.Add(ADContractRESX.GridSettingBand_Contract, nameof(IT_Contract_Partner_SQ.PaymentValueCurrentYear), ADContractRESX.PaymentValueCurrentYear, fieldvisible: false, typeCode: TypeCode.Decimal);
-            lstColumn.Add(ADContractRESX.GridSettingBand_Contract, nameof(IT_Contract_Partner_SQ.PaymentValueCurrentYearWithTax), ADContractRESX.PaymentValueCurrentYearWithTax, fieldvisible: false, typeCode: TypeCode.Decimal);
-            lstColumn.Add(ADContractRESX.GridSettingBand_Contract, nameof(IT_Contract_Partner_SQ.ContractTaxRate), ADContractRESX.TaxRate, fieldvisible: true);
-            lstColumn.Add(ADContractRESX.GridSettingBand_Contract, nameof(IT_Contract_Partner_SQ.ContractTypeName), ADContractRESX.ContractType, fieldvisible: true);
-            lstColumn.Add(ADContractRESX.GridSettingBand_Contract, nameof(IT_Contract_Partner_SQ.ContractRiskClassName), ADContractRESX.RiskClass, fieldvisible: true);
-            lstColumn.Add(ADContractRESX.GridSettingBand_Contract, nameof(IT_Contract_Partner_SQ.ContractStatusName), ADContractRESX.ContractStatus, fieldvisible: true);
-            lstColumn.Add(ADContractRESX.GridSettingBand_Contract, nameof(IT_Contract_Partner_SQ.LastUpdate), ADContractRESX.LastUpdate, fieldvisible: false);
+            lstColumn.Add(ADContractRESX.GridSettingBand_Contract, "ContractValue", ADContractRESX.ContractValue, isVisible: false, typeCode: TypeCode.Decimal);
+            lstColumn.Add(ADContractRESX.GridSettingBand_Contract, "ContractValueWithTax", ADContractRESX.ContractValueWithTax, isVisible: false, typeCode: TypeCode.Decimal);
+            lstColumn.Add(ADContractRESX.GridSettingBand_Contract, "PaymentValueCurrentYear", ADContractRESX.PaymentValueCurrentYear, isVisible: false, typeCode: TypeCode.Decimal);
+            lstColumn.Add(ADContractRESX.GridSettingBand_Contract, "PaymentValueCurrentYearWithTax", ADContractRESX.PaymentValueCurrentYearWithTax, isVisible: false, typeCode: TypeCode.Decimal);
+            lstColumn.Add(ADContractRESX.GridSettingBand_Contract, "ContractTaxRate", ADContractRESX.TaxRate, isVisible: true);
+            lstColumn.Add(ADContractRESX.GridSettingBand_Contract, "ContractTypeName", ADContractRESX.ContractType, isVisible: true);
+            lstColumn.Add(ADContractRESX.GridSettingBand_Contract, "ContractRiskClassName", ADContractRESX.RiskClass, isVisible: true);
+            lstColumn.Add(ADContractRESX.GridSettingBand_Contract, "ContractStatusName", ADContractRESX.ContractStatus, isVisible: true);
+            lstColumn.Add(ADContractRESX.GridSettingBand_Contract, "LastUpdate", ADContractRESX.LastUpdate, isVisible: false);
 
             // User-defined fields are appended after the fixed columns, and only when the argument
             // is a list of that model type. Null or any other object adds nothing.
@@ -139,7 +137,7 @@ namespace DRARIRA.AssetDesk.Contract.Reports
         /// </summary>
         private FormDetailSetting? CreateFormTemplateSetting() => new()
         {
-            PKName = nameof(IT_Contract_Partner_SQ.ContractID),
+            PKName = "ContractID",
             FormDetailType = typeof(Components.ContractManagement.Detail.DetailContract),
             FormDetailCaptionNew = ADContractRESX.NewContract,
             FormDetailCaptionEdit = ADContractRESX.EditContract,

@@ -60,8 +60,9 @@ public class FormDetailSetting
     public string RequestDeleteUri { get; set; }
     public string PropNameOfAbstractRight { get; set; }
     public bool ShowCommandColumn { get; set; } = true;
-    public bool IsEditAllowed { get; set; } = true;
-    public bool IsDeletedAllowed { get; set; } = true;
+    /// <summary>Whether a row may be edited / deleted; null allows every row.</summary>
+    public Func<object, bool> IsEditAllowed { get; set; }
+    public Func<object, bool> IsDeletedAllowed { get; set; }
     /// <summary>Handed to the form as its DetailDataInfo.ParentDataInfo.</summary>
     public object ParentDataInfo { get; set; }
     /// <summary>The open form instance, while the editor is shown.</summary>

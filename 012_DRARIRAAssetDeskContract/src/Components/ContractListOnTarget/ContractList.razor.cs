@@ -1,16 +1,10 @@
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special;
-using DRARIRA.AssetDesk.Contract.Components.ContractResources;
 using DRARIRA.AssetDesk.Contract.Logging;
 using DRARIRA.AssetDesk.Contract.Resources;
-using DRARIRA.AssetDesk.Contract.TypeDefs;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid;
 using DRARIRA.Controls.Classes;
-using DRARIRA.Controls.Controllers;
-using DRARIRA.Controls.Helpers;
-using DRARIRA.Controls.Interfaces;
-using DRARIRA.License.Controllers;
 using Microsoft.AspNetCore.Components;
 using Microsoft.JSInterop;
 using System.Net.Http;
@@ -138,23 +132,23 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractListOnTarget
 
             // The third argument differs between the first ten columns (true) and the last five
             // (false); keep that split when adding or reordering columns.
-            gridListe.Add(nameof(ContractListIOModel.ContractGroupName), ADContractRESX.ContractGroup, true);
-            gridListe.Add(nameof(ContractListIOModel.InventoryNo), ADContractRESX.InventoryNo, true);
-            gridListe.Add(nameof(ContractListIOModel.ContractNo), ADContractRESX.ContractNo, true);
-            gridListe.Add(nameof(ContractListIOModel.ResponsibleEmployee), ADContractRESX.ResponsibleEmployee, true);
-            gridListe.Add(nameof(ContractListIOModel.Description), ADContractRESX.Caption, true);
-            gridListe.Add(nameof(ContractListIOModel.Partner), ADContractRESX.Partner, true);
-            gridListe.Add(nameof(ContractListIOModel.Contract_Warranty), ADContractRESX.Contract_Warranty, true);
-            gridListe.Add(nameof(ContractListIOModel.ValidFrom), ADContractRESX.ValidFrom, true);
-            gridListe.Add(nameof(ContractListIOModel.ValidTo), ADContractRESX.ValidTo, true);
-            gridListe.Add(nameof(ContractListIOModel.ContractStatusName), ADContractRESX.ContractStatus, true);
-            gridListe.Add(nameof(ContractListIOModel.LicenseQuantity), ADContractRESX.LicenseQuantity, false);
-            gridListe.Add(nameof(ContractListIOModel.CostCenterName), ADContractRESX.CostCenter, false);
+            gridListe.Add("ContractGroupName", ADContractRESX.ContractGroup, true);
+            gridListe.Add("InventoryNo", ADContractRESX.InventoryNo, true);
+            gridListe.Add("ContractNo", ADContractRESX.ContractNo, true);
+            gridListe.Add("ResponsibleEmployee", ADContractRESX.ResponsibleEmployee, true);
+            gridListe.Add("Description", ADContractRESX.Caption, true);
+            gridListe.Add("Partner", ADContractRESX.Partner, true);
+            gridListe.Add("Contract_Warranty", ADContractRESX.Contract_Warranty, true);
+            gridListe.Add("ValidFrom", ADContractRESX.ValidFrom, true);
+            gridListe.Add("ValidTo", ADContractRESX.ValidTo, true);
+            gridListe.Add("ContractStatusName", ADContractRESX.ContractStatus, true);
+            gridListe.Add("LicenseQuantity", ADContractRESX.LicenseQuantity, false);
+            gridListe.Add("CostCenterName", ADContractRESX.CostCenter, false);
             // Both value columns are declared Decimal explicitly and marked editable, unlike the
             // other columns, which take their type from the data.
-            gridListe.Add(nameof(ContractListIOModel.ContractValue), ADContractRESX.ContractValue, false, isEditAble: true, typecode: TypeCode.Decimal);
-            gridListe.Add(nameof(ContractListIOModel.ContractValueWithTax), ADContractRESX.ContractValueWithTax, false, isEditAble: true, typecode: TypeCode.Decimal);
-            gridListe.Add(nameof(ContractListIOModel.WarrantyTo), ADContractRESX.WarrantyTo, false);
+            gridListe.Add("ContractValue", ADContractRESX.ContractValue, false, typeCode: TypeCode.Decimal);
+            gridListe.Add("ContractValueWithTax", ADContractRESX.ContractValueWithTax, false, typeCode: TypeCode.Decimal);
+            gridListe.Add("WarrantyTo", ADContractRESX.WarrantyTo, false);
 
 
             return gridListe.LstGridColumnSetting;

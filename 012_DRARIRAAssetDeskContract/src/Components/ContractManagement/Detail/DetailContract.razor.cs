@@ -6,8 +6,12 @@ using DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab;
 using DRARIRA.AssetDesk.Contract.Resources;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
+#if ORGA
 using DRARIRA.AssetDesk.Orga.Detail.Tab;
+#endif
+#if USERDEFFIELDS
 using DRARIRA.AssetDesk.UserDefFields.DetailTab;
+#endif
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls.Common;
 using Microsoft.AspNetCore.Components;
@@ -82,15 +86,20 @@ public class DetailContract : ComponentBase, IFormDetail, IFormDetailBase
         // Read-only if any one holds: no edit right, demo mode, or read-only access.
         IsReadOnly = !((IFormDetail)this).Right_Editable || DetailDataInfo.DemoMode || DetailDataInfo.OnlyRightRead;
 
+#if USERDEFFIELDS
         await LoadUserDefInfosData();
+#endif
     }
 
+#if USERDEFFIELDS
     UserDefinedTab userdefinedTab { get; set; }
     UserDefInfosDataHelperData userDefInfosDataHelperData { get; set; }
 
+#endif
     [CascadingParameter]
     private DRARIRAPopupMessageBox PopupMessageBox { get; set; }
 
+#if USERDEFFIELDS
     /// <summary>
     /// A null result matches no case. The user-defined tab is then simply not shown, because
     /// DicUserDefInfosInfoForPage is not available.
@@ -116,9 +125,12 @@ public class DetailContract : ComponentBase, IFormDetail, IFormDetailBase
         return;
     }
 
+#endif
     #region - for user rights
 
+#if ORGA
     Orga.Detail.Tab.AbstractRight_UserRole abstractRight_UserRole { get; set; }
+#endif
 
     #endregion
 
@@ -151,15 +163,19 @@ public class DetailContract : ComponentBase, IFormDetail, IFormDetailBase
             retval = await contract_Overview.Cancel();
         }
 
+#if USERDEFFIELDS
         if (retval == TypeOfCancelResult.NothingToDo && userdefinedTab != null)
         {
             retval = await userdefinedTab.Cancel();
         }
+#endif
 
+#if ORGA
         if (retval == TypeOfCancelResult.NothingToDo && abstractRight_UserRole != null)
         {
             retval = await abstractRight_UserRole.Cancel();
         }
+#endif
 
         return retval;
     }
@@ -197,6 +213,7 @@ public class DetailContract : ComponentBase, IFormDetail, IFormDetailBase
             }
         }
 
+#if USERDEFFIELDS
         if (result != TypeOfStoreResult.ActionFailed)
         {
             if (userdefinedTab != null)
@@ -212,6 +229,8 @@ public class DetailContract : ComponentBase, IFormDetail, IFormDetailBase
             }
         }
 
+#endif
+#if ORGA
         if (result != TypeOfStoreResult.ActionFailed)
         {
             if (abstractRight_UserRole != null)
@@ -225,6 +244,7 @@ public class DetailContract : ComponentBase, IFormDetail, IFormDetailBase
             }
         }
 
+#endif
         // The toast appears only when something was actually saved, not for NothingToDo.
         if (result == TypeOfStoreResult.SomeDataChanged)
         {
@@ -317,6 +337,7 @@ public class DetailContract : ComponentBase, IFormDetail, IFormDetailBase
                 return;
             }
 
+#if USERDEFFIELDS
             // The user-defined tab appears only after LoadUserDefInfosData has returned page data.
             if (userDefInfosDataHelperData?.DicUserDefInfosInfoForPage != null)
             {
@@ -340,6 +361,8 @@ public class DetailContract : ComponentBase, IFormDetail, IFormDetailBase
                 tabsBuilder.CloseComponent();
             }
 
+#endif
+#if ORGA
             tabsBuilder.OpenComponent<DxTabPage>(44);
             tabsBuilder.AddComponentParameter(45, "Text", ADContractRESX.Right);
             tabsBuilder.AddComponentParameter(46, "TabIconUrl", "./Images/Icons/DetailTabs/UserRole.png");
@@ -364,6 +387,7 @@ public class DetailContract : ComponentBase, IFormDetail, IFormDetailBase
                 pageBuilder.CloseElement();
             }));
             tabsBuilder.CloseComponent();
+#endif
         }));
         builder.CloseComponent();
 

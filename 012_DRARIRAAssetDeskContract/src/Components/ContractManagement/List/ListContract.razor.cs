@@ -155,7 +155,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.List
                         // setting to diplay data in grid DXGrid
                         Name = "ListContract", // Name for control
                         Caption = ADContractRESX.ContractsList_Title, // Caption (Head sentence()
-                        GridUISettingID = ListContractEnum.ListContract, // GridUISettingID for Base
+                        GridUISettingID = (int)AssetDeskGridUISettingEnum.ListContract, // GridUISettingID for Base
                         RequestUri = "Contract/GetFullInfoListByFilter", // Request-API-Uri to load data
                         RequestParametersForFilter = new()
                         {
@@ -164,8 +164,8 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.List
                         OnCreateColumnSetting = CreateColumnSetting, // Delegate-Function to Create Grid-ColumnStetting
                         FormDetailSet = CreateFormTemplateSetting(), // Setting for Pop-Up-Detail
                         OpenTreeBtn = false, // Activate TreeList-Functionality
-                        NewButtonRight = { ActionRightClassic.ContractCreationCustomerContractInputField },
-                        DeleteButtonRight = ActionRightClassic.ContractCreationCustomerContractDelete,
+                        NewButtonRight = { (int)TypeOfRight.ContractCreationCustomerContractInputField },
+                        DeleteButtonRight = (int)TypeOfRight.ContractCreationCustomerContractDelete,
                         SetHeaderInControl = false,
                         PopupEditFormCssClass = "min-w-14xl w-14xl max-w-14xl h-contractModalHeight max-h-contractModalHeight min-h-contractModalHeight"
                     };

@@ -6,15 +6,15 @@ using DRARIRA.AssetDesk.API.BLL.IOModels.Special;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Contract.Logging;
 using DRARIRA.AssetDesk.Contract.Resources;
-using DRARIRA.AssetDesk.Controllers;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls.Common;
 using DRARIRA.Controls.Controls.DRARIRADxBase;
-using DRARIRA.Controls.Controls.DRARIRADxGrid;
+#if USERDEFFIELDS
 using DRARIRA.AssetDesk.UserDefFields;
+#endif
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.JSInterop;
@@ -89,11 +89,10 @@ public class Contract_Assignment_ListObject : ComponentBase
         builder.AddAttribute(1, "style", "overflow:hidden; height:calc((100vh - 45rem)) !important;");
         builder.AddAttribute(2, "class", "w-full border rounded-xl text-xl align-content-start p-4");
         builder.OpenComponent<DRARIRADxReportGridTValue<ContractAssignObjectSelectListItem>>(3);
-        builder.AddComponentParameter(4, "IsDetailTab", true);
-        builder.AddComponentParameter(5, "DataList", LstContractObjectInfo);
-        builder.AddComponentParameter(6, "GridSetting", gridSetting);
-        builder.AddComponentParameter(7, "ParentPKID", DetailDataInfo?.PKID);
-        builder.AddComponentParameter(8, "CountChanged", CountChanged);
+        builder.AddComponentParameter(4, "UseMyDataSourceOnlyIfSet", true);
+        builder.AddComponentParameter(5, "MyDataSource", LstContractObjectInfo);
+        builder.AddComponentParameter(6, "GridSet", gridSetting);
+        builder.AddComponentParameter(8, "CountChanged", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<int>(this, CountChanged));
         builder.AddComponentReferenceCapture(9, value => DxReportGridObject = (DRARIRADxReportGridTValue<ContractAssignObjectSelectListItem>)value);
         builder.CloseComponent();
         builder.CloseElement();
@@ -165,8 +164,8 @@ public class Contract_Assignment_ListObject : ComponentBase
                 {
                     Name = "ListContractObject",
                     SetHeaderInControl = false,
-                    GridUISettingID = (int)DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid.SelectedGridUserSettingGroup.Contract_Assignment_Object_ListObject,
-                    RequestUri = $"ContractAssignment/{nameof(API.BLL.Controllers.GenerateFromClassic.ContractAssignmentController.GetByAssignRefTypeAndContractID)}/{(int)API.BLL.IOModels.GenerateFromClassic.ContractAssignRefTypeIOModel.Asset}/{DetailDataInfo.PKID}",  // PoužitýMajetek
+                    GridUISettingID = (int)AssetDeskGridUISettingEnum.Contract_Assignment_Object_ListObject,
+                    RequestUri = $"ContractAssignment/{"GetByAssignRefTypeAndContractID"}/{(int)TypeOfContractAssignRefType.Object}/{DetailDataInfo.PKID}",  // PoužitýMajetek
                     OnCreateColumnSetting = CreateColumnSetting,
                     OnCreateTotalSummarySetting = CreateTotalSummarySetting,
                     OpenTreeBtn = false,
@@ -266,7 +265,7 @@ public class Contract_Assignment_ListObject : ComponentBase
             List<ContractAssignmentIOModel> addedObjectList = LstContractObjectInfo.Select(x => new ContractAssignmentIOModel()
             {
                 AssignRefID = x.AssetID,
-                AssignRefType = (int)ContractAssignRefTypeIOModel.Asset,
+                AssignRefType = (int)TypeOfContractAssignRefType.Object,
                 LastUpdate = DateTime.Now
             }).ToList();
 
@@ -358,7 +357,7 @@ public class Contract_Assignment_ListObject : ComponentBase
                         addedObjectList?.Add(new()
                         {
                             AssignRefID = item.AssetID,
-                            AssignRefType = (int)ContractAssignRefTypeIOModel.Asset,
+                            AssignRefType = (int)TypeOfContractAssignRefType.Object,
                             ContractID = Convert.ToInt32(DetailDataInfo?.PKID),
                             LastUpdate = DateTime.Now
                         }); ;

@@ -112,7 +112,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
                     {
                         // On 401 the stored token is dropped, and the forced reload to the login
                         // route discards all in-memory state.
-                        if (jsonResponse is { ErrorCode: 401 })
+                        if (jsonResponse?.ErrorCode == 401)
                         {
                             await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                             this.Navigation.NavigateTo("/redirectToLogin", true);
@@ -187,7 +187,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
                     }
                     else
                     {
-                        if (jsonResponse is { ErrorCode: 401 })
+                        if (jsonResponse?.ErrorCode == 401)
                         {
                             await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                             this.Navigation.NavigateTo("/redirectToLogin", true);
@@ -214,8 +214,8 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
             if (((IFormDetail)this).RightsList == null)
                 return Task.CompletedTask;
 
-            ((IFormDetail)this).Right_Editable = ((IFormDetail)this).RightsList.Contains((int)Controls.Controllers.ControllerRightsIOModel.TypeOfRight.Edit);
-            ((IFormDetail)this).Right_Readable = ((IFormDetail)this).RightsList.Contains((int)Controls.Controllers.ControllerRightsIOModel.TypeOfRight.Read);
+            ((IFormDetail)this).Right_Editable = ((IFormDetail)this).RightsList.Contains((int)TypeOfRight.Edit);
+            ((IFormDetail)this).Right_Readable = ((IFormDetail)this).RightsList.Contains((int)TypeOfRight.Read);
 
             return Task.CompletedTask;
         }
@@ -254,7 +254,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
                 __builder.AddComponentParameter(11, "Id", "contract-ShortName");
                 __builder.AddComponentParameter(12, "ReadOnly", IsReadOnly);
                 __builder.AddComponentParameter(13, "Text", ContractGroupInfo.ShortName);
-                __builder.AddComponentParameter(14, "TextChanged", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<System.String>((object)this, __value => ContractGroupInfo.ShortName = __value, ContractGroupInfo.ShortName));
+                __builder.AddComponentParameter(14, "TextChanged", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<System.String>((object)this, (System.Action<string>)(__value => ContractGroupInfo.ShortName = __value)));
                 __builder.AddComponentParameter(15, "TextExpression", 
                 (System.Linq.Expressions.Expression<System.Func<System.String>>)(() => ((ContractGroupInfo.ShortName))));
                 __builder.CloseComponent();
@@ -276,7 +276,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
                 __builder.AddComponentParameter(25, "Id", "contract-Description");
                 __builder.AddComponentParameter(26, "ReadOnly", IsReadOnly);
                 __builder.AddComponentParameter(27, "Text", ContractGroupInfo.Description);
-                __builder.AddComponentParameter(28, "TextChanged", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<System.String>((object)this, __value => ContractGroupInfo.Description = __value, ContractGroupInfo.Description));
+                __builder.AddComponentParameter(28, "TextChanged", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<System.String>((object)this, (System.Action<string>)(__value => ContractGroupInfo.Description = __value)));
                 __builder.AddComponentParameter(29, "TextExpression", 
                 (System.Linq.Expressions.Expression<System.Func<System.String>>)(() => ((ContractGroupInfo.Description))));
                 __builder.CloseComponent();
@@ -296,15 +296,15 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
 
                 // The type cannot be changed on system entries. A null SystemEntry counts as
                 // false.
-                __Blazor.DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.ContractGroup_Overview.TypeInference.CreateDRARIRAComboBox_0<DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.ContractGroup_Overview.TypeOfContractGroupTypeCombo, System.Nullable<System.Int32>>(__builder, 39, 40, 
-                            TypeOfContractGroupTypeComboData
-                    , 41, "value", 42, "displayText", 43, 
-                            false
-                    , 44, 
-                            IsReadOnly || (ContractGroupInfo.SystemEntry ?? false)
-                    , 45, 
-                            ContractGroupInfo.ContractGroupTypeID
-                    , 46, Microsoft.AspNetCore.Components.EventCallback.Factory.Create<System.Nullable<System.Int32>>((object)this, __value => ContractGroupInfo.ContractGroupTypeID = __value, ContractGroupInfo.ContractGroupTypeID), 47, (System.Linq.Expressions.Expression<System.Func<System.Nullable<System.Int32>>>)(() => ((ContractGroupInfo.ContractGroupTypeID))));
+                __builder.OpenComponent<DRARIRAComboBox<TypeOfContractGroupTypeCombo, int?>>(39);
+                __builder.AddComponentParameter(40, "Data", TypeOfContractGroupTypeComboData);
+                __builder.AddComponentParameter(41, "ValueFieldName", "value");
+                __builder.AddComponentParameter(42, "TextFieldName", "displayText");
+                __builder.AddComponentParameter(43, "AllowClear", false);
+                __builder.AddComponentParameter(44, "ReadOnly", IsReadOnly || (ContractGroupInfo.SystemEntry ?? false));
+                __builder.AddComponentParameter(45, "Value", ContractGroupInfo.ContractGroupTypeID);
+                __builder.AddComponentParameter(46, "ValueChanged", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<int?>((object)this, (System.Action<int?>)(__value => ContractGroupInfo.ContractGroupTypeID = __value)));
+                __builder.CloseComponent();
 
                 __builder.CloseElement();
                 __builder.CloseElement();

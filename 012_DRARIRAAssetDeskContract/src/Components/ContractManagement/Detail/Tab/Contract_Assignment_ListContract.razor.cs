@@ -7,17 +7,14 @@ using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.Detail;
 using DRARIRA.AssetDesk.Contract.Logging;
 using DRARIRA.AssetDesk.Contract.Resources;
-using DRARIRA.AssetDesk.Controllers;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
-using DRARIRA.AssetDesk.Controls.Controls.DRARIRADxBase;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid;
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls.Common;
 using Microsoft.AspNetCore.Components;
 using Microsoft.JSInterop;
 using System.Net.Http.Json;
-using static DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.Detail.ADContract_ContractAssignment_Contract_LV;
 
 namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
 {
@@ -154,7 +151,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
                         Name = "ListContractContract",
                         SetHeaderInControl = false, //DRARIRA-26862 Set Title
                         GridUISettingID = (int)AssetDeskGridUISettingEnum.ContractAssignmentContract,
-                        RequestUri = $"ContractAssignment/GetByAssignRefTypeAndContractID/{(int)ContractAssignmentRefEnum.Contract}/{DetailDataInfo.PKID}",
+                        RequestUri = $"ContractAssignment/GetByAssignRefTypeAndContractID/{(int)TypeOfContractAssignRefType.Contract}/{DetailDataInfo.PKID}",
                         OnCreateColumnSetting = CreateColumnSetting,
                         OpenTreeBtn = false,
                         ShowGroupPanel = false,
@@ -349,7 +346,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
                             addedContractsList?.Add(new ContractAssignmentIOModel()
                             {
                                 AssignRefID = item.ContractID,
-                                AssignRefType = (int)ContractAssignmentRefEnum.Contract,
+                                AssignRefType = (int)TypeOfContractAssignRefType.Contract,
                                 ContractID = Convert.ToInt32(DetailDataInfo?.PKID),
                                 LastUpdate = DateTime.Now,
                             });

@@ -8,20 +8,16 @@ using DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.Detail
 using DRARIRA.AssetDesk.Contract.Logging;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
-using DRARIRA.AssetDesk.Controls.Controls.DRARIRADxBase;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid;
-using DRARIRA.AssetDesk.Controls.ModelHelper;
 using DRARIRA.AssetDesk.Controls.Resources;
 using DRARIRA.Controls.Controls.Common;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.JSInterop;
 using System.Net.Http;
-using DevExpress.Blazor.Grid.Controls;
 using DRARIRA.AssetDesk.Contract.Resources;
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls;
-using DRARIRA.Controls.Interfaces;
 
 
 namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab;
@@ -178,27 +174,27 @@ public partial class Contract_Assignment_ListEmployee : ComponentBase
 
         gridSetting.Add(nameof(ContractAssignEmployeeSelectListItem.Name),
             ADContractRESX.Name,
-            visible: true,
+            isVisible: true,
             minWidth: "150px");
         gridSetting.Add(nameof(ContractAssignEmployeeSelectListItem.Prename),
             ADContractRESX.Prename,
-            visible: true,
+            isVisible: true,
             minWidth: "150px");
         gridSetting.Add(nameof(ContractAssignEmployeeSelectListItem.Department),
             ADContractRESX.Department,
-            visible: true,
+            isVisible: true,
             minWidth: "150px");
         gridSetting.Add(nameof(ContractAssignEmployeeSelectListItem.Phone),
             ADContractRESX.Phone,
-            visible: true,
+            isVisible: true,
             minWidth: "150px");
         gridSetting.Add(nameof(ContractAssignEmployeeSelectListItem.Mobile),
             ADContractRESX.Mobile,
-            visible: true,
+            isVisible: true,
             minWidth: "150px");
         gridSetting.Add(nameof(ContractAssignEmployeeSelectListItem.EMail),
             ADContractRESX.EMail,
-            visible: true,
+            isVisible: true,
             minWidth: "150px");
 
         return gridSetting.LstGridColumnSetting;

@@ -182,15 +182,12 @@ public class Contract_Assignment_ListSWLicense : ComponentBase
             new DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid.GridColumnSettingList(lstgridData, dicColumnTypeCode);
 
         // GridSettingBand_SWCatalog
-        GridColumnList.Add(ADContractRESX.GridSettingBand_SWCatalog, "CategoryName", ADLicenseRESX.Category,
-            isSortIndex: false);
-        GridColumnList.Add(ADContractRESX.GridSettingBand_SWCatalog, "CatCatalogNo", ADLicenseRESX.CatalogNumber,
-            isSortIndex: false);
+        GridColumnList.Add(ADContractRESX.GridSettingBand_SWCatalog, "CategoryName", ADLicenseRESX.Category);
+        GridColumnList.Add(ADContractRESX.GridSettingBand_SWCatalog, "CatCatalogNo", ADLicenseRESX.CatalogNumber);
         GridColumnList.Add(ADContractRESX.GridSettingBand_SWCatalog, "CatProdName", ADLicenseRESX.Name);
-        GridColumnList.Add(ADContractRESX.GridSettingBand_SWCatalog, "CatSupportTo", ADLicenseRESX.SupportTo,
-            isSortIndex: false);
+        GridColumnList.Add(ADContractRESX.GridSettingBand_SWCatalog, "CatSupportTo", ADLicenseRESX.SupportTo);
         GridColumnList.Add(ADContractRESX.GridSettingBand_SWCatalog, "CatIsLicenseRequired",
-            ADLicenseRESX.IsLicenseRequired, isSortIndex: false);
+            ADLicenseRESX.IsLicenseRequired);
         GridColumnList.Add(ADContractRESX.GridSettingBand_SWCatalog, "CatProdVersion", ADLicenseRESX.Version);
         GridColumnList.Add(ADContractRESX.GridSettingBand_SWCatalog, "CatProdLanguage", ADLicenseRESX.Language);
         GridColumnList.Add(ADContractRESX.GridSettingBand_SWCatalog, "CatProdVendor", ADLicenseRESX.Manufacturer);
@@ -199,59 +196,49 @@ public class Contract_Assignment_ListSWLicense : ComponentBase
         GridColumnList.Add(ADContractRESX.GridSettingBand_SWLicense, "InventoryNo", ADLicenseRESX.InventoryNo);
         GridColumnList.Add(ADContractRESX.GridSettingBand_SWLicense, "Descr", ADLicenseRESX.Description);
         GridColumnList.Add(ADContractRESX.GridSettingBand_SWLicense, "LicenseNo", ADLicenseRESX.LicenseKey);
-        GridColumnList.Add(ADContractRESX.GridSettingBand_SWLicense, "LicenseGroupName", ADLicenseRESX.LicenseGroup,
-            isSortIndex: false);
-        GridColumnList.Add(ADContractRESX.GridSettingBand_SWLicense, "SWLicenseMetricName", ADLicenseRESX.Metric,
-            isSortIndex: false);
-        GridColumnList.Add(ADContractRESX.GridSettingBand_SWLicense, "AllocationPeriod", ADLicenseRESX.AllocationPeriod,
-            isSortIndex: false);
-        GridColumnList.Add(ADContractRESX.GridSettingBand_SWLicense, "Setupmedia", ADLicenseRESX.Setupmedia,
-            isSortIndex: false);
-        GridColumnList.Add(ADContractRESX.GridSettingBand_SWLicense, "IsActivated", ADLicenseRESX.IsActivated,
-            isSortIndex: false);
+        GridColumnList.Add(ADContractRESX.GridSettingBand_SWLicense, "LicenseGroupName", ADLicenseRESX.LicenseGroup);
+        GridColumnList.Add(ADContractRESX.GridSettingBand_SWLicense, "SWLicenseMetricName", ADLicenseRESX.Metric);
+        GridColumnList.Add(ADContractRESX.GridSettingBand_SWLicense, "AllocationPeriod", ADLicenseRESX.AllocationPeriod);
+        GridColumnList.Add(ADContractRESX.GridSettingBand_SWLicense, "Setupmedia", ADLicenseRESX.Setupmedia);
+        GridColumnList.Add(ADContractRESX.GridSettingBand_SWLicense, "IsActivated", ADLicenseRESX.IsActivated);
 
         // GridSettingBand_SWLicenseRuleCount
         GridColumnList.Add(ADContractRESX.GridSettingBand_SWLicenseRuleCount, "Quantity", ADLicenseRESX.Bought);
-        GridColumnList.Add(ADContractRESX.GridSettingBand_SWLicenseRuleCount, "Usable", ADLicenseRESX.Usable,
-            isSortIndex: false);
-        GridColumnList.Add(ADContractRESX.GridSettingBand_SWLicenseRuleCount, "AllocatedLicenses", ADLicenseRESX.Used,
-            isSortIndex: false);
+        GridColumnList.Add(ADContractRESX.GridSettingBand_SWLicenseRuleCount, "Usable", ADLicenseRESX.Usable);
+        GridColumnList.Add(ADContractRESX.GridSettingBand_SWLicenseRuleCount, "AllocatedLicenses", ADLicenseRESX.Used);
 
         // GridSettingBand_SWLicenseCommercial
         GridColumnList.Add(ADContractRESX.GridSettingBand_SWLicenseCommercial, "Department", ADLicenseRESX.Department);
         GridColumnList.Add(ADContractRESX.GridSettingBand_SWLicenseCommercial, "CostCenterName",
-            ADContractRESX.CostCenter, isSortIndex: false);
+            ADContractRESX.CostCenter);
         GridColumnList.Add(ADContractRESX.GridSettingBand_SWLicenseCommercial, "CostCenterDescription",
-            ADContractRESX.CostCenterDescription, isSortIndex: false);
+            ADContractRESX.CostCenterDescription);
         GridColumnList.Add(ADContractRESX.GridSettingBand_SWLicenseCommercial, "CompanyCodeCode",
-            ADContractRESX.CompanyCode, isSortIndex: false);
+            ADContractRESX.CompanyCode);
         GridColumnList.Add(ADContractRESX.GridSettingBand_SWLicenseCommercial, "CompanyCodeName",
-            ADContractRESX.CompanyCodeName, isSortIndex: false);
+            ADContractRESX.CompanyCodeName);
         GridColumnList.Add(ADContractRESX.GridSettingBand_SWLicenseCommercial, "CompanyCodeDescription",
-            ADContractRESX.CompanyCodeDescription, isSortIndex: false);
+            ADContractRESX.CompanyCodeDescription);
         GridColumnList.Add(ADContractRESX.GridSettingBand_SWLicenseCommercial, "RegionName",
             ADLicenseRESX.RegionName);
         GridColumnList.Add(ADContractRESX.GridSettingBand_SWLicenseCommercial, "ResponsibleEmployee",
-            ADLicenseRESX.Responsible, isSortIndex: false);
-        GridColumnList.Add(ADContractRESX.GridSettingBand_SWLicenseCommercial, "Vendor", ADLicenseRESX.Vendor,
-            isSortIndex: false);
+            ADLicenseRESX.Responsible);
+        GridColumnList.Add(ADContractRESX.GridSettingBand_SWLicenseCommercial, "Vendor", ADLicenseRESX.Vendor);
         GridColumnList.Add(ADContractRESX.GridSettingBand_SWLicenseCommercial, "PurchaseDate",
-            ADLicenseRESX.PurchaseDate, isSortIndex: false);
+            ADLicenseRESX.PurchaseDate);
         GridColumnList.Add(ADContractRESX.GridSettingBand_SWLicenseCommercial, "SWValue", ADLicenseRESX.SWValue,
-            isFormatTypeCell: TypeCode.Decimal);
+            typeCode: TypeCode.Decimal);
         GridColumnList.Add(ADContractRESX.GridSettingBand_SWLicenseCommercial, "SWValueWithTax",
-            ADLicenseRESX.SWValueWithTax, isFormatTypeCell: TypeCode.Decimal);
+            ADLicenseRESX.SWValueWithTax, typeCode: TypeCode.Decimal);
         GridColumnList.Add(ADContractRESX.GridSettingBand_SWLicenseCommercial, "TaxRate", ADLicenseRESX.TaxRate);
         GridColumnList.Add(ADContractRESX.GridSettingBand_SWLicenseCommercial, "OrderNumber",
-            ADLicenseRESX.OrderNumber, isSortIndex: false);
+            ADLicenseRESX.OrderNumber);
         GridColumnList.Add(ADContractRESX.GridSettingBand_SWLicenseCommercial, "ExtOrderNumber",
-            ADLicenseRESX.ExtOrderNumber, isSortIndex: false);
+            ADLicenseRESX.ExtOrderNumber);
         GridColumnList.Add(ADContractRESX.GridSettingBand_SWLicenseCommercial, "DeliveryNote",
-            ADLicenseRESX.DeliveryNote, isSortIndex: false);
-        GridColumnList.Add(ADContractRESX.GridSettingBand_SWLicenseCommercial, "InvoiceNo", ADLicenseRESX.InvoiceNumber,
-            isSortIndex: false);
-        GridColumnList.Add(ADContractRESX.GridSettingBand_SWLicenseCommercial, "InvoiceDate", ADLicenseRESX.InvoiceDate,
-            isSortIndex: false);
+            ADLicenseRESX.DeliveryNote);
+        GridColumnList.Add(ADContractRESX.GridSettingBand_SWLicenseCommercial, "InvoiceNo", ADLicenseRESX.InvoiceNumber);
+        GridColumnList.Add(ADContractRESX.GridSettingBand_SWLicenseCommercial, "InvoiceDate", ADLicenseRESX.InvoiceDate);
  
         return GridColumnList.LstGridColumnSetting;
     }
@@ -604,10 +591,10 @@ public class Contract_Assignment_ListSWLicense : ComponentBase
             builder.AddAttribute(2, "class", "w-full border rounded-xl text-xl align-content-start p-4");
             builder.OpenComponent<DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid.DRARIRADxReportGridTValue<ContractAssignSWLicenseSelectListItem>>(3);
             // Null for a saved contract, so the grid only has its RequestUri to load from.
-            builder.AddComponentParameter(5, "ListInMemory", LstContractSWLicenseInfo);
-            builder.AddComponentParameter(6, "GridSetting", gridSetting);
-            builder.AddComponentParameter(7, "MasterPKID", DetailDataInfo?.PKID);
-            builder.AddComponentParameter(8, "CountChanged", CountChanged);
+            builder.AddComponentParameter(4, "UseMyDataSourceOnlyIfSet", true);
+            builder.AddComponentParameter(5, "MyDataSource", LstContractSWLicenseInfo);
+            builder.AddComponentParameter(6, "GridSet", gridSetting);
+            builder.AddComponentParameter(8, "CountChanged", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<int>(this, CountChanged));
             // These captured references are what the Add and Remove handlers and the quantity
             // check use.
             builder.AddComponentReferenceCapture(9, value => DxReportGridSWLicense =

@@ -18,15 +18,11 @@ using DRARIRA.AssetDesk.Controls.Controls;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAComboBox;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAComboBox.MasterData;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAComboBox.Organization;
-using DRARIRA.AssetDesk.Controls.Controls.DRARIRAGridLookup;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAPriceComponent;
-using DRARIRA.AssetDesk.Controls.Helper.CustomDataHelper;
 using DRARIRA.AssetDesk.Controls.Helper;
-using DRARIRA.AssetDesk.Controls.OpenODataBLLHelper;
 using DRARIRA.AssetDesk.API.BLL.Extentions;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special.SelectBox;
-using DRARIRA.AssetDesk.API.Core.Classes;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Contract.Helper;
 
@@ -40,10 +36,7 @@ using static DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic.ContractIOMo
 using DRARIRA.AssetDesk;
 using DRARIRA.AssetDesk.Controls.Resources;
 using DRARIRA.AssetDesk.Contract.Resources;
-using DRARIRA.Controls.Controls.Common.Upload;
 using e = DRARIRA.AssetDesk.Contract.Resources.ADContractRESX;
-using DRARIRA.Controls.Controls.Common.Book;
-using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateToClassic.UserChange;
 using DRARIRA.AssetDesk.API.Core.Enums;
 
 namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab

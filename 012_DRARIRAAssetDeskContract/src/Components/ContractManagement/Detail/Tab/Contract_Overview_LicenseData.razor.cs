@@ -1,6 +1,4 @@
-using DRARIRA.AssetDesk.API.BLL.Models.Contract;
 using Microsoft.AspNetCore.Components;
-using DRARIRA.AssetDesk.Controls.Controls.Common;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.Contract.Resources;
 

@@ -6,7 +6,6 @@ using DRARIRA.AssetDesk.Contract.Logging;
 using DRARIRA.AssetDesk.Contract.Resources;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
-using DRARIRA.AssetDesk.Controls.Controls.Common;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid;
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls.Common;
@@ -139,12 +138,11 @@ public class Contract_Overview_ListAppointment: ComponentBase
             builder.AddAttribute(1, "class", "grid grid-rows-2 gap-2 p-2 ronded-xl text-xl align-content-start h-indexDetailTab");
             builder.OpenElement(2, "div");
             builder.AddAttribute(3, "class", "p-8 overflow-hidden");
-            builder.OpenComponent<DRARIRADxReportGrid<ContractAppointmentIOModel>>(4);
-            builder.AddAttribute(5, "IsDetailTab", true);
-            builder.AddAttribute(6, "LstData", LstContractAppointmentInfo);
-            builder.AddAttribute(7, "GridSetting", gridSetting);
-            builder.AddAttribute(8, "ParentPKID", DetailDataInfo?.PKID);
-            builder.AddAttribute(9, "CountChanged", CountChanged);
+            builder.OpenComponent<DRARIRADxReportGridTValue<ContractAppointmentIOModel>>(4);
+            builder.AddAttribute(5, "UseMyDataSourceOnlyIfSet", true);
+            builder.AddAttribute(6, "MyDataSource", LstContractAppointmentInfo);
+            builder.AddAttribute(7, "GridSet", gridSetting);
+            builder.AddAttribute(9, "CountChanged", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<int>(this, CountChanged));
             builder.CloseComponent();
             builder.CloseElement();
             builder.CloseElement();
@@ -211,7 +209,7 @@ public class Contract_Overview_ListAppointment: ComponentBase
                 return TypeOfStoreResult.NotSaved;
             }
 
-            HttpClient authenticatedClient = await apiHttpClient.GetAuthenticatedClient(renew: false);
+            HttpClient authenticatedClient = await apiHttpClient.GetAuthenticatedClient();
             Task<HttpResponseMessage> responsePutAsListAsync = authenticatedClient.PutAsJsonAsync(
                 requestUri: "ContractAppointment/PutAsList", value: LstContractAppointmentInfo);
             JsonResponse jsonResponsePutAsListAsync =
@@ -232,8 +230,8 @@ public class Contract_Overview_ListAppointment: ComponentBase
             else
             {
                 await PopupMessageBox.ShowError(
-                    message: responsePutAsListAsync,
-                    caption: jsonResponsePutAsListAsync?.Message);
+                    responsePutAsListAsync,
+                    jsonResponsePutAsListAsync?.Message);
             }
 
             return TypeOfStoreResult.NotSaved;

@@ -1,9 +1,8 @@
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.Detail;
-using DRARIRA.AssetDesk.Contract.Controllers;
 using DRARIRA.AssetDesk.Contract.Resources;
+using DRARIRA.AssetDesk.Controls;
 using DRARIRA.Controls.Classes;
-using DRARIRA.Controls.Controllers;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.JSInterop;
@@ -124,8 +123,8 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
         {
             Controls.Controls.DRARIRAGrid.GridColumnSettingList gridColumnSettingList = new(lstgridData, dicColumnTypeCode);
 
-            gridColumnSettingList.Add("Title", ADContractRESX.Title, display: true, width: "150px");
-            gridColumnSettingList.Add("Notice", ADContractRESX.Notice, display: true, width: "500px");
+            gridColumnSettingList.Add("Title", ADContractRESX.Title, isVisible: true, width: "150px");
+            gridColumnSettingList.Add("Notice", ADContractRESX.Notice, isVisible: true, width: "500px");
             return gridColumnSettingList.LstGridColumnSetting;
         }
 
@@ -201,14 +200,13 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
                 builder.AddAttribute(1, "class", "grid grid-rows-2 gap-2 p-2 ronded-xl text-xl align-content-start h-indexDetailTab");
                 builder.OpenElement(2, "div");
                 builder.AddAttribute(3, "class", "p-8 overflow-hidden");
-                builder.OpenComponent<Controls.Controls.DRARIRAGrid.DRARIRADxReportGrid<ContractMemoIOModel>>(4);
-                builder.AddAttribute(5, "IsDetailTab", true);
+                builder.OpenComponent<Controls.Controls.DRARIRAGrid.DRARIRADxReportGridTValue<ContractMemoIOModel>>(4);
+                builder.AddAttribute(5, "UseMyDataSourceOnlyIfSet", true);
                 // The grid uses the in-memory list when it is not null. ParentID passes the
                 // contract's PKID, which may be null.
-                builder.AddAttribute(6, "LstDataInMemory", LstContractMemoInfo);
-                builder.AddAttribute(7, "GridSetting", gridSetting);
-                builder.AddAttribute(8, "ParentID", DetailDataInfo?.PKID);
-                builder.AddAttribute(9, "CountChanged", CountChanged);
+                builder.AddAttribute(6, "MyDataSource", LstContractMemoInfo);
+                builder.AddAttribute(7, "GridSet", gridSetting);
+                builder.AddAttribute(9, "CountChanged", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<int>(this, CountChanged));
                 builder.CloseComponent();
                 builder.CloseElement();
                 builder.CloseElement();

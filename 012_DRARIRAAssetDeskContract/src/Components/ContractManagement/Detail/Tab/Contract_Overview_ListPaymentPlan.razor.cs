@@ -263,8 +263,8 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
             GridSummarySettingList sumSettinglist = new(lstgridData, dicColumnTypeCode);
 
             // Footer totals are only shown for the total value columns, net and gross.
-            sumSettinglist.Add("PaymentTotalValue", null, sumFooter: true);
-            sumSettinglist.Add("PaymentTotalValueWithTax", null, sumFooter: true);
+            sumSettinglist.Add("PaymentTotalValue", null, visible: true);
+            sumSettinglist.Add("PaymentTotalValueWithTax", null, visible: true);
 
             return sumSettinglist.LstGridSummarySetting;
 

@@ -13,8 +13,6 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
-using static DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.ContractOverviewMain;
-using static DRARIRA.AssetDesk.Controls.AssetGridData;
 
 
 namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab

@@ -1,16 +1,12 @@
-using DRARIRA.AssetDesk.API.BLL.IOModels.Generate.IOModels;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special.SelectBox;
-using DRARIRA.AssetDesk.API.Core.Enum;
 using DRARIRA.AssetDesk.Contract.Helper;
 using DRARIRA.AssetDesk.Contract.Resources;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.CommonFunct;
-using DRARIRA.CommonFunct.Supervisor;
 using DRARIRA.License;
 using MudBlazor;
-using DRARIRA.AssetDesk.API.BLL.Special.SelectBoxFromClassic;
 using Microsoft.AspNetCore.Components;
 using Microsoft.JSInterop;
 

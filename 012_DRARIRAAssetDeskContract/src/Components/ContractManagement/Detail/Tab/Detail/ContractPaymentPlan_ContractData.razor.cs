@@ -1,17 +1,6 @@
-using DRARIRA.AssetDesk.API.Core.Enum;
-using DRARIRA.AssetDesk.Contract.Services;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
-using DRARIRA.AssetDesk.Orga.BusinessProcessDevelop;
-using DRARIRA.AssetDesk.Orga.Models_ProcessDevelop;
 using DRARIRA.CommonFunct;
-using DRARIRA.CommonFunct.Supervisor;
-using DRARIRA.CommonFunct.Translate;
-using Force.Crc32;
-using DRARIRA.AssetDesk.Contract.Models.DataModels;
-using DRARIRA.AssetDesk.API.BLL.Special.SelectBoxFromClassic;
-using DRARIRA.CommonFunct.Configuration;
-using DRARIRA.AssetDesk.API.BLL.IOModels.Generate.IOModels;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special.SelectBox;
 

@@ -4,7 +4,6 @@ using DRARIRA.AssetDesk.Contract.Resources;
 using DRARIRA.AssetDesk.Orga.Logging;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
-using DRARIRA.AssetDesk.Controls.Controls.Common;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid;
 using DRARIRA.AssetDesk.Orga.Resources;
 using DRARIRA.Controls.Classes;
@@ -170,8 +169,8 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.De
             gridColumnSettingList.Add("ContractRiskClassName", ADContractRESX.RiskClass, true, width: "150px"); //Risikoklasse
             gridColumnSettingList.Add("ContractStatusName", ADContractRESX.ContractStatus, true, width: "150px"); //Status
             // Amount columns are given TypeCode.Decimal explicitly so they are treated as decimal.
-            gridColumnSettingList.Add("ContractValue", ADContractRESX.ContractValue, true, width: "150px", fieldTypeCode: TypeCode.Decimal);//Vertragswert
-            gridColumnSettingList.Add("ContractValueWithTax", ADContractRESX.ContractValueWithTax, true, width: "150px", fieldTypeCode: TypeCode.Decimal); //Vertragswert mit MwSt
+            gridColumnSettingList.Add("ContractValue", ADContractRESX.ContractValue, true, width: "150px", typeCode: TypeCode.Decimal);//Vertragswert
+            gridColumnSettingList.Add("ContractValueWithTax", ADContractRESX.ContractValueWithTax, true, width: "150px", typeCode: TypeCode.Decimal); //Vertragswert mit MwSt
             gridColumnSettingList.Add("TaxRate", ADContractRESX.TaxRate, true, width: "150px"); //Steuersatz
 
             gridColumnSettingList.Add("CompanyCodeCode", ADContractRESX.CompanyCode, false, width: "150px");

@@ -13,7 +13,6 @@ using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.API.BLL.IOModels;
 using System.Text.Json;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special;
-using DRARIRA.Controls.Classes.API;
 using static DRARIRA.AssetDesk.Contract.Logging.LogToFileAssetDeskContract;
 
 namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.Detail

@@ -1,5 +1,4 @@
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special;
-using DRARIRA.AssetDesk.API.Core.IOModels.Enums;
 using DRARIRA.AssetDesk.Contract.Resources;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid;
 using DRARIRA.AssetDesk.Controls.Controllers;
@@ -13,8 +12,6 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.JSInterop;
 using System.Net.Http;
-using ControlResources = DRARIRA.Controls.Resources.DisplayResources;
-using ADManagerSetModels = DRARIRA.AssetDesk.Controls.Models.ADManagerSetModels;
 using ADOrgaResources = DRARIRA.AssetDesk.Orga.Resources.ADOrgaRESX;
 
 namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.Detail
@@ -115,12 +112,12 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.De
                     {
                         Name = "ListContractObject_Select",
                         SetHeaderInControl = false,
-                        GridUISettingID = (int)EnumGridUISettingID.Contract_Assign_Object_Select,
-                        RequestUri = "ContractAssignment/GetSelectListByAssignRefTypeAndContractID/" + (int)EnumAssignRefType.Contract + "/" + pkid,
+                        GridUISettingID = (int)AssetDeskGridUISettingEnum.Contract_Assign_Object_Select,
+                        RequestUri = "ContractAssignment/GetSelectListByAssignRefTypeAndContractID/" + (int)TypeOfContractAssignRefType.Contract + "/" + pkid,
                         OnCreateColumnSetting = CreateColumnSetting,
                         OpenTreeBtn = false,
-                        NewButtonRight = { (int)EnumFunctionRight.New },
-                        DeleteButtonRight = (int)EnumFunctionRight.Delete,
+                        NewButtonRight = { (int)TypeOfRight.New },
+                        DeleteButtonRight = (int)TypeOfRight.Delete,
                         ShowGroupPanel = false,
                         PageSizeSelectorVisible = false,
                         AllowPrintAndExport = false,

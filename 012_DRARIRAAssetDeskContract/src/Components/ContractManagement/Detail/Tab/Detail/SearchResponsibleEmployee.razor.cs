@@ -3,17 +3,10 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.JSInterop;
 
 using DRARIRA.Controls.Classes;
-using DRARIRA.Controls.Controls.DRARIRADxBase.DRARIRADataGridBase;
-using DRARIRA.Controls.Controls.DRARIRADxBase.DRARIRAGridTreeBase;
-using DRARIRA.Controls.Controls.DRARIRADxBase.DRARIRATreeListBase;
-using DRARIRA.Controls.Classes.Filter;
 
 using DRARIRA.Controls.Controls.Common;
 
 using System.Linq;
-using DRARIRA.Controls.Models;
-using DRARIRA.Controls.Models.Classes;
-using DRARIRA.Controls.Service;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRATreeList;
 
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special;
@@ -176,13 +169,13 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.De
                     {
                         Name = "ListContractResponsible_Select",
                         SetHeaderInControl = false, // MUST
-                        GridUISettingID = (int)ADUserClientSettingTypEnum.ListContractResponsible_Select,
+                        GridUISettingID = (int)AssetDeskGridUISettingEnum.ListContractResponsible_Select,
                         RequestUri = $"ContractAssignment/GetSelectListByAssignRefTypeAndContractID/" +
-                            $"{(int)AssignRefTypeENUM.Employee}/{(DetailDataInfo.PKID.HasValue ? DetailDataInfo.PKID : 0)}",
+                            $"{(int)TypeOfContractAssignRefType.Employee}/{(DetailDataInfo.PKID.HasValue ? DetailDataInfo.PKID : 0)}",
                         OnCreateColumnSetting = CreateColumnSetting,
                         OpenTreeBtn = false,
-                        NewButtonRight = { (int)ADUserClassicModulesENUM.AD_Contract_Res_Employee_New },
-                        DeleteButtonRight = (int)ADUserClassicModulesENUM.AD_Contract_Res_Employee_Delete,
+                        NewButtonRight = { (int)TypeOfRight.AD_Contract_Res_Employee_New },
+                        DeleteButtonRight = (int)TypeOfRight.AD_Contract_Res_Employee_Delete,
                         PageSizeSelectorVisible = false,
                         AllowPrintAndExport = false,
                         DxGridDivClass = "w-[40rem]"

@@ -3,10 +3,7 @@ using DRARIRA.AssetDesk.Contract.Logging;
 using DRARIRA.AssetDesk.Contract.Resources;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
-using DRARIRA.AssetDesk.Controls.Controls.Common;
-using DRARIRA.AssetDesk.Controls.Controls.DRARIRADxBase;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid;
-using DRARIRA.AssetDesk.Controls.Controls.DRARIRATextBox;
 using DRARIRA.Controls.Classes;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
@@ -14,13 +11,9 @@ using Microsoft.AspNetCore.Components.Web;
 using Microsoft.JSInterop;
 using DevExpress.Blazor;
 using DRARIRA.AssetDesk.API.BLL.IOModels;
-using DRARIRA.AssetDesk.UserDefFields.UserDefFields.IOModels;
 using DRARIRA.Controls.Controls.Common;
 using DRARIRA.Controls.Controls.DRARIRAGrid;
-using DRARIRA.AssetDesk.API.BLL.Models.Models.Special;
 using DRARIRA.AssetDesk.Orga.Logging;
-using DRARIRA.Controls.Classes.Events;
-using DRARIRA.Controls.Localization;
 
 namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.Detail
 {
@@ -190,15 +183,15 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.De
 
             //SWLicenseRuleCount
             lstColumnSettings.Add(ADContractRESX.GridSettingBand_SWLicenseRuleCount, "Quantity", ADLicenseRESX.Bought, allowAutoSizeColumn: true);
-            lstColumnSettings.Add(ADContractRESX.GridSettingBand_SWLicenseRuleCount, nameof(SWLicenseRuleCountUIIOModel.Usable), ADLicenseRESX.Usable, false, allowAutoSizeColumn: true);
-            lstColumnSettings.Add(ADContractRESX.GridSettingBand_SWLicenseRuleCount, nameof(SWLicenseRuleCountUIIOModel.AllocatedLicenses), ADLicenseRESX.Used, false, allowAutoSizeColumn: true);
+            lstColumnSettings.Add(ADContractRESX.GridSettingBand_SWLicenseRuleCount, "Usable", ADLicenseRESX.Usable, false, allowAutoSizeColumn: true);
+            lstColumnSettings.Add(ADContractRESX.GridSettingBand_SWLicenseRuleCount, "AllocatedLicenses", ADLicenseRESX.Used, false, allowAutoSizeColumn: true);
 
             lstColumnSettings.Add(ADContractRESX.GridSettingBand_SWLicenseCommercial, "Department", ADLicenseRESX.Department, allowAutoSizeColumn: true);
-            lstColumnSettings.Add(ADContractRESX.GridSettingBand_SWLicenseCommercial, nameof(SWLicenseCommercialUIIOModel.CostCenterName), ADContractRESX.CostCenter, false, allowAutoSizeColumn: true);
-            lstColumnSettings.Add(ADContractRESX.GridSettingBand_SWLicenseCommercial, nameof(SWLicenseCommercialUIIOModel.CostCenterDescription), ADContractRESX.CostCenterDescription, false, allowAutoSizeColumn: true);
-            lstColumnSettings.Add(ADContractRESX.GridSettingBand_SWLicenseCommercial, nameof(SWLicenseCommercialUIIOModel.CompanyCodeCode), ADContractRESX.CompanyCode, false, allowAutoSizeColumn: true);
-            lstColumnSettings.Add(ADContractRESX.GridSettingBand_SWLicenseCommercial, nameof(SWLicenseCommercialUIIOModel.CompanyCodeName), ADContractRESX.CompanyCodeName, false, allowAutoSizeColumn: true);
-            lstColumnSettings.Add(ADContractRESX.GridSettingBand_SWLicenseCommercial, nameof(SWLicenseCommercialUIIOModel.CompanyCodeDescription), ADContractRESX.CompanyCodeDescription, false, allowAutoSizeColumn: true);
+            lstColumnSettings.Add(ADContractRESX.GridSettingBand_SWLicenseCommercial, "CostCenterName", ADContractRESX.CostCenter, false, allowAutoSizeColumn: true);
+            lstColumnSettings.Add(ADContractRESX.GridSettingBand_SWLicenseCommercial, "CostCenterDescription", ADContractRESX.CostCenterDescription, false, allowAutoSizeColumn: true);
+            lstColumnSettings.Add(ADContractRESX.GridSettingBand_SWLicenseCommercial, "CompanyCodeCode", ADContractRESX.CompanyCode, false, allowAutoSizeColumn: true);
+            lstColumnSettings.Add(ADContractRESX.GridSettingBand_SWLicenseCommercial, "CompanyCodeName", ADContractRESX.CompanyCodeName, false, allowAutoSizeColumn: true);
+            lstColumnSettings.Add(ADContractRESX.GridSettingBand_SWLicenseCommercial, "CompanyCodeDescription", ADContractRESX.CompanyCodeDescription, false, allowAutoSizeColumn: true);
             lstColumnSettings.Add(ADContractRESX.GridSettingBand_SWLicenseCommercial, "RegionName", ADLicenseRESX.RegionName, allowAutoSizeColumn: true);
             lstColumnSettings.Add(ADContractRESX.GridSettingBand_SWLicenseCommercial, "ResponsibleEmployee", ADLicenseRESX.Responsible, false, allowAutoSizeColumn: true);
             lstColumnSettings.Add(ADContractRESX.GridSettingBand_SWLicenseCommercial, "Vendor", ADLicenseRESX.Vendor, false, allowAutoSizeColumn: true);
