@@ -3,6 +3,8 @@ using AngleSharp.Dom;
 using AssetManagerUI;
 using Bunit;
 using Bunit.TestDoubles;
+using DRARIRA.AssetDesk.API.Core.Data;
+using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
 using DRARIRA.AssetDesk.Controls;
 using Microsoft.Extensions.DependencyInjection;
 using MudBlazor.Services;
@@ -75,5 +77,39 @@ public class ContractTests : UiTestContext
 
         OnRow(cut, "Service", "Delete");
         cut.WaitForAssertion(() => Assert.DoesNotContain("Service", cut.Find(".dxbl-grid-table tbody").TextContent), TimeSpan.FromSeconds(10));
+    }
+
+    /// <summary>The input, select or text area after the label with that text in the open form.</summary>
+    private static IElement Field(IRenderedComponent<App> cut, string label) =>
+        cut.FindAll(".drarira-modal label").First(l => l.TextContent.Trim() == label + ":").NextElementSibling is var e && e.Matches("input, select, textarea") ? e : e.QuerySelector("input, select, textarea");
+
+    private T Seed<T>(T entity) where T : class
+    {
+        using var scope = api.Services.CreateScope();
+        var context = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>();
+        context.Add(entity);
+        context.SaveChanges();
+        return entity;
+    }
+
+    [Fact]
+    public void Dump()
+    {
+        Seed(new ContractGroup { ShortName = "Lease", ContractGroupTypeID = 1, LastUpdate = DateTime.Now });
+        Seed(new Vendor { VendorNameShort = "Acme", VendorName1 = "Acme Ltd", LastUpdate = DateTime.Now });
+        var cut = Open("/contractManagement/1002", 7, 13, 101, 102, 103);
+        Button(cut, "New").Click();
+        Save(cut);
+        cut.WaitForAssertion(() => Assert.Contains("Partner", cut.Find(".drarira-messagebox").TextContent), TimeSpan.FromSeconds(10));
+        File.WriteAllText("/tmp/h012/msg.html", cut.Find(".drarira-messagebox").OuterHtml);
+        cut.FindAll(".drarira-messagebox button").First().Click();
+        Field(cut, "Internal number").Change("C-1");
+        Field(cut, "Contract group").Change("0");
+        Field(cut, "Partner").Change("0");
+        Field(cut, "Description").Change("Copier lease");
+        File.WriteAllText("/tmp/h012/new.html", cut.Markup);
+        Save(cut);
+        Thread.Sleep(3000);
+        File.WriteAllText("/tmp/h012/list.html", cut.Markup);
     }
 }

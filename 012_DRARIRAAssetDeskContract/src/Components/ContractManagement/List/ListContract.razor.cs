@@ -500,7 +500,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.List
                         panelBuilder.AddComponentParameter(32, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, OnClick_SearchButton));
                         panelBuilder.AddComponentParameter(33, "CssClass", "fcsbtn-green");
                         panelBuilder.AddComponentParameter(34, "style", "justify-self:end; margin-right: 10px;");
-                        panelBuilder.AddComponentParameter(35, "ChildContent", (RenderFragment<RenderFragment>)(context => textBuilder => textBuilder.AddContent(36, ADContractRESX.SearchButton)));
+                        panelBuilder.AddComponentParameter(35, "ChildContent", (RenderFragment)(textBuilder => textBuilder.AddContent(36, ADContractRESX.SearchButton)));
                         panelBuilder.CloseComponent();
 
                         panelBuilder.CloseElement();

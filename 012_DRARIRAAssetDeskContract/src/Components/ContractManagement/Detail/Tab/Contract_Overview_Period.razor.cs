@@ -620,7 +620,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
                     builder.AddAttribute(50, "Enabled", !ContractInfo.AutoExtPeriod);
                     builder.AddAttribute(51, "CssClass", ContractInfo.AutoExtPeriod ? "fcsbtn-deactive" : "fcsbtn-white");
                     builder.AddAttribute(52, "style", "justify-self:end; font-size:1.1rem !important");
-                    builder.AddAttribute(53, "ChildContent", (RenderFragment<RenderFragment>)(context => content => content.AddContent(0, ADContractRESX.ExtendNow)));
+                    builder.AddAttribute(53, "ChildContent", (RenderFragment)(content => content.AddContent(0, ADContractRESX.ExtendNow)));
                     builder.CloseComponent();
                     builder.CloseElement();
 
