@@ -92,11 +92,59 @@ public class ContractTests : UiTestContext
         return entity;
     }
 
+    private IRenderedComponent<App> NewContract(IRenderedComponent<App> cut, string inventoryNo, string description, string group = "0")
+    {
+        Button(cut, "New").Click();
+        cut.WaitForAssertion(() => Field(cut, "Internal number").Change(inventoryNo), TimeSpan.FromSeconds(10));
+        Field(cut, "Contract group").Change(group);
+        Field(cut, "Partner").Change("0");
+        Field(cut, "Description").Change(description);
+        return cut;
+    }
+
+    [Fact]
+    public void ContractsAreListedCreatedEditedWithHistoryAndDeleted()
+    {
+        Seed(new ContractGroup { ShortName = "Lease", ContractGroupTypeID = 1, LastUpdate = DateTime.Now });
+        Seed(new Vendor { VendorNameShort = "Acme", VendorName1 = "Acme Ltd", LastUpdate = DateTime.Now });
+        Seed(new ADManagerSet { SettingName = "UHIST_IsActive_Contract", SettingValue = "true" });
+        var cut = Open("/contractManagement/1002", 7, 13, 101, 102, 103);
+        Button(cut, "New").Click();
+        Save(cut);
+        // Internal number, description and partner are required.
+        cut.WaitForAssertion(() => Assert.Equal("Internal number\nDescription\nPartner", cut.Find(".drarira-messagebox .drarira-modal-body").TextContent.Trim()), TimeSpan.FromSeconds(10));
+        cut.Find(".drarira-messagebox button").Click();
+        Field(cut, "Internal number").Change("C-1");
+        Field(cut, "Contract group").Change("0");
+        Field(cut, "Partner").Change("0");
+        Field(cut, "Description").Change("Copier lease");
+        Save(cut);
+        cut.WaitForAssertion(() => Assert.Contains("Acme Ltd", Row(cut, "Copier lease").TextContent), TimeSpan.FromSeconds(10));
+        Save(NewContract(cut, "C-2", "Printer lease"));
+        cut.WaitForAssertion(() => Row(cut, "Printer lease"), TimeSpan.FromSeconds(10));
+
+        OnRow(cut, "Copier lease", "Edit");
+        cut.WaitForAssertion(() => Assert.Equal("C-1", Field(cut, "Internal number").GetAttribute("value")), TimeSpan.FromSeconds(10));
+        Field(cut, "Description").Change("Copier lease 2027");
+        Save(cut);
+        cut.WaitForAssertion(() => Row(cut, "Copier lease 2027"), TimeSpan.FromSeconds(10));
+        // The history lists the change of the description (the writer's setting is on).
+        OnRow(cut, "Copier lease 2027", "History");
+        cut.WaitForAssertion(() => cut.Find(".dxbl-modal .dxbl-grid-search-box").Input("Copier lease 2027"), TimeSpan.FromSeconds(10));
+        cut.WaitForAssertion(() => Assert.Contains(cut.FindAll(".dxbl-modal .dxbl-grid-table tbody tr"),
+            r => r.TextContent.Contains("Copier lease") && r.TextContent.Contains("Copier lease 2027")), TimeSpan.FromSeconds(10));
+        cut.FindAll(".dxbl-modal-footer button").First(b => b.TextContent.Trim() == "Close").Click();
+
+        OnRow(cut, "Printer lease", "Delete");
+        cut.WaitForAssertion(() => Assert.DoesNotContain("Printer lease", cut.Find(".dxbl-grid-table tbody").TextContent), TimeSpan.FromSeconds(10));
+    }
+
     [Fact]
     public void Dump()
     {
         Seed(new ContractGroup { ShortName = "Lease", ContractGroupTypeID = 1, LastUpdate = DateTime.Now });
         Seed(new Vendor { VendorNameShort = "Acme", VendorName1 = "Acme Ltd", LastUpdate = DateTime.Now });
+        Seed(new ADManagerSet { SettingName = "UHIST_IsActive_Contract", SettingValue = "true" });
         var cut = Open("/contractManagement/1002", 7, 13, 101, 102, 103);
         Button(cut, "New").Click();
         Save(cut);

@@ -288,7 +288,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.List
                 {
                     // History is restricted to ChangeUserForContract entries for the chosen
                     // contract. The popup reference is captured at render and may still be null.
-                    await report_History_PopUp.ShowPopup(primvalue, new List<TypeOfUserChangeHistory>() { TypeOfUserChangeHistory.ChangeUserForContract }, inventoryNo);
+                    await report_History_PopUp.ShowPopup(primvalue, new List<TypeOfUserChangeHistory>() { TypeOfUserChangeHistory.Contract }, inventoryNo);
                 }
             }
         }
