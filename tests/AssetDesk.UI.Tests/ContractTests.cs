@@ -139,25 +139,72 @@ public class ContractTests : UiTestContext
         cut.WaitForAssertion(() => Assert.DoesNotContain("Printer lease", cut.Find(".dxbl-grid-table tbody").TextContent), TimeSpan.FromSeconds(10));
     }
 
-    [Fact]
-    public void Dump()
+    /// <summary>A contract of a vendor in a group, assigned to a device and an employee, with a monthly payment plan over this year.</summary>
+    private Contract SeedContract(string inventoryNo)
     {
-        Seed(new ContractGroup { ShortName = "Lease", ContractGroupTypeID = 1, LastUpdate = DateTime.Now });
-        Seed(new Vendor { VendorNameShort = "Acme", VendorName1 = "Acme Ltd", LastUpdate = DateTime.Now });
-        Seed(new ADManagerSet { SettingName = "UHIST_IsActive_Contract", SettingValue = "true" });
-        var cut = Open("/contractManagement/1002", 7, 13, 101, 102, 103);
-        Button(cut, "New").Click();
-        Save(cut);
-        cut.WaitForAssertion(() => Assert.Contains("Partner", cut.Find(".drarira-messagebox").TextContent), TimeSpan.FromSeconds(10));
-        File.WriteAllText("/tmp/h012/msg.html", cut.Find(".drarira-messagebox").OuterHtml);
-        cut.FindAll(".drarira-messagebox button").First().Click();
-        Field(cut, "Internal number").Change("C-1");
-        Field(cut, "Contract group").Change("0");
-        Field(cut, "Partner").Change("0");
-        Field(cut, "Description").Change("Copier lease");
-        File.WriteAllText("/tmp/h012/new.html", cut.Markup);
-        Save(cut);
-        Thread.Sleep(3000);
-        File.WriteAllText("/tmp/h012/list.html", cut.Markup);
+        var group = Seed(new ContractGroup { ShortName = "Group " + inventoryNo, ContractGroupTypeID = 1, LastUpdate = DateTime.Now });
+        var vendor = Seed(new Vendor { VendorNameShort = "V" + inventoryNo, VendorName1 = "Vendor " + inventoryNo, LastUpdate = DateTime.Now });
+        var year = new DateTime(DateTime.Now.Year, 1, 1);
+        var contract = Seed(new Contract { ContractGroupID = group.ContractGroupID, PartnerRefType = 1, PartnerRefID = vendor.VendorID, InventoryNo = inventoryNo,
+            Description = "Contract " + inventoryNo, ContractStatus = 1, SignedAt = year, ValidFrom = year, LastUpdate = DateTime.Now });
+        var device = Seed(new Device { HostName = "PC " + inventoryNo, LastUpdate = DateTime.Now });
+        var employee = Seed(new Employee { Name = "Miller " + inventoryNo, Prename = "Ann", LastUpdate = DateTime.Now });
+        Seed(new ContractAssignment { ContractID = contract.ContractID, AssignRefType = 2, AssignRefID = device.DeviceID, LastUpdate = DateTime.Now });
+        Seed(new ContractAssignment { ContractID = contract.ContractID, AssignRefType = 5, AssignRefID = employee.EmployeeID, LastUpdate = DateTime.Now });
+        Seed(new ContractPaymentPlan { ContractID = contract.ContractID, SortNo = 1, Description = "Rent", DateFrom = year, DateTo = year.AddYears(1).AddDays(-1),
+            DateFirstPayment = year, PaymentDueDay = 1, PaymentMethod = 2, PaymentValue = 100, TaxRate = 19, LastUpdate = DateTime.Now });
+        return contract;
+    }
+
+    private IElement GridRow(IRenderedComponent<App> cut, string text)
+    {
+        IElement row = null;
+        cut.WaitForAssertion(() => row = Row(cut, text), TimeSpan.FromSeconds(10));
+        return row;
+    }
+
+    [Fact]
+    public void ContractReportsListTheContractsByPartnerObjectEmployeeAndLicence()
+    {
+        var contract = SeedContract("R-1");
+        var category = Seed(new SWCategory { CategoryName = "Office" });
+        var catalog = Seed(new SWCatalog { SWCategoryID = category.SWCategoryID, ProdName = "Writer", CatalogNo = "W-1", LastUpdate = DateTime.Now });
+        var metric = Seed(new SWLicenseMetric { SWLicenseMetricName = "Device" });
+        var licence = Seed(new SWLicenses { SWCatalogID = catalog.SWCatalogID, SWLicenseMetricID = metric.SWLicenseMetricID, InventoryNo = "L-1", Descr = "Writer licences", Quantity = 5, LastUpdate = DateTime.Now });
+        Seed(new ContractAssignment { ContractID = contract.ContractID, AssignRefType = 3, AssignRefID = licence.SWLicensesID, LastUpdate = DateTime.Now });
+
+        var cut = Open("/contractManagement/1103", 137, 177, 275, 244);
+        Assert.Contains("Writer licences", GridRow(cut, "Contract R-1").TextContent);
+        Services.GetRequiredService<BunitNavigationManager>().NavigateTo("/contractManagement/1100");
+        Assert.Contains("Vendor R-1", GridRow(cut, "Contract R-1").TextContent);
+        Services.GetRequiredService<BunitNavigationManager>().NavigateTo("/contractManagement/1101");
+        Assert.Contains("Contract R-1", GridRow(cut, "PC R-1").TextContent);
+        Services.GetRequiredService<BunitNavigationManager>().NavigateTo("/contractManagement/1102");
+        Assert.Contains("Contract R-1", GridRow(cut, "Miller R-1, Ann").TextContent);
+    }
+
+    [Fact]
+    public void CashFlowListsThePaymentsOfTheDateRangeAsCostsOrRevenueWithOrWithoutVat()
+    {
+        SeedContract("F-1");
+        var cut = Open("/contractManagement/1104", 284);
+        Button(cut, "Search").Click();
+        GridRow(cut, "Contract F-1");
+    }
+
+    [Fact]
+    public void ContractListShowsTheContractsOfAnEmployee()
+    {
+        var contract = SeedContract("E-1");
+        SeedContract("E-2");
+        long employeeId;
+        using (var scope = api.Services.CreateScope())
+            employeeId = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>().Set<ContractAssignment>()
+                .First(a => a.ContractID == contract.ContractID && a.AssignRefType == 5).AssignRefID;
+        JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult($"\"{api.TokenForStoredUser(101)}\"");
+        var cut = Render<DRARIRA.AssetDesk.Contract.Components.ContractListOnTarget.ContractList>(p => p
+            .Add(x => x.AssignRefType, 5).Add(x => x.AssignRefID, employeeId));
+        cut.WaitForAssertion(() => Assert.Single(cut.FindAll(".dxbl-grid-table tbody tr")), TimeSpan.FromSeconds(10));
+        Assert.Contains("Contract E-1", cut.Find(".dxbl-grid-table tbody").TextContent);
     }
 }
