@@ -188,8 +188,18 @@ public class ContractTests : UiTestContext
     {
         SeedContract("F-1");
         var cut = Open("/contractManagement/1104", 284);
+        int year = DateTime.Now.Year;
+        cut.Find("#dateFrom").Change($"{year}-11-01");
         Button(cut, "Search").Click();
-        GridRow(cut, "Contract F-1");
+        // The monthly plan of 100 (19 % tax) pays in November and December of the range.
+        cut.WaitForAssertion(() => Assert.Equal(2, cut.FindAll(".dxbl-grid-table tbody tr").Count), TimeSpan.FromSeconds(10));
+        Assert.Contains("100.00", GridRow(cut, $"11/1/{year}").TextContent);
+
+        var selects = cut.FindAll("select.drarira-combobox");
+        selects[^2].Change("1"); // revenues positive
+        selects[^1].Change("1"); // with VAT
+        Button(cut, "Search").Click();
+        cut.WaitForAssertion(() => Assert.Contains("-119.00", Row(cut, $"12/1/{year}").TextContent), TimeSpan.FromSeconds(10));
     }
 
     [Fact]
