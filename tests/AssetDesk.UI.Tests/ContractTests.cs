@@ -81,7 +81,17 @@ public class ContractTests : UiTestContext
 
     /// <summary>The input, select or text area after the label with that text in the open form.</summary>
     private static IElement Field(IRenderedComponent<App> cut, string label) =>
-        cut.FindAll(".drarira-modal label").First(l => l.TextContent.Trim() == label + ":").NextElementSibling is var e && e.Matches("input, select, textarea") ? e : e.QuerySelector("input, select, textarea");
+        cut.FindAll(".drarira-modal").Last().QuerySelectorAll("label").First(l => l.TextContent.Trim().TrimEnd(':') == label).NextElementSibling is var e
+            && e.Matches("input, select, textarea") ? e : e.QuerySelector("input, select, textarea");
+
+    /// <summary>The toolbar button of the grid (in the open form) whose columns include the header.</summary>
+    private static void GridButton(IRenderedComponent<App> cut, string header, string button) => cut.WaitForAssertion(() =>
+        cut.FindAll(".drarira-modal th").First(th => th.TextContent.Trim() == header).Closest(".dxbl-grid").ParentElement
+            .QuerySelectorAll(".drarira-toolbar button").First(b => b.TextContent.Trim() == button).Click(), TimeSpan.FromSeconds(10));
+
+    /// <summary>The unit select beside a period's number.</summary>
+    private static IElement Unit(IRenderedComponent<App> cut, string label) =>
+        cut.FindAll(".drarira-modal label").First(l => l.TextContent.Trim() == label + ":").NextElementSibling.QuerySelector("select");
 
     private T Seed<T>(T entity) where T : class
     {
@@ -152,7 +162,7 @@ public class ContractTests : UiTestContext
         Seed(new ContractAssignment { ContractID = contract.ContractID, AssignRefType = 2, AssignRefID = device.DeviceID, LastUpdate = DateTime.Now });
         Seed(new ContractAssignment { ContractID = contract.ContractID, AssignRefType = 5, AssignRefID = employee.EmployeeID, LastUpdate = DateTime.Now });
         Seed(new ContractPaymentPlan { ContractID = contract.ContractID, SortNo = 1, Description = "Rent", DateFrom = year, DateTo = year.AddYears(1).AddDays(-1),
-            DateFirstPayment = year, PaymentDueDay = 1, PaymentMethod = 2, PaymentValue = 100, TaxRate = 19, LastUpdate = DateTime.Now });
+            DateFirstPayment = year, PaymentDueDay = 1, PaymentMethod = 2, PaymentValue = 100, TaxRate = 19, LockAutoTaxRate = true, LastUpdate = DateTime.Now });
         return contract;
     }
 
@@ -216,5 +226,28 @@ public class ContractTests : UiTestContext
             .Add(x => x.AssignRefType, 5).Add(x => x.AssignRefID, employeeId));
         cut.WaitForAssertion(() => Assert.Single(cut.FindAll(".dxbl-grid-table tbody tr")), TimeSpan.FromSeconds(10));
         Assert.Contains("Contract E-1", cut.Find(".dxbl-grid-table tbody").TextContent);
+    }
+
+    [Fact]
+    public void ContractPeriodExtendsAndThePaymentPlanShowsItsValueWithTax()
+    {
+        SeedContract("D-1");
+        var cut = Open("/contractManagement/1002", 7, 13, 101, 102, 103);
+        OnRow(cut, "Contract D-1", "Edit");
+        cut.WaitForAssertion(() => Assert.Equal("D-1", Field(cut, "Internal number").GetAttribute("value")), TimeSpan.FromSeconds(10));
+        // The plan's 100 a month at its locked 19 %.
+        cut.WaitForAssertion(() => Assert.Contains("119.00", Row(cut, "Rent").TextContent), TimeSpan.FromSeconds(10));
+
+        int year = DateTime.Now.Year;
+        Field(cut, "Contract duration").Change("2");
+        Unit(cut, "Contract duration").Change("0"); // years
+        cut.WaitForAssertion(() => Assert.Equal($"{year + 1}-12-31", Field(cut, "Valid to").GetAttribute("value")), TimeSpan.FromSeconds(5));
+        Field(cut, "Extension period").Change("1");
+        Unit(cut, "Extension period").Change("0");
+        cut.FindAll(".drarira-modal input[type=checkbox]").First(c => c.ParentElement.TextContent.Contains("Automatic extension period")).Change(true);
+        Button(cut, "Extend now").Click();
+        cut.WaitForAssertion(() => Assert.Equal($"{year + 2}-12-31", Field(cut, "Valid to").GetAttribute("value")), TimeSpan.FromSeconds(5));
+        Save(cut);
+        cut.WaitForAssertion(() => Assert.Contains($"12/31/{year + 2}", Row(cut, "Contract D-1").TextContent), TimeSpan.FromSeconds(10));
     }
 }
