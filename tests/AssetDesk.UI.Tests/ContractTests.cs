@@ -250,4 +250,22 @@ public class ContractTests : UiTestContext
         Save(cut);
         cut.WaitForAssertion(() => Assert.Contains($"12/31/{year + 2}", Row(cut, "Contract D-1").TextContent), TimeSpan.FromSeconds(10));
     }
+
+    [Fact]
+    public void AContractIsAssignedToAnotherContract()
+    {
+        SeedContract("A-1");
+        var other = SeedContract("A-2");
+        var cut = Open("/contractManagement/1002", 7, 13, 101, 102, 103);
+        OnRow(cut, "Contract A-1", "Edit");
+        GridButton(cut, "Risk class", "Add");
+        // The search lists the other contracts; the picked one is stored at once and listed.
+        cut.WaitForAssertion(() => cut.FindAll(".dxbl-modal .dxbl-grid-table tbody tr").First(r => r.TextContent.Contains("Contract A-2")).QuerySelector("td").Click(), TimeSpan.FromSeconds(10));
+        File.WriteAllText("/tmp/h012/as.html", cut.Markup);
+        cut.FindAll(".dxbl-modal button").First(b => b.TextContent.Trim() == "Apply").Click();
+        cut.WaitForAssertion(() => Assert.Contains(cut.FindAll(".drarira-modal th").First(th => th.TextContent.Trim() == "Risk class").Closest("table").QuerySelectorAll("tbody tr"),
+            r => r.TextContent.Contains("Contract A-2")), TimeSpan.FromSeconds(10));
+        using var scope = api.Services.CreateScope();
+        Assert.Contains(scope.ServiceProvider.GetRequiredService<ApplicationDbContext>().Set<ContractAssignment>(), a => a.AssignRefType == 1 && a.AssignRefID == other.ContractID);
+    }
 }
