@@ -89,6 +89,10 @@ public class ContractTests : UiTestContext
         cut.FindAll(".drarira-modal th").First(th => th.TextContent.Trim() == header).Closest(".dxbl-grid").ParentElement
             .QuerySelectorAll(".drarira-toolbar button").First(b => b.TextContent.Trim() == button).Click(), TimeSpan.FromSeconds(10));
 
+    /// <summary>Changes the field once the form shows it.</summary>
+    private static void Set(IRenderedComponent<App> cut, string label, string value) =>
+        cut.WaitForAssertion(() => Field(cut, label).Change(value), TimeSpan.FromSeconds(10));
+
     /// <summary>The unit select beside a period's number.</summary>
     private static IElement Unit(IRenderedComponent<App> cut, string label) =>
         cut.FindAll(".drarira-modal label").First(l => l.TextContent.Trim() == label + ":").NextElementSibling.QuerySelector("select");
@@ -150,9 +154,9 @@ public class ContractTests : UiTestContext
     }
 
     /// <summary>A contract of a vendor in a group, assigned to a device and an employee, with a monthly payment plan over this year.</summary>
-    private Contract SeedContract(string inventoryNo)
+    private Contract SeedContract(string inventoryNo, int groupType = 1)
     {
-        var group = Seed(new ContractGroup { ShortName = "Group " + inventoryNo, ContractGroupTypeID = 1, LastUpdate = DateTime.Now });
+        var group = Seed(new ContractGroup { ShortName = "Group " + inventoryNo, ContractGroupTypeID = groupType, LastUpdate = DateTime.Now });
         var vendor = Seed(new Vendor { VendorNameShort = "V" + inventoryNo, VendorName1 = "Vendor " + inventoryNo, LastUpdate = DateTime.Now });
         var year = new DateTime(DateTime.Now.Year, 1, 1);
         var contract = Seed(new Contract { ContractGroupID = group.ContractGroupID, PartnerRefType = 1, PartnerRefID = vendor.VendorID, InventoryNo = inventoryNo,
@@ -173,15 +177,22 @@ public class ContractTests : UiTestContext
         return row;
     }
 
+    /// <summary>Five licences of a catalog product, assigned to the contract.</summary>
+    private SWLicenses SeedLicence(Contract contract)
+    {
+        var category = Seed(new SWCategory { CategoryName = "Office" });
+        var catalog = Seed(new SWCatalog { SWCategoryID = category.SWCategoryID, ProdName = "Writer", CatalogNo = "W-" + contract.InventoryNo, LastUpdate = DateTime.Now });
+        var metric = Seed(new SWLicenseMetric { SWLicenseMetricName = "Device" });
+        var licence = Seed(new SWLicenses { SWCatalogID = catalog.SWCatalogID, SWLicenseMetricID = metric.SWLicenseMetricID, InventoryNo = "L-" + contract.InventoryNo,
+            Descr = "Writer licences", Quantity = 5, LastUpdate = DateTime.Now });
+        Seed(new ContractAssignment { ContractID = contract.ContractID, AssignRefType = 3, AssignRefID = licence.SWLicensesID, LastUpdate = DateTime.Now });
+        return licence;
+    }
+
     [Fact]
     public void ContractReportsListTheContractsByPartnerObjectEmployeeAndLicence()
     {
-        var contract = SeedContract("R-1");
-        var category = Seed(new SWCategory { CategoryName = "Office" });
-        var catalog = Seed(new SWCatalog { SWCategoryID = category.SWCategoryID, ProdName = "Writer", CatalogNo = "W-1", LastUpdate = DateTime.Now });
-        var metric = Seed(new SWLicenseMetric { SWLicenseMetricName = "Device" });
-        var licence = Seed(new SWLicenses { SWCatalogID = catalog.SWCatalogID, SWLicenseMetricID = metric.SWLicenseMetricID, InventoryNo = "L-1", Descr = "Writer licences", Quantity = 5, LastUpdate = DateTime.Now });
-        Seed(new ContractAssignment { ContractID = contract.ContractID, AssignRefType = 3, AssignRefID = licence.SWLicensesID, LastUpdate = DateTime.Now });
+        SeedLicence(SeedContract("R-1"));
 
         var cut = Open("/contractManagement/1103", 137, 177, 275, 244);
         Assert.Contains("Writer licences", GridRow(cut, "Contract R-1").TextContent);
@@ -267,5 +278,30 @@ public class ContractTests : UiTestContext
             r => r.TextContent.Contains("Contract A-2")), TimeSpan.FromSeconds(10));
         using var scope = api.Services.CreateScope();
         Assert.Contains(scope.ServiceProvider.GetRequiredService<ApplicationDbContext>().Set<ContractAssignment>(), a => a.AssignRefType == 1 && a.AssignRefID == other.ContractID);
+    }
+
+    [Fact]
+    public void TheLicenceQuantityFollowsTheContractsLicenceQuantity()
+    {
+        var licence = SeedLicence(SeedContract("S-1", groupType: 2));
+        // Three of them are allocated to an object.
+        Seed(new SWCatalogToObject { SWCatalogID = licence.SWCatalogID, RefType = 1, RefID = 1, SWLicensesID = licence.SWLicensesID,
+            SWLicenseMetricID = licence.SWLicenseMetricID, LicQuantity = 3 });
+        var cut = Open("/contractManagement/1002", 7, 13, 101, 102, 103);
+        OnRow(cut, "Contract S-1", "Edit");
+        cut.WaitForAssertion(() => Assert.Equal("L-S-1", Row(cut, "Writer licences").QuerySelectorAll("td")[8].TextContent), TimeSpan.FromSeconds(10));
+        // The licence data show for a licence group once the group is picked.
+        Set(cut, "Contract group", "-1");
+        Set(cut, "Contract group", "0");
+        Set(cut, "Contract license quantity", "8");
+        Save(cut);
+        // The licence has 5 (3 allocated); the contract now holds 8: the user is asked and the licence takes 8.
+        cut.WaitForAssertion(() => Assert.Contains("8", cut.Find(".drarira-messagebox .drarira-modal-body").TextContent), TimeSpan.FromSeconds(10));
+        cut.FindAll(".drarira-messagebox button").First(b => b.TextContent == "Yes").Click();
+        cut.WaitForAssertion(() =>
+        {
+            using var scope = api.Services.CreateScope();
+            Assert.Equal(8, scope.ServiceProvider.GetRequiredService<ApplicationDbContext>().Set<SWLicenses>().Find(licence.SWLicensesID).Quantity);
+        }, TimeSpan.FromSeconds(10));
     }
 }
