@@ -304,4 +304,17 @@ public class ContractTests : UiTestContext
             Assert.Equal(8, scope.ServiceProvider.GetRequiredService<ApplicationDbContext>().Set<SWLicenses>().Find(licence.SWLicensesID).Quantity);
         }, TimeSpan.FromSeconds(10));
     }
+
+    [Fact]
+    public void ASystemGroupCannotBeDeleted()
+    {
+        SeedContract("U-1");
+        Seed(new ContractGroup { ShortName = "System group", ContractGroupTypeID = 1, SystemEntry = true, LastUpdate = DateTime.Now });
+        var cut = Open("/contractManagement/1001", 7, 32, 33);
+        OnRow(cut, "System group", "Edit");
+        Assert.True(Button(cut, "Delete").HasAttribute("disabled"));
+        cut.FindAll(".drarira-modal-footer button").First(b => b.TextContent == "Cancel").Click();
+        cut.WaitForAssertion(() => Row(cut, "Group U-1").QuerySelector("td").Click(), TimeSpan.FromSeconds(10));
+        cut.WaitForAssertion(() => Assert.False(Button(cut, "Delete").HasAttribute("disabled")), TimeSpan.FromSeconds(5));
+    }
 }
