@@ -31,6 +31,8 @@ public class ContractTests : UiTestContext
         Services.GetRequiredService<BunitNavigationManager>().NavigateTo(address);
         var cut = Render<App>();
         cut.WaitForAssertion(() => Assert.Empty(cut.FindAll(".drarira-loadingpanel-overlay")), TimeSpan.FromSeconds(20));
+        // The tests share one database: the page's grid shows 100 rows a page.
+        cut.WaitForAssertion(() => cut.Find("main .dxbl-pager select").Change("100"), TimeSpan.FromSeconds(20));
         return cut;
     }
 
@@ -93,6 +95,14 @@ public class ContractTests : UiTestContext
     private static void Set(IRenderedComponent<App> cut, string label, string value) =>
         cut.WaitForAssertion(() => Field(cut, label).Change(value), TimeSpan.FromSeconds(10));
 
+    /// <summary>Picks the option with that text in the field's select.</summary>
+    private static void Pick(IRenderedComponent<App> cut, string label, string text) => cut.WaitForAssertion(() =>
+        Field(cut, label).Change(Field(cut, label).QuerySelectorAll("option").First(o => o.TextContent.Trim() == text).GetAttribute("value")), TimeSpan.FromSeconds(10));
+
+    /// <summary>Narrows the page's grid to rows with that text.</summary>
+    private static void Search(IRenderedComponent<App> cut, string text) =>
+        cut.WaitForAssertion(() => cut.Find("main .dxbl-grid-search-box").Input(text), TimeSpan.FromSeconds(10));
+
     /// <summary>The unit select beside a period's number.</summary>
     private static IElement Unit(IRenderedComponent<App> cut, string label) =>
         cut.FindAll(".drarira-modal label").First(l => l.TextContent.Trim() == label + ":").NextElementSibling.QuerySelector("select");
@@ -106,12 +116,12 @@ public class ContractTests : UiTestContext
         return entity;
     }
 
-    private IRenderedComponent<App> NewContract(IRenderedComponent<App> cut, string inventoryNo, string description, string group = "0")
+    private IRenderedComponent<App> NewContract(IRenderedComponent<App> cut, string inventoryNo, string description)
     {
         Button(cut, "New").Click();
         cut.WaitForAssertion(() => Field(cut, "Internal number").Change(inventoryNo), TimeSpan.FromSeconds(10));
-        Field(cut, "Contract group").Change(group);
-        Field(cut, "Partner").Change("0");
+        Pick(cut, "Contract group", "Lease");
+        Pick(cut, "Partner", "Acme");
         Field(cut, "Description").Change(description);
         return cut;
     }
@@ -129,8 +139,8 @@ public class ContractTests : UiTestContext
         cut.WaitForAssertion(() => Assert.Equal("Internal number\nDescription\nPartner", cut.Find(".drarira-messagebox .drarira-modal-body").TextContent.Trim()), TimeSpan.FromSeconds(10));
         cut.Find(".drarira-messagebox button").Click();
         Field(cut, "Internal number").Change("C-1");
-        Field(cut, "Contract group").Change("0");
-        Field(cut, "Partner").Change("0");
+        Pick(cut, "Contract group", "Lease");
+        Pick(cut, "Partner", "Acme");
         Field(cut, "Description").Change("Copier lease");
         Save(cut);
         cut.WaitForAssertion(() => Assert.Contains("Acme Ltd", Row(cut, "Copier lease").TextContent), TimeSpan.FromSeconds(10));
@@ -212,6 +222,7 @@ public class ContractTests : UiTestContext
         int year = DateTime.Now.Year;
         cut.Find("#dateFrom").Change($"{year}-11-01");
         Button(cut, "Search").Click();
+        Search(cut, "Contract F-1");
         // The monthly plan of 100 (19 % tax) pays in November and December of the range.
         cut.WaitForAssertion(() => Assert.Equal(2, cut.FindAll(".dxbl-grid-table tbody tr").Count), TimeSpan.FromSeconds(10));
         Assert.Contains("100.00", GridRow(cut, $"11/1/{year}").TextContent);
@@ -271,8 +282,8 @@ public class ContractTests : UiTestContext
         OnRow(cut, "Contract A-1", "Edit");
         GridButton(cut, "Risk class", "Add");
         // The search lists the other contracts; the picked one is stored at once and listed.
+        cut.WaitForAssertion(() => cut.Find(".dxbl-modal .dxbl-grid-search-box").Input("Contract A-2"), TimeSpan.FromSeconds(10));
         cut.WaitForAssertion(() => cut.FindAll(".dxbl-modal .dxbl-grid-table tbody tr").First(r => r.TextContent.Contains("Contract A-2")).QuerySelector("td").Click(), TimeSpan.FromSeconds(10));
-        File.WriteAllText("/tmp/h012/as.html", cut.Markup);
         cut.FindAll(".dxbl-modal button").First(b => b.TextContent.Trim() == "Apply").Click();
         cut.WaitForAssertion(() => Assert.Contains(cut.FindAll(".drarira-modal th").First(th => th.TextContent.Trim() == "Risk class").Closest("table").QuerySelectorAll("tbody tr"),
             r => r.TextContent.Contains("Contract A-2")), TimeSpan.FromSeconds(10));
@@ -292,7 +303,7 @@ public class ContractTests : UiTestContext
         cut.WaitForAssertion(() => Assert.Equal("L-S-1", Row(cut, "Writer licences").QuerySelectorAll("td")[8].TextContent), TimeSpan.FromSeconds(10));
         // The licence data show for a licence group once the group is picked.
         Set(cut, "Contract group", "-1");
-        Set(cut, "Contract group", "0");
+        Pick(cut, "Contract group", "Group S-1");
         Set(cut, "Contract license quantity", "8");
         Save(cut);
         // The licence has 5 (3 allocated); the contract now holds 8: the user is asked and the licence takes 8.
@@ -311,9 +322,11 @@ public class ContractTests : UiTestContext
         SeedContract("U-1");
         Seed(new ContractGroup { ShortName = "System group", ContractGroupTypeID = 1, SystemEntry = true, LastUpdate = DateTime.Now });
         var cut = Open("/contractManagement/1001", 7, 32, 33);
+        Search(cut, "System group");
         OnRow(cut, "System group", "Edit");
         Assert.True(Button(cut, "Delete").HasAttribute("disabled"));
         cut.FindAll(".drarira-modal-footer button").First(b => b.TextContent == "Cancel").Click();
+        Search(cut, "Group U-1");
         cut.WaitForAssertion(() => Row(cut, "Group U-1").QuerySelector("td").Click(), TimeSpan.FromSeconds(10));
         cut.WaitForAssertion(() => Assert.False(Button(cut, "Delete").HasAttribute("disabled")), TimeSpan.FromSeconds(5));
     }
