@@ -2,23 +2,15 @@ using DRARIRA.AssetDesk.API.BLL.IOModels.Special.KPI;
 using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Controls;
-using DRARIRA.AssetDesk.Controls.Classes.Optimization;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Lifecycle.KPI.Resources;
+#if PRINTING
 using DRARIRA.AssetDesk.Printing;
+#endif
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls;
 using DRARIRA.Controls.Controls.Common;
-using DRARIRA.Controls.Controls.Components;
-using DRARIRA.Controls.Controls.Components.SpecialComponents.DataWindow.Models;
-using DRARIRA.Controls.Enums;
-using DRARIRA.Controls.Enums.ChartEnums;
-using DRARIRA.Controls.EventH;
-using DRARIRA.Controls.Helpers;
 using DRARIRA.CommonFunct.Classes;
-using DRARIRA.CommonFunct.Classes.Enums;
-using DRARIRA.CommonFunct.Classes.Interfaces;
-using DRARIRA.CommonFunct.Global;
 using global::AntDesign;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Http;
@@ -167,7 +159,7 @@ public partial class KPI_Detail
             strReturn = rs?.GetString(
                 kpi_state + "_" +
                 STRFunctCommonFunct.GetStringByCharFROMLeft(
-                    ((TypeOfKPIDataState)assetKPIProperty.Value).ToString(), "_"));
+                    ((TypeOfKPIDataState)assetKPIProperty.Value).ToString(), "_"), true);
         }
         catch
         {

@@ -10,8 +10,6 @@ using DRARIRA.AssetDesk.Lifecycle.Resources;
 using DRARIRA.Controls;
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls.Common;
-using DRARIRA.CoreV2.BLL.Classes;
-using DRARIRAAssetDeskLifecycle;
 using Microsoft.AspNetCore.Components;
 using Microsoft.JSInterop;
 using System.Net.Http.Json;
@@ -123,7 +121,7 @@ public partial class NewChattelPopupUp : ComponentBase
                             newDeviceModelList[i].InventoryNo = _tmpGenInv.Data[i];
                         }
                     }
-                    else if (_tmpGenInv != null && _tmpGenInv.ErrorCode == JsonResponseEnums.ErrorCode.UserAuthenticationError)
+                    else if (_tmpGenInv != null && _tmpGenInv.ErrorCode == 401)
                     {
                         // On an authentication error, the stored token is dropped and the page is
                         // fully reloaded to the login route.

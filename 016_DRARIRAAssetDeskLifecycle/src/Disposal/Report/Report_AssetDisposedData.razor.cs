@@ -8,7 +8,9 @@ using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid;
 using DRARIRA.AssetDesk.Lifecycle.Logging;
 using DRARIRA.AssetDesk.Lifecycle.Resources;
+#if PRINTING
 using DRARIRA.AssetDesk.Printing.Disposal;
+#endif
 using DRARIRA.Controls.Classes;
 
 
@@ -16,6 +18,11 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.JSInterop;
 
 using System.Dynamic;
+// The column names of the report's bands: all are fields of the report's row model.
+using AssetExpando = DRARIRA.AssetDesk.API.BLL.IOModels.Special.Report.RtAssetDisposedDataResponseModel;
+using DisposalExpando = DRARIRA.AssetDesk.API.BLL.IOModels.Special.Report.RtAssetDisposedDataResponseModel;
+using CommercialExpando = DRARIRA.AssetDesk.API.BLL.IOModels.Special.Report.RtAssetDisposedDataResponseModel;
+using LocalizationExpando = DRARIRA.AssetDesk.API.BLL.IOModels.Special.Report.RtAssetDisposedDataResponseModel;
 
 public partial class Report_AssetDisposedData
 {
@@ -34,7 +41,9 @@ public partial class Report_AssetDisposedData
     [Inject]
     private ApiHttpClientFactory apiHttpClient { get; set; }
 
+#if PRINTING
     private PRINT_AssetDisposedData PrintAssetDisposedData;
+#endif
 
     private GridSetting gridSetting { get; set; }
 
@@ -201,10 +210,12 @@ public partial class Report_AssetDisposedData
 
             // The print component only exists after the markup has rendered with a non-null
             // gridSetting, so its @ref can still be null.
+#if PRINTING
             if (PrintAssetDisposedData != null)
             {
                 await PrintAssetDisposedData.DoPrint(intIDs);
             }
+#endif
         }
     }
 }

@@ -1,12 +1,8 @@
-using DRARIRA.AssetDesk.Common.AbstractClasses;
-using DRARIRA.AssetDesk.Common.Abstractions;
-using DRARIRA.AssetDesk.API.BLL.Componants;
 using DRARIRA.AssetDesk.Controls;
-using DRARIRA.AssetDesk.Controls.AdvanceForm;
 using DRARIRA.AssetDesk.Controls.Controllers;
-using DRARIRA.AssetDesk.Controls.ShareControllerModel;
-using DRARIRA.AssetDesk.Controls.Utilities;
+#if PRINTING
 using DRARIRA.AssetDesk.Printing;
+#endif
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Hosting;
@@ -20,20 +16,9 @@ using System.Threading.Tasks;
 using DevExpress.Blazor;
 using static System.Net.Mime.MediaTypeNames;
 using DRARIRA.Controls.Controls.Common;
-using static DevExpress.Data.ODataLinq.Helpers.ExpressionHelper;
-using DRARIRA.AssetDesk.API.Core.Componants;
-using static DRARIRA.AssetDesk.Controls.Helper.Constants;
 using Microsoft.JSInterop;
-using DocumentFormat.OpenXml.EMMA;
-using DocumentFormat.OpenXml.Spreadsheet;
-using DRARIRA.AssetDesk.Common;
-using Serilog;
 using Microsoft.AspNetCore.Components.Rendering;
-using DocumentFormat.OpenXml.Office2013.Excel;
 using System.Threading.Tasks;
-using static DRARIRA.AssetDesk.Controls.Services.Read_ExcelMeterTransfer;
-using DRARIRA.AssetDesk.Common;
-using DRARIRA.AssetDesk.Lifecycle.ShareConroller;
 using DRARIRA.AssetDesk.Lifecycle.Resources;
 
 namespace DRARIRA.AssetDesk.Lifecycle.EnBloc.Components

@@ -1,4 +1,3 @@
-using DRARIRA.AssetDesk.API.Core.Request;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Lifecycle.Logging;

@@ -1,16 +1,10 @@
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Class;
 using DRARIRA.AssetDesk.Controls.Controllers;
-using DRARIRA.Blazor.KPIView.Classes;
-using DRARIRA.Blazor.KPIView.Classes.KPIView;
-using DRARIRA.CommonFunct.CommFunct;
-using DRARIRA.CommonFunct.CommFunct.ADManager;
-using DRARIRA.CommonFunct.CommFunct.ADManager.Structs;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.JSInterop;
 using System.Web;
-using static DRARIRA.AssetDesk.Printing.Forms.AD_Asset_CategoryStandard_KPI;
 
 namespace DRARIRA.AssetDesk.Lifecycle.KPI.PerformanceView
 {

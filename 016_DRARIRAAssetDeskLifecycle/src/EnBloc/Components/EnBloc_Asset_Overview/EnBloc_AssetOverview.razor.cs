@@ -1,10 +1,8 @@
 #region Using
 using DevExpress.Blazor;
-using DRARIRA.AssetDesk.API.BLL.BLL.Asset;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Class;
 using DRARIRA.AssetDesk.Controls.Controllers;
-using DRARIRA.AssetDesk.Controls.Fragments;
 using DRARIRA.AssetDesk.Controls.Resources;
 using DRARIRA.AssetDesk.Lifecycle.EnBloc.Components.EnBloc_Asset_Overview.EnBloc_01_TabOverviewByAssetGroup;
 using DRARIRA.AssetDesk.Lifecycle.EnBloc.Components.EnBloc_Asset_Overview.EnBloc_02_TabInfo;

@@ -2,14 +2,11 @@ using DRARIRA.AssetDesk.API.BLL.Extentions;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special;
 using DRARIRA.AssetDesk.API.Core.Enums;
-using DRARIRA.AssetDesk.API.Core.Request;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAComboBox.Organization;
 using DRARIRA.AssetDesk.Controls.Helper.DataIsChangedHelper;
-using DRARIRA.AssetDesk.Controls.Helper.RightsHelper;
-using DRARIRA.AssetDesk.Controls.JsInterop;
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls.Common;
 using DRARIRA.AssetDesk.Lifecycle.Resources;
@@ -117,7 +114,7 @@ public class EnBloc_Asset_03_Unmanaged : ComponentBase
                         ModelOriginal = Model.DeepClone();
                     }
                 }
-                else if (result?.ErrorCode == APICodeResponseErrorCode.Unauthorized)
+                else if (result?.ErrorCode == ErrorCodes.Unauthorized)
                 {
                     // On an unauthorized response the stored token is removed before the forced
                     // reload, so the login redirect starts without the stale token.
@@ -180,7 +177,7 @@ public class EnBloc_Asset_03_Unmanaged : ComponentBase
 
             return TypeOfStoreResult.Changed;
         }
-        else if (result?.ErrorCode == APICodeResponseErrorCode.Unauthorized)
+        else if (result?.ErrorCode == ErrorCodes.Unauthorized)
         {
             await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
             Navigation.NavigateTo("/redirectToLogin", true);

@@ -9,7 +9,6 @@ using DevExpress.Blazor;
 using DRARIRA.AssetDesk.API.BLL.Extentions;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special;
-using DRARIRA.AssetDesk.API.Core.DefaultData;
 using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Controls;

@@ -1,6 +1,5 @@
 using System.Linq.Expressions;
 using System.Net.Http.Json;
-using DRARIRA.AssetDesk.API.BLL.Enums;
 using DRARIRA.AssetDesk.API.BLL.Extentions;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special;
@@ -10,7 +9,6 @@ using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAComboBox.Organization;
 using DRARIRA.AssetDesk.Controls.Helper.DataIsChangedHelper;
-using DRARIRA.AssetDesk.Controls.Helper.TreecouplingHelper;
 using DRARIRA.AssetDesk.Lifecycle.Resources;
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls.Common;
@@ -130,7 +128,7 @@ namespace DRARIRA.AssetDesk.Lifecycle.EnBloc.Components.EnBloc_Asset_Overview.En
                     // An unauthorized result clears the stored access token and forces a full page
                     // load to the sign-in route. Any other failure shows the server message in the
                     // popup.
-                    if (response?.ErrorCode == (int)ResultEnum.Unauthorized)
+                    if (response?.ErrorCode == (int)ErrorCodes.Unauthorized)
                     {
                         await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                         Navigation.NavigateTo("/redirectToLogin", forceLoad: true);
@@ -200,7 +198,7 @@ namespace DRARIRA.AssetDesk.Lifecycle.EnBloc.Components.EnBloc_Asset_Overview.En
             }
             else
             {
-                if (response?.ErrorCode == (int)ResultEnum.Unauthorized)
+                if (response?.ErrorCode == (int)ErrorCodes.Unauthorized)
                 {
                     await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                     Navigation.NavigateTo("/redirectToLogin", forceLoad: true);

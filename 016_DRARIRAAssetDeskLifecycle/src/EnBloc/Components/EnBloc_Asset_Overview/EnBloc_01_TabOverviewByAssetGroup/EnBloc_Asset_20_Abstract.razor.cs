@@ -17,8 +17,7 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.JSInterop;
 using System.Linq.Expressions;
 using System.Net.Http.Json;
-using static DRARIRA.AssetDesk.API.Core.Enums;
-using static DRARIRA.AssetDesk.API.Core.Enums.ApplicationTypeEnums;
+using DRARIRA.AssetDesk.API.Core.Enums;
 
 namespace DRARIRA.AssetDesk.Lifecycle.EnBloc.Components.EnBloc_Asset_Overview.EnBloc_01_TabOverviewByAssetGroup;
 
@@ -107,7 +106,7 @@ public class EnBloc_Asset_20_Abstract : ComponentBase
             {
                 GetEnBlocIOModel item = new GetEnBlocIOModel()
                 {
-                    AssetID = detail.PKID ?? 0,
+                    AssetID = detail.PKID,
                     TreeNodeID = detail.TreeNodeID ?? 0
                 };
                 listParams.Add(item);

@@ -7,14 +7,9 @@ using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Controls;
-using DRARIRA.AssetDesk.Controls.Classes;
-using DRARIRA.AssetDesk.Controls.Controls.Common;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAComboBox.MasterData;
-using DRARIRA.AssetDesk.Controls.Controls.DRARIRADateTimeEdits;
-using DRARIRA.AssetDesk.Controls.Controls.DRARIRANumericEdits;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAPriceComponent;
 using DRARIRA.AssetDesk.Controls.Controllers;
-using DRARIRA.AssetDesk.Controls.Extentions.TempService.ErrorHelper;
 using DRARIRA.AssetDesk.Controls.Helper.DataIsChangedHelper;
 using DRARIRA.AssetDesk.Controls.Services;
 using DRARIRA.AssetDesk.Lifecycle.Resources;
@@ -102,7 +97,7 @@ public class EnBloc_AssetCommercialData : ComponentBase
                     // one entry per detail row.
                     var input = new GetEnBlocIOModel
                     {
-                        AssetID = detailPKID.PKID ?? 0,
+                        AssetID = detailPKID.PKID,
                         TreeNodeID = detailPKID.TreeNodeID ?? 0
                     };
                     AssetIDsLastModified.Add(input);

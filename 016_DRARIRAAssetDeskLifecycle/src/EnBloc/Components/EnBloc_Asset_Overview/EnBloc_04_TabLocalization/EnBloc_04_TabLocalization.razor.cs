@@ -17,7 +17,6 @@ using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAComboBox.MasterData;
 using DRARIRA.AssetDesk.Controls.Helper;
 using DRARIRA.AssetDesk.Controls.Helper.DataIsChangedHelper;
-using DRARIRA.AssetDesk.Lifecycle.HelperClasses;
 using DRARIRA.AssetDesk.Lifecycle.Resources;
 using DRARIRA.AssetDesk.Tree.MovementReason;
 using DRARIRA.Controls.Classes;

@@ -111,7 +111,7 @@ namespace DRARIRA.AssetDesk.Lifecycle.EnBloc.Components.EnBloc_Asset_Overview.En
 
                             var abc = new UserChangeHistoryListIOModel()
                             {
-                                RefID = item.PKID ?? 0,
+                                RefID = item.PKID,
                                 RefName = item?.PKName ?? "",
                                 BeforChangeData = BeforeUpdate.DeepClone() ?? new DeviceMDLogGroupIOModel(),
                                 CurrentData = BeforeUpdate ?? new DeviceMDLogGroupIOModel(),

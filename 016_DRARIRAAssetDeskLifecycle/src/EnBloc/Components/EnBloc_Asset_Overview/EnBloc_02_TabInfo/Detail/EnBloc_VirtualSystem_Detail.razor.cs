@@ -1,5 +1,4 @@
 using DevExpress.Blazor;
-using DRARIRA.AssetDesk.API.BLL.DBModels.Special;
 using DRARIRA.AssetDesk.API.BLL.Extentions;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special;
@@ -7,8 +6,6 @@ using DRARIRA.AssetDesk.API.BLL.IOModels.Special.SelectBox;
 using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Controls;
-using DRARIRA.AssetDesk.Controls.Assets.Detail;
-using DRARIRA.AssetDesk.Controls.Components.FormDetail.AssetOverview;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Controls.Helper.DataIsChangedHelper;
 using DRARIRA.Controls.Classes;
