@@ -26,6 +26,7 @@ builder.Services.AddScoped<DictionaryHelper>();
 builder.Services.AddScoped<ADManagerSetHelper>();
 builder.Services.AddScoped<SaleTaxHelper>();
 builder.Services.AddScoped<SearchEventService>();
+builder.Services.AddScoped<DRARIRA.Blazor.KPIView.Interfaces.IKPIDataService, DRARIRA.AssetDesk.Lifecycle.KPI.PerformanceView.KPIDataService>();
 builder.Services.AddScoped<AuthenticationStateProvider, CustomAuthStateProvider>();
 
 var app = builder.Build();

@@ -4,7 +4,7 @@ namespace DRARIRA.AssetDesk.API.Core.Enums;
 /// The error codes of a <see cref="Response.JsonResponse"/>. Names that callers spell several ways for one
 /// meaning share a value: 0 success, 401 not authorised, 604/606 unknown user or wrong password,
 /// 622-625 licence missing, expired, broken or of another version, 634 inactive user, 635 directory error, 621 still used
-/// elsewhere, 642 has related rows (the numbers the UI reads).
+/// elsewhere, 642 has related rows, 636 a device name already in use (the numbers the UI reads).
 /// </summary>
 public enum ErrorCodes
 {
@@ -49,7 +49,7 @@ public enum ErrorCodes
     DepartmentNameDublicated = 1034,
     DuplicateFound = 1035,
     DuplicateRecord = 1036,
-    DuplicatedDeviceCreation = 1037,
+    DuplicatedDeviceCreation = 636,
     EC401_Status_Unauthorized = 401,
     EC_UNIQUE_INDEX_PROBLEM = 1038,
     ERROR_LOADING = 1039,

@@ -1,0 +1,249 @@
+using AssetManagerUI.Pages;
+using Bunit;
+using Bunit.TestDoubles;
+using DRARIRA.AssetDesk.API.BLL.IOModels.Special;
+using DRARIRA.AssetDesk.API.BLL.IOModels.Special.Tree;
+using DRARIRA.AssetDesk.API.Core.Data;
+using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
+using DRARIRA.AssetDesk.Controls.Services;
+using DRARIRA.AssetDesk.Lifecycle.Disposal;
+using DRARIRA.AssetDesk.Lifecycle.KPI;
+using DRARIRA.AssetDesk.Lifecycle.KPI.PerformanceView;
+using DRARIRA.AssetDesk.Lifecycle.ObjectNewAddClone;
+using DRARIRA.AssetDesk.Lifecycle.Resources;
+using DRARIRA.Blazor.KPIView.Interfaces;
+using DRARIRA.Controls.Classes;
+using DRARIRA.Controls.Controls.Common;
+using DRARIRA.License;
+using Microsoft.AspNetCore.Components;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
+
+namespace AssetDesk.UI.Tests;
+
+/// <summary>
+/// Lifecycle (016) against the real API: disposal of a tree node's assets and the disposed-assets report (2007), new
+/// objects and chattels under a node, an asset's KPI panel and the performance view (030's dashboard).
+/// </summary>
+public class LifecycleTests : UiTestContext
+{
+    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
+    private readonly string tag = "l" + Guid.NewGuid().ToString("N")[..8];
+    private readonly IRenderedComponent<DRARIRAPopupMessageBox> messageBox;
+    private readonly int role;
+
+    /// <summary>A role of its own gives the user his object rights on every asset type; with the rights of the en-bloc tabs.</summary>
+    private static readonly int[] Rights = [23, 196, 197, 87, 201];
+
+    public LifecycleTests(UiApi api) : base(api)
+    {
+        JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult($"\"{api.TokenForStoredUser(Rights)}\"");
+        using (var scope = api.Services.CreateScope())
+            role = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>().Set<UserRole>().Max(x => x.UserRoleID);
+        Services.AddScoped<IKPIDataService, KPIDataService>();
+        AddAuthorization().SetAuthorized("admin");
+        messageBox = Render<DRARIRAPopupMessageBox>();
+    }
+
+    private T[] Stored<T>(params T[] rows) where T : class
+    {
+        using var scope = api.Services.CreateScope();
+        var db = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>();
+        db.AddRange(rows);
+        db.SaveChanges();
+        return rows;
+    }
+
+    private async Task<T> Db<T>(Func<ApplicationDbContext, Task<T>> read)
+    {
+        using var scope = api.Services.CreateScope();
+        return await read(scope.ServiceProvider.GetRequiredService<ApplicationDbContext>());
+    }
+
+    private IRenderedComponent<T> Rendered<T>(Action<ComponentParameterCollectionBuilder<T>> parameters = null) where T : IComponent =>
+        Render<T>(p => { p.AddCascadingValue(messageBox.Instance); parameters?.Invoke(p); });
+
+    /// <summary>
+    /// An employee's node, granted to the user's role, with devices of a type of the group under it; each device's node
+    /// and the devices.
+    /// </summary>
+    private (LogGroup node, Device[] devices, LogGroup[] deviceNodes) NodeWithDevices(int group, params string[] names)
+    {
+        var type = Stored(new DeviceType { TypeName = tag + "-type", DeviceGroupID = Group(group), LastUpdate = DateTime.Now })[0];
+        var parent = Stored(new LogGroup { GroupName = tag + "-root", RefType = 9, HasChild = true, LastUpdate = DateTime.Now })[0];
+        var node = Stored(new LogGroup { GroupName = tag, ParentLogGroupID = parent.LogGroupID, RefType = 6, HasChild = true, LastUpdate = DateTime.Now })[0];
+        Stored(new UserRoleToLogGroup { UserRoleID = role, LogGroupID = parent.LogGroupID }, new UserRoleToLogGroup { UserRoleID = role, LogGroupID = node.LogGroupID });
+        var devices = Stored(names.Select(n => new Device { HostName = $"{tag}-{n}", DeviceTypeID = type.DeviceTypeID, AssetLifeStatus = 1, LastUpdate = DateTime.Now }).ToArray());
+        var nodes = Stored(devices.Select(d => new LogGroup { GroupName = d.HostName, ParentLogGroupID = node.LogGroupID, RefType = 3, RefID = d.DeviceID, RefSubtype = type.DeviceTypeID, RefSubGrouptype = group, LastUpdate = DateTime.Now }).ToArray());
+        return (node, devices, nodes);
+    }
+
+    /// <summary>The asset group of the id (1 PC and server, 10 chattels ...), stored once.</summary>
+    private int Group(int id)
+    {
+        using var scope = api.Services.CreateScope();
+        var db = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>();
+        if (db.Set<DeviceGroup>().Find(id) == null)
+            Stored(new DeviceGroup { DeviceGroupID = id, DeviceGroupName = "Group " + id });
+        return id;
+    }
+
+    private static TreeNodeData TreeNode(LogGroup node) => new(node.GroupName, node.LogGroupID, node.ParentLogGroupID, null, node.RefType ?? 0, true, null);
+
+    private void Press(string button) =>
+        messageBox.WaitForAssertion(() => messageBox.FindAll("button").Single(b => b.TextContent == button).Click(), Wait);
+
+    [Fact]
+    public async Task DisposingANodeStoresADisposalOfEachAssetTakesThemFromTheTreeAndRefreshesIt()
+    {
+        var (node, devices, deviceNodes) = NodeWithDevices(1, "a", "b");
+        SearchTreeResponseModel refreshed = null;
+        Services.GetRequiredService<SearchEventService>().Subscribe(m => refreshed = m);
+        var cut = Rendered<DisposeModal>(p => p.AddCascadingValue("LoginUser", new UserIOModel { EmployeeFullName = "Eve Disposer" }));
+
+        var closed = cut.InvokeAsync(() => cut.Instance.ShowPopup(TreeNode(node)));
+        cut.WaitForAssertion(() => cut.Find("#DisposeEditForm"), Wait);
+        // The layout's loading panel renders the dialog again with its title.
+        cut.Render();
+        cut.WaitForAssertion(() => Assert.Contains(ADLifecycleRESX.DisposeMultiObjectModal_Title.Replace("XXX", "2"), cut.Markup), Wait);
+        Assert.Equal("Eve Disposer", cut.Find("input.drarira-combobox").GetAttribute("value"));
+        cut.Find("#DisposalReason").Change("broken");
+        cut.FindAll("input.drarira-combobox")[1].Change("Scrap Ltd");
+        cut.Find("#DisposeEditForm").Submit();
+        Assert.Contains(string.Format(ADLifecycleRESX.DisposeModal_ConfirmationMessage_Group, tag), messageBox.Markup);
+        Press(DRARIRAPopupMessageBox.ButtonYes);
+        await closed.WaitAsync(Wait);
+
+        var disposed = await Db(db => db.Set<AssetDisposedData>().Where(x => devices.Select(d => (long)d.DeviceID).Contains(x.AssetID)).ToListAsync());
+        Assert.Equal(2, disposed.Count);
+        Assert.All(disposed, x => Assert.Equal(("broken", "Scrap Ltd", "Eve Disposer"), (x.DisposalReason, x.Consumer, x.EmployeeDisposed)));
+        // The devices go with their nodes and data; the node stays.
+        Assert.Equal([node.LogGroupID], await Db(db => db.Set<LogGroup>().Where(x => x.LogGroupID == node.LogGroupID || deviceNodes.Select(n => n.LogGroupID).Contains(x.LogGroupID)).Select(x => x.LogGroupID).ToListAsync()));
+        Assert.False(await Db(db => db.Set<Device>().AnyAsync(x => devices.Select(d => d.DeviceID).Contains(x.DeviceID))));
+        Assert.Equal(2, await Db(db => db.Set<DisposedObjects>().CountAsync(x => x.ObjectName.StartsWith(tag) && x.DisposalReason == "broken")));
+        Assert.NotNull(refreshed);
+        Assert.True(refreshed.DoExpandNode);
+    }
+
+    [Fact]
+    public async Task AnEmptyReasonIsRefusedAndANodeWithoutAssetsIsNotOpened()
+    {
+        var (node, devices, _) = NodeWithDevices(1, "a");
+        var cut = Rendered<DisposeModal>();
+        var closed = cut.InvokeAsync(() => cut.Instance.ShowPopup(TreeNode(node)));
+        cut.WaitForAssertion(() => cut.Find("#DisposeEditForm"), Wait);
+        cut.FindAll("input.drarira-combobox")[0].Change("Eve");
+        cut.FindAll("input.drarira-combobox")[1].Change("Scrap Ltd");
+        cut.Find("#DisposeEditForm").Submit();
+        Assert.Empty(messageBox.FindAll("button"));
+        Assert.NotEmpty(cut.FindAll(".validation-message, .validation-errors li"));
+        cut.FindAll("button").Single(b => b.TextContent.Trim() == ADLifecycleRESX.Cancel).Click();
+        await closed.WaitAsync(Wait);
+        Assert.False(await Db(db => db.Set<AssetDisposedData>().AnyAsync(x => x.AssetID == devices[0].DeviceID)));
+
+        var empty = Stored(new LogGroup { GroupName = tag + "-empty", RefType = 6, LastUpdate = DateTime.Now })[0];
+        var pending = cut.InvokeAsync(() => cut.Instance.ShowPopup(TreeNode(empty)));
+        messageBox.WaitForAssertion(() => Assert.Contains(ADLifecycleRESX.Dispose_NoObjects, messageBox.Markup), Wait);
+        Press(DRARIRAPopupMessageBox.ButtonOk);
+        Assert.Empty(cut.FindAll(".dxbl-modal"));
+        Assert.False(pending.IsCompleted);
+    }
+
+    [Fact]
+    public void TheDisposedAssetsReportListsTheDisposals()
+    {
+        var (_, devices, _) = NodeWithDevices(1, "a", "b");
+        Stored(devices.Select(d => new AssetDisposedData { AssetID = d.DeviceID, DisposalReason = "old " + d.HostName, Consumer = "Scrap", DisposalDate = DateTime.Now, LastUpdate = DateTime.Now }).ToArray());
+        var cut = Render<ReportPage>(p => p.Add(x => x.Id, 2007).AddCascadingValue(new List<int>()).AddCascadingValue(new LicenseDataManagerAssetDesk()));
+        cut.WaitForAssertion(() => Assert.NotEmpty(cut.FindAll("table.dxbl-grid-table thead th")), Wait);
+        cut.Find("input.dxbl-grid-search-box").Input(tag);
+        cut.WaitForAssertion(() => Assert.Equal([$"old {tag}-a", $"old {tag}-b"],
+            cut.FindAll("table.dxbl-grid-table tbody td").Select(x => x.TextContent.Trim()).Where(x => x.StartsWith("old ")).Order()), Wait);
+    }
+
+    [Fact]
+    public async Task NewObjectsAndChattelsUnderANodeTakeTheirNamesFromTheNumberGenerator()
+    {
+        var (node, _, _) = NodeWithDevices(10, "desk");
+        var pcType = Stored(new DeviceType { TypeName = tag + "-pc", DeviceGroupID = Group(1), LastUpdate = DateTime.Now })[0];
+        Stored(new AssetNumber { AssetNumberType = 1, DeviceGroupID = 10, NumberFrom = 100, NumberTo = 999, NumberStep = 1, Digits = 4, Prefix = tag + "-", IsActive = true },
+            new AssetNumber { AssetNumberType = 1, DeviceGroupID = 1, NumberFrom = 500, NumberTo = 999, NumberStep = 1, Digits = 4, Prefix = tag + "-PC", IsActive = true });
+
+        var chattel = Rendered<NewChattelPopupUp>();
+        var closed = chattel.InvokeAsync(() => chattel.Instance.ShowPopup(node.LogGroupID));
+        chattel.WaitForAssertion(() => Assert.Contains(tag + "-type", chattel.Find("select").TextContent), Wait);
+        chattel.Find("#namebynumgen").Change(true);
+        chattel.Find("select").Change(chattel.FindAll("select option").First(o => o.TextContent == tag + "-type").GetAttribute("value"));
+        chattel.Find("#Commercial-invoicingValue").Change("2");
+        chattel.Find("#NewEditForm").Submit();
+        await closed.WaitAsync(Wait);
+
+        var pc = Rendered<NewObjectPopupUp>();
+        closed = pc.InvokeAsync(() => pc.Instance.ShowPopup(node.LogGroupID));
+        pc.WaitForAssertion(() => Assert.Contains(tag + "-pc", pc.Find("select").TextContent), Wait);
+        pc.Find("input[type=checkbox]").Change(true);
+        pc.Find("select").Change(pc.FindAll("select option").First(o => o.TextContent == tag + "-pc").GetAttribute("value"));
+        pc.Find("#NewEditForm").Submit();
+        await closed.WaitAsync(Wait);
+
+        var made = await Db(db => db.Set<LogGroup>().Where(x => x.ParentLogGroupID == node.LogGroupID).Join(db.Set<Device>(), g => g.RefID, d => d.DeviceID, (g, d) => new { g.GroupName, d.DeviceTypeID }).ToListAsync());
+        var type = made.Single(x => x.GroupName == $"{tag}-desk").DeviceTypeID;
+        Assert.Equal([($"{tag}-0100", type), ($"{tag}-0101", type), ($"{tag}-PC0500", pcType.DeviceTypeID), ($"{tag}-desk", type)],
+            made.Select(x => (x.GroupName, x.DeviceTypeID)).OrderBy(x => x.GroupName, StringComparer.Ordinal));
+    }
+
+    [Fact]
+    public async Task ANewObjectNeedsANameAndOneThatNoActivePcHasAlready()
+    {
+        var (node, devices, _) = NodeWithDevices(1, "taken");
+        var cut = Rendered<NewObjectPopupUp>();
+        var closed = cut.InvokeAsync(() => cut.Instance.ShowPopup(node.LogGroupID));
+        cut.WaitForAssertion(() => Assert.Contains(tag + "-type", cut.Find("select").TextContent), Wait);
+        cut.Find("select").Change(cut.FindAll("select option").First(o => o.TextContent == tag + "-type").GetAttribute("value"));
+        cut.Find("#NewEditForm").Submit();
+        messageBox.WaitForAssertion(() => Assert.Contains(ADLifecycleRESX.NewObject_ObjectName, messageBox.Find(".drarira-modal-body").TextContent), Wait);
+        Press(DRARIRAPopupMessageBox.ButtonOk);
+
+        cut.Find("#ObjectName").Change(devices[0].HostName);
+        cut.Find("#NewEditForm").Submit();
+        cut.WaitForAssertion(() => Assert.Contains(devices[0].HostName, cut.Find(".border-red-500").TextContent), Wait);
+        Assert.Equal(1, await Db(db => db.Set<Device>().CountAsync(x => x.HostName == devices[0].HostName)));
+        cut.Find("#ObjectName").MouseDown();
+        Assert.Empty(cut.FindAll(".border-red-500"));
+        Assert.Equal("", cut.Find("#ObjectName").GetAttribute("value"));
+        Assert.False(closed.IsCompleted);
+    }
+
+    [Fact]
+    public async Task AnAssetsKpiPanelShowsTheStateOfEachFigure()
+    {
+        var (_, devices, _) = NodeWithDevices(1, "pc");
+        Stored(new CommercialDevData { DeviceID = devices[0].DeviceID, WarrantyEnd = DateTime.Now.AddYears(1), MaintenanceEnd = DateTime.Now.AddDays(-1), PurchaseDate = DateTime.Now.AddMonths(-7), LastUpdate = DateTime.Now });
+        var cut = Rendered<KPI_Detail>(p => p.Add(x => x.DetailDataInfo, new FormDetailBaseData { PKID = devices[0].DeviceID }));
+        cut.WaitForAssertion(() => Assert.Equal(6, cut.FindAll("label").Count), Wait);
+        var icons = cut.FindAll("img").Select(x => x.GetAttribute("src").Split('/').Last()).ToList();
+        // Active ok; audit and inventory without data; warranty ok; maintenance expired; age 7 months, the type's average.
+        Assert.Equal(["Ok.png", "Question.png", "Question.png", "Ok.png", "Exclamation.png"], icons);
+        Assert.Contains("7 / Ø 7", cut.Markup);
+        await Task.CompletedTask;
+    }
+
+    [Fact]
+    public void ThePerformanceViewShowsTheLiveKpisByGroupingAndTheirHistory()
+    {
+        var (_, devices, _) = NodeWithDevices(1, "a", "b");
+        Stored(new CommercialDevData { DeviceID = devices[0].DeviceID, WarrantyEnd = DateTime.Now.AddYears(1), LastUpdate = DateTime.Now });
+        long type = devices[0].DeviceTypeID.Value;
+        Stored(new KPIHistory { DeviceID = devices[0].DeviceID, ObjectTypeID = type, WarrantyState = 1, AuditState = 0, InventoryState = 0, MaintenanceState = 2, CreateDate = new DateTime(2020, 3, 1) },
+            new KPIHistory { DeviceID = devices[1].DeviceID, ObjectTypeID = type, WarrantyState = 2, AuditState = 0, InventoryState = 0, MaintenanceState = 2, CreateDate = new DateTime(2020, 3, 1) });
+        var cut = Render<PerformanceViewPage>();
+        cut.WaitForAssertion(() => Assert.NotEmpty(cut.FindAll("table.kpi-current tbody tr")), Wait);
+        cut.Find("#kpi-grouping").Change("Object type");
+        var row = cut.FindAll("table.kpi-current tbody tr").Single(r => r.Children[0].TextContent == tag + "-type");
+        // Two assets; warranty: one ok, none expired, one without data.
+        Assert.Equal("2", row.Children[1].TextContent);
+        Assert.Equal("1 / 0 / 1", row.Children[4].TextContent.Trim());
+        var month = cut.FindAll("table.kpi-history tbody tr").Single(r => r.Children[0].TextContent == "2020-03");
+        Assert.Equal(("2", "1"), (month.Children[1].TextContent, month.Children[4].TextContent));
+    }
+}
