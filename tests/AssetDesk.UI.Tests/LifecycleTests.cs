@@ -121,8 +121,7 @@ public class LifecycleTests : UiTestContext
         Assert.Equal([node.LogGroupID], await Db(db => db.Set<LogGroup>().Where(x => x.LogGroupID == node.LogGroupID || deviceNodes.Select(n => n.LogGroupID).Contains(x.LogGroupID)).Select(x => x.LogGroupID).ToListAsync()));
         Assert.False(await Db(db => db.Set<Device>().AnyAsync(x => devices.Select(d => d.DeviceID).Contains(x.DeviceID))));
         Assert.Equal(2, await Db(db => db.Set<DisposedObjects>().CountAsync(x => x.ObjectName.StartsWith(tag) && x.DisposalReason == "broken")));
-        Assert.NotNull(refreshed);
-        Assert.True(refreshed.DoExpandNode);
+        cut.WaitForAssertion(() => Assert.True(refreshed?.DoExpandNode), Wait);
     }
 
     [Fact]
