@@ -5,8 +5,6 @@ using DRARIRA.Controls.Controls.Common;
 using System.Net.Http.Json;
 using System.Text.Json;
 using DRARIRA.AssetDesk.API.Core.Response;
-using DRARIRA.AssetDesk.API.Core.Constants;
-using DRARIRA.AssetDesk.API.Core.Constants.Entities;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.CommonFunct.Classes;
 using DRARIRA.License;
@@ -125,7 +123,7 @@ namespace DRARIRA.AssetDesk.Printing.Modals
             if (strRetVal != null)
             {
                 // For example, "C:\Forms" and "a.rpt" become "C:\Forms\a.rpt".
-                if (!strRetVal.EndsWith("\\")) strRetVal = strRetVal + "\\";
+                if (!strRetVal.EndsWith(Path.DirectorySeparatorChar)) strRetVal = strRetVal + Path.DirectorySeparatorChar;
                 strRetVal = strRetVal + LstFormFile?.Where(x => x.FormFileID == SelectedFormFileID)?.FirstOrDefault()?.FileName;
 
                 // A missing file leaves the result unset and the popup open, so another template

@@ -5,6 +5,7 @@ using DevExpress.Blazor;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.UI;
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Components.Rendering;
 
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special;
@@ -61,7 +62,7 @@ namespace DRARIRA.AssetDesk.Printing.ProtocolHandoverReturn
 
     private bool IsJSPrinting { get; set; } = false;
 
-    private License.LicenseDataManagerAssetDesk LicenseInfo = null;
+    private DRARIRA.License.LicenseDataManagerAssetDesk LicenseInfo = null;
 
     [CascadingParameter]
     private DRARIRAPopupMessageBox PopupMessageBox { get; set; }
@@ -403,7 +404,7 @@ namespace DRARIRA.AssetDesk.Printing.ProtocolHandoverReturn
 
             if (this.LicenseInfo != null)
             {
-              REPORT_PRINT_SetParameter(print_XtraReportPage, "ParameterCompany", this.LicenseInfo.GetModuleData(License.TypeOfLicenseModuleAssetDesk.AssetDesk)?.CompanyName);
+              REPORT_PRINT_SetParameter(print_XtraReportPage, "ParameterCompany", this.LicenseInfo.GetModuleData(DRARIRA.License.TypeOfLicenseModuleAssetDesk.AssetDesk)?.CompanyName);
             }
             // Employee
             if (keyPairFileHandoverProtocolDataTable.Value.Columns.Contains("Employee"))
@@ -482,7 +483,7 @@ namespace DRARIRA.AssetDesk.Printing.ProtocolHandoverReturn
       // The request starts here and is awaited inside GetFromJsonAsync. On failure LicenseInfo
       // stays null, so the next page tries again.
       Task<HttpResponseMessage> r = client.GetAsync("AssetDeskLicense/GetInfo");
-      JsonResponse<License.LicenseDataManagerAssetDesk>? result = await this.apiHttpClient.GetFromJsonAsync<JsonResponse<License.LicenseDataManagerAssetDesk>>(r);
+      JsonResponse<DRARIRA.License.LicenseDataManagerAssetDesk>? result = await this.apiHttpClient.GetFromJsonAsync<JsonResponse<DRARIRA.License.LicenseDataManagerAssetDesk>>(r);
       
       if (result?.IsSuccess == true)
       {
@@ -511,9 +512,9 @@ namespace DRARIRA.AssetDesk.Printing.ProtocolHandoverReturn
         {
           // A trailing backslash is added so the file name joins the directory. The path is
           // non-empty here, so Length - 1 is a valid index.
-          if (strPDFFileName.Substring(strPDFFileName.Length - 1, 1) != @"\")
+          if (strPDFFileName.Substring(strPDFFileName.Length - 1, 1) != Path.DirectorySeparatorChar.ToString())
           {
-            strPDFFileName += @"\";
+            strPDFFileName += Path.DirectorySeparatorChar;
           }
 
           switch (oFormType)
@@ -601,9 +602,9 @@ namespace DRARIRA.AssetDesk.Printing.ProtocolHandoverReturn
               if (pRINT_REPXExportPDFSubSetting.PDFFileName != null && pRINT_REPXExportPDFSubSetting.XtraReportPageForExportPDF != null && ( IsJSPrinting == false || pRINT_REPXExportPDFSubSetting.PDFFileContentForExport != null))
               {
                 fullFileName = pRINT_REPXExportPDFSubSetting.PDFFileName;
-                if (fullFileName != null && fullFileName != string.Empty && fullFileName.LastIndexOf("\\") != 0)
+                if (fullFileName != null && fullFileName != string.Empty && fullFileName.LastIndexOf(Path.DirectorySeparatorChar) != 0)
                 {
-                  directoryForDirectPrinting = fullFileName.Substring(0, fullFileName.LastIndexOf("\\"));
+                  directoryForDirectPrinting = fullFileName.Substring(0, fullFileName.LastIndexOf(Path.DirectorySeparatorChar));
                   EstablishConnection? oEstablishConnection = null;
 
                   // A UNC target is connected with the stored credentials before writing, and only
@@ -777,7 +778,7 @@ namespace DRARIRA.AssetDesk.Printing.ProtocolHandoverReturn
                         ObjectHandoverProtocolReceiptIOModel newObjectHandoverProtocolReceiptIOModel = new ObjectHandoverProtocolReceiptIOModel
                         {
                           FilePathName = pRINT_REPXExportPDFSubSetting.PDFFileName,
-                          FileName = STRFunctCommonFunct.GetStringByCharFROMRight(pRINT_REPXExportPDFSubSetting.PDFFileName, @"\"),
+                          FileName = STRFunctCommonFunct.GetStringByCharFROMRight(pRINT_REPXExportPDFSubSetting.PDFFileName, Path.DirectorySeparatorChar.ToString()),
                           EmployeeID = iEmployeeID,
                           StatusReceipt = (int)statusReceipt,
                           CreateDate = DateTime.Now,

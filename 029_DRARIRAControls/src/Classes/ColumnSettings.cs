@@ -70,6 +70,17 @@ public class ColumnSettingBaseList<TColumn, TContext> : IEnumerable<TColumn> whe
     IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
 }
 
+public static class ColumnSettingListExtensions
+{
+    /// <summary>
+    /// The form the installed-software report calls: align is the column's width, formatString its format. An extension,
+    /// so that it only serves calls that name these parameters.
+    /// </summary>
+    public static ColumnSettingBaseList<TColumn, TContext> Add<TColumn, TContext>(this ColumnSettingBaseList<TColumn, TContext> list,
+        string fieldName, string caption, bool isVisible, string align, string formatString = null) where TColumn : ColumnSetting<TContext>, new()
+        => list.Add(fieldName, caption, isVisible, formatString, align);
+}
+
 public class GridColumnSettingBaseList : ColumnSettingBaseList<GridColumnSetting, GridDataColumnCellDisplayTemplateContext>
 {
     public List<GridColumnSetting> LstGridColumnSetting => _columns;
