@@ -32,8 +32,11 @@ public class LifecycleTests : UiTestContext
     private readonly IRenderedComponent<DRARIRAPopupMessageBox> messageBox;
     private readonly int role;
 
-    /// <summary>A role of its own gives the user his object rights on every asset type; with the rights of the en-bloc tabs.</summary>
-    private static readonly int[] Rights = [23, 196, 197, 87, 201];
+    /// <summary>
+    /// A role of its own gives the user his object rights on every asset type; with the rights of the en-bloc tabs and 148,
+    /// master data without a company code.
+    /// </summary>
+    private static readonly int[] Rights = [23, 196, 197, 87, 201, 148];
 
     public LifecycleTests(UiApi api) : base(api)
     {
@@ -41,6 +44,7 @@ public class LifecycleTests : UiTestContext
         using (var scope = api.Services.CreateScope())
             role = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>().Set<UserRole>().Max(x => x.UserRoleID);
         Services.AddScoped<IKPIDataService, KPIDataService>();
+        Services.AddScoped<DRARIRA.AssetDesk.Controls.SaleTaxHelper>();
         AddAuthorization().SetAuthorized("admin");
         messageBox = Render<DRARIRAPopupMessageBox>();
     }
@@ -244,5 +248,87 @@ public class LifecycleTests : UiTestContext
         Assert.Equal("1 / 0 / 1", row.Children[4].TextContent.Trim());
         var month = cut.FindAll("table.kpi-history tbody tr").Single(r => r.Children[0].TextContent == "2020-03");
         Assert.Equal(("2", "1"), (month.Children[1].TextContent, month.Children[4].TextContent));
+    }
+
+    private static readonly LicenseDataManagerAssetDesk Licence = new()
+    {
+        ModuleData = { new LicenseModuleData { Module = TypeOfLicenseModuleAssetDesk.LifecycleCommercial, IsActive = true },
+            new LicenseModuleData { Module = TypeOfLicenseModuleAssetDesk.LifecycleLocalization, IsActive = true },
+            new LicenseModuleData { Module = TypeOfLicenseModuleAssetDesk.IRPersonal10000, IsActive = true } }
+    };
+
+    /// <summary>The report's en-bloc list (the menu's /report/{id}/EditEnBloc) with the rows of this test's assets; the picked rows' Edit.</summary>
+    private IRenderedComponent<ReportPage> EnBloc(int report, int rows, params string[] picked)
+    {
+        Services.GetRequiredService<BunitNavigationManager>().NavigateTo($"/report/{report}/EditEnBloc");
+        var cut = Render<ReportPage>(p => p.Add(x => x.Id, report).AddCascadingValue(Rights.ToList()).AddCascadingValue(Licence).AddCascadingValue(messageBox.Instance));
+        cut.WaitForAssertion(() => Assert.NotEmpty(cut.FindAll("table.dxbl-grid-table thead th")), Wait);
+        cut.Find("input.dxbl-grid-search-box").Input(tag);
+        cut.WaitForAssertion(() => Assert.Equal(rows, cut.FindAll("table.dxbl-grid-table tbody tr").Count), Wait);
+        foreach (var name in picked)
+            cut.FindAll("table.dxbl-grid-table tbody td").First(x => x.TextContent == $"{tag}-{name}").Click();
+        cut.FindAll("button").First(x => x.TextContent.Trim() == ADLifecycleReportRESX.Edit).Click();
+        return cut;
+    }
+
+    /// <summary>Places the devices (DeviceMDLogGroup) as the tree does; an employee with a node of his own.</summary>
+    private (Employee employee, LogGroup node) Placed(LogGroup[] deviceNodes)
+    {
+        using (var scope = api.Services.CreateScope())
+        {
+            var db = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>();
+            foreach (var n in deviceNodes)
+            {
+                var place = new DeviceMDLogGroup { DeviceID = n.RefID.Value, LastUpdate = DateTime.Now };
+                db.Add(place);
+                db.SaveChanges();
+                db.Set<LogGroup>().Where(x => x.LogGroupID == n.LogGroupID).ExecuteUpdate(x => x.SetProperty(g => g.DeviceMDLogGroupID, place.DeviceMDLogGroupID));
+            }
+        }
+        var employee = Stored(new Employee { Name = tag + "-Smith", Prename = "Ann", LastUpdate = DateTime.Now })[0];
+        var node = Stored(new LogGroup { GroupName = employee.Name, RefType = 6, RefID = employee.EmployeeID, LastUpdate = DateTime.Now })[0];
+        Stored(new UserRoleToLogGroup { UserRoleID = role, LogGroupID = node.LogGroupID });
+        return (employee, node);
+    }
+
+    private static void Choose(IRenderedComponent<ReportPage> cut, string selectFor, string text)
+    {
+        var select = () => cut.Find($"label[for='{selectFor}'] + select, label[for='{selectFor}'] ~ select");
+        cut.WaitForAssertion(() => Assert.Contains(select().QuerySelectorAll("option"), o => o.TextContent.Contains(text)), Wait);
+        select().Change(select().QuerySelectorAll("option").First(o => o.TextContent.Contains(text)).GetAttribute("value"));
+    }
+
+    [Fact]
+    public async Task EnBlocEditOfPickedDevicesChangesTheirGroupsFieldsResponsibleVirtualSystemCommercialDataAndPlace()
+    {
+        var (_, devices, deviceNodes) = NodeWithDevices(1, "a", "b");
+        var other = NodeWithDevices(3, "c");
+        var (employee, employeeNode) = Placed(deviceNodes);
+        Stored(devices.Select(d => new CommercialDevData { DeviceID = d.DeviceID, Description = "old " + d.HostName, LastUpdate = DateTime.Now }).ToArray());
+        var cut = EnBloc(100, 3, "a", "b", "c");
+
+        // Assets of two groups: the warning first; Yes keeps the first row's group.
+        cut.WaitForAssertion(() => Assert.Contains(ADLifecycleReportRESX.MsgWarningEnBlocDiffentObjectGroup.Split('\n')[0], cut.Find(".enblocwarning").TextContent), Wait);
+        cut.FindAll("button").First(x => x.TextContent.Trim() == ADLifecycleRESX.Yes).Click();
+        cut.WaitForAssertion(() => Assert.Contains(ADLifecycleRESX.EnBlocDevices.Replace("XXX", "2"), cut.Find(".EnBlocModal").TextContent), Wait);
+
+        cut.WaitForAssertion(() => cut.Find("#PcAndServer-model"), Wait);
+        cut.Find("#PcAndServer-model").Change("M-bulk");
+        cut.Find("#virtual_select").Change(true);
+        cut.FindAll(".ant-tree-node-content-wrapper").First(x => x.TextContent.Contains(ADLifecycleRESX.InfoResponsible)).Click();
+        Choose(cut, "info_responsible", employee.Name);
+        cut.Find("#Commercial-description").Change("bulk buy");
+        Choose(cut, "asset-employee", employee.Name);
+        cut.FindAll(".EnBlocModal button").First(x => x.TextContent.Trim() == ADLifecycleRESX.Save).Click();
+        cut.WaitForAssertion(() => Assert.Empty(cut.FindAll(".EnBlocModal")), Wait);
+
+        var ids = devices.Select(d => d.DeviceID).ToList();
+        Assert.All(await Db(db => db.Set<Device>().Where(x => ids.Contains(x.DeviceID)).ToListAsync()), d => Assert.Equal(("M-bulk", true), (d.Model, d.IsVirtual == true)));
+        Assert.Null((await Db(db => db.Set<Device>().SingleAsync(x => x.DeviceID == other.devices[0].DeviceID))).Model);
+        Assert.Equal(["bulk buy", "bulk buy"], await Db(db => db.Set<CommercialDevData>().Where(x => ids.Contains(x.DeviceID.Value)).Select(x => x.Description).ToListAsync()));
+        var places = await Db(db => db.Set<DeviceMDLogGroup>().Where(x => ids.Contains(x.DeviceID)).ToListAsync());
+        Assert.All(places, x => Assert.Equal((employee.EmployeeID, employee.EmployeeID), (x.EmployeeID, x.ResponsibleEmployeeID)));
+        var nodeIds = deviceNodes.Select(n => n.LogGroupID).ToList();
+        Assert.All(await Db(db => db.Set<LogGroup>().Where(x => nodeIds.Contains(x.LogGroupID)).ToListAsync()), n => Assert.Equal(employeeNode.LogGroupID, n.ParentLogGroupID));
     }
 }

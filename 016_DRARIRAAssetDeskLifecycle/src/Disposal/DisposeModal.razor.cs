@@ -8,9 +8,7 @@ using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAComboBox.MasterData;
 using DRARIRA.AssetDesk.Controls.Services;
 using DRARIRA.AssetDesk.Lifecycle.Resources;
-#if PRINTING
 using DRARIRA.AssetDesk.Printing.Disposal;
-#endif
 using DRARIRA.Controls.Controls.Common;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
@@ -324,9 +322,7 @@ public class DisposeModal : ComponentBase
         _taskCompletionSource.TrySetResult(null!);
     }
 
-#if PRINTING
     PRINT_AssetDisposedData PrintAssetDisposedData;
-#endif
     async Task PrintAssetDisposed()
     {
         var printIDs = new List<Int64>();
@@ -334,11 +330,9 @@ public class DisposeModal : ComponentBase
         {
             printIDs.Add(obj.DeviceID);
         }
-#if PRINTING
         // Printing is skipped when the print component reference has not been captured.
         if (PrintAssetDisposedData != null)
             await PrintAssetDisposedData.DoPrint(printIDs);
-#endif
     }
 
     protected override void BuildRenderTree(RenderTreeBuilder builder)
@@ -365,11 +359,9 @@ public class DisposeModal : ComponentBase
 
         // The print component renders nothing visible. It is placed here only so that
         // PrintAssetDisposed can reach it through the captured reference.
-#if PRINTING
         builder.OpenComponent<PRINT_AssetDisposedData>(11);
         builder.AddComponentReferenceCapture(12, value => PrintAssetDisposedData = (PRINT_AssetDisposedData)value);
         builder.CloseComponent();
-#endif
 
         // These styles are emitted together with the component, so they apply to every DevExpress
         // modal on the page, not only this one.

@@ -4,9 +4,7 @@ using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Lifecycle.KPI.Resources;
-#if PRINTING
 using DRARIRA.AssetDesk.Printing;
-#endif
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls;
 using DRARIRA.Controls.Controls.Common;

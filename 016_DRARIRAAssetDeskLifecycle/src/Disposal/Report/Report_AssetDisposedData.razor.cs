@@ -8,9 +8,7 @@ using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid;
 using DRARIRA.AssetDesk.Lifecycle.Logging;
 using DRARIRA.AssetDesk.Lifecycle.Resources;
-#if PRINTING
 using DRARIRA.AssetDesk.Printing.Disposal;
-#endif
 using DRARIRA.Controls.Classes;
 
 
@@ -41,9 +39,7 @@ public partial class Report_AssetDisposedData
     [Inject]
     private ApiHttpClientFactory apiHttpClient { get; set; }
 
-#if PRINTING
     private PRINT_AssetDisposedData PrintAssetDisposedData;
-#endif
 
     private GridSetting gridSetting { get; set; }
 
@@ -210,12 +206,10 @@ public partial class Report_AssetDisposedData
 
             // The print component only exists after the markup has rendered with a non-null
             // gridSetting, so its @ref can still be null.
-#if PRINTING
             if (PrintAssetDisposedData != null)
             {
                 await PrintAssetDisposedData.DoPrint(intIDs);
             }
-#endif
         }
     }
 }

@@ -1,8 +1,6 @@
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
-#if PRINTING
 using DRARIRA.AssetDesk.Printing;
-#endif
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Hosting;

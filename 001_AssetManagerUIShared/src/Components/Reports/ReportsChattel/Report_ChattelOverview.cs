@@ -7,10 +7,8 @@ using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid;
 using DRARIRA.AssetDesk.Controls.ReportsHistory;
-#if LIFECYCLE
 using DRARIRA.AssetDesk.Lifecycle.EnBloc.Components;
 using DRARIRA.AssetDesk.Lifecycle.Resources;
-#endif
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls;
 using DRARIRA.Controls.Controls.Common;
@@ -71,9 +69,7 @@ public class Report_ChattelOverview : ComponentBase
 
     private Report_History_PopUp? report_History_PopUp;
 
-#if LIFECYCLE
     private EnBlocModal enBlocModal;
-#endif
 
     #endregion
 
@@ -101,6 +97,8 @@ public class Report_ChattelOverview : ComponentBase
 
                 if (IsEditEnBloc)
                 {
+                    // The en-bloc list picks several assets.
+                    gridSetting.GridSelectionMode = GridSelectionMode.Multiple;
                     gridSetting.ToolbarSet = new ToolbarSetting();
                     gridSetting.ToolbarSet.Items = new List<ToolbarItemSetting>()
                     {
@@ -113,7 +111,6 @@ public class Report_ChattelOverview : ComponentBase
                             AutoEnableBySelectionChanged = true,
                             BeginGroup = true
                         },
-#if LIFECYCLE
                         new ToolbarItemSetting()
                         {
                             Text = ADLifecycleReportRESX.Edit,
@@ -123,7 +120,6 @@ public class Report_ChattelOverview : ComponentBase
                             AutoEnableBySelectionChanged = true,
                             BeginGroup = true
                         }
-#endif
                     };
                 }
                 else
@@ -371,7 +367,6 @@ public class Report_ChattelOverview : ComponentBase
     }
 
 
-#if LIFECYCLE
     /// <summary>
     /// Builds the batch from the current selection and passes it, together with the first row's
     /// group ID, to the bulk-edit modal.
@@ -451,7 +446,6 @@ public class Report_ChattelOverview : ComponentBase
             }
         }
     }
-#endif
 
     #endregion
 
@@ -514,11 +508,9 @@ public class Report_ChattelOverview : ComponentBase
             builder.AddComponentReferenceCapture(4, value => { report_History_PopUp = (Report_History_PopUp)value; });
             builder.CloseComponent();
 
-#if LIFECYCLE
             builder.OpenComponent<EnBlocModal>(5);
             builder.AddComponentReferenceCapture(6, value => { enBlocModal = (EnBlocModal)value; });
             builder.CloseComponent();
-#endif
         }
     }
 

@@ -1,6 +1,4 @@
-#if LIFECYCLE
 using DRARIRA.AssetDesk.Lifecycle.EnBloc.Components;
-#endif
 using Microsoft.AspNetCore.Components;
 using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.Controls;
@@ -8,9 +6,7 @@ using DRARIRA.Controls.Controls.DRARIRADxBase;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid;
 using AssetManagerUI.Logging;
 using DevExpress.Blazor;
-#if LIFECYCLE
 using DRARIRA.AssetDesk.Lifecycle.EnBloc.Components;
-#endif
 using DRARIRA.Controls.Classes;
 using Blazored.LocalStorage;
 using System.Buffers;
@@ -30,10 +26,8 @@ namespace AssetManagerUI.Shared.Components.Reports.ReportsDevice
     public partial class Report_DeviceOverview : ComponentBase
     {
         private DRARIRA.Controls.Classes.GridSetting gridSetting;
-#if LIFECYCLE
         private EnBlocModal enBlocModal;
         private EnBloc_WarningPopup enBlocWarningPopup;
-#endif
         private Report_History_PopUp report_History_PopUp;
 
         [Parameter]
@@ -74,16 +68,16 @@ namespace AssetManagerUI.Shared.Components.Reports.ReportsDevice
                     };
                     if (IsEditEnBloc)
                     {
+                        // The en-bloc list picks several assets.
+                        gridSetting.GridSelectionMode = GridSelectionMode.Multiple;
                         gridSetting.ToolbarSet = new ToolbarSetting()
                         {
                             Items = new List<ToolbarItemSetting>()
                         {
                             new ToolbarItemSetting(){ Text = LocalizationReportRESX.OpenInTree, Alignment=ToolbarItemAlignment.Left, AutoEnableBySelectionChanged = true, BeginGroup = true,
                             Click = EventCallback.Factory.Create<ToolbarItemClickEventArgs>(this,e=>CountSelectedItems(this.DRARIRAReportGrid)) },
-#if LIFECYCLE
                             new ToolbarItemSetting(){ Text = DRARIRA.AssetDesk.Lifecycle.Resources.ADLifecycleReportRESX.Edit, Alignment=ToolbarItemAlignment.Left, AutoEnableBySelectionChanged = true, BeginGroup = true,
                             Click = EventCallback.Factory.Create<ToolbarItemClickEventArgs>(this,e=>EditEnBloc()) }
-#endif
                         }
                         };
                     }
@@ -282,7 +276,6 @@ namespace AssetManagerUI.Shared.Components.Reports.ReportsDevice
             return lstGridSummarySetting.LstGridSummarySetting;
         }
 
-#if LIFECYCLE
         private async Task EditEnBloc()
         {
             if (this.DRARIRAReportGrid != null && this.DRARIRAReportGrid.SelectedDataItems != null)
@@ -385,7 +378,6 @@ namespace AssetManagerUI.Shared.Components.Reports.ReportsDevice
                 }
             }
         }
-#endif
 
         private async Task OpenHistory()
         {
