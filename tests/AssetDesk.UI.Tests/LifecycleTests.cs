@@ -82,13 +82,16 @@ public class LifecycleTests : UiTestContext
         return (node, devices, nodes);
     }
 
-    /// <summary>The asset group of the id (1 PC and server, 10 chattels ...), stored once.</summary>
+    /// <summary>The asset group of the id (1 PC and server, 10 chattels ...), stored once; the ids drawn later follow it.</summary>
     private int Group(int id)
     {
         using var scope = api.Services.CreateScope();
         var db = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>();
         if (db.Set<DeviceGroup>().Find(id) == null)
+        {
             Stored(new DeviceGroup { DeviceGroupID = id, DeviceGroupName = "Group " + id });
+            db.Database.ExecuteSqlRaw("SELECT setval(pg_get_serial_sequence('\"DeviceGroup\"', 'DeviceGroupID'), (SELECT max(\"DeviceGroupID\") FROM \"DeviceGroup\"))");
+        }
         return id;
     }
 
@@ -114,7 +117,7 @@ public class LifecycleTests : UiTestContext
         cut.Find("#DisposalReason").Change("broken");
         cut.FindAll("input.drarira-combobox")[1].Change("Scrap Ltd");
         cut.Find("#DisposeEditForm").Submit();
-        Assert.Contains(string.Format(ADLifecycleRESX.DisposeModal_ConfirmationMessage_Group, tag), messageBox.Markup);
+        messageBox.WaitForAssertion(() => Assert.Contains(string.Format(ADLifecycleRESX.DisposeModal_ConfirmationMessage_Group, tag), messageBox.Markup), Wait);
         Press(DRARIRAPopupMessageBox.ButtonYes);
         await closed.WaitAsync(Wait);
 
