@@ -141,8 +141,8 @@ public class LifecycleTests : UiTestContext
         cut.FindAll("input.drarira-combobox")[0].Change("Eve");
         cut.FindAll("input.drarira-combobox")[1].Change("Scrap Ltd");
         cut.Find("#DisposeEditForm").Submit();
+        cut.WaitForAssertion(() => Assert.NotEmpty(cut.FindAll(".validation-message, .validation-errors li")), Wait);
         Assert.Empty(messageBox.FindAll("button"));
-        Assert.NotEmpty(cut.FindAll(".validation-message, .validation-errors li"));
         cut.FindAll("button").Single(b => b.TextContent.Trim() == ADLifecycleRESX.Cancel).Click();
         await closed.WaitAsync(Wait);
         Assert.False(await Db(db => db.Set<AssetDisposedData>().AnyAsync(x => x.AssetID == devices[0].DeviceID)));
@@ -221,7 +221,7 @@ public class LifecycleTests : UiTestContext
     }
 
     [Fact]
-    public async Task AnAssetsKpiPanelShowsTheStateOfEachFigure()
+    public void AnAssetsKpiPanelShowsTheStateOfEachFigure()
     {
         var (_, devices, _) = NodeWithDevices(1, "pc");
         Stored(new CommercialDevData { DeviceID = devices[0].DeviceID, WarrantyEnd = DateTime.Now.AddYears(1), MaintenanceEnd = DateTime.Now.AddDays(-1), PurchaseDate = DateTime.Now.AddMonths(-7), LastUpdate = DateTime.Now });
@@ -231,7 +231,11 @@ public class LifecycleTests : UiTestContext
         // Active ok; audit and inventory without data; warranty ok; maintenance expired; age 7 months, the type's average.
         Assert.Equal(["Ok.png", "Question.png", "Question.png", "Ok.png", "Exclamation.png"], icons);
         Assert.Contains("7 / Ø 7", cut.Markup);
-        await Task.CompletedTask;
+
+        // A chattel is never scanned: its audit is not relevant (-1).
+        var chattel = NodeWithDevices(10, "desk").devices[0];
+        cut = Rendered<KPI_Detail>(p => p.Add(x => x.DetailDataInfo, new FormDetailBaseData { PKID = chattel.DeviceID }));
+        cut.WaitForAssertion(() => Assert.Equal("Cancel.png", cut.FindAll("img")[1].GetAttribute("src").Split('/').Last()), Wait);
     }
 
     [Fact]
@@ -243,7 +247,7 @@ public class LifecycleTests : UiTestContext
         Stored(new KPIHistory { DeviceID = devices[0].DeviceID, ObjectTypeID = type, WarrantyState = 1, AuditState = 0, InventoryState = 0, MaintenanceState = 2, CreateDate = new DateTime(2020, 3, 1) },
             new KPIHistory { DeviceID = devices[1].DeviceID, ObjectTypeID = type, WarrantyState = 2, AuditState = 0, InventoryState = 0, MaintenanceState = 2, CreateDate = new DateTime(2020, 3, 1) });
         var cut = Render<PerformanceViewPage>();
-        cut.WaitForAssertion(() => Assert.NotEmpty(cut.FindAll("table.kpi-current tbody tr")), Wait);
+        cut.WaitForAssertion(() => Assert.Contains(cut.FindAll("table.kpi-history tbody tr"), r => r.Children[0].TextContent == "2020-03"), Wait);
         cut.Find("#kpi-grouping").Change("Object type");
         var row = cut.FindAll("table.kpi-current tbody tr").Single(r => r.Children[0].TextContent == tag + "-type");
         // Two assets; warranty: one ok, none expired, one without data.
@@ -307,7 +311,10 @@ public class LifecycleTests : UiTestContext
         var (_, devices, deviceNodes) = NodeWithDevices(1, "a", "b");
         var other = NodeWithDevices(3, "c");
         var (employee, employeeNode) = Placed(deviceNodes);
-        Stored(devices.Select(d => new CommercialDevData { DeviceID = d.DeviceID, Description = "old " + d.HostName, LastUpdate = DateTime.Now }).ToArray());
+        Stored(devices.Select(d => new CommercialDevData { DeviceID = d.DeviceID, Description = "old", LastUpdate = DateTime.Now }).ToArray());
+        var ids = devices.Select(d => d.DeviceID).ToList();
+        await Db(db => db.Set<Device>().Where(x => ids.Contains(x.DeviceID)).ExecuteUpdateAsync(x => x.SetProperty(d => d.Model, "M-old").SetProperty(d => d.IsVirtual, true)));
+        Stored(devices.Select(d => new DeviceVirtual { DeviceID = d.DeviceID, ConnectedDeviceID = other.devices[0].DeviceID }).ToArray());
         var cut = EnBloc(100, 3, "a", "b", "c");
 
         // Assets of two groups: the warning first; Yes keeps the first row's group.
@@ -315,9 +322,11 @@ public class LifecycleTests : UiTestContext
         cut.FindAll("button").First(x => x.TextContent.Trim() == ADLifecycleRESX.Yes).Click();
         cut.WaitForAssertion(() => Assert.Contains(ADLifecycleRESX.EnBlocDevices.Replace("XXX", "2"), cut.Find(".EnBlocModal").TextContent), Wait);
 
-        cut.WaitForAssertion(() => cut.Find("#PcAndServer-model"), Wait);
+        // The tabs show what the picked assets share once they have loaded it.
+        cut.WaitForAssertion(() => Assert.Equal(("M-old", "old", true), (cut.Find("#PcAndServer-model").GetAttribute("value"),
+            cut.Find("#Commercial-description").GetAttribute("value"), cut.Find("#virtual_select").HasAttribute("checked"))), Wait);
         cut.Find("#PcAndServer-model").Change("M-bulk");
-        cut.Find("#virtual_select").Change(true);
+        cut.Find("#virtual_select").Change(false);
         cut.FindAll(".ant-tree-node-content-wrapper").First(x => x.TextContent.Contains(ADLifecycleRESX.InfoResponsible)).Click();
         Choose(cut, "info_responsible", employee.Name);
         cut.Find("#Commercial-description").Change("bulk buy");
@@ -325,13 +334,32 @@ public class LifecycleTests : UiTestContext
         cut.FindAll(".EnBlocModal button").First(x => x.TextContent.Trim() == ADLifecycleRESX.Save).Click();
         cut.WaitForAssertion(() => Assert.Empty(cut.FindAll(".EnBlocModal")), Wait);
 
-        var ids = devices.Select(d => d.DeviceID).ToList();
-        Assert.All(await Db(db => db.Set<Device>().Where(x => ids.Contains(x.DeviceID)).ToListAsync()), d => Assert.Equal(("M-bulk", true), (d.Model, d.IsVirtual == true)));
+        Assert.All(await Db(db => db.Set<Device>().Where(x => ids.Contains(x.DeviceID)).ToListAsync()), d => Assert.Equal(("M-bulk", false), (d.Model, d.IsVirtual == true)));
         Assert.Null((await Db(db => db.Set<Device>().SingleAsync(x => x.DeviceID == other.devices[0].DeviceID))).Model);
         Assert.Equal(["bulk buy", "bulk buy"], await Db(db => db.Set<CommercialDevData>().Where(x => ids.Contains(x.DeviceID.Value)).Select(x => x.Description).ToListAsync()));
         var places = await Db(db => db.Set<DeviceMDLogGroup>().Where(x => ids.Contains(x.DeviceID)).ToListAsync());
         Assert.All(places, x => Assert.Equal((employee.EmployeeID, employee.EmployeeID), (x.EmployeeID, x.ResponsibleEmployeeID)));
         var nodeIds = deviceNodes.Select(n => n.LogGroupID).ToList();
         Assert.All(await Db(db => db.Set<LogGroup>().Where(x => nodeIds.Contains(x.LogGroupID)).ToListAsync()), n => Assert.Equal(employeeNode.LogGroupID, n.ParentLogGroupID));
+    }
+
+    [Fact]
+    public async Task AnsweringNoToTheWarningEditsTheAssetsOfEveryGroupWithoutAGroupOverview()
+    {
+        var (_, _, nodesA) = NodeWithDevices(1, "a");
+        var (_, _, nodesC) = NodeWithDevices(3, "c");
+        var (employee, employeeNode) = Placed([nodesA[0], nodesC[0]]);
+        var cut = EnBloc(100, 2, "a", "c");
+        cut.WaitForAssertion(() => cut.Find(".enblocwarning"), Wait);
+        cut.FindAll("button").First(x => x.TextContent.Trim() == ADLifecycleRESX.No).Click();
+
+        cut.WaitForAssertion(() => Assert.Contains(ADLifecycleRESX.EnBlocDevices.Replace("XXX", "2"), cut.Find(".EnBlocModal").TextContent), Wait);
+        // Mixed groups (group 0): no overview of a group; the place comes first.
+        Assert.Equal([ADLifecycleRESX.TabAssetLocalization, ADLifecycleRESX.TabAssetInfo, ADLifecycleRESX.TabAssetCommercial], cut.Find(".EnBlocModal .dxbl-tabs-tablist").Children.Select(x => x.TextContent.Trim()));
+        Choose(cut, "asset-employee", employee.Name);
+        cut.FindAll(".EnBlocModal button").First(x => x.TextContent.Trim() == ADLifecycleRESX.Save).Click();
+        cut.WaitForAssertion(() => Assert.Empty(cut.FindAll(".EnBlocModal")), Wait);
+        var ids = new[] { nodesA[0].LogGroupID, nodesC[0].LogGroupID };
+        Assert.All(await Db(db => db.Set<LogGroup>().Where(x => ids.Contains(x.LogGroupID)).ToListAsync()), n => Assert.Equal((int?)employeeNode.LogGroupID, n.ParentLogGroupID));
     }
 }
