@@ -88,10 +88,8 @@ public class LifecycleTests : UiTestContext
         using var scope = api.Services.CreateScope();
         var db = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>();
         if (db.Set<DeviceGroup>().Find(id) == null)
-        {
             Stored(new DeviceGroup { DeviceGroupID = id, DeviceGroupName = "Group " + id });
-            db.Database.ExecuteSqlRaw("SELECT setval(pg_get_serial_sequence('\"DeviceGroup\"', 'DeviceGroupID'), (SELECT max(\"DeviceGroupID\") FROM \"DeviceGroup\"))");
-        }
+        db.Database.ExecuteSqlRaw("SELECT setval(pg_get_serial_sequence('\"DeviceGroup\"', 'DeviceGroupID'), (SELECT max(\"DeviceGroupID\") FROM \"DeviceGroup\"))");
         return id;
     }
 
