@@ -6,16 +6,13 @@ using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid;
-using DRARIRA.AssetDesk.Controls.Hierarchies.HierarchyObjectListInTree;
 using DRARIRA.AssetDesk.Controls.ReportsHistory;
 using DRARIRA.AssetDesk.Lifecycle.EnBloc.Components;
 using DRARIRA.AssetDesk.Lifecycle.Resources;
-using DRARIRA.AssetDesk.UserDefFields;
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls;
 using DRARIRA.Controls.Controls.Common;
 using DRARIRA.Controls.Controls.DRARIRADxBase;
-using DRARIRA.Controls.Controls.DRARIRALineChart;
 using DRARIRA.License;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
@@ -100,6 +97,8 @@ public class Report_ChattelOverview : ComponentBase
 
                 if (IsEditEnBloc)
                 {
+                    // The en-bloc list picks several assets.
+                    gridSetting.GridSelectionMode = GridSelectionMode.Multiple;
                     gridSetting.ToolbarSet = new ToolbarSetting();
                     gridSetting.ToolbarSet.Items = new List<ToolbarItemSetting>()
                     {
@@ -226,11 +225,11 @@ public class Report_ChattelOverview : ComponentBase
                 // PurchasePriceWithTax and MonthlyCostsWithTax pass TypeCode.Decimal as their
                 // group type, matching the decimal summaries defined in CreateTotalSummarySetting.
                 columnSettingList.Add(LocalizationReportRESX.gridBandCommercial, "PurchasePriceWithTax",
-                    LocalizationReportRESX.PurchasePriceWithTax, true, groupType: TypeCode.Decimal);
+                    LocalizationReportRESX.PurchasePriceWithTax, true, typeCode: TypeCode.Decimal);
                 columnSettingList.Add(LocalizationReportRESX.gridBandCommercial, "MonthlyCosts",
                     LocalizationReportRESX.MonthlyCosts);
                 columnSettingList.Add(LocalizationReportRESX.gridBandCommercial, "MonthlyCostsWithTax",
-                    LocalizationReportRESX.MonthlyCostsWithTax, true, groupType: TypeCode.Decimal);
+                    LocalizationReportRESX.MonthlyCostsWithTax, true, typeCode: TypeCode.Decimal);
                 columnSettingList.Add(LocalizationReportRESX.gridBandCommercial, "WarrantyEndAt",
                     LocalizationReportRESX.WarrantyEndAt);
                 columnSettingList.Add(LocalizationReportRESX.gridBandCommercial, "WarrantyEndRemindAt",
@@ -327,7 +326,7 @@ public class Report_ChattelOverview : ComponentBase
         summarySettingList.Add("MonthlyCostsWithTax", null, null, TypeCode.Decimal);
         // The average age is shown with two decimals. For example, ages of 12 and 13 months show
         // 12.50. It is kept out of group rows by visibleInGroupSummary.
-        summarySettingList.Add("AgeInMonth", null, "n2", type: GridSummaryItemType.Avg, visibleInGroupSummary: false);
+        summarySettingList.Add("AgeInMonth", null, "n2", summaryItemType: GridSummaryItemType.Avg, visible: false);
 
         return summarySettingList.LstGridSummarySetting;
     }

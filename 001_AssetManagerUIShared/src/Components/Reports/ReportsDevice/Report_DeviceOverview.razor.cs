@@ -8,14 +8,12 @@ using AssetManagerUI.Logging;
 using DevExpress.Blazor;
 using DRARIRA.AssetDesk.Lifecycle.EnBloc.Components;
 using DRARIRA.Controls.Classes;
-using DRARIRA.Controls.Classes.DictionaryItems;
 using Blazored.LocalStorage;
 using System.Buffers;
 using System.Security.Claims;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.Controls.Controls.Common;
 using DRARIRA.AssetDesk.Controls.ReportsHistory;
-using DRARIRA.AssetDesk.Controls.Enums;
 using AssetManagerUI.Shared.Components.Reports.Resources;
 using System.Dynamic;
 using Microsoft.AspNetCore.Components.Server.ProtectedBrowserStorage;
@@ -70,6 +68,8 @@ namespace AssetManagerUI.Shared.Components.Reports.ReportsDevice
                     };
                     if (IsEditEnBloc)
                     {
+                        // The en-bloc list picks several assets.
+                        gridSetting.GridSelectionMode = GridSelectionMode.Multiple;
                         gridSetting.ToolbarSet = new ToolbarSetting()
                         {
                             Items = new List<ToolbarItemSetting>()
@@ -404,7 +404,7 @@ namespace AssetManagerUI.Shared.Components.Reports.ReportsDevice
                 if (report_History_PopUp != null)
                 {
                     // Filtering is limited to asset change history entries for the chosen device.
-                    await report_History_PopUp.ShowPopup(itemToFilterID: assetID, entityTypes: new List<DRARIRA.AssetDesk.API.Core.Enums.TypeOfUserChangeHistory>() { TypeOfUserChangeHistory.Asset }, objectName: assetName);
+                    await report_History_PopUp.ShowPopup(assetID, new List<DRARIRA.AssetDesk.API.Core.Enums.TypeOfUserChangeHistory>() { TypeOfUserChangeHistory.Asset }, assetName);
                 }
             }
         }

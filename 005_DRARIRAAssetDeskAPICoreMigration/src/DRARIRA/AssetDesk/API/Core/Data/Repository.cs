@@ -7,6 +7,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 using DRARIRA.AssetDesk.API.Core.Models;
@@ -379,6 +380,15 @@ public class Repository<TEntity>(ApplicationDbContext dbContext) : IRepository<T
         try
         {
             var data = await command.ExecuteReaderAsync();
+            // A PostgreSQL function hands back rows of any shape as a cursor that outlasts the call: fetch and close it.
+            if (data.FieldCount == 1 && data.GetDataTypeName(0) == "refcursor" && await data.ReadAsync())
+            {
+                var cursor = data.GetString(0).Replace("\"", "\"\"");
+                await data.DisposeAsync();
+                command.Parameters.Clear();
+                command.CommandText = $"FETCH ALL FROM \"{cursor}\"; CLOSE \"{cursor}\"";
+                data = await command.ExecuteReaderAsync();
+            }
             var dt = new DataTable();
             dt.Load(data);
 
@@ -420,19 +430,20 @@ public class Repository<TEntity>(ApplicationDbContext dbContext) : IRepository<T
     public Task<DataTable> ExecuteFromSql(string sql)
     {
         var dt = new DataTable();
-        // This runs on the context's own connection, outside its transaction. The work is
-        // synchronous and the task is already completed.
+        // This runs on the context's own connection; it is opened (and closed again) only when EF
+        // doesn't hold it open. The work is synchronous and the task is already completed.
         var connection = dbContext.Database.GetDbConnection();
+        var opened = connection.State == ConnectionState.Closed;
         using (var cmd = connection.CreateCommand())
         {
-            cmd.CommandText = sql;
+            cmd.CommandText = ForProvider(sql);
             cmd.CommandType = CommandType.Text;
-            connection.Open();
+            if (opened) connection.Open();
             using (var reader = cmd.ExecuteReader())
             {
                 dt.Load(reader);
             }
-            connection.Close();
+            if (opened) connection.Close();
         }
 
         return Task.FromResult(dt);
@@ -444,13 +455,14 @@ public class Repository<TEntity>(ApplicationDbContext dbContext) : IRepository<T
         var connection = dbContext.Database.GetDbConnection();
 
         System.Data.Common.DbCommand cmd = null;
+        var opened = connection.State == ConnectionState.Closed;
 
         try
         {
-            connection.Open();
+            if (opened) connection.Open();
 
             cmd = connection.CreateCommand();
-            cmd.CommandText = sql;
+            cmd.CommandText = ForProvider(sql);
             cmd.CommandType = CommandType.Text;
             try
             {
@@ -470,17 +482,15 @@ public class Repository<TEntity>(ApplicationDbContext dbContext) : IRepository<T
         }
         finally
         {
-            // cmd.Connection is the same object as connection. Closing an already closed
-            // connection does nothing.
-            if (cmd is not null)
+            // cmd.Connection is the same object as connection: only a connection opened here is
+            // closed here, so one that EF holds open stays open.
+            if (opened && cmd is not null)
             {
                 if (cmd.Connection.State == ConnectionState.Open)
                 {
                     cmd.Connection.Close();
                 }
             }
-
-            connection.Close();
         }
 
         return Task.FromResult(errorMessage);
@@ -490,4 +500,15 @@ public class Repository<TEntity>(ApplicationDbContext dbContext) : IRepository<T
     {
         await dbContext.SaveChangesAsync();
     }
+
+    /// <summary>
+    /// SQL written for SQL Server as the other provider takes it: [name] becomes "name", CONVERT(datetime, 'text', style)
+    /// a cast; string literals stay as they are.
+    /// </summary>
+    private string ForProvider(string sql) => dbContext.Database.IsSqlServer() ? sql : SqlServerDialect.Replace(sql, m =>
+        m.Groups[1].Success ? $"CAST({m.Groups[1].Value} AS timestamp)" : m.Groups[2].Success ? m.Value
+            : "\"" + m.Groups[3].Value.Replace("]]", "]").Replace("\"", "\"\"") + "\"");
+
+    private static readonly Regex SqlServerDialect =
+        new(@"CONVERT\(datetime, ('[^']*'), \d+\)|('(?:[^']|'')*')|\[((?:[^\]]|\]\])*)\]", RegexOptions.IgnoreCase);
 }
