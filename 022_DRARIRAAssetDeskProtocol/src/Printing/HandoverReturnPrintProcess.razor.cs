@@ -16,11 +16,9 @@ using System.Data;
 using System.Net;
 using System.Net.Http.Json;
 using static DRARIRA.AssetDesk.API.Core.Public.CVariables;
-using static DRARIRA.AssetDesk.API.BLL.Repository.RtReportRepo;
 using static DRARIRA.AssetDesk.Protocol.Logging.LogToFileAssetDeskProtocol;
 
 using System.Threading.Tasks;
-using DRARIRA.AssetDesk.API.BLL.Repository;
 using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.CommonFunct.Classes;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special;
@@ -242,7 +240,7 @@ namespace DRARIRA.AssetDesk.Protocol.Printing
                         return printingDataTable;
                     }
                 }
-                else if (result is { ErrorCode: (int)HttpStatusCode.Unauthorized })
+                else if (result is { ErrorCode.Value: (int)HttpStatusCode.Unauthorized })
                 {
                     // Each failure branch hides the loading panel before showing UI, and the
                     // finally block hides it again, so hiding must be harmless to repeat.
@@ -338,7 +336,7 @@ namespace DRARIRA.AssetDesk.Protocol.Printing
                         }
                     }
                 }
-                else if (result is { ErrorCode: (int)HttpStatusCode.Unauthorized })
+                else if (result is { ErrorCode.Value: (int)HttpStatusCode.Unauthorized })
                 {
                     await ShowLoadingPanel.InvokeAsync(new DRARIRALoadingPanelArguments { });
                     await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
@@ -388,7 +386,7 @@ namespace DRARIRA.AssetDesk.Protocol.Printing
 
                     if (result is not { IsSuccess: true })
                     {
-                        if (result is { ErrorCode: (int)HttpStatusCode.Unauthorized })
+                        if (result is { ErrorCode.Value: (int)HttpStatusCode.Unauthorized })
                         {
                             await ShowLoadingPanel.InvokeAsync(new DRARIRALoadingPanelArguments { });
                             await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");

@@ -1,17 +1,13 @@
 using DevExpress.Blazor;
 using DRARIRA.AssetDesk.API.BLL.IOModels;
-using DRARIRA.AssetDesk.API.BLL.IOModels.Special.DropDown;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special.Report;
 using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.Controls;
-using DRARIRA.AssetDesk.Printing.DisplayPrintSaveFile;
 using DRARIRA.AssetDesk.Protocol.Logging;
 using DRARIRA.AssetDesk.Protocol.Printing;
 using DRARIRA.AssetDesk.Protocol.Resources;
 using DRARIRA.CommonFunct.Classes;
 using DRARIRA.Controls.Classes;
-using DRARIRA.Controls.Controls.Dialog;
-using DRARIRA.Controls.Modals;
 using DRARIRA.Controls.Resources;
 using Microsoft.AspNetCore.Components;
 using Microsoft.JSInterop;
@@ -218,20 +214,20 @@ namespace DRARIRA.AssetDesk.Protocol.Report
 
             // These three columns render icons through templates instead of raw values. The 30px
             // width keeps the receipt column icon-sized.
-            gridSettingList.Add("ExistsReceipt", ADProtocolRESX.Receipt, DisplayName: null, Width: "30px", Visible: true, templateDisplay: OnCellDisplayTemplateExistsReceipt);
-            gridSettingList.Add("ReceiptStatusReceipt", ADProtocolRESX.StatusReceipt, DisplayName: null, Width: "150px", Visible: true, templateDisplay: OnCellDisplayTemplateStatusReceipt);
-            gridSettingList.Add("ReceiptStatusEmail", ADProtocolRESX.Email, DisplayName: null, Width: "150px", Visible: true, templateDisplay: OnCellDisplayTemplateStatusEmail);
+            gridSettingList.Add("ExistsReceipt", ADProtocolRESX.Receipt, width: "30px", cellDisplayTemplate: OnCellDisplayTemplateExistsReceipt);
+            gridSettingList.Add("ReceiptStatusReceipt", ADProtocolRESX.StatusReceipt, width: "150px", cellDisplayTemplate: OnCellDisplayTemplateStatusReceipt);
+            gridSettingList.Add("ReceiptStatusEmail", ADProtocolRESX.Email, width: "150px", cellDisplayTemplate: OnCellDisplayTemplateStatusEmail);
             gridSettingList.Add("ByEmployee", ADProtocolRESX.ByEmployee);
             gridSettingList.Add("ByEmployeeDepartment", ADProtocolRESX.ByDepartment);
 
             // These columns are hidden by default. Their values stay part of each row either way,
             // and PrintProtocol passes whole rows.
-            gridSettingList.Add("SerialNoChassis", ADProtocolRESX.SerialNoChassis, Visible: false);
-            gridSettingList.Add("IsPrinted", ADProtocolRESX.IsPrinted, Visible: false);
-            gridSettingList.Add("ProcessNumber", ADProtocolRESX.ProcessNumber, Visible: false);
-            gridSettingList.Add("ProcessCaption", ADProtocolRESX.ProcessCaption, Visible: false);
-            gridSettingList.Add("ProcessDescription", ADProtocolRESX.ProcessDescription, Visible: false);
-            gridSettingList.Add("ProcessCostCenter", ADProtocolRESX.ProcessCostCenter, Visible: false);
+            gridSettingList.Add("SerialNoChassis", ADProtocolRESX.SerialNoChassis, isVisible: false);
+            gridSettingList.Add("IsPrinted", ADProtocolRESX.IsPrinted, isVisible: false);
+            gridSettingList.Add("ProcessNumber", ADProtocolRESX.ProcessNumber, isVisible: false);
+            gridSettingList.Add("ProcessCaption", ADProtocolRESX.ProcessCaption, isVisible: false);
+            gridSettingList.Add("ProcessDescription", ADProtocolRESX.ProcessDescription, isVisible: false);
+            gridSettingList.Add("ProcessCostCenter", ADProtocolRESX.ProcessCostCenter, isVisible: false);
 
             return gridSettingList.LstGridColumnSetting;
         }
@@ -485,9 +481,9 @@ namespace DRARIRA.AssetDesk.Protocol.Report
             gridSettingList.Add("Reason", ADProtocolRESX.Reason);
             gridSettingList.Add("IsPrinted", ADProtocolRESX.IsPrinted);
 
-            gridSettingList.Add("ExistsReceipt", ADProtocolRESX.Receipt, DisplayName: null, Width: "30px", Visible: true, templateDisplay: OnCellDisplayTemplateExistsReceipt);
-            gridSettingList.Add("ReceiptStatusReceipt", ADProtocolRESX.StatusReceipt, DisplayName: null, Width: "150px", Visible: true, templateDisplay: OnCellDisplayTemplateStatusReceipt);
-            gridSettingList.Add("ReceiptStatusEmail", ADProtocolRESX.Email, DisplayName: null, Width: "150px", Visible: true, templateDisplay: OnCellDisplayTemplateStatusEmail);
+            gridSettingList.Add("ExistsReceipt", ADProtocolRESX.Receipt, width: "30px", cellDisplayTemplate: OnCellDisplayTemplateExistsReceipt);
+            gridSettingList.Add("ReceiptStatusReceipt", ADProtocolRESX.StatusReceipt, width: "150px", cellDisplayTemplate: OnCellDisplayTemplateStatusReceipt);
+            gridSettingList.Add("ReceiptStatusEmail", ADProtocolRESX.Email, width: "150px", cellDisplayTemplate: OnCellDisplayTemplateStatusEmail);
 
             return gridSettingList.LstGridColumnSetting;
         }
@@ -609,7 +605,7 @@ namespace DRARIRA.AssetDesk.Protocol.Report
                         // new returns appear as child rows.
                         if (hr && DRARIRAReportGrid is not null)
                         {
-                            await DRARIRAReportGrid.LoadDataFromAPI(reload: false);
+                            await DRARIRAReportGrid.LoadDataFromAPI(false);
                         }
                     }
                 }
@@ -687,7 +683,7 @@ namespace DRARIRA.AssetDesk.Protocol.Report
                 // removed so that report loads fresh the next time it is shown.
                 if (printHandoverProtocol)
                 {
-                    await DRARIRAReportGrid.LoadDataFromAPI(reload: false);
+                    await DRARIRAReportGrid.LoadDataFromAPI(false);
                     if (DetailDataInfo is not null && DetailDataInfo.LstNotReload.Contains(nameof(Report_Protocol_HandoverReceipt)))
                     {
                         DetailDataInfo.LstNotReload.Remove(nameof(Report_Protocol_HandoverReceipt));

@@ -1,17 +1,11 @@
 using DevExpress.Blazor;
-using DRARIRA.AssetDesk.Api.BLL.IOModels;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special.Report;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Controls;
-using DRARIRA.AssetDesk.Controls.Component;
-using DRARIRA.AssetDesk.Controls.Component.Reception;
-using DRARIRA.AssetDesk.Controls.Component.WithExpando;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid;
-using DRARIRA.AssetDesk.Controls.Models;
 using DRARIRA.AssetDesk.PdfViewer.Modals;
-using DRARIRA.AssetDesk.Printing.Classes;
 using DRARIRA.AssetDesk.Printing.Resources;
 using DRARIRA.AssetDesk.Protocol.Logging;
 using DRARIRA.AssetDesk.Protocol.Resources;
@@ -20,7 +14,6 @@ using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls.Common;
 using DRARIRA.Controls.Controls.DRARIRADxBase;
 using DRARIRA.Controls.EnumClasses;
-using DRARIRA.Controls.RequestResponseModels;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
@@ -201,16 +194,16 @@ namespace DRARIRA.AssetDesk.Protocol.Report
 
             // The icon column has an empty key, so it binds to no field. It is fixed on the left
             // at order 0.
-            lstColumnSetting.Add(key: string.Empty, caption: ADProtocolRESX.Icon, visible: true, width: "30px", visibleSelectColumn: true, cellDisplayTemplate: OnCellDisplayTemplateIcon, odercolumn: 0, fixedPosition: GridColumnFixedPosition.Left);
-            lstColumnSetting.Add(key: "FileName", caption: ADProtocolRESX.ProtocolName, visible: true, width: "300px");
-            lstColumnSetting.Add(key: "CreateDate", caption: ADProtocolRESX.Date, visible: true, width: "150px");
-            lstColumnSetting.Add(key: "StatusReceipt", caption: ADProtocolRESX.StatusReceipt, visible: true, width: "150px", visibleSelectColumn: true, cellDisplayTemplate: OnCellDisplayTemplateStatusReceipt);
-            lstColumnSetting.Add(key: "StatusEmail", caption: ADProtocolRESX.Email, visible: true, width: "150px", visibleSelectColumn: true, cellDisplayTemplate: OnCellDisplayTemplateStatusEmail);
+            lstColumnSetting.Add(fieldName: string.Empty, caption: ADProtocolRESX.Icon, isVisible: true, width: "30px", cellDisplayTemplate: OnCellDisplayTemplateIcon, fixedPosition: GridColumnFixedPosition.Left);
+            lstColumnSetting.Add(fieldName: "FileName", caption: ADProtocolRESX.ProtocolName, isVisible: true, width: "300px");
+            lstColumnSetting.Add(fieldName: "CreateDate", caption: ADProtocolRESX.Date, isVisible: true, width: "150px");
+            lstColumnSetting.Add(fieldName: "StatusReceipt", caption: ADProtocolRESX.StatusReceipt, isVisible: true, width: "150px", cellDisplayTemplate: OnCellDisplayTemplateStatusReceipt);
+            lstColumnSetting.Add(fieldName: "StatusEmail", caption: ADProtocolRESX.Email, isVisible: true, width: "150px", cellDisplayTemplate: OnCellDisplayTemplateStatusEmail);
 
             // FilePathName is hidden but still loaded, because OpenReceipt reads it from the
             // selected row. LastUpdate is hidden in the same way.
-            lstColumnSetting.Add(key: "FilePathName", caption: ADProtocolRESX.FullPath, visible: false, width: "150px");
-            lstColumnSetting.Add(key: "LastUpdate", caption: ADProtocolRESX.LastUpdate, visible: false, width: "150px");
+            lstColumnSetting.Add(fieldName: "FilePathName", caption: ADProtocolRESX.FullPath, isVisible: false, width: "150px");
+            lstColumnSetting.Add(fieldName: "LastUpdate", caption: ADProtocolRESX.LastUpdate, isVisible: false, width: "150px");
 
             return lstColumnSetting.LstGridColumnSetting;
         }
@@ -514,7 +507,7 @@ namespace DRARIRA.AssetDesk.Protocol.Report
                     {
                         // On a lost token the stored access token is removed and the browser is
                         // force-reloaded to the login page.
-                        if (api != null && api.ErrorCode == ErrorCodeList.TokenLost)
+                        if (api != null && api.ErrorCode == API.Core.Enums.ErrorCodes.Unauthorized)
                         {
                             await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                             Navigation.NavigateTo("/redirectToLogin", true);
@@ -545,7 +538,7 @@ namespace DRARIRA.AssetDesk.Protocol.Report
         {
             if (DRARIRAReportGrid != null)
             {
-                await DRARIRAReportGrid.OpenTree(findFromWhere: true);
+                await DRARIRAReportGrid.OpenTree(ignoreGridSet: true);
             }
         }
 
@@ -557,10 +550,10 @@ namespace DRARIRA.AssetDesk.Protocol.Report
         {
             GridColumnSettingList lstColumnSetting = new GridColumnSettingList(lstgridData, dicColumnTypeCode);
 
-            lstColumnSetting.Add(key: "InventoryNo", caption: ADProtocolRESX.InventoryNo, visible: true, width: "150px");
-            lstColumnSetting.Add(key: "ObjectHandoverProtocolTargetTypeName", caption: ADProtocolRESX.TargetType, visible: true, width: "150px");
-            lstColumnSetting.Add(key: "RefName", caption: ADProtocolRESX.Name, visible: true, width: "150px");
-            lstColumnSetting.Add(key: "RefSubtypeName", caption: ADProtocolRESX.Type, visible: true, width: "150px");
+            lstColumnSetting.Add(fieldName: "InventoryNo", caption: ADProtocolRESX.InventoryNo, isVisible: true, width: "150px");
+            lstColumnSetting.Add(fieldName: "ObjectHandoverProtocolTargetTypeName", caption: ADProtocolRESX.TargetType, isVisible: true, width: "150px");
+            lstColumnSetting.Add(fieldName: "RefName", caption: ADProtocolRESX.Name, isVisible: true, width: "150px");
+            lstColumnSetting.Add(fieldName: "RefSubtypeName", caption: ADProtocolRESX.Type, isVisible: true, width: "150px");
 
             return lstColumnSetting.LstGridColumnSetting;
         }
@@ -699,11 +692,11 @@ namespace DRARIRA.AssetDesk.Protocol.Report
             IList<System.Dynamic.ExpandoObject>? dataList = DRARIRAReportGrid.DataList;
             var handoverReturnReceiptPath = await ADManagerSetClassic.GetValueString("HandoverReturnReceiptPath", "");
             handoverReturnReceiptPath = handoverReturnReceiptPath ?? string.Empty;
-            // Guarantees a trailing backslash so the file name can be appended. For example,
+            // Guarantees a trailing separator so the file name can be appended. For example,
             // \\host\receipts becomes \\host\receipts\.
-            if (handoverReturnReceiptPath.Substring(handoverReturnReceiptPath.Length - 1, 1) != @"\")
+            if (handoverReturnReceiptPath.Substring(handoverReturnReceiptPath.Length - 1, 1) != Path.DirectorySeparatorChar.ToString())
             {
-                handoverReturnReceiptPath = handoverReturnReceiptPath + @"\";
+                handoverReturnReceiptPath = handoverReturnReceiptPath + Path.DirectorySeparatorChar;
             }
 
             var apiClient = await apiHttpClient.GetAuthenticatedClient();
@@ -788,7 +781,7 @@ namespace DRARIRA.AssetDesk.Protocol.Report
                         {
                             // A path of only a backslash means the setting was empty, so no new
                             // receipt is created.
-                            if (handoverReturnReceiptPath == @"\")
+                            if (handoverReturnReceiptPath == Path.DirectorySeparatorChar.ToString())
                             {
                                 continue;
                             }
@@ -815,7 +808,7 @@ namespace DRARIRA.AssetDesk.Protocol.Report
                             // This is the folder part of the target path. A UNC folder gets a
                             // connection with the configured credentials, but only when a username
                             // exists.
-                            string fullfileName = objectHandoverProtocolReceiptInfo.FilePathName.Substring(0, objectHandoverProtocolReceiptInfo.FilePathName.LastIndexOf(@"\"));
+                            string fullfileName = objectHandoverProtocolReceiptInfo.FilePathName.Substring(0, objectHandoverProtocolReceiptInfo.FilePathName.LastIndexOf(Path.DirectorySeparatorChar));
 
                             EstablishConnection? establishConnection = null;
                             if (fullfileName.StartsWith(@"\\"))

@@ -1,7 +1,4 @@
 using DevExpress.Blazor;
-using DRARIRA.AssetDesk.API.BLL.IOModels.USVisual.Transaction;
-using DRARIRA.AssetDesk.API.BLL.Operations;
-using DRARIRA.AssetDesk.API.Core.Classes.Localization;
 using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.API.Core.Models;
 using DRARIRA.AssetDesk.Controls;
@@ -49,7 +46,7 @@ namespace DRARIRA.AssetDesk.Protocol.Report
         private HandoverReturnPrintProcess HandoverReturnPrint = default!;
         private PdfViewerModal PdfViewer = default!;
 
-        private Controls.Classes.ToolbarItemSetting ToolbarItemSettingOpenReceipt { get; set; } = default!;
+        private DRARIRA.Controls.Classes.ToolbarItemSetting ToolbarItemSettingOpenReceipt { get; set; } = default!;
         #endregion
 
 
@@ -86,10 +83,10 @@ namespace DRARIRA.AssetDesk.Protocol.Report
 
                 };
 
-                gridSetting.ToolbarSet = new Controls.Classes.ToolbarSetting();
-                gridSetting.ToolbarSet.Items = new List<Controls.Classes.ToolbarItemSetting>()
+                gridSetting.ToolbarSet = new DRARIRA.Controls.Classes.ToolbarSetting();
+                gridSetting.ToolbarSet.Items = new List<DRARIRA.Controls.Classes.ToolbarItemSetting>()
                 {
-                    new Controls.Classes.ToolbarItemSetting()
+                    new DRARIRA.Controls.Classes.ToolbarItemSetting()
                     {
                         // The create button is enabled through AutoEnableBySelectionChanged,
                         // unlike the open-receipt button, which is switched by hand.
@@ -102,7 +99,7 @@ namespace DRARIRA.AssetDesk.Protocol.Report
 
                 // The open-receipt button is kept in a field so OnSelectedDataItemChanged can
                 // switch it. It starts disabled until a row with a receipt is selected.
-                ToolbarItemSettingOpenReceipt = new Controls.Classes.ToolbarItemSetting()
+                ToolbarItemSettingOpenReceipt = new DRARIRA.Controls.Classes.ToolbarItemSetting()
                 {
                     Text = Resources.ADProtocolRESX.OpenReceipt,
                     Enabled = false,
@@ -139,32 +136,32 @@ namespace DRARIRA.AssetDesk.Protocol.Report
         private List<GridColumnSetting> CreateColumnSetting(List<Dictionary<string, object>>? lstgridData, Dictionary<string, TypeCode>? dicColumnTypeCode = null, object? lstUserDefInfosSettingIOModel = null)
         {
             var lstColumn = new DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid.GridColumnSettingList(lstgridData, dicColumnTypeCode);
-            lstColumn.Add(name: "InventoryNo", caption: Resources.ADProtocolRESX.InventoryNo, visible: true, promptCaption: null, width: "150px", sortEnabled: true);
-            lstColumn.Add(name: "ObjectHandoverProtocolTargetTypeName", caption: Resources.ADProtocolRESX.TargetType, visible: true, promptCaption: null, width: "150px", sortEnabled: true);
-            lstColumn.Add(name: "RefName", caption: Resources.ADProtocolRESX.Name, visible: true, promptCaption: null, width: "150px", sortEnabled: true);
-            lstColumn.Add(name: "RefSubtypeName", caption: Resources.ADProtocolRESX.Type, visible: true, promptCaption: null, width: "150px", sortEnabled: true);
-            lstColumn.Add(name: "Model", caption: Resources.ADProtocolRESX.Model, visible: true, promptCaption: null, width: "150px", sortEnabled: true);
-            lstColumn.Add(name: "SerialNo", caption: Resources.ADProtocolRESX.SerialNo, visible: true, promptCaption: null, width: "150px", sortEnabled: true);
-            lstColumn.Add(name: "Employee", caption: Resources.ADProtocolRESX.FromEmployee, visible: true, promptCaption: null, width: "150px", sortEnabled: true);
-            lstColumn.Add(name: "Department", caption: Resources.ADProtocolRESX.FromDepartment, visible: true, promptCaption: null, width: "150px", sortEnabled: true);
-            lstColumn.Add(name: "GroupName", caption: Resources.ADProtocolRESX.ToGroup, visible: true, promptCaption: null, width: "150px", sortEnabled: true);
-            lstColumn.Add(name: "Reason", caption: Resources.ADProtocolRESX.Reason, visible: true, promptCaption: null, width: "150px", sortEnabled: true);
-            lstColumn.Add(name: "CreateDate", caption: Resources.ADProtocolRESX.DateReturn, visible: true, promptCaption: null, width: "150px", sortEnabled: true);
+            lstColumn.Add(fieldName: "InventoryNo", caption: Resources.ADProtocolRESX.InventoryNo, isVisible: true, width: "150px");
+            lstColumn.Add(fieldName: "ObjectHandoverProtocolTargetTypeName", caption: Resources.ADProtocolRESX.TargetType, isVisible: true, width: "150px");
+            lstColumn.Add(fieldName: "RefName", caption: Resources.ADProtocolRESX.Name, isVisible: true, width: "150px");
+            lstColumn.Add(fieldName: "RefSubtypeName", caption: Resources.ADProtocolRESX.Type, isVisible: true, width: "150px");
+            lstColumn.Add(fieldName: "Model", caption: Resources.ADProtocolRESX.Model, isVisible: true, width: "150px");
+            lstColumn.Add(fieldName: "SerialNo", caption: Resources.ADProtocolRESX.SerialNo, isVisible: true, width: "150px");
+            lstColumn.Add(fieldName: "Employee", caption: Resources.ADProtocolRESX.FromEmployee, isVisible: true, width: "150px");
+            lstColumn.Add(fieldName: "Department", caption: Resources.ADProtocolRESX.FromDepartment, isVisible: true, width: "150px");
+            lstColumn.Add(fieldName: "GroupName", caption: Resources.ADProtocolRESX.ToGroup, isVisible: true, width: "150px");
+            lstColumn.Add(fieldName: "Reason", caption: Resources.ADProtocolRESX.Reason, isVisible: true, width: "150px");
+            lstColumn.Add(fieldName: "CreateDate", caption: Resources.ADProtocolRESX.DateReturn, isVisible: true, width: "150px");
             // The 30px width holds just the 16px icon drawn by the cell template.
-            lstColumn.Add(name: "ExistsReceipt", caption: Resources.ADProtocolRESX.Receipt, visible: true, promptCaption: null, width: "30px", sortEnabled: true, onCellDisplayTemplate: OnCellDisplayTemplateExistsReceipt);
-            lstColumn.Add(name: "ReceiptStatusReceipt", caption: Resources.ADProtocolRESX.StatusReceipt, visible: true, promptCaption: null, width: "150px", sortEnabled: true, onCellDisplayTemplate: OnCellDisplayTemplateStatusReceipt);
-            lstColumn.Add(name: "ReceiptStatusEmail", caption: Resources.ADProtocolRESX.Email, visible: true, promptCaption: null, width: "150px", sortEnabled: true, onCellDisplayTemplate: OnCellDisplayTemplateStatusEmail);
-            lstColumn.Add(name: "ByEmployee", caption: Resources.ADProtocolRESX.ByEmployee, visible: true, promptCaption: null, width: "150px", sortEnabled: true);
-            lstColumn.Add(name: "ByEmployeeDepartment", caption: Resources.ADProtocolRESX.ByDepartment, visible: true, promptCaption: null, width: "150px", sortEnabled: true);
+            lstColumn.Add(fieldName: "ExistsReceipt", caption: Resources.ADProtocolRESX.Receipt, isVisible: true, width: "30px", cellDisplayTemplate: OnCellDisplayTemplateExistsReceipt);
+            lstColumn.Add(fieldName: "ReceiptStatusReceipt", caption: Resources.ADProtocolRESX.StatusReceipt, isVisible: true, width: "150px", cellDisplayTemplate: OnCellDisplayTemplateStatusReceipt);
+            lstColumn.Add(fieldName: "ReceiptStatusEmail", caption: Resources.ADProtocolRESX.Email, isVisible: true, width: "150px", cellDisplayTemplate: OnCellDisplayTemplateStatusEmail);
+            lstColumn.Add(fieldName: "ByEmployee", caption: Resources.ADProtocolRESX.ByEmployee, isVisible: true, width: "150px");
+            lstColumn.Add(fieldName: "ByEmployeeDepartment", caption: Resources.ADProtocolRESX.ByDepartment, isVisible: true, width: "150px");
 
 
             // The columns below are defined but start hidden.
-            lstColumn.Add(name: "SerialNoChassis", caption: Resources.ADProtocolRESX.SerialNoChassis, visible: false, promptCaption: null, width: "150px", sortEnabled: true);
-            lstColumn.Add(name: "IsPrinted", caption: Resources.ADProtocolRESX.IsPrinted, visible: false, promptCaption: null, width: "150px", sortEnabled: true);
-            lstColumn.Add(name: "ProcessNumber", caption: Resources.ADProtocolRESX.ProcessNumber, visible: false, promptCaption: null, width: "150px", sortEnabled: true);
-            lstColumn.Add(name: "ProcessCaption", caption: Resources.ADProtocolRESX.ProcessCaption, visible: false, promptCaption: null, width: "150px", sortEnabled: true);
-            lstColumn.Add(name: "ProcessDescription", caption: Resources.ADProtocolRESX.ProcessDescription, visible: false, promptCaption: null, width: "150px", sortEnabled: true);
-            lstColumn.Add(name: "ProcessCostCenter", caption: Resources.ADProtocolRESX.ProcessCostCenter, visible: false, promptCaption: null, width: "150px", sortEnabled: true);
+            lstColumn.Add(fieldName: "SerialNoChassis", caption: Resources.ADProtocolRESX.SerialNoChassis, isVisible: false, width: "150px");
+            lstColumn.Add(fieldName: "IsPrinted", caption: Resources.ADProtocolRESX.IsPrinted, isVisible: false, width: "150px");
+            lstColumn.Add(fieldName: "ProcessNumber", caption: Resources.ADProtocolRESX.ProcessNumber, isVisible: false, width: "150px");
+            lstColumn.Add(fieldName: "ProcessCaption", caption: Resources.ADProtocolRESX.ProcessCaption, isVisible: false, width: "150px");
+            lstColumn.Add(fieldName: "ProcessDescription", caption: Resources.ADProtocolRESX.ProcessDescription, isVisible: false, width: "150px");
+            lstColumn.Add(fieldName: "ProcessCostCenter", caption: Resources.ADProtocolRESX.ProcessCostCenter, isVisible: false, width: "150px");
 
 
             return lstColumn.LstGridColumnSetting;
@@ -449,19 +446,19 @@ namespace DRARIRA.AssetDesk.Protocol.Report
             var lstColumn = new DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid.GridColumnSettingList(lstgridData, dicColumnTypeCode);
             // Captions read "from group" and "to employee" here because child rows are handovers,
             // the reverse direction of the master return rows.
-            lstColumn.Add(name: "GroupName", caption: Resources.ADProtocolRESX.FromGroup, visible: true, promptCaption: null, width: "150px", sortEnabled: true);
-            lstColumn.Add(name: "Employee", caption: Resources.ADProtocolRESX.ToEmployee, visible: true, promptCaption: null, width: "150px", sortEnabled: true);
-            lstColumn.Add(name: "Department", caption: Resources.ADProtocolRESX.ToDepartment, visible: true, promptCaption: null, width: "150px", sortEnabled: true);
-            lstColumn.Add(name: "CreateDate", caption: Resources.ADProtocolRESX.DateHandover, visible: true, promptCaption: null, width: "150px", sortEnabled: true);
-            lstColumn.Add(name: "ByEmployee", caption: Resources.ADProtocolRESX.ByEmployee, visible: true, promptCaption: null, width: "150px", sortEnabled: true);
-            lstColumn.Add(name: "ByEmployeeDepartment", caption: Resources.ADProtocolRESX.ByDepartment, visible: true, promptCaption: null, width: "150px", sortEnabled: true);
-            lstColumn.Add(name: "Reason", caption: Resources.ADProtocolRESX.Reason, visible: true, promptCaption: null, width: "150px", sortEnabled: true);
-            lstColumn.Add(name: "IsPrinted", caption: Resources.ADProtocolRESX.IsPrinted, visible: true, promptCaption: null, width: "150px", sortEnabled: true);
+            lstColumn.Add(fieldName: "GroupName", caption: Resources.ADProtocolRESX.FromGroup, isVisible: true, width: "150px");
+            lstColumn.Add(fieldName: "Employee", caption: Resources.ADProtocolRESX.ToEmployee, isVisible: true, width: "150px");
+            lstColumn.Add(fieldName: "Department", caption: Resources.ADProtocolRESX.ToDepartment, isVisible: true, width: "150px");
+            lstColumn.Add(fieldName: "CreateDate", caption: Resources.ADProtocolRESX.DateHandover, isVisible: true, width: "150px");
+            lstColumn.Add(fieldName: "ByEmployee", caption: Resources.ADProtocolRESX.ByEmployee, isVisible: true, width: "150px");
+            lstColumn.Add(fieldName: "ByEmployeeDepartment", caption: Resources.ADProtocolRESX.ByDepartment, isVisible: true, width: "150px");
+            lstColumn.Add(fieldName: "Reason", caption: Resources.ADProtocolRESX.Reason, isVisible: true, width: "150px");
+            lstColumn.Add(fieldName: "IsPrinted", caption: Resources.ADProtocolRESX.IsPrinted, isVisible: true, width: "150px");
             // The child grid reuses the master cell templates, so status values in child rows
             // follow the same image rules.
-            lstColumn.Add(name: "ExistsReceipt", caption: Resources.ADProtocolRESX.Receipt, visible: true, promptCaption: null, width: "30px", sortEnabled: true, onCellDisplayTemplate: OnCellDisplayTemplateExistsReceipt);
-            lstColumn.Add(name: "ReceiptStatusReceipt", caption: Resources.ADProtocolRESX.StatusReceipt, visible: true, promptCaption: null, width: "150px", sortEnabled: true, onCellDisplayTemplate: OnCellDisplayTemplateStatusReceipt);
-            lstColumn.Add(name: "ReceiptStatusEmail", caption: Resources.ADProtocolRESX.Email, visible: true, promptCaption: null, width: "150px", sortEnabled: true, onCellDisplayTemplate: OnCellDisplayTemplateStatusEmail);
+            lstColumn.Add(fieldName: "ExistsReceipt", caption: Resources.ADProtocolRESX.Receipt, isVisible: true, width: "30px", cellDisplayTemplate: OnCellDisplayTemplateExistsReceipt);
+            lstColumn.Add(fieldName: "ReceiptStatusReceipt", caption: Resources.ADProtocolRESX.StatusReceipt, isVisible: true, width: "150px", cellDisplayTemplate: OnCellDisplayTemplateStatusReceipt);
+            lstColumn.Add(fieldName: "ReceiptStatusEmail", caption: Resources.ADProtocolRESX.Email, isVisible: true, width: "150px", cellDisplayTemplate: OnCellDisplayTemplateStatusEmail);
             return lstColumn.LstGridColumnSetting;
         }
 
@@ -633,7 +630,7 @@ namespace DRARIRA.AssetDesk.Protocol.Report
                                 // The grid reloads only after a print that reports success, so the
                                 // receipt and status columns show the new state. The current
                                 // filter is kept rather than reset to the stored settings.
-                                await DRARIRAReportGrid.LoadDataFromAPI(isFromFilter: false, isForceResetToSettingsFilter: false);
+                                await DRARIRAReportGrid.LoadDataFromAPI(false, false);
                             }
                         }
                         else if (lstSelectedDataItemsIDs is not null)
@@ -641,7 +638,7 @@ namespace DRARIRA.AssetDesk.Protocol.Report
                             var isDone = await HandoverReturnPrint.DoPrint(lstSelectedDataItemsIDs, typeOfFormType);
                             if (isDone)
                             {
-                                await DRARIRAReportGrid.LoadDataFromAPI(isFromFilter: false, isForceResetToSettingsFilter: false);
+                                await DRARIRAReportGrid.LoadDataFromAPI(false, false);
                             }
                         }
                     }

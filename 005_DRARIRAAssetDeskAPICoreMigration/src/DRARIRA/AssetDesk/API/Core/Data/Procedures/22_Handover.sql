@@ -47,7 +47,8 @@ $$;
 
 -- Protocols for the reports and for printing. With ObjectHandoverProtocolIDs ("#id#id#") exactly those;
 -- else handovers (IsReturnProtocol false) or returns (true), OnlyOpenHandover leaving out returned
--- handovers, EmployeeID those of one employee.
+-- handovers, EmployeeID those of one employee. ConnectedNodeID is the object (the device) that a return of the
+-- selected rows takes back.
 CREATE OR REPLACE FUNCTION "ADW_LC_REPORT_ObjectHandoverProtocol"("IsReturnProtocol" boolean DEFAULT NULL,
     "OnlyOpenHandover" boolean DEFAULT false, "EmployeeID" bigint DEFAULT NULL, "ObjectHandoverProtocolIDs" text DEFAULT NULL)
 RETURNS TABLE("ObjectHandoverProtocolID" integer, "ParentObjectHandoverProtocolID" integer, "RefType" integer,
@@ -58,8 +59,7 @@ RETURNS TABLE("ObjectHandoverProtocolID" integer, "ParentObjectHandoverProtocolI
     "LastUpdate" timestamp, "LastUpdateUser" text, "ExistsReceipt" integer, "ReceiptStatusReceipt" integer,
     "ReceiptStatusEmail" integer, "ObjectHandoverProtocolReceiptFileName" text, "ObjectHandoverProtocolReceiptFilePathName" text)
 LANGUAGE sql STABLE AS $$
-    SELECT h."ObjectHandoverProtocolID", h."ParentObjectHandoverProtocolID", h."RefType", h."RefType", h."RefID",
-        (SELECT g."LogGroupID" FROM "LogGroup" g WHERE g."RefType" = h."RefType" AND g."RefID" = h."RefID" ORDER BY 1 LIMIT 1),
+    SELECT h."ObjectHandoverProtocolID", h."ParentObjectHandoverProtocolID", h."RefType", h."RefType", h."RefID", h."RefID",
         h."InventoryNo", h."RefName", h."RefSubtype", h."RefSubtypeName", h."Model", h."SerialNo", h."SerialNoChassis",
         h."GroupName", h."Department", h."EmployeeID", h."Employee", h."Reason", h."ByEmployeeID", h."ByEmployee",
         h."ByEmployeeDepartment", h."IsPrinted", h."CreateDate", h."CreateUser", h."LastUpdate", h."LastUpdateUser",
