@@ -794,14 +794,13 @@ namespace DRARIRA.AssetDesk.Printing.ProtocolHandoverReturn
 
                           //check the Handover/Return Protocol Receipt IOModels
                           List<ObjectHandoverProtocolToReceiptIOModel> lstNewItem = new List<ObjectHandoverProtocolToReceiptIOModel>();
-                          // One link is created per row, but every link uses the protocol ID of
-                          // the first row.
-                          foreach (var item in keyPairFileHandoverProtocolDataTable.Value.Rows)
+                          // One link per row, to that row's protocol.
+                          foreach (DataRow item in keyPairFileHandoverProtocolDataTable.Value.Rows)
                           {
                             ObjectHandoverProtocolToReceiptIOModel newObjectHandoverProtocolToReceiptIOModel = new ObjectHandoverProtocolToReceiptIOModel()
                             {
                               ObjectHandoverProtocolReceiptID= newObjectHandoverProtocolReceiptIOModel.ObjectHandoverProtocolReceiptID,
-                              ObjectHandoverProtocolID= iObjectHandoverProtocolID
+                              ObjectHandoverProtocolID= (int)item["ObjectHandoverProtocolID"]
                             };
                             lstNewItem.Add(newObjectHandoverProtocolToReceiptIOModel);
                           }

@@ -317,13 +317,13 @@ namespace DRARIRA.AssetDesk.Protocol.Printing
                                 {
                                     fileResponseModel.Directory = (string)row["Directory"];
                                 }
-                                // Makes sure Directory ends in a backslash, so a file name can be
+                                // Makes sure Directory ends in a separator, so a file name can be
                                 // appended directly. For example "C:\Forms" becomes "C:\Forms\".
                                 // An empty string is left as it is, because LastIndexOf returns -1
                                 // and Length - 1 is also -1.
-                                if (fileResponseModel.Directory != null && fileResponseModel.Directory.LastIndexOf("\\") != fileResponseModel.Directory.Length - 1)
+                                if (fileResponseModel.Directory != null && fileResponseModel.Directory.LastIndexOf(Path.DirectorySeparatorChar) != fileResponseModel.Directory.Length - 1)
                                 {
-                                    fileResponseModel.Directory += "\\";
+                                    fileResponseModel.Directory += Path.DirectorySeparatorChar;
                                 }
                                 // One device type can have several templates, and each is appended
                                 // to that type's list.

@@ -1,0 +1,169 @@
+extern alias api;
+
+using System.IdentityModel.Tokens.Jwt;
+using System.Security.Claims;
+using AngleSharp.Dom;
+using Bunit;
+using DevExpress.Blazor.Reporting;
+using DevExpress.XtraReports.Services;
+using DRARIRA.AssetDesk.API.Core.Data;
+using DRARIRA.AssetDesk.API.Core.Setting;
+using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
+using DRARIRA.AssetDesk.Printing.Modals;
+using DRARIRA.AssetDesk.Printing.Resources;
+using DRARIRA.AssetDesk.Protocol.HandoverReturn;
+using DRARIRA.AssetDesk.Protocol.Report;
+using DRARIRA.AssetDesk.Protocol.Resources;
+using DRARIRA.Controls.Classes;
+using DRARIRA.Controls.Controls.Common;
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Forms;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Options;
+using Npgsql;
+
+namespace AssetDesk.UI.Tests;
+
+/// <summary>
+/// Handover and return protocols (022): a tree node's objects handed to their employee and taken back, the
+/// handover and return reports (/report/502, /report/503) and an employee's receipts, printed through 021 with its
+/// shipped templates into a receipt folder of their own, against the real API.
+/// </summary>
+public class ProtocolTests : UiTestContext
+{
+    private static readonly string Templates = Path.Combine(AppContext.BaseDirectory, "Templates") + Path.DirectorySeparatorChar;
+    private readonly string tag = "h" + Guid.NewGuid().ToString("N")[..8];
+    private readonly string folder;
+    private readonly IRenderedComponent<DRARIRAPopupMessageBox> messageBox;
+    private readonly Employee employee;
+    private readonly List<int> rights = [280, 281, 327];
+
+    public ProtocolTests(UiApi api) : base(api)
+    {
+        Services.AddDevExpressServerSideBlazorPdfViewer();
+        Services.AddDevExpressBlazorReporting();
+        Services.AddScoped<IReportProvider, Printing_JSCustomReportProvider>();
+        folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), tag)).FullName + Path.DirectorySeparatorChar;
+        employee = Stored(new Employee { Name = "Doe" + tag, Prename = "Jane" })[0];
+        var clerk = Stored(new Employee { Name = "Clerk" + tag })[0];
+        JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult($"\"{Token(clerk.EmployeeID)}\"");
+        Db(db =>
+        {
+            string sql = File.ReadAllText(Templates + "FormFiles.sql").Replace(":'dir'", "@dir");
+            db.Database.ExecuteSqlRaw(sql, new NpgsqlParameter("dir", Templates));
+            db.Set<ADManagerSet>().Where(x => x.SettingName == "HandoverReturnReceiptPath").ExecuteDelete();
+            db.Add(new ADManagerSet { SettingName = "HandoverReturnReceiptPath", SettingValue = folder });
+            db.SaveChanges();
+        });
+        messageBox = Render<DRARIRAPopupMessageBox>();
+    }
+
+    /// <summary>A token of a stored user with the rights, who is the clerk employee, as the login issues it.</summary>
+    private string Token(int clerkEmployeeID)
+    {
+        var claims = new JwtSecurityTokenHandler().ReadJwtToken(api.TokenForStoredUser([.. rights])).Claims
+            .Where(c => c.Type is "UserAdminID" or "UserName" or "UserFullName" or "UserRoleID").Append(new Claim("EmployeeID", clerkEmployeeID.ToString()));
+        return api::DRARIRA.AssetDesk.API.WebAPI.Services.TokenManagerService.CreateToken(
+            api.Services.GetRequiredService<IOptions<SiteSetting>>().Value.TokenSetting, [.. claims]);
+    }
+
+    private void Db(Action<ApplicationDbContext> act)
+    {
+        using var scope = api.Services.CreateScope();
+        act(scope.ServiceProvider.GetRequiredService<ApplicationDbContext>());
+    }
+
+    private T Db<T>(Func<ApplicationDbContext, T> read)
+    {
+        using var scope = api.Services.CreateScope();
+        return read(scope.ServiceProvider.GetRequiredService<ApplicationDbContext>());
+    }
+
+    private T[] Stored<T>(params T[] items) where T : class
+    {
+        Db(db => { db.AddRange(items); db.SaveChanges(); });
+        return items;
+    }
+
+    /// <summary>The employee's node with devices under it, their type offered the shipped handover and return templates
+    /// (or none).</summary>
+    private (LogGroup node, Device[] devices) EmployeeWithDevices(bool withTemplates = true, params string[] names)
+    {
+        var type = Stored(new DeviceType { TypeName = tag + "type", DeviceGroup = new DeviceGroup() })[0];
+        var devices = Stored(names.Select(n => new Device { HostName = tag + n, SerialNo = tag + n + "-SN", DeviceTypeID = type.DeviceTypeID }).ToArray());
+        var node = Stored(new LogGroup { GroupName = tag, RefType = 6, RefID = employee.EmployeeID })[0];
+        Stored(devices.Select(d => new LogGroup { ParentLogGroupID = node.LogGroupID, RefType = 3, RefID = d.DeviceID, GroupName = d.HostName }).ToArray());
+        if (withTemplates)
+            Db(db =>
+            {
+                db.AddRange(db.Set<FormFile>().Where(f => f.FileName == "HandoverProtocol.repx" || f.FileName == "ReturnProtocol.repx").ToList()
+                    .Select(f => new FormFileToDeviceType { FormFileID = f.FormFileID, DeviceTypeID = type.DeviceTypeID, DeviceGroupID = type.DeviceGroupID, LastUpdate = DateTime.Now }));
+                db.SaveChanges();
+            });
+        return (node, devices);
+    }
+
+    private List<ObjectHandoverProtocol> Protocols(Device[] devices) =>
+        Db(db => db.Set<ObjectHandoverProtocol>().Where(p => devices.Select(d => d.DeviceID).Contains(p.RefID)).OrderBy(p => p.ObjectHandoverProtocolID).ToList());
+
+    private List<ObjectHandoverProtocolReceipt> Receipts() =>
+        Db(db => db.Set<ObjectHandoverProtocolReceipt>().Include(r => r.ObjectHandoverProtocolToReceipts).Where(r => r.EmployeeID == employee.EmployeeID)
+            .OrderBy(r => r.ObjectHandoverProtocolReceiptID).ToList());
+
+    private void Answer(string question, string button = DRARIRAPopupMessageBox.ButtonYes)
+    {
+        messageBox.WaitForAssertion(() => Assert.Contains(question, messageBox.Find(".drarira-messagebox").TextContent), TimeSpan.FromSeconds(20));
+        messageBox.FindAll("button").First(b => b.TextContent == button).Click();
+    }
+
+    /// <summary>The print preview shows the receipt; closing it asks to save the receipt, which Yes writes and registers.</summary>
+    private void PreviewedAndSaved<T>(IRenderedComponent<T> cut, params string[] lines) where T : IComponent
+    {
+        cut.WaitForAssertion(() => Assert.NotEmpty(cut.FindAll(".dxrv-page")), TimeSpan.FromSeconds(20));
+        foreach (var line in lines)
+            Assert.Contains(line, cut.Find(".dxrv-page").TextContent);
+        cut.FindAll(".dxbl-modal-header button").Last().Click();
+        Answer(ADPrintingRESX.MsgBoxSaveHandOverReturnReceipt);
+    }
+
+    private IRenderedComponent<T> Rendered<T>(Action<ComponentParameterCollectionBuilder<T>> parameters = null) where T : IComponent =>
+        Render<T>(p => { p.AddCascadingValue(messageBox.Instance).AddCascadingValue(rights); parameters?.Invoke(p); });
+
+    private static IElement Button<T>(IRenderedComponent<T> cut, string text) where T : IComponent =>
+        cut.FindAll("button").First(b => b.TextContent.Trim() == text);
+
+    private static IElement Row<T>(IRenderedComponent<T> cut, string text) where T : IComponent =>
+        cut.FindAll("tbody tr").FirstOrDefault(r => r.TextContent.Contains(text));
+
+    [Fact]
+    public async Task TheObjectsOfANodeAreHandedToTheirEmployeeWithAReceiptAndTakenBack()
+    {
+        var (node, devices) = EmployeeWithDevices(true, "-a", "-b");
+        var cut = Rendered<HandoverReturnProcess>();
+
+        var handing = cut.InvokeAsync(() => cut.Instance.HandoverReturn(node.LogGroupID, false));
+        Answer(ADProtocolRESX.MsgBoxCreateHandOverProtocolForEmployee);
+        PreviewedAndSaved(cut, $"{tag}-a ({tag}type", $"serial no. {tag}-b-SN");
+        await handing;
+
+        var handovers = Protocols(devices);
+        Assert.Equal([(devices[0].DeviceID, (int?)null, employee.EmployeeID), (devices[1].DeviceID, null, employee.EmployeeID)],
+            handovers.Select(p => (p.RefID, p.ParentObjectHandoverProtocolID, p.EmployeeID)));
+        var receipt = Assert.Single(Receipts());
+        Assert.StartsWith(folder, receipt.FilePathName);
+        Assert.StartsWith("%PDF", File.ReadAllText(receipt.FilePathName));
+        Assert.Equal(1, receipt.StatusReceipt);
+        Assert.Equal(handovers.Select(p => p.ObjectHandoverProtocolID), receipt.ObjectHandoverProtocolToReceipts.Select(x => x.ObjectHandoverProtocolID).Order());
+        Assert.EndsWith("/" + node.LogGroupID, NavigatedTo);
+
+        var returning = cut.InvokeAsync(() => cut.Instance.HandoverReturn(node.LogGroupID, true));
+        Answer(ADProtocolRESX.MsgBoxCreateReturnProtocol);
+        PreviewedAndSaved(cut, $"{tag}-a");
+        await returning;
+
+        var returns = Protocols(devices).Skip(2).ToList();
+        Assert.Equal(handovers.Select(p => (int?)p.ObjectHandoverProtocolID), returns.Select(p => p.ParentObjectHandoverProtocolID));
+        Assert.Equal(returns.Select(p => p.ObjectHandoverProtocolID), Receipts().Last().ObjectHandoverProtocolToReceipts.Select(x => x.ObjectHandoverProtocolID).Order());
+    }
+}
