@@ -136,6 +136,23 @@ public class ProtocolTests : UiTestContext
     private static IElement Row<T>(IRenderedComponent<T> cut, string text) where T : IComponent =>
         cut.FindAll("tbody tr").FirstOrDefault(r => r.TextContent.Contains(text));
 
+    private ObjectHandoverProtocol Protocol(Device device, ObjectHandoverProtocol handover = null, string reason = null) => new()
+    {
+        RefType = 3, RefID = device.DeviceID, RefSubtype = device.DeviceTypeID ?? 0, RefSubtypeName = tag + "type", RefName = device.HostName,
+        SerialNo = device.SerialNo, EmployeeID = employee.EmployeeID, Employee = employee.Name + ", Jane", Reason = reason,
+        ParentObjectHandoverProtocolID = handover?.ObjectHandoverProtocolID, CreateDate = DateTime.Now, CreateUser = "clerk",
+        LastUpdate = DateTime.Now, LastUpdateUser = "clerk",
+    };
+
+    /// <summary>The report opened as its menu address shows it, narrowed to this test's rows by the search box.</summary>
+    private IRenderedComponent<T> Report<T>(Action<ComponentParameterCollectionBuilder<T>> parameters = null) where T : IComponent
+    {
+        var cut = Rendered(parameters);
+        cut.WaitForAssertion(() => cut.Find("input.dxbl-grid-search-box"), TimeSpan.FromSeconds(10));
+        cut.Find("input.dxbl-grid-search-box").Input(tag);
+        return cut;
+    }
+
     [Fact]
     public async Task TheObjectsOfANodeAreHandedToTheirEmployeeWithAReceiptAndTakenBack()
     {
@@ -165,5 +182,60 @@ public class ProtocolTests : UiTestContext
         var returns = Protocols(devices).Skip(2).ToList();
         Assert.Equal(handovers.Select(p => (int?)p.ObjectHandoverProtocolID), returns.Select(p => p.ParentObjectHandoverProtocolID));
         Assert.Equal(returns.Select(p => p.ObjectHandoverProtocolID), Receipts().Last().ObjectHandoverProtocolToReceipts.Select(x => x.ObjectHandoverProtocolID).Order());
+    }
+
+    [Fact]
+    public async Task TheHandoverReportShowsReturnsAsDetailRowsReturnsAHandoverAndCreatesAndOpensItsReceipt()
+    {
+        var (_, devices) = EmployeeWithDevices(true, "-a", "-b");
+        var handovers = Stored(Protocol(devices[0]), Protocol(devices[1]));
+        Stored(Protocol(devices[0], handovers[0], "back " + tag));
+        var cut = Report<Report_Protocol_Handover>();
+
+        // Handovers only; the return of the first stands in its detail row.
+        cut.WaitForAssertion(() => Assert.NotNull(Row(cut, tag + "-b")), TimeSpan.FromSeconds(10));
+        Assert.Equal(2, cut.FindAll("tbody tr").Count(r => r.TextContent.Contains(tag)));
+        Assert.DoesNotContain("back " + tag, cut.Markup);
+        Row(cut, tag + "-a").Children[0].Click();
+        Assert.Contains("back " + tag, Row(cut, tag + "-a").NextElementSibling.TextContent);
+
+        // The second, not yet returned, is taken back from the report.
+        Row(cut, tag + "-b").Children[1].Click();
+        Button(cut, ADProtocolRESX.CaptionDoReturnProtocol).Click();
+        Answer(ADProtocolRESX.MsgBoxCreateReturnProtocol);
+        PreviewedAndSaved(cut, tag + "-b");
+        cut.WaitForAssertion(() => Assert.Equal(handovers[1].ObjectHandoverProtocolID, Protocols(devices).Last().ParentObjectHandoverProtocolID));
+
+        // A receipt for the first handover, opened from its row.
+        cut.WaitForAssertion(() => Row(cut, tag + "-a").Children[1].Click());
+        Button(cut, ADProtocolRESX.CreateReceipt).Click();
+        PreviewedAndSaved(cut, tag + "-a");
+        cut.WaitForAssertion(() => Assert.Equal(2, Receipts().Count));
+        var receipt = Receipts().Last();
+        Assert.Equal([handovers[0].ObjectHandoverProtocolID], receipt.ObjectHandoverProtocolToReceipts.Select(x => x.ObjectHandoverProtocolID));
+        cut.WaitForAssertion(() => Assert.NotNull(Row(cut, tag + "-a").QuerySelector("img[src$='Icon_Pdf.png']")));
+        Row(cut, tag + "-a").Children[1].Click();
+        Button(cut, ADProtocolRESX.OpenReceipt).Click();
+        cut.WaitForAssertion(() => Assert.Equal("data:application/pdf;base64," + Convert.ToBase64String(File.ReadAllBytes(receipt.FilePathName)),
+            cut.Find("iframe.dxrv-pdf").GetAttribute("src")));
+    }
+
+    [Fact]
+    public void TheReturnReportShowsEachReturnWithItsHandoverAndPrintsItsReceipt()
+    {
+        var (_, devices) = EmployeeWithDevices(true, "-c");
+        var handover = Stored(Protocol(devices[0], reason: "out " + tag))[0];
+        Stored(Protocol(devices[0], handover, "back " + tag));
+        var cut = Report<Report_Protocol_Return>();
+
+        cut.WaitForAssertion(() => Assert.Contains("back " + tag, Row(cut, tag + "-c")?.TextContent), TimeSpan.FromSeconds(10));
+        Assert.DoesNotContain("out " + tag, cut.Markup);
+        Row(cut, tag + "-c").Children[0].Click();
+        Assert.Contains("out " + tag, Row(cut, tag + "-c").NextElementSibling.TextContent);
+
+        Row(cut, tag + "-c").Children[1].Click();
+        Button(cut, ADProtocolRESX.CreateReceipt).Click();
+        PreviewedAndSaved(cut, "Return receipt", tag + "-c");
+        cut.WaitForAssertion(() => Assert.Single(Receipts()));
     }
 }

@@ -41,11 +41,11 @@ public enum TypeOfFormType
 {
     HandoverProtocol = 9,
     HandoveProtocol = 9,
-    Handover = 2,
+    Handover = 9,
     HandoverProtocolExport = 3,
     HandoverProtocolExportAssetsByEmployee = 4,
     ReportAssetDisposal = 5,
-    Return = 6,
+    Return = 8,
     ReturnAll = 7,
     ReturnProtocol = 8,
 }
