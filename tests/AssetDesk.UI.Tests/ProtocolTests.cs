@@ -133,6 +133,9 @@ public class ProtocolTests : UiTestContext
     private static IElement Button<T>(IRenderedComponent<T> cut, string text) where T : IComponent =>
         cut.FindAll("button").First(b => b.TextContent.Trim() == text);
 
+    /// <summary>Clicks what is found in the latest render (a row's cell or a toolbar button).</summary>
+    private static void Click<T>(IRenderedComponent<T> cut, Func<IElement> find) where T : IComponent => cut.WaitForAssertion(() => find().Click());
+
     private static IElement Row<T>(IRenderedComponent<T> cut, string text) where T : IComponent =>
         cut.FindAll("tbody tr").FirstOrDefault(r => r.TextContent.Contains(text));
 
@@ -196,26 +199,28 @@ public class ProtocolTests : UiTestContext
         cut.WaitForAssertion(() => Assert.NotNull(Row(cut, tag + "-b")), TimeSpan.FromSeconds(10));
         Assert.Equal(2, cut.FindAll("tbody tr").Count(r => r.TextContent.Contains(tag)));
         Assert.DoesNotContain("back " + tag, cut.Markup);
-        Row(cut, tag + "-a").Children[0].Click();
+        Click(cut, () => Row(cut, tag + "-a").Children[0]);
         Assert.Contains("back " + tag, Row(cut, tag + "-a").NextElementSibling.TextContent);
 
-        // The second, not yet returned, is taken back from the report.
-        Row(cut, tag + "-b").Children[1].Click();
-        Button(cut, ADProtocolRESX.CaptionDoReturnProtocol).Click();
+        // A returned handover can't be returned again; the second, not yet returned, is taken back from the report.
+        Click(cut, () => Row(cut, tag + "-a").Children[1]);
+        Assert.True(Button(cut, ADProtocolRESX.CaptionDoReturnProtocol).HasAttribute("disabled"));
+        Click(cut, () => Row(cut, tag + "-b").Children[1]);
+        Click(cut, () => Button(cut, ADProtocolRESX.CaptionDoReturnProtocol));
         Answer(ADProtocolRESX.MsgBoxCreateReturnProtocol);
         PreviewedAndSaved(cut, tag + "-b");
         cut.WaitForAssertion(() => Assert.Equal(handovers[1].ObjectHandoverProtocolID, Protocols(devices).Last().ParentObjectHandoverProtocolID));
 
         // A receipt for the first handover, opened from its row.
-        cut.WaitForAssertion(() => Row(cut, tag + "-a").Children[1].Click());
-        Button(cut, ADProtocolRESX.CreateReceipt).Click();
+        Click(cut, () => Row(cut, tag + "-a").Children[1]);
+        Click(cut, () => Button(cut, ADProtocolRESX.CreateReceipt));
         PreviewedAndSaved(cut, tag + "-a");
         cut.WaitForAssertion(() => Assert.Equal(2, Receipts().Count));
         var receipt = Receipts().Last();
         Assert.Equal([handovers[0].ObjectHandoverProtocolID], receipt.ObjectHandoverProtocolToReceipts.Select(x => x.ObjectHandoverProtocolID));
         cut.WaitForAssertion(() => Assert.NotNull(Row(cut, tag + "-a").QuerySelector("img[src$='Icon_Pdf.png']")));
-        Row(cut, tag + "-a").Children[1].Click();
-        Button(cut, ADProtocolRESX.OpenReceipt).Click();
+        Click(cut, () => Row(cut, tag + "-a").Children[1]);
+        Click(cut, () => Button(cut, ADProtocolRESX.OpenReceipt));
         cut.WaitForAssertion(() => Assert.Equal("data:application/pdf;base64," + Convert.ToBase64String(File.ReadAllBytes(receipt.FilePathName)),
             cut.Find("iframe.dxrv-pdf").GetAttribute("src")));
     }
@@ -230,12 +235,97 @@ public class ProtocolTests : UiTestContext
 
         cut.WaitForAssertion(() => Assert.Contains("back " + tag, Row(cut, tag + "-c")?.TextContent), TimeSpan.FromSeconds(10));
         Assert.DoesNotContain("out " + tag, cut.Markup);
-        Row(cut, tag + "-c").Children[0].Click();
+        Click(cut, () => Row(cut, tag + "-c").Children[0]);
         Assert.Contains("out " + tag, Row(cut, tag + "-c").NextElementSibling.TextContent);
 
-        Row(cut, tag + "-c").Children[1].Click();
-        Button(cut, ADProtocolRESX.CreateReceipt).Click();
+        Click(cut, () => Row(cut, tag + "-c").Children[1]);
+        Click(cut, () => Button(cut, ADProtocolRESX.CreateReceipt));
         PreviewedAndSaved(cut, "Return receipt", tag + "-c");
         cut.WaitForAssertion(() => Assert.Single(Receipts()));
+    }
+
+    private ObjectHandoverProtocolReceipt Receipt(string name, int status, params ObjectHandoverProtocol[] protocols)
+    {
+        File.WriteAllText(folder + name, "%PDF-1.4 " + name);
+        return Stored(new ObjectHandoverProtocolReceipt
+        {
+            FileName = name, FilePathName = folder + name, StatusReceipt = status, EmployeeID = employee.EmployeeID, CreateDate = DateTime.Now,
+            LastUpdate = DateTime.Now, LastUpdateUser = "clerk",
+            ObjectHandoverProtocolToReceipts = [.. protocols.Select(p => new ObjectHandoverProtocolToReceipt { ObjectHandoverProtocolID = p.ObjectHandoverProtocolID })],
+        })[0];
+    }
+
+    [Fact]
+    public void AnEmployeesReceiptsAreListedOpenedReplacedBySignedOnesOpenedInTheTreeAndDeleted()
+    {
+        var (_, devices) = EmployeeWithDevices(true, "-d");
+        var handover = Stored(Protocol(devices[0]))[0];
+        var printed = Receipt(tag + "-printed.pdf", 1, handover);
+        var other = Receipt(tag + "-other.pdf", 0);
+        var cut = Report<Report_Protocol_HandoverReceipt>(p => p.Add(x => x.DetailDataInfo, new FormDetailBaseData { PKID = employee.EmployeeID }));
+
+        cut.WaitForAssertion(() => Assert.NotNull(Row(cut, other.FileName)), TimeSpan.FromSeconds(10));
+        Click(cut, () => Row(cut, printed.FileName).Children[0]);
+        Assert.Contains(tag + "-d", Row(cut, printed.FileName).NextElementSibling.TextContent);
+        Click(cut, () => Row(cut, printed.FileName).Children[2]);
+        Click(cut, () => Button(cut, ADProtocolRESX.Open));
+        cut.WaitForAssertion(() => Assert.Equal("data:application/pdf;base64," + Convert.ToBase64String(File.ReadAllBytes(printed.FilePathName)),
+            cut.Find("iframe.dxrv-pdf").GetAttribute("src")));
+        cut.FindAll(".dxbl-modal-header button").Last().Click();
+
+        // Its object in the tree: the employee's node.
+        Click(cut, () => Button(cut, ADProtocolRESX.OpenInTree));
+        cut.WaitForAssertion(() => Assert.Equal($"/6/{employee.EmployeeID}", JSInterop.Invocations["open"].Single().Arguments[0]));
+
+        // The signed copy replaces the printed one and moves it on to signed; a new file becomes a receipt of its own.
+        Click(cut, () => Button(cut, ADProtocolRESX.Add));
+        cut.FindComponent<InputFile>().UploadFiles(InputFileContent.CreateFromText("%PDF-1.4 signed", printed.FileName),
+            InputFileContent.CreateFromText("%PDF-1.4 new", tag + "-new.pdf"));
+        cut.WaitForAssertion(() => Assert.NotNull(Row(cut, tag + "-new.pdf")), TimeSpan.FromSeconds(10));
+        Assert.Equal("%PDF-1.4 signed", File.ReadAllText(printed.FilePathName));
+        Assert.Equal([(printed.FileName, 2), (other.FileName, 0), (tag + "-new.pdf", 0)], Receipts().Select(r => (r.FileName, r.StatusReceipt)));
+        Assert.Equal(folder + tag + "-new.pdf", Receipts().Last().FilePathName);
+
+        Click(cut, () => Row(cut, other.FileName).Children[2]);
+        Click(cut, () => Button(cut, ADProtocolRESX.Delete));
+        Answer(string.Format(ADProtocolRESX.MsgBoxDeleteHandoverReturnReceipt, other.FileName));
+        cut.WaitForAssertion(() => Assert.Null(Row(cut, other.FileName)));
+        Assert.DoesNotContain(other.ObjectHandoverProtocolReceiptID, Receipts().Select(r => r.ObjectHandoverProtocolReceiptID));
+    }
+
+    [Fact]
+    public async Task NoStoresNothingAndObjectsWithoutATemplateAreHandedOverWithAWarningAndNoReceipt()
+    {
+        var (node, devices) = EmployeeWithDevices(false, "-e");
+        var cut = Rendered<HandoverReturnProcess>();
+
+        await cut.InvokeAsync(async () =>
+        {
+            var asking = cut.Instance.HandoverReturn(node.LogGroupID, false);
+            Answer(ADProtocolRESX.MsgBoxCreateHandOverProtocolForEmployee, DRARIRAPopupMessageBox.ButtonNo);
+            await asking;
+        });
+        Assert.Empty(Protocols(devices));
+
+        var handing = cut.InvokeAsync(() => cut.Instance.HandoverReturn(node.LogGroupID, false));
+        Answer(ADProtocolRESX.MsgBoxCreateHandOverProtocolForEmployee);
+        messageBox.WaitForAssertion(() => Assert.Contains(tag + "type", messageBox.Find(".drarira-messagebox").TextContent), TimeSpan.FromSeconds(10));
+        Answer(ADProtocolRESX.MsgBoxNoProcolDocumentForDeviceTypes, DRARIRAPopupMessageBox.ButtonOk);
+        await handing;
+        Assert.Single(Protocols(devices));
+        Assert.Empty(Receipts());
+        Assert.Empty(cut.FindAll(".dxrv-page"));
+    }
+
+    [Fact]
+    public void WithoutAReceiptFolderAddingAReceiptWarnsAndOpensNoFileDialog()
+    {
+        Db(db => db.Set<ADManagerSet>().Where(x => x.SettingName == "HandoverReturnReceiptPath").ExecuteDelete());
+        var cut = Report<Report_Protocol_HandoverReceipt>(p => p.Add(x => x.DetailDataInfo, new FormDetailBaseData { PKID = employee.EmployeeID }));
+
+        cut.WaitForAssertion(() => Button(cut, ADProtocolRESX.Add), TimeSpan.FromSeconds(10));
+        Click(cut, () => Button(cut, ADProtocolRESX.Add));
+        Answer(ADPrintingRESX.MsgBoxMissingHandoverReturnReceiptPath, DRARIRAPopupMessageBox.ButtonOk);
+        Assert.Empty(JSInterop.Invocations["HTMLElement.prototype.click.call"]);
     }
 }

@@ -455,7 +455,7 @@ namespace DRARIRA.AssetDesk.Protocol.Report
                             IDictionary<string, object> myExpandoObject = (IDictionary<string, object>)item;
                             if (myExpandoObject.TryGetValue("ObjectHandoverProtocolID", out var objHandoverProtocolID))
                             {
-                                if (objHandoverProtocolID != null && !DicChildDataListByPK.ContainsKey(Convert.ToInt64(objHandoverProtocolID)))
+                                if (objHandoverProtocolID != null && !DicChildDataListByPK.ContainsKey(objHandoverProtocolID))
                                 {
                                     if (ToolbarItemSettingDoReturnProtocol is not null)
                                         ToolbarItemSettingDoReturnProtocol.Enabled = RightsList is not null && RightsList.Contains(RightBase.ReportProtocol_DoReturnProtocol);
