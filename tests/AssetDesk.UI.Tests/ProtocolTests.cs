@@ -210,6 +210,7 @@ public class ProtocolTests : UiTestContext
         Answer(ADProtocolRESX.MsgBoxCreateReturnProtocol);
         PreviewedAndSaved(cut, tag + "-b");
         cut.WaitForAssertion(() => Assert.Equal(handovers[1].ObjectHandoverProtocolID, Protocols(devices).Last().ParentObjectHandoverProtocolID));
+        cut.WaitForAssertion(() => Assert.Single(Receipts()));
 
         // A receipt for the first handover, opened from its row.
         Click(cut, () => Row(cut, tag + "-a").Children[1]);
