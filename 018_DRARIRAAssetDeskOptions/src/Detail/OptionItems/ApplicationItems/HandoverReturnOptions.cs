@@ -1,4 +1,3 @@
-using DRARIRA.AssetDesk.API.BLL.Models;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Options.Resources;

@@ -1,19 +1,16 @@
 using DRARIRA.AssetDesk.API.BLL.Extentions;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.Core.Response;
-using DRARIRA.AssetDesk.Controllers;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Controls.Controls;
 using DRARIRA.AssetDesk.Controls.Helper.DataIsChangedHelper;
-using DRARIRA.AssetDesk.Controls.Properties.CommonFunctRES;
 using DRARIRA.AssetDesk.Options.Detail.OptionItems.Reminder.Resources;
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls.Common;
 using Microsoft.AspNetCore.Components;
 using Microsoft.JSInterop;
 using System.Net.Http.Json;
-using static DRARIRA.AssetDesk.ADUserGroupProviders.Office365GroupsProvider;
 
 namespace DRARIRA.AssetDesk.Options.Detail.OptionItems.Reminder
 {

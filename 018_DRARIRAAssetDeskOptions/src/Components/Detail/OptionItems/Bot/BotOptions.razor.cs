@@ -12,9 +12,7 @@ using DRARIRA.AssetDesk.API.BLL.Public;
 using DRARIRA.AssetDesk.Bot.Helper;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Controls.Helper.DataIsChangedHelper;
-using DRARIRA.AssetDesk.Options.Components.Detail.OptionItems.Mail;
 using DRARIRA.CommonFunct.Classes;
-using DRARIRA.CommonFunct.Extentions;
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls;
 using DRARIRA.Controls.Controls.Common;
@@ -67,7 +65,7 @@ public class BotOptions : ComponentBase
         // The stored passwords are encoded. They are decoded here and encoded again in Save_Click,
         // and both directions must stay paired.
         _botLLMAPIConnectionSetting.Password = PasswordEncodingHelper.PasswordDecode(await ADManagerSetClassic.GetValueString("BotAddressPassword", ""));
-        _botLLMAPIConnectionSetting.ProxySetting = (TypeOfBotProxy)await ADManagerSetClassic.GetValueInt("BotProxySetting", (int)TypeOfBotProxy.NOPROXY);
+        _botLLMAPIConnectionSetting.ProxySetting = (TypeOfBotProxy)await ADManagerSetClassic.GetValueInt("BotProxySetting", (int)TypeOfBotProxy.NoProxy);
         _botLLMAPIConnectionSetting.UseWinLogon = await ADManagerSetClassic.GetValueBool("BotProxyUseWinLogon", false);
         _botLLMAPIConnectionSetting.ProxyAddress = await ADManagerSetClassic.GetValueString("BotProxyAddress", "");
         // 8080 is only a fallback. The port box limits entries to 1–65535.
@@ -162,7 +160,7 @@ public class BotOptions : ComponentBase
         var prompt = "Ping";
 
         var botChatMessage = new BotChatMessage { Sender = "bot" };
-        var httpApi = new BotLLMAPIHelper(_botLLMAPIConnectionSetting, prompt, botChatMessage);
+        var httpApi = new BotLLMAPIHelper(_botLLMAPIConnectionSetting, prompt, botChatMessage, null, null);
         var (result, errorMsg) = await httpApi.TestApiConnectionAsync("Ping");
         if (result)
         {
@@ -259,17 +257,17 @@ public class BotOptions : ComponentBase
 
         builder.OpenElement(47, "div");
         builder.AddAttribute(48, "class", "col-start-1 col-end-1");
-        builder.AddContent(49, RenderProxyRadio(TypeOfBotProxy.NOPROXY, Resources.ADOptionsRESX.NoProxy));
+        builder.AddContent(49, RenderProxyRadio(TypeOfBotProxy.NoProxy, Resources.ADOptionsRESX.NoProxy));
         builder.CloseElement();
 
         builder.OpenElement(50, "div");
         builder.AddAttribute(51, "class", "col-start-1 col-end-1");
-        builder.AddContent(52, RenderProxyRadio(TypeOfBotProxy.STANDARDPROXY, Resources.ADOptionsRESX.StandardProxy));
+        builder.AddContent(52, RenderProxyRadio(TypeOfBotProxy.StandardProxy, Resources.ADOptionsRESX.StandardProxy));
         builder.CloseElement();
 
         builder.OpenElement(53, "div");
         builder.AddAttribute(54, "class", "col-start-1 col-span-2");
-        builder.AddContent(55, RenderProxyRadio(TypeOfBotProxy.MANUALPROXY, Resources.ADOptionsRESX.ManualProxy));
+        builder.AddContent(55, RenderProxyRadio(TypeOfBotProxy.ManualProxy, Resources.ADOptionsRESX.ManualProxy));
         builder.OpenElement(56, "div");
         builder.AddAttribute(57, "class", "text-2xl card-body grid grid-cols-[20rem_1fr] gap-y-6 gap-x-8 pl-9");
         builder.AddContent(58, RenderLabel("font-medium my-auto", "proxyAddr", Resources.ADOptionsRESX.Address));
