@@ -114,7 +114,7 @@ public partial class ConnectionDetail : DRARIRAEditFormTemplateAPI, IFormDetailB
     {
 
         // Unchanged settings skip both validation and the request.
-        if (!ADLoaderSettingsDomain.HasPropItemChanged(ADLoaderSettingsDomainOriginal))
+        if (!DataHelper.HasPropItemChanged(ADLoaderSettingsDomain, ADLoaderSettingsDomainOriginal))
         {
             return TypeOfStoreResult.NoChangeToSave;
         }

@@ -326,7 +326,7 @@ public class ConnectionList : DRARIRAEditFormTemplateAPI
             builder.OpenComponent<DRARIRAButton>(36);
             builder.AddAttribute(37, "CssClass", "fcsbtn-green rounded-lg text-xl font-semibold");
             builder.AddAttribute(38, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, Edit_Click));
-            builder.AddAttribute(39, "ChildContent", (RenderFragment<RenderFragment>)(context => childBuilder => childBuilder.AddContent(40, ADOptionsRESX.Edit)));
+            builder.AddAttribute(39, "ChildContent", (RenderFragment)(childBuilder => childBuilder.AddContent(40, ADOptionsRESX.Edit)));
             builder.CloseComponent();
         }
         if (!IsReadOnly)
@@ -337,13 +337,13 @@ public class ConnectionList : DRARIRAEditFormTemplateAPI
             builder.OpenComponent<DRARIRAButton>(43);
             builder.AddAttribute(44, "CssClass", "fcsbtn-green rounded-lg text-xl");
             builder.AddAttribute(45, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, Save_Click));
-            builder.AddAttribute(46, "ChildContent", (RenderFragment<RenderFragment>)(context => childBuilder => childBuilder.AddContent(47, ADOptionsRESX.Save)));
+            builder.AddAttribute(46, "ChildContent", (RenderFragment)(childBuilder => childBuilder.AddContent(47, ADOptionsRESX.Save)));
             builder.CloseComponent();
 
             builder.OpenComponent<DRARIRAButton>(48);
             builder.AddAttribute(49, "CssClass", "fcsbtn-secondary rounded-lg text-xl");
             builder.AddAttribute(50, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, Cancel_Click));
-            builder.AddAttribute(51, "ChildContent", (RenderFragment<RenderFragment>)(context => childBuilder => childBuilder.AddContent(52, ADOptionsRESX.Cancel)));
+            builder.AddAttribute(51, "ChildContent", (RenderFragment)(childBuilder => childBuilder.AddContent(52, ADOptionsRESX.Cancel)));
             builder.CloseComponent();
 
             builder.CloseElement();

@@ -319,7 +319,7 @@ namespace DRARIRA.AssetDesk.Options.Detail.OptionItems.ApplicationItems
                 builder.OpenComponent<DRARIRAButton>(122);
                 builder.AddComponentParameter(123, "CssClass", "fcsbtn-green rounded-lg text-xl font-semibold");
                 builder.AddComponentParameter(124, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, new Action(Edit_Click)));
-                builder.AddAttribute(125, "ChildContent", (RenderFragment<RenderFragment>)(context => content => content.AddContent(126, ADOptionsRESX.Edit)));
+                builder.AddAttribute(125, "ChildContent", (RenderFragment)(content => content.AddContent(126, ADOptionsRESX.Edit)));
                 builder.CloseComponent();
             }
             if (!IsReadOnly)
@@ -331,7 +331,7 @@ namespace DRARIRA.AssetDesk.Options.Detail.OptionItems.ApplicationItems
                 // Wrapped as Func<Task> so the EventCallback awaits the save before re-rendering.
                 // The footer then reflects the IsReadOnly value set by the store.
                 builder.AddComponentParameter(131, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, new Func<Task>(Save_Click)));
-                builder.AddAttribute(132, "ChildContent", (RenderFragment<RenderFragment>)(context => content => content.AddContent(133, ADOptionsRESX.Save)));
+                builder.AddAttribute(132, "ChildContent", (RenderFragment)(content => content.AddContent(133, ADOptionsRESX.Save)));
                 builder.CloseComponent();
                 builder.AddMarkupContent(134, "\r\n                            ");
                 builder.OpenComponent<DRARIRAButton>(135);
@@ -339,7 +339,7 @@ namespace DRARIRA.AssetDesk.Options.Detail.OptionItems.ApplicationItems
                 // Wrapped as a plain Action, so the callback does not wait for the reload inside
                 // Cancel_Click.
                 builder.AddComponentParameter(137, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, new Action(Cancel_Click)));
-                builder.AddAttribute(138, "ChildContent", (RenderFragment<RenderFragment>)(context => content => content.AddContent(139, ADOptionsRESX.Cancel)));
+                builder.AddAttribute(138, "ChildContent", (RenderFragment)(content => content.AddContent(139, ADOptionsRESX.Cancel)));
                 builder.CloseComponent();
                 builder.CloseElement();
             }

@@ -245,7 +245,7 @@ namespace DRARIRA.AssetDesk.Options.Detail.OptionItems.Lifecycle
                 builder.OpenComponent<DRARIRAButton>(90);
                 builder.AddAttribute(91, "CssClass", "fcsbtn-green rounded-lg text-xl font-semibold");
                 builder.AddAttribute(92, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, Edit_Click));
-                builder.AddAttribute(93, "ChildContent", (RenderFragment<RenderFragment>)(context => childBuilder => childBuilder.AddContent(94, ADOptionsRESX.Edit)));
+                builder.AddAttribute(93, "ChildContent", (RenderFragment)(childBuilder => childBuilder.AddContent(94, ADOptionsRESX.Edit)));
                 builder.CloseComponent();
             }
             if (!IsReadOnly)
@@ -255,12 +255,12 @@ namespace DRARIRA.AssetDesk.Options.Detail.OptionItems.Lifecycle
                 builder.OpenComponent<DRARIRAButton>(97);
                 builder.AddAttribute(98, "CssClass", "fcsbtn-green rounded-lg text-xl");
                 builder.AddAttribute(99, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, Save_Click));
-                builder.AddAttribute(100, "ChildContent", (RenderFragment<RenderFragment>)(context => childBuilder => childBuilder.AddContent(101, ADOptionsRESX.Save)));
+                builder.AddAttribute(100, "ChildContent", (RenderFragment)(childBuilder => childBuilder.AddContent(101, ADOptionsRESX.Save)));
                 builder.CloseComponent();
                 builder.OpenComponent<DRARIRAButton>(103);
                 builder.AddAttribute(104, "CssClass", "fcsbtn-secondary rounded-lg text-xl");
                 builder.AddAttribute(105, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, Cancel_Click));
-                builder.AddAttribute(106, "ChildContent", (RenderFragment<RenderFragment>)(context => childBuilder => childBuilder.AddContent(107, ADOptionsRESX.Cancel)));
+                builder.AddAttribute(106, "ChildContent", (RenderFragment)(childBuilder => childBuilder.AddContent(107, ADOptionsRESX.Cancel)));
                 builder.CloseComponent();
                 builder.CloseElement();
             }

@@ -8,6 +8,7 @@ using DRARIRA.AssetDesk.Controls.Helper.DataIsChangedHelper;
 using DRARIRA.AssetDesk.Options.Detail.OptionItems.Reminder.Resources;
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls.Common;
+using ReturnCodeResult = DRARIRA.AssetDesk.API.Core.Enums.ErrorCodes;
 using Microsoft.AspNetCore.Components;
 using Microsoft.JSInterop;
 using System.Net.Http.Json;

@@ -89,19 +89,19 @@ namespace DRARIRA.AssetDesk.Options.Detail.OptionItems.Reminder
             var gridColumnSetting = new GridColumnSettingList(lstgridData, dicColumnTypeCode);
 
             gridColumnSetting.Add(nameof(ADMRemindEmailSettingsIOModel.IsActive), ADReminderRESX.IsActive,
-                true, cssclass: "250", groupIndex: 0);
+                true, width: "250", groupIndex: 0);
             gridColumnSetting.Add(nameof(ADMRemindEmailSettingsIOModel.ReminderTypeName), ADReminderRESX.ReminderType,
-                true, cssclass: "150", sortOrder: DevExpress.Blazor.GridColumnSortOrder.Ascending, groupIndex: 0);
+                true, width: "150", sortOrder: DevExpress.Blazor.GridColumnSortOrder.Ascending, groupIndex: 0);
             // Subtype is grouped and sorted ascending at index 1, so it sorts within the reminder
             // type.
             gridColumnSetting.Add(nameof(ADMRemindEmailSettingsIOModel.ReminderSubTypeName), ADReminderRESX.ReminderSubType,
-                true, cssclass: "150", sortOrder: DevExpress.Blazor.GridColumnSortOrder.Ascending, groupIndex: 1);
+                true, width: "150", sortOrder: DevExpress.Blazor.GridColumnSortOrder.Ascending, groupIndex: 1);
             gridColumnSetting.Add(nameof(ADMRemindEmailSettingsIOModel.EmailAddress), ADReminderRESX.EmailAddress,
-                true, cssclass: "250", groupIndex: 0);
+                true, width: "250", groupIndex: 0);
             gridColumnSetting.Add(nameof(ADMRemindEmailSettingsIOModel.EmailSubject), ADReminderRESX.EmailSubject,
-                true, cssclass: "250", groupIndex: 0);
+                true, width: "250", groupIndex: 0);
             gridColumnSetting.Add(nameof(ADMRemindEmailSettingsIOModel.EmailContent), ADReminderRESX.EmailContent,
-                true, cssclass: "250", groupIndex: 0);
+                true, width: "250", groupIndex: 0);
 
             return gridColumnSetting.LstGridColumnSetting;
         }

@@ -458,8 +458,7 @@ public class BotOptions : ComponentBase
     };
 
     /// <summary>
-    /// The button's content parameter takes a context fragment. The text is rendered and the
-    /// context is not used.
+    /// The button's content is the text.
     /// </summary>
     private static RenderFragment RenderButton(string cssClass, EventCallback<MouseEventArgs> click, string text) => builder =>
     {
@@ -467,7 +466,7 @@ public class BotOptions : ComponentBase
         builder.AddComponentParameter(1, "CssClass", cssClass);
         builder.AddComponentParameter(2, "Click", click);
         builder.AddAttribute(3, "ChildContent",
-            (RenderFragment<RenderFragment>)(context => textBuilder => textBuilder.AddContent(0, text)));
+            (RenderFragment)(textBuilder => textBuilder.AddContent(0, text)));
         builder.CloseComponent();
     };
 }
