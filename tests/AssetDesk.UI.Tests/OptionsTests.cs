@@ -114,4 +114,64 @@ public class OptionsTests : UiTestContext
         cut.WaitForAssertion(() => Assert.Equal((LlmUrl.Value, "mistral-test", "3128"), (Value(cut, "#address"), Value(cut, "#llm"), Value(cut, "#proxyPort"))));
         Assert.True(cut.FindAll("input[name=proxy-radio-group]")[2].HasAttribute("checked"));
     }
+
+    private static string Modal(IRenderedComponent<App> cut, string selector) => cut.Find(selector).TextContent;
+
+    [Fact]
+    public void DirectoryConnectionsAreListedCreatedAndTestedAndTheSslSwitchIsSaved()
+    {
+        // The local directory server (tests/ldap/start-ldap.sh): assetdesk.local on 127.0.0.1, bound as its admin.
+        var ldap = System.Diagnostics.Process.Start("bash", Path.Combine(AppContext.BaseDirectory, "../../../../ldap/start-ldap.sh"));
+        ldap.WaitForExit();
+        Assert.Equal(0, ldap.ExitCode);
+        Db(db => db.Add(new ADLoaderSettingsDomain { ADDomain = "other.local", ADServer = "127.0.0.1", IsImpersonation = true, LastUpdate = DateTime.Now }));
+        var cut = Open("/start/1", ADOptionsRESX.ActiveDirectoryConnection);
+        cut.WaitForAssertion(() => Assert.Contains("other.local", cut.Find(".dxbl-grid-table").TextContent), TimeSpan.FromSeconds(10));
+
+        // A new connection without its user and password: the form names both and stores nothing.
+        Press(cut, "New", ".drarira-toolbar");
+        var fields = cut.FindAll(".drarira-modal input.drarira-textbox");
+        fields[0].Change("assetdesk.local");
+        fields[1].Change("127.0.0.1");
+        Press(cut, "Save", ".drarira-modal-footer");
+        cut.WaitForAssertion(() => Assert.Contains($"{ADOptionsRESX.User}", Modal(cut, ".drarira-messagebox")), TimeSpan.FromSeconds(10));
+        Assert.Contains(ADOptionsRESX.ADPassword, Modal(cut, ".drarira-messagebox"));
+        Press(cut, "OK", ".drarira-messagebox");
+        Assert.Single(Rows<ADLoaderSettingsDomain>());
+        fields = cut.FindAll(".drarira-modal input.drarira-textbox");
+        fields[2].Change("cn=admin,dc=assetdesk,dc=local");
+        fields[3].Change("secret");
+        Press(cut, "Save", ".drarira-modal-footer");
+        cut.WaitForAssertion(() => Assert.Contains("assetdesk.local", cut.Find(".dxbl-grid-table").TextContent), TimeSpan.FromSeconds(10));
+        Assert.Equal("secret", Rows<ADLoaderSettingsDomain>().Single(x => x.ADDomain == "assetdesk.local").ADPassword);
+
+        // Edited and tested: a wrong password gets the directory's refusal, the right one connects.
+        cut.InvokeAsync(() => cut.FindAll(".dxbl-grid-table td").First(td => td.TextContent == "assetdesk.local").Click()).Wait();
+        Press(cut, "Edit", ".drarira-toolbar");
+        cut.WaitForAssertion(() => Assert.Equal("secret", cut.FindAll(".drarira-modal input.drarira-textbox")[3].GetAttribute("value")), TimeSpan.FromSeconds(10));
+        cut.FindAll(".drarira-modal input.drarira-textbox")[3].Change("wrong");
+        string Tested()
+        {
+            Press(cut, ADOptionsRESX.TestConnection, ".drarira-modal");
+            string text = cut.WaitForElement(".dxbl-popup", TimeSpan.FromSeconds(10)).TextContent;
+            Press(cut, ADOptionsRESX.OK, ".dxbl-popup");
+            return text;
+        }
+        Assert.Contains(ADOptionsRESX.ADConnectionFailed + Environment.NewLine + "The supplied credential is invalid.", Tested());
+        cut.FindAll(".drarira-modal input.drarira-textbox")[3].Change("secret");
+        Assert.Contains(ADOptionsRESX.ADConnectionOK, Tested());
+
+        // Over SSL (port 636, where the local server doesn't listen) the same connection is unavailable; switched off again.
+        void Ssl(bool on)
+        {
+            Press(cut, ADOptionsRESX.Edit);
+            cut.FindAll("#mainboard_HotSwappable")[0].Change(on); // the page's switch, before the open form's own
+            Press(cut, ADOptionsRESX.Save);
+            cut.WaitForAssertion(() => Assert.Equal(on ? "1" : "0", Rows<ADTrackerSet>().SingleOrDefault(x => x.SettingName == "IsActiveDirectoryUseSSL")?.SettingValue), TimeSpan.FromSeconds(10));
+        }
+        Ssl(true);
+        Assert.Contains("The LDAP server is unavailable.", Tested());
+        Ssl(false);
+        Assert.Contains(ADOptionsRESX.ADConnectionOK, Tested());
+    }
 }
