@@ -1,5 +1,6 @@
 using System.Net;
 using System.Net.Sockets;
+using AngleSharp.Dom;
 using AssetManagerUI;
 using Bunit;
 using Bunit.TestDoubles;
@@ -173,5 +174,82 @@ public class OptionsTests : UiTestContext
         Assert.Contains("The LDAP server is unavailable.", Tested());
         Ssl(false);
         Assert.Contains(ADOptionsRESX.ADConnectionOK, Tested());
+    }
+
+    private static void Item(IRenderedComponent<App> cut, string item, Action shown)
+    {
+        cut.InvokeAsync(() => cut.FindAll(".option-items a").Single(a => a.TextContent == item).Click()).Wait();
+        cut.WaitForAssertion(shown, TimeSpan.FromSeconds(10));
+    }
+
+    [Fact]
+    public void DocumentReceiptCommercialHistoryAndPerformanceOptionsAreShownSavedAndReadBack()
+    {
+        Db(db =>
+        {
+            foreach (var key in new[] { "EUR", "USD" }.Where(k => !db.Set<Currency>().Any(c => c.CurrencyKey == k)))
+                db.Add(new Currency { CurrencyKey = key, CurrencyName = key, LastUpdate = DateTime.Now });
+            foreach (var key in new[] { "DEU", "AUT" }.Where(k => !db.Set<Country>().Any(c => c.CountryKey == k)))
+                db.Add(new Country { CountryKey = key, CountryName = key, LastUpdate = DateTime.Now });
+            db.AddRange(new[] { ("DocumentAllocationPath", "/srv/docs"), ("CurrencyCode", "EUR"), ("CountryCode", "DEU"), ("IsLogGroupHistory", "True"),
+                ("Audit_LastScanDateOlderThanWeeks", "4") }.Select(x => new ADManagerSet { SettingName = x.Item1, SettingValue = x.Item2 }));
+        });
+        var cut = Open("/start/1");
+        IElement Input(string selector, int index = 0) => cut.FindAll(selector)[index];
+
+        Item(cut, ADOptionsRESX.AppDocument, () => Assert.Equal("/srv/docs", Value(cut, "#docuPath")));
+        Press(cut, ADOptionsRESX.Edit);
+        Input("#docuPath").Change("/srv/documents");
+        Input("#username").Change("docuser");
+        Input("#password").Change("pw1");
+        Save(cut);
+
+        // The receipts are saved after signing unless switched off.
+        Item(cut, ADOptionsRESX.AppHandoverReturn, () => Assert.True(Input("#saveReceipt").HasAttribute("checked")));
+        Press(cut, ADOptionsRESX.Edit);
+        Input("#receiptpath").Change("/srv/receipts");
+        Input("#username").Change("receiptuser");
+        Input("#password").Change("pw2");
+        Input("#saveReceipt").Change(false);
+        Save(cut);
+
+        Item(cut, ADOptionsRESX.AppCommercialData, () =>
+        {
+            Assert.Equal(["EUR", "DEU"], cut.FindAll("input.drarira-combobox").Select(i => i.GetAttribute("value")));
+            Assert.All(cut.FindAll("datalist"), list => Assert.NotEmpty(list.Children)); // the currencies and countries to choose from
+        });
+        Press(cut, ADOptionsRESX.Edit);
+        Input("input.drarira-combobox").Change("USD");
+        Input("input.drarira-combobox", 1).Change("AUT");
+        Save(cut);
+
+        Item(cut, ADOptionsRESX.HistoryGeneral, () => Assert.True(Input("input[name=groupMoves]").HasAttribute("checked")));
+        Press(cut, ADOptionsRESX.Edit);
+        Input("input[name=groupMoveReason]").Change(true);
+        Input("input[name=enableContract]").Change(true);
+        Save(cut);
+
+        Item(cut, ADOptionsRESX.LifecyclePerformance, () => Assert.Equal("4", Value(cut, "input.drarira-numeric")));
+        Press(cut, ADOptionsRESX.Edit);
+        Input("input.drarira-numeric").Change("6");
+        Input("input.drarira-numeric", 1).Change("12");
+        Input("#enableHwHistory").Change(true);
+        Save(cut);
+
+        Assert.Equal(("/srv/documents", "docuser", "pw1", "/srv/receipts", "receiptuser", "pw2", "False"),
+            (Setting("DocumentAllocationPath"), Setting("DocumentAllocationUsername"), PasswordEncodingHelper.PasswordDecode(Setting("DocumentAllocationPassword")),
+             Setting("HandoverReturnReceiptPath"), Setting("HandoverReturnReceiptUsername"), PasswordEncodingHelper.PasswordDecode(Setting("HandoverReturnReceiptPassword")),
+             Setting("HandoverReturnSaveReceiptsAfterSignature")));
+        Assert.Equal(("USD", "AUT"), (Setting("CurrencyCode"), Setting("CountryCode")));
+        Assert.Equal(("True", "True", "True", null), (Setting("IsLogGroupHistory"), Setting("IsLogGroupHistoryReason"), Setting("UHIST_IsActive_Contract"), Setting("UHIST_IsActive_Device")));
+        Assert.Equal(("6", "12", "True"), (Setting("Audit_LastScanDateOlderThanWeeks"), Setting("Inventory_InventoryDateOlderThanMonth"), Setting("Inventory_InventoryDateOlderThanWhenNoScanDateIsPresent")));
+
+        // Read back on the screens opened anew.
+        cut = Open("/start/1");
+        Item(cut, ADOptionsRESX.AppDocument, () => Assert.Equal(("/srv/documents", "docuser"), (Value(cut, "#docuPath"), Value(cut, "#username"))));
+        Item(cut, ADOptionsRESX.AppHandoverReturn, () => Assert.Equal(("/srv/receipts", false), (Value(cut, "#receiptpath"), Input("#saveReceipt").HasAttribute("checked"))));
+        Item(cut, ADOptionsRESX.AppCommercialData, () => Assert.Equal(["USD", "AUT"], cut.FindAll("input.drarira-combobox").Select(i => i.GetAttribute("value"))));
+        Item(cut, ADOptionsRESX.HistoryGeneral, () => Assert.Equal([true, true, false, true], cut.FindAll(".card-body input[type=checkbox]").Select(i => i.HasAttribute("checked"))));
+        Item(cut, ADOptionsRESX.LifecyclePerformance, () => Assert.Equal(["6", "12"], cut.FindAll("input.drarira-numeric").Select(i => i.GetAttribute("value"))));
     }
 }
