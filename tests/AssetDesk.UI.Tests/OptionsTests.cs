@@ -1,5 +1,6 @@
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
 using AngleSharp.Dom;
 using AssetManagerUI;
 using Bunit;
@@ -251,5 +252,48 @@ public class OptionsTests : UiTestContext
         Item(cut, ADOptionsRESX.AppCommercialData, () => Assert.Equal(["USD", "AUT"], cut.FindAll("input.drarira-combobox").Select(i => i.GetAttribute("value"))));
         Item(cut, ADOptionsRESX.HistoryGeneral, () => Assert.Equal([true, true, false, true], cut.FindAll(".card-body input[type=checkbox]").Select(i => i.HasAttribute("checked"))));
         Item(cut, ADOptionsRESX.LifecyclePerformance, () => Assert.Equal(["6", "12"], cut.FindAll("input.drarira-numeric").Select(i => i.GetAttribute("value"))));
+    }
+
+    [Fact]
+    public void ReminderEmailsAreSwitchedOnListedAndEditedWithTheDefaultTexts()
+    {
+        Db(db => db.AddRange(new ADMRemindEmailSettings { ReminderType = 3, ReminderSubType = 12, IsActive = false, EmailAddress = "it@example.org", EmailSubject = "Wartung fällig", EmailContent = Encoding.UTF8.GetBytes("Bitte warten.") },
+            new ADMRemindEmailSettings { ReminderType = 1, ReminderSubType = 1, IsActive = true }));
+        var cut = Open("/start/2");
+        // A type without its own texts lists the default texts of its type; the types are sorted, the subtype within the type.
+        string Grid() => cut.Find(".dxbl-grid-table tbody").TextContent;
+        cut.WaitForAssertion(() => Assert.Matches($"{ADReminderRESX.RemindEmailSettingsContractWarrantySubject}.*Wartung fällig", Grid()), TimeSpan.FromSeconds(10));
+        Assert.Contains(ADReminderRESX.RemindEmailSettingsContractWarrantyContent, Grid());
+
+        // The types can be edited only while the e-mails are switched on.
+        Assert.DoesNotContain(cut.FindAll(".drarira-toolbar button"), b => b.TextContent == "Edit");
+        Press(cut, ADOptionsRESX.Edit);
+        cut.Find("#enableEmailTransmission").Change(true);
+        Save(cut);
+        Assert.Equal("True", Setting("IsReminderEmailActive"));
+
+        cut.InvokeAsync(() => cut.FindAll(".dxbl-grid-table td").First(td => td.TextContent == ADReminderRESX.RemindEmailSettingsContractWarrantySubject).Click()).Wait();
+        Press(cut, "Edit", ".drarira-toolbar");
+        cut.WaitForAssertion(() => Assert.Equal(ADReminderRESX.RemindEmailSettingsContractWarrantySubject, Value(cut, "#EmailSubject")), TimeSpan.FromSeconds(10));
+        Assert.Equal(ADReminderRESX.RemindEmailSettingsContractWarrantyContent, cut.Find("textarea#EmailContent").GetAttribute("value"));
+        cut.Find("#EmailAddress").Change("contracts@example.org");
+        cut.Find("#EmailSubject").Change("Garantie endet");
+        Press(cut, "Save", ".drarira-modal-footer");
+        cut.WaitForAssertion(() => Assert.Contains("contracts@example.org", Grid()), TimeSpan.FromSeconds(10));
+        // The text still at its default is stored empty, so it follows the default texts.
+        var row = Rows<ADMRemindEmailSettings>().Single(x => x.ReminderType == 1);
+        Assert.Equal(("contracts@example.org", "Garantie endet", 0), (row.EmailAddress, row.EmailSubject, row.EmailContent.Length));
+        Assert.Contains(ADReminderRESX.RemindEmailSettingsContractWarrantyContent, Grid());
+    }
+
+    [Fact]
+    public void EveryReminderTypeHasItsOwnDefaultSubjectAndTextAndAnUnknownOneNone()
+    {
+        (int, int)[] types = [(1, 1), (1, 2), (1, 3), (1, 4), (1, 11), (2, 6), (2, 7), (3, 1), (3, 7), (3, 12), (4, 8), (4, 9), (4, 10)];
+        var subjects = types.Select(t => ReminderEmailDefaultTextHelper.GetDefaultEmailSubject(t.Item1, t.Item2)).ToArray();
+        var texts = types.Select(t => ReminderEmailDefaultTextHelper.GetDefaultEmailContent(t.Item1, t.Item2)).ToArray();
+        Assert.All(subjects.Concat(texts), text => Assert.False(string.IsNullOrEmpty(text)));
+        Assert.Equal(types.Length, subjects.Distinct().Count());
+        Assert.Equal((string.Empty, string.Empty), (ReminderEmailDefaultTextHelper.GetDefaultEmailSubject(3, 2), ReminderEmailDefaultTextHelper.GetDefaultEmailContent(3, 2)));
     }
 }

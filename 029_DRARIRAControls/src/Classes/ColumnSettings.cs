@@ -37,7 +37,10 @@ public class ColumnSettingBaseList<TColumn, TContext> : IEnumerable<TColumn> whe
     protected Dictionary<string, TypeCode> _types;
     protected readonly List<TColumn> _columns = new();
 
-    /// <summary>Adds a column and returns the list, so that calls can be chained.</summary>
+    /// <summary>
+    /// Adds a column and returns the list, so that calls can be chained. groupIndex is the column's place among the sorted
+    /// columns (its caller, 018's reminder list, passes 0 for every column and 1 for the subtype it sorts within the type).
+    /// </summary>
     public ColumnSettingBaseList<TColumn, TContext> Add(string band, string fieldName, string caption, bool isVisible = true, string format = null, string width = null,
         bool allowAutoSizeColumn = true, TypeCode? typeCode = null, RenderFragment<TContext> cellDisplayTemplate = null,
         GridColumnFixedPosition fixedPosition = GridColumnFixedPosition.None,
@@ -51,7 +54,7 @@ public class ColumnSettingBaseList<TColumn, TContext> : IEnumerable<TColumn> whe
             Format = format ?? (type == TypeCode.DateTime ? "d" : type == TypeCode.Decimal || type == TypeCode.Double ? "n2" : null),
             AllowAutoSizeColumn = allowAutoSizeColumn, TypeCode = type, CellDisplayTemplate = cellDisplayTemplate,
             FixedPosition = fixedPosition, FilterMenuButtonDisplayMode = filterMenuButtonDisplayMode, SortOrder = sortOrder,
-            SortIndex = sortIndex, ToolTip = toolTip, GroupIndex = groupIndex,
+            SortIndex = sortIndex >= 0 ? sortIndex : groupIndex, ToolTip = toolTip,
         };
         _columns.Add(column);
         return this;
