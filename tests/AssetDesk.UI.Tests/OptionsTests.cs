@@ -31,13 +31,23 @@ public class OptionsTests : UiTestContext
     public OptionsTests(UiApi api) : base(api)
     {
         JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult($"\"{api.TokenForStoredUser(14, 8, 78)}\"");
-        Db(db =>
-        {
-            db.Set<ADManagerSet>().ExecuteDelete();
-            db.Set<ADTrackerSet>().ExecuteDelete();
-            db.Set<ADLoaderSettingsDomain>().ExecuteDelete();
-            db.Set<ADMRemindEmailSettings>().ExecuteDelete();
-        });
+        Clear();
+    }
+
+    // Each test starts and leaves without options: the other screens read them (the bot its proxy, the tree its reasons).
+    private void Clear() => Db(db =>
+    {
+        db.Set<ADManagerSet>().ExecuteDelete();
+        db.Set<ADTrackerSet>().ExecuteDelete();
+        db.Set<ADLoaderSettingsDomain>().ExecuteDelete();
+        db.Set<ADMRemindEmailSettings>().ExecuteDelete();
+    });
+
+    protected override void Dispose(bool disposing)
+    {
+        Clear();
+        DRARIRA.ActiveDirectory.ModActiveDirectory.UseSSL = false;
+        base.Dispose(disposing);
     }
 
     private void Db(Action<ApplicationDbContext> action)
@@ -224,7 +234,8 @@ public class OptionsTests : UiTestContext
         Input("input.drarira-combobox", 1).Change("AUT");
         Save(cut);
 
-        Item(cut, ADOptionsRESX.HistoryGeneral, () => Assert.True(Input("input[name=groupMoves]").HasAttribute("checked")));
+        // The switches are locked until Edit.
+        Item(cut, ADOptionsRESX.HistoryGeneral, () => Assert.Equal((true, true), (Input("input[name=groupMoves]").HasAttribute("checked"), Input("input[name=groupMoves]").HasAttribute("disabled"))));
         Press(cut, ADOptionsRESX.Edit);
         Input("input[name=groupMoveReason]").Change(true);
         Input("input[name=enableContract]").Change(true);
