@@ -127,8 +127,6 @@ public class OptionsTests : UiTestContext
         Assert.True(cut.FindAll("input[name=proxy-radio-group]")[2].HasAttribute("checked"));
     }
 
-    private static string Modal(IRenderedComponent<App> cut, string selector) => cut.Find(selector).TextContent;
-
     [Fact]
     public void DirectoryConnectionsAreListedCreatedAndTestedAndTheSslSwitchIsSaved()
     {
@@ -146,8 +144,8 @@ public class OptionsTests : UiTestContext
         fields[0].Change("assetdesk.local");
         fields[1].Change("127.0.0.1");
         Press(cut, "Save", ".drarira-modal-footer");
-        cut.WaitForAssertion(() => Assert.Contains($"{ADOptionsRESX.User}", Modal(cut, ".drarira-messagebox")), TimeSpan.FromSeconds(10));
-        Assert.Contains(ADOptionsRESX.ADPassword, Modal(cut, ".drarira-messagebox"));
+        cut.WaitForAssertion(() => Assert.Contains(ADOptionsRESX.User, cut.Find(".drarira-messagebox").TextContent), TimeSpan.FromSeconds(10));
+        Assert.Contains(ADOptionsRESX.ADPassword, cut.Find(".drarira-messagebox").TextContent);
         Press(cut, "OK", ".drarira-messagebox");
         Assert.Single(Rows<ADLoaderSettingsDomain>());
         fields = cut.FindAll(".drarira-modal input.drarira-textbox");
