@@ -123,6 +123,9 @@ namespace DRARIRA.AssetDesk.Controls.Controllers
             return _apiClient;
         }
 
+        /// <summary>The same for a response already received.</summary>
+        public Task<TValue> GetFromJsonAsync<TValue>(HttpResponseMessage response) => GetFromJsonAsync<TValue>(Task.FromResult(response));
+
         /// <summary>
         /// Processes the request but first checks if the user is authenticated
         /// </summary>

@@ -1,10 +1,8 @@
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.Core;
-using DRARIRA.AssetDesk.API.Core.StaticClasses;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Orga.Detail.Tab;
-using DRARIRA.AssetDesk.Orga.ViewModel;
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls.Common;
 using Microsoft.AspNetCore.Components;

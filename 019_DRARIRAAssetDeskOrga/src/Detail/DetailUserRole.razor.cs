@@ -1,11 +1,9 @@
 using System.Net.Http;
 using DevExpress.Blazor;
-using DRARIRA.AssetDesk.API.BLL.DBContent.Orga;
 using DRARIRA.AssetDesk.Orga.Detail.Tab;
 using DRARIRA.AssetDesk.Orga.Resources;
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls.Common;
-using DRARIRA.Controls.Controls.TabPages;
 using DRARIRA.License;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;

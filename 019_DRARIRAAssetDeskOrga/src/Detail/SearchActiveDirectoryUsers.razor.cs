@@ -4,7 +4,7 @@ using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid;
-using DRARIRA.AssetDesk.Orga.Logging.LogToFileAssetDeskOrga;
+using static DRARIRA.AssetDesk.Orga.Logging.LogToFileAssetDeskOrga;
 using DRARIRA.AssetDesk.Orga.Resources;
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls.Common;

@@ -2,7 +2,6 @@ using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Orga.Resources;
-using DRARIRA.AssetDesk.Orga.Utils.Common;
 using DRARIRA.CommonFunct.Classes;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;

@@ -61,7 +61,8 @@ public class FormDetailSetting
     public string PropNameOfAbstractRight { get; set; }
     public bool ShowCommandColumn { get; set; } = true;
     public bool IsEditAllowed { get; set; } = true;
-    public bool IsDeletedAllowed { get; set; } = true;
+    /// <summary>Whether a row may be deleted; null: every row.</summary>
+    public Func<object, bool> IsDeletedAllowed { get; set; }
     /// <summary>Handed to the form as its DetailDataInfo.ParentDataInfo.</summary>
     public object ParentDataInfo { get; set; }
     /// <summary>The open form instance, while the editor is shown.</summary>

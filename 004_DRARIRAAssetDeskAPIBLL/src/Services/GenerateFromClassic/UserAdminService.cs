@@ -116,7 +116,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
         public async Task<JsonResponse> StoreAsync(UserAdminIOModel model, CancellationToken cancellationToken)
         {
             // A name clash with any other account fails the save; for a new account (ID 0) any
-            // existing account with that name counts. The clash returns ErrorCodes.EntityNotFound,
+            // existing account with that name counts. The clash returns ErrorCodes.UserNameExist,
             // and nothing is written.
             if (!await _userAdminRepository.GetAsync(x => x.UserName == model.UserName && (model.UserAdminID == 0 || x.UserAdminID != model.UserAdminID), cancellationToken).AnyAsync(cancellationToken))
             {
@@ -175,7 +175,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                 return new JsonResponse()
                 {
                     IsSuccess = false,
-                    ErrorCode = ErrorCodes.EntityNotFound
+                    ErrorCode = ErrorCodes.UserNameExist
                 };
         }
 

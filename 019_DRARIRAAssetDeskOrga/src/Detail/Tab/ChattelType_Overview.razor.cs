@@ -1,15 +1,10 @@
 using DRARIRA.AssetDesk.API.BLL.Extentions;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
-using DRARIRA.AssetDesk.API.BLL.IOModels.Reservation;
-using DRARIRA.AssetDesk.API.BLL.Standard.Mapping;
-using DRARIRA.AssetDesk.API.BLL.Standard.Validators;
-using DRARIRA.AssetDesk.API.Core.Enums.Orga;
+using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Controls;
-using DRARIRA.AssetDesk.Controls.Components.Layout.Accordion.Standard.BusinessLayer;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Controls.Controls;
-using DRARIRA.AssetDesk.Controls.Controls.Common.ButtonDropDownDeleteCreate;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAComboBox.Organization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
@@ -134,7 +129,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
                             AlwaysDisplayedDeviceGroupID = DeviceTypeInfo.DeviceGroupID;
 
                     }
-                    else if (_resGetDeviceType?.ErrorCode == eErrorResponse.NoPermission_401)
+                    else if (_resGetDeviceType?.ErrorCode == ErrorCodes.Unauthorized)
                     {
                         // The token is removed before a forced full reload, so the login page
                         // starts without the expired token.
@@ -203,13 +198,13 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
 
                 return TypeOfStoreResult.Stored;
             }
-            else if (_resPutDeviceType?.ErrorCode == eErrorResponse.PrimaryKey_638)
+            else if (_resPutDeviceType?.ErrorCode == ErrorCodes.GenericErrorAnderesKonzeptBereitsVorhanden)
             {
                 // A duplicate is shown inline through errorMessage rather than in a popup. Store
                 // clears errorMessage at its start, so the message goes away on the next save.
                 errorMessage = DRARIRA.AssetDesk.Orga.Resources.ADOrgaRESX.DuplicateChattelType;
             }
-            else if (_resPutDeviceType?.ErrorCode == eErrorResponse.NoPermission_401)
+            else if (_resPutDeviceType?.ErrorCode == ErrorCodes.Unauthorized)
             {
                 await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                 Navigation.NavigateTo("/redirectToLogin", true);

@@ -1,16 +1,13 @@
 using DevExpress.Blazor;
 using DRARIRA.AssetDesk.API.BLL.Extentions;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
-using DRARIRA.AssetDesk.API.BLL.IOModels.Models;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special.Tree;
-using DRARIRA.AssetDesk.API.BLL.UserLogic;
 using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Controls.Controls;
 using DRARIRA.AssetDesk.Controls.Helper.DataIsChangedHelper;
-using DRARIRA.AssetDesk.Controls.Models.GenerateFromClassic.Login;
 using DRARIRA.AssetDesk.Orga.Logging;
 using DRARIRA.AssetDesk.Orga.Resources;
 using DRARIRA.Controls.Classes;
@@ -96,7 +93,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
                         // Otherwise PKID itself is the role.
                         if (DetailDataInfo.PKName == "UserAdminID")
                         {
-                            roleIds = UserRoles!=null? UserRoles.Select(x => x.UserRoleID).ToList():new List<long>();
+                            roleIds = UserRoles!=null? UserRoles.Select(x => (long)x.UserRoleID).ToList():new List<long>();
                             result = client.PutAsJsonAsync("UserRoleToLogGroup/GetRoleToLogGroupsByRoleIds", roleIds);
                         }
                         else
@@ -115,7 +112,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
                         }
                         else
                         {
-                            if (roleLogGroupsData?.ErrorCode == DRARIRA.AssetDesk.API.Core.Response.ErrorType.SecurityTokenExpiredException)
+                            if (roleLogGroupsData?.ErrorCode == ErrorCodes.Unauthorized)
                             {
                                 await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                                 Navigation.NavigateTo("/redirectToLogin", true);
@@ -172,7 +169,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
                 {
                     // On failure this does not stop the caller. An empty list is returned, and
                     // OnParametersSetAsync goes on with an empty tree.
-                    if (logGroupsData?.ErrorCode == DRARIRA.AssetDesk.API.Core.Response.ErrorType.SecurityTokenExpiredException)
+                    if (logGroupsData?.ErrorCode == ErrorCodes.Unauthorized)
                     {
                         await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                         Navigation.NavigateTo("/redirectToLogin", true);
@@ -292,7 +289,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
                     }
                     else
                     {
-                        if (searchResult?.ErrorCode == DRARIRA.AssetDesk.API.Core.Response.ErrorType.SecurityTokenExpiredException)
+                        if (searchResult?.ErrorCode == ErrorCodes.Unauthorized)
                         {
                             await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                             Navigation.NavigateTo("/redirectToLogin", true);
@@ -366,8 +363,8 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
             if (((IFormDetail)this).RightsList == null)
                 return Task.CompletedTask;
 
-            ((IFormDetail)this).Right_Editable = ((IFormDetail)this).RightsList.Contains((int)RightTypes.UserAdmin_DepartmentTab);
-            ((IFormDetail)this).Right_Readable = ((IFormDetail)this).RightsList.Contains((int)RightTypes.UserAdmin_DepartmentTab);
+            ((IFormDetail)this).Right_Editable = ((IFormDetail)this).RightsList.Contains((int)TypeOfUserRightsClassic.UserAdmin);
+            ((IFormDetail)this).Right_Readable = ((IFormDetail)this).RightsList.Contains((int)TypeOfUserRightsClassic.UserAdmin);
             return Task.CompletedTask;
         }
 

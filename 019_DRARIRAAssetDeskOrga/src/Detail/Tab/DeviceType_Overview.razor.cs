@@ -5,12 +5,10 @@ using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controls;
-using DRARIRA.AssetDesk.Controls.Controls.Common;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid;
 using DRARIRA.AssetDesk.Controls.Helper.DataIsChangedHelper;
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls.Common;
-using DRARIRA.Controls.Controls.Grid;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Authorization;
@@ -18,7 +16,6 @@ using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.JSInterop;
 using System.Net.Http.Json;
 using System.Text;
-using static DRARIRA.Controls.Controls.Grid.DRARIRAGridMultiValuePopup;
 
 namespace DRARIRA.AssetDesk.Orga.Detail.Tab
 {

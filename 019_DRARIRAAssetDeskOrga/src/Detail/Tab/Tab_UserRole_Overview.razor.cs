@@ -1,6 +1,7 @@
 using DevExpress.Blazor;
 using DRARIRA.AssetDesk.API.BLL.Extentions;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
+using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
@@ -99,7 +100,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
             }
             else
             {
-                if (json != null && json.ErrorCode == DRARIRAErrorCode.Unauthorized)
+                if (json != null && json.ErrorCode == ErrorCodes.Unauthorized)
                 {
                     await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                     Navigation.NavigateTo("/redirectToLogin", true);
@@ -190,7 +191,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
                     {
                         // The token is removed from localStorage before the forced reload, so the
                         // login page does not start with the expired token still stored.
-                        if (json != null && json.ErrorCode == DRARIRAErrorCode.Unauthorized)
+                        if (json != null && json.ErrorCode == ErrorCodes.Unauthorized)
                         {
                             await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                             Navigation.NavigateTo("/redirectToLogin", true);
@@ -359,7 +360,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
                     else
                     {
 
-                        if (json != null && json.ErrorCode == DRARIRAErrorCode.Unauthorized)
+                        if (json != null && json.ErrorCode == ErrorCodes.Unauthorized)
                         {
                             await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                             Navigation.NavigateTo("/redirectToLogin", true);

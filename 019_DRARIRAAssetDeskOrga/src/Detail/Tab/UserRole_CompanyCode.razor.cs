@@ -2,7 +2,6 @@
 using DevExpress.Blazor;
 using DRARIRA.AssetDesk.API.BLL.Extentions;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
-using DRARIRA.AssetDesk.API.Core.Extensions;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
@@ -11,6 +10,7 @@ using DRARIRA.AssetDesk.Controls.Helper.DataIsChangedHelper;
 using DRARIRA.AssetDesk.Orga.Logging;
 using DRARIRA.AssetDesk.Orga.Resources;
 using DRARIRA.Controls;
+using DRARIRA.CommonFunct.Classes;
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls;
 using DRARIRA.Controls.Controls.Common;
@@ -242,7 +242,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
                     // is the role ID.
                     if (DetailDataInfo.PKName == "UserAdminID")
                     {
-                        RoleIDs = UserRoles?.Select(x => x.UserRoleID).ToList() ?? new List<long>();
+                        RoleIDs = UserRoles?.Select(x => (long)x.UserRoleID).ToList() ?? new List<long>();
                     }
                     else
                     {
@@ -447,7 +447,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
 
             if (DetailDataInfo?.PKName == "UserAdminID")
             {
-                RoleIDs = UserRoles?.Select(x => x.UserRoleID).ToList() ?? new List<long>();
+                RoleIDs = UserRoles?.Select(x => (long)x.UserRoleID).ToList() ?? new List<long>();
             }
             else
             {

@@ -8,10 +8,12 @@ using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Controls.Controls;
-using DRARIRA.AssetDesk.Controls.Enums;
 using DRARIRA.AssetDesk.Controls.Helper.DataIsChangedHelper;
 using DRARIRA.AssetDesk.Orga.Logging;
+using DRARIRA.AssetDesk.API.Core.Enums;
+using DRARIRA.AssetDesk.Orga.Enums;
 using DRARIRA.AssetDesk.Orga.Resources;
+using UserRoleToAbstractTypeEnum = DRARIRA.AssetDesk.API.Core.Enums.TypeOfUserRoleToAbstract;
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls.Common;
 using Microsoft.AspNetCore.Components;
@@ -294,8 +296,8 @@ public class UserRole_Contract : ComponentBase, IFormDetail
     {
         // Without a rights list, both flags keep their previous values.
         if ((this as IFormDetail).RightsList == null) return Task.CompletedTask;
-        (this as IFormDetail).Right_Editable = (this as IFormDetail).RightsList.Contains((int)AssetDeskRightTypeEnum.UserRoleEdit);
-        (this as IFormDetail).Right_Readable = (this as IFormDetail).RightsList.Contains((int)AssetDeskRightTypeEnum.UserRoleEdit);
+        (this as IFormDetail).Right_Editable = (this as IFormDetail).RightsList.Contains((int)TypeOfUserRightsClassic.UserAdmin);
+        (this as IFormDetail).Right_Readable = (this as IFormDetail).RightsList.Contains((int)TypeOfUserRightsClassic.UserAdmin);
 
         return Task.CompletedTask;
     }

@@ -6,15 +6,10 @@ using DRARIRA.AssetDesk.API.Core;
 using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Controls;
-using DRARIRA.AssetDesk.Controls.Components.TextComponent;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Controls.Controls;
 using DRARIRA.AssetDesk.Orga.Logging;
 using DRARIRA.AssetDesk.Orga.Resources;
-using DRARIRA.CommonFunct.Class;
-using DRARIRA.CommonFunct.Controls.Components;
-using DRARIRA.CommonFunct.Controls.Components.MessageBox;
-using DRARIRA.CommonFunct.Controls.Controls;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.JSInterop;
@@ -228,6 +223,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
             }
         }
 
+#if OTHER_COPY // An older store over a list address and reply that the API lacks; UserRole_Rights.cs stores through RightsToUserRole.
         /// <summary>
         /// save rights to role
         /// </summary>
@@ -323,6 +319,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
             }
         }
 
+#endif
         [CascadingParameter]
         private DRARIRAEditFormWarningDataChanged EditFormWarningDataChanged { get; set; }
 

@@ -1,13 +1,12 @@
 using System.Net.Http.Json;
 using Microsoft.AspNetCore.Components;
 using DevExpress.Blazor;
-using DevExpress.Data;
+using DRARIRA.CommonFunct.Classes;
 using DRARIRA.Controls.Classes;
 using DRARIRA.AssetDesk.API.BLL.Extentions;
+using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.API.Core.Response;
-using DRARIRA.AssetDesk.API.Core.Extensions;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
-using DRARIRA.AssetDesk.API.Core.Constants;
 using DRARIRA.AssetDesk.Orga.Logging;
 using DRARIRA.AssetDesk.Controls.Helper.DataIsChangedHelper;
 using Microsoft.JSInterop;
@@ -46,7 +45,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
                     await CheckRights();
 
 
-                    TreeListData = GenerateData();
+                    TreeListData = await GenerateData();
 
                     if (DetailDataInfo.PKID is not null)
                     {
@@ -57,7 +56,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
                         // null role list sends an empty list.
                         if (DetailDataInfo.PKName == "UserAdminID") 
                         {
-                            List<long> _UserRoleIds = UserRoles?.Select(x => x.UserRoleId).ToList() ?? [];
+                            List<long> _UserRoleIds = UserRoles?.Select(x => (long)x.UserRoleID).ToList() ?? [];
                             response = client.PutAsJsonAsync($"RightsToUserRole/GetUserRoleRightsByRoleIds", _UserRoleIds);
                         }
                         else response = client.GetAsync($"RightsToUserRole/GetUserRoleRightsByRoleId/{DetailDataInfo.PKID}");
@@ -70,7 +69,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
                             if (activeRights != null) RoleRightsList.Remove(activeRights);
 
                         }
-                        else if (responseObj?.ErrorCode == HttpStatusCodeEx.Unauthorized_401)
+                        else if (responseObj?.ErrorCode == ErrorCodes.Unauthorized)
                         {
                             // Drops the expired token before a full page reload, so the login page
                             // starts without it.
@@ -102,7 +101,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
             }
         }
 
-        public async Task<TypeOfStoreResult> StoreData()
+        public async Task<TypeOfStoreResult> Store()
         { 
             // Without changes no request is sent and NoDataToStore is returned.
             if (DataIsChangedHelper.HasPropItemChanged(TreeListData, TreeListDataOriginal))
@@ -163,7 +162,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
                     this.IsReadOnly = !Right_Editable;
                     return TypeOfStoreResult.SaveSucceed;
                 }
-                else if (resultResponse?.ErrorCode == HttpStatusCodeEx.Unauthorized_401)
+                else if (resultResponse?.ErrorCode == ErrorCodes.Unauthorized)
                 {
                     await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
 

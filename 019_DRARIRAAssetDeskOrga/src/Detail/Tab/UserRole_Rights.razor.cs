@@ -1,9 +1,7 @@
 using DevExpress.Blazor;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
-using DRARIRA.AssetDesk.Controls.Services.BlazorApp;
 using DRARIRA.CommonFunct;
 using DRARIRA.Controls.Classes;
-using DRARIRA.Controls.ControlClasses;
 using DRARIRA.Controls.Controls.Common;
 using Microsoft.AspNetCore.Components;
 using System.Linq.Expressions;
@@ -53,6 +51,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
             await base.OnInitializedAsync();
         }
 
+#if OTHER_COPY // An older loader over routes the API lacks; the role detail loads through UserRole_Rights.cs.
         protected override async Task OnParametersSetAsync()
         {
             // With no RightsList nothing is loaded and no error is shown.
@@ -187,5 +186,6 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
                 }
             }
         }
+#endif
     }
 }

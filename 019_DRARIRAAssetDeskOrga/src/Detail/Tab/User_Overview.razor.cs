@@ -7,19 +7,18 @@ using System.Text;
 using System.Text.Json;
 using DRARIRA.AssetDesk.API.BLL.Extentions;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
+using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Controls.Controls;
 using DRARIRA.AssetDesk.Controls.Helper.DataIsChangedHelper;
 using DRARIRA.AssetDesk.Orga.Resources;
-using DRARIRA.AssetDesk.Orga.UI.Controls.Popups.Pages;
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls.Common;
 using Microsoft.JSInterop;
 using DevExpress.Blazor;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAComboBox.MasterData;
-using DRARIRA.AssetDesk.Controls.Controls.DRARIRAComboBox.System;
 
 namespace DRARIRA.AssetDesk.Orga.Detail.Tab {
     /// <summary>
@@ -110,7 +109,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab {
                             UserOriginalInfo = UserInfo.DeepClone();
                             await OnUserRoleChanged.InvokeAsync(UserInfo?.UserRoles);
                         }
-                        else if (response != null && response.ErrorCode == APIErrorCodesEnum.Unauthorized_401) {
+                        else if (response != null && response.ErrorCode == ErrorCodes.Unauthorized) {
                             // On 401 the stored token is removed and the page is fully reloaded on
                             // the login route. The tab's state is not kept.
                             await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
@@ -186,9 +185,9 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab {
             }
             // A duplicate user is reported inline. The tab stays editable so the name can be
             // changed.
-            if (response != null && response.ErrorCode == APIErrorCodesEnum.DuplicateUser_640) {
+            if (response != null && response.ErrorCode == ErrorCodes.UserNameExist) {
                 errorMessage = ADOrgaRESX.DuplicateUser;
-            } else if (response != null && response.ErrorCode == APIErrorCodesEnum.Unauthorized_401) {
+            } else if (response != null && response.ErrorCode == ErrorCodes.Unauthorized) {
                 await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
 
                 Navigation.NavigateTo("/redirectToLogin", true);
@@ -255,7 +254,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab {
                 if (response?.IsSuccess == true) {
                     UserRoles = response.Data;
                 }
-                else if (response != null && response.ErrorCode == APIErrorCodesEnum.Unauthorized_401) {
+                else if (response != null && response.ErrorCode == ErrorCodes.Unauthorized) {
                     await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
 
                     Navigation.NavigateTo("/redirectToLogin", true);

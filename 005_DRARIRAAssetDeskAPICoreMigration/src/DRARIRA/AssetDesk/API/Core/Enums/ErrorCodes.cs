@@ -4,7 +4,7 @@ namespace DRARIRA.AssetDesk.API.Core.Enums;
 /// The error codes of a <see cref="Response.JsonResponse"/>. Names that callers spell several ways for one
 /// meaning share a value: 0 success, 401 not authorised, 604/606 unknown user or wrong password,
 /// 622-625 licence missing, expired, broken or of another version, 634 inactive user, 635 directory error, 621 still used
-/// elsewhere, 642 has related rows (the numbers the UI reads).
+/// elsewhere, 642 has related rows, 638/640/641 a duplicate object type, user name or role name (the numbers the UI reads).
 /// </summary>
 public enum ErrorCodes
 {
@@ -80,7 +80,7 @@ public enum ErrorCodes
     GeneralError = 1064,
     GeneralException = 1065,
     GenericError = 1066,
-    GenericErrorAnderesKonzeptBereitsVorhanden = 1067,
+    GenericErrorAnderesKonzeptBereitsVorhanden = 638,
     GenericErrorDatabase = 1068,
     GetByIdAsync_Exception = 1069,
     GetFullInfoByIdAsync_DataNotFound = 1070,
@@ -151,7 +151,7 @@ public enum ErrorCodes
     TryCatchError = 1130,
     UNEXPECTED = 1131,
     USERROLE_DELETE_ERROR = 1132,
-    USERROLE_NAME_DUPLICITY = 1133,
+    USERROLE_NAME_DUPLICITY = 641,
     UnAuthorized = 401,
     Unauhorized = 401,
     Unauthorized = 401,
@@ -164,7 +164,7 @@ public enum ErrorCodes
     UserExist = 1139,
     UserInActive = 634,
     UserInValid = 635,
-    UserNameExist = 1142,
+    UserNameExist = 640,
     ValidationError = 1143,
     WrongError = 1144,
 }
