@@ -37,6 +37,26 @@ public class OrgaTests : UiTestContext
         return cut;
     }
 
+
+    private static void Button(IRenderedComponent<App> cut, string text)
+    {
+        AngleSharp.Dom.IElement button = null;
+        cut.WaitForAssertion(() => button = cut.FindAll("button").Last(b => b.TextContent.Trim() == text), TimeSpan.FromSeconds(10));
+        button.Click();
+    }
+
+    /// <summary>Selects the grid row that shows the text.</summary>
+    private static void Row(IRenderedComponent<App> cut, string text) =>
+        cut.WaitForAssertion(() => cut.FindAll("tr").Last(r => r.TextContent.Contains(text)).QuerySelector("td").Click(), TimeSpan.FromSeconds(10));
+
+    /// <summary>Picks the item of the selection list.</summary>
+    private static void Pick(IRenderedComponent<App> cut, string select, string item)
+    {
+        string value = null;
+        cut.WaitForAssertion(() => value = cut.Find(select).QuerySelectorAll("option").First(o => o.TextContent == item).GetAttribute("value"), TimeSpan.FromSeconds(10));
+        cut.Find(select).Change(value);
+    }
+
     [Fact]
     public void ObjectGroupsAreListedReadOnly()
     {
@@ -46,5 +66,38 @@ public class OrgaTests : UiTestContext
         cut.WaitForAssertion(() => Assert.Contains("all printers", cut.Markup), TimeSpan.FromSeconds(10));
         Assert.Contains("Phones", cut.Markup);
         Assert.DoesNotContain(cut.FindAll(".drarira-toolbar button"), b => b.TextContent is "New" or "Delete");
+    }
+
+    [Fact]
+    public void ObjectTypesAreCreatedEditedAndDeleted()
+    {
+        Add(new DeviceGroup { DeviceGroupName = "Servers" });
+        var cut = Open(602, 36, 37, 115);
+
+        foreach (var name in new[] { "Rack server", "Blade server" })
+        {
+            Button(cut, "New");
+            Pick(cut, "#devicetype-assetgroupname", "Servers");
+            cut.Find("#devicetype-name").Change(name);
+            Button(cut, "Save");
+            cut.WaitForAssertion(() => Assert.Empty(cut.FindAll(".drarira-modal")), TimeSpan.FromSeconds(10));
+        }
+        cut.WaitForAssertion(() => Assert.Contains("Blade server", cut.Find(".dxbl-grid").TextContent), TimeSpan.FromSeconds(10));
+
+        Row(cut, "Rack server");
+        Button(cut, "Edit");
+        cut.WaitForAssertion(() => Assert.Equal("Rack server", cut.Find("#devicetype-name").GetAttribute("value")), TimeSpan.FromSeconds(10));
+        cut.Find("#devicetype-name").Change("Blade server");
+        Button(cut, "Save");
+        // A duplicate name is refused (638) and told under the fields; the form stays open.
+        cut.WaitForAssertion(() => Assert.Contains(DRARIRA.AssetDesk.Orga.Resources.ADOrgaRESX.DuplicateDeviceType, cut.Find(".drarira-modal").TextContent), TimeSpan.FromSeconds(10));
+        cut.Find("#devicetype-name").Change("Tower server");
+        Button(cut, "Save");
+        cut.WaitForAssertion(() => Assert.Contains("Tower server", cut.Find(".dxbl-grid").TextContent), TimeSpan.FromSeconds(10));
+
+        Row(cut, "Tower server");
+        Button(cut, "Delete");
+        cut.WaitForAssertion(() => Assert.DoesNotContain("Tower server", cut.Find(".dxbl-grid").TextContent), TimeSpan.FromSeconds(10));
+        Assert.Contains("Blade server", cut.Find(".dxbl-grid").TextContent);
     }
 }
