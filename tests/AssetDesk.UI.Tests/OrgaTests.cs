@@ -57,6 +57,16 @@ public class OrgaTests : UiTestContext
         cut.Find(select).Change(value);
     }
 
+    /// <summary>New, the name in the field, Save; waits until the form closes or tells why it stays.</summary>
+    private static void Create(IRenderedComponent<App> cut, string field, string name, Action fill = null)
+    {
+        Button(cut, "New");
+        cut.WaitForElement(field, TimeSpan.FromSeconds(10)).Change(name);
+        fill?.Invoke();
+        Button(cut, "Save");
+        cut.WaitForAssertion(() => Assert.True(cut.FindAll(".drarira-modal").Count == 0 || cut.FindAll(".drarira-modal .text-red-500").Count > 0), TimeSpan.FromSeconds(10));
+    }
+
     [Fact]
     public void ObjectGroupsAreListedReadOnly()
     {
@@ -75,13 +85,7 @@ public class OrgaTests : UiTestContext
         var cut = Open(602, 36, 37, 115);
 
         foreach (var name in new[] { "Rack server", "Blade server" })
-        {
-            Button(cut, "New");
-            Pick(cut, "#devicetype-assetgroupname", "Servers");
-            cut.Find("#devicetype-name").Change(name);
-            Button(cut, "Save");
-            cut.WaitForAssertion(() => Assert.Empty(cut.FindAll(".drarira-modal")), TimeSpan.FromSeconds(10));
-        }
+            Create(cut, "#devicetype-name", name, () => Pick(cut, "#devicetype-assetgroupname", "Servers"));
         cut.WaitForAssertion(() => Assert.Contains("Blade server", cut.Find(".dxbl-grid").TextContent), TimeSpan.FromSeconds(10));
 
         Row(cut, "Rack server");
@@ -99,5 +103,27 @@ public class OrgaTests : UiTestContext
         Button(cut, "Delete");
         cut.WaitForAssertion(() => Assert.DoesNotContain("Tower server", cut.Find(".dxbl-grid").TextContent), TimeSpan.FromSeconds(10));
         Assert.Contains("Blade server", cut.Find(".dxbl-grid").TextContent);
+    }
+
+    [Fact]
+    public void ChattelTypesAreCreatedAndDeleted()
+    {
+        using (var scope = api.Services.CreateScope())
+        {
+            var context = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>();
+            if (context.Set<DeviceGroup>().Find(10) == null)
+                Add(new DeviceGroup { DeviceGroupID = 10, DeviceGroupName = "Chattels" }); // the chattel group, as the code numbers it
+        }
+        var cut = Open(603, 36, 37, 115);
+        foreach (var name in new[] { "Chair", "Desk", "Chair" })
+            Create(cut, "#devicetype-name", name);
+        // The second chair is refused as a duplicate (638), told in the open form.
+        cut.WaitForAssertion(() => Assert.Contains(DRARIRA.AssetDesk.Orga.Resources.ADOrgaRESX.DuplicateChattelType, cut.Find(".drarira-modal").TextContent), TimeSpan.FromSeconds(10));
+        Button(cut, "Cancel");
+        cut.WaitForAssertion(() => Assert.Contains("Desk", cut.Find(".dxbl-grid").TextContent), TimeSpan.FromSeconds(10));
+
+        Row(cut, "Chair");
+        Button(cut, "Delete");
+        cut.WaitForAssertion(() => Assert.DoesNotContain("Chair", cut.Find(".dxbl-grid").TextContent), TimeSpan.FromSeconds(10));
     }
 }
