@@ -233,13 +233,16 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                 List<int> lstAbstractRefType
                     = userroleToAbstractInfo.LstUserRoleToAbstractInfo.Select(x => x.AbstractRefType).Distinct().ToList();
 
-                // Replaces every row whose AbstractRefType appears anywhere in the incoming list,
-                // across all roles, not just one role. When AbstractRefIDToOverwrite is null, the
-                // delete covers every AbstractRefID of those types; when it is set, only rows with
-                // that ID go.
+                List<int> lstUserRoleID
+                    = userroleToAbstractInfo.LstUserRoleToAbstractInfo.Select(x => x.UserRoleID).Distinct().ToList();
+
+                // Replaces the rows of the AbstractRefTypes in the incoming list: with
+                // AbstractRefIDToOverwrite set, those of that one object for every role (the rights
+                // of one object); without it, every object's rows of the roles in the list (the
+                // rights of one role).
                 await _userRoleToAbstractRepository.DeleteAsync(x =>
                 lstAbstractRefType.Contains(x.AbstractRefType) &&
-                (userroleToAbstractInfo.AbstractRefIDToOverwrite == null || x.AbstractRefID == (long?)userroleToAbstractInfo.AbstractRefIDToOverwrite), cancellationToken);
+                (userroleToAbstractInfo.AbstractRefIDToOverwrite == null ? lstUserRoleID.Contains(x.UserRoleID) : x.AbstractRefID == (long?)userroleToAbstractInfo.AbstractRefIDToOverwrite), cancellationToken);
 
                 List<UserRoleToAbstract> _userRoleToAbstractList = new List<UserRoleToAbstract>();
 

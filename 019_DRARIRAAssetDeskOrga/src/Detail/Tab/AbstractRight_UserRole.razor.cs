@@ -349,6 +349,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
                 var saveData = new UserRoleToAbstractTransferModel()
                 {
                     LstUserRoleToAbstractInfo = new List<UserRoleToAbstractIOModel>(),
+                    AbstractRefIDToOverwrite = (int?)DetailDataInfo?.PKID,
                 };
 
                 // Rows left at null (Inherited) are not sent. If every row is null, an empty list
