@@ -126,4 +126,44 @@ public class OrgaTests : UiTestContext
         Button(cut, "Delete");
         cut.WaitForAssertion(() => Assert.DoesNotContain("Chair", cut.Find(".dxbl-grid").TextContent), TimeSpan.FromSeconds(10));
     }
+
+    private T Stored<T>(Func<IQueryable<T>, T> query) where T : class
+    {
+        using var scope = api.Services.CreateScope();
+        return query(scope.ServiceProvider.GetRequiredService<ApplicationDbContext>().Set<T>());
+    }
+
+    /// <summary>Ticks the row's box in the open form's tab (the rows of its tree list).</summary>
+    private static void Tick(IRenderedComponent<App> cut, string text) =>
+        cut.WaitForAssertion(() => cut.FindAll(".drarira-modal tr").Last(r => r.TextContent.Contains(text)).QuerySelector("input[type=checkbox]").Change(true), TimeSpan.FromSeconds(10));
+
+    [Fact]
+    public void UserRolesAreCreatedWithMembersRightsCompanyCodesAndGroupsAndDeleted()
+    {
+        var member = Add(new UserAdmin { UserName = "jdoe", UserFullName = "Doe, John", LastUpdate = DateTime.Now });
+        var code = Add(new CompanyCode { CompanyCodeCode = "CC-R1", CompanyCodeName = "Berlin office" });
+        var group = Add(new LogGroup { GroupName = "Berlin site", RefType = 9 });
+        var cut = Open(604, 13);
+
+        Button(cut, "New");
+        cut.WaitForElement("#user-name", TimeSpan.FromSeconds(10)).Change("Helpdesk");
+        Button(cut, "Add");
+        Row(cut, "Doe, John");
+        Button(cut, "Apply");
+        cut.WaitForAssertion(() => Assert.Contains("Doe, John", cut.Find(".drarira-modal .card-body").TextContent), TimeSpan.FromSeconds(10));
+        cut.FindAll(".drarira-modal tr").Last(r => r.TextContent.Contains("Rights")).QuerySelector("span").Click(); // opens the rights category
+        Tick(cut, "right 13");
+        Tick(cut, "CC-R1"); // its box goes unchecked, indeterminate, checked
+        Tick(cut, "CC-R1");
+        Tick(cut, "Berlin site");
+        Button(cut, "Save");
+        cut.WaitForAssertion(() => Assert.Contains("Helpdesk", cut.Find(".dxbl-grid").TextContent), TimeSpan.FromSeconds(10));
+
+        var role = Stored<UserRole>(q => q.Single(x => x.UserRoleName == "Helpdesk"));
+        Assert.NotNull(Stored<UserAdminToUserRole>(q => q.SingleOrDefault(x => x.UserRoleID == role.UserRoleID && x.UserAdminID == member.UserAdminID)));
+        Assert.NotNull(Stored<RightsToUserRole>(q => q.SingleOrDefault(x => x.UserRoleID == role.UserRoleID && x.RightAssetDeskID == 13)));
+        Assert.NotNull(Stored<UserRoleToCompanyCode>(q => q.SingleOrDefault(x => x.UserRoleID == role.UserRoleID && x.CompanyCodeID == code.CompanyCodeID)));
+        Assert.NotNull(Stored<UserRoleToLogGroup>(q => q.SingleOrDefault(x => x.UserRoleID == role.UserRoleID && x.LogGroupID == group.LogGroupID)));
+        Assert.Contains("CC-R1", cut.Find(".dxbl-grid").TextContent);
+    }
 }

@@ -204,6 +204,11 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
                         }
                     }
                 }
+                else
+                {
+                    // A new role lists the members added to it as well.
+                    LoadGridSetting();
+                }
             }
         }
         #endregion
