@@ -127,10 +127,10 @@ public class OrgaTests : UiTestContext
         cut.WaitForAssertion(() => Assert.DoesNotContain("Chair", cut.Find(".dxbl-grid").TextContent), TimeSpan.FromSeconds(10));
     }
 
-    private T Stored<T>(Func<IQueryable<T>, T> query) where T : class
+    private R Db<R>(Func<ApplicationDbContext, R> query)
     {
         using var scope = api.Services.CreateScope();
-        return query(scope.ServiceProvider.GetRequiredService<ApplicationDbContext>().Set<T>());
+        return query(scope.ServiceProvider.GetRequiredService<ApplicationDbContext>());
     }
 
     /// <summary>Ticks the row's box in the open form's tab (the rows of its tree list).</summary>
@@ -159,11 +159,29 @@ public class OrgaTests : UiTestContext
         Button(cut, "Save");
         cut.WaitForAssertion(() => Assert.Contains("Helpdesk", cut.Find(".dxbl-grid").TextContent), TimeSpan.FromSeconds(10));
 
-        var role = Stored<UserRole>(q => q.Single(x => x.UserRoleName == "Helpdesk"));
-        Assert.NotNull(Stored<UserAdminToUserRole>(q => q.SingleOrDefault(x => x.UserRoleID == role.UserRoleID && x.UserAdminID == member.UserAdminID)));
-        Assert.NotNull(Stored<RightsToUserRole>(q => q.SingleOrDefault(x => x.UserRoleID == role.UserRoleID && x.RightAssetDeskID == 13)));
-        Assert.NotNull(Stored<UserRoleToCompanyCode>(q => q.SingleOrDefault(x => x.UserRoleID == role.UserRoleID && x.CompanyCodeID == code.CompanyCodeID)));
-        Assert.NotNull(Stored<UserRoleToLogGroup>(q => q.SingleOrDefault(x => x.UserRoleID == role.UserRoleID && x.LogGroupID == group.LogGroupID)));
+        var role = Db(c => c.Set<UserRole>().Single(x => x.UserRoleName == "Helpdesk"));
+        Assert.NotNull(Db(c => c.Set<UserAdminToUserRole>().SingleOrDefault(x => x.UserRoleID == role.UserRoleID && x.UserAdminID == member.UserAdminID)));
+        Assert.NotNull(Db(c => c.Set<RightsToUserRole>().SingleOrDefault(x => x.UserRoleID == role.UserRoleID && x.RightAssetDeskID == 13)));
+        Assert.NotNull(Db(c => c.Set<UserRoleToCompanyCode>().SingleOrDefault(x => x.UserRoleID == role.UserRoleID && x.CompanyCodeID == code.CompanyCodeID)));
+        Assert.NotNull(Db(c => c.Set<UserRoleToLogGroup>().SingleOrDefault(x => x.UserRoleID == role.UserRoleID && x.LogGroupID == group.LogGroupID)));
         Assert.Contains("CC-R1", cut.Find(".dxbl-grid").TextContent);
+
+        Button(cut, "New");
+        cut.WaitForElement("#user-name", TimeSpan.FromSeconds(10)).Change("Service desk");
+        Button(cut, "Save");
+        cut.WaitForAssertion(() => Assert.Contains("Service desk", cut.Find(".dxbl-grid").TextContent), TimeSpan.FromSeconds(10));
+        // A name that another role has is refused (641).
+        Row(cut, "Service desk");
+        Button(cut, "Edit");
+        cut.WaitForAssertion(() => Assert.Equal("Service desk", cut.Find("#user-name").GetAttribute("value")), TimeSpan.FromSeconds(10));
+        cut.Find("#user-name").Change("Helpdesk");
+        Button(cut, "Save");
+        cut.WaitForAssertion(() => Assert.Empty(cut.FindAll(".drarira-modal")), TimeSpan.FromSeconds(10));
+        Assert.Equal(1, Db(c => c.Set<UserRole>().Count(x => x.UserRoleName == "Helpdesk")));
+
+        Row(cut, "Service desk");
+        Button(cut, "Delete");
+        cut.WaitForAssertion(() => Assert.DoesNotContain("Service desk", cut.Find(".dxbl-grid").TextContent), TimeSpan.FromSeconds(10));
+        Assert.Null(Db(c => c.Set<UserRole>().SingleOrDefault(x => x.UserRoleName == "Service desk")));
     }
 }
