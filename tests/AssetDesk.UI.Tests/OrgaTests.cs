@@ -1,11 +1,21 @@
 extern alias api;
 
+using System.Net.Http.Headers;
+using System.Net.Http.Json;
+using System.Security.Claims;
+using System.Text.Json.Nodes;
 using AssetManagerUI;
 using Bunit;
 using Bunit.TestDoubles;
 using DRARIRA.AssetDesk.API.Core.Data;
+using DRARIRA.AssetDesk.API.Core.Setting;
 using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
+using DRARIRA.AssetDesk.Orga.Detail;
+using DRARIRA.Controls.Classes;
+using DRARIRA.License;
+using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Options;
 
 namespace AssetDesk.UI.Tests;
 
@@ -18,14 +28,7 @@ public class OrgaTests : UiTestContext
     {
     }
 
-    private T Add<T>(T entity) where T : class
-    {
-        using var scope = api.Services.CreateScope();
-        var context = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>();
-        context.Add(entity);
-        context.SaveChanges();
-        return entity;
-    }
+    private T Add<T>(T entity) where T : class => Db(c => { c.Add(entity); c.SaveChanges(); return entity; });
 
     /// <summary>The organisation page at /organisation/{id}, signed in as a stored user whose role holds the rights.</summary>
     private IRenderedComponent<App> Open(int id, params int[] rights)
@@ -108,12 +111,7 @@ public class OrgaTests : UiTestContext
     [Fact]
     public void ChattelTypesAreCreatedAndDeleted()
     {
-        using (var scope = api.Services.CreateScope())
-        {
-            var context = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>();
-            if (context.Set<DeviceGroup>().Find(10) == null)
-                Add(new DeviceGroup { DeviceGroupID = 10, DeviceGroupName = "Chattels" }); // the chattel group, as the code numbers it
-        }
+        ChattelGroup();
         var cut = Open(603, 36, 37, 115);
         foreach (var name in new[] { "Chair", "Desk", "Chair" })
             Create(cut, "#devicetype-name", name);
@@ -125,6 +123,13 @@ public class OrgaTests : UiTestContext
         Row(cut, "Chair");
         Button(cut, "Delete");
         cut.WaitForAssertion(() => Assert.DoesNotContain("Chair", cut.Find(".dxbl-grid").TextContent), TimeSpan.FromSeconds(10));
+    }
+
+    /// <summary>The object group of the chattels, numbered 10 as the code has it.</summary>
+    private void ChattelGroup()
+    {
+        if (Db(c => c.Set<DeviceGroup>().Find(10)) == null)
+            Add(new DeviceGroup { DeviceGroupID = 10, DeviceGroupName = "Chattels" });
     }
 
     private R Db<R>(Func<ApplicationDbContext, R> query)
@@ -183,5 +188,73 @@ public class OrgaTests : UiTestContext
         Button(cut, "Delete");
         cut.WaitForAssertion(() => Assert.DoesNotContain("Service desk", cut.Find(".dxbl-grid").TextContent), TimeSpan.FromSeconds(10));
         Assert.Null(Db(c => c.Set<UserRole>().SingleOrDefault(x => x.UserRoleName == "Service desk")));
+    }
+
+    /// <summary>Chooses the option in the combo box of the row that shows the text.</summary>
+    private static void Choose(IRenderedComponent<IComponent> cut, string row, string option)
+    {
+        AngleSharp.Dom.IElement cell = null;
+        cut.WaitForAssertion(() => cell = cut.FindAll("tr").Last(r => r.QuerySelector("td")?.TextContent.Contains(row) == true), TimeSpan.FromSeconds(10));
+        if (cell.QuerySelector("select") is { } select)
+        {
+            select.Change(select.QuerySelectorAll("option").First(o => o.TextContent == option).GetAttribute("value"));
+            return;
+        }
+        cut.WaitForAssertion(() =>
+        {
+            if (cut.FindAll(".dxbl-dropdown").Count == 0)
+                cut.FindAll("tr").Last(r => r.QuerySelector("td")?.TextContent.Contains(row) == true).QuerySelector(".dxbl-combobox input").Click();
+            cut.FindAll(".dxbl-dropdown tr").First(r => r.TextContent.Trim() == option).MouseDown();
+        }, TimeSpan.FromSeconds(10));
+    }
+
+    /// <summary>The API's answer at the address for the stored user (as a token of the login would carry it).</summary>
+    private JsonNode Get(UserAdmin user, string address)
+    {
+        var token = api::DRARIRA.AssetDesk.API.WebAPI.Services.TokenManagerService.CreateToken(api.Services.GetRequiredService<IOptions<SiteSetting>>().Value.TokenSetting,
+            [new Claim("UserAdminID", user.UserAdminID.ToString()), new Claim("UserName", user.UserName), new Claim("UserFullName", user.UserFullName), new Claim("UserRoleID", "")]);
+        using var client = new HttpClient { BaseAddress = new Uri(api.ApiUrl) };
+        client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
+        return client.GetFromJsonAsync<JsonNode>(address).Result;
+    }
+
+    [Fact]
+    public void RoleRightsOnObjectGroupsContractsAndFieldsAreStoredAndEnforced()
+    {
+        ChattelGroup();
+        var member = Add(new UserAdmin { UserName = "fstaff", UserFullName = "Field Staff", LastUpdate = DateTime.Now });
+        var role = Add(new UserRole { UserRoleName = "Field staff", LastUpdate = DateTime.Now });
+        var other = Add(new UserRole { UserRoleName = "Auditors", LastUpdate = DateTime.Now });
+        Add(new UserAdminToUserRole { UserAdminID = member.UserAdminID, UserRoleID = role.UserRoleID });
+        var leasing = Add(new ContractGroup { ShortName = "Leasing", LastUpdate = DateTime.Now });
+        Add(new ContractGroup { ShortName = "Secret deals", LastUpdate = DateTime.Now });
+        Add(new Contract { ContractGroupID = leasing.ContractGroupID, Description = "Copier lease", InventoryNo = "L-1", LastUpdate = DateTime.Now });
+        Add(new UserDefInfosSetting { UserDefInfosTableType = 13, ColumnName = "ShoeSize", Caption = "Shoe size" });
+        Add(new UserDefInfosSetting { UserDefInfosTableType = 13, ColumnName = "Salary", Caption = "Salary" });
+        // Another role's right on a contract group stays when this role's rights are stored.
+        Add(new UserRoleToAbstract { UserRoleID = other.UserRoleID, AbstractRefType = 2, AbstractRefID = leasing.ContractGroupID, AbstractRight = 2 });
+
+        JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult($"\"{api.TokenForStoredUser(13)}\"");
+        var licence = new LicenseDataManagerAssetDesk { ModuleData = [new LicenseModuleData { Module = TypeOfLicenseModuleAssetDesk.Contracts, IsActive = true }] };
+        IRenderedComponent<IComponent> cut = Render<DetailUserRole>(p => p
+            .Add(x => x.DetailDataInfo, new FormDetailBaseData { PKName = "UserRoleID", PKID = role.UserRoleID })
+            .AddCascadingValue(new List<int> { 13 })
+            .AddCascadingValue(licence));
+        Choose(cut, "Chattels", "Read");
+        Choose(cut, "Secret deals", "Hide");
+        cut.FindAll("tr").Last(r => r.QuerySelector("td")?.TextContent.Contains("Leasing") == true).QuerySelector("span").Click(); // opens the group
+        Choose(cut, "Copier lease", "Read");
+        Choose(cut, "Salary", "Hide");
+        Choose(cut, "Shoe size", "Read");
+        cut.InvokeAsync(((DetailUserRole)cut.Instance).Store).Wait(); // the edit form's Save
+
+        Assert.Equal(2, Db(c => c.Set<UserRoleToDeviceGroup>().Single(x => x.UserRoleID == role.UserRoleID && x.DeviceGroupID == 10).ObjectRight));
+        Assert.Equal(2, Db(c => c.Set<UserRoleToAbstract>().Single(x => x.UserRoleID == other.UserRoleID).AbstractRight));
+        var groups = Get(member, "ContractGroup/GetSelectList")["data"].AsArray().Select(x => x["ShortName"]?.ToString() ?? x["shortName"]?.ToString()).ToList();
+        Assert.Contains("Leasing", groups);
+        Assert.DoesNotContain("Secret deals", groups);
+        var fields = Get(member, "Employee/GetFullInfoList")["data"]["userDefInfosSettings"].AsArray();
+        Assert.Equal(["ShoeSize"], fields.Select(x => x["columnName"].ToString()));
+        Assert.Equal(2, (int)fields[0]["abstractRight"]);
     }
 }
