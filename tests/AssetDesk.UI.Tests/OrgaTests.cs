@@ -257,4 +257,47 @@ public class OrgaTests : UiTestContext
         Assert.Equal(["ShoeSize"], fields.Select(x => x["columnName"].ToString()));
         Assert.Equal(2, (int)fields[0]["abstractRight"]);
     }
+
+    /// <summary>Ticks the role in the open form's role box.</summary>
+    private static void Role(IRenderedComponent<App> cut, string role) =>
+        cut.WaitForAssertion(() => cut.FindAll(".drarira-modal .drarira-tag").First(t => t.TextContent.Contains(role)).QuerySelector("input").Change(true), TimeSpan.FromSeconds(10));
+
+    [Fact]
+    public void UsersAreCreatedWithRolesEmployeeAndPasswordAndDeleted()
+    {
+        Add(new UserRole { UserRoleName = "Editors", LastUpdate = DateTime.Now });
+        var employee = Add(new Employee { Name = "Smith", Prename = "Anna", LastUpdate = DateTime.Now });
+        var cut = Open(605, 13, 148); // 148: rows without a company code, such as the employee
+
+        Button(cut, "New");
+        cut.WaitForElement("#user-name", TimeSpan.FromSeconds(10)).Change("asmith");
+        cut.Find("#user-completename").Change("Smith, Anna");
+        Pick(cut, ".drarira-modal select.drarira-combobox", "Smith, Anna");
+        Button(cut, "Change password");
+        cut.WaitForElement("#new-psw", TimeSpan.FromSeconds(10)).Change("S3cret!pw");
+        cut.Find("#new-psw2").Change("S3cret!pw");
+        cut.Find("#PasswordEditForm").Submit();
+        Role(cut, "Editors");
+        Button(cut, "Save");
+        cut.WaitForAssertion(() => Assert.Contains("asmith", cut.Find(".dxbl-grid").TextContent), TimeSpan.FromSeconds(10));
+        var user = Db(c => c.Set<UserAdmin>().Single(x => x.UserName == "asmith"));
+        Assert.Equal(employee.EmployeeID, user.EmployeeID);
+        Assert.Equal("S3cret!pw", DRARIRA.CommonFunct.Classes.PasswordEncodingHelper.PasswordDecode(user.UserPassword));
+        Assert.Equal("Editors", Db(c => c.Set<UserAdminToUserRole>().Where(x => x.UserAdminID == user.UserAdminID).Select(x => x.UserRole.UserRoleName).Single()));
+
+        // The same name again is refused (640) and told in the open form.
+        Button(cut, "New");
+        cut.WaitForElement("#user-name", TimeSpan.FromSeconds(10)).Change("asmith");
+        Role(cut, "Editors");
+        Button(cut, "Save");
+        cut.WaitForAssertion(() => Assert.Contains(DRARIRA.AssetDesk.Orga.Resources.ADOrgaRESX.DuplicateUser, cut.Find(".drarira-modal").TextContent), TimeSpan.FromSeconds(10));
+        cut.Find("#user-name").Change("bjones");
+        Button(cut, "Save");
+        cut.WaitForAssertion(() => Assert.Contains("bjones", cut.Find(".dxbl-grid").TextContent), TimeSpan.FromSeconds(10));
+
+        Row(cut, "bjones");
+        Button(cut, "Delete");
+        cut.WaitForAssertion(() => Assert.DoesNotContain("bjones", cut.Find(".dxbl-grid").TextContent), TimeSpan.FromSeconds(10));
+        Assert.Null(Db(c => c.Set<UserAdmin>().SingleOrDefault(x => x.UserName == "bjones")));
+    }
 }
