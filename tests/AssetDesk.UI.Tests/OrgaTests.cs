@@ -300,4 +300,50 @@ public class OrgaTests : UiTestContext
         cut.WaitForAssertion(() => Assert.DoesNotContain("bjones", cut.Find(".dxbl-grid").TextContent), TimeSpan.FromSeconds(10));
         Assert.Null(Db(c => c.Set<UserAdmin>().SingleOrDefault(x => x.UserName == "bjones")));
     }
+
+    /// <summary>The local directory (tests/ldap/start-ldap.sh) as the stored domain.</summary>
+    private void Directory()
+    {
+        var start = System.Diagnostics.Process.Start("bash", Path.Combine(AppContext.BaseDirectory, "../../../../ldap/start-ldap.sh"));
+        start.WaitForExit();
+        Assert.Equal(0, start.ExitCode);
+        if (Db(c => c.Set<ADLoaderSettingsDomain>().Any(x => x.ADDomain == "assetdesk.local")))
+            return;
+        Add(new ADLoaderSettingsDomain { ADDomain = "assetdesk.local", ADServer = "127.0.0.1", ADUserName = "cn=admin,dc=assetdesk,dc=local",
+            ADPassword = DRARIRA.CommonFunct.Classes.PasswordEncodingHelper.PasswordEncode("secret"), IsImpersonation = false, LastUpdate = DateTime.Now });
+        DRARIRA.ActiveDirectory.DomainConfigManager.ResetStaticDic(); // as storing the domain through the API does
+    }
+
+    [Fact]
+    public void DirectoryUsersAreImportedWithTheirRole()
+    {
+        Directory();
+        var role = Add(new UserRole { UserRoleName = "Directory staff", LastUpdate = DateTime.Now });
+        var code = Add(new CompanyCode { CompanyCodeCode = "CC-D1", CompanyCodeName = "Directory office" });
+        Add(new UserRoleToCompanyCode { UserRoleID = role.UserRoleID, CompanyCodeID = code.CompanyCodeID });
+        var cut = Open(605, 13);
+
+        Button(cut, DRARIRA.AssetDesk.Orga.Resources.ADOrgaRESX.CaptionFromActiveDirectory);
+        cut.WaitForElement(".dxbl-popup input[type=text]", TimeSpan.FromSeconds(10)).Input("m");
+        Button(cut, "Search");
+        foreach (var name in new[] { "Smith", "Miller" })
+        {
+            cut.WaitForAssertion(() => cut.FindAll(".dxbl-popup tr").Last(r => r.TextContent.Contains(name)).QuerySelector("td").Click(), TimeSpan.FromSeconds(10));
+            cut.WaitForElement(".dxbl-popup tr.dxbl-grid-selected-row input[type=checkbox]:not([disabled])", TimeSpan.FromSeconds(10)).Change(true); // the row in edit
+        }
+        cut.FindAll(".dxbl-popup .drarira-tag").First(t => t.TextContent.Contains("Directory staff")).QuerySelector("input").Change(true);
+        Button(cut, "Apply");
+        // No licence can be had: its info is refused, told, and the import goes on without a user count.
+        cut.WaitForAssertion(() => Assert.Contains("AssetDeskLicense/GetInfo", cut.Find(".drarira-messagebox").TextContent), TimeSpan.FromSeconds(10));
+        cut.Find(".drarira-messagebox button").Click();
+        cut.WaitForAssertion(() => Assert.NotNull(Db(c => c.Set<UserAdmin>().SingleOrDefault(x => x.UserName == "bmiller"))), TimeSpan.FromSeconds(10));
+
+        var imported = Db(c => c.Set<UserAdmin>().Where(x => x.UserName == "asmith" || x.UserName == "bmiller").ToList());
+        Assert.Equal(["Miller, Bob", "Smith, Anna"], imported.Select(x => x.UserFullName).Order());
+        Assert.Contains(imported, x => x.ADguid == new Guid(Convert.FromHexString("11223344556677889900aabbccddeeff")).ToString());
+        Assert.All(imported, x => Assert.True(Db(c => c.Set<UserAdminToUserRole>().Any(r => r.UserAdminID == x.UserAdminID && r.UserRoleID == role.UserRoleID))));
+        // The list names each user's directory account and, through the role, the company code.
+        Button(cut, "Close");
+        cut.WaitForAssertion(() => Assert.Contains("CC-D1", cut.FindAll("tr").Single(r => r.TextContent.Contains("bmiller") && r.TextContent.Contains("Miller, Bob")).TextContent), TimeSpan.FromSeconds(10));
+    }
 }

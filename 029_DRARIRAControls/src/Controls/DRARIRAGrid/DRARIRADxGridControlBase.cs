@@ -82,8 +82,21 @@ public abstract class DRARIRADxGridControlBase<TItem> : DRARIRADxGridTreeListBas
         b.AddComponentParameter(20, nameof(DxGrid.RowDoubleClick), EventCallback.Factory.Create<GridRowClickEventArgs>(this, RowDoubleClick));
         if (GridSet?.GridSetDetailRowTemplate != null)
             b.AddComponentParameter(21, nameof(DxGrid.DetailRowTemplate), (RenderFragment<GridDetailRowTemplateContext>)(ctx => d => RenderDetailRow(d, ctx)));
-        b.AddComponentReferenceCapture(22, r => _grid = (IGrid)r);
+        if (GridSet?.GridEditMode == GridEditMode.EditCell)
+        {
+            b.AddComponentParameter(23, nameof(DxGrid.EditMode), GridEditMode.EditCell);
+            b.AddComponentParameter(24, nameof(DxGrid.EditModelSaving), EventCallback.Factory.Create<GridEditModelSavingEventArgs>(this, CellSaving));
+        }
+        b.AddComponentReferenceCapture(25, r => _grid = (IGrid)r);
         b.CloseComponent();
+    }
+
+    /// <summary>A cell edited in the grid: the edited values go into the row, then to the settings' handler.</summary>
+    private Task CellSaving(GridEditModelSavingEventArgs e)
+    {
+        foreach (var p in e.EditModel.GetType().GetProperties().Where(p => p.CanRead && p.CanWrite))
+            p.SetValue(e.DataItem, p.GetValue(e.EditModel));
+        return Grid_EditModelSaving(e);
     }
 
     private Task RowDoubleClick(GridRowClickEventArgs e)
