@@ -265,6 +265,7 @@ public class OrgaTests : UiTestContext
     [Fact]
     public void UsersAreCreatedWithRolesEmployeeAndPasswordAndDeleted()
     {
+        Directory();
         Add(new UserRole { UserRoleName = "Editors", LastUpdate = DateTime.Now });
         var employee = Add(new Employee { Name = "Smith", Prename = "Anna", LastUpdate = DateTime.Now });
         var cut = Open(605, 13, 148); // 148: rows without a company code, such as the employee
@@ -284,6 +285,22 @@ public class OrgaTests : UiTestContext
         Assert.Equal(employee.EmployeeID, user.EmployeeID);
         Assert.Equal("S3cret!pw", DRARIRA.CommonFunct.Classes.PasswordEncodingHelper.PasswordDecode(user.UserPassword));
         Assert.Equal("Editors", Db(c => c.Set<UserAdminToUserRole>().Where(x => x.UserAdminID == user.UserAdminID).Select(x => x.UserRole.UserRoleName).Single()));
+
+        // Linked to her directory account.
+        Row(cut, "asmith");
+        Button(cut, "Edit");
+        cut.WaitForAssertion(() => Assert.Equal("asmith", cut.Find("#user-name").GetAttribute("value")), TimeSpan.FromSeconds(10));
+        Button(cut, "Search");
+        cut.WaitForElement(".dxbl-popup input[type=text]", TimeSpan.FromSeconds(10)).Input("smith");
+        cut.FindAll(".dxbl-popup button").Last(b => b.TextContent.Trim() == "Search").Click();
+        cut.WaitForAssertion(() => Assert.Contains("Anna", cut.Find(".dxbl-popup tbody").TextContent), TimeSpan.FromSeconds(10));
+        cut.FindAll(".dxbl-popup tr").Last(r => r.TextContent.Contains("Anna")).QuerySelector("td").Click();
+        Button(cut, "Apply");
+        cut.WaitForAssertion(() => Assert.Equal("asmith", cut.Find("#user-ADUsername").GetAttribute("value")), TimeSpan.FromSeconds(10));
+        Button(cut, "Save");
+        cut.WaitForAssertion(() => Assert.Equal(new Guid(Convert.FromHexString("11223344556677889900aabbccddeeff")).ToString(),
+            Db(c => c.Set<UserAdmin>().Single(x => x.UserName == "asmith").ADguid)), TimeSpan.FromSeconds(10));
+        cut.WaitForAssertion(() => Assert.Empty(cut.FindAll(".drarira-modal")), TimeSpan.FromSeconds(10));
 
         // The same name again is refused (640) and told in the open form.
         Button(cut, "New");

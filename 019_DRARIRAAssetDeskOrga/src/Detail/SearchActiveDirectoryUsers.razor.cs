@@ -271,8 +271,8 @@ namespace DRARIRA.AssetDesk.Orga.Detail
                     panel.AddAttribute(46, "style", "overflow:auto");
                     panel.OpenComponent<DRARIRADxReportGridTValue<ActiveDirectoryUserDataResponseModel>>(47);
                     // Null until the first search or after ShowPopup resets it.
-                    panel.AddComponentParameter(48, "Data", lstActiveDirectoryUserData);
-                    panel.AddComponentParameter(49, "GridSetting", gridSetting);
+                    panel.AddComponentParameter(48, "MyDataSource", lstActiveDirectoryUserData);
+                    panel.AddComponentParameter(49, "GridSet", gridSetting);
                     panel.AddComponentReferenceCapture(50, value => DxReportGridActiveDirectoryUser = (DRARIRADxReportGridTValue<ActiveDirectoryUserDataResponseModel>)value);
                     panel.CloseComponent();
                     panel.CloseElement();
