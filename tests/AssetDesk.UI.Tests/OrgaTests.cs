@@ -363,4 +363,34 @@ public class OrgaTests : UiTestContext
         Button(cut, "Close");
         cut.WaitForAssertion(() => Assert.Contains("CC-D1", cut.FindAll("tr").Single(r => r.TextContent.Contains("bmiller") && r.TextContent.Contains("Miller, Bob")).TextContent), TimeSpan.FromSeconds(10));
     }
+
+    [Fact]
+    public void RolesRightsOnOneContractGroupAreStoredAndEnforced()
+    {
+        var readers = Add(new UserRole { UserRoleName = "Readers", LastUpdate = DateTime.Now });
+        var hidden = Add(new UserRole { UserRoleName = "Outsiders", LastUpdate = DateTime.Now });
+        var outsider = Add(new UserAdmin { UserName = "outsider", UserFullName = "Out Sider", LastUpdate = DateTime.Now });
+        Add(new UserAdminToUserRole { UserAdminID = outsider.UserAdminID, UserRoleID = hidden.UserRoleID });
+        var group = Add(new ContractGroup { ShortName = "Facility", LastUpdate = DateTime.Now });
+        var otherGroup = Add(new ContractGroup { ShortName = "Telecom", LastUpdate = DateTime.Now });
+        // The role's right on another group stays when this group's rights are stored.
+        Add(new UserRoleToAbstract { UserRoleID = readers.UserRoleID, AbstractRefType = 2, AbstractRefID = otherGroup.ContractGroupID, AbstractRight = 0 });
+        JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult($"\"{api.TokenForStoredUser(13)}\"");
+
+        IRenderedComponent<IComponent> cut = Render<DRARIRA.AssetDesk.Orga.Detail.Tab.AbstractRight_UserRole>(p => p
+            .Add(x => x.DetailDataInfo, new FormDetailBaseData { PKName = "ContractGroupID", PKID = group.ContractGroupID })
+            .Add(x => x.AbstractRefType, DRARIRA.AssetDesk.API.Core.Enums.TypeOfUserRoleToAbstract.ContractGroup)
+            .AddCascadingValue(new List<int> { 13 }));
+        Choose(cut, "Readers", "Read");
+        Choose(cut, "Outsiders", "Hide");
+        Assert.Equal(TypeOfStoreResult.Success, cut.InvokeAsync(((DRARIRA.AssetDesk.Orga.Detail.Tab.AbstractRight_UserRole)cut.Instance).Store).Result);
+
+        var rights = Db(c => c.Set<UserRoleToAbstract>().Where(x => x.AbstractRefType == 2).ToList());
+        Assert.Equal(2, rights.Single(x => x.UserRoleID == readers.UserRoleID && x.AbstractRefID == group.ContractGroupID).AbstractRight);
+        Assert.Equal(0, rights.Single(x => x.UserRoleID == hidden.UserRoleID && x.AbstractRefID == group.ContractGroupID).AbstractRight);
+        Assert.Equal(0, rights.Single(x => x.UserRoleID == readers.UserRoleID && x.AbstractRefID == otherGroup.ContractGroupID).AbstractRight);
+        var groups = Get(outsider, "ContractGroup/GetSelectList")["data"].AsArray().Select(x => x["ShortName"]?.ToString() ?? x["shortName"]?.ToString()).ToList();
+        Assert.Contains("Telecom", groups);
+        Assert.DoesNotContain("Facility", groups);
+    }
 }
