@@ -48,9 +48,21 @@ public class OrgaTests : UiTestContext
         button.Click();
     }
 
-    /// <summary>Selects the grid row that shows the text.</summary>
-    private static void Row(IRenderedComponent<App> cut, string text) =>
-        cut.WaitForAssertion(() => cut.FindAll("tr").Last(r => r.TextContent.Contains(text)).QuerySelector("td").Click(), TimeSpan.FromSeconds(10));
+    /// <summary>The list after searching it for the text (it shows ten rows a page; other tests add rows).</summary>
+    private static string Listed(IRenderedComponent<App> cut, string text)
+    {
+        Assert.Empty(cut.FindAll(".drarira-modal")); // the list is read once its form has closed
+        if (!cut.Find(".dxbl-grid").TextContent.Contains(text))
+            cut.Find(".dxbl-grid-search-box").Input(text);
+        return cut.Find(".dxbl-grid").TextContent;
+    }
+
+    /// <summary>Selects the list's row that shows the text.</summary>
+    private static void Row(IRenderedComponent<App> cut, string text)
+    {
+        cut.WaitForAssertion(() => Assert.Contains(text, Listed(cut, text)), TimeSpan.FromSeconds(10));
+        cut.FindAll("tr").Last(r => r.TextContent.Contains(text)).QuerySelector("td").Click();
+    }
 
     /// <summary>Picks the item of the selection list.</summary>
     private static void Pick(IRenderedComponent<App> cut, string select, string item)
@@ -89,7 +101,7 @@ public class OrgaTests : UiTestContext
 
         foreach (var name in new[] { "Rack server", "Blade server" })
             Create(cut, "#devicetype-name", name, () => Pick(cut, "#devicetype-assetgroupname", "Servers"));
-        cut.WaitForAssertion(() => Assert.Contains("Blade server", cut.Find(".dxbl-grid").TextContent), TimeSpan.FromSeconds(10));
+        cut.WaitForAssertion(() => Assert.Contains("Blade server", Listed(cut, "Blade server")), TimeSpan.FromSeconds(10));
 
         Row(cut, "Rack server");
         Button(cut, "Edit");
@@ -100,12 +112,12 @@ public class OrgaTests : UiTestContext
         cut.WaitForAssertion(() => Assert.Contains(DRARIRA.AssetDesk.Orga.Resources.ADOrgaRESX.DuplicateDeviceType, cut.Find(".drarira-modal").TextContent), TimeSpan.FromSeconds(10));
         cut.Find("#devicetype-name").Change("Tower server");
         Button(cut, "Save");
-        cut.WaitForAssertion(() => Assert.Contains("Tower server", cut.Find(".dxbl-grid").TextContent), TimeSpan.FromSeconds(10));
+        cut.WaitForAssertion(() => Assert.Contains("Tower server", Listed(cut, "Tower server")), TimeSpan.FromSeconds(10));
 
         Row(cut, "Tower server");
         Button(cut, "Delete");
-        cut.WaitForAssertion(() => Assert.DoesNotContain("Tower server", cut.Find(".dxbl-grid").TextContent), TimeSpan.FromSeconds(10));
-        Assert.Contains("Blade server", cut.Find(".dxbl-grid").TextContent);
+        cut.WaitForAssertion(() => Assert.False(Db(c => c.Set<DeviceType>().Any(x => x.TypeName == "Tower server"))), TimeSpan.FromSeconds(10));
+        Assert.Contains("Blade server", Listed(cut, "Blade server"));
     }
 
     [Fact]
@@ -117,12 +129,14 @@ public class OrgaTests : UiTestContext
             Create(cut, "#devicetype-name", name);
         // The second chair is refused as a duplicate (638), told in the open form.
         cut.WaitForAssertion(() => Assert.Contains(DRARIRA.AssetDesk.Orga.Resources.ADOrgaRESX.DuplicateChattelType, cut.Find(".drarira-modal").TextContent), TimeSpan.FromSeconds(10));
-        Button(cut, "Cancel");
-        cut.WaitForAssertion(() => Assert.Contains("Desk", cut.Find(".dxbl-grid").TextContent), TimeSpan.FromSeconds(10));
+        cut.Find("#devicetype-name").Change("Stool");
+        Button(cut, "Save");
+        cut.WaitForAssertion(() => Assert.Empty(cut.FindAll(".drarira-modal")), TimeSpan.FromSeconds(10));
+        cut.WaitForAssertion(() => Assert.Contains("Stool", Listed(cut, "Stool")), TimeSpan.FromSeconds(10));
 
         Row(cut, "Chair");
         Button(cut, "Delete");
-        cut.WaitForAssertion(() => Assert.DoesNotContain("Chair", cut.Find(".dxbl-grid").TextContent), TimeSpan.FromSeconds(10));
+        cut.WaitForAssertion(() => Assert.False(Db(c => c.Set<DeviceType>().Any(x => x.TypeName == "Chair"))), TimeSpan.FromSeconds(10));
     }
 
     /// <summary>The object group of the chattels, numbered 10 as the code has it.</summary>
@@ -145,7 +159,7 @@ public class OrgaTests : UiTestContext
     [Fact]
     public void UserRolesAreCreatedWithMembersRightsCompanyCodesAndGroupsAndDeleted()
     {
-        var member = Add(new UserAdmin { UserName = "jdoe", UserFullName = "Doe, John", LastUpdate = DateTime.Now });
+        var member = Add(new UserAdmin { UserName = "rmember", UserFullName = "Member, Rita", LastUpdate = DateTime.Now });
         var code = Add(new CompanyCode { CompanyCodeCode = "CC-R1", CompanyCodeName = "Berlin office" });
         var group = Add(new LogGroup { GroupName = "Berlin site", RefType = 9 });
         var cut = Open(604, 13);
@@ -153,28 +167,30 @@ public class OrgaTests : UiTestContext
         Button(cut, "New");
         cut.WaitForElement("#user-name", TimeSpan.FromSeconds(10)).Change("Helpdesk");
         Button(cut, "Add");
-        Row(cut, "Doe, John");
+        cut.WaitForElement(".dxbl-popup input[type=text]", TimeSpan.FromSeconds(10)).Input("rmember");
+        cut.FindAll(".dxbl-popup button").Last(b => b.TextContent.Trim() == "Search").Click();
+        cut.WaitForAssertion(() => cut.FindAll(".dxbl-popup tr").Last(r => r.TextContent.Contains("Member, Rita")).QuerySelector("td").Click(), TimeSpan.FromSeconds(10));
         Button(cut, "Apply");
-        cut.WaitForAssertion(() => Assert.Contains("Doe, John", cut.Find(".drarira-modal .card-body").TextContent), TimeSpan.FromSeconds(10));
+        cut.WaitForAssertion(() => Assert.Contains("Member, Rita", cut.Find(".drarira-modal .card-body").TextContent), TimeSpan.FromSeconds(10));
         cut.FindAll(".drarira-modal tr").Last(r => r.TextContent.Contains("Rights")).QuerySelector("span").Click(); // opens the rights category
         Tick(cut, "right 13");
         Tick(cut, "CC-R1"); // its box goes unchecked, indeterminate, checked
         Tick(cut, "CC-R1");
         Tick(cut, "Berlin site");
         Button(cut, "Save");
-        cut.WaitForAssertion(() => Assert.Contains("Helpdesk", cut.Find(".dxbl-grid").TextContent), TimeSpan.FromSeconds(10));
+        cut.WaitForAssertion(() => Assert.Contains("Helpdesk", Listed(cut, "Helpdesk")), TimeSpan.FromSeconds(10));
 
         var role = Db(c => c.Set<UserRole>().Single(x => x.UserRoleName == "Helpdesk"));
         Assert.NotNull(Db(c => c.Set<UserAdminToUserRole>().SingleOrDefault(x => x.UserRoleID == role.UserRoleID && x.UserAdminID == member.UserAdminID)));
         Assert.NotNull(Db(c => c.Set<RightsToUserRole>().SingleOrDefault(x => x.UserRoleID == role.UserRoleID && x.RightAssetDeskID == 13)));
         Assert.NotNull(Db(c => c.Set<UserRoleToCompanyCode>().SingleOrDefault(x => x.UserRoleID == role.UserRoleID && x.CompanyCodeID == code.CompanyCodeID)));
         Assert.NotNull(Db(c => c.Set<UserRoleToLogGroup>().SingleOrDefault(x => x.UserRoleID == role.UserRoleID && x.LogGroupID == group.LogGroupID)));
-        Assert.Contains("CC-R1", cut.Find(".dxbl-grid").TextContent);
+        Assert.Contains("CC-R1", Listed(cut, "CC-R1"));
 
         Button(cut, "New");
         cut.WaitForElement("#user-name", TimeSpan.FromSeconds(10)).Change("Service desk");
         Button(cut, "Save");
-        cut.WaitForAssertion(() => Assert.Contains("Service desk", cut.Find(".dxbl-grid").TextContent), TimeSpan.FromSeconds(10));
+        cut.WaitForAssertion(() => Assert.Contains("Service desk", Listed(cut, "Service desk")), TimeSpan.FromSeconds(10));
         // A name that another role has is refused (641).
         Row(cut, "Service desk");
         Button(cut, "Edit");
@@ -186,8 +202,7 @@ public class OrgaTests : UiTestContext
 
         Row(cut, "Service desk");
         Button(cut, "Delete");
-        cut.WaitForAssertion(() => Assert.DoesNotContain("Service desk", cut.Find(".dxbl-grid").TextContent), TimeSpan.FromSeconds(10));
-        Assert.Null(Db(c => c.Set<UserRole>().SingleOrDefault(x => x.UserRoleName == "Service desk")));
+        cut.WaitForAssertion(() => Assert.Null(Db(c => c.Set<UserRole>().SingleOrDefault(x => x.UserRoleName == "Service desk"))), TimeSpan.FromSeconds(10));
     }
 
     /// <summary>Chooses the option in the combo box of the row that shows the text.</summary>
@@ -267,55 +282,54 @@ public class OrgaTests : UiTestContext
     {
         Directory();
         Add(new UserRole { UserRoleName = "Editors", LastUpdate = DateTime.Now });
-        var employee = Add(new Employee { Name = "Smith", Prename = "Anna", LastUpdate = DateTime.Now });
+        var employee = Add(new Employee { Name = "Doe", Prename = "John", LastUpdate = DateTime.Now });
         var cut = Open(605, 13, 148); // 148: rows without a company code, such as the employee
 
         Button(cut, "New");
-        cut.WaitForElement("#user-name", TimeSpan.FromSeconds(10)).Change("asmith");
-        cut.Find("#user-completename").Change("Smith, Anna");
-        Pick(cut, ".drarira-modal select.drarira-combobox", "Smith, Anna");
+        cut.WaitForElement("#user-name", TimeSpan.FromSeconds(10)).Change("jdoe");
+        cut.Find("#user-completename").Change("Doe, John");
+        Pick(cut, ".drarira-modal select.drarira-combobox", "Doe, John");
         Button(cut, "Change password");
         cut.WaitForElement("#new-psw", TimeSpan.FromSeconds(10)).Change("S3cret!pw");
         cut.Find("#new-psw2").Change("S3cret!pw");
         cut.Find("#PasswordEditForm").Submit();
         Role(cut, "Editors");
         Button(cut, "Save");
-        cut.WaitForAssertion(() => Assert.Contains("asmith", cut.Find(".dxbl-grid").TextContent), TimeSpan.FromSeconds(10));
-        var user = Db(c => c.Set<UserAdmin>().Single(x => x.UserName == "asmith"));
+        cut.WaitForAssertion(() => Assert.Contains("jdoe", Listed(cut, "jdoe")), TimeSpan.FromSeconds(10));
+        var user = Db(c => c.Set<UserAdmin>().Single(x => x.UserName == "jdoe"));
         Assert.Equal(employee.EmployeeID, user.EmployeeID);
         Assert.Equal("S3cret!pw", DRARIRA.CommonFunct.Classes.PasswordEncodingHelper.PasswordDecode(user.UserPassword));
         Assert.Equal("Editors", Db(c => c.Set<UserAdminToUserRole>().Where(x => x.UserAdminID == user.UserAdminID).Select(x => x.UserRole.UserRoleName).Single()));
 
-        // Linked to her directory account.
-        Row(cut, "asmith");
+        // Linked to his directory account.
+        Row(cut, "jdoe");
         Button(cut, "Edit");
-        cut.WaitForAssertion(() => Assert.Equal("asmith", cut.Find("#user-name").GetAttribute("value")), TimeSpan.FromSeconds(10));
+        cut.WaitForAssertion(() => Assert.Equal("jdoe", cut.Find("#user-name").GetAttribute("value")), TimeSpan.FromSeconds(10));
         Button(cut, "Search");
-        cut.WaitForElement(".dxbl-popup input[type=text]", TimeSpan.FromSeconds(10)).Input("smith");
+        cut.WaitForElement(".dxbl-popup input[type=text]", TimeSpan.FromSeconds(10)).Input("doe");
         cut.FindAll(".dxbl-popup button").Last(b => b.TextContent.Trim() == "Search").Click();
-        cut.WaitForAssertion(() => Assert.Contains("Anna", cut.Find(".dxbl-popup tbody").TextContent), TimeSpan.FromSeconds(10));
-        cut.FindAll(".dxbl-popup tr").Last(r => r.TextContent.Contains("Anna")).QuerySelector("td").Click();
+        cut.WaitForAssertion(() => Assert.Contains("John", cut.Find(".dxbl-popup tbody").TextContent), TimeSpan.FromSeconds(10));
+        cut.FindAll(".dxbl-popup tr").Last(r => r.TextContent.Contains("John")).QuerySelector("td").Click();
         Button(cut, "Apply");
-        cut.WaitForAssertion(() => Assert.Equal("asmith", cut.Find("#user-ADUsername").GetAttribute("value")), TimeSpan.FromSeconds(10));
+        cut.WaitForAssertion(() => Assert.Equal("jdoe", cut.Find("#user-ADUsername").GetAttribute("value")), TimeSpan.FromSeconds(10));
         Button(cut, "Save");
-        cut.WaitForAssertion(() => Assert.Equal(new Guid(Convert.FromHexString("11223344556677889900aabbccddeeff")).ToString(),
-            Db(c => c.Set<UserAdmin>().Single(x => x.UserName == "asmith").ADguid)), TimeSpan.FromSeconds(10));
+        cut.WaitForAssertion(() => Assert.Equal(new Guid(Convert.FromHexString("0f1e2d3c4b5a69788796a5b4c3d2e1f0")).ToString(),
+            Db(c => c.Set<UserAdmin>().Single(x => x.UserName == "jdoe").ADguid)), TimeSpan.FromSeconds(10));
         cut.WaitForAssertion(() => Assert.Empty(cut.FindAll(".drarira-modal")), TimeSpan.FromSeconds(10));
 
         // The same name again is refused (640) and told in the open form.
         Button(cut, "New");
-        cut.WaitForElement("#user-name", TimeSpan.FromSeconds(10)).Change("asmith");
+        cut.WaitForElement("#user-name", TimeSpan.FromSeconds(10)).Change("jdoe");
         Role(cut, "Editors");
         Button(cut, "Save");
         cut.WaitForAssertion(() => Assert.Contains(DRARIRA.AssetDesk.Orga.Resources.ADOrgaRESX.DuplicateUser, cut.Find(".drarira-modal").TextContent), TimeSpan.FromSeconds(10));
         cut.Find("#user-name").Change("bjones");
         Button(cut, "Save");
-        cut.WaitForAssertion(() => Assert.Contains("bjones", cut.Find(".dxbl-grid").TextContent), TimeSpan.FromSeconds(10));
+        cut.WaitForAssertion(() => Assert.Contains("bjones", Listed(cut, "bjones")), TimeSpan.FromSeconds(10));
 
         Row(cut, "bjones");
         Button(cut, "Delete");
-        cut.WaitForAssertion(() => Assert.DoesNotContain("bjones", cut.Find(".dxbl-grid").TextContent), TimeSpan.FromSeconds(10));
-        Assert.Null(Db(c => c.Set<UserAdmin>().SingleOrDefault(x => x.UserName == "bjones")));
+        cut.WaitForAssertion(() => Assert.Null(Db(c => c.Set<UserAdmin>().SingleOrDefault(x => x.UserName == "bjones"))), TimeSpan.FromSeconds(10));
     }
 
     /// <summary>The local directory (tests/ldap/start-ldap.sh) as the stored domain.</summary>
