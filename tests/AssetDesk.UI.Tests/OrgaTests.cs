@@ -407,4 +407,19 @@ public class OrgaTests : UiTestContext
         Assert.Contains("Telecom", groups);
         Assert.DoesNotContain("Facility", groups);
     }
+
+    [Theory]
+    [InlineData(604, "System role")]
+    [InlineData(605, "Administrator")]
+    public void SystemRolesAndTheAdministratorCannotBeDeleted(int id, string name)
+    {
+        if (id == 604)
+            Add(new UserRole { UserRoleName = name, IsSystem = true, LastUpdate = DateTime.Now });
+        else if (!Db(c => c.Set<UserAdmin>().Any(x => x.UserName == name)))
+            Add(new UserAdmin { UserName = name, UserFullName = name, LastUpdate = DateTime.Now });
+        var cut = Open(id, 13);
+        cut.WaitForAssertion(() => Assert.Contains(cut.FindAll(".drarira-toolbar button"), b => b.TextContent == "Delete"), TimeSpan.FromSeconds(10));
+        Row(cut, name);
+        cut.WaitForAssertion(() => Assert.DoesNotContain(cut.FindAll(".drarira-toolbar button"), b => b.TextContent == "Delete"), TimeSpan.FromSeconds(5));
+    }
 }
