@@ -40,7 +40,6 @@ public class OrgaTests : UiTestContext
         return cut;
     }
 
-
     private static void Button(IRenderedComponent<App> cut, string text)
     {
         AngleSharp.Dom.IElement button = null;
