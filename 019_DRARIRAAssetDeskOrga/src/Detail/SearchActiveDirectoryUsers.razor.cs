@@ -4,7 +4,7 @@ using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid;
-using DRARIRA.AssetDesk.Orga.Logging.LogToFileAssetDeskOrga;
+using static DRARIRA.AssetDesk.Orga.Logging.LogToFileAssetDeskOrga;
 using DRARIRA.AssetDesk.Orga.Resources;
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls.Common;
@@ -271,8 +271,8 @@ namespace DRARIRA.AssetDesk.Orga.Detail
                     panel.AddAttribute(46, "style", "overflow:auto");
                     panel.OpenComponent<DRARIRADxReportGridTValue<ActiveDirectoryUserDataResponseModel>>(47);
                     // Null until the first search or after ShowPopup resets it.
-                    panel.AddComponentParameter(48, "Data", lstActiveDirectoryUserData);
-                    panel.AddComponentParameter(49, "GridSetting", gridSetting);
+                    panel.AddComponentParameter(48, "MyDataSource", lstActiveDirectoryUserData);
+                    panel.AddComponentParameter(49, "GridSet", gridSetting);
                     panel.AddComponentReferenceCapture(50, value => DxReportGridActiveDirectoryUser = (DRARIRADxReportGridTValue<ActiveDirectoryUserDataResponseModel>)value);
                     panel.CloseComponent();
                     panel.CloseElement();
