@@ -6,19 +6,12 @@ using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Controls.Controls;
-using DRARIRA.AssetDesk.Controls.Enums;
 using DRARIRA.AssetDesk.Controls.Helper;
 using DRARIRA.AssetDesk.Controls.Helper.DataIsChangedHelper;
-using DRARIRA.AssetDesk.Controls.Kendo;
-using DRARIRA.AssetDesk.Controls.Models;
-using DRARIRA.AssetDesk.Controls.Models.ModelGenerator;
-using DRARIRA.AssetDesk.Controls.Models.Params.ServiceAPI;
-using DRARIRA.AssetDesk.Orga.Enums;
 using DRARIRA.AssetDesk.Orga.Logging;
 using DRARIRA.AssetDesk.Orga.Resources;
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls.Common;
-using DRARIRA.Controls.Enums;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Rendering;
@@ -356,6 +349,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
                 var saveData = new UserRoleToAbstractTransferModel()
                 {
                     LstUserRoleToAbstractInfo = new List<UserRoleToAbstractIOModel>(),
+                    AbstractRefIDToOverwrite = (int?)DetailDataInfo?.PKID,
                 };
 
                 // Rows left at null (Inherited) are not sent. If every row is null, an empty list

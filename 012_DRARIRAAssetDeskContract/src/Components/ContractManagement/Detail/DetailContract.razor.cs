@@ -9,9 +9,7 @@ using DRARIRA.AssetDesk.Controls.Controllers;
 #if ORGA
 using DRARIRA.AssetDesk.Orga.Detail.Tab;
 #endif
-#if USERDEFFIELDS
 using DRARIRA.AssetDesk.UserDefFields.DetailTab;
-#endif
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls.Common;
 using Microsoft.AspNetCore.Components;
@@ -86,20 +84,15 @@ public class DetailContract : ComponentBase, IFormDetail, IFormDetailBase
         // Read-only if any one holds: no edit right, demo mode, or read-only access.
         IsReadOnly = !((IFormDetail)this).Right_Editable || DetailDataInfo.DemoMode || DetailDataInfo.OnlyRightRead;
 
-#if USERDEFFIELDS
         await LoadUserDefInfosData();
-#endif
     }
 
-#if USERDEFFIELDS
     UserDefinedTab userdefinedTab { get; set; }
     UserDefInfosDataHelperData userDefInfosDataHelperData { get; set; }
 
-#endif
     [CascadingParameter]
     private DRARIRAPopupMessageBox PopupMessageBox { get; set; }
 
-#if USERDEFFIELDS
     /// <summary>
     /// A null result matches no case. The user-defined tab is then simply not shown, because
     /// DicUserDefInfosInfoForPage is not available.
@@ -125,7 +118,6 @@ public class DetailContract : ComponentBase, IFormDetail, IFormDetailBase
         return;
     }
 
-#endif
     #region - for user rights
 
 #if ORGA
@@ -163,12 +155,10 @@ public class DetailContract : ComponentBase, IFormDetail, IFormDetailBase
             retval = await contract_Overview.Cancel();
         }
 
-#if USERDEFFIELDS
         if (retval == TypeOfCancelResult.NothingToDo && userdefinedTab != null)
         {
             retval = await userdefinedTab.Cancel();
         }
-#endif
 
 #if ORGA
         if (retval == TypeOfCancelResult.NothingToDo && abstractRight_UserRole != null)
@@ -213,7 +203,6 @@ public class DetailContract : ComponentBase, IFormDetail, IFormDetailBase
             }
         }
 
-#if USERDEFFIELDS
         if (result != TypeOfStoreResult.ActionFailed)
         {
             if (userdefinedTab != null)
@@ -229,7 +218,6 @@ public class DetailContract : ComponentBase, IFormDetail, IFormDetailBase
             }
         }
 
-#endif
 #if ORGA
         if (result != TypeOfStoreResult.ActionFailed)
         {
@@ -337,7 +325,6 @@ public class DetailContract : ComponentBase, IFormDetail, IFormDetailBase
                 return;
             }
 
-#if USERDEFFIELDS
             // The user-defined tab appears only after LoadUserDefInfosData has returned page data.
             if (userDefInfosDataHelperData?.DicUserDefInfosInfoForPage != null)
             {
@@ -361,7 +348,6 @@ public class DetailContract : ComponentBase, IFormDetail, IFormDetailBase
                 tabsBuilder.CloseComponent();
             }
 
-#endif
 #if ORGA
             tabsBuilder.OpenComponent<DxTabPage>(44);
             tabsBuilder.AddComponentParameter(45, "Text", ADContractRESX.Right);

@@ -12,9 +12,7 @@ using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls.Common;
 using DRARIRA.Controls.Controls.DRARIRADxBase;
-#if USERDEFFIELDS
 using DRARIRA.AssetDesk.UserDefFields;
-#endif
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.JSInterop;

@@ -6,6 +6,8 @@ namespace DRARIRA.AssetDesk.API.Core.Enums;
 /// </summary>
 public enum TypeOfUserRightsClassic
 {
+    /// <summary>User administration: user roles and users (the menu's and role detail's right 13).</summary>
+    UserAdmin = 13,
     ManageInventoryAssets = 87,
     DisplayAddressData = 201,
     ManageUDFValues = 207,
