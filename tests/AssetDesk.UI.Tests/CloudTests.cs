@@ -194,7 +194,7 @@ public class CloudTests : UiTestContext
         john.Name = "Doe-Smith";
         diff = await Post($"Cloud/Differences/{settingId}", jane, john);
         Assert.Equal([DifferenceState.Identical, DifferenceState.Changed], diff.Select(d => d.State));
-        Assert.Equal(2, Db(c => c.Set<Employee>().Count(e => e.Prename == "Jane")));
+        Assert.Equal(2, Db(c => c.Set<Employee>().Count(e => e.Name == "Roe" && e.Prename == "Jane")));
     }
 
     [Fact]

@@ -419,6 +419,6 @@ public class OrgaTests : UiTestContext
         var cut = Open(id, 13);
         cut.WaitForAssertion(() => Assert.Contains(cut.FindAll(".drarira-toolbar button"), b => b.TextContent == "Delete"), TimeSpan.FromSeconds(10));
         Row(cut, name);
-        cut.WaitForAssertion(() => Assert.DoesNotContain(cut.FindAll(".drarira-toolbar button"), b => b.TextContent == "Delete"), TimeSpan.FromSeconds(5));
+        cut.WaitForAssertion(() => Assert.True(cut.FindAll(".drarira-toolbar button").Single(b => b.TextContent == "Delete").HasAttribute("disabled")), TimeSpan.FromSeconds(5));
     }
 }

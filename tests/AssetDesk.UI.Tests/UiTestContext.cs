@@ -29,6 +29,9 @@ using Microsoft.Extensions.Options;
 using Npgsql;
 using UiTexts = AssetManagerUI.Resources.LocalizationRESX;
 
+// The test classes run one after the other (each starts its own API).
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace AssetDesk.UI.Tests;
 
 /// <summary>
@@ -38,12 +41,15 @@ public class UiApi : WebApplicationFactory<api::Program>
 {
     private static readonly NpgsqlConnectionStringBuilder TestDb = new(Environment.GetEnvironmentVariable("ASSETDESK_TEST_DB")
         ?? "Server=127.0.0.1;Port=5432;Database=assetdesk_test;User Id=postgres;Password=postgres");
-    private static readonly string ConnectionString = $"Server={TestDb.Host};Port={TestDb.Port};Database={TestDb.Database}_ui;User Id={TestDb.Username};Password={TestDb.Password}";
+    private static int instances;
+    private readonly string ConnectionString;
 
     public string ApiUrl { get; }
 
+    /// <summary>Each test class gets an API with a database of its own, so that no class sees another's rows.</summary>
     public UiApi()
     {
+        ConnectionString = $"Server={TestDb.Host};Port={TestDb.Port};Database={TestDb.Database}_ui{Interlocked.Increment(ref instances)};User Id={TestDb.Username};Password={TestDb.Password}";
         using (var context = new ApplicationDbContext(new DbContextOptionsBuilder<ApplicationDbContext>().UseNpgsql(ConnectionString).Options))
             context.Database.EnsureDeleted();
         var free = new TcpListener(IPAddress.Loopback, 0);
@@ -94,15 +100,11 @@ public class UiApi : WebApplicationFactory<api::Program>
     }
 }
 
-/// <summary>One API and database for every UI test class; they run one after the other.</summary>
-[CollectionDefinition("ui")]
-public class UiCollection : ICollectionFixture<UiApi>;
 
 /// <summary>
 /// A bUnit context with the services the UI's Program.cs registers, against the real API.
 /// </summary>
-[Collection("ui")]
-public abstract class UiTestContext : BunitContext
+public abstract class UiTestContext : BunitContext, IClassFixture<UiApi>
 {
     protected readonly UiApi api;
 
