@@ -1,17 +1,16 @@
 using DRARIRA.AssetDesk.Controls.Controls;
-using DRARIRA.AssetDesk.Controls.Controls.Common;
 using DRARIRA.AssetDesk.MasterData.Detail.Tab;
 using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.MasterData.Logging;
 using DRARIRA.AssetDesk.MasterData.Resources;
+#if USERDEFFIELDS
 using DRARIRA.AssetDesk.UserDefFields.DetailTab;
+#endif
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls.Common;
 using Microsoft.JSInterop;
 using System.Net.Http.Json;
-using DRARIRA.AssetDesk.MasterData.Models;
 using DevExpress.Blazor;
-using DRARIRA.ASSETDESK.MasterData.Helpers;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid;
 using Microsoft.AspNetCore.Components.Server.ProtectedBrowserStorage;
 using DRARIRA.AssetDesk.Controls.Controllers;
@@ -101,12 +100,15 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
             }
             DetailDataInfo.LstNotReload.Add(this.GetType().Name);
 
+#if USERDEFFIELDS
             await LoadUserDefInfosData();
+#endif
             // Rights are evaluated after loading, and Right_Readable decides whether the
             // user-defined tab is rendered.
             await CheckRights();
         }
 
+#if USERDEFFIELDS
         #region TabUserdefined
 
         private UserDefinedTab? userdefinedTab
@@ -143,6 +145,7 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
             }           
         }
         #endregion
+#endif
 
         [CascadingParameter]
         private EventCallback<DRARIRAToastNotificationArguments> ShowToastNotification { get; set; }
@@ -161,6 +164,7 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
             {
                 // User-defined fields are saved only after the overview, keyed by the overview's
                 // PKID, and skipped when the overview was cancelled.
+#if USERDEFFIELDS
                 if (userdefinedTab != null)
                 {
                     var resultUserDefined = await userdefinedTab.Store(building_Overview.DetailDataInfo?.PKID);
@@ -171,6 +175,7 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
                         resultState = resultUserDefined;
                     }
                 }
+#endif
             }
 
             if (resultState == TypeOfStoreResult.OK)
@@ -199,11 +204,13 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
             // answer then becomes the result.
             if (resultState == TypeOfCancelResult.NoChanges)
             {
+#if USERDEFFIELDS
                 if (userdefinedTab != null)
                 {
                     var resultUserDefined = await userdefinedTab.Cancel();
                     resultState = resultUserDefined;
                 }
+#endif
             }
 
             return resultState;

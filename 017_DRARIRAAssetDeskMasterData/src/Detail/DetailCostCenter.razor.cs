@@ -172,7 +172,7 @@ public partial class DetailCostCenter : DRARIRAEditFormTemplateAPI, IFormDetail
     {
         // Returns before validation, so an untouched record with empty required fields reports no
         // errors.
-        if (CostCenterInfo.HasPropItemChanged(CostCenterOriginalInfo) == false)
+        if (DataIsChangedHelper.HasPropItemChanged(CostCenterInfo, CostCenterOriginalInfo) == false)
         {
             // Es wurden keine Daten gespeichert, da keine Änderungen am Datensatz vorgenommen wurden.
             // Die Info ist so nicht ganz korrekt, da der Anwender gar nichts ändern konnte. Er konnte nur die Daten durchklicken.

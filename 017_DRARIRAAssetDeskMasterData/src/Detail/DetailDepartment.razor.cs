@@ -1,18 +1,14 @@
 using DevExpress.Blazor;
-using DRARIRA.AssetDesk.API.BLL.Department;
 using DRARIRA.AssetDesk.API.Core.Enums;
-using DRARIRA.AssetDesk.API.Core.LogicalModels.Standard;
-using DRARIRA.AssetDesk.Contract.MasterData.Department;
-using DRARIRA.AssetDesk.Controls.Controls.Department;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.MasterData.Detail.Tab;
 using DRARIRA.AssetDesk.MasterData.Resources;
+#if USERDEFFIELDS
 using DRARIRA.AssetDesk.UserDefFields.DetailTab;
-using DRARIRA.AssetDesk.UserDefFields.Logic;
+#endif
 using DRARIRA.Controls;
 using DRARIRA.Controls.Classes;
-using DRARIRA.Controls.Common.DataSave;
 using DRARIRA.Controls.Controls.Common;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
@@ -93,7 +89,9 @@ public class DetailDepartment : ComponentBase, IFormDetail
         DetailDataInfo.LstNotReload.Add(this.GetType().Name);
 
 
+#if USERDEFFIELDS
         await LoadUserDefInfosData();
+#endif
         await CheckRights();
     }
 
@@ -101,13 +99,16 @@ public class DetailDepartment : ComponentBase, IFormDetail
 
 
     #region User Defined ...............
+#if USERDEFFIELDS
     private UserDefinedTab userdefinedTab { get; set; }
 
     private UserDefInfosDataHelperData userDefInfosDataHelperData { get; set; }
+#endif
 
     [CascadingParameter]
     DRARIRAPopupMessageBox PopupMessageBox { get; set; }
 
+#if USERDEFFIELDS
     private async Task LoadUserDefInfosData()
     {
         var httpClient = await apiHttpClient.GetAuthenticatedClient(false);
@@ -127,6 +128,7 @@ public class DetailDepartment : ComponentBase, IFormDetail
                 break;
         }
     }
+#endif
 
     #endregion User Defined ...............
 
@@ -142,6 +144,7 @@ public class DetailDepartment : ComponentBase, IFormDetail
 
         if (isOk != TypeOfStoreResult.Error)
         {
+#if USERDEFFIELDS
             if (userdefinedTab != null)
             {
                 // The overview's key is passed, so the fields are saved against the department row
@@ -150,6 +153,7 @@ public class DetailDepartment : ComponentBase, IFormDetail
                 // Wenn Speichern vom User Defined Error ist dann wird auch das Speichern entsprechend gewertet
                 if (isOk == TypeOfStoreResult.ReportToParent) { isOk = userdefinedOk; }
             }
+#endif
         }
 
 
@@ -174,7 +178,9 @@ public class DetailDepartment : ComponentBase, IFormDetail
         {
             // The user-defined tab's result replaces the overview's only when the overview defers
             // to the parent.
+#if USERDEFFIELDS
             if (userdefinedTab != null) { isOk = await userdefinedTab.Cancel(); }
+#endif
         }
 
         return isOk;
@@ -220,6 +226,7 @@ public class DetailDepartment : ComponentBase, IFormDetail
 
             // Without read rights or loaded field data, this tab is never created, and Store and
             // Cancel skip it.
+#if USERDEFFIELDS
             if ((this as IFormDetail).Right_Readable)
             {
                 if (userDefInfosDataHelperData?.DicUserDefInfosInfoForPage != null)
@@ -240,6 +247,7 @@ public class DetailDepartment : ComponentBase, IFormDetail
                     tabs.CloseComponent();
                 }
             }
+#endif
         }));
         builder.CloseComponent();
     }

@@ -4,7 +4,9 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
     using DRARIRA.AssetDesk.Controls;
     using DRARIRA.AssetDesk.Controls.Controllers;
     using DRARIRA.AssetDesk.MasterData.Detail.Tab;
+#if USERDEFFIELDS
     using DRARIRA.AssetDesk.UserDefFields.DetailTab;
+#endif
     using DRARIRA.Controls.Classes;
     using DRARIRA.Controls.Controls.Common;
     using DRARIRA.License;
@@ -90,18 +92,23 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
             // the name and does not start a second load.
             this.DetailDataInfo.LstNotReload.Add(this.GetType().Name);
 
+#if USERDEFFIELDS
             await this.LoadUserDefInfosData();
+#endif
 
             await this.CheckRights();
         }
 
+#if USERDEFFIELDS
         private UserDefinedTab? userdefinedTab { get; set; }
 
         private UserDefInfosDataHelperData? userDefInfosDataHelperData { get; set; }
+#endif
 
         [CascadingParameter]
         private DRARIRAPopupMessageBox? PopupMessageBox { get; set; }
 
+#if USERDEFFIELDS
         private async Task LoadUserDefInfosData()
         {
             HttpClient httpClient = await this.apiHttpClient.GetAuthenticatedClient();
@@ -124,6 +131,7 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
                 }
             }
         }
+#endif
 
         [CascadingParameter]
         private EventCallback<DRARIRAToastNotificationArguments> ShowToastNotification { get; set; }
@@ -143,6 +151,7 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
 
             // The user-defined tab is stored only when the overview did not return Default, and it
             // gets the overview's PKID.
+#if USERDEFFIELDS
             if (result != TypeOfStoreResult.Default && this.userdefinedTab != null)
             {
                 TypeOfStoreResult userDefResult = await this.userdefinedTab.Store(this.employee_Overview.DetailDataInfo?.PKID);
@@ -154,6 +163,7 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
                     result = userDefResult;
                 }
             }
+#endif
 
             if (result ==  TypeOfStoreResult.Saved)
             {
@@ -177,10 +187,12 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
 
             // The user-defined tab decides only after the overview approved the cancel without
             // saving; its result then replaces the overview's.
+#if USERDEFFIELDS
             if (result == TypeOfCancelResult.ApproveButNotSaved && this.userdefinedTab != null)
             {
                 result = await this.userdefinedTab.Cancel();
             }
+#endif
 
             return result;
         }

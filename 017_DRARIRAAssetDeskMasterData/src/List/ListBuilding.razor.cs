@@ -1,5 +1,7 @@
+using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.Controls;
+using DRARIRA.AssetDesk.MasterData.Classes;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid;
 using DRARIRA.AssetDesk.MasterData.Detail;

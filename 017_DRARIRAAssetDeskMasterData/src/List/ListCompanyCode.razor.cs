@@ -1,9 +1,9 @@
 using System.Net.Http;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.Controls;
+using DRARIRA.AssetDesk.MasterData.Classes;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid;
-using DRARIRA.AssetDesk.Controls.Models;
 using DRARIRA.AssetDesk.MasterData.Logging;
 using DRARIRA.Controls.Classes;
 using Microsoft.AspNetCore.Components;

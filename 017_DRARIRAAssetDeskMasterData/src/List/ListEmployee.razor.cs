@@ -1,6 +1,7 @@
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Controls;
+using System.Net.Http.Json;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid;
 using DRARIRA.AssetDesk.MasterData.Logging;
@@ -153,7 +154,7 @@ namespace DRARIRA.AssetDesk.MasterData.List
             return new FormDetailSetting()
             {
                 RequestDeleteUri = "Employee",
-                PKName = nameof(EmployeeIO.EmployeeID),
+                PKName = nameof(EmployeeIOModel.EmployeeID),
                 FormDetailType = typeof(Detail.DetailEmployee),
                 FormDetailCaptionNew = ADMasterDataRESX.New_Employee,
                 FormDetailCaptionEdit = ADMasterDataRESX.Edit_Employee
@@ -204,7 +205,7 @@ namespace DRARIRA.AssetDesk.MasterData.List
                         errorMsg = ADMasterDataRESX.DeleteRefNamesMessageEmployee.Replace("XXX", usedBy);
                     }
                     break;
-                case { ErrorCode: (int)DRARIRAEnumModule.KontraktviewErrorCode.Action_noAuthentication }:
+                case { ErrorCode.Value: (int)DRARIRAEnumModule.KontraktviewErrorCode.Action_noAuthentication }:
                     // The stored access token is cleared before leaving the page. Passing true to
                     // NavigateTo forces a full page load instead of client-side routing.
                     await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");

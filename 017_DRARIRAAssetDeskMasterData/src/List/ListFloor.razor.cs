@@ -1,16 +1,11 @@
-using DRARIRA.AssetDesk.ADLogging;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
-using DRARIRA.AssetDesk.API.BLL.Managers;
 using DRARIRA.AssetDesk.Controls;
+using DRARIRA.AssetDesk.MasterData.Classes;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid;
-using DRARIRA.AssetDesk.Controls.Controls.DRARIRAInput;
-using DRARIRA.AssetDesk.License.Helper;
-using DRARIRA.AssetDesk.MasterData.Classes;
 using DRARIRA.AssetDesk.MasterData.Logging;
 using DRARIRA.AssetDesk.MasterData.Resources;
 using DRARIRA.Controls.Classes;
-using DRARIRA.Shared.Helpers;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Server.ProtectedBrowserStorage;

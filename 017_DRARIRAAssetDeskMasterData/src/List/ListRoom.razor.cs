@@ -6,10 +6,8 @@ using DRARIRA.Controls;
 using DRARIRA.Controls.Classes;
 using DRARIRA.AssetDesk.MasterData.Resources;
 using DRARIRA.AssetDesk.Controls;
-using DRARIRA.AssetDesk.Controls.Classes;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid;
 using DRARIRA.AssetDesk.MasterData.Logging;
-using DRARIRA.AssetDesk.Controls.Controls.NavPanel;
 
 
 namespace DRARIRA.AssetDesk.MasterData.List
@@ -72,7 +70,9 @@ namespace DRARIRA.AssetDesk.MasterData.List
             {
                 // Failures are logged with the contract logger and swallowed, so rows keep their
                 // untranslated type names and the grid still loads.
+#if CONTRACT
                 DRARIRA.AssetDesk.Contract.Logging.LogToFileAssetDeskContract.LOGFILE._LogToFile(ex);
+#endif
             }
         }
 

@@ -2,7 +2,6 @@ using DevExpress.Blazor;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid;
-using DRARIRA.AssetDesk.Controls.Controls.Common;
 using DRARIRA.Controls.Classes;
 using DRARIRA.AssetDesk.MasterData.Detail;
 using DRARIRA.AssetDesk.MasterData.Logging;

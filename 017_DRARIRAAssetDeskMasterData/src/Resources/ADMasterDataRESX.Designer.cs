@@ -33,6 +33,7 @@ namespace DRARIRA.AssetDesk.MasterData.Resources {
         public static string Dimensions => ResourceManager.GetString("Dimensions");
         public static string DisplayName => ResourceManager.GetString("DisplayName");
         public static string DuplicateBuilding => ResourceManager.GetString("DuplicateBuilding");
+        public static string DuplicateCostCenter => ResourceManager.GetString("DuplicateCostCenter");
         public static string DuplicateCompanyCode => ResourceManager.GetString("DuplicateCompanyCode");
         public static string DuplicateDepartment => ResourceManager.GetString("DuplicateDepartment");
         public static string DuplicateEmployee => ResourceManager.GetString("DuplicateEmployee");

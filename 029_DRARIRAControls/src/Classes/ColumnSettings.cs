@@ -73,12 +73,14 @@ public class ColumnSettingBaseList<TColumn, TContext> : IEnumerable<TColumn> whe
 public static class ColumnSettingListExtensions
 {
     /// <summary>
-    /// The form the installed-software report calls: align is the column's width, formatString its format. An extension,
-    /// so that it only serves calls that name these parameters.
+    /// The form the installed-software report calls: align is the column's width, formatString its format; and the one
+    /// the employee list calls: visible false starts the column hidden, selectable keeps it in the column chooser (where
+    /// every column stands). An extension, so that it only serves calls that name these parameters.
     /// </summary>
     public static ColumnSettingBaseList<TColumn, TContext> Add<TColumn, TContext>(this ColumnSettingBaseList<TColumn, TContext> list,
-        string fieldName, string caption, bool isVisible, string align, string formatString = null) where TColumn : ColumnSetting<TContext>, new()
-        => list.Add(fieldName, caption, isVisible, formatString, align);
+        string fieldName, string caption, bool isVisible = true, string align = null, string formatString = null, bool visible = true,
+        bool selectable = true) where TColumn : ColumnSetting<TContext>, new()
+        => list.Add(fieldName, caption, isVisible && visible, formatString, align);
 }
 
 public class GridColumnSettingBaseList : ColumnSettingBaseList<GridColumnSetting, GridDataColumnCellDisplayTemplateContext>
@@ -111,6 +113,9 @@ public class GridSummarySettingList
         => _types = dicColumnTypeCode;
 
     public List<GridSummarySetting> LstGridSummarySetting { get; } = new();
+
+    /// <summary>The form the room list calls; isLastSumary marks the list's last summary and changes nothing here.</summary>
+    public void Add(string fieldName, GridSummaryItemType summaryType, bool isLastSumary = false) => Add(fieldName, summaryItemType: summaryType);
 
     public void Add(string fieldName, string showInColumn = null, string displayFormat = null, TypeCode? typeCode = null,
         GridSummaryItemType summaryItemType = GridSummaryItemType.Sum, bool visible = true)

@@ -7,14 +7,12 @@ using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls.Common;
-using DRARIRA.Controls.Controls.Tabs;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controls;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAComboBox.MasterData;
 using DRARIRA.AssetDesk.Controls.Helper.DataIsChangedHelper;
 using DRARIRA.AssetDesk.MasterData.Resources;
 using DRARIRA.AssetDesk.Tree.MovementReason;
-using DRARIRA.Controls.Controls.Grid;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Server.ProtectedBrowserStorage;
@@ -284,7 +282,7 @@ public class Building_Overview : ComponentBase, IFormDetail
                     // before the snapshot update because the page is rebuilt anyway.
                     if (BuildingOriginalInfo?.BaseInfo?.BuildingName != BuildingInfo?.BaseInfo?.BuildingName || Reload)
                     {
-                        var url = $"/{(int)API.Core.Enums.EnumNavigationFormNames.Building_Detail}/{BuildingInfo?.BaseInfo?.BuildingID}";
+                        var url = $"/{(int)ConnectedNodeType.Building}/{BuildingInfo?.BaseInfo?.BuildingID}";
                         Navigation.NavigateTo(url, true);
 
                         return TypeOfStoreResult.Success;

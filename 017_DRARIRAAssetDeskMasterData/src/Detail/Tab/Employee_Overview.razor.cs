@@ -292,7 +292,7 @@ namespace DRARIRA.AssetDesk.MasterData.Detail.Tab
                                   EmployeeOriginalInfo?.BaseInfo?.Prename != EmployeeInfo?.BaseInfo?.Prename) ||
                                  Reload))
                             {
-                                var url = $"/{(int)FormDetailType.Employee}/{EmployeeInfo?.BaseInfo?.EmployeeID}";
+                                var url = $"/{(int)ConnectedNodeType.Employee}/{EmployeeInfo?.BaseInfo?.EmployeeID}";
                                 Navigation.NavigateTo(url, true);
                             }
                             else

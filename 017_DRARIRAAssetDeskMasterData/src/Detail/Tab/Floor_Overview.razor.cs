@@ -8,9 +8,7 @@ using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Controls.Controls;
 using DRARIRA.AssetDesk.Controls.Helper.DataIsChangedHelper;
-using DRARIRA.AssetDesk.Controls.Objects.Interface;
 using DRARIRA.AssetDesk.MasterData.Resources;
-using DRARIRA.AssetDesk.Models.BaseList;
 using DRARIRA.AssetDesk.Tree.MovementReason;
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls.Common;
@@ -309,7 +307,7 @@ public partial class Floor_Overview : IFormDetail
                         if ((FloorOriginalInfo?.BaseInfo?.FloorName != FloorInfo?.BaseInfo?.FloorName) ||
                             (Reload==true))
                         {
-                            string uri = $@"/{(int)ADListViewEnum.Floors}/{FloorInfo?.BaseInfo?.FloorID}";
+                            string uri = $@"/{(int)ConnectedNodeType.Floor}/{FloorInfo?.BaseInfo?.FloorID}";
                             Navigation.NavigateTo(uri, forceLoad: true);
                             return TypeOfStoreResult.StoredData;
                         }

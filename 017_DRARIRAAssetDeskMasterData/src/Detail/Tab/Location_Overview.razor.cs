@@ -1,12 +1,11 @@
 using DevExpress.Blazor;
-using DRARIRA.AssetDesk.API.BLL.DTOs.Identity;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special;
+using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Controls.Controls;
-using DRARIRA.AssetDesk.Protocol.ProtocolIOModels.Identity;
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls.Common;
 using Microsoft.AspNetCore.Authentication;

@@ -4,7 +4,7 @@ namespace DRARIRA.AssetDesk.API.Core.Enums;
 /// The error codes of a <see cref="Response.JsonResponse"/>. Names that callers spell several ways for one
 /// meaning share a value: 0 success, 401 not authorised, 604/606 unknown user or wrong password,
 /// 622-625 licence missing, expired, broken or of another version, 634 inactive user, 635 directory error, 621 still used
-/// elsewhere, 642 has related rows (the numbers the UI reads).
+/// elsewhere, 642 has related rows, 629/630/633 a location, department or cost center name taken (the numbers the UI reads).
 /// </summary>
 public enum ErrorCodes
 {
@@ -21,16 +21,16 @@ public enum ErrorCodes
     BUILDING_UNKNOWN = 1008,
     BUSINESS_EXCEPTION = 1009,
     BadRequestUnknownError = 1010,
-    CURRENT_NAME_ALREADY_EXISTS = 1011,
+    CURRENT_NAME_ALREADY_EXISTS = 1035,
     CannotBeDeletedUsedIn = 621,
     CatchError = 1012,
     Code600 = 1013,
     CompanyLicenseFileError = 624,
     CompanyLicenseVersionError = 625,
-    ConstraintDataExists = 1016,
+    ConstraintDataExists = 629,
     ConstraintHasChildData = 621,
     ControllerException = 1017,
-    CostCenterNameIsExist = 1018,
+    CostCenterNameIsExist = 633,
     Custom = 1019,
     CustomException = 1020,
     DATABASE_ERROR = 1021,
@@ -46,7 +46,7 @@ public enum ErrorCodes
     DeleteAsync_Exception = 1031,
     DeleteAsync_RoomIsNotEmpty = 1032,
     Department1NotFoundInDb = 1033,
-    DepartmentNameDublicated = 1034,
+    DepartmentNameDublicated = 630,
     DuplicateFound = 1035,
     DuplicateRecord = 1036,
     DuplicatedDeviceCreation = 1037,
@@ -167,4 +167,20 @@ public enum ErrorCodes
     UserNameExist = 1142,
     ValidationError = 1143,
     WrongError = 1144,
+}
+
+/// <summary>The codes under the names the master data screens (017) read them; each the value its service sets.</summary>
+public static class ErrCodes
+{
+    public const ErrorCodes UnAuthorized = ErrorCodes.Unauthorized, Duplicate = ErrorCodes.EmployeeAllreadyExists;
+}
+
+public static class EnumJsonResponseErrorCode
+{
+    public const ErrorCodes Unauthorized = ErrorCodes.Unauthorized;
+}
+
+public static class AssetDeskServiceErrorCode
+{
+    public const ErrorCodes SecurityTokenExpiredError = ErrorCodes.Unauthorized, DuplicateCompanyCode = ErrorCodes.EC_UNIQUE_INDEX_PROBLEM;
 }

@@ -28,3 +28,28 @@ public enum TypeOfAssetGridFunction
 {
     Default_EnterpriseAssetOverview = 200,
 }
+
+/// <summary>The building rights under the names the building list uses (as the other master data lists' literals).</summary>
+public enum EADRights
+{
+    ADRight_MasterAsset_Building_New = 44,
+    ADRight_MasterAsset_Building_Delete = 45,
+}
+
+/// <summary>The building rights under the names the building overview uses.</summary>
+public static class SpecificObjects
+{
+    public enum SpecificObject
+    {
+        Special_Detail_Building_ChangeLocation_SO = 28,
+        Special_Detail_Building_Edit_SO = 44,
+        Special_Detail_Building_Read_SO = 119,
+    }
+}
+
+/// <summary>The company code rights under the names its detail uses (145 reads, as the menu's link; 146 writes, as the list's New).</summary>
+public enum EnumADCRMenu
+{
+    ADC_ANLSTM_Mandant_Lesen = 145,
+    ADC_ANLSTM_Mandant_Edieren = 146,
+}

@@ -13,6 +13,9 @@ namespace DRARIRA.AssetDesk.API.Core.Response;
 [Newtonsoft.Json.JsonConverter(typeof(ErrorCodeNewtonsoftConverter))]
 public readonly record struct ErrorCode(int Value)
 {
+    /// <summary>The codes under the names the floor overview reads (Duplicate: the floor service's).</summary>
+    public static readonly ErrorCode Unauthorized = ErrorCodes.Unauthorized, Duplicate = ErrorCodes.LogGroupIsDuplicated;
+
     public static implicit operator ErrorCode(ErrorCodes code) => new((int)code);
 
     public static implicit operator ErrorCode(int code) => new(code);
