@@ -1,0 +1,97 @@
+using AssetManagerUI;
+using Bunit;
+using Bunit.TestDoubles;
+using DRARIRA.AssetDesk.API.Core.Data;
+using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
+using DRARIRA.AssetDesk.MasterData.Resources;
+using Microsoft.Extensions.DependencyInjection;
+
+namespace AssetDesk.UI.Tests;
+
+/// <summary>
+/// The organisation master data (017): the lists the menu opens at /organisation/401-409, their forms and the API behind them.
+/// </summary>
+public class OrganisationUiTests : UiTestContext
+{
+    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
+    private readonly string tag = Guid.NewGuid().ToString("N")[..6];
+
+    public OrganisationUiTests(UiApi api) : base(api) { }
+
+    /// <summary>The organisation page at the menu's address, signed in as a stored user whose role holds the rights.</summary>
+    private IRenderedComponent<App> Open(int id, params int[] rights)
+    {
+        JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult($"\"{api.TokenForStoredUser(rights)}\"");
+        Services.GetRequiredService<BunitNavigationManager>().NavigateTo($"/organisation/{id}");
+        var cut = Render<App>();
+        cut.WaitForAssertion(() => cut.Find(".drarira-toolbar"), TimeSpan.FromSeconds(20));
+        return cut;
+    }
+
+    private static void Button(IRenderedComponent<App> cut, string text)
+    {
+        AngleSharp.Dom.IElement button = null;
+        cut.WaitForAssertion(() => button = cut.FindAll("button").Last(b => b.TextContent.Trim() == text), Wait);
+        button.Click();
+    }
+
+    private static void Row(IRenderedComponent<App> cut, string text) =>
+        cut.WaitForAssertion(() => cut.FindAll(".dxbl-grid tr").Last(r => r.TextContent.Contains(text)).QuerySelector("td").Click(), Wait);
+
+    /// <summary>The open form's text box number n (0 the first).</summary>
+    private static void Type(IRenderedComponent<App> cut, int n, string text) =>
+        cut.WaitForAssertion(() => cut.FindAll(".drarira-modal input[type=text], .drarira-modal input:not([type])")[n].Change(text), Wait);
+
+    private static void Saved(IRenderedComponent<App> cut, string text) =>
+        cut.WaitForAssertion(() => { Assert.Empty(cut.FindAll(".drarira-modal")); Assert.Contains(text, cut.Find(".dxbl-grid").TextContent); }, Wait);
+
+    private R Db<R>(Func<ApplicationDbContext, R> query)
+    {
+        using var scope = api.Services.CreateScope();
+        return query(scope.ServiceProvider.GetRequiredService<ApplicationDbContext>());
+    }
+
+    /// <summary>New, the texts in the form's first boxes, Save.</summary>
+    private static void Create(IRenderedComponent<App> cut, params string[] texts)
+    {
+        Button(cut, "New");
+        for (int n = 0; n < texts.Length; n++)
+            Type(cut, n, texts[n]);
+        Button(cut, "Save");
+    }
+
+    /// <summary>The row opened with Edit, its first box renamed, Save.</summary>
+    private static void Rename(IRenderedComponent<App> cut, string from, string to)
+    {
+        Row(cut, from);
+        Button(cut, "Edit");
+        cut.WaitForAssertion(() => Assert.Equal(from, cut.Find(".drarira-modal input").GetAttribute("value")), Wait);
+        Type(cut, 0, to);
+        Button(cut, "Save");
+    }
+
+    private static void Delete(IRenderedComponent<App> cut, string text)
+    {
+        Row(cut, text);
+        Button(cut, "Delete");
+    }
+
+    private void Gone(IRenderedComponent<App> cut, string text) =>
+        cut.WaitForAssertion(() => Assert.DoesNotContain(text, cut.Find(".dxbl-grid").TextContent), Wait);
+
+    [Fact]
+    public void LocationsAreCreatedEditedAndDeleted()
+    {
+        var cut = Open(401, 42, 43, 118);
+        Create(cut, $"HQ {tag}", "Head office");
+        Saved(cut, $"HQ {tag}");
+        Create(cut, $"Depot {tag}");
+        Saved(cut, $"Depot {tag}");
+        Rename(cut, $"HQ {tag}", $"Main {tag}");
+        Saved(cut, $"Main {tag}");
+        Assert.Equal("Head office", Db(db => db.Set<Location>().Single(x => x.ShortName == $"Main {tag}").Name1));
+        Delete(cut, $"Depot {tag}");
+        Gone(cut, $"Depot {tag}");
+        Assert.False(Db(db => db.Set<Location>().Any(x => x.ShortName == $"Depot {tag}")));
+    }
+}
