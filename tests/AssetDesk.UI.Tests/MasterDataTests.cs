@@ -42,8 +42,11 @@ public class OrganisationUiTests : UiTestContext
     private static void Type(IRenderedComponent<App> cut, int n, string text) =>
         cut.WaitForAssertion(() => cut.FindAll(".drarira-modal input[type=text], .drarira-modal input:not([type])")[n].Change(text), Wait);
 
-    private static void Saved(IRenderedComponent<App> cut, string text) =>
-        cut.WaitForAssertion(() => { Assert.Empty(cut.FindAll(".drarira-modal")); Assert.Contains(text, cut.Find(".dxbl-grid").TextContent); }, Wait);
+    private static void Saved(IRenderedComponent<App> cut, string text)
+    {
+        try { cut.WaitForAssertion(() => { Assert.Empty(cut.FindAll(".drarira-modal")); Assert.Contains(text, cut.Find(".dxbl-grid").TextContent); }, Wait); }
+        catch { File.WriteAllText("/tmp/h017/fail.html", cut.Markup); throw; }
+    }
 
     private R Db<R>(Func<ApplicationDbContext, R> query)
     {
@@ -93,5 +96,61 @@ public class OrganisationUiTests : UiTestContext
         Delete(cut, $"Depot {tag}");
         Gone(cut, $"Depot {tag}");
         Assert.False(Db(db => db.Set<Location>().Any(x => x.ShortName == $"Depot {tag}")));
+    }
+
+    /// <summary>Picks the option of the open form's selection list number n (0 the first).</summary>
+    private static void Pick(IRenderedComponent<App> cut, int n, string option)
+    {
+        string value = null;
+        cut.WaitForAssertion(() => value = cut.FindAll(".drarira-modal select")[n].QuerySelectorAll("option").First(o => o.TextContent.Contains(option)).GetAttribute("value"), Wait);
+        cut.FindAll(".drarira-modal select")[n].Change(value);
+    }
+
+    private T Add<T>(T row) where T : class => Db(db => { db.Add(row); db.SaveChanges(); return row; });
+
+    [Fact]
+    public void ABuildingGoesInALocationAFloorInABuildingARoomOnAFloor()
+    {
+        var north = Add(new Location { ShortName = $"North {tag}", LastUpdate = DateTime.Now });
+        var south = Add(new Location { ShortName = $"South {tag}", LastUpdate = DateTime.Now });
+        Add(new Building { BuildingName = $"Annex {tag}", LocationID = south.LocationID, LastUpdate = DateTime.Now });
+        Add(new RoomType { TypeName = $"Office {tag}" });
+        int[] rights = [28, 44, 45, 46, 47, 48, 49, 119, 120, 121];
+
+        var cut = Open(402, rights);
+        Button(cut, "New");
+        Type(cut, 0, $"Tower {tag}");
+        Pick(cut, 0, $"North {tag}");
+        Button(cut, "Save");
+        Saved(cut, $"Tower {tag}");
+        var tower = Db(db => db.Set<Building>().Single(x => x.BuildingName == $"Tower {tag}"));
+        Assert.Equal(north.LocationID, tower.LocationID);
+
+        cut = Open(403, rights);
+        Button(cut, "New");
+        Type(cut, 0, $"Ground {tag}");
+        Pick(cut, 0, $"North {tag}");
+        // The building box offers the buildings of the chosen location only.
+        cut.WaitForAssertion(() => Assert.Contains($"Tower {tag}", cut.FindAll(".drarira-modal select")[1].TextContent), Wait);
+        Assert.DoesNotContain($"Annex {tag}", cut.FindAll(".drarira-modal select")[1].TextContent);
+        Pick(cut, 1, $"Tower {tag}");
+        Button(cut, "Save");
+        Saved(cut, $"Ground {tag}");
+        var ground = Db(db => db.Set<Floor>().Single(x => x.FloorName == $"Ground {tag}"));
+        Assert.Equal((north.LocationID, tower.BuildingID), (ground.LocationID, ground.BuildingID));
+
+        cut = Open(404, rights);
+        Button(cut, "New");
+        Type(cut, 0, $"R101 {tag}");
+        Pick(cut, 0, $"Office {tag}");
+        Pick(cut, 1, $"North {tag}");
+        Pick(cut, 2, $"Tower {tag}");
+        Pick(cut, 3, $"Ground {tag}");
+        Button(cut, "Save");
+        Saved(cut, $"R101 {tag}");
+        var room = Db(db => db.Set<Room>().Single(x => x.RoomName == $"R101 {tag}"));
+        Assert.Equal((north.LocationID, tower.BuildingID, ground.FloorID), (room.LocationID, room.BuildingID, room.FloorID));
+        Delete(cut, $"R101 {tag}");
+        Gone(cut, $"R101 {tag}");
     }
 }
