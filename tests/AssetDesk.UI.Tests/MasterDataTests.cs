@@ -28,6 +28,17 @@ public class OrganisationUiTests : UiTestContext
         return cut;
     }
 
+    /// <summary>As Open, with the company code given to the user's role (the lists show rows of the role's company codes).</summary>
+    private IRenderedComponent<App> Open(int id, CompanyCode code, params int[] rights)
+    {
+        JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult($"\"{api.TokenForStoredUser(rights)}\"");
+        Db(db => db.Add(new UserRoleToCompanyCode { UserRoleID = db.Set<UserRole>().Max(x => x.UserRoleID), CompanyCodeID = code.CompanyCodeID }) is var _ && db.SaveChanges() > 0);
+        Services.GetRequiredService<BunitNavigationManager>().NavigateTo($"/organisation/{id}");
+        var cut = Render<App>();
+        cut.WaitForAssertion(() => cut.Find(".drarira-toolbar"), TimeSpan.FromSeconds(20));
+        return cut;
+    }
+
     private static void Button(IRenderedComponent<App> cut, string text)
     {
         AngleSharp.Dom.IElement button = null;
@@ -152,5 +163,124 @@ public class OrganisationUiTests : UiTestContext
         Assert.Equal((north.LocationID, tower.BuildingID, ground.FloorID), (room.LocationID, room.BuildingID, room.FloorID));
         Delete(cut, $"R101 {tag}");
         Gone(cut, $"R101 {tag}");
+    }
+
+    private static void Fill(IRenderedComponent<App> cut, string selector, string text) =>
+        cut.WaitForAssertion(() => cut.Find(selector).Change(text), Wait);
+
+    [Fact]
+    public void DepartmentsAreCreatedEditedAndDeleted()
+    {
+        var cut = Open(405, 50, 51, 122, 148);
+        foreach (var name in new[] { $"Sales {tag}", $"Support {tag}" })
+        {
+            Button(cut, "New");
+            Fill(cut, "#department-name", name);
+            Fill(cut, "#department-description", "first floor");
+            Button(cut, "Save");
+            Saved(cut, name);
+        }
+        Rename(cut, $"Sales {tag}", $"Sales EU {tag}");
+        Saved(cut, $"Sales EU {tag}");
+        Delete(cut, $"Support {tag}");
+        Gone(cut, $"Support {tag}");
+        Assert.Equal("first floor", Db(db => db.Set<Department>().Single(x => x.DepartmentName == $"Sales EU {tag}").Description));
+    }
+
+    [Fact]
+    public void EmployeesAreCreatedEditedAndDeleted()
+    {
+        var cut = Open(406, 34, 20, 31, 148);
+        foreach (var name in new[] { $"Doe {tag}", $"Roe {tag}" })
+        {
+            Button(cut, "New");
+            Fill(cut, "#employee-lastname", name);
+            Fill(cut, "#employee-firstname", "Jane");
+            Fill(cut, "#employee-email", "jane@example.org");
+            Button(cut, "Save");
+            Saved(cut, name);
+        }
+        Rename(cut, $"Doe {tag}", $"Dole {tag}");
+        Saved(cut, $"Dole {tag}");
+        Delete(cut, $"Roe {tag}");
+        Gone(cut, $"Roe {tag}");
+        var jane = Db(db => db.Set<Employee>().Single(x => x.Name == $"Dole {tag}"));
+        Assert.Equal(("Jane", "jane@example.org"), (jane.Prename, jane.Email));
+    }
+
+    [Fact]
+    public void CostCentresAreCreatedEditedAndDeleted()
+    {
+        var code = Add(new CompanyCode { CompanyCodeCode = "9" + tag[..4], CompanyCodeName = $"Berlin {tag}" });
+        var cut = Open(407, code, 40, 41, 117);
+        foreach (var name in new[] { $"4711 {tag}", $"4712 {tag}" })
+        {
+            Button(cut, "New");
+            Fill(cut, "#costCenter-CostCenterName", name);
+            Pick(cut, 0, $"Berlin {tag}");
+            Button(cut, "Save");
+            Saved(cut, name);
+        }
+        Rename(cut, $"4711 {tag}", $"4710 {tag}");
+        Saved(cut, $"4710 {tag}");
+        Delete(cut, $"4712 {tag}");
+        Gone(cut, $"4712 {tag}");
+        Assert.Equal(code.CompanyCodeID, Db(db => db.Set<CostCenter>().Single(x => x.CostCenterName == $"4710 {tag}").CompanyCodeID));
+    }
+
+    [Fact]
+    public void CompanyCodesTakeTheNextNumberShowTheirRunDatesAndAreDeleted()
+    {
+        string key = "Z" + tag[..3];
+        Add(new Country { CountryKey = key, CountryName = $"Germany {tag}", LastUpdate = DateTime.Now });
+        var run = Add(new CompanyCode { CompanyCodeCode = "X" + tag[..4], CompanyCodeName = $"Run {tag}", LastAFARunDate = new DateTime(2026, 3, 31) });
+        long next = Db(db => db.Set<CompanyCode>().Select(x => x.CompanyCodeCode).ToList()).Select(x => long.TryParse(x, out long n) ? n : 0).Max() + 1;
+        var cut = Open(408, 145, 146, 147);
+
+        Button(cut, "New");
+        // The number generator fills the code: one more than the highest number, at least three digits.
+        cut.WaitForAssertion(() => Assert.Equal(next.ToString("000"), cut.Find(".drarira-modal input").GetAttribute("value")), Wait);
+        Fill(cut, "#companyCode-CompanyCodeName", $"Hamburg {tag}");
+        Pick(cut, 0, key);
+        Button(cut, "Save");
+        Saved(cut, $"Hamburg {tag}");
+        Assert.True(Db(db => db.Set<CompanyCode>().Any(x => x.CompanyCodeCode == next.ToString("000") && x.CompanyCodeName == $"Hamburg {tag}")));
+
+        Row(cut, $"Run {tag}");
+        Button(cut, "Edit");
+        cut.WaitForAssertion(() => Assert.Equal("2026-03-31", cut.Find("#companyCode-LastAFARunDate").GetAttribute("value")), Wait);
+        Fill(cut, "#companyCode-CompanyCodeName", $"Run EU {tag}");
+        Pick(cut, 0, key);
+        Button(cut, "Save");
+        Saved(cut, $"Run EU {tag}");
+        Assert.Equal(new DateTime(2026, 3, 31), Db(db => db.Set<CompanyCode>().Single(x => x.CompanyCodeID == run.CompanyCodeID).LastAFARunDate));
+
+        Delete(cut, $"Hamburg {tag}");
+        Gone(cut, $"Hamburg {tag}");
+    }
+
+    [Fact]
+    public void DistributorsAreCreatedWithAddressAndTermsEditedAndDeleted()
+    {
+        var terms = Add(new TermsOfPayment { TermsName = $"30 days {tag}", LastUpdate = DateTime.Now });
+        var cut = Open(409, 58, 59, 124);
+        foreach (var (name, number) in new[] { ($"Acme {tag}", "V1" + tag), ($"Bolt {tag}", "V2" + tag) })
+        {
+            Button(cut, "New");
+            Type(cut, 0, name);
+            Type(cut, 1, number);
+            Type(cut, 2, name + " Ltd");
+            Type(cut, 6, "Main street 1");
+            Type(cut, 8, "Hamburg");
+            Pick(cut, 1, $"30 days {tag}");
+            Button(cut, "Save");
+            Saved(cut, name);
+        }
+        Rename(cut, $"Acme {tag}", $"Acme EU {tag}");
+        Saved(cut, $"Acme EU {tag}");
+        Delete(cut, $"Bolt {tag}");
+        Gone(cut, $"Bolt {tag}");
+        var acme = Db(db => db.Set<Vendor>().Single(x => x.VendorNameShort == $"Acme EU {tag}"));
+        Assert.Equal(("Main street 1", "Hamburg", terms.TermsOfPaymentID), (acme.Street, acme.City, acme.TermsOfPaymentID));
     }
 }
