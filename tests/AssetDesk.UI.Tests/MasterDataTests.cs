@@ -3,7 +3,11 @@ using Bunit;
 using Bunit.TestDoubles;
 using DRARIRA.AssetDesk.API.Core.Data;
 using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
+using DRARIRA.AssetDesk.MasterData.Detail.Tab;
 using DRARIRA.AssetDesk.MasterData.Resources;
+using DRARIRA.AssetDesk.Tree.Resources;
+using DRARIRA.Controls.Classes;
+using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 
 namespace AssetDesk.UI.Tests;
@@ -53,11 +57,9 @@ public class OrganisationUiTests : UiTestContext
     private static void Type(IRenderedComponent<App> cut, int n, string text) =>
         cut.WaitForAssertion(() => cut.FindAll(".drarira-modal input[type=text], .drarira-modal input:not([type])")[n].Change(text), Wait);
 
-    private static void Saved(IRenderedComponent<App> cut, string text)
-    {
-        try { cut.WaitForAssertion(() => { Assert.Empty(cut.FindAll(".drarira-modal")); Assert.Contains(text, cut.Find(".dxbl-grid").TextContent); }, Wait); }
-        catch { File.WriteAllText("/tmp/h017/fail.html", cut.Markup); throw; }
-    }
+    /// <summary>Waits until the form has closed and the list shows the text.</summary>
+    private static void Saved(IRenderedComponent<App> cut, string text) =>
+        cut.WaitForAssertion(() => { Assert.Empty(cut.FindAll(".drarira-modal")); Assert.Contains(text, cut.Find(".dxbl-grid").TextContent); }, Wait);
 
     private R Db<R>(Func<ApplicationDbContext, R> query)
     {
@@ -282,5 +284,68 @@ public class OrganisationUiTests : UiTestContext
         Gone(cut, $"Bolt {tag}");
         var acme = Db(db => db.Set<Vendor>().Single(x => x.VendorNameShort == $"Acme EU {tag}"));
         Assert.Equal(("Main street 1", "Hamburg", terms.TermsOfPaymentID), (acme.Street, acme.City, acme.TermsOfPaymentID));
+    }
+
+    [Fact]
+    public void ABuildingMovedInItsNodeDetailAsksForTheReasonStoresItAndReloadsTheNodesTreeAddress()
+    {
+        var from = Add(new Location { ShortName = $"Old town {tag}", LastUpdate = DateTime.Now });
+        Add(new Location { ShortName = $"New town {tag}", LastUpdate = DateTime.Now });
+        var building = Add(new Building { BuildingName = $"Mill {tag}", LocationID = from.LocationID, LastUpdate = DateTime.Now });
+        var device = Add(new Device { HostName = $"pc-{tag}", DeviceType = new DeviceType { TypeName = $"T{tag}", DeviceGroup = new DeviceGroup { DeviceGroupName = $"G{tag}" }, LastUpdate = DateTime.Now }, LastUpdate = DateTime.Now });
+        Add(new DeviceMDLogGroup { DeviceID = device.DeviceID, BuildingID = building.BuildingID });
+        var history = Add(new LogGroupHistory { DeviceID = device.DeviceID, FromDateTime = DateTime.Now });
+        Db(db =>
+        {
+            db.Set<ADManagerSet>().Where(x => x.SettingName == "IsLogGroupHistory" || x.SettingName == "IsLogGroupHistoryReason").ExecuteDelete();
+            db.AddRange(new ADManagerSet { SettingName = "IsLogGroupHistory", SettingValue = "1" }, new ADManagerSet { SettingName = "IsLogGroupHistoryReason", SettingValue = "1" });
+            return db.SaveChanges();
+        });
+        JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult($"\"{api.TokenForStoredUser()}\"");
+
+        // As the tree's node detail shows it: with its Edit button.
+        var cut = Render<Building_Overview>(p => p
+            .Add(x => x.DetailDataInfo, new FormDetailBaseData { PKName = "BuildingID", PKID = building.BuildingID })
+            .Add(x => x.DetailFormWithEditBtn, true)
+            .AddCascadingValue(new List<int> { 28, 44, 119 }));
+        cut.WaitForAssertion(() => Assert.Equal($"Mill {tag}", cut.Find("input").GetAttribute("value")), Wait);
+        cut.FindAll("button").First(b => b.TextContent.Trim() == ADMasterDataRESX.Edit).Click();
+        cut.WaitForAssertion(() => cut.Find("select").Change(cut.Find("select").QuerySelectorAll("option").First(o => o.TextContent == $"New town {tag}").GetAttribute("value")), Wait);
+        cut.FindAll("button").First(b => b.TextContent.Trim() == ADMasterDataRESX.Save).Click();
+
+        cut.WaitForAssertion(() => Assert.Contains(ADTreeRESX.ReasonDialog, cut.Markup), Wait);
+        cut.Find("#desc").Change($"Moved {tag}");
+        cut.Find("#ReasonEditForm").Submit();
+
+        cut.WaitForAssertion(() => Assert.Equal($"/7/{building.BuildingID}", NavigatedTo), Wait);
+        Assert.Equal($"New town {tag}", Db(db => db.Set<Building>().Where(x => x.BuildingID == building.BuildingID).Select(x => x.Location.ShortName).Single()));
+        Assert.Equal($"Moved {tag}", Db(db => db.Set<LogGroupHistory>().Single(x => x.LogGroupHistoryID == history.LogGroupHistoryID).Description));
+    }
+
+    [Fact]
+    public void ALocationNeedsANameATakenNameIsToldAndALocationInUseStays()
+    {
+        var used = Add(new Location { ShortName = $"Campus {tag}", LastUpdate = DateTime.Now });
+        Add(new Building { BuildingName = $"Lab {tag}", LocationID = used.LocationID, LastUpdate = DateTime.Now });
+        var cut = Open(401, 42, 43, 118);
+
+        Button(cut, "New");
+        Button(cut, "Save");
+        // The name is required: the message names the field and the form stays open.
+        cut.WaitForAssertion(() => Assert.Contains(ADMasterDataRESX.DisplayName, cut.Find(".drarira-messagebox").TextContent), Wait);
+        Button(cut, "OK");
+        Type(cut, 0, $"Campus {tag}");
+        Button(cut, "Save");
+        // Another location's name (629) is told under the fields.
+        cut.WaitForAssertion(() => Assert.Contains(ADMasterDataRESX.DuplicateLocation, cut.Find(".drarira-modal").TextContent), Wait);
+        Assert.Equal(1, Db(db => db.Set<Location>().Count(x => x.ShortName == $"Campus {tag}")));
+        Type(cut, 0, $"Campus 2 {tag}");
+        Button(cut, "Save");
+        Saved(cut, $"Campus 2 {tag}");
+
+        // A location with a building is not deleted (621): the warning names it.
+        Delete(cut, $"Campus {tag}");
+        cut.WaitForAssertion(() => Assert.Contains($"Campus {tag}", cut.Find(".drarira-messagebox").TextContent), Wait);
+        Assert.True(Db(db => db.Set<Location>().Any(x => x.LocationID == used.LocationID)));
     }
 }

@@ -515,9 +515,7 @@ public class Building_Overview : ComponentBase, IFormDetail
         builder.OpenComponent<DRARIRAButton>(0);
         builder.AddComponentParameter(1, "CssClass", cssClass);
         builder.AddComponentParameter(2, "Click", click);
-        // The button supplies a fragment as context, which is ignored here; only the text is
-        // rendered.
-        builder.AddComponentParameter(3, "ChildContent", (RenderFragment<RenderFragment>)(context => content => content.AddContent(0, text)));
+        builder.AddComponentParameter(3, "ChildContent", (RenderFragment)(content => content.AddContent(0, text)));
         builder.CloseComponent();
         builder.CloseRegion();
     }

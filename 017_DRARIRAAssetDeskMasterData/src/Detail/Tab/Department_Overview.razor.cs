@@ -413,7 +413,7 @@ namespace DRARIRA.AssetDesk.MasterData.Detail.Tab
                         __builder.OpenComponent<DRARIRAButton>(80);
                         __builder.AddComponentParameter(81, "CssClass", "fcsbtn-green rounded-lg text-xl font-semibold");
                         __builder.AddComponentParameter(82, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, Edit_Click));
-                        __builder.AddAttribute(83, "ChildContent", (RenderFragment<RenderFragment>)(context => childBuilder => childBuilder.AddContent(84, ADMasterDataRESX.Edit)));
+                        __builder.AddAttribute(83, "ChildContent", (RenderFragment)(childBuilder => childBuilder.AddContent(84, ADMasterDataRESX.Edit)));
                         __builder.CloseComponent();
                     }
                     if (!IsReadOnly)
@@ -423,12 +423,12 @@ namespace DRARIRA.AssetDesk.MasterData.Detail.Tab
                         __builder.OpenComponent<DRARIRAButton>(87);
                         __builder.AddComponentParameter(88, "CssClass", "fcsbtn-green rounded-lg text-xl");
                         __builder.AddComponentParameter(89, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, Save_Click));
-                        __builder.AddAttribute(90, "ChildContent", (RenderFragment<RenderFragment>)(context => childBuilder => childBuilder.AddContent(91, ADMasterDataRESX.Save)));
+                        __builder.AddAttribute(90, "ChildContent", (RenderFragment)(childBuilder => childBuilder.AddContent(91, ADMasterDataRESX.Save)));
                         __builder.CloseComponent();
                         __builder.OpenComponent<DRARIRAButton>(93);
                         __builder.AddComponentParameter(94, "CssClass", "fcsbtn-secondary rounded-lg text-xl");
                         __builder.AddComponentParameter(95, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, Cancel_Click));
-                        __builder.AddAttribute(96, "ChildContent", (RenderFragment<RenderFragment>)(context => childBuilder => childBuilder.AddContent(97, ADMasterDataRESX.Cancel)));
+                        __builder.AddAttribute(96, "ChildContent", (RenderFragment)(childBuilder => childBuilder.AddContent(97, ADMasterDataRESX.Cancel)));
                         __builder.CloseComponent();
                         __builder.CloseElement();
                     }
