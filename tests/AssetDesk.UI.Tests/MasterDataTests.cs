@@ -124,6 +124,7 @@ public class OrganisationUiTests : UiTestContext
     [Fact]
     public void ABuildingGoesInALocationAFloorInABuildingARoomOnAFloor()
     {
+        Reasons(false);
         var north = Add(new Location { ShortName = $"North {tag}", LastUpdate = DateTime.Now });
         var south = Add(new Location { ShortName = $"South {tag}", LastUpdate = DateTime.Now });
         Add(new Building { BuildingName = $"Annex {tag}", LocationID = south.LocationID, LastUpdate = DateTime.Now });
@@ -286,21 +287,24 @@ public class OrganisationUiTests : UiTestContext
         Assert.Equal(("Main street 1", "Hamburg", terms.TermsOfPaymentID), (acme.Street, acme.City, acme.TermsOfPaymentID));
     }
 
+    /// <summary>The options that ask for a reason when a node moves (a building's first location counts as a move).</summary>
+    private void Reasons(bool on) => Db(db =>
+    {
+        db.Set<ADManagerSet>().Where(x => x.SettingName == "IsLogGroupHistory" || x.SettingName == "IsLogGroupHistoryReason").ExecuteDelete();
+        db.AddRange(new ADManagerSet { SettingName = "IsLogGroupHistory", SettingValue = "1" }, new ADManagerSet { SettingName = "IsLogGroupHistoryReason", SettingValue = on ? "1" : "0" });
+        return db.SaveChanges();
+    });
+
     [Fact]
     public void ABuildingMovedInItsNodeDetailAsksForTheReasonStoresItAndReloadsTheNodesTreeAddress()
     {
         var from = Add(new Location { ShortName = $"Old town {tag}", LastUpdate = DateTime.Now });
         Add(new Location { ShortName = $"New town {tag}", LastUpdate = DateTime.Now });
         var building = Add(new Building { BuildingName = $"Mill {tag}", LocationID = from.LocationID, LastUpdate = DateTime.Now });
-        var device = Add(new Device { HostName = $"pc-{tag}", DeviceType = new DeviceType { TypeName = $"T{tag}", DeviceGroup = new DeviceGroup { DeviceGroupName = $"G{tag}" }, LastUpdate = DateTime.Now }, LastUpdate = DateTime.Now });
+        var device = Add(new Device { HostName = $"pc-{tag}", DeviceType = new DeviceType { TypeName = $"T{tag}", DeviceGroup = new DeviceGroup { DeviceGroupID = Random.Shared.Next(1_000_000, int.MaxValue), DeviceGroupName = $"G{tag}" }, LastUpdate = DateTime.Now }, LastUpdate = DateTime.Now });
         Add(new DeviceMDLogGroup { DeviceID = device.DeviceID, BuildingID = building.BuildingID });
         var history = Add(new LogGroupHistory { DeviceID = device.DeviceID, FromDateTime = DateTime.Now });
-        Db(db =>
-        {
-            db.Set<ADManagerSet>().Where(x => x.SettingName == "IsLogGroupHistory" || x.SettingName == "IsLogGroupHistoryReason").ExecuteDelete();
-            db.AddRange(new ADManagerSet { SettingName = "IsLogGroupHistory", SettingValue = "1" }, new ADManagerSet { SettingName = "IsLogGroupHistoryReason", SettingValue = "1" });
-            return db.SaveChanges();
-        });
+        Reasons(true);
         JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult($"\"{api.TokenForStoredUser()}\"");
 
         // As the tree's node detail shows it: with its Edit button.
@@ -347,5 +351,38 @@ public class OrganisationUiTests : UiTestContext
         Delete(cut, $"Campus {tag}");
         cut.WaitForAssertion(() => Assert.Contains($"Campus {tag}", cut.Find(".drarira-messagebox").TextContent), Wait);
         Assert.True(Db(db => db.Set<Location>().Any(x => x.LocationID == used.LocationID)));
+    }
+
+    [Fact]
+    public void ATakenNameIsToldInTheOpenFormOfBuildingsDepartmentsAndCostCentres()
+    {
+        Reasons(false);
+        var place = Add(new Location { ShortName = $"Dock {tag}", LastUpdate = DateTime.Now });
+        Add(new Building { BuildingName = $"Hall {tag}", LocationID = place.LocationID, LastUpdate = DateTime.Now });
+        Add(new Department { DepartmentName = $"Audit {tag}", LastUpdate = DateTime.Now });
+        var code = Add(new CompanyCode { CompanyCodeCode = "Y" + tag[..4], CompanyCodeName = $"Bonn {tag}" });
+        Add(new CostCenter { CostCenterName = $"5000 {tag}", CompanyCodeID = code.CompanyCodeID, LastUpdate = DateTime.Now });
+
+        var cut = Open(402, 28, 44, 119);
+        Button(cut, "New");
+        Type(cut, 0, $"Hall {tag}");
+        Pick(cut, 0, $"Dock {tag}");
+        Button(cut, "Save");
+        cut.WaitForAssertion(() => Assert.Contains(ADMasterDataRESX.DuplicateBuilding, cut.Find(".drarira-modal").TextContent), Wait);
+
+        cut = Open(405, 50, 122, 148);
+        Button(cut, "New");
+        Fill(cut, "#department-name", $"Audit {tag}");
+        Button(cut, "Save");
+        cut.WaitForAssertion(() => Assert.Contains(ADMasterDataRESX.DuplicateDepartment, cut.Find(".drarira-modal").TextContent), Wait);
+
+        cut = Open(407, code, 40, 117);
+        Button(cut, "New");
+        Fill(cut, "#costCenter-CostCenterName", $"5000 {tag}");
+        Pick(cut, 0, $"Bonn {tag}");
+        Button(cut, "Save");
+        cut.WaitForAssertion(() => Assert.Contains(ADMasterDataRESX.DuplicateCostCenter, cut.Find(".drarira-modal").TextContent), Wait);
+        Assert.Equal((1, 1, 1), Db(db => (db.Set<Building>().Count(x => x.BuildingName == $"Hall {tag}"),
+            db.Set<Department>().Count(x => x.DepartmentName == $"Audit {tag}"), db.Set<CostCenter>().Count(x => x.CostCenterName == $"5000 {tag}"))));
     }
 }
