@@ -23,20 +23,14 @@ public class OrganisationUiTests : UiTestContext
     public OrganisationUiTests(UiApi api) : base(api) { }
 
     /// <summary>The organisation page at the menu's address, signed in as a stored user whose role holds the rights.</summary>
-    private IRenderedComponent<App> Open(int id, params int[] rights)
-    {
-        JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult($"\"{api.TokenForStoredUser(rights)}\"");
-        Services.GetRequiredService<BunitNavigationManager>().NavigateTo($"/organisation/{id}");
-        var cut = Render<App>();
-        cut.WaitForAssertion(() => cut.Find(".drarira-toolbar"), TimeSpan.FromSeconds(20));
-        return cut;
-    }
+    private IRenderedComponent<App> Open(int id, params int[] rights) => Open(id, null, rights);
 
-    /// <summary>As Open, with the company code given to the user's role (the lists show rows of the role's company codes).</summary>
+    /// <summary>As Open, with a company code given to the user's role (the lists show the rows of the role's company codes).</summary>
     private IRenderedComponent<App> Open(int id, CompanyCode code, params int[] rights)
     {
         JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult($"\"{api.TokenForStoredUser(rights)}\"");
-        Db(db => db.Add(new UserRoleToCompanyCode { UserRoleID = db.Set<UserRole>().Max(x => x.UserRoleID), CompanyCodeID = code.CompanyCodeID }) is var _ && db.SaveChanges() > 0);
+        if (code != null)
+            Add(new UserRoleToCompanyCode { UserRoleID = Db(db => db.Set<UserRole>().Max(x => x.UserRoleID)), CompanyCodeID = code.CompanyCodeID });
         Services.GetRequiredService<BunitNavigationManager>().NavigateTo($"/organisation/{id}");
         var cut = Render<App>();
         cut.WaitForAssertion(() => cut.Find(".drarira-toolbar"), TimeSpan.FromSeconds(20));
