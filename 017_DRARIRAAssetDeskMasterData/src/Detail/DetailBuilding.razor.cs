@@ -3,9 +3,7 @@ using DRARIRA.AssetDesk.MasterData.Detail.Tab;
 using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.MasterData.Logging;
 using DRARIRA.AssetDesk.MasterData.Resources;
-#if USERDEFFIELDS
 using DRARIRA.AssetDesk.UserDefFields.DetailTab;
-#endif
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls.Common;
 using Microsoft.JSInterop;
@@ -100,15 +98,12 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
             }
             DetailDataInfo.LstNotReload.Add(this.GetType().Name);
 
-#if USERDEFFIELDS
             await LoadUserDefInfosData();
-#endif
             // Rights are evaluated after loading, and Right_Readable decides whether the
             // user-defined tab is rendered.
             await CheckRights();
         }
 
-#if USERDEFFIELDS
         #region TabUserdefined
 
         private UserDefinedTab? userdefinedTab
@@ -145,7 +140,6 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
             }           
         }
         #endregion
-#endif
 
         [CascadingParameter]
         private EventCallback<DRARIRAToastNotificationArguments> ShowToastNotification { get; set; }
@@ -164,7 +158,6 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
             {
                 // User-defined fields are saved only after the overview, keyed by the overview's
                 // PKID, and skipped when the overview was cancelled.
-#if USERDEFFIELDS
                 if (userdefinedTab != null)
                 {
                     var resultUserDefined = await userdefinedTab.Store(building_Overview.DetailDataInfo?.PKID);
@@ -175,7 +168,6 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
                         resultState = resultUserDefined;
                     }
                 }
-#endif
             }
 
             if (resultState == TypeOfStoreResult.OK)
@@ -204,13 +196,11 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
             // answer then becomes the result.
             if (resultState == TypeOfCancelResult.NoChanges)
             {
-#if USERDEFFIELDS
                 if (userdefinedTab != null)
                 {
                     var resultUserDefined = await userdefinedTab.Cancel();
                     resultState = resultUserDefined;
                 }
-#endif
             }
 
             return resultState;

@@ -4,9 +4,7 @@ using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.MasterData.Detail.Tab;
 using DRARIRA.AssetDesk.MasterData.Resources;
-#if USERDEFFIELDS
 using DRARIRA.AssetDesk.UserDefFields.DetailTab;
-#endif
 using DRARIRA.Controls;
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls.Common;
@@ -89,9 +87,7 @@ public class DetailDepartment : ComponentBase, IFormDetail
         DetailDataInfo.LstNotReload.Add(this.GetType().Name);
 
 
-#if USERDEFFIELDS
         await LoadUserDefInfosData();
-#endif
         await CheckRights();
     }
 
@@ -99,16 +95,13 @@ public class DetailDepartment : ComponentBase, IFormDetail
 
 
     #region User Defined ...............
-#if USERDEFFIELDS
     private UserDefinedTab userdefinedTab { get; set; }
 
     private UserDefInfosDataHelperData userDefInfosDataHelperData { get; set; }
-#endif
 
     [CascadingParameter]
     DRARIRAPopupMessageBox PopupMessageBox { get; set; }
 
-#if USERDEFFIELDS
     private async Task LoadUserDefInfosData()
     {
         var httpClient = await apiHttpClient.GetAuthenticatedClient(false);
@@ -128,7 +121,6 @@ public class DetailDepartment : ComponentBase, IFormDetail
                 break;
         }
     }
-#endif
 
     #endregion User Defined ...............
 
@@ -144,7 +136,6 @@ public class DetailDepartment : ComponentBase, IFormDetail
 
         if (isOk != TypeOfStoreResult.Error)
         {
-#if USERDEFFIELDS
             if (userdefinedTab != null)
             {
                 // The overview's key is passed, so the fields are saved against the department row
@@ -153,7 +144,6 @@ public class DetailDepartment : ComponentBase, IFormDetail
                 // Wenn Speichern vom User Defined Error ist dann wird auch das Speichern entsprechend gewertet
                 if (isOk == TypeOfStoreResult.ReportToParent) { isOk = userdefinedOk; }
             }
-#endif
         }
 
 
@@ -178,9 +168,7 @@ public class DetailDepartment : ComponentBase, IFormDetail
         {
             // The user-defined tab's result replaces the overview's only when the overview defers
             // to the parent.
-#if USERDEFFIELDS
             if (userdefinedTab != null) { isOk = await userdefinedTab.Cancel(); }
-#endif
         }
 
         return isOk;
@@ -226,7 +214,6 @@ public class DetailDepartment : ComponentBase, IFormDetail
 
             // Without read rights or loaded field data, this tab is never created, and Store and
             // Cancel skip it.
-#if USERDEFFIELDS
             if ((this as IFormDetail).Right_Readable)
             {
                 if (userDefInfosDataHelperData?.DicUserDefInfosInfoForPage != null)
@@ -247,7 +234,6 @@ public class DetailDepartment : ComponentBase, IFormDetail
                     tabs.CloseComponent();
                 }
             }
-#endif
         }));
         builder.CloseComponent();
     }

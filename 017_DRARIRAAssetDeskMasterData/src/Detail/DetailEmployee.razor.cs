@@ -4,9 +4,7 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
     using DRARIRA.AssetDesk.Controls;
     using DRARIRA.AssetDesk.Controls.Controllers;
     using DRARIRA.AssetDesk.MasterData.Detail.Tab;
-#if USERDEFFIELDS
     using DRARIRA.AssetDesk.UserDefFields.DetailTab;
-#endif
     using DRARIRA.Controls.Classes;
     using DRARIRA.Controls.Controls.Common;
     using DRARIRA.License;
@@ -92,23 +90,18 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
             // the name and does not start a second load.
             this.DetailDataInfo.LstNotReload.Add(this.GetType().Name);
 
-#if USERDEFFIELDS
             await this.LoadUserDefInfosData();
-#endif
 
             await this.CheckRights();
         }
 
-#if USERDEFFIELDS
         private UserDefinedTab? userdefinedTab { get; set; }
 
         private UserDefInfosDataHelperData? userDefInfosDataHelperData { get; set; }
-#endif
 
         [CascadingParameter]
         private DRARIRAPopupMessageBox? PopupMessageBox { get; set; }
 
-#if USERDEFFIELDS
         private async Task LoadUserDefInfosData()
         {
             HttpClient httpClient = await this.apiHttpClient.GetAuthenticatedClient();
@@ -131,7 +124,6 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
                 }
             }
         }
-#endif
 
         [CascadingParameter]
         private EventCallback<DRARIRAToastNotificationArguments> ShowToastNotification { get; set; }
@@ -151,7 +143,6 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
 
             // The user-defined tab is stored only when the overview did not return Default, and it
             // gets the overview's PKID.
-#if USERDEFFIELDS
             if (result != TypeOfStoreResult.Default && this.userdefinedTab != null)
             {
                 TypeOfStoreResult userDefResult = await this.userdefinedTab.Store(this.employee_Overview.DetailDataInfo?.PKID);
@@ -163,7 +154,6 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
                     result = userDefResult;
                 }
             }
-#endif
 
             if (result ==  TypeOfStoreResult.Saved)
             {
@@ -187,12 +177,10 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
 
             // The user-defined tab decides only after the overview approved the cancel without
             // saving; its result then replaces the overview's.
-#if USERDEFFIELDS
             if (result == TypeOfCancelResult.ApproveButNotSaved && this.userdefinedTab != null)
             {
                 result = await this.userdefinedTab.Cancel();
             }
-#endif
 
             return result;
         }

@@ -5,9 +5,7 @@ using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Controls.Controls;
 using DRARIRA.AssetDesk.MasterData.Detail.Tab;
 using DRARIRA.AssetDesk.MasterData.Resources;
-#if USERDEFFIELDS
 using DRARIRA.AssetDesk.UserDefFields.DetailTab;
-#endif
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls.Common;
 using Microsoft.AspNetCore.Components;
@@ -70,22 +68,17 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
             // returns early instead of loading a second time.
             DetailDataInfo.LstNotReload.Add(GetType().Name);
 
-#if USERDEFFIELDS
             await LoadUserDefInfosData();
-#endif
 
             // Rights are set after loading. The render that follows this method sees both, and the
             // user-defined tab needs both.
             await CheckRights();
         }
 
-#if USERDEFFIELDS
         UserDefinedTab userdefinedTab { get; set; }
         UserDefInfosDataHelperData userDefInfosDataHelperData { get; set; }
-#endif
         [CascadingParameter] DRARIRAPopupMessageBox PopupMessageBox { get; set; }
 
-#if USERDEFFIELDS
         private async Task LoadUserDefInfosData()
         {
             var loadedHttpClient = await apiHttpClient.GetAuthenticatedClient();
@@ -100,7 +93,6 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
             else if (userDefInfosDataHelperData?.ErrorCode == ErrorCodes.TokenRenewFaild)
                 await PopupMessageBox.ShowError(userDefInfosDataHelperData.ResponseMessageTask, userDefInfosDataHelperData.ErrorMessage);
         }
-#endif
 
 
 
@@ -116,7 +108,6 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
             // NoChanged. The key is read after the overview has stored.
             if (result != TypeOfStoreResult.NoChanged)
             {
-#if USERDEFFIELDS
                 if (userdefinedTab != null)
                 {
                     var resultUserDef = await userdefinedTab.Store(floor_Overview.DetailDataInfo?.PKID);
@@ -124,7 +115,6 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
                     // stays Store whatever that tab returns.
                     if (result == TypeOfStoreResult.NoStore) result = resultUserDef;
                 }
-#endif
             }
 
             // Only a Store result shows the success notice, including a Store that came from the
@@ -144,10 +134,8 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
 
             // The user-defined tab is cancelled only when the overview returned NoCancel, and its
             // result then becomes the result.
-#if USERDEFFIELDS
             if (result == TypeOfCancelResult.NoCancel && userdefinedTab != null)
                 result = await userdefinedTab.Cancel();
-#endif
 
             return result;
         }
@@ -189,7 +177,6 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
 
                 // Sequence numbers 14 to 23 appear only in this branch. They must stay fixed so
                 // the diff can match the tab when it appears or disappears.
-#if USERDEFFIELDS
                 if (((IFormDetail)this).Right_Readable && userDefInfosDataHelperData?.DicUserDefInfosInfoForPage != null)
                 {
                     tabs.OpenComponent<DxTabPage>(14);
@@ -207,7 +194,6 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
                     }));
                     tabs.CloseComponent();
                 }
-#endif
             }));
             builder.CloseComponent();
         }

@@ -4,9 +4,7 @@ using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Controls.Controls;
 using DRARIRA.AssetDesk.MasterData.Detail.Tab;
 using DRARIRA.AssetDesk.MasterData.Resources;
-#if USERDEFFIELDS
 using DRARIRA.AssetDesk.UserDefFields.DetailTab;
-#endif
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls.Common;
 using Microsoft.AspNetCore.Components;
@@ -69,9 +67,7 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
             // load returns early and does not repeat it.
             DetailDataInfo.LstNotReload.Add(this.GetType().Name);
 
-#if USERDEFFIELDS
             await LoadUserDefInfosData();
-#endif
 
             // Rights are set after loading. The render after this method sees both, and the
             // user-defined tab is shown only when both allow it.
@@ -79,13 +75,10 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
         }
 
 
-#if USERDEFFIELDS
         UserDefinedTab userdefinedTab { get; set; }
         UserDefInfosDataHelperData userDefInfosDataHelperData { get; set; }
-#endif
         [CascadingParameter] DRARIRAPopupMessageBox PopupMessageBox { get; set; }
 
-#if USERDEFFIELDS
         private async Task LoadUserDefInfosData()
         {
             var loadedHttpClient = await GetAuthenticatedClient(apiHttpClient);
@@ -100,7 +93,6 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
             else if (userDefInfosDataHelperData?.ErrorCode == ErrorCodes.TokenRenewFaild)
                 await PopupMessageBox.ShowError(userDefInfosDataHelperData.ResponseMessageTask, userDefInfosDataHelperData.ErrorMessage);
         }
-#endif
 
 
         [CascadingParameter] EventCallback<DRARIRAToastNotificationArguments> ShowToastNotification { get; set; }
@@ -115,7 +107,6 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
             // key is taken after the overview has stored.
             if (result != TypeOfStoreResult.NoChanged)
             {
-#if USERDEFFIELDS
                 if (userdefinedTab != null)
                 {
                     var resultUserDef = await userdefinedTab.Store(location_Overview.DetailDataInfo?.PKID);
@@ -123,7 +114,6 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
                     // Store whatever that tab returns.
                     if (result == TypeOfStoreResult.NoStore) result = resultUserDef;
                 }
-#endif
             }
 
             // The success notice appears only for Store, which may also come from the user-defined
@@ -143,10 +133,8 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
 
             // The user-defined tab is cancelled only when the overview returned NoCancel, and its
             // result then becomes the result.
-#if USERDEFFIELDS
             if (result == TypeOfCancelResult.NoCancel && userdefinedTab != null)
                 result = await userdefinedTab.Cancel();
-#endif
 
             return result;
         }
@@ -190,7 +178,6 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
 
                 // Sequence numbers 14 to 23 are emitted only in this branch. They must not change,
                 // so the diff can match the tab as it appears or disappears.
-#if USERDEFFIELDS
                 if (((IFormDetail)this).Right_Readable && userDefInfosDataHelperData?.DicUserDefInfosInfoForPage != null)
                 {
                     tabs.OpenComponent<DxTabPage>(14);
@@ -208,7 +195,6 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
                     }));
                     tabs.CloseComponent();
                 }
-#endif
             }));
             builder.CloseComponent();
         }

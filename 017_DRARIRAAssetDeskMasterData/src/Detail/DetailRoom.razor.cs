@@ -3,9 +3,7 @@ using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.MasterData.Detail.Tab;
 using DRARIRA.AssetDesk.MasterData.Resources;
-#if USERDEFFIELDS
 using DRARIRA.AssetDesk.UserDefFields.DetailTab;
-#endif
 using DRARIRA.CommonFunct;
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls;
@@ -87,21 +85,16 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
             DetailDataInfo.LstNotReload.Add(this.GetType().Name);
 
 
-#if USERDEFFIELDS
             await LoadUserDefInfosData();
-#endif
 
             await CheckRights();
         }
 
-#if USERDEFFIELDS
         UserDefinedTab userdefinedTab { get; set; }
         UserDefInfosDataHelperData userDefInfosDataHelperData { get; set; }
-#endif
         [CascadingParameter]
         DRARIRAPopupMessageBox? PopupMessageBox { get; set; }
 
-#if USERDEFFIELDS
         async Task LoadUserDefInfosData()
         {
             var client = await apiHttpClient.GetAuthenticatedClient(false);
@@ -128,7 +121,6 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
                 }
             }
         }
-#endif
 
         [CascadingParameter]
         EventCallback<DRARIRAToastNotificationArguments> ShowToastNotification { get; set; }
@@ -142,7 +134,6 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
             TypeOfStoreResult result = await room_Overview.Store();
             // The custom-fields tab is only stored when the overview did not fail, and with the
             // overview's key.
-#if USERDEFFIELDS
             if (result != TypeOfStoreResult.Failed && userdefinedTab != null)
             {
                 TypeOfStoreResult userdefined_result;
@@ -152,7 +143,6 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
                 if (result == TypeOfStoreResult.SavedNotPossible)
                     result = userdefined_result;
             }
-#endif
 
             // The toast appears only for Successfully, not for any other non-failed result.
             if (result == TypeOfStoreResult.Successfully)
@@ -168,12 +158,10 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
             TypeOfCancelResult result = await room_Overview.Cancel();
             // The custom-fields tab is cancelled only after the overview confirmed Cancelled, and
             // its result then becomes the overall one.
-#if USERDEFFIELDS
             if (result == TypeOfCancelResult.Cancelled && userdefinedTab != null)
             {
                 result = await userdefinedTab.Cancel();
             }
-#endif
             return result;
         }
 
@@ -214,7 +202,6 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
 
             // Without read permission or with no loaded field definitions this tab is never
             // rendered, userdefinedTab stays null and Store and Cancel skip it.
-#if USERDEFFIELDS
             if (((IFormDetail)this).Right_Readable && userDefInfosDataHelperData?.DicUserDefInfosInfoForPage != null)
             {
                 // Sequence numbers are fixed per source position and unique across the tab
@@ -227,7 +214,6 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
                 builder.AddAttribute(19, "ChildContent", (RenderFragment)BuildUserDefinedTab);
                 builder.CloseComponent();
             }
-#endif
         }
 
         private void BuildOverviewTab(RenderTreeBuilder builder)
@@ -239,7 +225,6 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
             builder.CloseComponent();
         }
 
-#if USERDEFFIELDS
         private void BuildUserDefinedTab(RenderTreeBuilder builder)
         {
             builder.OpenComponent<UserDefinedTab>(20);
@@ -248,6 +233,5 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
             builder.AddComponentReferenceCapture(23, value => userdefinedTab = (UserDefinedTab)value);
             builder.CloseComponent();
         }
-#endif
     }
 }
