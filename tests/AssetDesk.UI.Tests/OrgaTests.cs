@@ -42,9 +42,8 @@ public class OrgaTests : UiTestContext
 
     private static void Button(IRenderedComponent<App> cut, string text)
     {
-        AngleSharp.Dom.IElement button = null;
-        cut.WaitForAssertion(() => button = cut.FindAll("button").Last(b => b.TextContent.Trim() == text), TimeSpan.FromSeconds(10));
-        button.Click();
+        // Found and clicked in one step: the form may re-render between the two.
+        cut.WaitForAssertion(() => cut.FindAll("button").Last(b => b.TextContent.Trim() == text).Click(), TimeSpan.FromSeconds(10));
     }
 
     /// <summary>The list after searching it for the text (it shows ten rows a page; other tests add rows).</summary>
@@ -308,7 +307,7 @@ public class OrgaTests : UiTestContext
         cut.WaitForElement(".dxbl-popup input[type=text]", TimeSpan.FromSeconds(10)).Input("doe");
         cut.FindAll(".dxbl-popup button").Last(b => b.TextContent.Trim() == "Search").Click();
         cut.WaitForAssertion(() => Assert.Contains("John", cut.Find(".dxbl-popup tbody").TextContent), TimeSpan.FromSeconds(10));
-        cut.FindAll(".dxbl-popup tr").Last(r => r.TextContent.Contains("John")).QuerySelector("td").Click();
+        cut.WaitForAssertion(() => cut.FindAll(".dxbl-popup tr").Last(r => r.TextContent.Contains("John")).QuerySelector("td").Click(), TimeSpan.FromSeconds(10));
         Button(cut, "Apply");
         cut.WaitForAssertion(() => Assert.Equal("jdoe", cut.Find("#user-ADUsername").GetAttribute("value")), TimeSpan.FromSeconds(10));
         Button(cut, "Save");

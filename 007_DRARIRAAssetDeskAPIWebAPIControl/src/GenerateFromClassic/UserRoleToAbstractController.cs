@@ -101,10 +101,10 @@ namespace DRARIRA.AssetDesk.API.WebAPI.Controllers.GenerateFromClassic
         /// Both route segments are parsed with int.Parse. The cast to TypeOfUserRoleToAbstract does
         /// not check whether the number is a defined member, so any integer reaches the service.
         /// </summary>
-        [HttpGet("GetAbstrRightToUserRole/{abstractRefType}/{abstractRefID}")]
+        [HttpGet("GetAbstrRightToUserRole/{abstractRefType}/{abstractRefID?}")]
         public async Task<IActionResult> GetAbstrRightToUserRole([FromRoute] string abstractRefType, [FromRoute] string abstractRefID, CancellationToken cancellationToken)
         {
-            JsonResponse result = await _userroletoabstractService.GetAbstrRightToUserRoleAsync((TypeOfUserRoleToAbstract)int.Parse(abstractRefType), int.Parse(abstractRefID), cancellationToken);
+            JsonResponse result = await _userroletoabstractService.GetAbstrRightToUserRoleAsync((TypeOfUserRoleToAbstract)int.Parse(abstractRefType), int.Parse(abstractRefID ?? "0"), cancellationToken);
 
             return Ok(result);
 

@@ -70,9 +70,7 @@ namespace DRARIRA.AssetDesk.MasterData.List
             {
                 // Failures are logged with the contract logger and swallowed, so rows keep their
                 // untranslated type names and the grid still loads.
-#if CONTRACT
                 DRARIRA.AssetDesk.Contract.Logging.LogToFileAssetDeskContract.LOGFILE._LogToFile(ex);
-#endif
             }
         }
 

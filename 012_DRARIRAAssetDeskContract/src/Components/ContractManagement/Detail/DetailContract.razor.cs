@@ -6,9 +6,7 @@ using DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab;
 using DRARIRA.AssetDesk.Contract.Resources;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
-#if ORGA
 using DRARIRA.AssetDesk.Orga.Detail.Tab;
-#endif
 using DRARIRA.AssetDesk.UserDefFields.DetailTab;
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls.Common;
@@ -120,9 +118,7 @@ public class DetailContract : ComponentBase, IFormDetail, IFormDetailBase
 
     #region - for user rights
 
-#if ORGA
     Orga.Detail.Tab.AbstractRight_UserRole abstractRight_UserRole { get; set; }
-#endif
 
     #endregion
 
@@ -160,12 +156,10 @@ public class DetailContract : ComponentBase, IFormDetail, IFormDetailBase
             retval = await userdefinedTab.Cancel();
         }
 
-#if ORGA
         if (retval == TypeOfCancelResult.NothingToDo && abstractRight_UserRole != null)
         {
             retval = await abstractRight_UserRole.Cancel();
         }
-#endif
 
         return retval;
     }
@@ -218,7 +212,6 @@ public class DetailContract : ComponentBase, IFormDetail, IFormDetailBase
             }
         }
 
-#if ORGA
         if (result != TypeOfStoreResult.ActionFailed)
         {
             if (abstractRight_UserRole != null)
@@ -232,7 +225,6 @@ public class DetailContract : ComponentBase, IFormDetail, IFormDetailBase
             }
         }
 
-#endif
         // The toast appears only when something was actually saved, not for NothingToDo.
         if (result == TypeOfStoreResult.SomeDataChanged)
         {
@@ -348,7 +340,6 @@ public class DetailContract : ComponentBase, IFormDetail, IFormDetailBase
                 tabsBuilder.CloseComponent();
             }
 
-#if ORGA
             tabsBuilder.OpenComponent<DxTabPage>(44);
             tabsBuilder.AddComponentParameter(45, "Text", ADContractRESX.Right);
             tabsBuilder.AddComponentParameter(46, "TabIconUrl", "./Images/Icons/DetailTabs/UserRole.png");
@@ -373,7 +364,6 @@ public class DetailContract : ComponentBase, IFormDetail, IFormDetailBase
                 pageBuilder.CloseElement();
             }));
             tabsBuilder.CloseComponent();
-#endif
         }));
         builder.CloseComponent();
 

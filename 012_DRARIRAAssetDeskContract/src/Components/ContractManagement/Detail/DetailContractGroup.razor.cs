@@ -10,9 +10,7 @@ using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Contract.Resources;
 using DevExpress.Blazor;
 using System.Linq;
-#if ORGA
 using DRARIRA.AssetDesk.Orga.Detail.Tab;
-#endif
 using DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab;
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls.Common;
@@ -67,9 +65,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail
 
         ContractGroup_Overview contractGroup_Overview { get; set; }
 
-#if ORGA
         AbstractRight_UserRole abstractRight_UserRole { get; set; }
-#endif
 
         #endregion Child Components
 
@@ -147,14 +143,12 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail
             // replaces the overview's.
             if (typcancel == TypeOfCancelResult.Save)
             {
-#if ORGA
                 if (abstractRight_UserRole != null)
                 {
                     TypeOfCancelResult typ = await abstractRight_UserRole.Cancel();
 
                     typcancel = typ;
                 }
-#endif
             }
 
             #endregion cancel external components
@@ -194,7 +188,6 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail
             if (resultTot != TypeOfStoreResult.Fail)
             {
 
-#if ORGA
                 #region external abstract controls
                 if (abstractRight_UserRole != null)
                 {
@@ -211,7 +204,6 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail
 
                 }
                 #endregion external abstract controls
-#endif
 
             }
 
@@ -279,7 +271,6 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail
                     pageBuilder.CloseElement();
                 }));
                 tabsBuilder.CloseComponent();
-#if ORGA
                 tabsBuilder.AddMarkupContent(15, "\r\n    ");
                 tabsBuilder.OpenComponent<DxTabPage>(16);
                 tabsBuilder.AddComponentParameter(17, "Text", ADContractRESX.Right);
@@ -300,7 +291,6 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail
                     pageBuilder.CloseElement();
                 }));
                 tabsBuilder.CloseComponent();
-#endif
             }));
             builder.CloseComponent();
             builder.AddMarkupContent(28, "\r\n\r\n");
