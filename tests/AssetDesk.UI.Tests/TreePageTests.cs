@@ -1,0 +1,91 @@
+using System.Net.Http.Json;
+using Index = AssetManagerUI.Pages.Index;
+using Bunit;
+using DevExpress.Blazor;
+using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
+using DRARIRA.AssetDesk.API.Core.Data;
+using DRARIRA.AssetDesk.API.Core.Response;
+using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
+using DRARIRA.AssetDesk.Controls.Controllers;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
+
+namespace AssetDesk.UI.Tests;
+
+/// <summary>
+/// The tree page (host Pages/Index at /, /{TreeNode_ID}, /{type}/{id}) against the real API: a branch of groups that
+/// the user's role grants, and a group beside them that it doesn't.
+/// </summary>
+public class TreePageTests : UiTestContext
+{
+    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(15);
+    private readonly string tag = Guid.NewGuid().ToString("N")[..8];
+
+    public TreePageTests(UiApi api) : base(api)
+    {
+        Services.AddLocalization();
+    }
+
+    /// <summary>Root › Open › Leaf granted to the user's role; Hidden under the root is not.</summary>
+    private record Branch(int Root, int Open, int Leaf, int Hidden);
+
+    private Branch SignedInWithBranch(params int[] rights)
+    {
+        string token = api.TokenForStoredUser(rights);
+        JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult($"\"{token}\"");
+        AddAuthorization().SetAuthorized("admin");
+        using var scope = api.Services.CreateScope();
+        var db = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>();
+        int role = db.Set<UserRole>().Max(x => x.UserRoleID);
+        int Node(string name, int? parent, bool granted)
+        {
+            var node = new LogGroup { GroupName = $"{name} {tag}", ParentLogGroupID = parent, RefType = 0, LastUpdate = DateTime.Now };
+            db.Add(node);
+            db.SaveChanges();
+            if (granted)
+                db.Add(new UserRoleToLogGroup { LogGroupID = node.LogGroupID, UserRoleID = role });
+            db.SaveChanges();
+            return node.LogGroupID;
+        }
+        int root = Node("Root", null, true), open = Node("Open", root, true);
+        return new Branch(root, open, Node("Leaf", open, true), Node("Hidden", root, false));
+    }
+
+    private IRenderedComponent<Index> Open(long? nodeId = null, params int[] rights)
+        => Render<Index>(p => p.Add(x => x.TreeNode_ID, nodeId).AddCascadingValue(rights.ToList()));
+
+    private static IEnumerable<string> Titles(IRenderedComponent<Index> cut) => cut.FindAll(".ant-tree-title").Select(x => x.TextContent.Trim());
+
+    private async Task<UserAdminTreeSettingIOModel> StoredSetting()
+    {
+        var client = await Services.GetRequiredService<ApiHttpClientFactory>().GetAuthenticatedClient();
+        return (await client.GetFromJsonAsync<JsonResponse<UserAdminTreeSettingIOModel>>("UserAdmin/GetUserAdminTreeState")).Data;
+    }
+
+    [Fact]
+    public async Task OpeningTheTreeLoadsTheRootThenTheChildrenOnExpandAndKeepsExpansionAndWidthPerUser()
+    {
+        var b = SignedInWithBranch(107);
+        var cut = Open();
+        cut.WaitForAssertion(() => Assert.Contains($"Root {tag}", Titles(cut)), Wait);
+        Assert.DoesNotContain($"Open {tag}", Titles(cut));
+
+        cut.Find(".ant-tree-switcher").Click();
+        cut.WaitForAssertion(() => Assert.Contains($"Open {tag}", Titles(cut)), Wait);
+        Assert.DoesNotContain($"Hidden {tag}", Titles(cut));
+        await cut.InvokeAsync(() => cut.FindComponents<DxSplitterPane>()[0].Instance.SizeChanged.InvokeAsync("640px"));
+        Assert.True(await WaitFor(async () => (await StoredSetting()) is { TREEWidthWeb: 640 } s && s.TREEExpandedNodeWeb_StringList?.Contains(b.Root.ToString()) == true));
+
+        await DisposeComponentsAsync();
+        var again = Open();
+        again.WaitForAssertion(() => Assert.Contains($"Open {tag}", Titles(again)), Wait);
+        Assert.Contains("flex:0 0 640px", again.Find(".dxbl-splitter-pane").GetAttribute("style"));
+    }
+
+    private static async Task<bool> WaitFor(Func<Task<bool>> condition)
+    {
+        for (var end = DateTime.Now + Wait; DateTime.Now < end; await Task.Delay(100))
+            if (await condition()) return true;
+        return false;
+    }
+}
