@@ -73,13 +73,30 @@ public class TreePageTests : UiTestContext
         cut.Find(".ant-tree-switcher").Click();
         cut.WaitForAssertion(() => Assert.Contains($"Open {tag}", Titles(cut)), Wait);
         Assert.DoesNotContain($"Hidden {tag}", Titles(cut));
+        Assert.True(await WaitFor(async () => (await StoredSetting()).TREEExpandedNodeWeb_StringList?.Contains(b.Root.ToString()) == true));
         await cut.InvokeAsync(() => cut.FindComponents<DxSplitterPane>()[0].Instance.SizeChanged.InvokeAsync("640px"));
-        Assert.True(await WaitFor(async () => (await StoredSetting()) is { TREEWidthWeb: 640 } s && s.TREEExpandedNodeWeb_StringList?.Contains(b.Root.ToString()) == true));
+        Assert.True(await WaitFor(async () => (await StoredSetting()).TREEWidthWeb == 640));
 
         await DisposeComponentsAsync();
         var again = Open();
         again.WaitForAssertion(() => Assert.Contains($"Open {tag}", Titles(again)), Wait);
         Assert.Contains("flex:0 0 640px", again.Find(".dxbl-splitter-pane").GetAttribute("style"));
+    }
+
+    [Fact]
+    public void AnAddressWithANodeOpensTheTreeAtItAndAGroupShowsTheReportCardsForIt()
+    {
+        var b = SignedInWithBranch(107, 108);
+        var cut = Open(b.Leaf, 107);
+        cut.WaitForAssertion(() => Assert.Contains($"Leaf {tag}", cut.Find(".ant-tree-node-selected").TextContent), Wait);
+        cut.WaitForAssertion(() => Assert.Equal([$"/report/100/{b.Leaf}"], cut.FindAll(".grc a").Select(a => a.GetAttribute("href"))), Wait);
+
+        // The tree renders again while it settles at the node; the click is tried until it lands.
+        cut.WaitForAssertion(() =>
+        {
+            cut.FindAll(".ant-tree-node-content-wrapper").Single(x => x.TextContent.Contains($"Open {tag}")).Click();
+            Assert.Equal([$"/report/100/{b.Open}"], cut.FindAll(".grc a").Select(a => a.GetAttribute("href")));
+        }, Wait);
     }
 
     private static async Task<bool> WaitFor(Func<Task<bool>> condition)

@@ -159,10 +159,14 @@ namespace AssetManagerUI.Shared.Components {
 
                 if (apiData?.Data?.RootNodes != null && apiData.Data.RootNodes.Any())
                 {
+                    // The related tree of /{TreeNode_ID} may be in already: its root keeps its branch,
+                    // and its node stays selected and expanded.
+                    bool branchShown = treeViewData.Count > 0;
                     //Root Node
                     foreach (var rootNode in apiData.Data.RootNodes)
                     {
-                        treeViewData.Add(ConvertIOModelToTreeNode(rootNode));
+                        if (!treeViewData.Any(x => x.TreeNodeID == rootNode.TreeNodeID))
+                            treeViewData.Add(ConvertIOModelToTreeNode(rootNode));
                         selectedData = ConvertIOModelToTreeNode(rootNode); 
                         selectedKey = selectedData.TreeNodeID;
                     }
@@ -170,7 +174,7 @@ namespace AssetManagerUI.Shared.Components {
                     // Expanded Nodes aus API
                     var expandedKeys = this.m_ExpandedKeys?.ToList() ?? [];
 
-                    if (apiData.Data.ExpandedData != null && apiData.Data.ExpandedData.Any())
+                    if (!branchShown && apiData.Data.ExpandedData != null && apiData.Data.ExpandedData.Any())
                     {
                        
                         foreach (var item in apiData.Data.ExpandedData)
@@ -225,7 +229,8 @@ namespace AssetManagerUI.Shared.Components {
 
                     // The saved selection is used only if the tree already holds that node;
                     // otherwise the last root's key is selected.
-                    await SelectTreeNode(this.TreeSetting?.TREESelectedNodeWeb != null && _mainTree?.GetNode(this.TreeSetting.TREESelectedNodeWeb.ToString()) != null ? this.TreeSetting.TREESelectedNodeWeb.ToString() : selectedKey.ToString());
+                    if (!branchShown)
+                        await SelectTreeNode(this.TreeSetting?.TREESelectedNodeWeb != null && _mainTree?.GetNode(this.TreeSetting.TREESelectedNodeWeb.ToString()) != null ? this.TreeSetting.TREESelectedNodeWeb.ToString() : selectedKey.ToString());
                 }
             }
             else
