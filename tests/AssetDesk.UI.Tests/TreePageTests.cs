@@ -9,6 +9,7 @@ using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
+using UiTexts = AssetManagerUI.Resources.LocalizationRESX;
 
 namespace AssetDesk.UI.Tests;
 
@@ -97,6 +98,37 @@ public class TreePageTests : UiTestContext
             cut.FindAll(".ant-tree-node-content-wrapper").Single(x => x.TextContent.Contains($"Open {tag}")).Click();
             Assert.Equal([$"/report/100/{b.Open}"], cut.FindAll(".grc a").Select(a => a.GetAttribute("href")));
         }, Wait);
+    }
+
+    [Fact]
+    public void SearchListsTheHitsTheRoleShowsAndPickingOneOpensTheTreeAtIt()
+    {
+        var b = SignedInWithBranch(107);
+        var cut = Open(null, 107);
+        cut.WaitForAssertion(() => Assert.Contains($"Root {tag}", Titles(cut)), Wait);
+
+        cut.Find(".dxbl-text-edit input").Input(tag);
+        cut.FindAll("button").Single(x => x.TextContent.Trim() == UiTexts.Search).Click();
+        cut.WaitForAssertion(() => Assert.Equal(3, cut.FindAll(".dxbl-modal table.dxbl-grid-table tbody tr").Count), Wait);
+        Assert.DoesNotContain($"Hidden {tag}", cut.Find(".dxbl-modal").TextContent);
+
+        cut.FindAll(".dxbl-modal table.dxbl-grid-table tbody tr").Single(r => r.TextContent.Contains($"Leaf {tag}")).Children[0].Click();
+        cut.WaitForAssertion(() => Assert.Contains($"Leaf {tag}", cut.Find(".ant-tree-node-selected").TextContent), Wait);
+        cut.WaitForAssertion(() => Assert.Equal([$"/report/100/{b.Leaf}"], cut.FindAll(".grc a").Select(a => a.GetAttribute("href"))), Wait);
+    }
+
+    [Fact]
+    public void TheContextMenuOfANodeOpensTheLabelPrintForIt()
+    {
+        SignedInWithBranch(143);
+        var cut = Open(null, 143);
+        cut.WaitForAssertion(() => Assert.Contains($"Root {tag}", Titles(cut)), Wait);
+
+        cut.WaitForAssertion(() => cut.FindAll(".ant-tree-node-content-wrapper").Single(x => x.TextContent.Contains($"Root {tag}")).ContextMenu(), Wait);
+        cut.WaitForAssertion(() => Assert.Contains($"Root {tag}", cut.Find(".dxbl-context-menu").TextContent), Wait);
+        cut.FindAll(".dxbl-context-menu-item > div").Single(x => x.TextContent.Trim() == UiTexts.ContextMenu_PrintLabels).Click();
+        cut.WaitForAssertion(() => cut.Find("#label-type"), Wait);
+        Assert.Empty(cut.FindAll(".dxbl-context-menu"));
     }
 
     private static async Task<bool> WaitFor(Func<Task<bool>> condition)

@@ -98,6 +98,13 @@ namespace AssetManagerUI.Shared.Components {
             treeViewData = new List<TreeNodeData> { data.NodesData };
 
             await OnChangeExpandedKeysForBindingAsync(data.ExpandedNodes.ToArray());
+            // As in LoadRootNode, the tree builds the branch's nodes (over a few renders) before one of
+            // them is selected.
+            for (int i = 0; i < 100 && _mainTree?.GetNode(data.SelectedNode.LogGroupID.ToString()) == null; i++)
+            {
+                await InvokeAsync(StateHasChanged);
+                await Task.Delay(10);
+            }
 
             var tmpNodeData = await SelectTreeNode(data.SelectedNode.LogGroupID.ToString());
             // Convert.ToInt32 turns a null ID (node not found) into 0 and throws OverflowException

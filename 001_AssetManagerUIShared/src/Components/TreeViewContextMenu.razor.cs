@@ -98,8 +98,8 @@ namespace AssetManagerUI.Shared.Components
         {
             if (ContextMenuTargetNode != null)
             {
-                // The authenticated client is disposed when this method returns.
-                using var apiHttpClient = await this.apiHttpClient.GetAuthenticatedClient();
+                // The factory's one shared client: it stays open for the calls after this one.
+                var apiHttpClient = await this.apiHttpClient.GetAuthenticatedClient();
 
 
                 var _currentProtocolResponse = await apiHttpClient.GetFromJsonAsync<JsonResponse<List<GetHandoverProtocolIOModel>>>($"ObjectHandoverProtocol/GetProtocolByRefID/{ContextMenuTargetNode?.TreeNodeID}");
