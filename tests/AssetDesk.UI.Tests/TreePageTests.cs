@@ -7,6 +7,7 @@ using DRARIRA.AssetDesk.API.Core.Data;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
 using DRARIRA.AssetDesk.Controls.Controllers;
+using DRARIRA.Controls.Controls.Common;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using UiTexts = AssetManagerUI.Resources.LocalizationRESX;
@@ -98,6 +99,19 @@ public class TreePageTests : UiTestContext
             cut.FindAll(".ant-tree-node-content-wrapper").Single(x => x.TextContent.Contains($"Open {tag}")).Click();
             Assert.Equal([$"/report/100/{b.Open}"], cut.FindAll(".grc a").Select(a => a.GetAttribute("href")));
         }, Wait);
+    }
+
+    [Fact]
+    public void TheAddressOfANodeTheRoleDoesNotGrantEndsInTheErrorAndTheTreeShowsOnlyWhatItGrants()
+    {
+        var b = SignedInWithBranch(107);
+        var messageBox = Render<DRARIRAPopupMessageBox>();
+        var cut = Render<Index>(p => p.Add(x => x.TreeNode_ID, b.Hidden).AddCascadingValue(messageBox.Instance));
+
+        messageBox.WaitForAssertion(() => Assert.Contains($"LogGroup/{b.Hidden}/BuildRelatedTree", messageBox.Find(".drarira-messagebox").TextContent), Wait);
+        messageBox.FindAll("button").Last().Click();
+        cut.WaitForAssertion(() => Assert.Contains($"Root {tag}", Titles(cut)), Wait);
+        Assert.DoesNotContain($"Hidden {tag}", cut.Markup);
     }
 
     [Fact]
