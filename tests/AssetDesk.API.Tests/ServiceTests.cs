@@ -107,20 +107,20 @@ public class ServiceTests(ApiFactory factory)
         var treeUser = await ClientWithRoleAsync("treeuser", role => [new UserRoleToLogGroup { UserRole = role, LogGroupID = root }, new UserRoleToLogGroup { UserRole = role, LogGroupID = room }]);
         var rootData = await treeUser.GetAsync("api/LogGroup/GetRootNode").ReadResponse<TreeViewDataWithTreeSettingIOModel>();
         Assert.True(rootData.Data.RootNodes.Single(x => x.TreeNodeID == root).HasChild);
-        var children = await client.GetAsync($"api/LogGroup/{room}/children").ReadResponse<List<TreeNodeIOModel>>();
+        var children = await treeUser.GetAsync($"api/LogGroup/{room}/children").ReadResponse<List<TreeNodeIOModel>>();
         Assert.Equal(("tree-pc", (long?)device.DeviceID, false), (children.Data.Single().DisplayName, children.Data.Single().ConnectedNodeID, children.Data.Single().HasChild));
         var groups = await client.GetAsync("api/LogGroup/GetRoleGroupsTreeData").ReadResponse<List<TreeNodeIOModel>>();
         Assert.Contains(groups.Data, x => x.TreeNodeID == room);
         Assert.DoesNotContain(groups.Data, x => x.TreeNodeID == deviceNode);
 
-        var branch = (await client.GetAsync($"api/LogGroup/{(int)TreeNodeRef.Device}/{device.DeviceID}/BuildRelatedTree").ReadResponse<JsonElement>()).Data;
+        var branch = (await treeUser.GetAsync($"api/LogGroup/{(int)TreeNodeRef.Device}/{device.DeviceID}/BuildRelatedTree").ReadResponse<JsonElement>()).Data;
         Assert.Equal([root.ToString(), room.ToString()], branch.GetProperty("expandedNodes").EnumerateArray().Select(x => x.GetString()));
         Assert.Equal(deviceNode, branch.GetProperty("selectedNode").GetProperty("logGroupID").GetInt32());
         var roomData = branch.GetProperty("nodesData").GetProperty("children").EnumerateArray().Single(x => x.GetProperty("treeNodeID").GetInt64() == room);
         Assert.Equal(deviceNode, roomData.GetProperty("children")[0].GetProperty("treeNodeID").GetInt64());
 
         Assert.True((await treeUser.DeleteAsync($"api/LogGroup/{deviceNode}").ReadResponse<object>()).IsSuccess);
-        Assert.Empty((await client.GetAsync($"api/LogGroup/{room}/children").ReadResponse<List<TreeNodeIOModel>>()).Data);
+        Assert.Empty((await treeUser.GetAsync($"api/LogGroup/{room}/children").ReadResponse<List<TreeNodeIOModel>>()).Data);
     }
 
     [Fact]
@@ -132,7 +132,9 @@ public class ServiceTests(ApiFactory factory)
         await client.PutAsJsonAsync("api/DeviceMDLogGroup", place).ReadResponse<List<int>>();
         var moved = await client.PutAsJsonAsync("api/DeviceMDLogGroup/UpdateTree", new DeviceMDLogGroupUpdateModel { DeviceMDLogGroupID = place.DeviceMDLogGroupID, TreeNodeHistoryDescription = "moved" }).ReadResponse<object>();
         Assert.True(moved.IsSuccess);
-        Assert.Contains((await client.GetAsync($"api/LogGroup/{roomB}/children").ReadResponse<List<TreeNodeIOModel>>()).Data, x => x.TreeNodeID == deviceNode);
+        // The tree shows a user the nodes that his roles grant.
+        var treeUser = await ClientWithRoleAsync("mover", role => [new UserRoleToLogGroup { UserRole = role, LogGroupID = roomB }]);
+        Assert.Contains((await treeUser.GetAsync($"api/LogGroup/{roomB}/children").ReadResponse<List<TreeNodeIOModel>>()).Data, x => x.TreeNodeID == deviceNode);
         await using (var db = TestDatabase.NewContext())
         {
             var history = db.Set<LogGroupHistory>().Single(x => x.LogGroupID == deviceNode);
