@@ -38,6 +38,8 @@ public class ShellTests : UiTestContext
 {
     public ShellTests(UiApi api) : base(api)
     {
+        // The tree page at / takes a localizer, as Program.cs registers it.
+        Services.AddLocalization();
     }
 
     private IRenderedComponent<App> SignedIn()
@@ -52,7 +54,8 @@ public class ShellTests : UiTestContext
     public void RootSignedOutGoesToTheLogin()
     {
         var cut = Render<App>();
-        cut.WaitForAssertion(() => Assert.Equal("/login?culture=en-US&redirectUri=/login", NavigatedTo), TimeSpan.FromSeconds(10));
+        // The tree page at / goes there through /redirectToLogin, which the login page's address carries.
+        cut.WaitForAssertion(() => Assert.StartsWith("/login?culture=en-US&redirectUri=/login", NavigatedTo), TimeSpan.FromSeconds(10));
     }
 
     [Fact]

@@ -72,7 +72,7 @@ public class TreePageTests : UiTestContext
         cut.WaitForAssertion(() => Assert.Contains($"Root {tag}", Titles(cut)), Wait);
         Assert.DoesNotContain($"Open {tag}", Titles(cut));
 
-        cut.Find(".ant-tree-switcher").Click();
+        Click(cut, () => cut.Find(".ant-tree-switcher"));
         cut.WaitForAssertion(() => Assert.Contains($"Open {tag}", Titles(cut)), Wait);
         Assert.DoesNotContain($"Hidden {tag}", Titles(cut));
         Assert.True(await WaitFor(async () => (await StoredSetting()).TREEExpandedNodeWeb_StringList?.Contains(b.Root.ToString()) == true));
@@ -122,11 +122,11 @@ public class TreePageTests : UiTestContext
         cut.WaitForAssertion(() => Assert.Contains($"Root {tag}", Titles(cut)), Wait);
 
         cut.Find(".dxbl-text-edit input").Input(tag);
-        cut.FindAll("button").Single(x => x.TextContent.Trim() == UiTexts.Search).Click();
+        Click(cut, () => cut.FindAll("button").Single(x => x.TextContent.Trim() == UiTexts.Search));
         cut.WaitForAssertion(() => Assert.Equal(3, cut.FindAll(".dxbl-modal table.dxbl-grid-table tbody tr").Count), Wait);
         Assert.DoesNotContain($"Hidden {tag}", cut.Find(".dxbl-modal").TextContent);
 
-        cut.FindAll(".dxbl-modal table.dxbl-grid-table tbody tr").Single(r => r.TextContent.Contains($"Leaf {tag}")).Children[0].Click();
+        Click(cut, () => cut.FindAll(".dxbl-modal table.dxbl-grid-table tbody tr").Single(r => r.TextContent.Contains($"Leaf {tag}")).Children[0]);
         cut.WaitForAssertion(() => Assert.Contains($"Leaf {tag}", cut.Find(".ant-tree-node-selected").TextContent), Wait);
         cut.WaitForAssertion(() => Assert.Equal([$"/report/100/{b.Leaf}"], cut.FindAll(".grc a").Select(a => a.GetAttribute("href"))), Wait);
     }
@@ -140,10 +140,13 @@ public class TreePageTests : UiTestContext
 
         cut.WaitForAssertion(() => cut.FindAll(".ant-tree-node-content-wrapper").Single(x => x.TextContent.Contains($"Root {tag}")).ContextMenu(), Wait);
         cut.WaitForAssertion(() => Assert.Contains($"Root {tag}", cut.Find(".dxbl-context-menu").TextContent), Wait);
-        cut.FindAll(".dxbl-context-menu-item > div").Single(x => x.TextContent.Trim() == UiTexts.ContextMenu_PrintLabels).Click();
+        Click(cut, () => cut.FindAll(".dxbl-context-menu-item > div").Single(x => x.TextContent.Trim() == UiTexts.ContextMenu_PrintLabels));
         cut.WaitForAssertion(() => cut.Find("#label-type"), Wait);
         Assert.Empty(cut.FindAll(".dxbl-context-menu"));
     }
+
+    /// <summary>Clicks the element once it stays put: the tree and the popups render again while they load.</summary>
+    private static void Click(IRenderedComponent<Index> cut, Func<AngleSharp.Dom.IElement> element) => cut.WaitForAssertion(() => element().Click(), Wait);
 
     private static async Task<bool> WaitFor(Func<Task<bool>> condition)
     {
