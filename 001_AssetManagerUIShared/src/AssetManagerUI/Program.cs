@@ -27,6 +27,7 @@ builder.Services.AddScoped<DictionaryHelper>();
 builder.Services.AddScoped<ADManagerSetHelper>();
 builder.Services.AddScoped<SaleTaxHelper>();
 builder.Services.AddScoped<SearchEventService>();
+builder.Services.AddScoped<DRARIRA.Blazor.KPIView.Interfaces.IKPIDataService, DRARIRA.AssetDesk.Lifecycle.KPI.PerformanceView.KPIDataService>();
 builder.Services.AddScoped<AuthenticationStateProvider, CustomAuthStateProvider>();
 builder.Services.AddDevExpressServerSideBlazorPdfViewer();
 builder.Services.AddDevExpressBlazorReporting();

@@ -20,7 +20,6 @@ using System.Collections.Generic;
 using System.Net.Http;
 using System.Net.Http.Json;
 using System.Threading.Tasks;
-using static DRARIRA.AssetDesk.Controls.DRARIRACommonResx;
 
 namespace DRARIRA.AssetDesk.Lifecycle.Disposal;
 /// <summary>

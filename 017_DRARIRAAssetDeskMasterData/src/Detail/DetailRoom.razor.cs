@@ -1,7 +1,5 @@
 using DevExpress.Blazor;
-using DRARIRA.AssetDesk.Contract.Interface;
 using DRARIRA.AssetDesk.Controls;
-using DRARIRA.AssetDesk.Controls.ADControls;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.MasterData.Detail.Tab;
 using DRARIRA.AssetDesk.MasterData.Resources;

@@ -37,7 +37,10 @@ public class ColumnSettingBaseList<TColumn, TContext> : IEnumerable<TColumn> whe
     protected Dictionary<string, TypeCode> _types;
     protected readonly List<TColumn> _columns = new();
 
-    /// <summary>Adds a column and returns the list, so that calls can be chained.</summary>
+    /// <summary>
+    /// Adds a column and returns the list, so that calls can be chained. groupIndex is the column's place among the sorted
+    /// columns (its caller, 018's reminder list, passes 0 for every column and 1 for the subtype it sorts within the type).
+    /// </summary>
     public ColumnSettingBaseList<TColumn, TContext> Add(string band, string fieldName, string caption, bool isVisible = true, string format = null, string width = null,
         bool allowAutoSizeColumn = true, TypeCode? typeCode = null, RenderFragment<TContext> cellDisplayTemplate = null,
         GridColumnFixedPosition fixedPosition = GridColumnFixedPosition.None,
@@ -51,7 +54,7 @@ public class ColumnSettingBaseList<TColumn, TContext> : IEnumerable<TColumn> whe
             Format = format ?? (type == TypeCode.DateTime ? "d" : type == TypeCode.Decimal || type == TypeCode.Double ? "n2" : null),
             AllowAutoSizeColumn = allowAutoSizeColumn, TypeCode = type, CellDisplayTemplate = cellDisplayTemplate,
             FixedPosition = fixedPosition, FilterMenuButtonDisplayMode = filterMenuButtonDisplayMode, SortOrder = sortOrder,
-            SortIndex = sortIndex, ToolTip = toolTip, GroupIndex = groupIndex,
+            SortIndex = sortIndex >= 0 ? sortIndex : groupIndex, ToolTip = toolTip,
         };
         _columns.Add(column);
         return this;
@@ -73,12 +76,14 @@ public class ColumnSettingBaseList<TColumn, TContext> : IEnumerable<TColumn> whe
 public static class ColumnSettingListExtensions
 {
     /// <summary>
-    /// The form the installed-software report calls: align is the column's width, formatString its format. An extension,
-    /// so that it only serves calls that name these parameters.
+    /// The form the installed-software report calls: align is the column's width, formatString its format; and the one
+    /// the employee list calls: visible false starts the column hidden, selectable keeps it in the column chooser (where
+    /// every column stands). An extension, so that it only serves calls that name these parameters.
     /// </summary>
     public static ColumnSettingBaseList<TColumn, TContext> Add<TColumn, TContext>(this ColumnSettingBaseList<TColumn, TContext> list,
-        string fieldName, string caption, bool isVisible, string align, string formatString = null) where TColumn : ColumnSetting<TContext>, new()
-        => list.Add(fieldName, caption, isVisible, formatString, align);
+        string fieldName, string caption, bool isVisible = true, string align = null, string formatString = null, bool visible = true,
+        bool selectable = true) where TColumn : ColumnSetting<TContext>, new()
+        => list.Add(fieldName, caption, isVisible && visible, formatString, align);
 }
 
 public class GridColumnSettingBaseList : ColumnSettingBaseList<GridColumnSetting, GridDataColumnCellDisplayTemplateContext>
@@ -111,6 +116,9 @@ public class GridSummarySettingList
         => _types = dicColumnTypeCode;
 
     public List<GridSummarySetting> LstGridSummarySetting { get; } = new();
+
+    /// <summary>The form the room list calls; isLastSumary marks the list's last summary and changes nothing here.</summary>
+    public void Add(string fieldName, GridSummaryItemType summaryType, bool isLastSumary = false) => Add(fieldName, summaryItemType: summaryType);
 
     public void Add(string fieldName, string showInColumn = null, string displayFormat = null, TypeCode? typeCode = null,
         GridSummaryItemType summaryItemType = GridSummaryItemType.Sum, bool visible = true)

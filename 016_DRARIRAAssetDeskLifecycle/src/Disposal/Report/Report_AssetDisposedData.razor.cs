@@ -16,6 +16,11 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.JSInterop;
 
 using System.Dynamic;
+// The column names of the report's bands: all are fields of the report's row model.
+using AssetExpando = DRARIRA.AssetDesk.API.BLL.IOModels.Special.Report.RtAssetDisposedDataResponseModel;
+using DisposalExpando = DRARIRA.AssetDesk.API.BLL.IOModels.Special.Report.RtAssetDisposedDataResponseModel;
+using CommercialExpando = DRARIRA.AssetDesk.API.BLL.IOModels.Special.Report.RtAssetDisposedDataResponseModel;
+using LocalizationExpando = DRARIRA.AssetDesk.API.BLL.IOModels.Special.Report.RtAssetDisposedDataResponseModel;
 
 public partial class Report_AssetDisposedData
 {

@@ -6,6 +6,8 @@ namespace DRARIRA.AssetDesk.API.Core.Enums;
 /// </summary>
 public enum TypeOfUserRightsClassic
 {
+    /// <summary>User administration: user roles and users (the menu's and role detail's right 13).</summary>
+    UserAdmin = 13,
     ManageInventoryAssets = 87,
     DisplayAddressData = 201,
     ManageUDFValues = 207,
@@ -33,4 +35,29 @@ public enum TypeOfRight
 public enum TypeOfAssetGridFunction
 {
     Default_EnterpriseAssetOverview = 200,
+}
+
+/// <summary>The building rights under the names the building list uses (as the other master data lists' literals).</summary>
+public enum EADRights
+{
+    ADRight_MasterAsset_Building_New = 44,
+    ADRight_MasterAsset_Building_Delete = 45,
+}
+
+/// <summary>The building rights under the names the building overview uses.</summary>
+public static class SpecificObjects
+{
+    public enum SpecificObject
+    {
+        Special_Detail_Building_ChangeLocation_SO = 28,
+        Special_Detail_Building_Edit_SO = 44,
+        Special_Detail_Building_Read_SO = 119,
+    }
+}
+
+/// <summary>The company code rights under the names its detail uses (145 reads, as the menu's link; 146 writes, as the list's New).</summary>
+public enum EnumADCRMenu
+{
+    ADC_ANLSTM_Mandant_Lesen = 145,
+    ADC_ANLSTM_Mandant_Edieren = 146,
 }

@@ -1,0 +1,382 @@
+using AssetManagerUI;
+using Bunit;
+using Bunit.TestDoubles;
+using DRARIRA.AssetDesk.API.Core.Data;
+using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
+using DRARIRA.AssetDesk.MasterData.Detail.Tab;
+using DRARIRA.AssetDesk.MasterData.Resources;
+using DRARIRA.AssetDesk.Tree.Resources;
+using DRARIRA.Controls.Classes;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
+
+namespace AssetDesk.UI.Tests;
+
+/// <summary>
+/// The organisation master data (017): the lists the menu opens at /organisation/401-409, their forms and the API behind them.
+/// </summary>
+public class OrganisationUiTests : UiTestContext
+{
+    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
+    private readonly string tag = Guid.NewGuid().ToString("N")[..6];
+
+    public OrganisationUiTests(UiApi api) : base(api) { }
+
+    /// <summary>The organisation page at the menu's address, signed in as a stored user whose role holds the rights.</summary>
+    private IRenderedComponent<App> Open(int id, params int[] rights) => Open(id, null, rights);
+
+    /// <summary>As Open, with a company code given to the user's role (the lists show the rows of the role's company codes).</summary>
+    private IRenderedComponent<App> Open(int id, CompanyCode code, params int[] rights)
+    {
+        JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult($"\"{api.TokenForStoredUser(rights)}\"");
+        if (code != null)
+            Add(new UserRoleToCompanyCode { UserRoleID = Db(db => db.Set<UserRole>().Max(x => x.UserRoleID)), CompanyCodeID = code.CompanyCodeID });
+        Services.GetRequiredService<BunitNavigationManager>().NavigateTo($"/organisation/{id}");
+        var cut = Render<App>();
+        cut.WaitForAssertion(() => cut.Find(".drarira-toolbar"), TimeSpan.FromSeconds(20));
+        return cut;
+    }
+
+    private static void Button(IRenderedComponent<App> cut, string text)
+    {
+        AngleSharp.Dom.IElement button = null;
+        cut.WaitForAssertion(() => button = cut.FindAll("button").Last(b => b.TextContent.Trim() == text), Wait);
+        button.Click();
+    }
+
+    private static void Row(IRenderedComponent<App> cut, string text) =>
+        cut.WaitForAssertion(() => cut.FindAll(".dxbl-grid tr").Last(r => r.TextContent.Contains(text)).QuerySelector("td").Click(), Wait);
+
+    /// <summary>The open form's text box number n (0 the first).</summary>
+    private static void Type(IRenderedComponent<App> cut, int n, string text) =>
+        cut.WaitForAssertion(() => cut.FindAll(".drarira-modal input[type=text], .drarira-modal input:not([type])")[n].Change(text), Wait);
+
+    /// <summary>Waits until the form has closed and the list shows the text.</summary>
+    private static void Saved(IRenderedComponent<App> cut, string text) =>
+        cut.WaitForAssertion(() => { Assert.Empty(cut.FindAll(".drarira-modal")); Assert.Contains(text, cut.Find(".dxbl-grid").TextContent); }, Wait);
+
+    private R Db<R>(Func<ApplicationDbContext, R> query)
+    {
+        using var scope = api.Services.CreateScope();
+        return query(scope.ServiceProvider.GetRequiredService<ApplicationDbContext>());
+    }
+
+    /// <summary>New, the texts in the form's first boxes, Save.</summary>
+    private static void Create(IRenderedComponent<App> cut, params string[] texts)
+    {
+        Button(cut, "New");
+        for (int n = 0; n < texts.Length; n++)
+            Type(cut, n, texts[n]);
+        Button(cut, "Save");
+    }
+
+    /// <summary>The row opened with Edit, its first box renamed, Save.</summary>
+    private static void Rename(IRenderedComponent<App> cut, string from, string to)
+    {
+        Row(cut, from);
+        Button(cut, "Edit");
+        cut.WaitForAssertion(() => Assert.Equal(from, cut.Find(".drarira-modal input").GetAttribute("value")), Wait);
+        Type(cut, 0, to);
+        Button(cut, "Save");
+    }
+
+    private static void Delete(IRenderedComponent<App> cut, string text)
+    {
+        Row(cut, text);
+        Button(cut, "Delete");
+    }
+
+    private void Gone(IRenderedComponent<App> cut, string text) =>
+        cut.WaitForAssertion(() => Assert.DoesNotContain(text, cut.Find(".dxbl-grid").TextContent), Wait);
+
+    [Fact]
+    public void LocationsAreCreatedEditedAndDeleted()
+    {
+        var cut = Open(401, 42, 43, 118);
+        Create(cut, $"HQ {tag}", "Head office");
+        Saved(cut, $"HQ {tag}");
+        Create(cut, $"Depot {tag}");
+        Saved(cut, $"Depot {tag}");
+        Rename(cut, $"HQ {tag}", $"Main {tag}");
+        Saved(cut, $"Main {tag}");
+        Assert.Equal("Head office", Db(db => db.Set<Location>().Single(x => x.ShortName == $"Main {tag}").Name1));
+        Delete(cut, $"Depot {tag}");
+        Gone(cut, $"Depot {tag}");
+        Assert.False(Db(db => db.Set<Location>().Any(x => x.ShortName == $"Depot {tag}")));
+    }
+
+    /// <summary>Picks the option of the open form's selection list number n (0 the first).</summary>
+    private static void Pick(IRenderedComponent<App> cut, int n, string option)
+    {
+        string value = null;
+        cut.WaitForAssertion(() => value = cut.FindAll(".drarira-modal select")[n].QuerySelectorAll("option").First(o => o.TextContent.Contains(option)).GetAttribute("value"), Wait);
+        cut.FindAll(".drarira-modal select")[n].Change(value);
+    }
+
+    private T Add<T>(T row) where T : class => Db(db => { db.Add(row); db.SaveChanges(); return row; });
+
+    [Fact]
+    public void ABuildingGoesInALocationAFloorInABuildingARoomOnAFloor()
+    {
+        Reasons(false);
+        var north = Add(new Location { ShortName = $"North {tag}", LastUpdate = DateTime.Now });
+        var south = Add(new Location { ShortName = $"South {tag}", LastUpdate = DateTime.Now });
+        Add(new Building { BuildingName = $"Annex {tag}", LocationID = south.LocationID, LastUpdate = DateTime.Now });
+        Add(new RoomType { TypeName = $"Office {tag}" });
+        int[] rights = [28, 44, 45, 46, 47, 48, 49, 119, 120, 121];
+
+        var cut = Open(402, rights);
+        Button(cut, "New");
+        Type(cut, 0, $"Tower {tag}");
+        Pick(cut, 0, $"North {tag}");
+        Button(cut, "Save");
+        Saved(cut, $"Tower {tag}");
+        var tower = Db(db => db.Set<Building>().Single(x => x.BuildingName == $"Tower {tag}"));
+        Assert.Equal(north.LocationID, tower.LocationID);
+
+        cut = Open(403, rights);
+        Button(cut, "New");
+        Type(cut, 0, $"Ground {tag}");
+        Pick(cut, 0, $"North {tag}");
+        // The building box offers the buildings of the chosen location only.
+        cut.WaitForAssertion(() => Assert.Contains($"Tower {tag}", cut.FindAll(".drarira-modal select")[1].TextContent), Wait);
+        Assert.DoesNotContain($"Annex {tag}", cut.FindAll(".drarira-modal select")[1].TextContent);
+        Pick(cut, 1, $"Tower {tag}");
+        Button(cut, "Save");
+        Saved(cut, $"Ground {tag}");
+        var ground = Db(db => db.Set<Floor>().Single(x => x.FloorName == $"Ground {tag}"));
+        Assert.Equal((north.LocationID, tower.BuildingID), (ground.LocationID, ground.BuildingID));
+
+        cut = Open(404, rights);
+        Button(cut, "New");
+        Type(cut, 0, $"R101 {tag}");
+        Pick(cut, 0, $"Office {tag}");
+        Pick(cut, 1, $"North {tag}");
+        Pick(cut, 2, $"Tower {tag}");
+        Pick(cut, 3, $"Ground {tag}");
+        Button(cut, "Save");
+        Saved(cut, $"R101 {tag}");
+        var room = Db(db => db.Set<Room>().Single(x => x.RoomName == $"R101 {tag}"));
+        Assert.Equal((north.LocationID, tower.BuildingID, ground.FloorID), (room.LocationID, room.BuildingID, room.FloorID));
+        Delete(cut, $"R101 {tag}");
+        Gone(cut, $"R101 {tag}");
+    }
+
+    private static void Fill(IRenderedComponent<App> cut, string selector, string text) =>
+        cut.WaitForAssertion(() => cut.Find(selector).Change(text), Wait);
+
+    [Fact]
+    public void DepartmentsAreCreatedEditedAndDeleted()
+    {
+        var cut = Open(405, 50, 51, 122, 148);
+        foreach (var name in new[] { $"Sales {tag}", $"Support {tag}" })
+        {
+            Button(cut, "New");
+            Fill(cut, "#department-name", name);
+            Fill(cut, "#department-description", "first floor");
+            Button(cut, "Save");
+            Saved(cut, name);
+        }
+        Rename(cut, $"Sales {tag}", $"Sales EU {tag}");
+        Saved(cut, $"Sales EU {tag}");
+        Delete(cut, $"Support {tag}");
+        Gone(cut, $"Support {tag}");
+        Assert.Equal("first floor", Db(db => db.Set<Department>().Single(x => x.DepartmentName == $"Sales EU {tag}").Description));
+    }
+
+    [Fact]
+    public void EmployeesAreCreatedEditedAndDeleted()
+    {
+        var cut = Open(406, 34, 20, 31, 148);
+        foreach (var name in new[] { $"Doe {tag}", $"Roe {tag}" })
+        {
+            Button(cut, "New");
+            Fill(cut, "#employee-lastname", name);
+            Fill(cut, "#employee-firstname", "Jane");
+            Fill(cut, "#employee-email", "jane@example.org");
+            Button(cut, "Save");
+            Saved(cut, name);
+        }
+        Rename(cut, $"Doe {tag}", $"Dole {tag}");
+        Saved(cut, $"Dole {tag}");
+        Delete(cut, $"Roe {tag}");
+        Gone(cut, $"Roe {tag}");
+        var jane = Db(db => db.Set<Employee>().Single(x => x.Name == $"Dole {tag}"));
+        Assert.Equal(("Jane", "jane@example.org"), (jane.Prename, jane.Email));
+    }
+
+    [Fact]
+    public void CostCentresAreCreatedEditedAndDeleted()
+    {
+        var code = Add(new CompanyCode { CompanyCodeCode = "9" + tag[..4], CompanyCodeName = $"Berlin {tag}" });
+        var cut = Open(407, code, 40, 41, 117);
+        foreach (var name in new[] { $"4711 {tag}", $"4712 {tag}" })
+        {
+            Button(cut, "New");
+            Fill(cut, "#costCenter-CostCenterName", name);
+            Pick(cut, 0, $"Berlin {tag}");
+            Button(cut, "Save");
+            Saved(cut, name);
+        }
+        Rename(cut, $"4711 {tag}", $"4710 {tag}");
+        Saved(cut, $"4710 {tag}");
+        Delete(cut, $"4712 {tag}");
+        Gone(cut, $"4712 {tag}");
+        Assert.Equal(code.CompanyCodeID, Db(db => db.Set<CostCenter>().Single(x => x.CostCenterName == $"4710 {tag}").CompanyCodeID));
+    }
+
+    [Fact]
+    public void CompanyCodesTakeTheNextNumberShowTheirRunDatesAndAreDeleted()
+    {
+        string key = "Z" + tag[..3];
+        Add(new Country { CountryKey = key, CountryName = $"Germany {tag}", LastUpdate = DateTime.Now });
+        var run = Add(new CompanyCode { CompanyCodeCode = "X" + tag[..4], CompanyCodeName = $"Run {tag}", LastAFARunDate = new DateTime(2026, 3, 31) });
+        long next = Db(db => db.Set<CompanyCode>().Select(x => x.CompanyCodeCode).ToList()).Select(x => long.TryParse(x, out long n) ? n : 0).Max() + 1;
+        var cut = Open(408, 145, 146, 147);
+
+        Button(cut, "New");
+        // The number generator fills the code: one more than the highest number, at least three digits.
+        cut.WaitForAssertion(() => Assert.Equal(next.ToString("000"), cut.Find(".drarira-modal input").GetAttribute("value")), Wait);
+        Fill(cut, "#companyCode-CompanyCodeName", $"Hamburg {tag}");
+        Pick(cut, 0, key);
+        Button(cut, "Save");
+        Saved(cut, $"Hamburg {tag}");
+        Assert.True(Db(db => db.Set<CompanyCode>().Any(x => x.CompanyCodeCode == next.ToString("000") && x.CompanyCodeName == $"Hamburg {tag}")));
+
+        Row(cut, $"Run {tag}");
+        Button(cut, "Edit");
+        cut.WaitForAssertion(() => Assert.Equal("2026-03-31", cut.Find("#companyCode-LastAFARunDate").GetAttribute("value")), Wait);
+        Fill(cut, "#companyCode-CompanyCodeName", $"Run EU {tag}");
+        Pick(cut, 0, key);
+        Button(cut, "Save");
+        Saved(cut, $"Run EU {tag}");
+        Assert.Equal(new DateTime(2026, 3, 31), Db(db => db.Set<CompanyCode>().Single(x => x.CompanyCodeID == run.CompanyCodeID).LastAFARunDate));
+
+        Delete(cut, $"Hamburg {tag}");
+        Gone(cut, $"Hamburg {tag}");
+    }
+
+    [Fact]
+    public void DistributorsAreCreatedWithAddressAndTermsEditedAndDeleted()
+    {
+        var terms = Add(new TermsOfPayment { TermsName = $"30 days {tag}", LastUpdate = DateTime.Now });
+        var cut = Open(409, 58, 59, 124);
+        foreach (var (name, number) in new[] { ($"Acme {tag}", "V1" + tag), ($"Bolt {tag}", "V2" + tag) })
+        {
+            Button(cut, "New");
+            Type(cut, 0, name);
+            Type(cut, 1, number);
+            Type(cut, 2, name + " Ltd");
+            Type(cut, 6, "Main street 1");
+            Type(cut, 8, "Hamburg");
+            Pick(cut, 1, $"30 days {tag}");
+            Button(cut, "Save");
+            Saved(cut, name);
+        }
+        Rename(cut, $"Acme {tag}", $"Acme EU {tag}");
+        Saved(cut, $"Acme EU {tag}");
+        Delete(cut, $"Bolt {tag}");
+        Gone(cut, $"Bolt {tag}");
+        var acme = Db(db => db.Set<Vendor>().Single(x => x.VendorNameShort == $"Acme EU {tag}"));
+        Assert.Equal(("Main street 1", "Hamburg", terms.TermsOfPaymentID), (acme.Street, acme.City, acme.TermsOfPaymentID));
+    }
+
+    /// <summary>The options that ask for a reason when a node moves (a building's first location counts as a move).</summary>
+    private void Reasons(bool on) => Db(db =>
+    {
+        db.Set<ADManagerSet>().Where(x => x.SettingName == "IsLogGroupHistory" || x.SettingName == "IsLogGroupHistoryReason").ExecuteDelete();
+        db.AddRange(new ADManagerSet { SettingName = "IsLogGroupHistory", SettingValue = "1" }, new ADManagerSet { SettingName = "IsLogGroupHistoryReason", SettingValue = on ? "1" : "0" });
+        return db.SaveChanges();
+    });
+
+    [Fact]
+    public void ABuildingMovedInItsNodeDetailAsksForTheReasonStoresItAndReloadsTheNodesTreeAddress()
+    {
+        var from = Add(new Location { ShortName = $"Old town {tag}", LastUpdate = DateTime.Now });
+        Add(new Location { ShortName = $"New town {tag}", LastUpdate = DateTime.Now });
+        var building = Add(new Building { BuildingName = $"Mill {tag}", LocationID = from.LocationID, LastUpdate = DateTime.Now });
+        var device = Add(new Device { HostName = $"pc-{tag}", DeviceType = new DeviceType { TypeName = $"T{tag}", DeviceGroup = new DeviceGroup { DeviceGroupID = Random.Shared.Next(1_000_000, int.MaxValue), DeviceGroupName = $"G{tag}" }, LastUpdate = DateTime.Now }, LastUpdate = DateTime.Now });
+        Add(new DeviceMDLogGroup { DeviceID = device.DeviceID, BuildingID = building.BuildingID });
+        var history = Add(new LogGroupHistory { DeviceID = device.DeviceID, FromDateTime = DateTime.Now });
+        Reasons(true);
+        JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult($"\"{api.TokenForStoredUser()}\"");
+
+        // As the tree's node detail shows it: with its Edit button.
+        var cut = Render<Building_Overview>(p => p
+            .Add(x => x.DetailDataInfo, new FormDetailBaseData { PKName = "BuildingID", PKID = building.BuildingID })
+            .Add(x => x.DetailFormWithEditBtn, true)
+            .AddCascadingValue(new List<int> { 28, 44, 119 }));
+        cut.WaitForAssertion(() => Assert.Equal($"Mill {tag}", cut.Find("input").GetAttribute("value")), Wait);
+        cut.FindAll("button").First(b => b.TextContent.Trim() == ADMasterDataRESX.Edit).Click();
+        cut.WaitForAssertion(() => cut.Find("select").Change(cut.Find("select").QuerySelectorAll("option").First(o => o.TextContent == $"New town {tag}").GetAttribute("value")), Wait);
+        cut.FindAll("button").First(b => b.TextContent.Trim() == ADMasterDataRESX.Save).Click();
+
+        cut.WaitForAssertion(() => Assert.Contains(ADTreeRESX.ReasonDialog, cut.Markup), Wait);
+        cut.Find("#desc").Change($"Moved {tag}");
+        cut.Find("#ReasonEditForm").Submit();
+
+        cut.WaitForAssertion(() => Assert.Equal($"/7/{building.BuildingID}", NavigatedTo), Wait);
+        Assert.Equal($"New town {tag}", Db(db => db.Set<Building>().Where(x => x.BuildingID == building.BuildingID).Select(x => x.Location.ShortName).Single()));
+        Assert.Equal($"Moved {tag}", Db(db => db.Set<LogGroupHistory>().Single(x => x.LogGroupHistoryID == history.LogGroupHistoryID).Description));
+    }
+
+    [Fact]
+    public void ALocationNeedsANameATakenNameIsToldAndALocationInUseStays()
+    {
+        var used = Add(new Location { ShortName = $"Campus {tag}", LastUpdate = DateTime.Now });
+        Add(new Building { BuildingName = $"Lab {tag}", LocationID = used.LocationID, LastUpdate = DateTime.Now });
+        var cut = Open(401, 42, 43, 118);
+
+        Button(cut, "New");
+        Button(cut, "Save");
+        // The name is required: the message names the field and the form stays open.
+        cut.WaitForAssertion(() => Assert.Contains(ADMasterDataRESX.DisplayName, cut.Find(".drarira-messagebox").TextContent), Wait);
+        Button(cut, "OK");
+        Type(cut, 0, $"Campus {tag}");
+        Button(cut, "Save");
+        // Another location's name (629) is told under the fields.
+        cut.WaitForAssertion(() => Assert.Contains(ADMasterDataRESX.DuplicateLocation, cut.Find(".drarira-modal").TextContent), Wait);
+        Assert.Equal(1, Db(db => db.Set<Location>().Count(x => x.ShortName == $"Campus {tag}")));
+        Type(cut, 0, $"Campus 2 {tag}");
+        Button(cut, "Save");
+        Saved(cut, $"Campus 2 {tag}");
+
+        // A location with a building is not deleted (621): the warning names it.
+        Delete(cut, $"Campus {tag}");
+        cut.WaitForAssertion(() => Assert.Contains($"Campus {tag}", cut.Find(".drarira-messagebox").TextContent), Wait);
+        Assert.True(Db(db => db.Set<Location>().Any(x => x.LocationID == used.LocationID)));
+    }
+
+    [Fact]
+    public void ATakenNameIsToldInTheOpenFormOfBuildingsDepartmentsAndCostCentres()
+    {
+        Reasons(false);
+        var place = Add(new Location { ShortName = $"Dock {tag}", LastUpdate = DateTime.Now });
+        Add(new Building { BuildingName = $"Hall {tag}", LocationID = place.LocationID, LastUpdate = DateTime.Now });
+        Add(new Department { DepartmentName = $"Audit {tag}", LastUpdate = DateTime.Now });
+        var code = Add(new CompanyCode { CompanyCodeCode = "Y" + tag[..4], CompanyCodeName = $"Bonn {tag}" });
+        Add(new CostCenter { CostCenterName = $"5000 {tag}", CompanyCodeID = code.CompanyCodeID, LastUpdate = DateTime.Now });
+
+        var cut = Open(402, 28, 44, 119);
+        Button(cut, "New");
+        Type(cut, 0, $"Hall {tag}");
+        Pick(cut, 0, $"Dock {tag}");
+        Button(cut, "Save");
+        cut.WaitForAssertion(() => Assert.Contains(ADMasterDataRESX.DuplicateBuilding, cut.Find(".drarira-modal").TextContent), Wait);
+
+        cut = Open(405, 50, 122, 148);
+        Button(cut, "New");
+        Fill(cut, "#department-name", $"Audit {tag}");
+        Button(cut, "Save");
+        cut.WaitForAssertion(() => Assert.Contains(ADMasterDataRESX.DuplicateDepartment, cut.Find(".drarira-modal").TextContent), Wait);
+
+        cut = Open(407, code, 40, 117);
+        Button(cut, "New");
+        Fill(cut, "#costCenter-CostCenterName", $"5000 {tag}");
+        Pick(cut, 0, $"Bonn {tag}");
+        Button(cut, "Save");
+        cut.WaitForAssertion(() => Assert.Contains(ADMasterDataRESX.DuplicateCostCenter, cut.Find(".drarira-modal").TextContent), Wait);
+        Assert.Equal((1, 1, 1), Db(db => (db.Set<Building>().Count(x => x.BuildingName == $"Hall {tag}"),
+            db.Set<Department>().Count(x => x.DepartmentName == $"Audit {tag}"), db.Set<CostCenter>().Count(x => x.CostCenterName == $"5000 {tag}"))));
+    }
+}
