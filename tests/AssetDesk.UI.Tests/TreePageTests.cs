@@ -102,6 +102,27 @@ public class TreePageTests : UiTestContext
     }
 
     [Fact]
+    public void ALocationNodeShowsItsMasterData()
+    {
+        var b = SignedInWithBranch(42, 118);
+        using var scope = api.Services.CreateScope();
+        var db = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>();
+        var location = new Location { ShortName = $"L{tag}", Name1 = $"Site {tag}", LastUpdate = DateTime.Now };
+        db.Add(location);
+        db.SaveChanges();
+        var node = new LogGroup { GroupName = $"Site {tag}", ParentLogGroupID = b.Open, RefType = 9, RefID = location.LocationID, LastUpdate = DateTime.Now };
+        db.Add(node);
+        db.SaveChanges();
+        db.Add(new UserRoleToLogGroup { LogGroupID = node.LogGroupID, UserRoleID = db.Set<UserRole>().Max(x => x.UserRoleID) });
+        db.SaveChanges();
+
+        var cut = Open(node.LogGroupID, 42, 118);
+        cut.WaitForAssertion(() => Assert.Contains($"Site {tag}", cut.Find(".ant-tree-node-selected").TextContent), Wait);
+        cut.WaitForAssertion(() => Assert.Contains($"Site {tag}", cut.FindAll(".rootDetail input").Select(x => x.GetAttribute("value"))), Wait);
+        Assert.Contains(UiTexts.TabLocation, cut.Find(".rootDetail").TextContent);
+    }
+
+    [Fact]
     public void TheAddressOfANodeTheRoleDoesNotGrantEndsInTheErrorAndTheTreeShowsOnlyWhatItGrants()
     {
         var b = SignedInWithBranch(107);
