@@ -153,11 +153,15 @@ public class TreePageTests : UiTestContext
     }
 
     [Fact]
-    public void TheContextMenuOfANodeOpensTheLabelPrintForIt()
+    public void TheContextMenuOfANodeOpensTheNewObjectDialogAndTheLabelPrintForIt()
     {
-        SignedInWithBranch(143);
-        var cut = Open(null, 143);
+        SignedInWithBranch(143, 5, 11);
+        var cut = Open(null, 143, 5, 11);
         cut.WaitForAssertion(() => Assert.Contains($"Root {tag}", Titles(cut)), Wait);
+
+        cut.WaitForAssertion(() => cut.FindAll(".ant-tree-node-content-wrapper").Single(x => x.TextContent.Contains($"Root {tag}")).ContextMenu(), Wait);
+        Click(cut, () => cut.FindAll(".dxbl-context-menu-item > div").First(x => x.TextContent.Trim() == UiTexts.ContextMenu_AddNew));
+        cut.WaitForAssertion(() => Assert.Contains(DRARIRA.AssetDesk.Lifecycle.Resources.ADLifecycleRESX.NewObject_Title, cut.Find(".dxbl-modal").TextContent), Wait);
 
         cut.WaitForAssertion(() => cut.FindAll(".ant-tree-node-content-wrapper").Single(x => x.TextContent.Contains($"Root {tag}")).ContextMenu(), Wait);
         cut.WaitForAssertion(() => Assert.Contains($"Root {tag}", cut.Find(".dxbl-context-menu").TextContent), Wait);
