@@ -1,4 +1,3 @@
-using AssetManagerUI.Classic;
 using DevExpress.Blazor;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special.Tree;
 using DRARIRA.AssetDesk.Controls;
@@ -7,7 +6,6 @@ using DRARIRA.AssetDesk.Lifecycle.Disposal;
 using DRARIRA.AssetDesk.Lifecycle.ObjectNewAddClone;
 using DRARIRA.AssetDesk.Printing.Label;
 using DRARIRA.AssetDesk.Protocol.HandoverReturn;
-using DRARIRA.AssetDesk.Tree.Components;
 using DRARIRA.Controls.Controls;
 using DRARIRA.Controls.Controls.Common;
 using DRARIRA.Controls.Controls.DRARIRAAntTree;
@@ -20,6 +18,7 @@ using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using Microsoft.AspNetCore.Http;
 using System.Net.Http;
+using System.Net.Http.Json;
 using AssetManagerUI.Resources;
 
 namespace AssetManagerUI.Shared.Components
@@ -95,8 +94,8 @@ namespace AssetManagerUI.Shared.Components
         {
             if (ContextMenuTargetNode != null)
             {
-                // The authenticated client is disposed when this method returns.
-                using var apiHttpClient = await this.apiHttpClient.GetAuthenticatedClient();
+                // The factory's one shared client: it stays open for the calls after this one.
+                var apiHttpClient = await this.apiHttpClient.GetAuthenticatedClient();
 
 
                 var _currentProtocolResponse = await apiHttpClient.GetFromJsonAsync<JsonResponse<List<GetHandoverProtocolIOModel>>>($"ObjectHandoverProtocol/GetProtocolByRefID/{ContextMenuTargetNode?.TreeNodeID}");
