@@ -1,5 +1,4 @@
 using DRARIRA.AssetDesk.Controls.Controls;
-using DRARIRA.AssetDesk.Controls.Controls.Common;
 using DRARIRA.AssetDesk.MasterData.Detail.Tab;
 using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.MasterData.Logging;
@@ -9,9 +8,7 @@ using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls.Common;
 using Microsoft.JSInterop;
 using System.Net.Http.Json;
-using DRARIRA.AssetDesk.MasterData.Models;
 using DevExpress.Blazor;
-using DRARIRA.ASSETDESK.MasterData.Helpers;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid;
 using Microsoft.AspNetCore.Components.Server.ProtectedBrowserStorage;
 using DRARIRA.AssetDesk.Controls.Controllers;

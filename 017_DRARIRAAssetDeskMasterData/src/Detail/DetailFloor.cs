@@ -1,7 +1,6 @@
 using DevExpress.Blazor;
 using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.Controls;
-using DRARIRA.AssetDesk.Controls.Common;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Controls.Controls;
 using DRARIRA.AssetDesk.MasterData.Detail.Tab;

@@ -1,6 +1,7 @@
 using DevExpress.Blazor;
 using DRARIRA.AssetDesk.API.BLL.Extentions;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
+using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
@@ -99,7 +100,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
             }
             else
             {
-                if (json != null && json.ErrorCode == DRARIRAErrorCode.Unauthorized)
+                if (json != null && json.ErrorCode == ErrorCodes.Unauthorized)
                 {
                     await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                     Navigation.NavigateTo("/redirectToLogin", true);
@@ -190,7 +191,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
                     {
                         // The token is removed from localStorage before the forced reload, so the
                         // login page does not start with the expired token still stored.
-                        if (json != null && json.ErrorCode == DRARIRAErrorCode.Unauthorized)
+                        if (json != null && json.ErrorCode == ErrorCodes.Unauthorized)
                         {
                             await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                             Navigation.NavigateTo("/redirectToLogin", true);
@@ -202,6 +203,11 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
                             await PopupMessageBox.ShowError(response, json?.Message);
                         }
                     }
+                }
+                else
+                {
+                    // A new role lists the members added to it as well.
+                    LoadGridSetting();
                 }
             }
         }
@@ -359,7 +365,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
                     else
                     {
 
-                        if (json != null && json.ErrorCode == DRARIRAErrorCode.Unauthorized)
+                        if (json != null && json.ErrorCode == ErrorCodes.Unauthorized)
                         {
                             await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                             Navigation.NavigateTo("/redirectToLogin", true);

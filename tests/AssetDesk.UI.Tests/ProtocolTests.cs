@@ -1,0 +1,332 @@
+extern alias api;
+
+using System.IdentityModel.Tokens.Jwt;
+using System.Security.Claims;
+using AngleSharp.Dom;
+using Bunit;
+using DevExpress.Blazor.Reporting;
+using DevExpress.XtraReports.Services;
+using DRARIRA.AssetDesk.API.Core.Data;
+using DRARIRA.AssetDesk.API.Core.Setting;
+using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
+using DRARIRA.AssetDesk.Printing.Modals;
+using DRARIRA.AssetDesk.Printing.Resources;
+using DRARIRA.AssetDesk.Protocol.HandoverReturn;
+using DRARIRA.AssetDesk.Protocol.Report;
+using DRARIRA.AssetDesk.Protocol.Resources;
+using DRARIRA.Controls.Classes;
+using DRARIRA.Controls.Controls.Common;
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Forms;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Options;
+using Npgsql;
+
+namespace AssetDesk.UI.Tests;
+
+/// <summary>
+/// Handover and return protocols (022): a tree node's objects handed to their employee and taken back, the
+/// handover and return reports (/report/502, /report/503) and an employee's receipts, printed through 021 with its
+/// shipped templates into a receipt folder of their own, against the real API.
+/// </summary>
+public class ProtocolTests : UiTestContext
+{
+    private static readonly string Templates = Path.Combine(AppContext.BaseDirectory, "Templates") + Path.DirectorySeparatorChar;
+    private readonly string tag = "h" + Guid.NewGuid().ToString("N")[..8];
+    private readonly string folder;
+    private readonly IRenderedComponent<DRARIRAPopupMessageBox> messageBox;
+    private readonly Employee employee;
+    private readonly List<int> rights = [280, 281, 327];
+
+    public ProtocolTests(UiApi api) : base(api)
+    {
+        Services.AddDevExpressServerSideBlazorPdfViewer();
+        Services.AddDevExpressBlazorReporting();
+        Services.AddScoped<IReportProvider, Printing_JSCustomReportProvider>();
+        folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), tag)).FullName + Path.DirectorySeparatorChar;
+        employee = Stored(new Employee { Name = "Doe" + tag, Prename = "Jane" })[0];
+        var clerk = Stored(new Employee { Name = "Clerk" + tag })[0];
+        JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult($"\"{Token(clerk.EmployeeID)}\"");
+        Db(db =>
+        {
+            string sql = File.ReadAllText(Templates + "FormFiles.sql").Replace(":'dir'", "@dir");
+            db.Database.ExecuteSqlRaw(sql, new NpgsqlParameter("dir", Templates));
+            db.Set<ADManagerSet>().Where(x => x.SettingName == "HandoverReturnReceiptPath").ExecuteDelete();
+            db.Add(new ADManagerSet { SettingName = "HandoverReturnReceiptPath", SettingValue = folder });
+            db.SaveChanges();
+        });
+        messageBox = Render<DRARIRAPopupMessageBox>();
+    }
+
+    /// <summary>A token of a stored user with the rights, who is the clerk employee, as the login issues it.</summary>
+    private string Token(int clerkEmployeeID)
+    {
+        var claims = new JwtSecurityTokenHandler().ReadJwtToken(api.TokenForStoredUser([.. rights])).Claims
+            .Where(c => c.Type is "UserAdminID" or "UserName" or "UserFullName" or "UserRoleID").Append(new Claim("EmployeeID", clerkEmployeeID.ToString()));
+        return api::DRARIRA.AssetDesk.API.WebAPI.Services.TokenManagerService.CreateToken(
+            api.Services.GetRequiredService<IOptions<SiteSetting>>().Value.TokenSetting, [.. claims]);
+    }
+
+    private void Db(Action<ApplicationDbContext> act)
+    {
+        using var scope = api.Services.CreateScope();
+        act(scope.ServiceProvider.GetRequiredService<ApplicationDbContext>());
+    }
+
+    private T Db<T>(Func<ApplicationDbContext, T> read)
+    {
+        using var scope = api.Services.CreateScope();
+        return read(scope.ServiceProvider.GetRequiredService<ApplicationDbContext>());
+    }
+
+    private T[] Stored<T>(params T[] items) where T : class
+    {
+        Db(db => { db.AddRange(items); db.SaveChanges(); });
+        return items;
+    }
+
+    /// <summary>The employee's node with devices under it, their type offered the shipped handover and return templates
+    /// (or none).</summary>
+    private (LogGroup node, Device[] devices) EmployeeWithDevices(bool withTemplates = true, params string[] names)
+    {
+        var type = Stored(new DeviceType { TypeName = tag + "type", DeviceGroup = new DeviceGroup() })[0];
+        var devices = Stored(names.Select(n => new Device { HostName = tag + n, SerialNo = tag + n + "-SN", DeviceTypeID = type.DeviceTypeID }).ToArray());
+        var node = Stored(new LogGroup { GroupName = tag, RefType = 6, RefID = employee.EmployeeID })[0];
+        Stored(devices.Select(d => new LogGroup { ParentLogGroupID = node.LogGroupID, RefType = 3, RefID = d.DeviceID, GroupName = d.HostName }).ToArray());
+        if (withTemplates)
+            Db(db =>
+            {
+                db.AddRange(db.Set<FormFile>().Where(f => f.FileName == "HandoverProtocol.repx" || f.FileName == "ReturnProtocol.repx").ToList()
+                    .Select(f => new FormFileToDeviceType { FormFileID = f.FormFileID, DeviceTypeID = type.DeviceTypeID, DeviceGroupID = type.DeviceGroupID, LastUpdate = DateTime.Now }));
+                db.SaveChanges();
+            });
+        return (node, devices);
+    }
+
+    private List<ObjectHandoverProtocol> Protocols(Device[] devices) =>
+        Db(db => db.Set<ObjectHandoverProtocol>().Where(p => devices.Select(d => d.DeviceID).Contains(p.RefID)).OrderBy(p => p.ObjectHandoverProtocolID).ToList());
+
+    private List<ObjectHandoverProtocolReceipt> Receipts() =>
+        Db(db => db.Set<ObjectHandoverProtocolReceipt>().Include(r => r.ObjectHandoverProtocolToReceipts).Where(r => r.EmployeeID == employee.EmployeeID)
+            .OrderBy(r => r.ObjectHandoverProtocolReceiptID).ToList());
+
+    private void Answer(string question, string button = DRARIRAPopupMessageBox.ButtonYes)
+    {
+        messageBox.WaitForAssertion(() => Assert.Contains(question, messageBox.Find(".drarira-messagebox").TextContent), TimeSpan.FromSeconds(20));
+        messageBox.FindAll("button").First(b => b.TextContent == button).Click();
+    }
+
+    /// <summary>The print preview shows the receipt; closing it asks to save the receipt, which Yes writes and registers.</summary>
+    private void PreviewedAndSaved<T>(IRenderedComponent<T> cut, params string[] lines) where T : IComponent
+    {
+        cut.WaitForAssertion(() => Assert.NotEmpty(cut.FindAll(".dxrv-page")), TimeSpan.FromSeconds(20));
+        foreach (var line in lines)
+            Assert.Contains(line, cut.Find(".dxrv-page").TextContent);
+        cut.FindAll(".dxbl-modal-header button").Last().Click();
+        Answer(ADPrintingRESX.MsgBoxSaveHandOverReturnReceipt);
+    }
+
+    private IRenderedComponent<T> Rendered<T>(Action<ComponentParameterCollectionBuilder<T>> parameters = null) where T : IComponent =>
+        Render<T>(p => { p.AddCascadingValue(messageBox.Instance).AddCascadingValue(rights); parameters?.Invoke(p); });
+
+    private static IElement Button<T>(IRenderedComponent<T> cut, string text) where T : IComponent =>
+        cut.FindAll("button").First(b => b.TextContent.Trim() == text);
+
+    /// <summary>Clicks what is found in the latest render (a row's cell or a toolbar button).</summary>
+    private static void Click<T>(IRenderedComponent<T> cut, Func<IElement> find) where T : IComponent => cut.WaitForAssertion(() => find().Click());
+
+    private static IElement Row<T>(IRenderedComponent<T> cut, string text) where T : IComponent =>
+        cut.FindAll("tbody tr").FirstOrDefault(r => r.TextContent.Contains(text));
+
+    private ObjectHandoverProtocol Protocol(Device device, ObjectHandoverProtocol handover = null, string reason = null) => new()
+    {
+        RefType = 3, RefID = device.DeviceID, RefSubtype = device.DeviceTypeID ?? 0, RefSubtypeName = tag + "type", RefName = device.HostName,
+        SerialNo = device.SerialNo, EmployeeID = employee.EmployeeID, Employee = employee.Name + ", Jane", Reason = reason,
+        ParentObjectHandoverProtocolID = handover?.ObjectHandoverProtocolID, CreateDate = DateTime.Now, CreateUser = "clerk",
+        LastUpdate = DateTime.Now, LastUpdateUser = "clerk",
+    };
+
+    /// <summary>The report opened as its menu address shows it, narrowed to this test's rows by the search box.</summary>
+    private IRenderedComponent<T> Report<T>(Action<ComponentParameterCollectionBuilder<T>> parameters = null) where T : IComponent
+    {
+        var cut = Rendered(parameters);
+        cut.WaitForAssertion(() => cut.Find("input.dxbl-grid-search-box"), TimeSpan.FromSeconds(10));
+        cut.Find("input.dxbl-grid-search-box").Input(tag);
+        return cut;
+    }
+
+    [Fact]
+    public async Task TheObjectsOfANodeAreHandedToTheirEmployeeWithAReceiptAndTakenBack()
+    {
+        var (node, devices) = EmployeeWithDevices(true, "-a", "-b");
+        var cut = Rendered<HandoverReturnProcess>();
+
+        var handing = cut.InvokeAsync(() => cut.Instance.HandoverReturn(node.LogGroupID, false));
+        Answer(ADProtocolRESX.MsgBoxCreateHandOverProtocolForEmployee);
+        PreviewedAndSaved(cut, $"{tag}-a ({tag}type", $"serial no. {tag}-b-SN");
+        await handing;
+
+        var handovers = Protocols(devices);
+        Assert.Equal([(devices[0].DeviceID, (int?)null, employee.EmployeeID), (devices[1].DeviceID, null, employee.EmployeeID)],
+            handovers.Select(p => (p.RefID, p.ParentObjectHandoverProtocolID, p.EmployeeID)));
+        var receipt = Assert.Single(Receipts());
+        Assert.StartsWith(folder, receipt.FilePathName);
+        Assert.StartsWith("%PDF", File.ReadAllText(receipt.FilePathName));
+        Assert.Equal(1, receipt.StatusReceipt);
+        Assert.Equal(handovers.Select(p => p.ObjectHandoverProtocolID), receipt.ObjectHandoverProtocolToReceipts.Select(x => x.ObjectHandoverProtocolID).Order());
+        Assert.EndsWith("/" + node.LogGroupID, NavigatedTo);
+
+        var returning = cut.InvokeAsync(() => cut.Instance.HandoverReturn(node.LogGroupID, true));
+        Answer(ADProtocolRESX.MsgBoxCreateReturnProtocol);
+        PreviewedAndSaved(cut, $"{tag}-a");
+        await returning;
+
+        var returns = Protocols(devices).Skip(2).ToList();
+        Assert.Equal(handovers.Select(p => (int?)p.ObjectHandoverProtocolID), returns.Select(p => p.ParentObjectHandoverProtocolID));
+        Assert.Equal(returns.Select(p => p.ObjectHandoverProtocolID), Receipts().Last().ObjectHandoverProtocolToReceipts.Select(x => x.ObjectHandoverProtocolID).Order());
+    }
+
+    [Fact]
+    public async Task TheHandoverReportShowsReturnsAsDetailRowsReturnsAHandoverAndCreatesAndOpensItsReceipt()
+    {
+        var (_, devices) = EmployeeWithDevices(true, "-a", "-b");
+        var handovers = Stored(Protocol(devices[0]), Protocol(devices[1]));
+        Stored(Protocol(devices[0], handovers[0], "back " + tag));
+        var cut = Report<Report_Protocol_Handover>();
+
+        // Handovers only; the return of the first stands in its detail row.
+        cut.WaitForAssertion(() => Assert.NotNull(Row(cut, tag + "-b")), TimeSpan.FromSeconds(10));
+        Assert.Equal(2, cut.FindAll("tbody tr").Count(r => r.TextContent.Contains(tag)));
+        Assert.DoesNotContain("back " + tag, cut.Markup);
+        Click(cut, () => Row(cut, tag + "-a").Children[0]);
+        Assert.Contains("back " + tag, Row(cut, tag + "-a").NextElementSibling.TextContent);
+
+        // A returned handover can't be returned again; the second, not yet returned, is taken back from the report.
+        Click(cut, () => Row(cut, tag + "-a").Children[1]);
+        Assert.True(Button(cut, ADProtocolRESX.CaptionDoReturnProtocol).HasAttribute("disabled"));
+        Click(cut, () => Row(cut, tag + "-b").Children[1]);
+        Click(cut, () => Button(cut, ADProtocolRESX.CaptionDoReturnProtocol));
+        Answer(ADProtocolRESX.MsgBoxCreateReturnProtocol);
+        PreviewedAndSaved(cut, tag + "-b");
+        cut.WaitForAssertion(() => Assert.Equal(handovers[1].ObjectHandoverProtocolID, Protocols(devices).Last().ParentObjectHandoverProtocolID));
+        cut.WaitForAssertion(() => Assert.Single(Receipts()));
+
+        // A receipt for the first handover, opened from its row.
+        Click(cut, () => Row(cut, tag + "-a").Children[1]);
+        Click(cut, () => Button(cut, ADProtocolRESX.CreateReceipt));
+        PreviewedAndSaved(cut, tag + "-a");
+        cut.WaitForAssertion(() => Assert.Equal(2, Receipts().Count));
+        var receipt = Receipts().Last();
+        Assert.Equal([handovers[0].ObjectHandoverProtocolID], receipt.ObjectHandoverProtocolToReceipts.Select(x => x.ObjectHandoverProtocolID));
+        cut.WaitForAssertion(() => Assert.NotNull(Row(cut, tag + "-a").QuerySelector("img[src$='Icon_Pdf.png']")));
+        Click(cut, () => Row(cut, tag + "-a").Children[1]);
+        Click(cut, () => Button(cut, ADProtocolRESX.OpenReceipt));
+        cut.WaitForAssertion(() => Assert.Equal("data:application/pdf;base64," + Convert.ToBase64String(File.ReadAllBytes(receipt.FilePathName)),
+            cut.Find("iframe.dxrv-pdf").GetAttribute("src")));
+    }
+
+    [Fact]
+    public void TheReturnReportShowsEachReturnWithItsHandoverAndPrintsItsReceipt()
+    {
+        var (_, devices) = EmployeeWithDevices(true, "-c");
+        var handover = Stored(Protocol(devices[0], reason: "out " + tag))[0];
+        Stored(Protocol(devices[0], handover, "back " + tag));
+        var cut = Report<Report_Protocol_Return>();
+
+        cut.WaitForAssertion(() => Assert.Contains("back " + tag, Row(cut, tag + "-c")?.TextContent), TimeSpan.FromSeconds(10));
+        Assert.DoesNotContain("out " + tag, cut.Markup);
+        Click(cut, () => Row(cut, tag + "-c").Children[0]);
+        Assert.Contains("out " + tag, Row(cut, tag + "-c").NextElementSibling.TextContent);
+
+        Click(cut, () => Row(cut, tag + "-c").Children[1]);
+        Click(cut, () => Button(cut, ADProtocolRESX.CreateReceipt));
+        PreviewedAndSaved(cut, "Return receipt", tag + "-c");
+        cut.WaitForAssertion(() => Assert.Single(Receipts()));
+    }
+
+    private ObjectHandoverProtocolReceipt Receipt(string name, int status, params ObjectHandoverProtocol[] protocols)
+    {
+        File.WriteAllText(folder + name, "%PDF-1.4 " + name);
+        return Stored(new ObjectHandoverProtocolReceipt
+        {
+            FileName = name, FilePathName = folder + name, StatusReceipt = status, EmployeeID = employee.EmployeeID, CreateDate = DateTime.Now,
+            LastUpdate = DateTime.Now, LastUpdateUser = "clerk",
+            ObjectHandoverProtocolToReceipts = [.. protocols.Select(p => new ObjectHandoverProtocolToReceipt { ObjectHandoverProtocolID = p.ObjectHandoverProtocolID })],
+        })[0];
+    }
+
+    [Fact]
+    public void AnEmployeesReceiptsAreListedOpenedReplacedBySignedOnesOpenedInTheTreeAndDeleted()
+    {
+        var (_, devices) = EmployeeWithDevices(true, "-d");
+        var handover = Stored(Protocol(devices[0]))[0];
+        var printed = Receipt(tag + "-printed.pdf", 1, handover);
+        var other = Receipt(tag + "-other.pdf", 0);
+        var cut = Report<Report_Protocol_HandoverReceipt>(p => p.Add(x => x.DetailDataInfo, new FormDetailBaseData { PKID = employee.EmployeeID }));
+
+        cut.WaitForAssertion(() => Assert.NotNull(Row(cut, other.FileName)), TimeSpan.FromSeconds(10));
+        Click(cut, () => Row(cut, printed.FileName).Children[0]);
+        Assert.Contains(tag + "-d", Row(cut, printed.FileName).NextElementSibling.TextContent);
+        Click(cut, () => Row(cut, printed.FileName).Children[2]);
+        Click(cut, () => Button(cut, ADProtocolRESX.Open));
+        cut.WaitForAssertion(() => Assert.Equal("data:application/pdf;base64," + Convert.ToBase64String(File.ReadAllBytes(printed.FilePathName)),
+            cut.Find("iframe.dxrv-pdf").GetAttribute("src")));
+        cut.FindAll(".dxbl-modal-header button").Last().Click();
+
+        // Its object in the tree: the employee's node.
+        Click(cut, () => Button(cut, ADProtocolRESX.OpenInTree));
+        cut.WaitForAssertion(() => Assert.Equal($"/6/{employee.EmployeeID}", JSInterop.Invocations["open"].Single().Arguments[0]));
+
+        // The signed copy replaces the printed one and moves it on to signed; a new file becomes a receipt of its own.
+        Click(cut, () => Button(cut, ADProtocolRESX.Add));
+        cut.FindComponent<InputFile>().UploadFiles(InputFileContent.CreateFromText("%PDF-1.4 signed", printed.FileName),
+            InputFileContent.CreateFromText("%PDF-1.4 new", tag + "-new.pdf"));
+        cut.WaitForAssertion(() => Assert.NotNull(Row(cut, tag + "-new.pdf")), TimeSpan.FromSeconds(10));
+        Assert.Equal("%PDF-1.4 signed", File.ReadAllText(printed.FilePathName));
+        Assert.Equal([(printed.FileName, 2), (other.FileName, 0), (tag + "-new.pdf", 0)], Receipts().Select(r => (r.FileName, r.StatusReceipt)));
+        Assert.Equal(folder + tag + "-new.pdf", Receipts().Last().FilePathName);
+
+        Click(cut, () => Row(cut, other.FileName).Children[2]);
+        Click(cut, () => Button(cut, ADProtocolRESX.Delete));
+        Answer(string.Format(ADProtocolRESX.MsgBoxDeleteHandoverReturnReceipt, other.FileName));
+        cut.WaitForAssertion(() => Assert.Null(Row(cut, other.FileName)));
+        Assert.DoesNotContain(other.ObjectHandoverProtocolReceiptID, Receipts().Select(r => r.ObjectHandoverProtocolReceiptID));
+    }
+
+    [Fact]
+    public async Task NoStoresNothingAndObjectsWithoutATemplateAreHandedOverWithAWarningAndNoReceipt()
+    {
+        var (node, devices) = EmployeeWithDevices(false, "-e");
+        var cut = Rendered<HandoverReturnProcess>();
+
+        await cut.InvokeAsync(async () =>
+        {
+            var asking = cut.Instance.HandoverReturn(node.LogGroupID, false);
+            Answer(ADProtocolRESX.MsgBoxCreateHandOverProtocolForEmployee, DRARIRAPopupMessageBox.ButtonNo);
+            await asking;
+        });
+        Assert.Empty(Protocols(devices));
+
+        var handing = cut.InvokeAsync(() => cut.Instance.HandoverReturn(node.LogGroupID, false));
+        Answer(ADProtocolRESX.MsgBoxCreateHandOverProtocolForEmployee);
+        messageBox.WaitForAssertion(() => Assert.Contains(tag + "type", messageBox.Find(".drarira-messagebox").TextContent), TimeSpan.FromSeconds(10));
+        Answer(ADProtocolRESX.MsgBoxNoProcolDocumentForDeviceTypes, DRARIRAPopupMessageBox.ButtonOk);
+        await handing;
+        Assert.Single(Protocols(devices));
+        Assert.Empty(Receipts());
+        Assert.Empty(cut.FindAll(".dxrv-page"));
+    }
+
+    [Fact]
+    public void WithoutAReceiptFolderAddingAReceiptWarnsAndOpensNoFileDialog()
+    {
+        Db(db => db.Set<ADManagerSet>().Where(x => x.SettingName == "HandoverReturnReceiptPath").ExecuteDelete());
+        var cut = Report<Report_Protocol_HandoverReceipt>(p => p.Add(x => x.DetailDataInfo, new FormDetailBaseData { PKID = employee.EmployeeID }));
+
+        cut.WaitForAssertion(() => Button(cut, ADProtocolRESX.Add), TimeSpan.FromSeconds(10));
+        Click(cut, () => Button(cut, ADProtocolRESX.Add));
+        Answer(ADPrintingRESX.MsgBoxMissingHandoverReturnReceiptPath, DRARIRAPopupMessageBox.ButtonOk);
+        Assert.Empty(JSInterop.Invocations["HTMLElement.prototype.click.call"]);
+    }
+}
