@@ -135,8 +135,30 @@ public class AssetDetailTests : UiTestContext
         Assert.DoesNotContain(readOnly.FindAll("button"), b => b.TextContent.Trim() == UiTexts.Edit);
     }
 
-    private static AngleSharp.Dom.IElement Button(IRenderedComponent<Microsoft.AspNetCore.Components.IComponent> cut, string text) =>
-        cut.FindAll("button").First(b => b.TextContent.Trim() == text);
+    [Fact]
+    public void ChattelOverviewEditsAndSavesTheChattel()
+    {
+        var chattel = Device(d => d.Model = $"Chair {tag}");
+        Seed(new CommercialDevData { DeviceID = chattel.DeviceID, LastUpdate = DateTime.Now });
+        var cut = Render<Asset_10_Chattel>(p => p.Add(x => x.NodeDetailInfo, new NodeDetailData { PKID = chattel.DeviceID })
+            .AddCascadingValue(new List<int> { (int)UserRights.AssetChattelDetailEdit, (int)UserRights.AssetChattelDetail })
+            .AddCascadingValue(Render<DRARIRA.Controls.Controls.Common.DRARIRAPopupMessageBox>().Instance));
+
+        cut.WaitForAssertion(() => Assert.Equal($"Chair {tag}", cut.Find("#Chattel-model").GetAttribute("value")));
+        Button(cut, UiTexts.Edit).Click();
+        cut.Find("#Chattel-model").Change($"Desk {tag}");
+        Button(cut, UiTexts.Save).Click();
+        cut.WaitForAssertion(() => Assert.NotEmpty(cut.FindAll("button").Where(b => b.TextContent.Trim() == UiTexts.Edit)));
+        using var scope = api.Services.CreateScope();
+        Assert.Equal($"Desk {tag}", scope.ServiceProvider.GetRequiredService<ApplicationDbContext>().Set<Device>().Find(chattel.DeviceID).Model);
+    }
+
+    /// <summary>The button with this caption, once it is there (the form's combo boxes still render after its data).</summary>
+    private static AngleSharp.Dom.IElement Button(IRenderedComponent<Microsoft.AspNetCore.Components.IComponent> cut, string text)
+    {
+        cut.WaitForAssertion(() => Assert.Contains(cut.FindAll("button"), b => b.TextContent.Trim() == text));
+        return cut.FindAll("button").First(b => b.TextContent.Trim() == text);
+    }
 
     [Fact]
     public void TheDetailOffersOnlyTheTabsTheUsersRightsHold()
