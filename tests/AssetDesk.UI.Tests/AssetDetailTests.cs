@@ -173,10 +173,14 @@ public class AssetDetailTests : UiTestContext
 
         cut = RenderAsset(device, [.. softwareAndHardware, (int)ModulePermission.TabAssetNetwork]);
         cut.WaitForAssertion(() => Assert.Contains(UiTexts.TabNetwork, Tabs(cut)));
+
+        // A node the user may only know of (its own right QueryThePermission) shows no detail at all.
+        cut = RenderAsset(device, [.. softwareAndHardware, (int)ModulePermission.TabAssetNetwork], (int)ObjectRight.QueryThePermission);
+        Assert.Empty(cut.FindAll(".dxbl-tabs"));
     }
 
-    private IRenderedComponent<Asset> RenderAsset(Device device, int[] rights) =>
-        Render<Asset>(p => p.Add(x => x.NodeDetailInfo, new NodeDetailData { PKID = device.DeviceID })
+    private IRenderedComponent<Asset> RenderAsset(Device device, int[] rights, int? objectRight = null) =>
+        Render<Asset>(p => p.Add(x => x.NodeDetailInfo, new NodeDetailData { PKID = device.DeviceID, ObjectRight = objectRight })
             .AddCascadingValue(new List<int>(rights)));
 
     private static List<string> Tabs(IRenderedComponent<Microsoft.AspNetCore.Components.IComponent> cut) =>
