@@ -8,21 +8,70 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic;
 /// Company codes (accounting areas): master data, lists for grids and selection, and the next
 /// free code.
 /// </summary>
-public class CompanyCodeService(IRepository<CompanyCode> companyCodeRepository, ICurrentContextService currentContextService) : ICompanyCodeService, IScopedDependency
+public class CompanyCodeService : ICompanyCodeService, IScopedDependency
 {
+    #region FIELDS
+    private readonly IRepository<CompanyCode> _companyCodeRepository;
+    private readonly ICurrentContextService _currentContextService;
+    #endregion
+
+    #region CTOR
+    public CompanyCodeService(IRepository<CompanyCode> companyCodeRepository, ICurrentContextService currentContextService)
+    {
+        _companyCodeRepository = companyCodeRepository;
+        _currentContextService = currentContextService;
+    }
+    #endregion
+
+    #region METHODS
     public async Task<JsonResponse> GetAsync(CancellationToken cancellationToken, int pageIndex = 0, int pageSize = 0)
     {
-        var query = companyCodeRepository.GetAsync(x => true, cancellationToken);
+        var query = _companyCodeRepository.GetAsync(x => true, cancellationToken);
         int total = query.Count();
         // A page size of -1 returns every row as page 0.
-        var list = pageSize == -1 ? await query.ToListAsync(cancellationToken) : await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync(cancellationToken);
-        return new JsonResponse { IsSuccess = true, Data = list.ToCompanyCodeIOModel(), PageIndex = pageSize == -1 ? 0 : pageIndex, PageSize = pageSize == -1 ? total : pageSize, TotalCount = total };
+        if (pageSize == -1)
+        {
+            return new JsonResponse()
+            {
+                IsSuccess = true,
+                Data = (await query.ToListAsync(cancellationToken)).ToCompanyCodeIOModel(),
+                PageIndex = 0,
+                PageSize = total,
+                TotalCount = total
+            };
+        }
+
+        var list = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync(cancellationToken);
+        return new JsonResponse()
+        {
+            IsSuccess = true,
+            Data = list.ToCompanyCodeIOModel(),
+            PageIndex = pageIndex,
+            PageSize = pageSize,
+            TotalCount = total
+        };
     }
 
     public async Task<JsonResponse> GetByIdAsync(long id, CancellationToken cancellationToken)
     {
-        var companyCode = await companyCodeRepository.GetAsync(x => x.CompanyCodeID == id, cancellationToken).Include(x => x.Country).FirstOrDefaultAsync(cancellationToken);
-        return new JsonResponse { IsSuccess = true, Data = companyCode == null ? null : ToFullInfo(companyCode) };
+        try
+        {
+            var companyCode = await _companyCodeRepository.GetAsync(x => x.CompanyCodeID == id, cancellationToken).Include(x => x.Country).FirstOrDefaultAsync(cancellationToken);
+            return new JsonResponse()
+            {
+                IsSuccess = true,
+                Data = companyCode == null ? null : ToFullInfo(companyCode)
+            };
+        }
+        catch (Exception ex)
+        {
+            return new JsonResponse()
+            {
+                IsSuccess = false,
+                ErrorCode = ErrorCodes.InternalServerError,
+                Message = ex.Message
+            };
+        }
     }
 
     /// <summary>
@@ -32,17 +81,28 @@ public class CompanyCodeService(IRepository<CompanyCode> companyCodeRepository, 
     {
         if (model == null)
         {
-            return new JsonResponse { IsSuccess = true };
+            return new JsonResponse()
+            {
+                IsSuccess = true
+            };
         }
-        if (await companyCodeRepository.GetAsync(x => x.CompanyCodeCode == model.CompanyCodeCode && x.CompanyCodeID != model.CompanyCodeID, cancellationToken).AnyAsync(cancellationToken))
+        if (await _companyCodeRepository.GetAsync(x => x.CompanyCodeCode == model.CompanyCodeCode && x.CompanyCodeID != model.CompanyCodeID, cancellationToken).AnyAsync(cancellationToken))
         {
-            return new JsonResponse { IsSuccess = false, ErrorCode = ErrorCodes.EC_UNIQUE_INDEX_PROBLEM };
+            return new JsonResponse()
+            {
+                IsSuccess = false,
+                ErrorCode = ErrorCodes.EC_UNIQUE_INDEX_PROBLEM
+            };
         }
         var companyCode = model.ToCompanyCode();
         companyCode.LastUpdate = DateTime.Now;
-        companyCode.LastUpdateUser = companyCode.LastUpdateLogOnUser = currentContextService.GetCurrentUserName();
-        await companyCodeRepository.UpdateAsync(companyCode, cancellationToken);
-        return new JsonResponse { IsSuccess = true, Data = companyCode.CompanyCodeID };
+        companyCode.LastUpdateUser = companyCode.LastUpdateLogOnUser = _currentContextService.GetCurrentUserName();
+        await _companyCodeRepository.UpdateAsync(companyCode, cancellationToken);
+        return new JsonResponse()
+        {
+            IsSuccess = true,
+            Data = companyCode.CompanyCodeID
+        };
     }
 
     /// <summary>
@@ -52,14 +112,23 @@ public class CompanyCodeService(IRepository<CompanyCode> companyCodeRepository, 
     {
         try
         {
-            await companyCodeRepository.DeleteAsync(x => x.CompanyCodeID == id, cancellationToken);
+            await _companyCodeRepository.DeleteAsync(x => x.CompanyCodeID == id, cancellationToken);
+            return new JsonResponse()
+            {
+                IsSuccess = true
+            };
         }
-        catch (Exception)
+        catch (Exception ex)
         {
-            var name = await companyCodeRepository.GetAsync(x => x.CompanyCodeID == id, x => x.CompanyCodeCode + " " + x.CompanyCodeName, cancellationToken).FirstOrDefaultAsync(cancellationToken);
-            return new JsonResponse { IsSuccess = false, ErrorCode = ErrorCodes.RelationShipDelete, Data = name ?? "" };
+            var name = await _companyCodeRepository.GetAsync(x => x.CompanyCodeID == id, x => x.CompanyCodeCode + " " + x.CompanyCodeName, cancellationToken).FirstOrDefaultAsync(cancellationToken);
+            return new JsonResponse()
+            {
+                IsSuccess = false,
+                ErrorCode = ErrorCodes.RelationShipDelete,
+                Data = name ?? "",
+                Message = ex.Message
+            };
         }
-        return new JsonResponse { IsSuccess = true };
     }
 
     /// <summary>
@@ -67,14 +136,22 @@ public class CompanyCodeService(IRepository<CompanyCode> companyCodeRepository, 
     /// </summary>
     public async Task<JsonResponse> GetFullInfoListByUserAdminIDAsync(CancellationToken cancellationToken)
     {
-        var list = await companyCodeRepository.GetAsync(x => true, cancellationToken).Include(x => x.Country).OrderBy(x => x.CompanyCodeCode).ToListAsync(cancellationToken);
+        var list = await _companyCodeRepository.GetAsync(x => true, cancellationToken).Include(x => x.Country).OrderBy(x => x.CompanyCodeCode).ToListAsync(cancellationToken);
         var table = list.Select(ToFullInfo).ToDataTable();
-        return new JsonResponse { IsSuccess = true, Data = new RtReportExpandoDataResponseModel { Data = table.ToListDynamic(), DicColumnTypeCode = table.ToDicTypeCode() } };
+        return new JsonResponse()
+        {
+            IsSuccess = true,
+            Data = new RtReportExpandoDataResponseModel()
+            {
+                Data = table.ToListDynamic(),
+                DicColumnTypeCode = table.ToDicTypeCode()
+            }
+        };
     }
 
     public async Task<JsonResponse> GetSelectListAsync(CancellationToken cancellationToken)
     {
-        var data = await companyCodeRepository.GetAsync(x => true, cancellationToken).OrderBy(x => x.CompanyCodeCode)
+        var data = await _companyCodeRepository.GetAsync(x => true, cancellationToken).OrderBy(x => x.CompanyCodeCode)
             .Select(x => new CompanyCodeSelectListItem
             {
                 CompanyCodeID = x.CompanyCodeID,
@@ -84,7 +161,11 @@ public class CompanyCodeService(IRepository<CompanyCode> companyCodeRepository, 
                 CompanyCodeFullName = x.CompanyCodeCode + " " + x.CompanyCodeName,
                 CountryID = x.CountryID
             }).ToListAsync(cancellationToken);
-        return new JsonResponse { IsSuccess = true, Data = data };
+        return new JsonResponse()
+        {
+            IsSuccess = true,
+            Data = data
+        };
     }
 
     /// <summary>
@@ -92,15 +173,23 @@ public class CompanyCodeService(IRepository<CompanyCode> companyCodeRepository, 
     /// </summary>
     public async Task<JsonResponse> GetNextNumberAsync(CancellationToken cancellationToken)
     {
-        var codes = await companyCodeRepository.GetAsync(x => true, x => x.CompanyCodeCode, cancellationToken).ToListAsync(cancellationToken);
+        var codes = await _companyCodeRepository.GetAsync(x => true, x => x.CompanyCodeCode, cancellationToken).ToListAsync(cancellationToken);
         var next = codes.Select(x => long.TryParse(x, out long number) ? number : 0).DefaultIfEmpty().Max() + 1;
-        return new JsonResponse { IsSuccess = true, Data = next.ToString() };
+        return new JsonResponse()
+        {
+            IsSuccess = true,
+            Data = next.ToString()
+        };
     }
 
     public async Task<JsonResponse> GetCompanyCodesListAsync(CancellationToken cancellationToken)
     {
-        var list = await companyCodeRepository.GetAsync(x => true, cancellationToken).OrderBy(x => x.CompanyCodeCode).ToListAsync(cancellationToken);
-        return new JsonResponse { IsSuccess = true, Data = list.ToCompanyCodeListIOModel() };
+        var list = await _companyCodeRepository.GetAsync(x => true, cancellationToken).OrderBy(x => x.CompanyCodeCode).ToListAsync(cancellationToken);
+        return new JsonResponse()
+        {
+            IsSuccess = true,
+            Data = list.ToCompanyCodeListIOModel()
+        };
     }
 
     private static CompanyCodeIOModel ToFullInfo(CompanyCode companyCode)
@@ -109,4 +198,5 @@ public class CompanyCodeService(IRepository<CompanyCode> companyCodeRepository, 
         model.CountryName = companyCode.Country?.CountryName ?? "";
         return model;
     }
+    #endregion
 }

@@ -7,21 +7,72 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic;
 /// <summary>
 /// The asset groups (table DeviceGroup), which the UI calls AssetGroup.
 /// </summary>
-public class DeviceGroupService(IRepository<DeviceGroup> deviceGroupRepository, IRepository<DeviceType> deviceTypeRepository, ICurrentContextService currentContextService) : IDeviceGroupService, IScopedDependency
+public class DeviceGroupService : IDeviceGroupService, IScopedDependency
 {
+    #region FIELDS
+    private readonly IRepository<DeviceGroup> _deviceGroupRepository;
+    private readonly IRepository<DeviceType> _deviceTypeRepository;
+    private readonly ICurrentContextService _currentContextService;
+    #endregion
+
+    #region CTOR
+    public DeviceGroupService(IRepository<DeviceGroup> deviceGroupRepository, IRepository<DeviceType> deviceTypeRepository, ICurrentContextService currentContextService)
+    {
+        _deviceGroupRepository = deviceGroupRepository;
+        _deviceTypeRepository = deviceTypeRepository;
+        _currentContextService = currentContextService;
+    }
+    #endregion
+
+    #region METHODS
     public async Task<JsonResponse> GetAsync(CancellationToken cancellationToken, int pageIndex = 0, int pageSize = 0)
     {
-        var query = deviceGroupRepository.GetAsync(x => true, cancellationToken);
+        var query = _deviceGroupRepository.GetAsync(x => true, cancellationToken);
         int total = query.Count();
         // A page size of -1 returns every row as page 0.
-        var list = pageSize == -1 ? await query.ToListAsync(cancellationToken) : await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync(cancellationToken);
-        return new JsonResponse { IsSuccess = true, Data = list.ToDeviceGroupIOModel(), PageIndex = pageSize == -1 ? 0 : pageIndex, PageSize = pageSize == -1 ? total : pageSize, TotalCount = total };
+        if (pageSize == -1)
+        {
+            return new JsonResponse()
+            {
+                IsSuccess = true,
+                Data = (await query.ToListAsync(cancellationToken)).ToDeviceGroupIOModel(),
+                PageIndex = 0,
+                PageSize = total,
+                TotalCount = total
+            };
+        }
+
+        var list = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync(cancellationToken);
+        return new JsonResponse()
+        {
+            IsSuccess = true,
+            Data = list.ToDeviceGroupIOModel(),
+            PageIndex = pageIndex,
+            PageSize = pageSize,
+            TotalCount = total
+        };
     }
 
     public async Task<JsonResponse> GetByIdAsync(long id, CancellationToken cancellationToken)
     {
-        var deviceGroup = await deviceGroupRepository.GetAsync(x => x.DeviceGroupID == id, cancellationToken).FirstOrDefaultAsync(cancellationToken);
-        return new JsonResponse { IsSuccess = true, Data = deviceGroup?.ToDeviceGroupIOModel() };
+        try
+        {
+            var deviceGroup = await _deviceGroupRepository.GetAsync(x => x.DeviceGroupID == id, cancellationToken).FirstOrDefaultAsync(cancellationToken);
+            return new JsonResponse()
+            {
+                IsSuccess = true,
+                Data = deviceGroup?.ToDeviceGroupIOModel()
+            };
+        }
+        catch (Exception ex)
+        {
+            return new JsonResponse()
+            {
+                IsSuccess = false,
+                ErrorCode = ErrorCodes.InternalServerError,
+                Message = ex.Message
+            };
+        }
     }
 
     public async Task<JsonResponse> StoreAsync(DeviceGroupIOModel model, CancellationToken cancellationToken)
@@ -29,9 +80,13 @@ public class DeviceGroupService(IRepository<DeviceGroup> deviceGroupRepository, 
         var deviceGroup = model?.ToDeviceGroup();
         if (deviceGroup != null)
         {
-            await deviceGroupRepository.UpdateAsync(deviceGroup, cancellationToken);
+            await _deviceGroupRepository.UpdateAsync(deviceGroup, cancellationToken);
         }
-        return new JsonResponse { IsSuccess = true, Data = deviceGroup?.DeviceGroupID };
+        return new JsonResponse()
+        {
+            IsSuccess = true,
+            Data = deviceGroup?.DeviceGroupID
+        };
     }
 
     /// <summary>
@@ -39,13 +94,21 @@ public class DeviceGroupService(IRepository<DeviceGroup> deviceGroupRepository, 
     /// </summary>
     public async Task<JsonResponse> DeleteAsync(long id, CancellationToken cancellationToken)
     {
-        if (await deviceTypeRepository.GetAsync(x => x.DeviceGroupID == id, cancellationToken).AnyAsync(cancellationToken))
+        if (await _deviceTypeRepository.GetAsync(x => x.DeviceGroupID == id, cancellationToken).AnyAsync(cancellationToken))
         {
-            var name = await deviceGroupRepository.GetAsync(x => x.DeviceGroupID == id, cancellationToken).Select(x => x.DeviceGroupName).FirstOrDefaultAsync(cancellationToken);
-            return new JsonResponse { IsSuccess = false, ErrorCode = ErrorCodes.CannotBeDeletedUsedIn, Data = name ?? "" };
+            var name = await _deviceGroupRepository.GetAsync(x => x.DeviceGroupID == id, cancellationToken).Select(x => x.DeviceGroupName).FirstOrDefaultAsync(cancellationToken);
+            return new JsonResponse()
+            {
+                IsSuccess = false,
+                ErrorCode = ErrorCodes.CannotBeDeletedUsedIn,
+                Data = name ?? ""
+            };
         }
-        await deviceGroupRepository.DeleteAsync(x => x.DeviceGroupID == id, cancellationToken);
-        return new JsonResponse { IsSuccess = true };
+        await _deviceGroupRepository.DeleteAsync(x => x.DeviceGroupID == id, cancellationToken);
+        return new JsonResponse()
+        {
+            IsSuccess = true
+        };
     }
 
     /// <summary>
@@ -53,11 +116,19 @@ public class DeviceGroupService(IRepository<DeviceGroup> deviceGroupRepository, 
     /// </summary>
     public async Task<JsonResponse> GetFullInfoListAsync(CancellationToken cancellationToken)
     {
-        var rows = await deviceGroupRepository.GetAsync(x => true, cancellationToken).OrderBy(x => x.DeviceGroupID)
+        var rows = await _deviceGroupRepository.GetAsync(x => true, cancellationToken).OrderBy(x => x.DeviceGroupID)
             .Select(x => new { x.DeviceGroupID, AssetGroupID = x.DeviceGroupID, AssetGroupName = x.DeviceGroupName, AssetGroupDescription = x.Description })
             .ToListAsync(cancellationToken);
         var table = rows.ToDataTable();
-        return new JsonResponse { IsSuccess = true, Data = new RtReportExpandoDataResponseModel { Data = table.ToListDynamic(), DicColumnTypeCode = table.ToDicTypeCode() } };
+        return new JsonResponse()
+        {
+            IsSuccess = true,
+            Data = new RtReportExpandoDataResponseModel()
+            {
+                Data = table.ToListDynamic(),
+                DicColumnTypeCode = table.ToDicTypeCode()
+            }
+        };
     }
 
     /// <summary>
@@ -66,8 +137,8 @@ public class DeviceGroupService(IRepository<DeviceGroup> deviceGroupRepository, 
     /// </summary>
     public async Task<JsonResponse> GetSelectListAsync(CancellationToken cancellationToken)
     {
-        var userAdminID = currentContextService.GetCurrentUserId();
-        var data = await deviceGroupRepository.GetAsync(x => true, cancellationToken).OrderBy(x => x.DeviceGroupName)
+        var userAdminID = _currentContextService.GetCurrentUserId();
+        var data = await _deviceGroupRepository.GetAsync(x => true, cancellationToken).OrderBy(x => x.DeviceGroupName)
             .Select(x => new AsseGroupSelectListItem
             {
                 AssetGroupID = x.DeviceGroupID,
@@ -75,6 +146,11 @@ public class DeviceGroupService(IRepository<DeviceGroup> deviceGroupRepository, 
                 AssetGroupDescription = x.Description,
                 ObjectRight = x.UserRoleToDeviceGroups.Where(r => r.UserRole.UserAdminToUserRoles.Any(u => u.UserAdminID == userAdminID)).Max(r => (int?)r.ObjectRight)
             }).ToListAsync(cancellationToken);
-        return new JsonResponse { IsSuccess = true, Data = data };
+        return new JsonResponse()
+        {
+            IsSuccess = true,
+            Data = data
+        };
     }
+    #endregion
 }

@@ -4,29 +4,77 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic;
 /// Where a device stands (location, building, floor, room, department, employee, cost center),
 /// one DeviceMDLogGroup per device node of the tree, and the tree following it.
 /// </summary>
-public class DeviceMDLogGroupService(
-    IRepository<DeviceMDLogGroup> deviceMDLogGroupRepository,
-    IRepository<LogGroup> logGroupRepository,
-    ILogGroupService logGroupService) : IDeviceMDLogGroupService, IScopedDependency
+public class DeviceMDLogGroupService : IDeviceMDLogGroupService, IScopedDependency
 {
+    #region FIELDS
     /// <summary>
     /// The error code that the UI reads as "the tree could not be updated".
     /// </summary>
     private const int TreeUpdateFailed = 620;
 
+    private readonly IRepository<DeviceMDLogGroup> _deviceMDLogGroupRepository;
+    private readonly IRepository<LogGroup> _logGroupRepository;
+    private readonly ILogGroupService _logGroupService;
+    #endregion
+
+    #region CTOR
+    public DeviceMDLogGroupService(IRepository<DeviceMDLogGroup> deviceMDLogGroupRepository, IRepository<LogGroup> logGroupRepository, ILogGroupService logGroupService)
+    {
+        _deviceMDLogGroupRepository = deviceMDLogGroupRepository;
+        _logGroupRepository = logGroupRepository;
+        _logGroupService = logGroupService;
+    }
+    #endregion
+
+    #region METHODS
     public async Task<JsonResponse> GetAsync(CancellationToken cancellationToken, int pageIndex = 0, int pageSize = 0)
     {
-        var query = deviceMDLogGroupRepository.GetAsync(x => true, cancellationToken);
+        var query = _deviceMDLogGroupRepository.GetAsync(x => true, cancellationToken);
         int total = query.Count();
         // A page size of -1 returns every row as page 0.
-        var list = pageSize == -1 ? await query.ToListAsync(cancellationToken) : await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync(cancellationToken);
-        return new JsonResponse { IsSuccess = true, Data = list.Select(x => x.ToDeviceMDLogGroupIOModel()).ToList(), PageIndex = pageSize == -1 ? 0 : pageIndex, PageSize = pageSize == -1 ? total : pageSize, TotalCount = total };
+        if (pageSize == -1)
+        {
+            return new JsonResponse()
+            {
+                IsSuccess = true,
+                Data = (await query.ToListAsync(cancellationToken)).Select(x => x.ToDeviceMDLogGroupIOModel()).ToList(),
+                PageIndex = 0,
+                PageSize = total,
+                TotalCount = total
+            };
+        }
+
+        var list = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync(cancellationToken);
+        return new JsonResponse()
+        {
+            IsSuccess = true,
+            Data = list.Select(x => x.ToDeviceMDLogGroupIOModel()).ToList(),
+            PageIndex = pageIndex,
+            PageSize = pageSize,
+            TotalCount = total
+        };
     }
 
     public async Task<JsonResponse> GetByIdAsync(long id, CancellationToken cancellationToken)
     {
-        var deviceMDLogGroup = await deviceMDLogGroupRepository.GetAsync(x => x.DeviceMDLogGroupID == id, cancellationToken).FirstOrDefaultAsync(cancellationToken);
-        return new JsonResponse { IsSuccess = true, Data = deviceMDLogGroup?.ToDeviceMDLogGroupIOModel() };
+        try
+        {
+            var deviceMDLogGroup = await _deviceMDLogGroupRepository.GetAsync(x => x.DeviceMDLogGroupID == id, cancellationToken).FirstOrDefaultAsync(cancellationToken);
+            return new JsonResponse()
+            {
+                IsSuccess = true,
+                Data = deviceMDLogGroup?.ToDeviceMDLogGroupIOModel()
+            };
+        }
+        catch (Exception ex)
+        {
+            return new JsonResponse()
+            {
+                IsSuccess = false,
+                ErrorCode = ErrorCodes.InternalServerError,
+                Message = ex.Message
+            };
+        }
     }
 
     /// <summary>
@@ -39,16 +87,23 @@ public class DeviceMDLogGroupService(
         {
             var deviceMDLogGroup = item.ToDeviceMDLogGroup();
             deviceMDLogGroup.LastUpdate = DateTime.Now;
-            await deviceMDLogGroupRepository.UpdateAsync(deviceMDLogGroup, cancellationToken);
+            await _deviceMDLogGroupRepository.UpdateAsync(deviceMDLogGroup, cancellationToken);
             ids.Add(deviceMDLogGroup.DeviceMDLogGroupID);
         }
-        return new JsonResponse { IsSuccess = true, Data = ids };
+        return new JsonResponse()
+        {
+            IsSuccess = true,
+            Data = ids
+        };
     }
 
     public async Task<JsonResponse> DeleteAsync(long id, CancellationToken cancellationToken)
     {
-        await deviceMDLogGroupRepository.DeleteAsync(x => x.DeviceMDLogGroupID == id, cancellationToken);
-        return new JsonResponse { IsSuccess = true };
+        await _deviceMDLogGroupRepository.DeleteAsync(x => x.DeviceMDLogGroupID == id, cancellationToken);
+        return new JsonResponse()
+        {
+            IsSuccess = true
+        };
     }
 
     /// <summary>
@@ -67,8 +122,12 @@ public class DeviceMDLogGroupService(
 
     public async Task<JsonResponse> GetByAssetIdAsync(long assetid, CancellationToken cancellationToken)
     {
-        var list = await deviceMDLogGroupRepository.GetAsync(x => x.DeviceID == assetid, cancellationToken).ToListAsync(cancellationToken);
-        return new JsonResponse { IsSuccess = true, Data = list.Select(x => x.ToDeviceMDLogGroupIOModel()).ToList() };
+        var list = await _deviceMDLogGroupRepository.GetAsync(x => x.DeviceID == assetid, cancellationToken).ToListAsync(cancellationToken);
+        return new JsonResponse()
+        {
+            IsSuccess = true,
+            Data = list.Select(x => x.ToDeviceMDLogGroupIOModel()).ToList()
+        };
     }
 
     /// <summary>
@@ -76,15 +135,23 @@ public class DeviceMDLogGroupService(
     /// </summary>
     public async Task<JsonResponse> GetEnBlocByTreeNodeIdAsync(List<long> treeNodeIds, CancellationToken cancellationToken)
     {
-        var ids = logGroupRepository.GetAsync(x => treeNodeIds.Contains(x.LogGroupID), x => x.DeviceMDLogGroupID, cancellationToken);
-        var list = await deviceMDLogGroupRepository.GetAsync(x => ids.Contains(x.DeviceMDLogGroupID), cancellationToken).ToListAsync(cancellationToken);
-        return new JsonResponse { IsSuccess = true, Data = list.Select(x => x.ToDeviceMDLogGroupIOModel()).ToList() };
+        var ids = _logGroupRepository.GetAsync(x => treeNodeIds.Contains(x.LogGroupID), x => x.DeviceMDLogGroupID, cancellationToken);
+        var list = await _deviceMDLogGroupRepository.GetAsync(x => ids.Contains(x.DeviceMDLogGroupID), cancellationToken).ToListAsync(cancellationToken);
+        return new JsonResponse()
+        {
+            IsSuccess = true,
+            Data = list.Select(x => x.ToDeviceMDLogGroupIOModel()).ToList()
+        };
     }
 
     public async Task<JsonResponse> GetByTreeNodeIdAsync(long treenodeid, CancellationToken cancellationToken)
     {
         var list = (List<DeviceMDLogGroupIOModel>)(await GetEnBlocByTreeNodeIdAsync([treenodeid], cancellationToken)).Data;
-        return new JsonResponse { IsSuccess = true, Data = list.FirstOrDefault() };
+        return new JsonResponse()
+        {
+            IsSuccess = true,
+            Data = list.FirstOrDefault()
+        };
     }
 
     /// <summary>
@@ -97,7 +164,10 @@ public class DeviceMDLogGroupService(
             var result = await MoveToPlaceAsync(id, model.TreeNodeHistoryDescription, cancellationToken);
             if (!result.IsSuccess) return result;
         }
-        return new JsonResponse { IsSuccess = true };
+        return new JsonResponse()
+        {
+            IsSuccess = true
+        };
     }
 
     /// <summary>
@@ -106,20 +176,24 @@ public class DeviceMDLogGroupService(
     /// </summary>
     public async Task<JsonResponse> GetByMasterDataID(int connectedNodeType, long connectedNodeID, CancellationToken cancellationToken)
     {
-        var groupNodes = logGroupRepository.GetAsync(x => x.RefType == connectedNodeType && x.RefID == connectedNodeID, x => (int?)x.LogGroupID, cancellationToken);
-        var underNode = logGroupRepository.GetAsync(x => groupNodes.Contains(x.ParentLogGroupID), x => x.DeviceMDLogGroupID, cancellationToken);
+        var groupNodes = _logGroupRepository.GetAsync(x => x.RefType == connectedNodeType && x.RefID == connectedNodeID, x => (int?)x.LogGroupID, cancellationToken);
+        var underNode = _logGroupRepository.GetAsync(x => groupNodes.Contains(x.ParentLogGroupID), x => x.DeviceMDLogGroupID, cancellationToken);
         var query = (ConnectedNodeType)connectedNodeType switch
         {
-            ConnectedNodeType.Location => deviceMDLogGroupRepository.GetAsync(x => x.LocationID == connectedNodeID, cancellationToken),
-            ConnectedNodeType.Building => deviceMDLogGroupRepository.GetAsync(x => x.BuildingID == connectedNodeID, cancellationToken),
-            ConnectedNodeType.Floor => deviceMDLogGroupRepository.GetAsync(x => x.FloorID == connectedNodeID, cancellationToken),
-            ConnectedNodeType.Room => deviceMDLogGroupRepository.GetAsync(x => x.RoomID == connectedNodeID, cancellationToken),
-            ConnectedNodeType.Department => deviceMDLogGroupRepository.GetAsync(x => x.DepartmentID == connectedNodeID, cancellationToken),
-            ConnectedNodeType.Employee => deviceMDLogGroupRepository.GetAsync(x => x.EmployeeID == connectedNodeID, cancellationToken),
-            _ => deviceMDLogGroupRepository.GetAsync(x => underNode.Contains(x.DeviceMDLogGroupID), cancellationToken)
+            ConnectedNodeType.Location => _deviceMDLogGroupRepository.GetAsync(x => x.LocationID == connectedNodeID, cancellationToken),
+            ConnectedNodeType.Building => _deviceMDLogGroupRepository.GetAsync(x => x.BuildingID == connectedNodeID, cancellationToken),
+            ConnectedNodeType.Floor => _deviceMDLogGroupRepository.GetAsync(x => x.FloorID == connectedNodeID, cancellationToken),
+            ConnectedNodeType.Room => _deviceMDLogGroupRepository.GetAsync(x => x.RoomID == connectedNodeID, cancellationToken),
+            ConnectedNodeType.Department => _deviceMDLogGroupRepository.GetAsync(x => x.DepartmentID == connectedNodeID, cancellationToken),
+            ConnectedNodeType.Employee => _deviceMDLogGroupRepository.GetAsync(x => x.EmployeeID == connectedNodeID, cancellationToken),
+            _ => _deviceMDLogGroupRepository.GetAsync(x => underNode.Contains(x.DeviceMDLogGroupID), cancellationToken)
         };
         var list = await query.ToListAsync(cancellationToken);
-        return new JsonResponse { IsSuccess = true, Data = list.Select(x => x.ToDeviceMDLogGroupIOModel()).ToList() };
+        return new JsonResponse()
+        {
+            IsSuccess = true,
+            Data = list.Select(x => x.ToDeviceMDLogGroupIOModel()).ToList()
+        };
     }
 
     /// <summary>
@@ -129,10 +203,14 @@ public class DeviceMDLogGroupService(
     /// </summary>
     private async Task<JsonResponse> MoveToPlaceAsync(int deviceMDLogGroupID, string description, CancellationToken cancellationToken)
     {
-        var place = await deviceMDLogGroupRepository.GetAsync(x => x.DeviceMDLogGroupID == deviceMDLogGroupID, cancellationToken).AsNoTracking().FirstOrDefaultAsync(cancellationToken);
+        var place = await _deviceMDLogGroupRepository.GetAsync(x => x.DeviceMDLogGroupID == deviceMDLogGroupID, cancellationToken).AsNoTracking().FirstOrDefaultAsync(cancellationToken);
         if (place == null)
         {
-            return new JsonResponse { IsSuccess = false, ErrorCode = ErrorCodes.EntityNotFound };
+            return new JsonResponse()
+            {
+                IsSuccess = false,
+                ErrorCode = ErrorCodes.EntityNotFound
+            };
         }
         var (nodeType, refID) = place.EmployeeID != null ? (ConnectedNodeType.Employee, place.EmployeeID)
             : place.RoomID != null ? (ConnectedNodeType.Room, place.RoomID)
@@ -142,14 +220,29 @@ public class DeviceMDLogGroupService(
             : (ConnectedNodeType.Department, place.DepartmentID);
         if (refID == null)
         {
-            return new JsonResponse { IsSuccess = true };
+            return new JsonResponse()
+            {
+                IsSuccess = true
+            };
         }
-        var target = await logGroupRepository.GetAsync(x => x.RefType == (int)nodeType && x.RefID == refID, x => (int?)x.LogGroupID, cancellationToken).FirstOrDefaultAsync(cancellationToken);
+        var target = await _logGroupRepository.GetAsync(x => x.RefType == (int)nodeType && x.RefID == refID, x => (int?)x.LogGroupID, cancellationToken).FirstOrDefaultAsync(cancellationToken);
         if (target == null)
         {
-            return new JsonResponse { IsSuccess = false, ErrorCode = TreeUpdateFailed };
+            return new JsonResponse()
+            {
+                IsSuccess = false,
+                ErrorCode = TreeUpdateFailed
+            };
         }
-        var nodes = await logGroupRepository.GetAsync(x => x.DeviceMDLogGroupID == deviceMDLogGroupID && x.ParentLogGroupID != target, x => x.LogGroupID, cancellationToken).ToListAsync(cancellationToken);
-        return nodes.Count == 0 ? new JsonResponse { IsSuccess = true } : await logGroupService.MoveTreeNodeAsync(nodes, target.Value, description);
+        var nodes = await _logGroupRepository.GetAsync(x => x.DeviceMDLogGroupID == deviceMDLogGroupID && x.ParentLogGroupID != target, x => x.LogGroupID, cancellationToken).ToListAsync(cancellationToken);
+        if (nodes.Count == 0)
+        {
+            return new JsonResponse()
+            {
+                IsSuccess = true
+            };
+        }
+        return await _logGroupService.MoveTreeNodeAsync(nodes, target.Value, description);
     }
+    #endregion
 }

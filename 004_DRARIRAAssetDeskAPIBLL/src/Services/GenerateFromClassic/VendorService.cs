@@ -7,21 +7,70 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic;
 /// <summary>
 /// Vendor master data, with its company code, country and terms of payment shown by name.
 /// </summary>
-public class VendorService(IRepository<Vendor> vendorRepository, ICurrentContextService currentContextService) : IVendorService, IScopedDependency
+public class VendorService : IVendorService, IScopedDependency
 {
+    #region FIELDS
+    private readonly IRepository<Vendor> _vendorRepository;
+    private readonly ICurrentContextService _currentContextService;
+    #endregion
+
+    #region CTOR
+    public VendorService(IRepository<Vendor> vendorRepository, ICurrentContextService currentContextService)
+    {
+        _vendorRepository = vendorRepository;
+        _currentContextService = currentContextService;
+    }
+    #endregion
+
+    #region METHODS
     public async Task<JsonResponse> GetAsync(CancellationToken cancellationToken, int pageIndex, int pageSize)
     {
-        var query = vendorRepository.GetAsync(x => true, cancellationToken).Include(x => x.Country);
+        var query = _vendorRepository.GetAsync(x => true, cancellationToken).Include(x => x.Country);
         int total = query.Count();
         // A page size of -1 returns every row as page 0.
-        var list = pageSize == -1 ? await query.ToListAsync(cancellationToken) : await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync(cancellationToken);
-        return new JsonResponse { IsSuccess = true, Data = list.ToVendorIOModel(), PageIndex = pageSize == -1 ? 0 : pageIndex, PageSize = pageSize == -1 ? total : pageSize, TotalCount = total };
+        if (pageSize == -1)
+        {
+            return new JsonResponse()
+            {
+                IsSuccess = true,
+                Data = (await query.ToListAsync(cancellationToken)).ToVendorIOModel(),
+                PageIndex = 0,
+                PageSize = total,
+                TotalCount = total
+            };
+        }
+
+        var list = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync(cancellationToken);
+        return new JsonResponse()
+        {
+            IsSuccess = true,
+            Data = list.ToVendorIOModel(),
+            PageIndex = pageIndex,
+            PageSize = pageSize,
+            TotalCount = total
+        };
     }
 
     public async Task<JsonResponse> GetByIdAsync(long id, CancellationToken cancellationToken)
     {
-        var list = await GetFullInfoAsync(x => x.VendorID == id, cancellationToken);
-        return new JsonResponse { IsSuccess = true, Data = list.FirstOrDefault() };
+        try
+        {
+            var list = await GetFullInfoAsync(x => x.VendorID == id, cancellationToken);
+            return new JsonResponse()
+            {
+                IsSuccess = true,
+                Data = list.FirstOrDefault()
+            };
+        }
+        catch (Exception ex)
+        {
+            return new JsonResponse()
+            {
+                IsSuccess = false,
+                ErrorCode = ErrorCodes.InternalServerError,
+                Message = ex.Message
+            };
+        }
     }
 
     /// <summary>
@@ -32,22 +81,33 @@ public class VendorService(IRepository<Vendor> vendorRepository, ICurrentContext
     {
         if (model == null)
         {
-            return new JsonResponse { IsSuccess = true };
+            return new JsonResponse()
+            {
+                IsSuccess = true
+            };
         }
         if (model.NameByNumberGenerator)
         {
-            var numbers = await vendorRepository.GetAsync(x => true, x => x.VendorNumber, cancellationToken).ToListAsync(cancellationToken);
+            var numbers = await _vendorRepository.GetAsync(x => true, x => x.VendorNumber, cancellationToken).ToListAsync(cancellationToken);
             model.VendorNumber = (numbers.Select(x => long.TryParse(x, out long number) ? number : 0).DefaultIfEmpty().Max() + 1).ToString();
         }
-        if (await vendorRepository.GetAsync(x => x.VendorNumber == model.VendorNumber && x.VendorID != model.VendorID, cancellationToken).AnyAsync(cancellationToken))
+        if (await _vendorRepository.GetAsync(x => x.VendorNumber == model.VendorNumber && x.VendorID != model.VendorID, cancellationToken).AnyAsync(cancellationToken))
         {
-            return new JsonResponse { IsSuccess = false, ErrorCode = ErrorCodes.EC_UNIQUE_INDEX_PROBLEM };
+            return new JsonResponse()
+            {
+                IsSuccess = false,
+                ErrorCode = ErrorCodes.EC_UNIQUE_INDEX_PROBLEM
+            };
         }
         var vendor = model.ToVendor();
         vendor.LastUpdate = DateTime.Now;
-        vendor.LastUpdateUser = vendor.LastUpdateLogOnUser = currentContextService.GetCurrentUserName();
-        await vendorRepository.UpdateAsync(vendor, cancellationToken);
-        return new JsonResponse { IsSuccess = true, Data = vendor.VendorID };
+        vendor.LastUpdateUser = vendor.LastUpdateLogOnUser = _currentContextService.GetCurrentUserName();
+        await _vendorRepository.UpdateAsync(vendor, cancellationToken);
+        return new JsonResponse()
+        {
+            IsSuccess = true,
+            Data = vendor.VendorID
+        };
     }
 
     /// <summary>
@@ -57,19 +117,28 @@ public class VendorService(IRepository<Vendor> vendorRepository, ICurrentContext
     {
         try
         {
-            await vendorRepository.DeleteAsync(x => x.VendorID == id, cancellationToken);
+            await _vendorRepository.DeleteAsync(x => x.VendorID == id, cancellationToken);
+            return new JsonResponse()
+            {
+                IsSuccess = true
+            };
         }
-        catch (Exception)
+        catch (Exception ex)
         {
-            var name = await vendorRepository.GetAsync(x => x.VendorID == id, x => x.VendorNameShort, cancellationToken).FirstOrDefaultAsync(cancellationToken);
-            return new JsonResponse { IsSuccess = false, ErrorCode = ErrorCodes.RelationShipDelete, Data = name ?? "" };
+            var name = await _vendorRepository.GetAsync(x => x.VendorID == id, x => x.VendorNameShort, cancellationToken).FirstOrDefaultAsync(cancellationToken);
+            return new JsonResponse()
+            {
+                IsSuccess = false,
+                ErrorCode = ErrorCodes.RelationShipDelete,
+                Data = name ?? "",
+                Message = ex.Message
+            };
         }
-        return new JsonResponse { IsSuccess = true };
     }
 
     public async Task<JsonResponse> GetSelectListAsync(CancellationToken cancellationToken)
     {
-        var data = await vendorRepository.GetAsync(x => true, cancellationToken).OrderBy(x => x.VendorNameShort)
+        var data = await _vendorRepository.GetAsync(x => true, cancellationToken).OrderBy(x => x.VendorNameShort)
             .Select(x => new VendorSelectListItem
             {
                 VendorID = x.VendorID,
@@ -84,7 +153,11 @@ public class VendorService(IRepository<Vendor> vendorRepository, ICurrentContext
                 CountryName = x.Country.CountryName,
                 LockInfo = x.LockInfo
             }).ToListAsync(cancellationToken);
-        return new JsonResponse { IsSuccess = true, Data = data };
+        return new JsonResponse()
+        {
+            IsSuccess = true,
+            Data = data
+        };
     }
 
     /// <summary>
@@ -93,12 +166,20 @@ public class VendorService(IRepository<Vendor> vendorRepository, ICurrentContext
     public async Task<JsonResponse> GetFullInfoListAsync(CancellationToken cancellationToken)
     {
         var table = (await GetFullInfoAsync(x => true, cancellationToken)).ToDataTable();
-        return new JsonResponse { IsSuccess = true, Data = new RtReportExpandoDataResponseModel { Data = table.ToListDynamic(), DicColumnTypeCode = table.ToDicTypeCode() } };
+        return new JsonResponse()
+        {
+            IsSuccess = true,
+            Data = new RtReportExpandoDataResponseModel()
+            {
+                Data = table.ToListDynamic(),
+                DicColumnTypeCode = table.ToDicTypeCode()
+            }
+        };
     }
 
     private async Task<List<VendorIOModel>> GetFullInfoAsync(System.Linq.Expressions.Expression<Func<Vendor, bool>> predicate, CancellationToken cancellationToken)
     {
-        var vendors = await vendorRepository.GetAsync(predicate, cancellationToken)
+        var vendors = await _vendorRepository.GetAsync(predicate, cancellationToken)
             .Include(x => x.Country).Include(x => x.CompanyCode).Include(x => x.TermsOfPayment)
             .OrderBy(x => x.VendorNumber).ToListAsync(cancellationToken);
         return vendors.Select(x =>
@@ -110,4 +191,5 @@ public class VendorService(IRepository<Vendor> vendorRepository, ICurrentContext
             return model;
         }).ToList();
     }
+    #endregion
 }

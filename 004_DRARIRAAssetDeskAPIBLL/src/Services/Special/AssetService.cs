@@ -7,17 +7,45 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.Special;
 /// An asset's overview by kind: the device's sections that the kind shows, with its commercial
 /// data; and the form designer's tables of one asset.
 /// </summary>
-public class AssetService(
-    IRepository<Device> deviceRepository,
-    IRepository<LogGroup> logGroupRepository,
-    IRepository<CommercialDevData> commercialDevDataRepository,
-    IRepository<DeviceMDLogGroup> deviceMDLogGroupRepository,
-    IRepository<HWMobilePhone> hwMobilePhoneRepository,
-    IRepository<DeviceNWNumberOfPort> deviceNWNumberOfPortRepository,
-    IRepository<CostCenter> costCenterRepository,
-    IAssetCommercialDataService assetCommercialDataService,
-    ICurrentContextService currentContextService) : IAssetService, IScopedDependency
+public class AssetService : IAssetService, IScopedDependency
 {
+    #region FIELDS
+    private readonly IRepository<Device> _deviceRepository;
+    private readonly IRepository<LogGroup> _logGroupRepository;
+    private readonly IRepository<CommercialDevData> _commercialDevDataRepository;
+    private readonly IRepository<DeviceMDLogGroup> _deviceMDLogGroupRepository;
+    private readonly IRepository<HWMobilePhone> _hwMobilePhoneRepository;
+    private readonly IRepository<DeviceNWNumberOfPort> _deviceNWNumberOfPortRepository;
+    private readonly IRepository<CostCenter> _costCenterRepository;
+    private readonly IAssetCommercialDataService _assetCommercialDataService;
+    private readonly ICurrentContextService _currentContextService;
+    #endregion
+
+    #region CTOR
+    public AssetService(
+        IRepository<Device> deviceRepository,
+        IRepository<LogGroup> logGroupRepository,
+        IRepository<CommercialDevData> commercialDevDataRepository,
+        IRepository<DeviceMDLogGroup> deviceMDLogGroupRepository,
+        IRepository<HWMobilePhone> hwMobilePhoneRepository,
+        IRepository<DeviceNWNumberOfPort> deviceNWNumberOfPortRepository,
+        IRepository<CostCenter> costCenterRepository,
+        IAssetCommercialDataService assetCommercialDataService,
+        ICurrentContextService currentContextService)
+    {
+        _deviceRepository = deviceRepository;
+        _logGroupRepository = logGroupRepository;
+        _commercialDevDataRepository = commercialDevDataRepository;
+        _deviceMDLogGroupRepository = deviceMDLogGroupRepository;
+        _hwMobilePhoneRepository = hwMobilePhoneRepository;
+        _deviceNWNumberOfPortRepository = deviceNWNumberOfPortRepository;
+        _costCenterRepository = costCenterRepository;
+        _assetCommercialDataService = assetCommercialDataService;
+        _currentContextService = currentContextService;
+    }
+    #endregion
+
+    #region METHODS
     public Task<JsonResponse> GetPcAndServerInfoAsync(List<long> ids, CancellationToken cancellationToken)
         => GetInfoAsync(ids, (device, commercial) => new PcAndServerIOModel { BaseInfo = device.ToAssetIOModel(), AssetNetworkInfo = device.ToAssetNetworkIOModel(), AssetScannedInfo = device.ToAssetScannedDataIOModel(), AssetCommercialInfo = commercial }, cancellationToken);
 
@@ -83,16 +111,44 @@ public class AssetService(
     /// </summary>
     public async Task<JsonResponse> GetAsset_AssetGroupInfoAsync(long id, CancellationToken cancellationToken)
     {
-        var device = await deviceRepository.GetAsync(x => x.DeviceID == id, cancellationToken).Include(x => x.DeviceType).FirstOrDefaultAsync(cancellationToken);
-        return device == null
-            ? new JsonResponse { IsSuccess = false, ErrorCode = ErrorCodes.EntityNotFound }
-            : new JsonResponse { IsSuccess = true, Data = new AssetGroupedIOModel { AssetBaseInfo = device.ToAssetIOModel() } };
+        try
+        {
+            var device = await _deviceRepository.GetAsync(x => x.DeviceID == id, cancellationToken).Include(x => x.DeviceType).FirstOrDefaultAsync(cancellationToken);
+            if (device == null)
+            {
+                return new JsonResponse()
+                {
+                    IsSuccess = false,
+                    ErrorCode = ErrorCodes.EntityNotFound
+                };
+            }
+            return new JsonResponse()
+            {
+                IsSuccess = true,
+                Data = new AssetGroupedIOModel { AssetBaseInfo = device.ToAssetIOModel() }
+            };
+        }
+        catch (Exception ex)
+        {
+            return new JsonResponse()
+            {
+                IsSuccess = false,
+                ErrorCode = ErrorCodes.UnknownError,
+                Message = ex.Message
+            };
+        }
     }
 
     /// <summary>
     /// Answers success: the route checks that the service is reachable.
     /// </summary>
-    public Task<JsonResponse> GetTestAsync(CancellationToken cancellationToken) => Task.FromResult(new JsonResponse { IsSuccess = true });
+    public Task<JsonResponse> GetTestAsync(CancellationToken cancellationToken)
+    {
+        return Task.FromResult(new JsonResponse()
+        {
+            IsSuccess = true
+        });
+    }
 
     /// <summary>
     /// Per entry the asset's device, type, commercial data, its place (the DeviceMDLogGroup of the
@@ -101,40 +157,56 @@ public class AssetService(
     /// </summary>
     public async Task<JsonResponse> GetAssetFormDesignAsync(List<GetEnBlocIOModel> model, CancellationToken cancellationToken)
     {
-        var data = new List<AssetFormDesignIOModel>();
-        foreach (var item in model ?? [])
+        try
         {
-            var device = await deviceRepository.GetAsync(x => x.DeviceID == item.AssetID, cancellationToken).Include(x => x.DeviceType).AsNoTracking().FirstOrDefaultAsync(cancellationToken);
-            if (device == null) continue;
-            var commercial = await commercialDevDataRepository.GetAsync(x => x.DeviceID == device.DeviceID, cancellationToken)
-                .Include(x => x.Vendor).Include(x => x.ServiceType).Include(x => x.FinanceType).AsNoTracking().FirstOrDefaultAsync(cancellationToken);
-            var nodePlace = logGroupRepository.GetAsync(x => x.LogGroupID == item.TreeNodeID, x => x.DeviceMDLogGroupID, cancellationToken);
-            var place = await deviceMDLogGroupRepository.GetAsync(x => x.DeviceID == device.DeviceID, cancellationToken).AsNoTracking()
-                .OrderByDescending(x => nodePlace.Contains(x.DeviceMDLogGroupID)).ThenBy(x => x.DeviceMDLogGroupID).FirstOrDefaultAsync(cancellationToken);
-            var costCenter = place?.CostCenterID == null ? null
-                : await costCenterRepository.GetAsync(x => x.CostCenterID == place.CostCenterID, cancellationToken).Include(x => x.CompanyCode).AsNoTracking().FirstOrDefaultAsync(cancellationToken);
-            var phone = await hwMobilePhoneRepository.GetAsync(x => x.DeviceID == device.DeviceID, cancellationToken).AsNoTracking().FirstOrDefaultAsync(cancellationToken);
-            var ports = await deviceNWNumberOfPortRepository.GetAsync(x => x.RefType == (int)TreeNodeRef.Device && x.RefID == device.DeviceID, cancellationToken).AsNoTracking().FirstOrDefaultAsync(cancellationToken);
-            data.Add(new AssetFormDesignIOModel
+            var data = new List<AssetFormDesignIOModel>();
+            foreach (var item in model ?? [])
             {
-                AssetType_Name = device.DeviceType?.TypeName ?? "",
-                DeviceInfo = device.ToDeviceIOModel(),
-                DeviceTypeInfo = device.DeviceType?.ToDeviceTypeIOModel(),
-                CommercialDevDataInfo = commercial?.ToCommercialDevDataIOModel(),
-                DeviceMDLogGroupInfo = place?.ToDeviceMDLogGroupIOModel(),
-                HWMobilePhoneInfo = phone?.ToHWMobilePhoneIOModel(),
-                CostCenterInfo = costCenter?.ToCostCenterIOModel(),
-                CompanyCodeInfo = costCenter?.CompanyCode?.ToCompanyCodeIOModel(),
-                DeviceNWNumberOfPortInfo = ports?.ToDeviceNWNumberOfPortIOModel(),
-                Vendor_VendorName = commercial?.Vendor?.VendorNameShort,
-                ServiceType_Name = commercial?.ServiceType?.ServiceTypeName,
-                FinanceType_Name = commercial?.FinanceType?.FinanceTypeName,
-                CostCenterFullName = costCenter == null ? null : (costCenter.CostCenterName + " " + costCenter.Description).Trim(),
-                CompanyCodeFullName = costCenter?.CompanyCode == null ? null : (costCenter.CompanyCode.CompanyCodeCode + " " + costCenter.CompanyCode.CompanyCodeName).Trim(),
-                CostCenterVATExemptionRate = costCenter?.VATExemptionRate
-            });
+                var device = await _deviceRepository.GetAsync(x => x.DeviceID == item.AssetID, cancellationToken).Include(x => x.DeviceType).AsNoTracking().FirstOrDefaultAsync(cancellationToken);
+                if (device == null) continue;
+                var commercial = await _commercialDevDataRepository.GetAsync(x => x.DeviceID == device.DeviceID, cancellationToken)
+                    .Include(x => x.Vendor).Include(x => x.ServiceType).Include(x => x.FinanceType).AsNoTracking().FirstOrDefaultAsync(cancellationToken);
+                var nodePlace = _logGroupRepository.GetAsync(x => x.LogGroupID == item.TreeNodeID, x => x.DeviceMDLogGroupID, cancellationToken);
+                var place = await _deviceMDLogGroupRepository.GetAsync(x => x.DeviceID == device.DeviceID, cancellationToken).AsNoTracking()
+                    .OrderByDescending(x => nodePlace.Contains(x.DeviceMDLogGroupID)).ThenBy(x => x.DeviceMDLogGroupID).FirstOrDefaultAsync(cancellationToken);
+                var costCenter = place?.CostCenterID == null ? null
+                    : await _costCenterRepository.GetAsync(x => x.CostCenterID == place.CostCenterID, cancellationToken).Include(x => x.CompanyCode).AsNoTracking().FirstOrDefaultAsync(cancellationToken);
+                var phone = await _hwMobilePhoneRepository.GetAsync(x => x.DeviceID == device.DeviceID, cancellationToken).AsNoTracking().FirstOrDefaultAsync(cancellationToken);
+                var ports = await _deviceNWNumberOfPortRepository.GetAsync(x => x.RefType == (int)TreeNodeRef.Device && x.RefID == device.DeviceID, cancellationToken).AsNoTracking().FirstOrDefaultAsync(cancellationToken);
+                data.Add(new AssetFormDesignIOModel
+                {
+                    AssetType_Name = device.DeviceType?.TypeName ?? "",
+                    DeviceInfo = device.ToDeviceIOModel(),
+                    DeviceTypeInfo = device.DeviceType?.ToDeviceTypeIOModel(),
+                    CommercialDevDataInfo = commercial?.ToCommercialDevDataIOModel(),
+                    DeviceMDLogGroupInfo = place?.ToDeviceMDLogGroupIOModel(),
+                    HWMobilePhoneInfo = phone?.ToHWMobilePhoneIOModel(),
+                    CostCenterInfo = costCenter?.ToCostCenterIOModel(),
+                    CompanyCodeInfo = costCenter?.CompanyCode?.ToCompanyCodeIOModel(),
+                    DeviceNWNumberOfPortInfo = ports?.ToDeviceNWNumberOfPortIOModel(),
+                    Vendor_VendorName = commercial?.Vendor?.VendorNameShort,
+                    ServiceType_Name = commercial?.ServiceType?.ServiceTypeName,
+                    FinanceType_Name = commercial?.FinanceType?.FinanceTypeName,
+                    CostCenterFullName = costCenter == null ? null : (costCenter.CostCenterName + " " + costCenter.Description).Trim(),
+                    CompanyCodeFullName = costCenter?.CompanyCode == null ? null : (costCenter.CompanyCode.CompanyCodeCode + " " + costCenter.CompanyCode.CompanyCodeName).Trim(),
+                    CostCenterVATExemptionRate = costCenter?.VATExemptionRate
+                });
+            }
+            return new JsonResponse()
+            {
+                IsSuccess = true,
+                Data = data
+            };
         }
-        return new JsonResponse { IsSuccess = true, Data = data };
+        catch (Exception ex)
+        {
+            return new JsonResponse()
+            {
+                IsSuccess = false,
+                ErrorCode = ErrorCodes.UnknownError,
+                Message = ex.Message
+            };
+        }
     }
 
     /// <summary>
@@ -143,45 +215,60 @@ public class AssetService(
     /// </summary>
     public async Task<JsonResponse> StoreAssetFormDesignAsync(List<AssetFormDesignIOModel> model, CancellationToken cancellationToken)
     {
-        var userName = currentContextService.GetCurrentUserName();
-        foreach (var item in model?.Where(x => x?.DeviceInfo != null) ?? [])
+        try
         {
-            var device = item.DeviceInfo.ToDevice();
-            device.LastUpdate = DateTime.Now;
-            device.LastUpdateUser = device.LastUpdateLogOnUser = userName;
-            await deviceRepository.UpdateAsync(device, cancellationToken);
-            await RenameNodesAsync(device, cancellationToken);
-            if (item.CommercialDevDataInfo != null)
+            var userName = _currentContextService.GetCurrentUserName();
+            foreach (var item in model?.Where(x => x?.DeviceInfo != null) ?? [])
             {
-                var commercial = item.CommercialDevDataInfo.ToCommercialDevData();
-                commercial.DeviceID = device.DeviceID;
-                commercial.LastUpdate = DateTime.Now;
-                commercial.LastUpdateUser = commercial.LastUpdateLogOnUser = userName;
-                await commercialDevDataRepository.UpdateAsync(commercial, cancellationToken);
+                var device = item.DeviceInfo.ToDevice();
+                device.LastUpdate = DateTime.Now;
+                device.LastUpdateUser = device.LastUpdateLogOnUser = userName;
+                await _deviceRepository.UpdateAsync(device, cancellationToken);
+                await RenameNodesAsync(device, cancellationToken);
+                if (item.CommercialDevDataInfo != null)
+                {
+                    var commercial = item.CommercialDevDataInfo.ToCommercialDevData();
+                    commercial.DeviceID = device.DeviceID;
+                    commercial.LastUpdate = DateTime.Now;
+                    commercial.LastUpdateUser = commercial.LastUpdateLogOnUser = userName;
+                    await _commercialDevDataRepository.UpdateAsync(commercial, cancellationToken);
+                }
+                if (item.DeviceMDLogGroupInfo?.DeviceMDLogGroupID > 0)
+                {
+                    var place = item.DeviceMDLogGroupInfo.ToDeviceMDLogGroup();
+                    place.LastUpdate = DateTime.Now;
+                    await _deviceMDLogGroupRepository.UpdateAsync(place, cancellationToken);
+                }
+                if (item.HWMobilePhoneInfo != null)
+                {
+                    var phone = item.HWMobilePhoneInfo.ToHWMobilePhone();
+                    phone.DeviceID = device.DeviceID;
+                    phone.LastUpdate = DateTime.Now;
+                    phone.LastUpdateUser = phone.LastUpdateLogOnUser = userName;
+                    await _hwMobilePhoneRepository.UpdateAsync(phone, cancellationToken);
+                }
+                if (item.DeviceNWNumberOfPortInfo != null)
+                {
+                    var ports = item.DeviceNWNumberOfPortInfo.ToDeviceNWNumberOfPort();
+                    ports.RefType = (int)TreeNodeRef.Device;
+                    ports.RefID = device.DeviceID;
+                    await _deviceNWNumberOfPortRepository.UpdateAsync(ports, cancellationToken);
+                }
             }
-            if (item.DeviceMDLogGroupInfo?.DeviceMDLogGroupID > 0)
+            return new JsonResponse()
             {
-                var place = item.DeviceMDLogGroupInfo.ToDeviceMDLogGroup();
-                place.LastUpdate = DateTime.Now;
-                await deviceMDLogGroupRepository.UpdateAsync(place, cancellationToken);
-            }
-            if (item.HWMobilePhoneInfo != null)
-            {
-                var phone = item.HWMobilePhoneInfo.ToHWMobilePhone();
-                phone.DeviceID = device.DeviceID;
-                phone.LastUpdate = DateTime.Now;
-                phone.LastUpdateUser = phone.LastUpdateLogOnUser = userName;
-                await hwMobilePhoneRepository.UpdateAsync(phone, cancellationToken);
-            }
-            if (item.DeviceNWNumberOfPortInfo != null)
-            {
-                var ports = item.DeviceNWNumberOfPortInfo.ToDeviceNWNumberOfPort();
-                ports.RefType = (int)TreeNodeRef.Device;
-                ports.RefID = device.DeviceID;
-                await deviceNWNumberOfPortRepository.UpdateAsync(ports, cancellationToken);
-            }
+                IsSuccess = true
+            };
         }
-        return new JsonResponse { IsSuccess = true };
+        catch (Exception ex)
+        {
+            return new JsonResponse()
+            {
+                IsSuccess = false,
+                ErrorCode = ErrorCodes.UnknownError,
+                Message = ex.Message
+            };
+        }
     }
 
     private Task<JsonResponse> GetInfoAsync<T>(List<long> ids, Func<Device, AssetCommercialIOModel, T> create, CancellationToken cancellationToken)
@@ -193,15 +280,31 @@ public class AssetService(
     /// </summary>
     private async Task<JsonResponse> GetInfoAsync<T>(List<GetEnBlocIOModel> assets, Func<Device, AssetCommercialIOModel, T> create, CancellationToken cancellationToken)
     {
-        assets ??= [];
-        var ids = assets.Select(x => x.AssetID).ToList();
-        var devices = await deviceRepository.GetAsync(x => ids.Contains(x.DeviceID), cancellationToken).Include(x => x.DeviceType).AsNoTracking().ToListAsync(cancellationToken);
-        var commercial = await assetCommercialDataService.GetEnBlocByAssetIDAsync(assets, cancellationToken);
-        if (!commercial.IsSuccess) return commercial;
-        var commercialData = commercial.Data as List<AssetCommercialIOModel> ?? [];
-        var data = ids.Distinct().Select(id => devices.FirstOrDefault(x => x.DeviceID == id)).Where(x => x != null)
-            .Select(device => create(device, commercialData.FirstOrDefault(x => x.AssetID == device.DeviceID))).ToList();
-        return new JsonResponse { IsSuccess = true, Data = data };
+        try
+        {
+            assets ??= [];
+            var ids = assets.Select(x => x.AssetID).ToList();
+            var devices = await _deviceRepository.GetAsync(x => ids.Contains(x.DeviceID), cancellationToken).Include(x => x.DeviceType).AsNoTracking().ToListAsync(cancellationToken);
+            var commercial = await _assetCommercialDataService.GetEnBlocByAssetIDAsync(assets, cancellationToken);
+            if (!commercial.IsSuccess) return commercial;
+            var commercialData = commercial.Data as List<AssetCommercialIOModel> ?? [];
+            var data = ids.Distinct().Select(id => devices.FirstOrDefault(x => x.DeviceID == id)).Where(x => x != null)
+                .Select(device => create(device, commercialData.FirstOrDefault(x => x.AssetID == device.DeviceID))).ToList();
+            return new JsonResponse()
+            {
+                IsSuccess = true,
+                Data = data
+            };
+        }
+        catch (Exception ex)
+        {
+            return new JsonResponse()
+            {
+                IsSuccess = false,
+                ErrorCode = ErrorCodes.UnknownError,
+                Message = ex.Message
+            };
+        }
     }
 
     /// <summary>
@@ -210,30 +313,50 @@ public class AssetService(
     /// </summary>
     private async Task<JsonResponse> StoreInfoAsync<T>(List<T> model, Func<T, AssetIOModel> baseInfo, Func<T, Device, Device> toAsset, Func<T, AssetCommercialIOModel> commercialInfo, CancellationToken cancellationToken)
     {
-        var userName = currentContextService.GetCurrentUserName();
-        var ids = new List<int>();
-        foreach (var item in model?.Where(x => x != null) ?? [])
+        try
         {
-            var id = baseInfo(item)?.AssetID;
-            var device = id == null ? null : await deviceRepository.GetAsync(x => x.DeviceID == id, cancellationToken).FirstOrDefaultAsync(cancellationToken);
-            if (device == null)
+            var userName = _currentContextService.GetCurrentUserName();
+            var ids = new List<int>();
+            foreach (var item in model?.Where(x => x != null) ?? [])
             {
-                return new JsonResponse { IsSuccess = false, ErrorCode = ErrorCodes.EntityNotFound };
+                var id = baseInfo(item)?.AssetID;
+                var device = id == null ? null : await _deviceRepository.GetAsync(x => x.DeviceID == id, cancellationToken).FirstOrDefaultAsync(cancellationToken);
+                if (device == null)
+                {
+                    return new JsonResponse()
+                    {
+                        IsSuccess = false,
+                        ErrorCode = ErrorCodes.EntityNotFound
+                    };
+                }
+                toAsset(item, device);
+                device.LastUpdate = DateTime.Now;
+                device.LastUpdateUser = device.LastUpdateLogOnUser = userName;
+                await _deviceRepository.UpdateAsync(device, cancellationToken);
+                await RenameNodesAsync(device, cancellationToken);
+                ids.Add(device.DeviceID);
+                if (commercialInfo(item) is AssetCommercialIOModel commercial)
+                {
+                    commercial.AssetID ??= device.DeviceID;
+                    var stored = await _assetCommercialDataService.StoreAssetCommercialInfoAsync([commercial], cancellationToken);
+                    if (!stored.IsSuccess) return stored;
+                }
             }
-            toAsset(item, device);
-            device.LastUpdate = DateTime.Now;
-            device.LastUpdateUser = device.LastUpdateLogOnUser = userName;
-            await deviceRepository.UpdateAsync(device, cancellationToken);
-            await RenameNodesAsync(device, cancellationToken);
-            ids.Add(device.DeviceID);
-            if (commercialInfo(item) is AssetCommercialIOModel commercial)
+            return new JsonResponse()
             {
-                commercial.AssetID ??= device.DeviceID;
-                var stored = await assetCommercialDataService.StoreAssetCommercialInfoAsync([commercial], cancellationToken);
-                if (!stored.IsSuccess) return stored;
-            }
+                IsSuccess = true,
+                Data = ids
+            };
         }
-        return new JsonResponse { IsSuccess = true, Data = ids };
+        catch (Exception ex)
+        {
+            return new JsonResponse()
+            {
+                IsSuccess = false,
+                ErrorCode = ErrorCodes.UnknownError,
+                Message = ex.Message
+            };
+        }
     }
 
     /// <summary>
@@ -242,7 +365,8 @@ public class AssetService(
     private Task RenameNodesAsync(Device device, CancellationToken cancellationToken)
     {
         var (deviceID, name, typeID) = (device.DeviceID, device.HostName ?? "Unknown", device.DeviceTypeID);
-        return logGroupRepository.UpdateAsync(x => x.RefType == (int)TreeNodeRef.Device && x.RefSubtype != null && x.RefID == deviceID,
+        return _logGroupRepository.UpdateAsync(x => x.RefType == (int)TreeNodeRef.Device && x.RefSubtype != null && x.RefID == deviceID,
             x => new LogGroup { GroupName = name, RefSubtype = typeID }, cancellationToken);
     }
+    #endregion
 }
