@@ -6,10 +6,8 @@ using DRARIRA.Controls;
 using DRARIRA.Controls.Classes;
 using DRARIRA.AssetDesk.MasterData.Resources;
 using DRARIRA.AssetDesk.Controls;
-using DRARIRA.AssetDesk.Controls.Classes;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid;
 using DRARIRA.AssetDesk.MasterData.Logging;
-using DRARIRA.AssetDesk.Controls.Controls.NavPanel;
 
 
 namespace DRARIRA.AssetDesk.MasterData.List

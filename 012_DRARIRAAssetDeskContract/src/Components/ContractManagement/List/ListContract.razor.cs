@@ -155,7 +155,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.List
                         // setting to diplay data in grid DXGrid
                         Name = "ListContract", // Name for control
                         Caption = ADContractRESX.ContractsList_Title, // Caption (Head sentence()
-                        GridUISettingID = ListContractEnum.ListContract, // GridUISettingID for Base
+                        GridUISettingID = (int)AssetDeskGridUISettingEnum.ListContract, // GridUISettingID for Base
                         RequestUri = "Contract/GetFullInfoListByFilter", // Request-API-Uri to load data
                         RequestParametersForFilter = new()
                         {
@@ -164,8 +164,8 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.List
                         OnCreateColumnSetting = CreateColumnSetting, // Delegate-Function to Create Grid-ColumnStetting
                         FormDetailSet = CreateFormTemplateSetting(), // Setting for Pop-Up-Detail
                         OpenTreeBtn = false, // Activate TreeList-Functionality
-                        NewButtonRight = { ActionRightClassic.ContractCreationCustomerContractInputField },
-                        DeleteButtonRight = ActionRightClassic.ContractCreationCustomerContractDelete,
+                        NewButtonRight = { (int)TypeOfRight.ContractCreationCustomerContractInputField },
+                        DeleteButtonRight = (int)TypeOfRight.ContractCreationCustomerContractDelete,
                         SetHeaderInControl = false,
                         PopupEditFormCssClass = "min-w-14xl w-14xl max-w-14xl h-contractModalHeight max-h-contractModalHeight min-h-contractModalHeight"
                     };
@@ -288,7 +288,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.List
                 {
                     // History is restricted to ChangeUserForContract entries for the chosen
                     // contract. The popup reference is captured at render and may still be null.
-                    await report_History_PopUp.ShowPopup(primvalue, new List<TypeOfUserChangeHistory>() { TypeOfUserChangeHistory.ChangeUserForContract }, inventoryNo);
+                    await report_History_PopUp.ShowPopup(primvalue, new List<TypeOfUserChangeHistory>() { TypeOfUserChangeHistory.Contract }, inventoryNo);
                 }
             }
         }
@@ -500,7 +500,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.List
                         panelBuilder.AddComponentParameter(32, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, OnClick_SearchButton));
                         panelBuilder.AddComponentParameter(33, "CssClass", "fcsbtn-green");
                         panelBuilder.AddComponentParameter(34, "style", "justify-self:end; margin-right: 10px;");
-                        panelBuilder.AddComponentParameter(35, "ChildContent", (RenderFragment<RenderFragment>)(context => textBuilder => textBuilder.AddContent(36, ADContractRESX.SearchButton)));
+                        panelBuilder.AddComponentParameter(35, "ChildContent", (RenderFragment)(textBuilder => textBuilder.AddContent(36, ADContractRESX.SearchButton)));
                         panelBuilder.CloseComponent();
 
                         panelBuilder.CloseElement();

@@ -4,7 +4,8 @@ namespace DRARIRA.AssetDesk.API.Core.Enums;
 /// The error codes of a <see cref="Response.JsonResponse"/>. Names that callers spell several ways for one
 /// meaning share a value: 0 success, 401 not authorised, 604/606 unknown user (or object not found) or wrong password,
 /// 622-625 licence missing, expired, broken or of another version, 634 inactive user, 635 directory error, 621 still used
-/// elsewhere, 642 has related rows, 636 a device name already in use (the numbers the UI reads).
+/// elsewhere, 642 has related rows, 636 a device name already in use, 638/640/641 a duplicate object type, user name or
+/// role name, 629/630/633 a location, department or cost center name taken (the numbers the UI reads).
 /// </summary>
 public enum ErrorCodes
 {
@@ -21,16 +22,16 @@ public enum ErrorCodes
     BUILDING_UNKNOWN = 1008,
     BUSINESS_EXCEPTION = 1009,
     BadRequestUnknownError = 1010,
-    CURRENT_NAME_ALREADY_EXISTS = 1011,
+    CURRENT_NAME_ALREADY_EXISTS = 1035,
     CannotBeDeletedUsedIn = 621,
     CatchError = 1012,
     Code600 = 1013,
     CompanyLicenseFileError = 624,
     CompanyLicenseVersionError = 625,
-    ConstraintDataExists = 1016,
+    ConstraintDataExists = 629,
     ConstraintHasChildData = 621,
     ControllerException = 1017,
-    CostCenterNameIsExist = 1018,
+    CostCenterNameIsExist = 633,
     Custom = 1019,
     CustomException = 1020,
     DATABASE_ERROR = 1021,
@@ -46,7 +47,7 @@ public enum ErrorCodes
     DeleteAsync_Exception = 1031,
     DeleteAsync_RoomIsNotEmpty = 1032,
     Department1NotFoundInDb = 1033,
-    DepartmentNameDublicated = 1034,
+    DepartmentNameDublicated = 630,
     DuplicateFound = 1035,
     DuplicateRecord = 1036,
     DuplicatedDeviceCreation = 636,
@@ -80,7 +81,7 @@ public enum ErrorCodes
     GeneralError = 1064,
     GeneralException = 1065,
     GenericError = 1066,
-    GenericErrorAnderesKonzeptBereitsVorhanden = 1067,
+    GenericErrorAnderesKonzeptBereitsVorhanden = 638,
     GenericErrorDatabase = 1068,
     GetByIdAsync_Exception = 1069,
     GetFullInfoByIdAsync_DataNotFound = 1070,
@@ -121,7 +122,7 @@ public enum ErrorCodes
     QueryError = 1102,
     RelationShipDelete = 642,
     ResponseFromWebApi = 1103,
-    RestAPI_Request_Exception = 1104,
+    RestAPI_Request_Exception = Error,
     SERVERERROR = 1105,
     SERVER_ERROR = 1106,
     SERVICE_EXCEPTION = 1107,
@@ -136,7 +137,7 @@ public enum ErrorCodes
     ServerTokenIsInvalid = 1116,
     Service = 1117,
     ServiceException = 1118,
-    SessionExpired = 1119,
+    SessionExpired = Unauthorized,
     SmtpError = 1120,
     SpecifiedError = 1121,
     SqlError = 1122,
@@ -151,7 +152,7 @@ public enum ErrorCodes
     TryCatchError = 1130,
     UNEXPECTED = 1131,
     USERROLE_DELETE_ERROR = 1132,
-    USERROLE_NAME_DUPLICITY = 1133,
+    USERROLE_NAME_DUPLICITY = 641,
     UnAuthorized = 401,
     Unauhorized = 401,
     Unauthorized = 401,
@@ -164,7 +165,23 @@ public enum ErrorCodes
     UserExist = 1139,
     UserInActive = 634,
     UserInValid = 635,
-    UserNameExist = 1142,
+    UserNameExist = 640,
     ValidationError = 1143,
     WrongError = 1144,
+}
+
+/// <summary>The codes under the names the master data screens (017) read them; each the value its service sets.</summary>
+public static class ErrCodes
+{
+    public const ErrorCodes UnAuthorized = ErrorCodes.Unauthorized, Duplicate = ErrorCodes.EmployeeAllreadyExists;
+}
+
+public static class EnumJsonResponseErrorCode
+{
+    public const ErrorCodes Unauthorized = ErrorCodes.Unauthorized;
+}
+
+public static class AssetDeskServiceErrorCode
+{
+    public const ErrorCodes SecurityTokenExpiredError = ErrorCodes.Unauthorized, DuplicateCompanyCode = ErrorCodes.EC_UNIQUE_INDEX_PROBLEM;
 }

@@ -1,0 +1,334 @@
+using System.Globalization;
+using AngleSharp.Dom;
+using AssetManagerUI;
+using Bunit;
+using Bunit.TestDoubles;
+using DRARIRA.AssetDesk.API.Core.Data;
+using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
+using DRARIRA.AssetDesk.Controls;
+using Microsoft.Extensions.DependencyInjection;
+using MudBlazor.Services;
+
+namespace AssetDesk.UI.Tests;
+
+/// <summary>
+/// Contract management (012): the menu's addresses /contractManagement/{id} in the program's App, against the real API.
+/// </summary>
+public class ContractTests : UiTestContext
+{
+    public ContractTests(UiApi api) : base(api)
+    {
+        Services.AddScoped<SaleTaxHelper>();
+        Services.AddMudServices();
+        // The grids translate codes (group type, status ...) by the thread's culture, as the program's requests run.
+        CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = new CultureInfo("en-US");
+    }
+
+    /// <summary>The App at the menu link's address, signed in as a stored user whose role holds the rights.</summary>
+    private IRenderedComponent<App> Open(string address, params int[] rights)
+    {
+        JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult($"\"{api.TokenForStoredUser(rights)}\"");
+        Services.GetRequiredService<BunitNavigationManager>().NavigateTo(address);
+        var cut = Render<App>();
+        cut.WaitForAssertion(() => Assert.Empty(cut.FindAll(".drarira-loadingpanel-overlay")), TimeSpan.FromSeconds(20));
+        // The tests share one database: the page's grid shows 100 rows a page.
+        cut.WaitForAssertion(() => cut.Find("main .dxbl-pager select").Change("100"), TimeSpan.FromSeconds(20));
+        return cut;
+    }
+
+    private static IElement Button(IRenderedComponent<App> cut, string text) => cut.FindAll("button").First(b => b.TextContent.Trim() == text);
+
+    private static IElement Row(IRenderedComponent<App> cut, string text) => cut.FindAll(".dxbl-grid-table tbody tr").First(r => r.TextContent.Contains(text));
+
+    /// <summary>Selects the row and clicks the toolbar button once the selection has enabled it.</summary>
+    private static void OnRow(IRenderedComponent<App> cut, string row, string button)
+    {
+        cut.WaitForAssertion(() => Row(cut, row).QuerySelector("td").Click(), TimeSpan.FromSeconds(5));
+        cut.WaitForAssertion(() => Assert.False(Button(cut, button).HasAttribute("disabled")), TimeSpan.FromSeconds(5));
+        Button(cut, button).Click();
+    }
+
+    private static void Save(IRenderedComponent<App> cut) =>
+        cut.WaitForAssertion(() => cut.FindAll(".drarira-modal-footer button").First(b => b.TextContent == "Save").Click(), TimeSpan.FromSeconds(10));
+
+    [Fact]
+    public void ContractGroupsAreListedCreatedEditedAndDeleted()
+    {
+        var cut = Open("/contractManagement/1001", 7, 32, 33);
+        Button(cut, "New").Click();
+        Save(cut);
+        // The short name is required: the message box names it and the form stays open.
+        cut.WaitForAssertion(() => Assert.Contains("Short name", cut.Find(".drarira-messagebox").TextContent), TimeSpan.FromSeconds(10));
+        cut.FindAll(".drarira-messagebox button").First().Click();
+
+        cut.Find("#contract-ShortName").Change("Leasing");
+        cut.Find("#contract-Description").Change("Leased devices");
+        Save(cut);
+        cut.WaitForAssertion(() => Row(cut, "Leased devices"), TimeSpan.FromSeconds(10));
+        Button(cut, "New").Click();
+        cut.WaitForAssertion(() => cut.Find("#contract-ShortName").Change("Service"), TimeSpan.FromSeconds(10));
+        cut.Find(".drarira-modal select").Change("4");
+        Save(cut);
+        cut.WaitForAssertion(() => Assert.Contains("Maintenance", Row(cut, "Service").TextContent), TimeSpan.FromSeconds(10));
+
+        OnRow(cut, "Leasing", "Edit");
+        cut.WaitForAssertion(() => Assert.Equal("Leasing", cut.Find("#contract-ShortName").GetAttribute("value")), TimeSpan.FromSeconds(10));
+        cut.Find("#contract-Description").Change("Leased printers");
+        Save(cut);
+        cut.WaitForAssertion(() => Row(cut, "Leased printers"), TimeSpan.FromSeconds(10));
+
+        OnRow(cut, "Service", "Delete");
+        cut.WaitForAssertion(() => Assert.DoesNotContain("Service", cut.Find(".dxbl-grid-table tbody").TextContent), TimeSpan.FromSeconds(10));
+    }
+
+    /// <summary>The input, select or text area after the label with that text in the open form.</summary>
+    private static IElement Field(IRenderedComponent<App> cut, string label) =>
+        cut.FindAll(".drarira-modal").Last().QuerySelectorAll("label").First(l => l.TextContent.Trim().TrimEnd(':') == label).NextElementSibling is var e
+            && e.Matches("input, select, textarea") ? e : e.QuerySelector("input, select, textarea");
+
+    /// <summary>The toolbar button of the grid (in the open form) whose columns include the header.</summary>
+    private static void GridButton(IRenderedComponent<App> cut, string header, string button) => cut.WaitForAssertion(() =>
+        cut.FindAll(".drarira-modal th").First(th => th.TextContent.Trim() == header).Closest(".dxbl-grid").ParentElement
+            .QuerySelectorAll(".drarira-toolbar button").First(b => b.TextContent.Trim() == button).Click(), TimeSpan.FromSeconds(10));
+
+    /// <summary>Changes the field once the form shows it.</summary>
+    private static void Set(IRenderedComponent<App> cut, string label, string value) =>
+        cut.WaitForAssertion(() => Field(cut, label).Change(value), TimeSpan.FromSeconds(10));
+
+    /// <summary>Picks the option with that text in the field's select.</summary>
+    private static void Pick(IRenderedComponent<App> cut, string label, string text) => cut.WaitForAssertion(() =>
+        Field(cut, label).Change(Field(cut, label).QuerySelectorAll("option").First(o => o.TextContent.Trim() == text).GetAttribute("value")), TimeSpan.FromSeconds(10));
+
+    /// <summary>Narrows the page's grid to rows with that text.</summary>
+    private static void Search(IRenderedComponent<App> cut, string text) =>
+        cut.WaitForAssertion(() => cut.Find("main .dxbl-grid-search-box").Input(text), TimeSpan.FromSeconds(10));
+
+    /// <summary>The unit select beside a period's number.</summary>
+    private static IElement Unit(IRenderedComponent<App> cut, string label) =>
+        cut.FindAll(".drarira-modal label").First(l => l.TextContent.Trim() == label + ":").NextElementSibling.QuerySelector("select");
+
+    private T Seed<T>(T entity) where T : class
+    {
+        using var scope = api.Services.CreateScope();
+        var context = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>();
+        context.Add(entity);
+        context.SaveChanges();
+        return entity;
+    }
+
+    private IRenderedComponent<App> NewContract(IRenderedComponent<App> cut, string inventoryNo, string description)
+    {
+        Button(cut, "New").Click();
+        cut.WaitForAssertion(() => Field(cut, "Internal number").Change(inventoryNo), TimeSpan.FromSeconds(10));
+        Pick(cut, "Contract group", "Lease");
+        Pick(cut, "Partner", "Acme");
+        Field(cut, "Description").Change(description);
+        return cut;
+    }
+
+    [Fact]
+    public void ContractsAreListedCreatedEditedWithHistoryAndDeleted()
+    {
+        Seed(new ContractGroup { ShortName = "Lease", ContractGroupTypeID = 1, LastUpdate = DateTime.Now });
+        Seed(new Vendor { VendorNameShort = "Acme", VendorName1 = "Acme Ltd", LastUpdate = DateTime.Now });
+        Seed(new ADManagerSet { SettingName = "UHIST_IsActive_Contract", SettingValue = "true" });
+        var cut = Open("/contractManagement/1002", 7, 13, 101, 102, 103);
+        Button(cut, "New").Click();
+        Save(cut);
+        // Internal number, description and partner are required.
+        cut.WaitForAssertion(() => Assert.Equal("Internal number\nDescription\nPartner", cut.Find(".drarira-messagebox .drarira-modal-body").TextContent.Trim()), TimeSpan.FromSeconds(10));
+        cut.Find(".drarira-messagebox button").Click();
+        Field(cut, "Internal number").Change("C-1");
+        Pick(cut, "Contract group", "Lease");
+        Pick(cut, "Partner", "Acme");
+        Field(cut, "Description").Change("Copier lease");
+        Save(cut);
+        cut.WaitForAssertion(() => Assert.Contains("Acme Ltd", Row(cut, "Copier lease").TextContent), TimeSpan.FromSeconds(10));
+        Save(NewContract(cut, "C-2", "Printer lease"));
+        cut.WaitForAssertion(() => Row(cut, "Printer lease"), TimeSpan.FromSeconds(10));
+
+        OnRow(cut, "Copier lease", "Edit");
+        cut.WaitForAssertion(() => Assert.Equal("C-1", Field(cut, "Internal number").GetAttribute("value")), TimeSpan.FromSeconds(10));
+        Field(cut, "Description").Change("Copier lease 2027");
+        Save(cut);
+        cut.WaitForAssertion(() => Row(cut, "Copier lease 2027"), TimeSpan.FromSeconds(10));
+        // The history lists the change of the description (the writer's setting is on).
+        OnRow(cut, "Copier lease 2027", "History");
+        cut.WaitForAssertion(() => cut.Find(".dxbl-modal .dxbl-grid-search-box").Input("Copier lease 2027"), TimeSpan.FromSeconds(10));
+        cut.WaitForAssertion(() => Assert.Contains(cut.FindAll(".dxbl-modal .dxbl-grid-table tbody tr"),
+            r => r.TextContent.Contains("Copier lease") && r.TextContent.Contains("Copier lease 2027")), TimeSpan.FromSeconds(10));
+        cut.FindAll(".dxbl-modal-footer button").First(b => b.TextContent.Trim() == "Close").Click();
+
+        OnRow(cut, "Printer lease", "Delete");
+        cut.WaitForAssertion(() => Assert.DoesNotContain("Printer lease", cut.Find(".dxbl-grid-table tbody").TextContent), TimeSpan.FromSeconds(10));
+    }
+
+    /// <summary>A contract of a vendor in a group, assigned to a device and an employee, with a monthly payment plan over this year.</summary>
+    private Contract SeedContract(string inventoryNo, int groupType = 1)
+    {
+        var group = Seed(new ContractGroup { ShortName = "Group " + inventoryNo, ContractGroupTypeID = groupType, LastUpdate = DateTime.Now });
+        var vendor = Seed(new Vendor { VendorNameShort = "V" + inventoryNo, VendorName1 = "Vendor " + inventoryNo, LastUpdate = DateTime.Now });
+        var year = new DateTime(DateTime.Now.Year, 1, 1);
+        var contract = Seed(new Contract { ContractGroupID = group.ContractGroupID, PartnerRefType = 1, PartnerRefID = vendor.VendorID, InventoryNo = inventoryNo,
+            Description = "Contract " + inventoryNo, ContractStatus = 1, SignedAt = year, ValidFrom = year, LastUpdate = DateTime.Now });
+        var device = Seed(new Device { HostName = "PC " + inventoryNo, LastUpdate = DateTime.Now });
+        var employee = Seed(new Employee { Name = "Miller " + inventoryNo, Prename = "Ann", LastUpdate = DateTime.Now });
+        Seed(new ContractAssignment { ContractID = contract.ContractID, AssignRefType = 2, AssignRefID = device.DeviceID, LastUpdate = DateTime.Now });
+        Seed(new ContractAssignment { ContractID = contract.ContractID, AssignRefType = 5, AssignRefID = employee.EmployeeID, LastUpdate = DateTime.Now });
+        Seed(new ContractPaymentPlan { ContractID = contract.ContractID, SortNo = 1, Description = "Rent", DateFrom = year, DateTo = year.AddYears(1).AddDays(-1),
+            DateFirstPayment = year, PaymentDueDay = 1, PaymentMethod = 2, PaymentValue = 100, TaxRate = 19, LockAutoTaxRate = true, LastUpdate = DateTime.Now });
+        return contract;
+    }
+
+    private IElement GridRow(IRenderedComponent<App> cut, string text)
+    {
+        IElement row = null;
+        cut.WaitForAssertion(() => row = Row(cut, text), TimeSpan.FromSeconds(10));
+        return row;
+    }
+
+    /// <summary>Five licences of a catalog product, assigned to the contract.</summary>
+    private SWLicenses SeedLicence(Contract contract)
+    {
+        var category = Seed(new SWCategory { CategoryName = "Office" });
+        var catalog = Seed(new SWCatalog { SWCategoryID = category.SWCategoryID, ProdName = "Writer", CatalogNo = "W-" + contract.InventoryNo, LastUpdate = DateTime.Now });
+        var metric = Seed(new SWLicenseMetric { SWLicenseMetricName = "Device" });
+        var licence = Seed(new SWLicenses { SWCatalogID = catalog.SWCatalogID, SWLicenseMetricID = metric.SWLicenseMetricID, InventoryNo = "L-" + contract.InventoryNo,
+            Descr = "Writer licences", Quantity = 5, LastUpdate = DateTime.Now });
+        Seed(new ContractAssignment { ContractID = contract.ContractID, AssignRefType = 3, AssignRefID = licence.SWLicensesID, LastUpdate = DateTime.Now });
+        return licence;
+    }
+
+    [Fact]
+    public void ContractReportsListTheContractsByPartnerObjectEmployeeAndLicence()
+    {
+        SeedLicence(SeedContract("R-1"));
+
+        var cut = Open("/contractManagement/1103", 137, 177, 275, 244);
+        Assert.Contains("Writer licences", GridRow(cut, "Contract R-1").TextContent);
+        Services.GetRequiredService<BunitNavigationManager>().NavigateTo("/contractManagement/1100");
+        Assert.Contains("Vendor R-1", GridRow(cut, "Contract R-1").TextContent);
+        Services.GetRequiredService<BunitNavigationManager>().NavigateTo("/contractManagement/1101");
+        Assert.Contains("Contract R-1", GridRow(cut, "PC R-1").TextContent);
+        Services.GetRequiredService<BunitNavigationManager>().NavigateTo("/contractManagement/1102");
+        Assert.Contains("Contract R-1", GridRow(cut, "Miller R-1, Ann").TextContent);
+    }
+
+    [Fact]
+    public void CashFlowListsThePaymentsOfTheDateRangeAsCostsOrRevenueWithOrWithoutVat()
+    {
+        SeedContract("F-1");
+        var cut = Open("/contractManagement/1104", 284);
+        int year = DateTime.Now.Year;
+        cut.Find("#dateFrom").Change($"{year}-11-01");
+        Button(cut, "Search").Click();
+        Search(cut, "Contract F-1");
+        // The monthly plan of 100 (19 % tax) pays in November and December of the range.
+        cut.WaitForAssertion(() => Assert.Equal(2, cut.FindAll(".dxbl-grid-table tbody tr").Count), TimeSpan.FromSeconds(10));
+        Assert.Contains("100.00", GridRow(cut, $"11/1/{year}").TextContent);
+
+        var selects = cut.FindAll("select.drarira-combobox");
+        selects[^2].Change("1"); // revenues positive
+        selects[^1].Change("1"); // with VAT
+        Button(cut, "Search").Click();
+        cut.WaitForAssertion(() => Assert.Contains("-119.00", Row(cut, $"12/1/{year}").TextContent), TimeSpan.FromSeconds(10));
+    }
+
+    [Fact]
+    public void ContractListShowsTheContractsOfAnEmployee()
+    {
+        var contract = SeedContract("E-1");
+        SeedContract("E-2");
+        long employeeId;
+        using (var scope = api.Services.CreateScope())
+            employeeId = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>().Set<ContractAssignment>()
+                .First(a => a.ContractID == contract.ContractID && a.AssignRefType == 5).AssignRefID;
+        JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult($"\"{api.TokenForStoredUser(101)}\"");
+        var cut = Render<DRARIRA.AssetDesk.Contract.Components.ContractListOnTarget.ContractList>(p => p
+            .Add(x => x.AssignRefType, 5).Add(x => x.AssignRefID, employeeId));
+        cut.WaitForAssertion(() => Assert.Single(cut.FindAll(".dxbl-grid-table tbody tr")), TimeSpan.FromSeconds(10));
+        Assert.Contains("Contract E-1", cut.Find(".dxbl-grid-table tbody").TextContent);
+    }
+
+    [Fact]
+    public void ContractPeriodExtendsAndThePaymentPlanShowsItsValueWithTax()
+    {
+        SeedContract("D-1");
+        var cut = Open("/contractManagement/1002", 7, 13, 101, 102, 103);
+        OnRow(cut, "Contract D-1", "Edit");
+        cut.WaitForAssertion(() => Assert.Equal("D-1", Field(cut, "Internal number").GetAttribute("value")), TimeSpan.FromSeconds(10));
+        // The plan's 100 a month at its locked 19 %.
+        cut.WaitForAssertion(() => Assert.Contains("119.00", Row(cut, "Rent").TextContent), TimeSpan.FromSeconds(10));
+
+        int year = DateTime.Now.Year;
+        Field(cut, "Contract duration").Change("2");
+        Unit(cut, "Contract duration").Change("0"); // years
+        cut.WaitForAssertion(() => Assert.Equal($"{year + 1}-12-31", Field(cut, "Valid to").GetAttribute("value")), TimeSpan.FromSeconds(5));
+        Field(cut, "Extension period").Change("1");
+        Unit(cut, "Extension period").Change("0");
+        cut.FindAll(".drarira-modal input[type=checkbox]").First(c => c.ParentElement.TextContent.Contains("Automatic extension period")).Change(true);
+        Button(cut, "Extend now").Click();
+        cut.WaitForAssertion(() => Assert.Equal($"{year + 2}-12-31", Field(cut, "Valid to").GetAttribute("value")), TimeSpan.FromSeconds(5));
+        Save(cut);
+        cut.WaitForAssertion(() => Assert.Contains($"12/31/{year + 2}", Row(cut, "Contract D-1").TextContent), TimeSpan.FromSeconds(10));
+    }
+
+    [Fact]
+    public void AContractIsAssignedToAnotherContract()
+    {
+        SeedContract("A-1");
+        var other = SeedContract("A-2");
+        var cut = Open("/contractManagement/1002", 7, 13, 101, 102, 103);
+        OnRow(cut, "Contract A-1", "Edit");
+        GridButton(cut, "Risk class", "Add");
+        // The search lists the other contracts; the picked one is stored at once and listed.
+        cut.WaitForAssertion(() => Assert.NotEmpty(cut.FindAll(".dxbl-modal .dxbl-grid-table tbody tr")), TimeSpan.FromSeconds(10));
+        cut.WaitForAssertion(() => cut.Find(".dxbl-modal .dxbl-grid-search-box").Input("Contract A-2"), TimeSpan.FromSeconds(10));
+        cut.WaitForAssertion(() => cut.FindAll(".dxbl-modal .dxbl-grid-table tbody tr").First(r => r.TextContent.Contains("Contract A-2")).QuerySelector("td").Click(), TimeSpan.FromSeconds(10));
+        cut.FindAll(".dxbl-modal button").First(b => b.TextContent.Trim() == "Apply").Click();
+        cut.WaitForAssertion(() => Assert.Contains(cut.FindAll(".drarira-modal th").First(th => th.TextContent.Trim() == "Risk class").Closest("table").QuerySelectorAll("tbody tr"),
+            r => r.TextContent.Contains("Contract A-2")), TimeSpan.FromSeconds(10));
+        using var scope = api.Services.CreateScope();
+        Assert.Contains(scope.ServiceProvider.GetRequiredService<ApplicationDbContext>().Set<ContractAssignment>(), a => a.AssignRefType == 1 && a.AssignRefID == other.ContractID);
+    }
+
+    [Fact]
+    public void TheLicenceQuantityFollowsTheContractsLicenceQuantity()
+    {
+        var licence = SeedLicence(SeedContract("S-1", groupType: 2));
+        // Three of them are allocated to an object.
+        Seed(new SWCatalogToObject { SWCatalogID = licence.SWCatalogID, RefType = 1, RefID = 1, SWLicensesID = licence.SWLicensesID,
+            SWLicenseMetricID = licence.SWLicenseMetricID, LicQuantity = 3 });
+        var cut = Open("/contractManagement/1002", 7, 13, 101, 102, 103);
+        OnRow(cut, "Contract S-1", "Edit");
+        cut.WaitForAssertion(() => Assert.Equal("L-S-1", Row(cut, "Writer licences").QuerySelectorAll("td")[8].TextContent), TimeSpan.FromSeconds(10));
+        // The licence data show for a licence group once the group is picked.
+        Set(cut, "Contract group", "-1");
+        Pick(cut, "Contract group", "Group S-1");
+        Set(cut, "Contract license quantity", "8");
+        Save(cut);
+        // The licence has 5 (3 allocated); the contract now holds 8: the user is asked and the licence takes 8.
+        cut.WaitForAssertion(() => Assert.Contains("8", cut.Find(".drarira-messagebox .drarira-modal-body").TextContent), TimeSpan.FromSeconds(10));
+        cut.FindAll(".drarira-messagebox button").First(b => b.TextContent == "Yes").Click();
+        cut.WaitForAssertion(() =>
+        {
+            using var scope = api.Services.CreateScope();
+            Assert.Equal(8, scope.ServiceProvider.GetRequiredService<ApplicationDbContext>().Set<SWLicenses>().Find(licence.SWLicensesID).Quantity);
+        }, TimeSpan.FromSeconds(10));
+    }
+
+    [Fact]
+    public void ASystemGroupCannotBeDeleted()
+    {
+        SeedContract("U-1");
+        Seed(new ContractGroup { ShortName = "System group", ContractGroupTypeID = 1, SystemEntry = true, LastUpdate = DateTime.Now });
+        var cut = Open("/contractManagement/1001", 7, 32, 33);
+        Search(cut, "System group");
+        OnRow(cut, "System group", "Edit");
+        Assert.True(Button(cut, "Delete").HasAttribute("disabled"));
+        cut.FindAll(".drarira-modal-footer button").First(b => b.TextContent == "Cancel").Click();
+        Search(cut, "Group U-1");
+        cut.WaitForAssertion(() => Row(cut, "Group U-1").QuerySelector("td").Click(), TimeSpan.FromSeconds(10));
+        cut.WaitForAssertion(() => Assert.False(Button(cut, "Delete").HasAttribute("disabled")), TimeSpan.FromSeconds(5));
+    }
+}
