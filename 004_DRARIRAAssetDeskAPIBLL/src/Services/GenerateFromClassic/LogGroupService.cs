@@ -12,27 +12,84 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic;
 /// store, move and delete. A device's node has RefType TreeNodeRef.Device, RefID its DeviceID and
 /// RefSubtype its device type; every other node is a group.
 /// </summary>
-public class LogGroupService(
-    IRepository<LogGroup> logGroupRepository,
-    IRepository<DeviceMDLogGroup> deviceMDLogGroupRepository,
-    IRepository<LogGroupHistory> logGroupHistoryRepository,
-    IRepository<UserRoleToDeviceGroup> userRoleToDeviceGroupRepository,
-    IUserAdminService userAdminService,
-    ICurrentContextService currentContextService) : ILogGroupService, IScopedDependency
+public class LogGroupService : ILogGroupService, IScopedDependency
 {
+    #region FIELDS
+    private readonly IRepository<LogGroup> _logGroupRepository;
+    private readonly IRepository<DeviceMDLogGroup> _deviceMDLogGroupRepository;
+    private readonly IRepository<LogGroupHistory> _logGroupHistoryRepository;
+    private readonly IRepository<UserRoleToDeviceGroup> _userRoleToDeviceGroupRepository;
+    private readonly IUserAdminService _userAdminService;
+    private readonly ICurrentContextService _currentContextService;
+    #endregion
+
+    #region CTOR
+    public LogGroupService(
+        IRepository<LogGroup> logGroupRepository,
+        IRepository<DeviceMDLogGroup> deviceMDLogGroupRepository,
+        IRepository<LogGroupHistory> logGroupHistoryRepository,
+        IRepository<UserRoleToDeviceGroup> userRoleToDeviceGroupRepository,
+        IUserAdminService userAdminService,
+        ICurrentContextService currentContextService)
+    {
+        _logGroupRepository = logGroupRepository;
+        _deviceMDLogGroupRepository = deviceMDLogGroupRepository;
+        _logGroupHistoryRepository = logGroupHistoryRepository;
+        _userRoleToDeviceGroupRepository = userRoleToDeviceGroupRepository;
+        _userAdminService = userAdminService;
+        _currentContextService = currentContextService;
+    }
+    #endregion
+
+    #region METHODS
     public async Task<JsonResponse> GetAsync(CancellationToken cancellationToken, int pageIndex, int pageSize)
     {
-        var query = logGroupRepository.GetAsync(x => true, cancellationToken);
+        var query = _logGroupRepository.GetAsync(x => true, cancellationToken);
         int total = query.Count();
         // A page size of -1 returns every row as page 0.
-        var list = pageSize == -1 ? await query.ToListAsync(cancellationToken) : await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync(cancellationToken);
-        return new JsonResponse { IsSuccess = true, Data = list.ToLogGroupIOModel(), PageIndex = pageSize == -1 ? 0 : pageIndex, PageSize = pageSize == -1 ? total : pageSize, TotalCount = total };
+        if (pageSize == -1)
+        {
+            return new JsonResponse()
+            {
+                IsSuccess = true,
+                Data = (await query.ToListAsync(cancellationToken)).ToLogGroupIOModel(),
+                PageIndex = 0,
+                PageSize = total,
+                TotalCount = total
+            };
+        }
+
+        var list = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync(cancellationToken);
+        return new JsonResponse()
+        {
+            IsSuccess = true,
+            Data = list.ToLogGroupIOModel(),
+            PageIndex = pageIndex,
+            PageSize = pageSize,
+            TotalCount = total
+        };
     }
 
     public async Task<JsonResponse> GetByIdAsync(long id, CancellationToken cancellationToken)
     {
-        var logGroup = await logGroupRepository.GetAsync(x => x.LogGroupID == id, cancellationToken).FirstOrDefaultAsync(cancellationToken);
-        return new JsonResponse { IsSuccess = true, Data = logGroup?.ToLogGroupIOModel() };
+        try
+        {
+            var logGroup = await _logGroupRepository.GetAsync(x => x.LogGroupID == id, cancellationToken).FirstOrDefaultAsync(cancellationToken);
+            return new JsonResponse()
+            {
+                IsSuccess = true,
+                Data = logGroup?.ToLogGroupIOModel()
+            };
+        }
+        catch (Exception ex)
+        {
+            return new JsonResponse()
+            {
+                IsSuccess = false,
+                ErrorCode = ErrorCodes.InternalServerError,
+                Message = ex.Message
+            };
+        }
     }
 
     /// <summary>
@@ -41,21 +98,31 @@ public class LogGroupService(
     /// </summary>
     public async Task<JsonResponse> DeleteAsync(long id, CancellationToken cancellationToken)
     {
-        if (await logGroupRepository.GetAsync(x => x.LogGroupID == id && x.CanDelete == false, cancellationToken).AnyAsync(cancellationToken))
+        if (await _logGroupRepository.GetAsync(x => x.LogGroupID == id && x.CanDelete == false, cancellationToken).AnyAsync(cancellationToken))
         {
-            return new JsonResponse { IsSuccess = false, ErrorCode = ErrorCodes.LogGroupCanNotDeleted };
+            return new JsonResponse()
+            {
+                IsSuccess = false,
+                ErrorCode = ErrorCodes.LogGroupCanNotDeleted
+            };
         }
         var parameters = new List<SqlParameter>
         {
             new SqlParameter("@LogGroupIDs", new[] { id }.GetFilterStringByList()),
-            new SqlParameter("@UserAdminID", currentContextService.GetCurrentUserId()),
+            new SqlParameter("@UserAdminID", _currentContextService.GetCurrentUserId()),
             new SqlParameter("@SelectSuccessOnFinished", true)
         };
-        return ToResponse(await logGroupRepository.ExecuteFromStoredProcedure("PA_TREE_DELETE_NODE_MULTI", parameters.ToArray()));
+        return ToResponse(await _logGroupRepository.ExecuteFromStoredProcedure("PA_TREE_DELETE_NODE_MULTI", parameters.ToArray()));
     }
 
     public async Task<JsonResponse> GetChildrenByParentIdAsync(int pId, CancellationToken cancellationToken)
-        => new JsonResponse { IsSuccess = true, Data = await GetNodesAsync(x => x.ParentLogGroupID == pId, cancellationToken) };
+    {
+        return new JsonResponse()
+        {
+            IsSuccess = true,
+            Data = await GetNodesAsync(x => x.ParentLogGroupID == pId, cancellationToken)
+        };
+    }
 
     /// <summary>
     /// The branch from the root down to the node: each level holds all children of the node above,
@@ -63,15 +130,19 @@ public class LogGroupService(
     /// </summary>
     public async Task<JsonResponse> BuildRelatedTreeAsync(long nodeId, CancellationToken cancellationToken)
     {
-        var selected = await logGroupRepository.GetAsync(x => x.LogGroupID == nodeId, cancellationToken).AsNoTracking().FirstOrDefaultAsync(cancellationToken);
+        var selected = await _logGroupRepository.GetAsync(x => x.LogGroupID == nodeId, cancellationToken).AsNoTracking().FirstOrDefaultAsync(cancellationToken);
         if (selected == null)
         {
-            return new JsonResponse { IsSuccess = false, ErrorCode = ErrorCodes.TreeNodeNotFound };
+            return new JsonResponse()
+            {
+                IsSuccess = false,
+                ErrorCode = ErrorCodes.TreeNodeNotFound
+            };
         }
         var path = new List<LogGroup> { selected };
         while (path[0].ParentLogGroupID is int parentId && path.All(x => x.LogGroupID != parentId))
         {
-            var parent = await logGroupRepository.GetAsync(x => x.LogGroupID == parentId, cancellationToken).AsNoTracking().FirstOrDefaultAsync(cancellationToken);
+            var parent = await _logGroupRepository.GetAsync(x => x.LogGroupID == parentId, cancellationToken).AsNoTracking().FirstOrDefaultAsync(cancellationToken);
             if (parent == null) break;
             path.Insert(0, parent);
         }
@@ -86,9 +157,13 @@ public class LogGroupService(
         }
         if (current == null)
         {
-            return new JsonResponse { IsSuccess = false, ErrorCode = ErrorCodes.TreeNodeNotFound };
+            return new JsonResponse()
+            {
+                IsSuccess = false,
+                ErrorCode = ErrorCodes.TreeNodeNotFound
+            };
         }
-        return new JsonResponse
+        return new JsonResponse()
         {
             IsSuccess = true,
             Data = new SearchTreeResponseModel
@@ -104,8 +179,16 @@ public class LogGroupService(
 
     public async Task<JsonResponse> BuildRelatedTreeAsync(int connectedNodeType, long connectedNodeID, CancellationToken cancellationToken)
     {
-        var nodeId = await logGroupRepository.GetAsync(x => x.RefType == connectedNodeType && x.RefID == connectedNodeID, x => (int?)x.LogGroupID, cancellationToken).FirstOrDefaultAsync(cancellationToken);
-        return nodeId == null ? new JsonResponse { IsSuccess = false, ErrorCode = ErrorCodes.TreeNodeNotFound } : await BuildRelatedTreeAsync(nodeId.Value, cancellationToken);
+        var nodeId = await _logGroupRepository.GetAsync(x => x.RefType == connectedNodeType && x.RefID == connectedNodeID, x => (int?)x.LogGroupID, cancellationToken).FirstOrDefaultAsync(cancellationToken);
+        if (nodeId == null)
+        {
+            return new JsonResponse()
+            {
+                IsSuccess = false,
+                ErrorCode = ErrorCodes.TreeNodeNotFound
+            };
+        }
+        return await BuildRelatedTreeAsync(nodeId.Value, cancellationToken);
     }
 
     /// <summary>
@@ -115,9 +198,9 @@ public class LogGroupService(
     /// </summary>
     public async Task<JsonResponse> GetRootAsync(CancellationToken cancellation)
     {
-        var treeSetting = (await userAdminService.GetUserAdminTreeStateAsync(cancellation)).Data as UserAdminTreeSettingIOModel;
+        var treeSetting = (await _userAdminService.GetUserAdminTreeStateAsync(cancellation)).Data as UserAdminTreeSettingIOModel;
         var expandedKeys = treeSetting?.TREEExpandedNodeWeb_StringList ?? [];
-        var roots = await logGroupRepository.ExecuteFromStoredProcedure("ADW_TREE", new SqlParameter("@UserAdminID", currentContextService.GetCurrentUserId()));
+        var roots = await _logGroupRepository.ExecuteFromStoredProcedure("ADW_TREE", new SqlParameter("@UserAdminID", _currentContextService.GetCurrentUserId()));
         var data = new TreeViewDataWithTreeSettingIOModel
         {
             TreeSetting = treeSetting,
@@ -132,7 +215,11 @@ public class LogGroupService(
             data.ExpandedData.Add(new ExpandedNodeDataIOModel { NodeData = node, ChildrenList = children });
             children.ForEach(open.Enqueue);
         }
-        return new JsonResponse { IsSuccess = true, Data = data };
+        return new JsonResponse()
+        {
+            IsSuccess = true,
+            Data = data
+        };
     }
 
     /// <summary>
@@ -159,7 +246,11 @@ public class LogGroupService(
             if (!stored.IsSuccess) return stored;
             ids.Add((int)stored.Data);
         }
-        return new JsonResponse { IsSuccess = true, Data = ids };
+        return new JsonResponse()
+        {
+            IsSuccess = true,
+            Data = ids
+        };
     }
 
     /// <summary>
@@ -171,18 +262,22 @@ public class LogGroupService(
     public async Task<JsonResponse> StoreAsync(LogGroupIOModel model, int? costCenterID, CancellationToken cancellationToken)
     {
         bool isDevice = model.RefType == (int)TreeNodeRef.Device && model.RefSubtype != null;
-        if (!isDevice && await logGroupRepository.GetAsync(x => x.GroupName == model.GroupName && x.ParentLogGroupID == model.ParentLogGroupID
+        if (!isDevice && await _logGroupRepository.GetAsync(x => x.GroupName == model.GroupName && x.ParentLogGroupID == model.ParentLogGroupID
                 && x.LogGroupID != model.LogGroupID && !(x.RefType == (int)TreeNodeRef.Device && x.RefSubtype != null), cancellationToken).AnyAsync(cancellationToken))
         {
-            return new JsonResponse { IsSuccess = false, ErrorCode = ErrorCodes.LogGroupIsDuplicated };
+            return new JsonResponse()
+            {
+                IsSuccess = false,
+                ErrorCode = ErrorCodes.LogGroupIsDuplicated
+            };
         }
-        var userName = currentContextService.GetCurrentUserName();
+        var userName = _currentContextService.GetCurrentUserName();
         var logGroup = model.ToLogGroup();
-        var stored = await logGroupRepository.GetAsync(x => x.LogGroupID == logGroup.LogGroupID, cancellationToken).FirstOrDefaultAsync(cancellationToken);
+        var stored = await _logGroupRepository.GetAsync(x => x.LogGroupID == logGroup.LogGroupID, cancellationToken).FirstOrDefaultAsync(cancellationToken);
         if (stored != null)
         {
             // The caller's copy replaces the tracked one; what the model leaves empty is kept.
-            logGroupRepository.Detach(stored);
+            _logGroupRepository.Detach(stored);
             logGroup.DeviceMDLogGroupID ??= stored.DeviceMDLogGroupID;
         }
         logGroup.CreateDate = stored?.CreateDate ?? DateTime.Now;
@@ -194,7 +289,7 @@ public class LogGroupService(
             var visited = new HashSet<int>();
             for (var parentId = logGroup.ParentLogGroupID; parentId != null && visited.Add(parentId.Value);)
             {
-                var parent = await logGroupRepository.GetAsync(x => x.LogGroupID == parentId, cancellationToken).AsNoTracking().FirstOrDefaultAsync(cancellationToken);
+                var parent = await _logGroupRepository.GetAsync(x => x.LogGroupID == parentId, cancellationToken).AsNoTracking().FirstOrDefaultAsync(cancellationToken);
                 switch ((ConnectedNodeType?)parent?.RefType)
                 {
                     case ConnectedNodeType.Location: deviceMDLogGroup.LocationID ??= parent.RefID; break;
@@ -206,11 +301,15 @@ public class LogGroupService(
                 }
                 parentId = parent?.ParentLogGroupID;
             }
-            await deviceMDLogGroupRepository.AddAsync(deviceMDLogGroup, cancellationToken);
+            await _deviceMDLogGroupRepository.AddAsync(deviceMDLogGroup, cancellationToken);
             logGroup.DeviceMDLogGroupID = deviceMDLogGroup.DeviceMDLogGroupID;
         }
-        await logGroupRepository.UpdateAsync(logGroup, cancellationToken);
-        return new JsonResponse { IsSuccess = true, Data = logGroup.LogGroupID };
+        await _logGroupRepository.UpdateAsync(logGroup, cancellationToken);
+        return new JsonResponse()
+        {
+            IsSuccess = true,
+            Data = logGroup.LogGroupID
+        };
     }
 
     /// <summary>
@@ -220,17 +319,23 @@ public class LogGroupService(
     {
         var parameters = new List<SqlParameter>
         {
-            new SqlParameter("@UserAdminID", currentContextService.GetCurrentUserId()),
+            new SqlParameter("@UserAdminID", _currentContextService.GetCurrentUserId()),
             new SqlParameter("@SelectSuccessOnFinished", true)
         };
-        return ToResponse(await logGroupRepository.ExecuteFromStoredProcedure("PA_TREE_GENERATE", parameters.ToArray()));
+        return ToResponse(await _logGroupRepository.ExecuteFromStoredProcedure("PA_TREE_GENERATE", parameters.ToArray()));
     }
 
     /// <summary>
     /// Every node that is not a device, for granting roles their groups.
     /// </summary>
     public async Task<JsonResponse> GetRoleGroupsTreeDataAsync(CancellationToken cancellation)
-        => new JsonResponse { IsSuccess = true, Data = await GetNodesAsync(x => !(x.RefType == (int)TreeNodeRef.Device && x.RefSubtype != null), cancellation, false) };
+    {
+        return new JsonResponse()
+        {
+            IsSuccess = true,
+            Data = await GetNodesAsync(x => !(x.RefType == (int)TreeNodeRef.Device && x.RefSubtype != null), cancellation, false)
+        };
+    }
 
     /// <summary>
     /// Hangs the nodes under the target and records, for the devices among them, the move in
@@ -238,21 +343,25 @@ public class LogGroupService(
     /// </summary>
     public async Task<JsonResponse> MoveTreeNodeAsync(List<int> logGroupIDsSource, long logGroupIDTarget, string treeNodeHistoryDescription)
     {
-        var target = await logGroupRepository.GetAsync(x => x.LogGroupID == logGroupIDTarget, CancellationToken.None).AsNoTracking().FirstOrDefaultAsync();
+        var target = await _logGroupRepository.GetAsync(x => x.LogGroupID == logGroupIDTarget, CancellationToken.None).AsNoTracking().FirstOrDefaultAsync();
         if (target == null)
         {
-            return new JsonResponse { IsSuccess = false, ErrorCode = ErrorCodes.TreeNodeNotFound };
+            return new JsonResponse()
+            {
+                IsSuccess = false,
+                ErrorCode = ErrorCodes.TreeNodeNotFound
+            };
         }
         var now = DateTime.Now;
-        var userName = currentContextService.GetCurrentUserName();
-        await logGroupRepository.UpdateAsync(x => logGroupIDsSource.Contains(x.LogGroupID),
+        var userName = _currentContextService.GetCurrentUserName();
+        await _logGroupRepository.UpdateAsync(x => logGroupIDsSource.Contains(x.LogGroupID),
             x => new LogGroup { ParentLogGroupID = target.LogGroupID, LastMoveDate = now, MovedBy = userName, LastUpdate = now }, CancellationToken.None);
-        var devices = await logGroupRepository.GetAsync(x => logGroupIDsSource.Contains(x.LogGroupID) && x.RefType == (int)TreeNodeRef.Device && x.RefSubtype != null && x.RefID != null, CancellationToken.None)
+        var devices = await _logGroupRepository.GetAsync(x => logGroupIDsSource.Contains(x.LogGroupID) && x.RefType == (int)TreeNodeRef.Device && x.RefSubtype != null && x.RefID != null, CancellationToken.None)
             .AsNoTracking().ToListAsync();
         foreach (var device in devices)
         {
-            await logGroupHistoryRepository.UpdateAsync(x => x.LogGroupID == device.LogGroupID && x.ToDateTime == null, x => new LogGroupHistory { ToDateTime = now }, CancellationToken.None);
-            await logGroupHistoryRepository.AddAsync(new LogGroupHistory
+            await _logGroupHistoryRepository.UpdateAsync(x => x.LogGroupID == device.LogGroupID && x.ToDateTime == null, x => new LogGroupHistory { ToDateTime = now }, CancellationToken.None);
+            await _logGroupHistoryRepository.AddAsync(new LogGroupHistory
             {
                 LogGroupID = device.LogGroupID,
                 DeviceMDLogGroupID = device.DeviceMDLogGroupID,
@@ -266,7 +375,10 @@ public class LogGroupService(
                 UserName = userName
             }, CancellationToken.None);
         }
-        return new JsonResponse { IsSuccess = true };
+        return new JsonResponse()
+        {
+            IsSuccess = true
+        };
     }
 
     /// <summary>
@@ -277,12 +389,12 @@ public class LogGroupService(
     /// </summary>
     private async Task<List<TreeNodeIOModel>> GetNodesAsync(Expression<Func<LogGroup, bool>> predicate, CancellationToken cancellationToken, bool visibleOnly = true)
     {
-        var userAdminID = currentContextService.GetCurrentUserId();
-        var visible = visibleOnly ? (await logGroupRepository.ExecuteFromStoredProcedure("ADW_Org_TreeNodes", new SqlParameter("@UserAdminID", userAdminID)))
+        var userAdminID = _currentContextService.GetCurrentUserId();
+        var visible = visibleOnly ? (await _logGroupRepository.ExecuteFromStoredProcedure("ADW_Org_TreeNodes", new SqlParameter("@UserAdminID", userAdminID)))
             .AsEnumerable().Select(r => Convert.ToInt32(r["LogGroupID"])).ToList() : null;
-        var allNodes = logGroupRepository.GetQuery().Where(c => visible == null || visible.Contains(c.LogGroupID));
-        var rights = userRoleToDeviceGroupRepository.GetAsync(r => r.UserRole.UserAdminToUserRoles.Any(u => u.UserAdminID == userAdminID), cancellationToken);
-        var rows = await logGroupRepository.GetAsync(predicate, cancellationToken).AsNoTracking()
+        var allNodes = _logGroupRepository.GetQuery().Where(c => visible == null || visible.Contains(c.LogGroupID));
+        var rights = _userRoleToDeviceGroupRepository.GetAsync(r => r.UserRole.UserAdminToUserRoles.Any(u => u.UserAdminID == userAdminID), cancellationToken);
+        var rows = await _logGroupRepository.GetAsync(predicate, cancellationToken).AsNoTracking()
             .Where(x => visible == null || visible.Contains(x.LogGroupID))
             .OrderBy(x => x.RefType == (int)TreeNodeRef.Device && x.RefSubtype != null).ThenBy(x => x.GroupName)
             .Select(x => new
@@ -309,7 +421,19 @@ public class LogGroupService(
     /// A tree procedure's answer: a Success column that is false fails with its ErrorMessage.
     /// </summary>
     private static JsonResponse ToResponse(DataTable result)
-        => result.Columns.Contains("Success") && result.Rows.Count > 0 && !Convert.ToBoolean(result.Rows[0]["Success"])
-            ? new JsonResponse { IsSuccess = false, Message = result.Columns.Contains("ErrorMessage") ? result.Rows[0]["ErrorMessage"].ToString() : "Unknown" }
-            : new JsonResponse { IsSuccess = true };
+    {
+        if (result.Columns.Contains("Success") && result.Rows.Count > 0 && !Convert.ToBoolean(result.Rows[0]["Success"]))
+        {
+            return new JsonResponse()
+            {
+                IsSuccess = false,
+                Message = result.Columns.Contains("ErrorMessage") ? result.Rows[0]["ErrorMessage"].ToString() : "Unknown"
+            };
+        }
+        return new JsonResponse()
+        {
+            IsSuccess = true
+        };
+    }
+    #endregion
 }
