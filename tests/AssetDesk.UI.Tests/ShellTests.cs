@@ -1,32 +1,12 @@
-extern alias api;
-
 using System.Globalization;
-using System.Net;
-using System.Net.Sockets;
-using System.Security.Claims;
 using AssetManagerUI;
 using AssetManagerUI.Pages;
-using Blazored.LocalStorage;
 using Bunit;
 using Bunit.TestDoubles;
-using DRARIRA.AssetDesk.API.Core.Data;
-using DRARIRA.AssetDesk.API.Core.Setting;
-using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
-using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
-using DRARIRA.AssetDesk.Controls.Services;
-using Microsoft.AspNetCore.Authorization;
-using Microsoft.AspNetCore.Components.Authorization;
-using Microsoft.AspNetCore.Components.Server.ProtectedBrowserStorage;
-using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Localization;
-using Microsoft.AspNetCore.Mvc.Testing;
-using Microsoft.EntityFrameworkCore;
-using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
-using Microsoft.Extensions.Options;
-using Npgsql;
 using UiTexts = AssetManagerUI.Resources.LocalizationRESX;
 
 namespace AssetDesk.UI.Tests;
