@@ -1,6 +1,8 @@
 using AssetManagerUI.Shared.Components.Details.Asset;
 using AssetManagerUI.Shared.Components.Details.Asset.Hardware;
 using AssetManagerUI.Shared.Components.Details.Asset.Overview._01_TabOverviewByAssetGroup;
+using AssetManagerUI.Shared.Components.Details.Asset.Overview._03_TabCommercial;
+using AssetManagerUI.Shared.Components.Details.Asset.Overview._02_TabInfo;
 using DRARIRA.AssetDesk.API.Core.Enums;
 using AssetManagerUI.Shared.Components.Details.Asset.Mobile.HW_Mobile;
 using AssetManagerUI.Shared.Components.Details.Asset.Network;
@@ -26,6 +28,7 @@ public class AssetDetailTests : UiTestContext
     public AssetDetailTests(UiApi api) : base(api)
     {
         JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult($"\"{api.TokenForStoredUser()}\"");
+        Services.AddScoped<DRARIRA.AssetDesk.Controls.SaleTaxHelper>(); // as the host's Program.cs registers it
     }
 
     [Fact]
@@ -153,6 +156,49 @@ public class AssetDetailTests : UiTestContext
         Assert.Equal($"Desk {tag}", scope.ServiceProvider.GetRequiredService<ApplicationDbContext>().Set<Device>().Find(chattel.DeviceID).Model);
     }
 
+    [Fact]
+    public void CommercialTabEditsAndSavesTheDevicesCommercialData()
+    {
+        var device = Device();
+        Seed(new CommercialDevData { DeviceID = device.DeviceID, Description = $"Old {tag}", LastUpdate = DateTime.Now });
+        var cut = Render<AssetCommercialData>(p => p.Add(x => x.NodeDetailInfo, new NodeDetailData { PKID = device.DeviceID, TreeNodeID = Placed(device).LogGroupID })
+            .AddCascadingValue(new List<int> { (int)FunctRight.SymbolMD2, (int)FunctRight.AssetMD })
+            .AddCascadingValue(Render<DRARIRA.Controls.Controls.Common.DRARIRAPopupMessageBox>().Instance));
+
+        cut.WaitForAssertion(() => Assert.Equal($"Old {tag}", cut.Find("#Commercial-description").GetAttribute("value")));
+        Button(cut, UiTexts.Edit).Click();
+        cut.Find("#Commercial-description").Change($"New {tag}");
+        cut.Find("#Commercial-externalNo").Change($"X-{tag}");
+        Button(cut, UiTexts.Save).Click();
+        cut.WaitForAssertion(() => Assert.NotEmpty(cut.FindAll("button").Where(b => b.TextContent.Trim() == UiTexts.Edit)));
+        using var scope = api.Services.CreateScope();
+        var row = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>().Set<CommercialDevData>().Single(c => c.DeviceID == device.DeviceID);
+        Assert.Equal(($"New {tag}", $"X-{tag}"), (row.Description, row.ExternalNo));
+    }
+
+    [Fact]
+    public void InfoTabShowsTheChassisTheBiosAndTheKpisOfAPc()
+    {
+        var device = Device();
+        Seed(new HWChassis { DeviceID = device.DeviceID, Manufacturer = $"Case {tag}" }, new SWBios { DeviceID = device.DeviceID, BiosName = $"Bios {tag}" });
+        var licence = new DRARIRA.License.LicenseDataManagerAssetDesk { ModuleData = { new DRARIRA.License.LicenseModuleData { Module = DRARIRA.License.TypeOfLicenseModuleAssetDesk.KPI, IsActive = true } } };
+        var cut = Render<AssetInfo>(p => p.Add(x => x.NodeDetailInfo, new NodeDetailData { PKID = device.DeviceID, AssetType_AssetGroupID = (int)TypeOfAssetGroup.DEVICE_PERSONAL_COMPUTER })
+            .AddCascadingValue(licence).AddCascadingValue(Render<DRARIRA.Controls.Controls.Common.DRARIRAPopupMessageBox>().Instance));
+
+        InfoNode(cut, UiTexts.InfoChassis);
+        cut.WaitForAssertion(() => Assert.Equal($"Case {tag}", cut.Find("#printer_PrinterName").GetAttribute("value")));
+        InfoNode(cut, "BIOS");
+        cut.WaitForAssertion(() => Assert.Contains($"Bios {tag}", cut.Markup));
+        InfoNode(cut, "KPIs");
+        cut.WaitForAssertion(() => Assert.Contains("Key Performance Indicators", cut.Markup));
+    }
+
+    private static void InfoNode(IRenderedComponent<Microsoft.AspNetCore.Components.IComponent> cut, string title)
+    {
+        cut.WaitForAssertion(() => Assert.Contains(cut.FindAll(".ant-tree-node-content-wrapper"), x => x.TextContent.Trim() == title));
+        cut.FindAll(".ant-tree-node-content-wrapper").First(x => x.TextContent.Trim() == title).Click();
+    }
+
     /// <summary>The button with this caption, once it is there (the form's combo boxes still render after its data).</summary>
     private static AngleSharp.Dom.IElement Button(IRenderedComponent<Microsoft.AspNetCore.Components.IComponent> cut, string text)
     {
@@ -210,6 +256,16 @@ public class AssetDetailTests : UiTestContext
             device.DeviceType.DeviceGroup = null;
         Seed(device);
         return device;
+    }
+
+    /// <summary>The device's node in the tree (RefType 3) and its place (DeviceMDLogGroup), as the tree stores them.</summary>
+    private LogGroup Placed(Device device, int? parentId = null)
+    {
+        var place = new DeviceMDLogGroup { DeviceID = device.DeviceID, LastUpdate = DateTime.Now };
+        Seed(place);
+        var node = new LogGroup { GroupName = device.HostName, ParentLogGroupID = parentId, RefType = 3, RefID = device.DeviceID, DeviceMDLogGroupID = place.DeviceMDLogGroupID, LastUpdate = DateTime.Now };
+        Seed(node);
+        return node;
     }
 
     private void Seed(params object[] rows)
