@@ -3,12 +3,15 @@ using AssetManagerUI.Shared.Components.Details.Asset.Hardware;
 using AssetManagerUI.Shared.Components.Details.Asset.Overview._01_TabOverviewByAssetGroup;
 using AssetManagerUI.Shared.Components.Details.Asset.Overview._03_TabCommercial;
 using AssetManagerUI.Shared.Components.Details.Asset.Overview._02_TabInfo;
+using AssetManagerUI.Shared.Components.Details.Asset.Overview._04_TabLocalization;
+using AssetManagerUI.Shared.Components.Details.Asset.Overview._05_TabLocalizationHistory;
 using DRARIRA.AssetDesk.API.Core.Enums;
 using AssetManagerUI.Shared.Components.Details.Asset.Mobile.HW_Mobile;
 using AssetManagerUI.Shared.Components.Details.Asset.Network;
 using AssetManagerUI.Shared.Components.Details.Asset.Software;
 using DRARIRA.AssetDesk.Controls.Class;
 using Bunit;
+using Bunit.TestDoubles;
 using DRARIRA.AssetDesk.API.Core.Data;
 using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
 using DRARIRA.Controls.Classes;
@@ -199,6 +202,42 @@ public class AssetDetailTests : UiTestContext
         cut.FindAll(".ant-tree-node-content-wrapper").First(x => x.TextContent.Trim() == title).Click();
     }
 
+    [Fact]
+    public void LocalisationMovesTheDeviceToAnotherRoomWithAReasonAndTheHistoryShowsIt()
+    {
+        Seed(new ADManagerSet { SettingName = "IsLogGroupHistory", SettingValue = "1" }, new ADManagerSet { SettingName = "IsLogGroupHistoryReason", SettingValue = "1" });
+        var type = new RoomType { TypeName = $"Office {tag}" };
+        Seed(type);
+        var (roomA, roomB) = (new Room { RoomName = $"Room A {tag}", RoomTypeID = type.RoomTypeID, LastUpdate = DateTime.Now }, new Room { RoomName = $"Room B {tag}", RoomTypeID = type.RoomTypeID, LastUpdate = DateTime.Now });
+        Seed(roomA, roomB);
+        var (nodeA, nodeB) = (new LogGroup { GroupName = roomA.RoomName, RefType = (int)ConnectedNodeType.Room, RefID = roomA.RoomID }, new LogGroup { GroupName = roomB.RoomName, RefType = (int)ConnectedNodeType.Room, RefID = roomB.RoomID });
+        Seed(nodeA, nodeB);
+        var device = Device();
+        var node = Placed(device, nodeA.LogGroupID, roomA.RoomID);
+        var info = new NodeDetailData { PKID = device.DeviceID, TreeNodeID = node.LogGroupID };
+        var cut = Render<AssetLocalization>(p => p.Add(x => x.NodeDetailInfo, info)
+            .AddCascadingValue(new List<int> { 25, (int)RightSelectName.MultidimensionalLog })
+            .AddCascadingValue(Render<DRARIRA.Controls.Controls.Common.DRARIRAPopupMessageBox>().Instance));
+
+        var room = () => cut.Find("label[for='asset-room'] ~ select");
+        cut.WaitForAssertion(() => Assert.Contains(roomA.RoomName, room().QuerySelector("option[selected]")?.TextContent));
+        Button(cut, UiTexts.Edit).Click();
+        room().Change(room().QuerySelectorAll("option").First(o => o.TextContent.Contains(roomB.RoomName)).GetAttribute("value"));
+        Button(cut, UiTexts.Save).Click();
+        cut.WaitForAssertion(() => cut.Find("#ReasonEditForm"));
+        cut.Find("#desc").Change($"Moved {tag}");
+        cut.Find("#ReasonEditForm").Submit();
+
+        cut.WaitForAssertion(() => Assert.EndsWith($"/{node.LogGroupID}", Services.GetRequiredService<BunitNavigationManager>().Uri));
+        using (var scope = api.Services.CreateScope())
+            Assert.Equal(nodeB.LogGroupID, scope.ServiceProvider.GetRequiredService<ApplicationDbContext>().Set<LogGroup>().Find(node.LogGroupID).ParentLogGroupID);
+        var history = Render<AssetLocalizationHistory>(p => p.Add(x => x.NodeDetailInfo, new NodeDetailData { PKID = device.DeviceID }));
+        history.WaitForAssertion(() => Assert.Contains(roomB.RoomName, history.Markup));
+        // The tab shows the latest move with its reason once reopened (the program reloads the page).
+        cut = Render<AssetLocalization>(p => p.Add(x => x.NodeDetailInfo, new NodeDetailData { PKID = device.DeviceID, TreeNodeID = node.LogGroupID }));
+        cut.WaitForAssertion(() => Assert.Equal($"Moved {tag}", cut.Find("#asset-reason").GetAttribute("value")));
+    }
+
     /// <summary>The button with this caption, once it is there (the form's combo boxes still render after its data).</summary>
     private static AngleSharp.Dom.IElement Button(IRenderedComponent<Microsoft.AspNetCore.Components.IComponent> cut, string text)
     {
@@ -259,11 +298,11 @@ public class AssetDetailTests : UiTestContext
     }
 
     /// <summary>The device's node in the tree (RefType 3) and its place (DeviceMDLogGroup), as the tree stores them.</summary>
-    private LogGroup Placed(Device device, int? parentId = null)
+    private LogGroup Placed(Device device, int? parentId = null, int? roomId = null)
     {
-        var place = new DeviceMDLogGroup { DeviceID = device.DeviceID, LastUpdate = DateTime.Now };
+        var place = new DeviceMDLogGroup { DeviceID = device.DeviceID, RoomID = roomId, LastUpdate = DateTime.Now };
         Seed(place);
-        var node = new LogGroup { GroupName = device.HostName, ParentLogGroupID = parentId, RefType = 3, RefID = device.DeviceID, DeviceMDLogGroupID = place.DeviceMDLogGroupID, LastUpdate = DateTime.Now };
+        var node = new LogGroup { GroupName = device.HostName, ParentLogGroupID = parentId, RefType = 3, RefID = device.DeviceID, RefSubtype = device.DeviceTypeID, DeviceMDLogGroupID = place.DeviceMDLogGroupID, LastUpdate = DateTime.Now };
         Seed(node);
         return node;
     }
