@@ -2,6 +2,7 @@ using AssetManagerUI.Shared.Components.Details.Asset;
 using AssetManagerUI.Shared.Components.Details.Asset.Hardware;
 using AssetManagerUI.Shared.Components.Details.Asset.Overview._01_TabOverviewByAssetGroup;
 using AssetManagerUI.Shared.Components.Details.Asset.Overview._03_TabCommercial;
+using AssetManagerUI.Shared.Components.Details.Asset.Overview;
 using AssetManagerUI.Shared.Components.Details.Asset.Overview._02_TabInfo;
 using AssetManagerUI.Shared.Components.Details.Asset.Overview._04_TabLocalization;
 using AssetManagerUI.Shared.Components.Details.Asset.Overview._05_TabLocalizationHistory;
@@ -236,6 +237,27 @@ public class AssetDetailTests : UiTestContext
         // The tab shows the latest move with its reason once reopened (the program reloads the page).
         cut = Render<AssetLocalization>(p => p.Add(x => x.NodeDetailInfo, new NodeDetailData { PKID = device.DeviceID, TreeNodeID = node.LogGroupID }));
         cut.WaitForAssertion(() => Assert.Equal($"Moved {tag}", cut.Find("#asset-reason").GetAttribute("value")));
+    }
+
+    [Fact]
+    public void ContractsTabListsTheContractsAssignedToTheDevice()
+    {
+        var device = Device();
+        var group = new ContractGroup { ShortName = $"Group {tag}", ContractGroupTypeID = 1, LastUpdate = DateTime.Now };
+        Seed(group);
+        var (mine, other) = (new Contract { ContractGroupID = group.ContractGroupID, InventoryNo = $"C1-{tag}", Description = $"Lease {tag}", ContractStatus = 1, LastUpdate = DateTime.Now },
+            new Contract { ContractGroupID = group.ContractGroupID, InventoryNo = $"C2-{tag}", Description = $"Other {tag}", ContractStatus = 1, LastUpdate = DateTime.Now });
+        Seed(mine, other);
+        Seed(new ContractAssignment { ContractID = mine.ContractID, AssignRefType = (int)TypeOfContractAssignRefType.Object, AssignRefID = device.DeviceID, LastUpdate = DateTime.Now });
+        JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult($"\"{api.TokenForStoredUser((int)FunctRight.ContractMD)}\"");
+        var licence = new DRARIRA.License.LicenseDataManagerAssetDesk { ModuleData = { new DRARIRA.License.LicenseModuleData { Module = DRARIRA.License.TypeOfLicenseModuleAssetDesk.Sadm_Contract, IsActive = true } } };
+
+        var cut = Render<AssetOverview>(p => p.Add(x => x.NodeDetailInfo, new NodeDetailData { PKID = device.DeviceID, AssetType_AssetGroupID = 1 })
+            .AddCascadingValue(new List<int> { (int)FunctRight.ContractMD }).AddCascadingValue(licence));
+
+        Assert.Equal([UiTexts.TabContract], Tabs(cut));
+        cut.WaitForAssertion(() => Assert.Contains($"Lease {tag}", cut.Find(".dxbl-grid-table tbody").TextContent), TimeSpan.FromSeconds(10));
+        Assert.DoesNotContain($"Other {tag}", cut.Markup);
     }
 
     /// <summary>The button with this caption, once it is there (the form's combo boxes still render after its data).</summary>
