@@ -260,6 +260,20 @@ public class AssetDetailTests : UiTestContext
         Assert.DoesNotContain($"Other {tag}", cut.Markup);
     }
 
+    [Fact]
+    public void MobileSoftwareTabShowsTheOperatingSystemAndTheApps()
+    {
+        var device = Device();
+        Seed(new SWMobileOS { DeviceID = device.DeviceID, ProdName = $"Android {tag}", ProdVersion = "14", LastUpdate = DateTime.Now },
+             new SWMobileApp { DeviceID = device.DeviceID, ProdName = $"Mail {tag}", ProdVersion = "3.1", LastUpdate = DateTime.Now });
+
+        var cut = Render<AssetManagerUI.Shared.Components.Details.Asset.Mobile.SW_Mobile.AssetMobileSoftware>(p => p.Add(x => x.DetailDataInfo, new FormDetailBaseData { PKID = device.DeviceID }));
+
+        cut.WaitForAssertion(() => Assert.Contains($"Android {tag}", cut.Markup));
+        Tab(cut, UiTexts.TabSoftwareApps);
+        cut.WaitForAssertion(() => Assert.Contains($"Mail {tag}", cut.Markup));
+    }
+
     /// <summary>The button with this caption, once it is there (the form's combo boxes still render after its data).</summary>
     private static AngleSharp.Dom.IElement Button(IRenderedComponent<Microsoft.AspNetCore.Components.IComponent> cut, string text)
     {
