@@ -331,4 +331,33 @@ public class ContractTests : UiTestContext
         cut.WaitForAssertion(() => Row(cut, "Group U-1").QuerySelector("td").Click(), TimeSpan.FromSeconds(10));
         cut.WaitForAssertion(() => Assert.False(Button(cut, "Delete").HasAttribute("disabled")), TimeSpan.FromSeconds(5));
     }
+
+    /// <summary>The field in the innermost open form (a nested detail over the contract's).</summary>
+    private static IElement Inner(IRenderedComponent<App> cut, string label) =>
+        cut.FindAll(".drarira-modal").Last().QuerySelectorAll("label").Last(l => l.TextContent.Trim().TrimEnd(':') == label).NextElementSibling.QuerySelectorAll("input, select, textarea").FirstOrDefault()
+            ?? cut.FindAll(".drarira-modal").Last().QuerySelectorAll("label").Last(l => l.TextContent.Trim().TrimEnd(':') == label).NextElementSibling;
+
+    [Fact]
+    public void APaymentPlanIsAddedThroughItsFormWithTax()
+    {
+        SeedContract("P-1");
+        var cut = Open("/contractManagement/1002", 7, 13, 101, 102, 103);
+        OnRow(cut, "Contract P-1", "Edit");
+        cut.WaitForAssertion(() => Row(cut, "Rent"), TimeSpan.FromSeconds(10));
+        GridButton(cut, "Payment method", "New");
+        cut.WaitForAssertion(() => Assert.Contains("Payment value with tax", cut.FindAll(".drarira-modal").Last().TextContent), TimeSpan.FromSeconds(10));
+        // The rate is looked up (no tax stored: 0) while unlocked; unlocked, a later lookup would overwrite one's own rate.
+        cut.WaitForAssertion(() => Assert.Equal("0", Field(cut, "Tax rate").GetAttribute("value")), TimeSpan.FromSeconds(10));
+        cut.FindAll(".drarira-modal").Last().QuerySelector(".drarira-lock").Click();
+        Set(cut, "Description", "Service fee");
+        Pick(cut, "Payment method", "Monthly");
+        Set(cut, "Tax rate", "19");
+        Set(cut, "Payment value", "50");
+        cut.WaitForAssertion(() => Assert.Equal("59.50", Field(cut, "Payment value with tax").GetAttribute("value")), TimeSpan.FromSeconds(5));
+        cut.FindAll(".drarira-modal").Last().QuerySelectorAll(".drarira-modal-footer button").First(b => b.TextContent == "Save").Click();
+        cut.WaitForAssertion(() => Assert.Contains("59.50", Row(cut, "Service fee").TextContent), TimeSpan.FromSeconds(10));
+        using var scope = api.Services.CreateScope();
+        var plan = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>().Set<ContractPaymentPlan>().Single(p => p.Description == "Service fee");
+        Assert.Equal((50m, 19d, 2), (plan.PaymentValue, plan.TaxRate, plan.PaymentMethod));
+    }
 }

@@ -23,6 +23,8 @@ public abstract partial class DRARIRADxGridTreeListBase<TItem> : ComponentBase
     /// <summary>The id of the user's stored layout.</summary>
     protected long userGridSettingId;
     protected FormDetailBaseData _detailDataInfo = new();
+    /// <summary>The form the grid sits in: its key is the FKID of the rows the grid's own form adds.</summary>
+    [CascadingParameter] public FormDetailBaseData ParentDetailDataInfo { get => _detailDataInfo; set => _detailDataInfo = value ?? new(); }
 
     private object _editItem;
     private bool _editIsNew;
