@@ -360,4 +360,58 @@ public class ContractTests : UiTestContext
         var plan = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>().Set<ContractPaymentPlan>().Single(p => p.Description == "Service fee");
         Assert.Equal((50m, 19d, 2), (plan.PaymentValue, plan.TaxRate, plan.PaymentMethod));
     }
+
+    /// <summary>Clicks the toolbar button of the grid with that header, picks the row with the text in the search popup and applies it.</summary>
+    private static void AddFromSearch(IRenderedComponent<App> cut, string header, string text)
+    {
+        GridButton(cut, header, "Add");
+        cut.WaitForAssertion(() => cut.Find(".dxbl-modal .dxbl-grid-search-box").Input(text), TimeSpan.FromSeconds(10));
+        cut.WaitForAssertion(() => cut.FindAll(".dxbl-modal .dxbl-grid-table tbody tr").First(r => r.TextContent.Contains(text)).QuerySelector("td").Click(), TimeSpan.FromSeconds(10));
+        cut.FindAll(".dxbl-modal button").First(b => b.TextContent.Trim() == "Apply").Click();
+    }
+
+    private static IElement[] GridRows(IRenderedComponent<App> cut, string header) =>
+        cut.FindAll(".drarira-modal th").First(th => th.TextContent.Trim() == header).Closest("table").QuerySelectorAll("tbody tr").ToArray();
+
+    [Fact]
+    public void AnEmployeeIsMadeResponsibleForAContract()
+    {
+        var contract = SeedContract("B-1");
+        Seed(new Employee { Name = "Smith B-2", Prename = "Bob", LastUpdate = DateTime.Now });
+        var cut = Open("/contractManagement/1002", 7, 13, 101, 102, 103);
+        OnRow(cut, "Contract B-1", "Edit");
+        AddFromSearch(cut, "Mobile", "Smith B-2");
+        cut.WaitForAssertion(() => Assert.Contains(GridRows(cut, "Mobile"), r => r.TextContent.Contains("Smith B-2")), TimeSpan.FromSeconds(10));
+        using var scope = api.Services.CreateScope();
+        Assert.Contains(scope.ServiceProvider.GetRequiredService<ApplicationDbContext>().Set<ContractAssignment>(), a => a.ContractID == contract.ContractID && a.AssignRefType == 6);
+    }
+
+    [Fact]
+    public void ObjectsAndEmployeesAreAssignedWhileTheirModulesAreActive()
+    {
+        var contract = SeedContract("O-1");
+        Seed(new Device { HostName = "Laptop O-2", LastUpdate = DateTime.Now });
+        Seed(new Employee { Name = "Smith O-2", Prename = "Bob", LastUpdate = DateTime.Now });
+        JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult($"\"{api.TokenForStoredUser(101, 102, 103)}\"");
+        var licence = new DRARIRA.License.LicenseDataManagerAssetDesk { ModuleData = [
+            new() { Module = DRARIRA.License.TypeOfLicenseModuleAssetDesk.LmAD_AssetManagement, IsActive = true },
+            new() { Module = DRARIRA.License.TypeOfLicenseModuleAssetDesk.LmAD_EmployeeManagement, IsActive = true }] };
+        var cut = Render<DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.Contract_Assignments>(p => p
+            .Add(x => x.DetailDataInfo, new DRARIRA.Controls.Classes.FormDetailBaseData { PKName = "ContractID", PKID = contract.ContractID })
+            .Add(x => x.IsReadOnly, false).Add(x => x.ContractGroupTypeID, 1)
+            .AddCascadingValue(new List<int> { 101, 102, 103 }).AddCascadingValue(licence));
+        // Each tab's grid lists the seeded assignment; its Add picks another from the search and stores it.
+        foreach (var (listed, picked) in new[] { ("PC O-1", "Laptop O-2"), ("Miller O-1", "Smith O-2") })
+        {
+            cut.WaitForAssertion(() => cut.FindAll(".dxbl-grid-table tbody tr").First(r => r.TextContent.Contains(listed)).Closest(".dxbl-grid").ParentElement
+                .QuerySelectorAll(".drarira-toolbar button").First(b => b.TextContent.Trim() == "Add").Click(), TimeSpan.FromSeconds(10));
+            cut.WaitForAssertion(() => cut.Find(".dxbl-modal .dxbl-grid-search-box").Input(picked), TimeSpan.FromSeconds(10));
+            cut.WaitForAssertion(() => cut.FindAll(".dxbl-modal .dxbl-grid-table tbody tr").First(r => r.TextContent.Contains(picked)).QuerySelector("td").Click(), TimeSpan.FromSeconds(10));
+            cut.FindAll(".dxbl-modal button").First(b => b.TextContent.Trim() == "Apply").Click();
+            cut.WaitForAssertion(() => Assert.Contains(picked, cut.FindAll(".dxbl-grid-table tbody tr").First(r => r.TextContent.Contains(listed)).Closest("tbody").TextContent), TimeSpan.FromSeconds(10));
+        }
+        using var scope = api.Services.CreateScope();
+        Assert.Equal([2, 2, 5, 5], scope.ServiceProvider.GetRequiredService<ApplicationDbContext>().Set<ContractAssignment>()
+            .Where(a => a.ContractID == contract.ContractID && a.AssignRefType != 3).Select(a => a.AssignRefType).OrderBy(x => x).ToArray());
+    }
 }

@@ -106,14 +106,14 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.De
                 await Task.Run(() =>
                 {
                     // A missing PKID becomes 0, so the request still has a contract segment, e.g.
-                    // ".../GetSelectListByAssignRefTypeAndContractID/{Contract}/0".
+                    // ".../GetSelectListByAssignRefTypeAndContractID/{Object}/0".
                     long? pkid = DetailDataInfo.PKID == null ? 0 : DetailDataInfo.PKID;
                     gridSetting = new GridSetting()
                     {
                         Name = "ListContractObject_Select",
                         SetHeaderInControl = false,
                         GridUISettingID = (int)AssetDeskGridUISettingEnum.Contract_Assign_Object_Select,
-                        RequestUri = "ContractAssignment/GetSelectListByAssignRefTypeAndContractID/" + (int)TypeOfContractAssignRefType.Contract + "/" + pkid,
+                        RequestUri = "ContractAssignment/GetSelectListByAssignRefTypeAndContractID/" + (int)TypeOfContractAssignRefType.Object + "/" + pkid,
                         OnCreateColumnSetting = CreateColumnSetting,
                         OpenTreeBtn = false,
                         NewButtonRight = { (int)TypeOfRight.New },
