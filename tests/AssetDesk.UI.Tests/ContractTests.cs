@@ -365,6 +365,8 @@ public class ContractTests : UiTestContext
     private static void AddFromSearch(IRenderedComponent<App> cut, string header, string text)
     {
         GridButton(cut, header, "Add");
+        cut.Render(); // shows the search's list (see ObjectsAndEmployeesAreAssignedWhileTheirModulesAreActive)
+        cut.WaitForAssertion(() => Assert.NotEmpty(cut.FindAll(".dxbl-modal .dxbl-grid-table tbody tr")), TimeSpan.FromSeconds(10));
         cut.WaitForAssertion(() => cut.Find(".dxbl-modal .dxbl-grid-search-box").Input(text), TimeSpan.FromSeconds(10));
         cut.WaitForAssertion(() => cut.FindAll(".dxbl-modal .dxbl-grid-table tbody tr").First(r => r.TextContent.Contains(text)).QuerySelector("td").Click(), TimeSpan.FromSeconds(10));
         cut.FindAll(".dxbl-modal button").First(b => b.TextContent.Trim() == "Apply").Click();
@@ -401,10 +403,15 @@ public class ContractTests : UiTestContext
             .Add(x => x.IsReadOnly, false).Add(x => x.ContractGroupTypeID, 1)
             .AddCascadingValue(new List<int> { 101, 102, 103 }).AddCascadingValue(licence));
         // Each tab's grid lists the seeded assignment; its Add picks another from the search and stores it.
-        foreach (var (listed, picked) in new[] { ("PC O-1", "Laptop O-2"), ("Miller O-1", "Smith O-2") })
+        foreach (var (listed, search, picked) in new[] { ("PC O-1", "Search asset", "Laptop O-2"), ("Miller O-1", "Search employee", "Smith O-2") })
         {
             cut.WaitForAssertion(() => cut.FindAll(".dxbl-grid-table tbody tr").First(r => r.TextContent.Contains(listed)).Closest(".dxbl-grid").ParentElement
                 .QuerySelectorAll(".drarira-toolbar button").First(b => b.TextContent.Trim() == "Add").Click(), TimeSpan.FromSeconds(10));
+            cut.WaitForAssertion(() => Assert.Contains(search, cut.Find(".dxbl-modal").TextContent), TimeSpan.FromSeconds(10));
+            // The search sets its grid's setting in an unawaited task after the popup shows and renders no more itself (all
+            // five search popups do so): the next render of the form, as a user's next action gives, shows the list.
+            cut.Render();
+            cut.WaitForAssertion(() => Assert.NotEmpty(cut.FindAll(".dxbl-modal .dxbl-grid-table tbody tr")), TimeSpan.FromSeconds(10));
             cut.WaitForAssertion(() => cut.Find(".dxbl-modal .dxbl-grid-search-box").Input(picked), TimeSpan.FromSeconds(10));
             cut.WaitForAssertion(() => cut.FindAll(".dxbl-modal .dxbl-grid-table tbody tr").First(r => r.TextContent.Contains(picked)).QuerySelector("td").Click(), TimeSpan.FromSeconds(10));
             cut.FindAll(".dxbl-modal button").First(b => b.TextContent.Trim() == "Apply").Click();
