@@ -421,4 +421,24 @@ public class ContractTests : UiTestContext
         Assert.Equal([2, 2, 5, 5], scope.ServiceProvider.GetRequiredService<ApplicationDbContext>().Set<ContractAssignment>()
             .Where(a => a.ContractID == contract.ContractID && a.AssignRefType != 3).Select(a => a.AssignRefType).OrderBy(x => x).ToArray());
     }
+
+    [Fact]
+    public void AMemoIsAddedToAContractOnceItHasTitleAndNotice()
+    {
+        var contract = SeedContract("M-1");
+        var cut = Open("/contractManagement/1002", 7, 13, 101, 102, 103);
+        OnRow(cut, "Contract M-1", "Edit");
+        GridButton(cut, "Notice", "New");
+        Set(cut, "Title", "Renewal");
+        var save = () => cut.FindAll(".drarira-modal").Last().QuerySelectorAll(".drarira-modal-footer button").First(b => b.TextContent == "Save").Click();
+        save();
+        // The notice is required too: the message box names it and the memo's form stays open.
+        cut.WaitForAssertion(() => Assert.Equal("Notice", cut.Find(".drarira-messagebox .drarira-modal-body").TextContent.Trim()), TimeSpan.FromSeconds(10));
+        cut.Find(".drarira-messagebox button").Click();
+        Set(cut, "Notice", "Call the vendor in October");
+        save();
+        cut.WaitForAssertion(() => Assert.Contains("Call the vendor in October", GridRows(cut, "Notice").Single().TextContent), TimeSpan.FromSeconds(10));
+        using var scope = api.Services.CreateScope();
+        Assert.Contains(scope.ServiceProvider.GetRequiredService<ApplicationDbContext>().Set<ContractMemo>(), m => m.ContractID == contract.ContractID && m.Title == "Renewal");
+    }
 }
