@@ -331,4 +331,114 @@ public class ContractTests : UiTestContext
         cut.WaitForAssertion(() => Row(cut, "Group U-1").QuerySelector("td").Click(), TimeSpan.FromSeconds(10));
         cut.WaitForAssertion(() => Assert.False(Button(cut, "Delete").HasAttribute("disabled")), TimeSpan.FromSeconds(5));
     }
+
+    /// <summary>The field in the innermost open form (a nested detail over the contract's).</summary>
+    private static IElement Inner(IRenderedComponent<App> cut, string label) =>
+        cut.FindAll(".drarira-modal").Last().QuerySelectorAll("label").Last(l => l.TextContent.Trim().TrimEnd(':') == label).NextElementSibling.QuerySelectorAll("input, select, textarea").FirstOrDefault()
+            ?? cut.FindAll(".drarira-modal").Last().QuerySelectorAll("label").Last(l => l.TextContent.Trim().TrimEnd(':') == label).NextElementSibling;
+
+    [Fact]
+    public void APaymentPlanIsAddedThroughItsFormWithTax()
+    {
+        SeedContract("P-1");
+        var cut = Open("/contractManagement/1002", 7, 13, 101, 102, 103);
+        OnRow(cut, "Contract P-1", "Edit");
+        cut.WaitForAssertion(() => Row(cut, "Rent"), TimeSpan.FromSeconds(10));
+        GridButton(cut, "Payment method", "New");
+        cut.WaitForAssertion(() => Assert.Contains("Payment value with tax", cut.FindAll(".drarira-modal").Last().TextContent), TimeSpan.FromSeconds(10));
+        // The rate is looked up (no tax stored: 0) while unlocked; unlocked, a later lookup would overwrite one's own rate.
+        cut.WaitForAssertion(() => Assert.Equal("0", Field(cut, "Tax rate").GetAttribute("value")), TimeSpan.FromSeconds(10));
+        cut.FindAll(".drarira-modal").Last().QuerySelector(".drarira-lock").Click();
+        Set(cut, "Description", "Service fee");
+        Pick(cut, "Payment method", "Monthly");
+        Set(cut, "Tax rate", "19");
+        Set(cut, "Payment value", "50");
+        cut.WaitForAssertion(() => Assert.Equal("59.50", Field(cut, "Payment value with tax").GetAttribute("value")), TimeSpan.FromSeconds(5));
+        cut.FindAll(".drarira-modal").Last().QuerySelectorAll(".drarira-modal-footer button").First(b => b.TextContent == "Save").Click();
+        cut.WaitForAssertion(() => Assert.Contains("59.50", Row(cut, "Service fee").TextContent), TimeSpan.FromSeconds(10));
+        using var scope = api.Services.CreateScope();
+        var plan = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>().Set<ContractPaymentPlan>().Single(p => p.Description == "Service fee");
+        Assert.Equal((50m, 19d, 2), (plan.PaymentValue, plan.TaxRate, plan.PaymentMethod));
+    }
+
+    /// <summary>Clicks the toolbar button of the grid with that header, picks the row with the text in the search popup and applies it.</summary>
+    private static void AddFromSearch(IRenderedComponent<App> cut, string header, string text)
+    {
+        GridButton(cut, header, "Add");
+        cut.Render(); // shows the search's list (see ObjectsAndEmployeesAreAssignedWhileTheirModulesAreActive)
+        cut.WaitForAssertion(() => Assert.NotEmpty(cut.FindAll(".dxbl-modal .dxbl-grid-table tbody tr")), TimeSpan.FromSeconds(10));
+        cut.WaitForAssertion(() => cut.Find(".dxbl-modal .dxbl-grid-search-box").Input(text), TimeSpan.FromSeconds(10));
+        cut.WaitForAssertion(() => cut.FindAll(".dxbl-modal .dxbl-grid-table tbody tr").First(r => r.TextContent.Contains(text)).QuerySelector("td").Click(), TimeSpan.FromSeconds(10));
+        cut.FindAll(".dxbl-modal button").First(b => b.TextContent.Trim() == "Apply").Click();
+    }
+
+    private static IElement[] GridRows(IRenderedComponent<App> cut, string header) =>
+        cut.FindAll(".drarira-modal th").First(th => th.TextContent.Trim() == header).Closest("table").QuerySelectorAll("tbody tr").ToArray();
+
+    [Fact]
+    public void AnEmployeeIsMadeResponsibleForAContract()
+    {
+        var contract = SeedContract("B-1");
+        Seed(new Employee { Name = "Smith B-2", Prename = "Bob", LastUpdate = DateTime.Now });
+        var cut = Open("/contractManagement/1002", 7, 13, 101, 102, 103);
+        OnRow(cut, "Contract B-1", "Edit");
+        AddFromSearch(cut, "Mobile", "Smith B-2");
+        cut.WaitForAssertion(() => Assert.Contains(GridRows(cut, "Mobile"), r => r.TextContent.Contains("Smith B-2")), TimeSpan.FromSeconds(10));
+        using var scope = api.Services.CreateScope();
+        Assert.Contains(scope.ServiceProvider.GetRequiredService<ApplicationDbContext>().Set<ContractAssignment>(), a => a.ContractID == contract.ContractID && a.AssignRefType == 6);
+    }
+
+    [Fact]
+    public void ObjectsAndEmployeesAreAssignedWhileTheirModulesAreActive()
+    {
+        var contract = SeedContract("O-1");
+        Seed(new Device { HostName = "Laptop O-2", LastUpdate = DateTime.Now });
+        Seed(new Employee { Name = "Smith O-2", Prename = "Bob", LastUpdate = DateTime.Now });
+        JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult($"\"{api.TokenForStoredUser(101, 102, 103)}\"");
+        var licence = new DRARIRA.License.LicenseDataManagerAssetDesk { ModuleData = [
+            new() { Module = DRARIRA.License.TypeOfLicenseModuleAssetDesk.LmAD_AssetManagement, IsActive = true },
+            new() { Module = DRARIRA.License.TypeOfLicenseModuleAssetDesk.LmAD_EmployeeManagement, IsActive = true }] };
+        var cut = Render<DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.Contract_Assignments>(p => p
+            .Add(x => x.DetailDataInfo, new DRARIRA.Controls.Classes.FormDetailBaseData { PKName = "ContractID", PKID = contract.ContractID })
+            .Add(x => x.IsReadOnly, false).Add(x => x.ContractGroupTypeID, 1)
+            .AddCascadingValue(new List<int> { 101, 102, 103 }).AddCascadingValue(licence));
+        // Each tab's grid lists the seeded assignment; its Add picks another from the search and stores it.
+        foreach (var (listed, search, picked) in new[] { ("PC O-1", "Search asset", "Laptop O-2"), ("Miller O-1", "Search employee", "Smith O-2") })
+        {
+            cut.WaitForAssertion(() => cut.FindAll(".dxbl-grid-table tbody tr").First(r => r.TextContent.Contains(listed)).Closest(".dxbl-grid").ParentElement
+                .QuerySelectorAll(".drarira-toolbar button").First(b => b.TextContent.Trim() == "Add").Click(), TimeSpan.FromSeconds(10));
+            cut.WaitForAssertion(() => Assert.Contains(search, cut.Find(".dxbl-modal").TextContent), TimeSpan.FromSeconds(10));
+            // The search sets its grid's setting in an unawaited task after the popup shows and renders no more itself (all
+            // five search popups do so): the next render of the form, as a user's next action gives, shows the list.
+            cut.Render();
+            cut.WaitForAssertion(() => Assert.NotEmpty(cut.FindAll(".dxbl-modal .dxbl-grid-table tbody tr")), TimeSpan.FromSeconds(10));
+            cut.WaitForAssertion(() => cut.Find(".dxbl-modal .dxbl-grid-search-box").Input(picked), TimeSpan.FromSeconds(10));
+            cut.WaitForAssertion(() => cut.FindAll(".dxbl-modal .dxbl-grid-table tbody tr").First(r => r.TextContent.Contains(picked)).QuerySelector("td").Click(), TimeSpan.FromSeconds(10));
+            cut.FindAll(".dxbl-modal button").First(b => b.TextContent.Trim() == "Apply").Click();
+            cut.WaitForAssertion(() => Assert.Contains(picked, cut.FindAll(".dxbl-grid-table tbody tr").First(r => r.TextContent.Contains(listed)).Closest("tbody").TextContent), TimeSpan.FromSeconds(10));
+        }
+        using var scope = api.Services.CreateScope();
+        Assert.Equal([2, 2, 5, 5], scope.ServiceProvider.GetRequiredService<ApplicationDbContext>().Set<ContractAssignment>()
+            .Where(a => a.ContractID == contract.ContractID && a.AssignRefType != 3).Select(a => a.AssignRefType).OrderBy(x => x).ToArray());
+    }
+
+    [Fact]
+    public void AMemoIsAddedToAContractOnceItHasTitleAndNotice()
+    {
+        var contract = SeedContract("M-1");
+        var cut = Open("/contractManagement/1002", 7, 13, 101, 102, 103);
+        OnRow(cut, "Contract M-1", "Edit");
+        GridButton(cut, "Notice", "New");
+        Set(cut, "Title", "Renewal");
+        var save = () => cut.FindAll(".drarira-modal").Last().QuerySelectorAll(".drarira-modal-footer button").First(b => b.TextContent == "Save").Click();
+        save();
+        // The notice is required too: the message box names it and the memo's form stays open.
+        cut.WaitForAssertion(() => Assert.Equal("Notice", cut.Find(".drarira-messagebox .drarira-modal-body").TextContent.Trim()), TimeSpan.FromSeconds(10));
+        cut.Find(".drarira-messagebox button").Click();
+        Set(cut, "Notice", "Call the vendor in October");
+        save();
+        cut.WaitForAssertion(() => Assert.Contains("Call the vendor in October", GridRows(cut, "Notice").Single().TextContent), TimeSpan.FromSeconds(10));
+        using var scope = api.Services.CreateScope();
+        Assert.Contains(scope.ServiceProvider.GetRequiredService<ApplicationDbContext>().Set<ContractMemo>(), m => m.ContractID == contract.ContractID && m.Title == "Renewal");
+    }
 }
