@@ -32,7 +32,6 @@ public class AssetDetailTests : UiTestContext
     public AssetDetailTests(UiApi api) : base(api)
     {
         JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult($"\"{api.TokenForStoredUser()}\"");
-        Services.AddScoped<DRARIRA.AssetDesk.Controls.SaleTaxHelper>(); // as the host's Program.cs registers it
     }
 
     [Fact]

@@ -42,12 +42,6 @@ public class CloudTests : UiTestContext
         return Render<App>();
     }
 
-    private T Db<T>(Func<ApplicationDbContext, T> read)
-    {
-        using var scope = api.Services.CreateScope();
-        return read(scope.ServiceProvider.GetRequiredService<ApplicationDbContext>());
-    }
-
     /// <summary>Finds and triggers in one go, so that a render in between doesn't take the handler away.</summary>
     private static void On(IRenderedComponent<App> cut, Action act) => cut.InvokeAsync(act).Wait();
 

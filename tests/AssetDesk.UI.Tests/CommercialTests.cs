@@ -18,7 +18,6 @@ public class CommercialTests : UiTestContext
 {
     public CommercialTests(UiApi api) : base(api)
     {
-        Services.AddScoped<SaleTaxHelper>(); // as the host's Program.cs registers it
     }
 
     private readonly string tag = Guid.NewGuid().ToString("N")[..6];
@@ -39,15 +38,6 @@ public class CommercialTests : UiTestContext
         var cut = Render<App>();
         cut.WaitForAssertion(() => Assert.NotEmpty(cut.FindAll(".dxbl-grid-table")), TimeSpan.FromSeconds(20));
         return cut;
-    }
-
-    private T Add<T>(T entity) where T : class
-    {
-        using var scope = api.Services.CreateScope();
-        var db = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>();
-        db.Add(entity);
-        db.SaveChanges();
-        return entity;
     }
 
     /// <summary>Does it again while the page re-renders under it (an element found before the render is gone after it);

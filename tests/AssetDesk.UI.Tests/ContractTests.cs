@@ -18,7 +18,6 @@ public class ContractTests : UiTestContext
 {
     public ContractTests(UiApi api) : base(api)
     {
-        Services.AddScoped<SaleTaxHelper>();
         Services.AddMudServices();
         // The grids translate codes (group type, status ...) by the thread's culture, as the program's requests run.
         CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = new CultureInfo("en-US");

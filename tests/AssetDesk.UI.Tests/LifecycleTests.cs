@@ -44,7 +44,6 @@ public class LifecycleTests : UiTestContext
         using (var scope = api.Services.CreateScope())
             role = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>().Set<UserRole>().Max(x => x.UserRoleID);
         Services.AddScoped<IKPIDataService, KPIDataService>();
-        Services.AddScoped<DRARIRA.AssetDesk.Controls.SaleTaxHelper>();
         AddAuthorization().SetAuthorized("admin");
         messageBox = Render<DRARIRAPopupMessageBox>();
     }

@@ -55,12 +55,6 @@ public class OrganisationUiTests : UiTestContext
     private static void Saved(IRenderedComponent<App> cut, string text) =>
         cut.WaitForAssertion(() => { Assert.Empty(cut.FindAll(".drarira-modal")); Assert.Contains(text, cut.Find(".dxbl-grid").TextContent); }, Wait);
 
-    private R Db<R>(Func<ApplicationDbContext, R> query)
-    {
-        using var scope = api.Services.CreateScope();
-        return query(scope.ServiceProvider.GetRequiredService<ApplicationDbContext>());
-    }
-
     /// <summary>New, the texts in the form's first boxes, Save.</summary>
     private static void Create(IRenderedComponent<App> cut, params string[] texts)
     {
@@ -112,8 +106,6 @@ public class OrganisationUiTests : UiTestContext
         cut.WaitForAssertion(() => value = cut.FindAll(".drarira-modal select")[n].QuerySelectorAll("option").First(o => o.TextContent.Contains(option)).GetAttribute("value"), Wait);
         cut.FindAll(".drarira-modal select")[n].Change(value);
     }
-
-    private T Add<T>(T row) where T : class => Db(db => { db.Add(row); db.SaveChanges(); return row; });
 
     [Fact]
     public void ABuildingGoesInALocationAFloorInABuildingARoomOnAFloor()

@@ -28,8 +28,6 @@ public class OrgaTests : UiTestContext
     {
     }
 
-    private T Add<T>(T entity) where T : class => Db(c => { c.Add(entity); c.SaveChanges(); return entity; });
-
     /// <summary>The organisation page at /organisation/{id}, signed in as a stored user whose role holds the rights.</summary>
     private IRenderedComponent<App> Open(int id, params int[] rights)
     {
@@ -142,12 +140,6 @@ public class OrgaTests : UiTestContext
     {
         if (Db(c => c.Set<DeviceGroup>().Find(10)) == null)
             Add(new DeviceGroup { DeviceGroupID = 10, DeviceGroupName = "Chattels" });
-    }
-
-    private R Db<R>(Func<ApplicationDbContext, R> query)
-    {
-        using var scope = api.Services.CreateScope();
-        return query(scope.ServiceProvider.GetRequiredService<ApplicationDbContext>());
     }
 
     /// <summary>Ticks the row's box in the open form's tab (the rows of its tree list).</summary>

@@ -18,8 +18,6 @@ public class ShellTests : UiTestContext
 {
     public ShellTests(UiApi api) : base(api)
     {
-        // The tree page at / takes a localizer, as Program.cs registers it.
-        Services.AddLocalization();
     }
 
     private IRenderedComponent<App> SignedIn()

@@ -25,7 +25,6 @@ public class TreePageTests : UiTestContext
 
     public TreePageTests(UiApi api) : base(api)
     {
-        Services.AddLocalization();
     }
 
     /// <summary>Root › Open › Leaf granted to the user's role; Hidden under the root is not.</summary>

@@ -129,8 +129,20 @@ public abstract class UiTestContext : BunitContext, IClassFixture<UiApi>
         Services.AddScoped<DictionaryHelper>();
         Services.AddScoped<ADManagerSetHelper>();
         Services.AddScoped<SearchEventService>();
+        Services.AddScoped<SaleTaxHelper>();
+        Services.AddLocalization();
         Services.AddScoped<AuthenticationStateProvider, CustomAuthStateProvider>();
     }
+
+    /// <summary>Reads or changes the API's database in a scope of its own.</summary>
+    protected R Db<R>(Func<ApplicationDbContext, R> query)
+    {
+        using var scope = api.Services.CreateScope();
+        return query(scope.ServiceProvider.GetRequiredService<ApplicationDbContext>());
+    }
+
+    /// <summary>Stores a row in the API's database.</summary>
+    protected T Add<T>(T entity) where T : class => Db(db => { db.Add(entity); db.SaveChanges(); return entity; });
 
     protected string NavigatedTo => Services.GetRequiredService<BunitNavigationManager>().History.FirstOrDefault()?.Uri;
 }
