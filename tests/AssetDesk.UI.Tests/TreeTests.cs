@@ -61,7 +61,7 @@ public class TreeTests : UiTestContext
         var pending = cut.InvokeAsync(() => cut.Instance.ShowPopup());
         cut.WaitForAssertion(() => cut.Find("#ReasonEditForm"));
         cut.Find("#ReasonEditForm").Submit();
-        Assert.Contains(ADTreeRESX.DescriptionRequired, cut.Markup);
+        cut.WaitForAssertion(() => Assert.Contains(ADTreeRESX.DescriptionRequired, cut.Markup));
         Assert.False(pending.IsCompleted);
 
         cut.FindAll("button").Single(b => b.TextContent.Trim() == ADTreeRESX.Cancel).Click();
