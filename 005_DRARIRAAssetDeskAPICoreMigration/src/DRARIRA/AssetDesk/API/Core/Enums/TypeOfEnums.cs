@@ -288,19 +288,21 @@ public enum TreeNodeType
 }
 
 /// <summary>
-/// The asset groups. Names that callers spell several ways share a value.
+/// The asset groups, numbered as the asset detail's literals have them (1 PC and server, 2 SNMP, 3 unmanaged,
+/// 4 managed, 5 mobile, 10 chattel, 20 abstract). Names that callers spell several ways share a value; printers are
+/// network (SNMP) devices. The info tree's server and scanner branch (6, 7) is no group of these.
 /// </summary>
 public enum TypeOfAssetGroup
 {
     Client = 1,
-    PC = 2,
-    DEVICE_PERSONAL_COMPUTER = 2,
-    Desktops = 2,
-    Laptops = 3,
-    Mobile = 4,
-    Printer = 5,
-    Server = 6,
-    Servers = 6,
+    PC = 1,
+    DEVICE_PERSONAL_COMPUTER = 1,
+    Desktops = 1,
+    Laptops = 1,
+    Server = 1,
+    Servers = 1,
+    Printer = 2,
+    Mobile = 5,
     DEVICE_SERVER = 6,
     DEVICE_SCANNER = 7,
 }
