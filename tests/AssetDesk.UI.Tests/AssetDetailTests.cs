@@ -196,7 +196,7 @@ public class AssetDetailTests : UiTestContext
         cut.WaitForAssertion(() => Assert.Contains("Key Performance Indicators", cut.Markup));
     }
 
-    private static void InfoNode(IRenderedComponent<Microsoft.AspNetCore.Components.IComponent> cut, string title)
+    internal static void InfoNode(IRenderedComponent<Microsoft.AspNetCore.Components.IComponent> cut, string title)
     {
         cut.WaitForAssertion(() => Assert.Contains(cut.FindAll(".ant-tree-node-content-wrapper"), x => x.TextContent.Trim() == title));
         cut.FindAll(".ant-tree-node-content-wrapper").First(x => x.TextContent.Trim() == title).Click();
@@ -283,7 +283,7 @@ public class AssetDetailTests : UiTestContext
     [Fact]
     public void TheDetailOffersOnlyTheTabsTheUsersRightsHold()
     {
-        var device = Device(d => d.DeviceType.DeviceGroupID = Group(1));
+        var device = Device(d => d.DeviceType.DeviceGroupID = Group(api, 1));
         int[] softwareAndHardware = [(int)ModulePermission.TabAssetSoftware, (int)ModulePermission.TabAssetHardware];
 
         var cut = RenderAsset(device, softwareAndHardware);
@@ -307,19 +307,19 @@ public class AssetDetailTests : UiTestContext
         cut.FindAll(".dxbl-tabs-item").Select(t => t.TextContent.Trim()).ToList();
 
     /// <summary>The device group with this id (the asset group the detail switches on), adding groups until it exists.</summary>
-    private int Group(int id)
+    internal static int Group(UiApi api, int id)
     {
         using var scope = api.Services.CreateScope();
         var db = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>();
         while (db.Set<DeviceGroup>().Find(id) == null)
         {
-            db.Add(new DeviceGroup { DeviceGroupName = $"G{tag}" });
+            db.Add(new DeviceGroup { DeviceGroupName = $"G{id}" });
             db.SaveChanges();
         }
         return id;
     }
 
-    private static void Tab(IRenderedComponent<Microsoft.AspNetCore.Components.IComponent> cut, string text) =>
+    internal static void Tab(IRenderedComponent<Microsoft.AspNetCore.Components.IComponent> cut, string text) =>
         cut.FindAll(".dxbl-tabs-item").First(t => t.TextContent.Trim() == text).Click();
 
     private Device Device(Action<Device> set = null)

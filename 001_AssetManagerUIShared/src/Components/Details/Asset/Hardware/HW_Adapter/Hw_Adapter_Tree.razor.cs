@@ -122,9 +122,9 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Hardware.HW_Adapter
                         // Type holds the enum member name as a string, so a card is grouped only
                         // when it matches one of these three names exactly. A card of any other
                         // type is left out of the tree.
-                        var _classHW = _ret?.Data?.Where(x => x.Type == HW_AdapterType.網路卡.ToString()).ToList();
-                        var _classSound = _ret?.Data?.Where(x => x.Type == HW_AdapterType.音效卡.ToString()).ToList();
-                        var _classOthers = _ret?.Data?.Where(x => x.Type == HW_AdapterType.影像輸出卡.ToString()).ToList();
+                        var _classHW = _ret?.Data?.Where(x => x.Type == HW_AdapterType.NET.ToString()).ToList();
+                        var _classSound = _ret?.Data?.Where(x => x.Type == HW_AdapterType.SOUND.ToString()).ToList();
+                        var _classOthers = _ret?.Data?.Where(x => x.Type == HW_AdapterType.VIDEO.ToString()).ToList();
 
                         //新建一組節點
                         if (_classHW is not null && _classHW.Any())

@@ -340,7 +340,6 @@ public enum TypeOfReminderType
 public enum HW_AdapterType
 {
     NET = 1,
-    網路卡 = 2,
-    音效卡 = 3,
-    影像輸出卡 = 4,
+    SOUND = 2,
+    VIDEO = 3,
 }
