@@ -26,7 +26,7 @@ public class LicenceRuleTests(ApiFactory factory)
             new SWLicensesToRules { SWLicensesID = other.SWLicensesID, SWLicenseRuleType = 10 });
         await db.SaveChangesAsync();
 
-        var rows = (await factory.ClientFor(1, "admin").GetAsync($"api/SWCatalogToObject/GetSWById/1/{refID}").ReadResponse<List<SWCatalogToObject_SWResponseModel>>()).Data;
+        var rows = (await factory.ClientFor(1, "admin").GetAsync($"api/SWCatalogToObject/GetSWById/36/{refID}").ReadResponse<List<SWCatalogToObject_SWResponseModel>>()).Data;
 
         static bool[] Flags(SWCatalogToObject_SWResponseModel r) => [r.SWLicensesRule_IsAutoallocate, r.SWLicensesRule_IsUpgrade, r.SWLicensesRule_IsBackupLicense,
             r.SWLicensesRule_IsTestLicense, r.SWLicensesRule_IsSecondaryUseRight, r.SWLicensesRule_IsServerDataCenterLicense, r.SWLicensesRule_IsServerStandardLicense,

@@ -274,7 +274,7 @@ public class AssetDetailTests : UiTestContext
     }
 
     /// <summary>The button with this caption, once it is there (the form's combo boxes still render after its data).</summary>
-    private static AngleSharp.Dom.IElement Button(IRenderedComponent<Microsoft.AspNetCore.Components.IComponent> cut, string text)
+    internal static AngleSharp.Dom.IElement Button(IRenderedComponent<Microsoft.AspNetCore.Components.IComponent> cut, string text)
     {
         cut.WaitForAssertion(() => Assert.Contains(cut.FindAll("button"), b => b.TextContent.Trim() == text));
         return cut.FindAll("button").First(b => b.TextContent.Trim() == text);
@@ -303,7 +303,7 @@ public class AssetDetailTests : UiTestContext
         Render<Asset>(p => p.Add(x => x.NodeDetailInfo, new NodeDetailData { PKID = device.DeviceID, ObjectRight = objectRight })
             .AddCascadingValue(new List<int>(rights)));
 
-    private static List<string> Tabs(IRenderedComponent<Microsoft.AspNetCore.Components.IComponent> cut) =>
+    internal static List<string> Tabs(IRenderedComponent<Microsoft.AspNetCore.Components.IComponent> cut) =>
         cut.FindAll(".dxbl-tabs-item").Select(t => t.TextContent.Trim()).ToList();
 
     /// <summary>The device group with this id (the asset group the detail switches on), adding groups until it exists.</summary>
@@ -319,7 +319,7 @@ public class AssetDetailTests : UiTestContext
         return id;
     }
 
-    private static void Tab(IRenderedComponent<Microsoft.AspNetCore.Components.IComponent> cut, string text) =>
+    internal static void Tab(IRenderedComponent<Microsoft.AspNetCore.Components.IComponent> cut, string text) =>
         cut.FindAll(".dxbl-tabs-item").First(t => t.TextContent.Trim() == text).Click();
 
     private Device Device(Action<Device> set = null)

@@ -97,33 +97,34 @@ public enum TypeOfTableUserDefInfos
 }
 
 /// <summary>
-/// The object kinds of a change-history entry.
+/// The object kinds of a change-history entry. The asset detail writes Asset (Device's setting), AssetMobile or
+/// AssetPrinter; the names its overviews' history popups ask for share those values.
 /// </summary>
 public enum TypeOfUserChangeHistory
 {
     All_Contracts = 1,
     Asset = 2,
-    AssetAndAnnualReports = 3,
-    AssetChattel = 4,
+    AssetAndAnnualReports = 2,
+    AssetChattel = 2,
     AssetCommercial = 5,
     AssetData = 6,
-    AssetDetailEventLog = 7,
+    AssetDetailEventLog = 9,
     AssetManaged = 8,
     AssetMobile = 9,
     AssetPrinter = 10,
-    Asset_SNMP = 11,
+    Asset_SNMP = 10,
     ChangeUserForContract = 12,
     Chattel = 13,
     CommercialData = 14,
     Contract = 15,
     Department = 16,
-    Device = 17,
+    Device = 2,
     ENBLOC_ASSET_PARAMETER_ABSTRACT = 18,
     EnBlocChattel = 19,
     EnBlocEditSNMP = 20,
     Enblocdata = 21,
-    Managed = 22,
-    Modified = 23,
+    Managed = 2,
+    Modified = 2,
     Person = 24,
     SWCatalog = 25,
     SWCatalogToObject = 26,
@@ -133,7 +134,7 @@ public enum TypeOfUserChangeHistory
     UserAdminAsset_CarManagement = 30,
     UserAdminAsset_ComputersOnline = 31,
     UserAdminAsset_ERPModule = 32,
-    ValueChangedAnAsset = 33,
+    ValueChangedAnAsset = 2,
 }
 
 /// <summary>
@@ -255,11 +256,11 @@ public enum SWCatalogToObjectRefType
 }
 
 /// <summary>
-/// The kind of node that an object is stored under.
+/// The kind of node that an object is stored under: a PC's software tab asks for its catalogue as software_distribution.
 /// </summary>
 public enum StoreNodeType
 {
-    Workstation = 1,
+    Workstation = 36,
 }
 
 /// <summary>
