@@ -59,10 +59,11 @@ public class AssetOverviewTests : UiTestContext
     public void AbstractOverviewShowsEditsSavesTheAssetAndListsTheChange()
     {
         var asset = Device(20, d => d.Descr = $"Licence pool {tag}");
-        var cut = RenderAsset(asset, Placed(asset), 196, 23);
+        var cut = RenderAsset(asset, Placed(asset), 196, 197, 23);
 
         cut.WaitForAssertion(() => Assert.Equal($"Licence pool {tag}", cut.Find("#Abstract-description").GetAttribute("value")), Wait);
-        Assert.Equal([UiTexts.TabOverview], Tabs(cut).Skip(1));
+        // An abstract asset has no info tab.
+        Assert.Equal([UiTexts.TabAsset, UiTexts.TabOverview], Tabs(cut));
         Button(cut, UiTexts.Edit).Click();
         cut.Find("#Abstract-description").Change($"Licence pool {tag} 2027");
         Button(cut, UiTexts.Save).Click();
@@ -88,7 +89,8 @@ public class AssetOverviewTests : UiTestContext
         model().Change($"Model {tag} v2");
         Button(cut, UiTexts.Save).Click();
         Button(cut, UiTexts.Edit);
-        Assert.Equal(($"Model {tag} v2", $"Maker {tag}"), Db(db => db.Set<Device>().Where(d => d.DeviceID == device.DeviceID).Select(d => new { d.Model, d.Manufacturer }).AsEnumerable().Select(d => (d.Model, d.Manufacturer)).Single()));
+        var stored = Db(db => db.Set<Device>().Find(device.DeviceID));
+        Assert.Equal(($"Model {tag} v2", $"Maker {tag}"), (stored.Model, stored.Manufacturer));
         History(cut, $"Model {tag} v2");
     }
 
