@@ -389,6 +389,8 @@ namespace DRARIRA.AssetDesk.Controls
 						}
 					}
 				}
+				else if (itemBefore != null)
+					return;
 			}
 
 			// ***--------------

@@ -50,7 +50,8 @@ public class AssetOverviewTests : UiTestContext
         Button(cut, UiTexts.Save).Click();
         Button(cut, UiTexts.Edit);
         Assert.Equal($"Model {tag} v2", Db(db => db.Set<Device>().Find(device.DeviceID).Model));
-        Assert.Equal(history, Db(db => db.Set<UserChangeHistory>().Any(h => h.RefID == device.DeviceID && h.NewValue == $"Model {tag} v2")));
+        // Only the changed field is recorded.
+        Assert.Equal(history ? [($"Model {tag}", $"Model {tag} v2")] : [], Db(db => db.Set<UserChangeHistory>().Where(h => h.RefID == device.DeviceID).Select(h => new { h.OldValue, h.NewValue }).ToList()).Select(h => (h.OldValue, h.NewValue)));
         if (history)
             History(cut, $"Model {tag} v2");
     }
