@@ -82,7 +82,8 @@ public class ContractTests : UiTestContext
 
     /// <summary>The input, select or text area after the label with that text in the open form.</summary>
     private static IElement Field(IRenderedComponent<App> cut, string label) =>
-        cut.FindAll(".drarira-modal").Last().QuerySelectorAll("label").First(l => l.TextContent.Trim().TrimEnd(':') == label).NextElementSibling is var e
+        cut.FindAll(".drarira-modal").Last().QuerySelectorAll("label").First(l => l.TextContent.Trim().TrimEnd(':') == label) is var l
+            && (l.NextElementSibling ?? l.ParentElement.NextElementSibling) is var e
             && e.Matches("input, select, textarea") ? e : e.QuerySelector("input, select, textarea");
 
     /// <summary>The toolbar button of the grid (in the open form) whose columns include the header.</summary>
@@ -439,5 +440,111 @@ public class ContractTests : UiTestContext
         cut.WaitForAssertion(() => Assert.Contains("Call the vendor in October", GridRows(cut, "Notice").Single().TextContent), TimeSpan.FromSeconds(10));
         using var scope = api.Services.CreateScope();
         Assert.Contains(scope.ServiceProvider.GetRequiredService<ApplicationDbContext>().Set<ContractMemo>(), m => m.ContractID == contract.ContractID && m.Title == "Renewal");
+    }
+
+    private static void SaveInner(IRenderedComponent<App> cut) =>
+        cut.FindAll(".drarira-modal").Last().QuerySelectorAll(".drarira-modal-footer button").First(b => b.TextContent == "Save").Click();
+
+    [Fact]
+    public void AnAppointmentIsAddedToAContractOnceItHasATitle()
+    {
+        var contract = SeedContract("T-1");
+        var cut = Open("/contractManagement/1002", 7, 13, 101, 102, 103);
+        OnRow(cut, "Contract T-1", "Edit");
+        GridButton(cut, "Remind date", "New");
+        Set(cut, "Description", "Ask for the new price list");
+        SaveInner(cut);
+        // The title is required: the message box names it and the appointment's form stays open.
+        cut.WaitForAssertion(() => Assert.Equal("Title", cut.Find(".drarira-messagebox .drarira-modal-body").TextContent.Trim()), TimeSpan.FromSeconds(10));
+        cut.Find(".drarira-messagebox button").Click();
+        Set(cut, "Title", "Price talk");
+        int year = DateTime.Now.Year;
+        Field(cut, "Reminder date").Change($"{year}-10-01");
+        cut.Find("#autoExtend").Change(true);
+        cut.Find("#mailAddresses").Change("buyer@example.com");
+        SaveInner(cut);
+        cut.WaitForAssertion(() => Assert.Contains($"10/1/{year}", GridRows(cut, "Remind date").Single().TextContent), TimeSpan.FromSeconds(10));
+        var stored = Db(db => db.Set<ContractAppointment>().Single(a => a.ContractID == contract.ContractID));
+        Assert.Equal(("Price talk", "Ask for the new price list", new DateTime(year, 10, 1), true, "buyer@example.com"),
+            (stored.Title, stored.Description, stored.RemindDate.Date, stored.AutoExtend, stored.EmailAddresses));
+    }
+
+    [Fact]
+    public void CancellationReminderWarrantyAndOtherDataFollowThePeriodAndAreStored()
+    {
+        var contract = SeedContract("W-1");
+        var cut = Open("/contractManagement/1002", 7, 13, 101, 102, 103);
+        OnRow(cut, "Contract W-1", "Edit");
+        cut.WaitForAssertion(() => Assert.Equal("W-1", Field(cut, "Internal number").GetAttribute("value")), TimeSpan.FromSeconds(10));
+        int year = DateTime.Now.Year;
+        Set(cut, "Contract duration", "1");
+        Unit(cut, "Contract duration").Change("0"); // years: valid to 12/31
+        // Cancellation 3 months before the end, on a fixed deadline; the reminder a month before that.
+        Field(cut, "Before valid to").Change("3");
+        Unit(cut, "Before valid to").Change("2"); // months
+        cut.Find(".drarira-CheckableDatePicker input[type=checkbox]").Change(true);
+        Field(cut, "Reminding").Change(true);
+        Field(cut, "How long before").Change("1");
+        Unit(cut, "How long before").Change("2");
+        Field(cut, "Personalized").Change(true);
+        cut.WaitForAssertion(() => Assert.Equal($"{year}-08-31", Field(cut, "Reminder date").GetAttribute("value")), TimeSpan.FromSeconds(5));
+        // The warranty runs 2 years from the start; its reminder 3 months before its end.
+        Field(cut, "Warranty period").Change("2");
+        Unit(cut, "Warranty period").Change("0");
+        Inner(cut, "Reminding").Change(true);
+        Field(cut, "Warranty remind before").Change("3");
+        Unit(cut, "Warranty remind before").Change("2");
+        cut.WaitForAssertion(() => Assert.Equal($"{year + 1}-10-01", Field(cut, "Submission date").GetAttribute("value")), TimeSpan.FromSeconds(5));
+        Field(cut, "SLA response times").Change("4 hours");
+        Field(cut, "Filing location").Change("Cabinet 3");
+        Field(cut, "Booking number").Change("B-77");
+        Inner(cut, "Notice").Change("Renew early");
+        Save(cut);
+        cut.WaitForAssertion(() => Assert.Contains("Cabinet 3", Row(cut, "Contract W-1").TextContent), TimeSpan.FromSeconds(10));
+        var c = Db(db => db.Set<Contract>().Find(contract.ContractID));
+        Assert.Equal((3, 3, new DateTime(year, 9, 30), true, 1, 3, new DateTime(year, 8, 31), true),
+            (c.EndCancelPeriod, c.EndCancelUnit, c.EndCancelPeriodDate?.Date, c.EndReminding, c.EndRemindPeriod, c.EndRemindUnit, c.EndRemindDate?.Date, c.PersonalizedReminding));
+        Assert.Equal((2, 1, new DateTime(year + 2, 1, 1), true, 3, 3, new DateTime(year + 1, 10, 1)),
+            (c.WarrantyPeriod, c.WarrantyUnit, c.WarrantyTo?.Date, c.WarrReminding, c.WarrRemindPeriod, c.WarrRemindUnit, c.WarrRemindDate?.Date));
+        Assert.Equal(("4 hours", "Cabinet 3", "B-77", "Renew early"), (c.SLAResponseTimes, c.FilePlace, c.BookingNo, c.Remark));
+    }
+
+    private static void Tab(IRenderedComponent<App> cut, string text) =>
+        cut.WaitForAssertion(() => cut.FindAll(".drarira-modal .dxbl-tabs-item").First(t => t.TextContent.Trim() == text).Click(), TimeSpan.FromSeconds(10));
+
+    [Fact]
+    public void ASimCardIsAddedToAMobileContract()
+    {
+        var contract = SeedContract("K-1", groupType: 3);
+        // 148: employees without a company code are listed.
+        var cut = Open("/contractManagement/1002", 7, 13, 101, 102, 103, 148);
+        OnRow(cut, "Contract K-1", "Edit");
+        // The SIM tab shows for a mobile contract group, once the form has its group.
+        cut.WaitForAssertion(() => Assert.Equal("Group K-1", Field(cut, "Contract group").QuerySelector("option[selected]")?.TextContent), TimeSpan.FromSeconds(10));
+        Tab(cut, "Assignments");
+        GridButton(cut, "Card number", "New");
+        Set(cut, "Mobile number", "0170 1234");
+        Set(cut, "Card number", "8949 0001");
+        Pick(cut, "Employee", "Miller K-1, Ann");
+        Set(cut, "Tariff", "Business M");
+        cut.FindAll(".drarira-modal").Last().QuerySelector("input[type=password]").Change("1234");
+        SaveInner(cut);
+        cut.WaitForAssertion(() => Assert.Contains("Miller K-1", GridRows(cut, "Card number").Single(r => r.TextContent.Contains("0170 1234")).TextContent), TimeSpan.FromSeconds(10));
+        var sim = Db(db => db.Set<ContractMobile>().Single(m => m.ContractID == contract.ContractID));
+        Assert.Equal(("8949 0001", "Business M", "1234"), (sim.CardNo, sim.Tariff, sim.PIN));
+    }
+
+    [Fact]
+    public void TheContractListShowsSimCardDataOnlyOnRequest()
+    {
+        var contract = SeedContract("L-1", groupType: 3);
+        Add(new ContractMobile { ContractID = contract.ContractID, MobileNo = "0171 5555", CardNo = "8949 5555", LastUpdate = DateTime.Now });
+        var cut = Open("/contractManagement/1002", 7, 13, 101, 102, 103);
+        Search(cut, "Contract L-1");
+        Assert.DoesNotContain("0171 5555", GridRow(cut, "Contract L-1").TextContent);
+        cut.FindAll("main input[type=checkbox]").First(c => c.ParentElement.TextContent.Contains("Hide SIM")).Change(false);
+        Button(cut, "Search").Click();
+        cut.WaitForAssertion(() => Assert.Contains("0171 5555", Row(cut, "Contract L-1").TextContent), TimeSpan.FromSeconds(10));
+        Assert.Contains(cut.FindAll("main th"), th => th.TextContent.Contains("Mobile number"));
     }
 }

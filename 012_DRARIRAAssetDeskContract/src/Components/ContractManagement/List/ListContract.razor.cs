@@ -244,7 +244,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.List
             // rendered once, so a click before that does nothing.
             if (DRARIRAReportGrid != null)
             {
-                await DRARIRAReportGrid.LoadDataFromAPI();
+                await DRARIRAReportGrid.LoadDataFromAPI(false, true); // the columns anew: the SIM band follows hideSim
             }
 
         }

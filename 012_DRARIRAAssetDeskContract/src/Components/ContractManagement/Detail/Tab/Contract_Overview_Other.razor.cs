@@ -107,10 +107,10 @@ public class Contract_Overview_Other : ComponentBase
         builder.AddComponentParameter(23, "Rows", 3);
         builder.AddComponentParameter(24, "Id", "contract-CountContractMemo");
         builder.AddComponentParameter(25, "ReadOnly", IsReadOnly);
-        builder.AddComponentParameter(26, "Text", contract.CountContractMemo);
+        builder.AddComponentParameter(26, "Text", contract.Remark);
         builder.AddComponentParameter(27, "TextChanged",
-            EventCallback.Factory.Create<string>(this, value => contract.CountContractMemo = value));
-        builder.AddComponentParameter(28, "TextExpression", (Expression<Func<string>>)(() => contract.CountContractMemo));
+            EventCallback.Factory.Create<string>(this, value => contract.Remark = value));
+        builder.AddComponentParameter(28, "TextExpression", (Expression<Func<string>>)(() => contract.Remark));
         builder.CloseComponent();
         builder.CloseElement();
 
