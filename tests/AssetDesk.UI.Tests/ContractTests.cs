@@ -491,14 +491,14 @@ public class ContractTests : UiTestContext
         // The warranty runs 2 years from the start; its reminder 3 months before its end.
         Field(cut, "Warranty period").Change("2");
         Unit(cut, "Warranty period").Change("0");
-        Inner(cut, "Reminding").Change(true);
+        Inner(cut, "Reminding").Change(true); // the warranty's
         Field(cut, "Warranty remind before").Change("3");
         Unit(cut, "Warranty remind before").Change("2");
         cut.WaitForAssertion(() => Assert.Equal($"{year + 1}-10-01", Field(cut, "Submission date").GetAttribute("value")), TimeSpan.FromSeconds(5));
         Field(cut, "SLA response times").Change("4 hours");
         Field(cut, "Filing location").Change("Cabinet 3");
         Field(cut, "Booking number").Change("B-77");
-        Inner(cut, "Notice").Change("Renew early");
+        Field(cut, "Notice").Change("Renew early");
         Save(cut);
         cut.WaitForAssertion(() => Assert.Contains("Cabinet 3", Row(cut, "Contract W-1").TextContent), TimeSpan.FromSeconds(10));
         var c = Db(db => db.Set<Contract>().Find(contract.ContractID));
