@@ -136,7 +136,7 @@ public class ContractProcedureTests(ApiFactory factory)
         var all = await Report(client.PostAsJsonAsync("api/ReportLicenseOverview/GetByFilter", new Filter { ["IsShowSWCatWithoutLic"] = new(TypeCode.Boolean, true) }));
         Assert.Equal(3, Mine(all, "ProdName").Count);
 
-        var tree = await Report(client.GetAsync($"api/SWCatalogToObject/GetSWListExpandoById/1/{devices[0].DeviceID}"));
+        var tree = await Report(client.GetAsync($"api/SWCatalogToObject/GetSWListExpandoById/36/{devices[0].DeviceID}"));
         Assert.Equal([(installs[0].SWCatalogToObjectID, (long?)null, "True"), (installs[1].SWCatalogToObjectID, installs[0].SWCatalogToObjectID, "False")],
             tree.Select(r => ((long)Int(r, "SWCatalogToObjectID"), r["ParentSWCatalogToObjectID"] is JsonElement { ValueKind: JsonValueKind.Number } p ? p.GetInt64() : (long?)null,
                 Text(r, "SWLicensesRule_IsBundleDowngradeLicense"))));
