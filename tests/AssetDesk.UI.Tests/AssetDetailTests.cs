@@ -196,7 +196,7 @@ public class AssetDetailTests : UiTestContext
         cut.WaitForAssertion(() => Assert.Contains("Key Performance Indicators", cut.Markup));
     }
 
-    private static void InfoNode(IRenderedComponent<Microsoft.AspNetCore.Components.IComponent> cut, string title)
+    internal static void InfoNode(IRenderedComponent<Microsoft.AspNetCore.Components.IComponent> cut, string title)
     {
         cut.WaitForAssertion(() => Assert.Contains(cut.FindAll(".ant-tree-node-content-wrapper"), x => x.TextContent.Trim() == title));
         cut.FindAll(".ant-tree-node-content-wrapper").First(x => x.TextContent.Trim() == title).Click();
