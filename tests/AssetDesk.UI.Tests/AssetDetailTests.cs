@@ -274,7 +274,7 @@ public class AssetDetailTests : UiTestContext
     }
 
     /// <summary>The button with this caption, once it is there (the form's combo boxes still render after its data).</summary>
-    private static AngleSharp.Dom.IElement Button(IRenderedComponent<Microsoft.AspNetCore.Components.IComponent> cut, string text)
+    internal static AngleSharp.Dom.IElement Button(IRenderedComponent<Microsoft.AspNetCore.Components.IComponent> cut, string text)
     {
         cut.WaitForAssertion(() => Assert.Contains(cut.FindAll("button"), b => b.TextContent.Trim() == text));
         return cut.FindAll("button").First(b => b.TextContent.Trim() == text);
@@ -283,7 +283,7 @@ public class AssetDetailTests : UiTestContext
     [Fact]
     public void TheDetailOffersOnlyTheTabsTheUsersRightsHold()
     {
-        var device = Device(d => d.DeviceType.DeviceGroupID = Group(1));
+        var device = Device(d => d.DeviceType.DeviceGroupID = Group(api, 1));
         int[] softwareAndHardware = [(int)ModulePermission.TabAssetSoftware, (int)ModulePermission.TabAssetHardware];
 
         var cut = RenderAsset(device, softwareAndHardware);
@@ -307,13 +307,13 @@ public class AssetDetailTests : UiTestContext
         cut.FindAll(".dxbl-tabs-item").Select(t => t.TextContent.Trim()).ToList();
 
     /// <summary>The device group with this id (the asset group the detail switches on), adding groups until it exists.</summary>
-    private int Group(int id)
+    internal static int Group(UiApi api, int id)
     {
         using var scope = api.Services.CreateScope();
         var db = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>();
         while (db.Set<DeviceGroup>().Find(id) == null)
         {
-            db.Add(new DeviceGroup { DeviceGroupName = $"G{tag}" });
+            db.Add(new DeviceGroup { DeviceGroupName = $"G{id}" });
             db.SaveChanges();
         }
         return id;

@@ -85,6 +85,30 @@ public class AssetInfoTests : UiTestContext
         Assert.Equal($"1 {ControlTexts.Unit_Days}, 1 {ControlTexts.Unit_Hours}, 0 {ControlTexts.Unit_Minutes}", cut.Find("#scanned_Uptime").GetAttribute("value"));
     }
 
+    [Fact]
+    public void VirtualSystemMovesToAnotherPhysicalHostAndIsStored()
+    {
+        JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult($"\"{api.TokenForStoredUser(VirtualSystemEdit)}\"");
+        var (hostA, hostB, vm) = (Pc(), Pc(), Pc(d => d.IsVirtual = true));
+        var link = Add(new DeviceVirtual { DeviceID = vm.DeviceID, ConnectedDeviceID = hostA.DeviceID, LastUpdate = DateTime.Now });
+        var cut = RenderInfo(vm, [VirtualSystemEdit]);
+
+        AssetDetailTests.InfoNode(cut, UiTexts.InfoVirtualSystem);
+        var hosts = () => cut.Find("label[for='virtual_search'] ~ select");
+        cut.WaitForAssertion(() => Assert.Equal(hostA.HostName, hosts().QuerySelector("option[selected]")?.TextContent));
+        Assert.True(cut.Find("#virtual_select").HasAttribute("checked"));
+        AssetDetailTests.Button(cut, UiTexts.Edit).Click();
+        hosts().Change(hosts().QuerySelectorAll("option").First(o => o.TextContent == hostB.HostName).GetAttribute("value"));
+        AssetDetailTests.Button(cut, UiTexts.Save).Click();
+
+        cut.WaitForAssertion(() => AssetDetailTests.Button(cut, UiTexts.Edit));
+        Assert.Equal([(link.DeviceVirtualID, hostB.DeviceID)], Db(db => db.Set<DeviceVirtual>().Where(x => x.DeviceID == vm.DeviceID).AsEnumerable().Select(x => (x.DeviceVirtualID, x.ConnectedDeviceID)).ToList()));
+        Assert.True(Db(db => db.Set<Device>().Find(vm.DeviceID).IsVirtual));
+    }
+
+    /// <summary>The right the virtual-system panel asks for to offer its edit.</summary>
+    private const int VirtualSystemEdit = 197;
+
     private IRenderedComponent<AssetInfo> RenderInfo(Device device, List<int> rights = null, LicenseDataManagerAssetDesk licence = null, long? treeNodeId = null) =>
         Render<AssetInfo>(p => p.Add(x => x.NodeDetailInfo, new NodeDetailData { PKID = device.DeviceID, TreeNodeID = treeNodeId, AssetType_AssetGroupID = (int)TypeOfAssetGroup.DEVICE_PERSONAL_COMPUTER })
             .AddCascadingValue(rights ?? []).AddCascadingValue(licence ?? new LicenseDataManagerAssetDesk())
@@ -92,7 +116,7 @@ public class AssetInfoTests : UiTestContext
 
     private Device Pc(Action<Device> set = null)
     {
-        var device = new Device { HostName = $"pc-{tag}-{Guid.NewGuid().ToString("N")[..4]}", DeviceType = new DeviceType { TypeName = $"T{tag}", DeviceGroup = new DeviceGroup { DeviceGroupName = $"G{tag}" }, LastUpdate = DateTime.Now }, LastUpdate = DateTime.Now };
+        var device = new Device { HostName = $"pc-{tag}-{Guid.NewGuid().ToString("N")[..4]}", DeviceType = new DeviceType { TypeName = $"T{tag}", DeviceGroupID = AssetDetailTests.Group(api, (int)TypeOfAssetGroup.DEVICE_PERSONAL_COMPUTER), LastUpdate = DateTime.Now }, LastUpdate = DateTime.Now };
         set?.Invoke(device);
         return Add(device);
     }

@@ -313,9 +313,9 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Overview._02_TabInfo.De
             builder.AddAttribute(33, "ReadOnly", IsReadOnly);
             builder.AddAttribute(34, "NullText", LocalizationDetailRESX.Device);
             builder.AddAttribute(35, "Value", connectedDeviceID);
-            // The combo box is bound to connectedDeviceID, which is a separate field and not a
-            // property of the model.
-            builder.AddAttribute(36, "ValueChanged", EventCallback.Factory.Create<int?>(this, value => connectedDeviceID = value));
+            // The combo box is bound to connectedDeviceID, a separate field; the pick goes into the
+            // model too, which is what Store sends.
+            builder.AddAttribute(36, "ValueChanged", EventCallback.Factory.Create<int?>(this, value => assetVirtualInfo.ConnectedAssetID = connectedDeviceID = value));
             builder.AddAttribute(37, "ValueExpression", (Expression<Func<int?>>)(() => connectedDeviceID));
             builder.AddAttribute(38, "Text", assetVirtualInfo.ConnectedPhysicalHostAssetName);
             builder.AddAttribute(39, "TextChanged", EventCallback.Factory.Create<string>(this, value => assetVirtualInfo.ConnectedPhysicalHostAssetName = value));
