@@ -50,6 +50,9 @@ public class AssetInfoTests : UiTestContext
             return db.SaveChanges();
         });
         var cut = RenderInfo(device);
+        // Without the responsibility licence module the tree offers no responsible.
+        cut.WaitForAssertion(() => Assert.Contains(cut.FindAll(".ant-tree-node-content-wrapper"), x => x.TextContent.Trim() == UiTexts.InfoScanInformation));
+        Assert.DoesNotContain(cut.FindAll(".ant-tree-node-content-wrapper"), x => x.TextContent.Trim() == UiTexts.InfoResponsible);
 
         AssetDetailTests.InfoNode(cut, UiTexts.InfoOperatingSystem);
         cut.WaitForAssertion(() => Assert.Contains($"Windows {tag}", cut.Markup));
@@ -106,8 +109,37 @@ public class AssetInfoTests : UiTestContext
         Assert.True(Db(db => db.Set<Device>().Find(vm.DeviceID).IsVirtual));
     }
 
-    /// <summary>The right the virtual-system panel asks for to offer its edit.</summary>
-    private const int VirtualSystemEdit = 197;
+    [Fact]
+    public void ResponsibleIsShownWithItsLicenceAndChangedToAnotherEmployee()
+    {
+        JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult($"\"{api.TokenForStoredUser(MasterDataWithoutCompanyCode)}\"");
+        var (anna, ben, user) = (Add(new Employee { Name = $"Anna {tag}", LastUpdate = DateTime.Now }), Add(new Employee { Name = $"Ben {tag}", LastUpdate = DateTime.Now }),
+            Add(new Employee { Name = $"User {tag}", LastUpdate = DateTime.Now }));
+        var device = Pc();
+        var place = Add(new DeviceMDLogGroup { DeviceID = device.DeviceID, EmployeeID = user.EmployeeID, ResponsibleEmployeeID = anna.EmployeeID, CostUnit = $"CU {tag}", LastUpdate = DateTime.Today.AddDays(-1) });
+        var node = Add(new LogGroup { GroupName = device.HostName, RefType = 3, RefID = device.DeviceID, DeviceMDLogGroupID = place.DeviceMDLogGroupID });
+        var licence = new LicenseDataManagerAssetDesk { ModuleData = { new LicenseModuleData { Module = TypeOfLicenseModuleAssetDesk.RESPONSIBILITY_MANAGEMENT, IsActive = true } } };
+        var cut = RenderInfo(device, [(int)DRARIRARights.ChangeOrganisationRights], licence, node.LogGroupID);
+
+        AssetDetailTests.InfoNode(cut, UiTexts.InfoResponsible);
+        var responsible = () => cut.Find("label[for='info_responsible'] ~ select");
+        cut.WaitForAssertion(() => Assert.StartsWith(anna.Name, responsible().QuerySelector("option[selected]")?.TextContent));
+        // Saving without a change sends nothing.
+        AssetDetailTests.Button(cut, UiTexts.Edit).Click();
+        AssetDetailTests.Button(cut, UiTexts.Save).Click();
+        cut.WaitForAssertion(() => AssetDetailTests.Button(cut, UiTexts.Edit));
+        Assert.Equal(place.LastUpdate, Db(db => db.Set<DeviceMDLogGroup>().Find(place.DeviceMDLogGroupID).LastUpdate));
+
+        AssetDetailTests.Button(cut, UiTexts.Edit).Click();
+        responsible().Change(responsible().QuerySelectorAll("option").First(o => o.TextContent.StartsWith(ben.Name)).GetAttribute("value"));
+        AssetDetailTests.Button(cut, UiTexts.Save).Click();
+        cut.WaitForAssertion(() => AssetDetailTests.Button(cut, UiTexts.Edit));
+        var stored = Db(db => db.Set<DeviceMDLogGroup>().Find(place.DeviceMDLogGroupID));
+        Assert.Equal((ben.EmployeeID, user.EmployeeID, $"CU {tag}"), (stored.ResponsibleEmployeeID, stored.EmployeeID, stored.CostUnit));
+    }
+
+    /// <summary>The right the virtual-system panel asks for to offer its edit; the right to see master data without a company code.</summary>
+    private const int VirtualSystemEdit = 197, MasterDataWithoutCompanyCode = 148;
 
     private IRenderedComponent<AssetInfo> RenderInfo(Device device, List<int> rights = null, LicenseDataManagerAssetDesk licence = null, long? treeNodeId = null) =>
         Render<AssetInfo>(p => p.Add(x => x.NodeDetailInfo, new NodeDetailData { PKID = device.DeviceID, TreeNodeID = treeNodeId, AssetType_AssetGroupID = (int)TypeOfAssetGroup.DEVICE_PERSONAL_COMPUTER })
