@@ -280,12 +280,8 @@ public class ContractTests : UiTestContext
         var other = SeedContract("A-2");
         var cut = Open("/contractManagement/1002", 7, 13, 101, 102, 103);
         OnRow(cut, "Contract A-1", "Edit");
-        GridButton(cut, "Risk class", "Add");
         // The search lists the other contracts; the picked one is stored at once and listed.
-        cut.WaitForAssertion(() => Assert.NotEmpty(cut.FindAll(".dxbl-modal .dxbl-grid-table tbody tr")), TimeSpan.FromSeconds(10));
-        cut.WaitForAssertion(() => cut.Find(".dxbl-modal .dxbl-grid-search-box").Input("Contract A-2"), TimeSpan.FromSeconds(10));
-        cut.WaitForAssertion(() => cut.FindAll(".dxbl-modal .dxbl-grid-table tbody tr").First(r => r.TextContent.Contains("Contract A-2")).QuerySelector("td").Click(), TimeSpan.FromSeconds(10));
-        cut.FindAll(".dxbl-modal button").First(b => b.TextContent.Trim() == "Apply").Click();
+        AddFromSearch(cut, "Risk class", "Contract A-2");
         cut.WaitForAssertion(() => Assert.Contains(cut.FindAll(".drarira-modal th").First(th => th.TextContent.Trim() == "Risk class").Closest("table").QuerySelectorAll("tbody tr"),
             r => r.TextContent.Contains("Contract A-2")), TimeSpan.FromSeconds(10));
         using var scope = api.Services.CreateScope();
