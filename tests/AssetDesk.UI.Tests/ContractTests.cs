@@ -322,7 +322,7 @@ public class ContractTests : UiTestContext
         Search(cut, "System group");
         OnRow(cut, "System group", "Edit");
         Assert.True(Button(cut, "Delete").HasAttribute("disabled"));
-        cut.FindAll(".drarira-modal-footer button").First(b => b.TextContent == "Cancel").Click();
+        cut.WaitForAssertion(() => cut.FindAll(".drarira-modal-footer button").First(b => b.TextContent == "Cancel").Click(), TimeSpan.FromSeconds(10));
         Search(cut, "Group U-1");
         cut.WaitForAssertion(() => Row(cut, "Group U-1").QuerySelector("td").Click(), TimeSpan.FromSeconds(10));
         cut.WaitForAssertion(() => Assert.False(Button(cut, "Delete").HasAttribute("disabled")), TimeSpan.FromSeconds(5));

@@ -346,11 +346,15 @@ public class LifecycleTests : UiTestContext
         var (_, _, nodesA) = NodeWithDevices(1, "a");
         var (_, _, nodesC) = NodeWithDevices(3, "c");
         var (employee, employeeNode) = Placed([nodesA[0], nodesC[0]]);
+        var location = Stored(new Location { ShortName = tag + "-L", Name1 = tag + "-L", LastUpdate = DateTime.Now })[0];
+        Db(db => db.Set<DeviceMDLogGroup>().Where(x => x.DeviceID == nodesA[0].RefID || x.DeviceID == nodesC[0].RefID).ExecuteUpdate(x => x.SetProperty(p => p.LocationID, location.LocationID)));
         var cut = EnBloc(100, 2, "a", "c");
         cut.WaitForAssertion(() => cut.Find(".enblocwarning"), Wait);
         cut.FindAll("button").First(x => x.TextContent.Trim() == ADLifecycleRESX.No).Click();
 
         cut.WaitForAssertion(() => Assert.Contains(ADLifecycleRESX.EnBlocDevices.Replace("XXX", "2"), cut.Find(".EnBlocModal").TextContent), Wait);
+        // The shared place shows once the assets' places have loaded (a pick made before would be loaded over).
+        cut.WaitForAssertion(() => Assert.Contains(tag + "-L", cut.Find("label[for='asset-location'] ~ select option[selected]").TextContent), Wait);
         // Mixed groups (group 0): no overview of a group; the place comes first.
         Assert.Equal([ADLifecycleRESX.TabAssetLocalization, ADLifecycleRESX.TabAssetInfo, ADLifecycleRESX.TabAssetCommercial], cut.Find(".EnBlocModal .dxbl-tabs-tablist").Children.Select(x => x.TextContent.Trim()));
         Choose(cut, "asset-employee", employee.Name);
