@@ -101,9 +101,9 @@ public class ReportTests : UiTestContext
 
         // Sorting descending by name is stored as the user's layout of grid 100 and comes back when he opens the report again.
         var header = () => cut.FindAll("table.dxbl-grid-table thead th").First(x => x.TextContent.StartsWith("Device: Asset name"));
-        header().Click();
+        cut.InvokeAsync(() => header().Click()).Wait();
         cut.WaitForAssertion(() => Assert.Matches("\"AssetName\"[^}]*\"SortOrder\":1", StoredLayout(100)), Wait);
-        header().Click();
+        cut.InvokeAsync(() => header().Click()).Wait();
         Assert.Equal([$"{s.Tag}-PC-B", $"{s.Tag}-PC-A"], Column(cut, "Device: Asset name"));
         cut.WaitForAssertion(() => Assert.Matches("\"AssetName\"[^}]*\"SortOrder\":2", StoredLayout(100)), Wait);
         var again = Page("/report/100", null, 107);
