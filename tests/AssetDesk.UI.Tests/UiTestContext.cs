@@ -111,6 +111,8 @@ public abstract class UiTestContext : BunitContext, IClassFixture<UiApi>
     protected UiTestContext(UiApi api)
     {
         this.api = api;
+        // The screens load from the real API: a busy machine (CI runs the test projects side by side) needs more than 1 s.
+        DefaultWaitTimeout = TimeSpan.FromSeconds(10);
         JSInterop.Mode = JSRuntimeMode.Loose;
         JSInterop.Setup<string>("localStorage.getItem", "culture").SetResult("en-US");
         Services.AddSingleton<IConfiguration>(new ConfigurationBuilder().Build());
