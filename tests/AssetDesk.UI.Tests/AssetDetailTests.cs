@@ -341,12 +341,4 @@ public class AssetDetailTests : UiTestContext
         Seed(node);
         return node;
     }
-
-    private void Seed(params object[] rows)
-    {
-        using var scope = api.Services.CreateScope();
-        var db = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>();
-        db.AddRange(rows);
-        db.SaveChanges();
-    }
 }

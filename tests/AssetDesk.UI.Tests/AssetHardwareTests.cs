@@ -178,6 +178,4 @@ public class AssetHardwareTests : UiTestContext
 
     private Device Device(int group = 0) => Add(new Device { HostName = $"pc-{tag}", LastUpdate = DateTime.Now,
         DeviceType = new DeviceType { TypeName = $"T{tag}", DeviceGroupID = group, DeviceGroup = group == 0 ? new DeviceGroup { DeviceGroupName = $"G{tag}" } : null, LastUpdate = DateTime.Now } });
-
-    private void Seed(params object[] rows) => Db(db => { db.AddRange(rows); return db.SaveChanges(); });
 }

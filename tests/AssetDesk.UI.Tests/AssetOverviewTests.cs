@@ -161,8 +161,7 @@ public class AssetOverviewTests : UiTestContext
 
     private Device Device(int group, Action<Device> set = null, int? uniqueType = null)
     {
-        Db(db => db.Database.ExecuteSql($"INSERT INTO \"DeviceGroup\" (\"DeviceGroupID\", \"DeviceGroupName\") VALUES ({group}, {"G" + group}) ON CONFLICT DO NOTHING"));
-        var device = new Device { HostName = $"asset-{tag}", DeviceType = new DeviceType { TypeName = $"T{group}-{tag}", DeviceGroupID = group, RefType = uniqueType, LastUpdate = DateTime.Now }, LastUpdate = DateTime.Now };
+        var device = new Device { HostName = $"asset-{tag}", DeviceType = new DeviceType { TypeName = $"T{group}-{tag}", DeviceGroupID = Group(api, group), RefType = uniqueType, LastUpdate = DateTime.Now }, LastUpdate = DateTime.Now };
         set?.Invoke(device);
         Add(new CommercialDevData { Device = device, LastUpdate = DateTime.Now });
         return device;

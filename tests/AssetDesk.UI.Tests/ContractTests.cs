@@ -107,15 +107,6 @@ public class ContractTests : UiTestContext
     private static IElement Unit(IRenderedComponent<App> cut, string label) =>
         cut.FindAll(".drarira-modal label").First(l => l.TextContent.Trim() == label + ":").NextElementSibling.QuerySelector("select");
 
-    private T Seed<T>(T entity) where T : class
-    {
-        using var scope = api.Services.CreateScope();
-        var context = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>();
-        context.Add(entity);
-        context.SaveChanges();
-        return entity;
-    }
-
     private IRenderedComponent<App> NewContract(IRenderedComponent<App> cut, string inventoryNo, string description)
     {
         Button(cut, "New").Click();
@@ -129,9 +120,9 @@ public class ContractTests : UiTestContext
     [Fact]
     public void ContractsAreListedCreatedEditedWithHistoryAndDeleted()
     {
-        Seed(new ContractGroup { ShortName = "Lease", ContractGroupTypeID = 1, LastUpdate = DateTime.Now });
-        Seed(new Vendor { VendorNameShort = "Acme", VendorName1 = "Acme Ltd", LastUpdate = DateTime.Now });
-        Seed(new ADManagerSet { SettingName = "UHIST_IsActive_Contract", SettingValue = "true" });
+        Add(new ContractGroup { ShortName = "Lease", ContractGroupTypeID = 1, LastUpdate = DateTime.Now });
+        Add(new Vendor { VendorNameShort = "Acme", VendorName1 = "Acme Ltd", LastUpdate = DateTime.Now });
+        Add(new ADManagerSet { SettingName = "UHIST_IsActive_Contract", SettingValue = "true" });
         var cut = Open("/contractManagement/1002", 7, 13, 101, 102, 103);
         Button(cut, "New").Click();
         Save(cut);
@@ -166,16 +157,16 @@ public class ContractTests : UiTestContext
     /// <summary>A contract of a vendor in a group, assigned to a device and an employee, with a monthly payment plan over this year.</summary>
     private Contract SeedContract(string inventoryNo, int groupType = 1)
     {
-        var group = Seed(new ContractGroup { ShortName = "Group " + inventoryNo, ContractGroupTypeID = groupType, LastUpdate = DateTime.Now });
-        var vendor = Seed(new Vendor { VendorNameShort = "V" + inventoryNo, VendorName1 = "Vendor " + inventoryNo, LastUpdate = DateTime.Now });
+        var group = Add(new ContractGroup { ShortName = "Group " + inventoryNo, ContractGroupTypeID = groupType, LastUpdate = DateTime.Now });
+        var vendor = Add(new Vendor { VendorNameShort = "V" + inventoryNo, VendorName1 = "Vendor " + inventoryNo, LastUpdate = DateTime.Now });
         var year = new DateTime(DateTime.Now.Year, 1, 1);
-        var contract = Seed(new Contract { ContractGroupID = group.ContractGroupID, PartnerRefType = 1, PartnerRefID = vendor.VendorID, InventoryNo = inventoryNo,
+        var contract = Add(new Contract { ContractGroupID = group.ContractGroupID, PartnerRefType = 1, PartnerRefID = vendor.VendorID, InventoryNo = inventoryNo,
             Description = "Contract " + inventoryNo, ContractStatus = 1, SignedAt = year, ValidFrom = year, LastUpdate = DateTime.Now });
-        var device = Seed(new Device { HostName = "PC " + inventoryNo, LastUpdate = DateTime.Now });
-        var employee = Seed(new Employee { Name = "Miller " + inventoryNo, Prename = "Ann", LastUpdate = DateTime.Now });
-        Seed(new ContractAssignment { ContractID = contract.ContractID, AssignRefType = 2, AssignRefID = device.DeviceID, LastUpdate = DateTime.Now });
-        Seed(new ContractAssignment { ContractID = contract.ContractID, AssignRefType = 5, AssignRefID = employee.EmployeeID, LastUpdate = DateTime.Now });
-        Seed(new ContractPaymentPlan { ContractID = contract.ContractID, SortNo = 1, Description = "Rent", DateFrom = year, DateTo = year.AddYears(1).AddDays(-1),
+        var device = Add(new Device { HostName = "PC " + inventoryNo, LastUpdate = DateTime.Now });
+        var employee = Add(new Employee { Name = "Miller " + inventoryNo, Prename = "Ann", LastUpdate = DateTime.Now });
+        Add(new ContractAssignment { ContractID = contract.ContractID, AssignRefType = 2, AssignRefID = device.DeviceID, LastUpdate = DateTime.Now });
+        Add(new ContractAssignment { ContractID = contract.ContractID, AssignRefType = 5, AssignRefID = employee.EmployeeID, LastUpdate = DateTime.Now });
+        Add(new ContractPaymentPlan { ContractID = contract.ContractID, SortNo = 1, Description = "Rent", DateFrom = year, DateTo = year.AddYears(1).AddDays(-1),
             DateFirstPayment = year, PaymentDueDay = 1, PaymentMethod = 2, PaymentValue = 100, TaxRate = 19, LockAutoTaxRate = true, LastUpdate = DateTime.Now });
         return contract;
     }
@@ -190,12 +181,12 @@ public class ContractTests : UiTestContext
     /// <summary>Five licences of a catalog product, assigned to the contract.</summary>
     private SWLicenses SeedLicence(Contract contract)
     {
-        var category = Seed(new SWCategory { CategoryName = "Office" });
-        var catalog = Seed(new SWCatalog { SWCategoryID = category.SWCategoryID, ProdName = "Writer", CatalogNo = "W-" + contract.InventoryNo, LastUpdate = DateTime.Now });
-        var metric = Seed(new SWLicenseMetric { SWLicenseMetricName = "Device" });
-        var licence = Seed(new SWLicenses { SWCatalogID = catalog.SWCatalogID, SWLicenseMetricID = metric.SWLicenseMetricID, InventoryNo = "L-" + contract.InventoryNo,
+        var category = Add(new SWCategory { CategoryName = "Office" });
+        var catalog = Add(new SWCatalog { SWCategoryID = category.SWCategoryID, ProdName = "Writer", CatalogNo = "W-" + contract.InventoryNo, LastUpdate = DateTime.Now });
+        var metric = Add(new SWLicenseMetric { SWLicenseMetricName = "Device" });
+        var licence = Add(new SWLicenses { SWCatalogID = catalog.SWCatalogID, SWLicenseMetricID = metric.SWLicenseMetricID, InventoryNo = "L-" + contract.InventoryNo,
             Descr = "Writer licences", Quantity = 5, LastUpdate = DateTime.Now });
-        Seed(new ContractAssignment { ContractID = contract.ContractID, AssignRefType = 3, AssignRefID = licence.SWLicensesID, LastUpdate = DateTime.Now });
+        Add(new ContractAssignment { ContractID = contract.ContractID, AssignRefType = 3, AssignRefID = licence.SWLicensesID, LastUpdate = DateTime.Now });
         return licence;
     }
 
@@ -293,7 +284,7 @@ public class ContractTests : UiTestContext
     {
         var licence = SeedLicence(SeedContract("S-1", groupType: 2));
         // Three of them are allocated to an object.
-        Seed(new SWCatalogToObject { SWCatalogID = licence.SWCatalogID, RefType = 1, RefID = 1, SWLicensesID = licence.SWLicensesID,
+        Add(new SWCatalogToObject { SWCatalogID = licence.SWCatalogID, RefType = 1, RefID = 1, SWLicensesID = licence.SWLicensesID,
             SWLicenseMetricID = licence.SWLicenseMetricID, LicQuantity = 3 });
         var cut = Open("/contractManagement/1002", 7, 13, 101, 102, 103);
         OnRow(cut, "Contract S-1", "Edit");
@@ -317,7 +308,7 @@ public class ContractTests : UiTestContext
     public void ASystemGroupCannotBeDeleted()
     {
         SeedContract("U-1");
-        Seed(new ContractGroup { ShortName = "System group", ContractGroupTypeID = 1, SystemEntry = true, LastUpdate = DateTime.Now });
+        Add(new ContractGroup { ShortName = "System group", ContractGroupTypeID = 1, SystemEntry = true, LastUpdate = DateTime.Now });
         var cut = Open("/contractManagement/1001", 7, 32, 33);
         Search(cut, "System group");
         OnRow(cut, "System group", "Edit");
@@ -375,7 +366,7 @@ public class ContractTests : UiTestContext
     public void AnEmployeeIsMadeResponsibleForAContract()
     {
         var contract = SeedContract("B-1");
-        Seed(new Employee { Name = "Smith B-2", Prename = "Bob", LastUpdate = DateTime.Now });
+        Add(new Employee { Name = "Smith B-2", Prename = "Bob", LastUpdate = DateTime.Now });
         var cut = Open("/contractManagement/1002", 7, 13, 101, 102, 103);
         OnRow(cut, "Contract B-1", "Edit");
         AddFromSearch(cut, "Mobile", "Smith B-2");
@@ -388,8 +379,8 @@ public class ContractTests : UiTestContext
     public void ObjectsAndEmployeesAreAssignedWhileTheirModulesAreActive()
     {
         var contract = SeedContract("O-1");
-        Seed(new Device { HostName = "Laptop O-2", LastUpdate = DateTime.Now });
-        Seed(new Employee { Name = "Smith O-2", Prename = "Bob", LastUpdate = DateTime.Now });
+        Add(new Device { HostName = "Laptop O-2", LastUpdate = DateTime.Now });
+        Add(new Employee { Name = "Smith O-2", Prename = "Bob", LastUpdate = DateTime.Now });
         JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult($"\"{api.TokenForStoredUser(101, 102, 103)}\"");
         var licence = new DRARIRA.License.LicenseDataManagerAssetDesk { ModuleData = [
             new() { Module = DRARIRA.License.TypeOfLicenseModuleAssetDesk.LmAD_AssetManagement, IsActive = true },

@@ -157,12 +157,4 @@ public class LicenseManagementTests : UiTestContext
         Seed(new SWLicensesToRules { SWLicensesID = licence.SWLicensesID, SWLicenseRuleType = 1 }, new SWLicensesDowngradeCatalog { SWLicensesID = licence.SWLicensesID, SWCatalogID = catalogs[2].SWCatalogID });
         return (catalogs, licence);
     }
-
-    private void Seed(params object[] rows)
-    {
-        using var scope = api.Services.CreateScope();
-        var db = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>();
-        db.AddRange(rows);
-        db.SaveChanges();
-    }
 }

@@ -48,15 +48,6 @@ public class LifecycleTests : UiTestContext
         messageBox = Render<DRARIRAPopupMessageBox>();
     }
 
-    private T[] Stored<T>(params T[] rows) where T : class
-    {
-        using var scope = api.Services.CreateScope();
-        var db = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>();
-        db.AddRange(rows);
-        db.SaveChanges();
-        return rows;
-    }
-
     private async Task<T> Db<T>(Func<ApplicationDbContext, Task<T>> read)
     {
         using var scope = api.Services.CreateScope();

@@ -43,15 +43,6 @@ public class PrintingTests : UiTestContext
         messageBox = Render<DRARIRAPopupMessageBox>();
     }
 
-    private T[] Stored<T>(params T[] items) where T : class
-    {
-        using var scope = api.Services.CreateScope();
-        var context = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>();
-        context.AddRange(items);
-        context.SaveChanges();
-        return items;
-    }
-
     private IRenderedComponent<T> Rendered<T>() where T : Microsoft.AspNetCore.Components.IComponent =>
         Render<T>(p => p.AddCascadingValue(messageBox.Instance));
 

@@ -80,12 +80,6 @@ public class ProtocolTests : UiTestContext
         return read(scope.ServiceProvider.GetRequiredService<ApplicationDbContext>());
     }
 
-    private T[] Stored<T>(params T[] items) where T : class
-    {
-        Db(db => { db.AddRange(items); db.SaveChanges(); });
-        return items;
-    }
-
     /// <summary>The employee's node with devices under it, their type offered the shipped handover and return templates
     /// (or none).</summary>
     private (LogGroup node, Device[] devices) EmployeeWithDevices(bool withTemplates = true, params string[] names)

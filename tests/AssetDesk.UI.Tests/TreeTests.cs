@@ -134,14 +134,6 @@ public class TreeTests : UiTestContext
         db.SaveChanges();
     }
 
-    private void Seed(params object[] rows)
-    {
-        using var scope = api.Services.CreateScope();
-        var db = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>();
-        db.AddRange(rows);
-        db.SaveChanges();
-    }
-
     private async Task<T> Db<T>(Func<ApplicationDbContext, Task<T>> read)
     {
         using var scope = api.Services.CreateScope();

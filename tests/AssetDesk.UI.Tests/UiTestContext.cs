@@ -146,5 +146,13 @@ public abstract class UiTestContext : BunitContext, IClassFixture<UiApi>
     /// <summary>Stores a row in the API's database.</summary>
     protected T Add<T>(T entity) where T : class => Db(db => { db.Add(entity); db.SaveChanges(); return entity; });
 
+    protected void Seed(params object[] rows) => Db(db => { db.AddRange(rows); return db.SaveChanges(); });
+
+    protected T[] Stored<T>(params T[] rows) where T : class
+    {
+        Seed(rows);
+        return rows;
+    }
+
     protected string NavigatedTo => Services.GetRequiredService<BunitNavigationManager>().History.FirstOrDefault()?.Uri;
 }
