@@ -15,6 +15,7 @@ namespace DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic
 
         [Key]
         public int DisposedObjectsID { get; set; }
+        public long? AssetID { get; set; }
         /// <summary>
         /// Only FinanceTypeID and CompanyCodeID remain real references.
         /// </summary>

@@ -82,16 +82,21 @@ BEGIN
                 "SerialNo", "SerialNoChassis", "LastLocation", "LastBuilding", "LastFloor", "LastDepartment", "LastRoom",
                 "LastEmployee", "EmployeeDisposed", "ReceiptPrinted", "DisposalReason", "PurchaseDate", "FinanceTypeID",
                 "PurchasePrice", "TaxRate", "DisposalDate", "Consumer", "AssetValue", "CostCenter", "CompanyCodeID",
-                "CostUnit", "AssetNo", "LastUpdateUser", "LastUpdateLogOnUser", "LastUpdate")
+                "CostUnit", "AssetNo", "LastUpdateUser", "LastUpdateLogOnUser", "LastUpdate", "AssetID", "Vendor", "LastUsage",
+                "CommercialDescription", "InvoiceDate", "InvoiceNo", "ExternalNo", "PurchaseOrderNumber")
             SELECT t."TypeName", c."InventoryNo", coalesce(d."HostName", d."DeviceName"), d."Model", d."Manufacturer",
                 d."Descr", d."SerialNo", d."SerialNoChassis", a."LastLocation", a."LastBuilding", a."LastFloor",
                 a."LastDepartment", a."LastRoom", a."LastEmployee", a."EmployeeDisposed", coalesce(a."ReceiptPrinted", false),
                 a."DisposalReason", c."PurchaseDate", c."FinanceTypeID", c."PurchasePrice", c."TaxRate", coalesce(a."DisposalDate", now()),
                 a."Consumer", a."AssetValue", a."CostCenter", a."CompanyCodeID", a."CostUnit", c."AssetNo", u."UserName",
-                u."UserName", now()
+                u."UserName", now(), d."DeviceID", v."VendorName1", du."Groupname", c."Description", c."InvoiceDate", c."InvoiceNo",
+                c."ExternalNo", coalesce(po."InventoryNo", c."OrderNumber")
             FROM "Device" d LEFT JOIN "DeviceType" t ON t."DeviceTypeID" = d."DeviceTypeID"
             LEFT JOIN LATERAL (SELECT * FROM "CommercialDevData" x WHERE x."DeviceID" = d."DeviceID"
                 ORDER BY x."CommercialDevDataID" DESC LIMIT 1) c ON true
+            LEFT JOIN "Vendor" v ON v."VendorID" = c."VendorID"
+            LEFT JOIN "PurchaseOrder" po ON po."PurchaseOrderID" = c."PurchaseOrderID"
+            LEFT JOIN "DeviceUsage" du ON du."DeviceUsageID" = d."DeviceUsageID1"
             LEFT JOIN LATERAL (SELECT * FROM "AssetDisposedData" x WHERE x."AssetID" = d."DeviceID"
                 ORDER BY x."AssetDisposedDataID" DESC LIMIT 1) a ON true
             LEFT JOIN "UserAdmin" u ON u."UserAdminID" = $2

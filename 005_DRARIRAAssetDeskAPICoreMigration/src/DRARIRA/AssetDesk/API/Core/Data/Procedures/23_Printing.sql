@@ -21,7 +21,7 @@ LANGUAGE sql STABLE AS $$
     ORDER BY cd."InventoryNo", d."HostName", d."DeviceID"
 $$;
 
--- The disposal records of the assets in "#id#id#" with the asset's data.
+-- The disposal records of the assets in "#id#id#" with the asset's data as the disposal kept it (DisposedObjects).
 CREATE OR REPLACE FUNCTION "ADW_PRINT_AssetDisposedData"("AssetIDs" text)
 RETURNS TABLE("AssetDisposedDataID" bigint, "AssetID" bigint, "ObjectName" text, "ObjectType" text, "InventoryNo" text,
     "AssetNo" text, "Model" text, "Manufacturer" text, "Descr" text, "SerialNo" text, "SerialNoChassis" text, "Vendor" text,
@@ -30,17 +30,13 @@ RETURNS TABLE("AssetDisposedDataID" bigint, "AssetID" bigint, "ObjectName" text,
     "DisposalReason" text, "DisposalDate" timestamp, "Consumer" text, "CostCenter" text, "CostUnit" text,
     "AssetValue" numeric, "CompanyCodeID" integer, "CompanyCodeCode" text, "CompanyCodeName" text)
 LANGUAGE sql STABLE AS $$
-    SELECT a."AssetDisposedDataID", a."AssetID", coalesce(d."DeviceName", d."HostName"), t."TypeName", cd."InventoryNo",
-        cd."AssetNo", d."Model", d."Manufacturer", d."Descr", d."SerialNo", d."SerialNoChassis", v."VendorName1",
-        cd."PurchaseDate", cd."PurchasePrice", a."LastLocation", a."LastBuilding", a."LastFloor", a."LastDepartment",
+    SELECT a."AssetDisposedDataID", a."AssetID", o."ObjectName", o."ObjectType", o."InventoryNo",
+        o."AssetNo", o."Model", o."Manufacturer", o."Descr", o."SerialNo", o."SerialNoChassis", o."Vendor",
+        o."PurchaseDate", o."PurchasePrice", a."LastLocation", a."LastBuilding", a."LastFloor", a."LastDepartment",
         a."LastRoom", a."LastEmployee", a."EmployeeDisposed", a."ReceiptPrinted", a."DisposalReason", a."DisposalDate",
         a."Consumer", a."CostCenter", a."CostUnit", a."AssetValue", a."CompanyCodeID", cp."CompanyCodeCode", cp."CompanyCodeName"
     FROM "AssetDisposedData" a
-    LEFT JOIN "Device" d ON d."DeviceID" = a."AssetID"
-    LEFT JOIN "DeviceType" t ON t."DeviceTypeID" = d."DeviceTypeID"
-    LEFT JOIN LATERAL (SELECT * FROM "CommercialDevData" x WHERE x."DeviceID" = d."DeviceID"
-        ORDER BY x."CommercialDevDataID" DESC LIMIT 1) cd ON true
-    LEFT JOIN "Vendor" v ON v."VendorID" = cd."VendorID"
+    LEFT JOIN "DisposedObjects" o ON o."AssetID" = a."AssetID"
     LEFT JOIN "CompanyCode" cp ON cp."CompanyCodeID" = a."CompanyCodeID"
     WHERE strpos($1, '#' || a."AssetID" || '#') > 0
     ORDER BY a."DisposalDate", a."AssetID"

@@ -149,29 +149,27 @@ RETURNS TABLE("DeviceID" integer, "HostName" text, "DeviceTypeID" integer, "Devi
     FROM "ADW_RPT_AssetRows"(NULL::"ADW_RPT_Asset", $2, $1) a
 $$;
 
--- Disposal records with the data of their asset.
+-- Disposal records with the data of their asset as the disposal kept it (DisposedObjects: the device is deleted); the
+-- service type and delivery, which it doesn't keep, only while the device still exists.
 CREATE VIEW "ADW_RPT_AssetDisposed" AS
-SELECT x."AssetDisposedDataID", x."AssetID", d."DeviceTypeID" AS "AssetTypeID", d."HostName" AS "AssetName", t."TypeName" AS "AssetTypeName",
-    u."Groupname" AS "LastUsage", d."Model", d."Manufacturer", d."SerialNo", d."SerialNoChassis", d."Descr" AS "Description",
+SELECT x."AssetDisposedDataID", x."AssetID", d."DeviceTypeID" AS "AssetTypeID", o."ObjectName" AS "AssetName", o."ObjectType" AS "AssetTypeName",
+    o."LastUsage", o."Model", o."Manufacturer", o."SerialNo", o."SerialNoChassis", o."Descr" AS "Description",
     x."DisposalReason", x."Consumer", x."DisposalDate", x."EmployeeDisposed", x."ReceiptPrinted", x."LastUpdate", x."LastUpdateUser",
-    c."InventoryNo", c."Description" AS "CommercialDescription", ft."FinanceTypeName", v."VendorName1" AS "Vendor", st."ServiceTypeName",
-    c."PurchaseDate" AS "PurchaseAt", c."TaxRate", c."PurchasePrice",
-    "ADW_RPT_WithTax"(c."PurchasePrice", c."TaxRate", cc."VATExemptionRate") AS "PurchasePriceWithTax", x."CostCenter",
+    o."InventoryNo", o."CommercialDescription", ft."FinanceTypeName", o."Vendor", st."ServiceTypeName",
+    o."PurchaseDate" AS "PurchaseAt", o."TaxRate", o."PurchasePrice",
+    "ADW_RPT_WithTax"(o."PurchasePrice", o."TaxRate", cc."VATExemptionRate") AS "PurchasePriceWithTax", x."CostCenter",
     x."CompanyCodeID", co."CompanyCodeCode", co."CompanyCodeName", co."Description" AS "CompanyCodeDescription", x."CostUnit",
-    c."ExternalNo", c."AssetNo", c."DeliveryDate", c."DeliveryNote", c."InvoiceNo", c."InvoiceDate" AS "InvoiceAt",
-    coalesce(po."InventoryNo", c."OrderNumber") AS "PurchaseOrderNumber", x."AssetValue",
-    "ADW_RPT_WithTax"(x."AssetValue", c."TaxRate", cc."VATExemptionRate") AS "AssetValueWithTax", x."LastLocation", x."LastBuilding",
+    o."ExternalNo", o."AssetNo", c."DeliveryDate", c."DeliveryNote", o."InvoiceNo", o."InvoiceDate" AS "InvoiceAt",
+    o."PurchaseOrderNumber", x."AssetValue",
+    "ADW_RPT_WithTax"(x."AssetValue", o."TaxRate", cc."VATExemptionRate") AS "AssetValueWithTax", x."LastLocation", x."LastBuilding",
     x."LastFloor", x."LastRoom", x."LastDepartment", x."LastEmployee"
 FROM "AssetDisposedData" x
+LEFT JOIN "DisposedObjects" o ON o."AssetID" = x."AssetID"
 LEFT JOIN "Device" d ON d."DeviceID" = x."AssetID"
-LEFT JOIN "DeviceType" t ON t."DeviceTypeID" = d."DeviceTypeID"
-LEFT JOIN "DeviceUsage" u ON u."DeviceUsageID" = d."DeviceUsageID1"
 LEFT JOIN LATERAL (SELECT * FROM "CommercialDevData" y WHERE y."DeviceID" = d."DeviceID"
     ORDER BY y."CommercialDevDataID" DESC LIMIT 1) c ON true
-LEFT JOIN "FinanceType" ft ON ft."FinanceTypeID" = c."FinanceTypeID"
+LEFT JOIN "FinanceType" ft ON ft."FinanceTypeID" = o."FinanceTypeID"
 LEFT JOIN "ServiceType" st ON st."ServiceTypeID" = c."ServiceTypeID"
-LEFT JOIN "Vendor" v ON v."VendorID" = c."VendorID"
-LEFT JOIN "PurchaseOrder" po ON po."PurchaseOrderID" = c."PurchaseOrderID"
 LEFT JOIN "CompanyCode" co ON co."CompanyCodeID" = x."CompanyCodeID"
 LEFT JOIN LATERAL (SELECT * FROM "CostCenter" y WHERE y."CostCenterName" = x."CostCenter"
     ORDER BY y."CompanyCodeID" IS NOT DISTINCT FROM x."CompanyCodeID" DESC, y."CostCenterID" LIMIT 1) cc ON true;
