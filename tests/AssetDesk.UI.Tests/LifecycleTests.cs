@@ -1,6 +1,8 @@
 using AssetManagerUI.Pages;
 using Bunit;
 using Bunit.TestDoubles;
+using DevExpress.Blazor.Reporting;
+using DevExpress.XtraReports.Services;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special.Tree;
 using DRARIRA.AssetDesk.API.Core.Data;
@@ -11,6 +13,7 @@ using DRARIRA.AssetDesk.Lifecycle.KPI;
 using DRARIRA.AssetDesk.Lifecycle.KPI.PerformanceView;
 using DRARIRA.AssetDesk.Lifecycle.ObjectNewAddClone;
 using DRARIRA.AssetDesk.Lifecycle.Resources;
+using DRARIRA.AssetDesk.Printing.Modals;
 using DRARIRA.Blazor.KPIView.Interfaces;
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls.Common;
@@ -44,6 +47,8 @@ public class LifecycleTests : UiTestContext
         using (var scope = api.Services.CreateScope())
             role = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>().Set<UserRole>().Max(x => x.UserRoleID);
         Services.AddScoped<IKPIDataService, KPIDataService>();
+        Services.AddDevExpressBlazorReporting();
+        Services.AddScoped<IReportProvider, Printing_JSCustomReportProvider>();
         AddAuthorization().SetAuthorized("admin");
         messageBox = Render<DRARIRAPopupMessageBox>();
     }
@@ -144,15 +149,36 @@ public class LifecycleTests : UiTestContext
     }
 
     [Fact]
-    public void TheDisposedAssetsReportListsTheDisposals()
+    public async Task TheDisposalDocumentAndTheDisposedAssetsReportShowTheAssetsAsTheyWereAtDisposal()
     {
-        var (_, devices, _) = NodeWithDevices(1, "a", "b");
-        Stored(devices.Select(d => new AssetDisposedData { AssetID = d.DeviceID, DisposalReason = "old " + d.HostName, Consumer = "Scrap", DisposalDate = DateTime.Now, LastUpdate = DateTime.Now }).ToArray());
-        var cut = Render<ReportPage>(p => p.Add(x => x.Id, 2007).AddCascadingValue(new List<int>()).AddCascadingValue(new LicenseDataManagerAssetDesk()));
-        cut.WaitForAssertion(() => Assert.NotEmpty(cut.FindAll("table.dxbl-grid-table thead th")), Wait);
-        cut.Find("input.dxbl-grid-search-box").Input(tag);
-        cut.WaitForAssertion(() => Assert.Equal([$"old {tag}-a", $"old {tag}-b"],
-            cut.FindAll("table.dxbl-grid-table tbody td").Select(x => x.TextContent.Trim()).Where(x => x.StartsWith("old ")).Order()), Wait);
+        var (node, devices, _) = NodeWithDevices(1, "a", "b");
+        await Db(db => db.Set<Device>().Where(x => x.DeviceTypeID == devices[0].DeviceTypeID).ExecuteUpdateAsync(x => x.SetProperty(d => d.SerialNo, d => d.HostName + "-SN").SetProperty(d => d.Model, "M-1").SetProperty(d => d.Manufacturer, "Maker")));
+        Stored(new CommercialDevData { DeviceID = devices[0].DeviceID, InventoryNo = tag + "-inv", Vendor = new Vendor { VendorName1 = tag + "-vendor", LastUpdate = DateTime.Now }, LastUpdate = DateTime.Now });
+        var templates = Path.Combine(AppContext.BaseDirectory, "Templates") + Path.DirectorySeparatorChar;
+        Db(db => db.Database.ExecuteSqlRaw(File.ReadAllText(templates + "FormFiles.sql").Replace(":'dir'", "@dir"), new Npgsql.NpgsqlParameter("dir", templates)));
+
+        // Disposed from the tree with the document ticked: the document shows the deleted devices' data.
+        var cut = Rendered<DisposeModal>();
+        var closed = cut.InvokeAsync(() => cut.Instance.ShowPopup(TreeNode(node)));
+        cut.WaitForAssertion(() => cut.Find("#DisposeEditForm"), Wait);
+        cut.FindAll("input.drarira-combobox")[0].Change("Eve");
+        cut.FindAll("input.drarira-combobox")[1].Change("Scrap");
+        cut.Find("#DisposalReason").Change("broken");
+        cut.Find("#PrintDisposalDoc").Change(true);
+        cut.Find("#DisposeEditForm").Submit();
+        Press(DRARIRAPopupMessageBox.ButtonYes);
+        await closed.WaitAsync(Wait);
+        cut.WaitForAssertion(() => Assert.Contains($"{tag}-inv {tag}-a ({tag}-type), serial no. {tag}-a-SN", cut.Find(".dxrv-page").TextContent), Wait);
+        Assert.Contains($"{tag}-b ({tag}-type), serial no. {tag}-b-SN", cut.Find(".dxrv-page").TextContent);
+        cut.FindAll(".dxbl-modal-header button").Last().Click();
+
+        var report = Render<ReportPage>(p => p.Add(x => x.Id, 2007).AddCascadingValue(new List<int>()).AddCascadingValue(new LicenseDataManagerAssetDesk()));
+        report.WaitForAssertion(() => Assert.NotEmpty(report.FindAll("table.dxbl-grid-table thead th")), Wait);
+        report.Find("input.dxbl-grid-search-box").Input(tag);
+        report.WaitForAssertion(() => Assert.Equal(2, report.FindAll("table.dxbl-grid-table tbody tr").Count), Wait);
+        var rows = report.FindAll("table.dxbl-grid-table tbody tr").Select(r => r.Children.Select(c => c.TextContent.Trim()).ToList()).OrderBy(r => r.Contains($"{tag}-b")).ToList();
+        Assert.Equal([true, true], rows.Select((r, i) => new[] { $"{tag}-{"ab"[i]}", $"{tag}-type", "M-1", "Maker", $"{tag}-{"ab"[i]}-SN", "broken" }.All(r.Contains)));
+        Assert.Equal([true, false], rows.Select(r => r.Contains(tag + "-inv") && r.Contains(tag + "-vendor")));
     }
 
     [Fact]
@@ -230,7 +256,7 @@ public class LifecycleTests : UiTestContext
     public void ThePerformanceViewShowsTheLiveKpisByGroupingAndTheirHistory()
     {
         var (_, devices, _) = NodeWithDevices(1, "a", "b");
-        Stored(new CommercialDevData { DeviceID = devices[0].DeviceID, WarrantyEnd = DateTime.Now.AddYears(1), LastUpdate = DateTime.Now });
+        Stored(new CommercialDevData { DeviceID = devices[0].DeviceID, WarrantyEnd = DateTime.Now.AddYears(1), PurchaseDate = DateTime.Now.AddMonths(-7), LastUpdate = DateTime.Now });
         long type = devices[0].DeviceTypeID.Value;
         Stored(new KPIHistory { DeviceID = devices[0].DeviceID, ObjectTypeID = type, WarrantyState = 1, AuditState = 0, InventoryState = 0, MaintenanceState = 2, CreateDate = new DateTime(2020, 3, 1) },
             new KPIHistory { DeviceID = devices[1].DeviceID, ObjectTypeID = type, WarrantyState = 2, AuditState = 0, InventoryState = 0, MaintenanceState = 2, CreateDate = new DateTime(2020, 3, 1) });
@@ -238,9 +264,10 @@ public class LifecycleTests : UiTestContext
         cut.WaitForAssertion(() => Assert.Contains(cut.FindAll("table.kpi-history tbody tr"), r => r.Children[0].TextContent == "2020-03"), Wait);
         cut.Find("#kpi-grouping").Change("Object type");
         var row = cut.FindAll("table.kpi-current tbody tr").Single(r => r.Children[0].TextContent == tag + "-type");
-        // Two assets; warranty: one ok, none expired, one without data.
+        // Two assets; warranty: one ok, none expired, one without data; the age of the one that has one (7 months).
         Assert.Equal("2", row.Children[1].TextContent);
         Assert.Equal("1 / 0 / 1", row.Children[4].TextContent.Trim());
+        Assert.Equal("7", row.Children.Last().TextContent);
         var month = cut.FindAll("table.kpi-history tbody tr").Single(r => r.Children[0].TextContent == "2020-03");
         Assert.Equal(("2", "1"), (month.Children[1].TextContent, month.Children[4].TextContent));
     }
