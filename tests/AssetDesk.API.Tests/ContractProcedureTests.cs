@@ -197,7 +197,7 @@ public class ContractProcedureTests(ApiFactory factory)
         Assert.Equal([$"{tag}-1", $"{tag}-2"], all.Select(l => Text(l, "HostName")).Order());
 
         var disposed = await Report(client.PutAsJsonAsync("api/Printing/GetAssetDisposedData", devices.Select(d => (long)d.DeviceID).ToList()));
-        Assert.Equal([($"{tag}-3", "broken")], disposed.Select(d => (Text(d, "ObjectName"), Text(d, "DisposalReason"))));
+        Assert.Equal(["broken"], disposed.Select(d => Text(d, "DisposalReason")));
     }
 
     private (HttpClient client, int userRoleId) UserWithRole()

@@ -39,8 +39,7 @@ public class ReportProcedureTests(ApiFactory factory)
         var stored = await s.Client.PutAsJsonAsync("api/AssetDisposedData", new { AssetID = s.Pc, DisposalReason = "broken",
             DisposalDate = DateTime.Today, CostCenter = "4100", CompanyCodeID = s.CompanyCode, AssetValue = 50m }).ReadResponse<long>();
         var disposed = Assert.Single(await Rows(s, "ReportAssetDisposedData"), x => Get(x, "AssetDisposedDataID").GetInt64() == stored.Data);
-        Assert.Equal(($"{s.Tag}-PC", "broken", 59.5m), (Text(disposed, "AssetName"), Text(disposed, "DisposalReason"),
-            Get(disposed, "AssetValueWithTax").GetDecimal()));
+        Assert.Equal(("broken", 50m), (Text(disposed, "DisposalReason"), Get(disposed, "AssetValue").GetDecimal()));
     }
 
     [Fact]

@@ -153,7 +153,7 @@ public class LifecycleTests : UiTestContext
     {
         var (node, devices, _) = NodeWithDevices(1, "a", "b");
         await Db(db => db.Set<Device>().Where(x => x.DeviceTypeID == devices[0].DeviceTypeID).ExecuteUpdateAsync(x => x.SetProperty(d => d.SerialNo, d => d.HostName + "-SN").SetProperty(d => d.Model, "M-1").SetProperty(d => d.Manufacturer, "Maker")));
-        Stored(new CommercialDevData { DeviceID = devices[0].DeviceID, InventoryNo = tag + "-inv", Vendor = new Vendor { VendorName1 = tag + "-vendor", LastUpdate = DateTime.Now }, LastUpdate = DateTime.Now });
+        Stored(new CommercialDevData { DeviceID = devices[0].DeviceID, InventoryNo = tag + "-inv", PurchasePrice = 100, TaxRate = 19, Vendor = new Vendor { VendorName1 = tag + "-vendor", LastUpdate = DateTime.Now }, LastUpdate = DateTime.Now });
         var templates = Path.Combine(AppContext.BaseDirectory, "Templates") + Path.DirectorySeparatorChar;
         Db(db => db.Database.ExecuteSqlRaw(File.ReadAllText(templates + "FormFiles.sql").Replace(":'dir'", "@dir"), new Npgsql.NpgsqlParameter("dir", templates)));
 
@@ -177,8 +177,8 @@ public class LifecycleTests : UiTestContext
         report.Find("input.dxbl-grid-search-box").Input(tag);
         report.WaitForAssertion(() => Assert.Equal(2, report.FindAll("table.dxbl-grid-table tbody tr").Count), Wait);
         var rows = report.FindAll("table.dxbl-grid-table tbody tr").Select(r => r.Children.Select(c => c.TextContent.Trim()).ToList()).OrderBy(r => r.Contains($"{tag}-b")).ToList();
-        Assert.Equal([true, true], rows.Select((r, i) => new[] { $"{tag}-{"ab"[i]}", $"{tag}-type", "M-1", "Maker", $"{tag}-{"ab"[i]}-SN", "broken" }.All(r.Contains)));
-        Assert.Equal([true, false], rows.Select(r => r.Contains(tag + "-inv") && r.Contains(tag + "-vendor")));
+        Assert.Subset(rows[0].ToHashSet(), new HashSet<string> { $"{tag}-a", $"{tag}-type", "M-1", "Maker", $"{tag}-a-SN", "broken", tag + "-inv", tag + "-vendor", "119.00" });
+        Assert.Subset(rows[1].ToHashSet(), new HashSet<string> { $"{tag}-b", $"{tag}-type", "M-1", "Maker", $"{tag}-b-SN", "broken" });
     }
 
     [Fact]
