@@ -34,18 +34,21 @@ public class BotTests : UiTestContext
         return $"http://127.0.0.1:{port}";
     }
 
+    private const string Imported = "BotModelContainerFileDate";
     private const string Toner = "Drucker: Der Toner für den Drucker liegt im Lager im Keller.";
     private const string Logout = "Abmelden: Zum Abmelden klicken Sie oben rechts auf Ihren Namen und dann auf Abmelden.";
 
     public BotTests(UiApi api) : base(api)
     {
-        // Each test starts with no texts, no models and the bot's address at the stand-in.
+        // Each test starts with no texts, no models, the bot's address at the stand-in and the shipped texts counted as
+        // imported (BotModelContainer.config, which the layout imports when the UI opens).
         Db(db =>
         {
             db.Set<ADW_BotTextAndVector>().ExecuteDelete();
             db.Set<ADW_BotRAGModel>().ExecuteDelete();
-            db.Set<ADManagerSet>().Where(x => x.SettingName == "BotAddress").ExecuteDelete();
+            db.Set<ADManagerSet>().Where(x => x.SettingName == "BotAddress" || x.SettingName == Imported).ExecuteDelete();
             db.Add(new ADManagerSet { SettingName = "BotAddress", SettingValue = LlmUrl.Value });
+            db.Add(new ADManagerSet { SettingName = Imported, SettingValue = DateTime.Now.ToString("s") });
         });
     }
 
@@ -202,6 +205,35 @@ public class BotTests : UiTestContext
         Press(cut, "Delete");
         cut.WaitForAssertion(() => Assert.DoesNotContain(newer.VersionName, Grid(cut)), TimeSpan.FromSeconds(10));
         Assert.Equal(older.ADW_BotRAGModelID, Assert.Single(Rows<ADW_BotRAGModel>()).ADW_BotRAGModelID);
+    }
+
+    [Fact]
+    public void TheShippedTextsAreImportedOnceWhenTheUIOpensAndTheBotLearnsFromThem()
+    {
+        // A new installation: the layout imports the texts shipped with the API when the UI opens, without waiting.
+        Db(db => db.Set<ADManagerSet>().Where(x => x.SettingName == Imported).ExecuteDelete());
+        SignIn(40, 41, 117);
+        Open("/boteditor/802");
+        Assert.True(SpinWait.SpinUntil(() => Rows<ADManagerSet>().Any(x => x.SettingName == Imported), 10000));
+        var cut = Open("/boteditor/802");
+        cut.WaitForAssertion(() => Assert.Contains("listed in the menu under Lifecycle, Handovers / Returns.", Grid(cut)), TimeSpan.FromSeconds(10));
+        Assert.Equal(3, Rows<ADW_BotTextAndVector>().Length);
+
+        Press(cut, "Bot mit aktiven Texten trainieren");
+        cut.WaitForAssertion(() => Assert.Contains("Training erfolgreich", cut.Find(".drarira-toasts").TextContent), TimeSpan.FromSeconds(20));
+        Assert.True(Assert.Single(Rows<ADW_BotRAGModel>()).IsActive);
+        Press(cut, "New");
+        cut.Find("#trainingtext-purpose").Change("Printer");
+        cut.Find("#trainingtext-text").Change("Toner for the printers is kept in the basement.");
+        Press(cut, "Save");
+        cut.WaitForAssertion(() => Assert.Contains("Toner for the printers", Grid(cut)), TimeSpan.FromSeconds(10));
+        Assert.NotEmpty(Rows<ADW_BotTextAndVector>().Single(t => t.Purpose == "Printer").Features);
+
+        // Opened again, the UI does not import the unchanged file again: the shipped texts keep their trained vectors.
+        cut = Open("/askbot");
+        Ask(cut, "Where are the handover receipts listed?");
+        cut.WaitForAssertion(() => Assert.Equal("The handover and return receipts are listed in the menu under Lifecycle, Handovers / Returns.", Messages(cut)[1]), TimeSpan.FromSeconds(10));
+        Assert.All(Rows<ADW_BotTextAndVector>(), t => Assert.NotEmpty(t.Features));
     }
 
     private static void Edit(IRenderedComponent<App> cut, string version, string newName, bool active)
