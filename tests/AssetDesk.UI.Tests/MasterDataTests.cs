@@ -220,8 +220,6 @@ public class OrganisationUiTests : UiTestContext
     [Fact]
     public void CompanyCodesTakeTheNextNumberShowTheirRunDatesAndAreDeleted()
     {
-        string key = "Z" + tag[..3];
-        Add(new Country { CountryKey = key, CountryName = $"Germany {tag}", LastUpdate = DateTime.Now });
         var run = Add(new CompanyCode { CompanyCodeCode = "X" + tag[..4], CompanyCodeName = $"Run {tag}", LastAFARunDate = new DateTime(2026, 3, 31) });
         long next = Db(db => db.Set<CompanyCode>().Select(x => x.CompanyCodeCode).ToList()).Select(x => long.TryParse(x, out long n) ? n : 0).Max() + 1;
         var cut = Open(408, 145, 146, 147);
@@ -230,22 +228,45 @@ public class OrganisationUiTests : UiTestContext
         // The number generator fills the code: one more than the highest number, at least three digits.
         cut.WaitForAssertion(() => Assert.Equal(next.ToString("000"), cut.Find(".drarira-modal input").GetAttribute("value")), Wait);
         Fill(cut, "#companyCode-CompanyCodeName", $"Hamburg {tag}");
-        Pick(cut, 0, key);
+        Pick(cut, 0, "AUT"); // the countries shipped with the schema
         Button(cut, "Save");
         Saved(cut, $"Hamburg {tag}");
-        Assert.True(Db(db => db.Set<CompanyCode>().Any(x => x.CompanyCodeCode == next.ToString("000") && x.CompanyCodeName == $"Hamburg {tag}")));
+        Assert.True(Db(db => db.Set<CompanyCode>().Any(x => x.CompanyCodeCode == next.ToString("000") && x.CompanyCodeName == $"Hamburg {tag}" && x.Country.CountryKey == "AUT")));
 
         Row(cut, $"Run {tag}");
         Button(cut, "Edit");
         cut.WaitForAssertion(() => Assert.Equal("2026-03-31", cut.Find("#companyCode-LastAFARunDate").GetAttribute("value")), Wait);
         Fill(cut, "#companyCode-CompanyCodeName", $"Run EU {tag}");
-        Pick(cut, 0, key);
+        Pick(cut, 0, "CHE");
         Button(cut, "Save");
         Saved(cut, $"Run EU {tag}");
         Assert.Equal(new DateTime(2026, 3, 31), Db(db => db.Set<CompanyCode>().Single(x => x.CompanyCodeID == run.CompanyCodeID).LastAFARunDate));
 
         Delete(cut, $"Hamburg {tag}");
         Gone(cut, $"Hamburg {tag}");
+    }
+
+    [Fact]
+    public void ALocationAndABuildingWithAnAddressAndNoCountryAreStoredWithTheDefaultCountry()
+    {
+        Reasons(false);
+        var cut = Open(401, 42, 43, 118);
+        Button(cut, "New");
+        Type(cut, 0, $"Spare {tag}");
+        Fill(cut, "#location-city", $"Bremen {tag}");
+        Button(cut, "Save");
+        Saved(cut, $"Spare {tag}");
+        Assert.Contains("Germany", cut.FindAll(".dxbl-grid tr").Last(r => r.TextContent.Contains($"Bremen {tag}")).TextContent);
+
+        cut = Open(402, 28, 44, 119);
+        Button(cut, "New");
+        Type(cut, 0, $"Shed {tag}");
+        Pick(cut, 0, $"Spare {tag}");
+        Fill(cut, "#building-city", $"Bremen {tag}");
+        Button(cut, "Save");
+        Saved(cut, $"Shed {tag}");
+        Assert.Contains("Germany", cut.FindAll(".dxbl-grid tr").Last(r => r.TextContent.Contains($"Bremen {tag}")).TextContent);
+        Assert.Equal([7, 7], Db(db => db.Set<Address>().Where(x => x.City == $"Bremen {tag}").Select(x => x.CountryID).ToList()));
     }
 
     [Fact]

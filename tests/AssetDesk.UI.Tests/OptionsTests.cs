@@ -196,10 +196,6 @@ public class OptionsTests : UiTestContext
     {
         Db(db =>
         {
-            foreach (var key in new[] { "EUR", "USD" }.Where(k => !db.Set<Currency>().Any(c => c.CurrencyKey == k)))
-                db.Add(new Currency { CurrencyKey = key, CurrencyName = key, LastUpdate = DateTime.Now });
-            foreach (var key in new[] { "DEU", "AUT" }.Where(k => !db.Set<Country>().Any(c => c.CountryKey == k)))
-                db.Add(new Country { CountryKey = key, CountryName = key, LastUpdate = DateTime.Now });
             db.AddRange(new[] { ("DocumentAllocationPath", "/srv/docs"), ("CurrencyCode", "EUR"), ("CountryCode", "DEU"), ("IsLogGroupHistory", "True"),
                 ("Audit_LastScanDateOlderThanWeeks", "4") }.Select(x => new ADManagerSet { SettingName = x.Item1, SettingValue = x.Item2 }));
         });
