@@ -181,18 +181,21 @@ public class OrgaTests : UiTestContext
         cut.WaitForElement("#user-name", TimeSpan.FromSeconds(10)).Change("Service desk");
         Button(cut, "Save");
         cut.WaitForAssertion(() => Assert.Contains("Service desk", Listed(cut, "Service desk")), TimeSpan.FromSeconds(10));
-        // A name that another role has is refused (641).
+        // A name that another role has is refused (641): the form stays open with the message; a free name is stored.
         Row(cut, "Service desk");
         Button(cut, "Edit");
         cut.WaitForAssertion(() => Assert.Equal("Service desk", cut.Find("#user-name").GetAttribute("value")), TimeSpan.FromSeconds(10));
         cut.Find("#user-name").Change("Helpdesk");
         Button(cut, "Save");
-        cut.WaitForAssertion(() => Assert.Empty(cut.FindAll(".drarira-modal")), TimeSpan.FromSeconds(10));
+        cut.WaitForAssertion(() => Assert.Contains("This user role already exists.", cut.Find(".drarira-modal .text-red-500").TextContent), TimeSpan.FromSeconds(10));
         Assert.Equal(1, Db(c => c.Set<UserRole>().Count(x => x.UserRoleName == "Helpdesk")));
+        cut.Find("#user-name").Change("Service centre");
+        Button(cut, "Save");
+        cut.WaitForAssertion(() => Assert.Contains("Service centre", Listed(cut, "Service centre")), TimeSpan.FromSeconds(10));
 
-        Row(cut, "Service desk");
+        Row(cut, "Service centre");
         Button(cut, "Delete");
-        cut.WaitForAssertion(() => Assert.Null(Db(c => c.Set<UserRole>().SingleOrDefault(x => x.UserRoleName == "Service desk"))), TimeSpan.FromSeconds(10));
+        cut.WaitForAssertion(() => Assert.Null(Db(c => c.Set<UserRole>().SingleOrDefault(x => x.UserRoleName == "Service centre"))), TimeSpan.FromSeconds(10));
     }
 
     /// <summary>Chooses the option in the combo box of the row that shows the text.</summary>

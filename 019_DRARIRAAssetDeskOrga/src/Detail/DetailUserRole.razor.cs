@@ -94,12 +94,14 @@ namespace DRARIRA.AssetDesk.Orga.Detail
         public async Task<TypeOfStoreResult> Store()
         {
             // Starts as Error and takes the first result that is not Error; later tab results
-            // never replace it. Example: Overview Error, Rights SuccessfullySaved, CompanyCode
-            // Error gives SuccessfullySaved.
+            // never replace it. An Overview Error (a missing or taken name) ends the store, so
+            // the form stays open with its message.
             TypeOfStoreResult resultState = TypeOfStoreResult.Error;
             if (userRole_Overview != null)
             {
                 TypeOfStoreResult loopResult = await userRole_Overview.Store();
+                if (loopResult == TypeOfStoreResult.Error)
+                    return loopResult;
                 if (resultState == TypeOfStoreResult.Error)
                     resultState = loopResult;
             }
