@@ -52,18 +52,33 @@ public class OrganisationProcedureTests(ApiFactory factory)
     }
 
     [Fact]
-    public async Task AMovementReasonGoesIntoTheHistoryOfTheDevicesPlacedThere()
+    public async Task AFloorMovedToAnotherBuildingTakesItsNodeAndDevicesAlongAndABuildingWithoutDevicesItsNode()
     {
         var (client, location, buildingId) = await OrganisationAsync();
-
-        // A reason given with a change goes into the open history entry of the devices placed there.
+        var other = await Add(new Location { ShortName = $"O{tag}" });
+        var target = (await client.PutAsJsonAsync("api/Building", new { BuildingName = $"OB{tag}", other.LocationID }).ReadResponse<int>()).Data;
+        await factory.ClientFor(1, "tester").GetAsync("api/LogGroup/GenerateTree").ReadResponse<object>();
+        using var db = TestDatabase.NewContext();
+        var floor = await db.Set<Floor>().AsNoTracking().SingleAsync(x => x.FloorName == $"F{tag}");
+        LogGroup Node(int type, int id) => db.Set<LogGroup>().AsNoTracking().Single(x => x.RefType == type && x.RefID == id);
         var type = await NewDeviceType($"T{tag}");
         var device = await Add(new Device { DeviceTypeID = type.DeviceTypeID, HostName = $"PC{tag}" });
-        await Add(new DeviceMDLogGroup { DeviceID = device.DeviceID, BuildingID = buildingId });
-        var history = await Add(new LogGroupHistory { DeviceID = device.DeviceID, FromDateTime = DateTime.Now });
-        await client.PutAsJsonAsync("api/Building", new { BuildingID = buildingId, BuildingName = $"B{tag}", location.LocationID, StoreMovementReason = "moved" }).ReadResponse<int>();
-        using var db = TestDatabase.NewContext();
-        Assert.Equal("moved", (await db.Set<LogGroupHistory>().SingleAsync(x => x.LogGroupHistoryID == history.LogGroupHistoryID)).Description);
+        var place = await Add(new DeviceMDLogGroup { DeviceID = device.DeviceID, LocationID = location.LocationID, BuildingID = buildingId, FloorID = floor.FloorID });
+        await Add(new LogGroup { RefType = 3, RefID = device.DeviceID, RefSubtype = type.DeviceTypeID, DeviceMDLogGroupID = place.DeviceMDLogGroupID, ParentLogGroupID = Node(16, floor.FloorID).LogGroupID, GroupName = $"PC{tag}" });
+        await Add(new LogGroupHistory { DeviceID = device.DeviceID, FromDateTime = DateTime.Now, Description = "Bought" });
+
+        // A change in place is no move; a move without a reason (reasons off) is written without one.
+        await client.PutAsJsonAsync("api/Floor", new { floor.FloorID, FloorName = $"F{tag}", Description = "Upstairs", location.LocationID, BuildingID = buildingId }).ReadResponse<int>();
+        Assert.Equal(1, await db.Set<LogGroupHistory>().CountAsync(x => x.DeviceID == device.DeviceID));
+        await client.PutAsJsonAsync("api/Floor", new { floor.FloorID, FloorName = $"F{tag}", other.LocationID, BuildingID = target }).ReadResponse<int>();
+        Assert.Equal(Node(7, target).LogGroupID, Node(16, floor.FloorID).ParentLogGroupID);
+        var moved = await db.Set<DeviceMDLogGroup>().AsNoTracking().SingleAsync(x => x.DeviceMDLogGroupID == place.DeviceMDLogGroupID);
+        Assert.Equal((other.LocationID, target, floor.FloorID), (moved.LocationID.Value, moved.BuildingID.Value, moved.FloorID.Value));
+        var history = await db.Set<LogGroupHistory>().Where(x => x.DeviceID == device.DeviceID).OrderBy(x => x.LogGroupHistoryID).ToListAsync();
+        Assert.Equal([("Bought", true, null), (null, false, $"F{tag}")], history.Select(x => (x.Description, x.ToDateTime != null, x.GroupName)));
+
+        await client.PutAsJsonAsync("api/Building", new { BuildingID = buildingId, BuildingName = $"B{tag}", other.LocationID }).ReadResponse<int>();
+        Assert.Equal(Node(9, other.LocationID).LogGroupID, Node(7, buildingId).ParentLogGroupID);
     }
 
     /// <summary>Two company codes, the user seeing the first, and master data under each; the user's client, the location and the building.</summary>

@@ -1,8 +1,11 @@
 using AssetManagerUI;
+using AssetManagerUI.Shared.Components.Details.Asset.Overview._05_TabLocalizationHistory;
+using AssetManagerUI.Shared.Components.Details.Resources;
 using Bunit;
 using Bunit.TestDoubles;
 using DRARIRA.AssetDesk.API.Core.Data;
 using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
+using DRARIRA.AssetDesk.Controls.Class;
 using DRARIRA.AssetDesk.MasterData.Detail.Tab;
 using DRARIRA.AssetDesk.MasterData.Resources;
 using DRARIRA.AssetDesk.Tree.Resources;
@@ -282,14 +285,22 @@ public class OrganisationUiTests : UiTestContext
     });
 
     [Fact]
-    public void ABuildingMovedInItsNodeDetailAsksForTheReasonStoresItAndReloadsTheNodesTreeAddress()
+    public void ABuildingMovedInItsNodeDetailAsksForTheReasonAndCarriesItsNodeAndDevicesAlong()
     {
         var from = Add(new Location { ShortName = $"Old town {tag}", LastUpdate = DateTime.Now });
-        Add(new Location { ShortName = $"New town {tag}", LastUpdate = DateTime.Now });
+        var to = Add(new Location { ShortName = $"New town {tag}", LastUpdate = DateTime.Now });
         var building = Add(new Building { BuildingName = $"Mill {tag}", LocationID = from.LocationID, LastUpdate = DateTime.Now });
-        var device = Add(new Device { HostName = $"pc-{tag}", DeviceType = new DeviceType { TypeName = $"T{tag}", DeviceGroup = new DeviceGroup { DeviceGroupID = Random.Shared.Next(1_000_000, int.MaxValue), DeviceGroupName = $"G{tag}" }, LastUpdate = DateTime.Now }, LastUpdate = DateTime.Now });
-        Add(new DeviceMDLogGroup { DeviceID = device.DeviceID, BuildingID = building.BuildingID });
-        var history = Add(new LogGroupHistory { DeviceID = device.DeviceID, FromDateTime = DateTime.Now });
+        var (fromNode, toNode) = (Add(new LogGroup { GroupName = from.ShortName, RefType = 9, RefID = from.LocationID }), Add(new LogGroup { GroupName = to.ShortName, RefType = 9, RefID = to.LocationID }));
+        var buildingNode = Add(new LogGroup { GroupName = building.BuildingName, RefType = 7, RefID = building.BuildingID, ParentLogGroupID = fromNode.LogGroupID });
+        var type = Add(new DeviceType { TypeName = $"T{tag}", DeviceGroup = new DeviceGroup { DeviceGroupID = Random.Shared.Next(1_000_000, int.MaxValue), DeviceGroupName = $"G{tag}" }, LastUpdate = DateTime.Now });
+        var places = new[] { $"pc-{tag}", $"pc2-{tag}" }.Select(name =>
+        {
+            var device = Add(new Device { HostName = name, DeviceTypeID = type.DeviceTypeID, LastUpdate = DateTime.Now });
+            var place = Add(new DeviceMDLogGroup { DeviceID = device.DeviceID, LocationID = from.LocationID, BuildingID = building.BuildingID });
+            Seed(new LogGroup { GroupName = name, RefType = 3, RefID = device.DeviceID, RefSubtype = device.DeviceTypeID, DeviceMDLogGroupID = place.DeviceMDLogGroupID, ParentLogGroupID = buildingNode.LogGroupID },
+                new LogGroupHistory { DeviceID = device.DeviceID, FromDateTime = DateTime.Now, Description = "Bought" });
+            return place;
+        }).ToList();
         Reasons(true);
         JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult($"\"{api.TokenForStoredUser()}\"");
 
@@ -304,12 +315,24 @@ public class OrganisationUiTests : UiTestContext
         cut.FindAll("button").First(b => b.TextContent.Trim() == ADMasterDataRESX.Save).Click();
 
         cut.WaitForAssertion(() => Assert.Contains(ADTreeRESX.ReasonDialog, cut.Markup), Wait);
+        cut.Find("#ReasonEditForm").Submit();
+        cut.WaitForAssertion(() => Assert.Contains(ADTreeRESX.DescriptionRequired, cut.Markup), Wait);
         cut.Find("#desc").Change($"Moved {tag}");
         cut.Find("#ReasonEditForm").Submit();
 
         cut.WaitForAssertion(() => Assert.Equal($"/7/{building.BuildingID}", NavigatedTo), Wait);
         Assert.Equal($"New town {tag}", Db(db => db.Set<Building>().Where(x => x.BuildingID == building.BuildingID).Select(x => x.Location.ShortName).Single()));
-        Assert.Equal($"Moved {tag}", Db(db => db.Set<LogGroupHistory>().Single(x => x.LogGroupHistoryID == history.LogGroupHistoryID).Description));
+        Assert.Equal(toNode.LogGroupID, Db(db => db.Set<LogGroup>().Find(buildingNode.LogGroupID).ParentLogGroupID));
+        var ids = places.Select(x => x.DeviceID).ToList();
+        Assert.All(Db(db => db.Set<DeviceMDLogGroup>().Where(x => ids.Contains(x.DeviceID)).ToList()), x => Assert.Equal(to.LocationID, x.LocationID));
+        // Each device's entry of its earlier place ends; a new one tells the move with its reason.
+        Assert.Equal(ids.SelectMany(id => new[] { (id, "Bought", true), (id, $"Moved {tag}", false) }).Order(),
+            Db(db => db.Set<LogGroupHistory>().Where(x => ids.Contains(x.DeviceID)).AsEnumerable().Select(x => (x.DeviceID, x.Description, x.ToDateTime != null)).Order().ToList()));
+        var history = Render<AssetLocalizationHistory>(p => p.Add(x => x.NodeDetailInfo, new NodeDetailData { PKID = ids[0] }));
+        // The reason column starts hidden: the grid's column chooser shows it.
+        history.WaitForAssertion(() => history.FindAll("button").First(b => b.TextContent == "Column chooser").Click(), Wait);
+        history.WaitForAssertion(() => history.Find($".dxbl-grid-column-chooser label:contains('{LocalizationDetailRESX.MovementReason}') input").Change(true), Wait);
+        history.WaitForAssertion(() => Assert.Contains($"Moved {tag}", history.Find(".dxbl-grid-table").TextContent), Wait);
     }
 
     [Fact]

@@ -128,10 +128,12 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                 building.LastUpdateUser = CurrentUserName;
                 building.LastUpdateLogOnUser = CurrentUserName;
                 building.LastUpdate = DateTime.Now;
+                bool moved = await _buildingRepository.GetAsync(x => x.BuildingID == building.BuildingID && x.LocationID != building.LocationID, cancellationToken).AnyAsync(cancellationToken);
                 await _buildingRepository.UpdateAsync(building, cancellationToken);
-                // The history entry needs the building id, so the procedure runs after
-                // UpdateAsync. No history row is written when no reason is given.
-                if (model?.StoreMovementReason != null)
+                // A stored building that changed its location carries its tree node and devices
+                // along (with the reason, if given); the procedure reads the new location, so it
+                // runs after UpdateAsync.
+                if (moved)
                 {
                     var storeParms = new List<SqlParameter>() {
                             new SqlParameter("@ConnectedNodeType", (int)ConnectedNodeType.Buildings),

@@ -77,10 +77,11 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                     employee.LastUpdate = DateTime.Now;
                     employee.LastUpdateUser = currentUserAdminName;
                     employee.LastUpdateLogOnUser = currentUserAdminName;
+                    bool moved = await _employeeRepository.GetAsync(x => x.EmployeeID == employee.EmployeeID && (x.LocationID != employee.LocationID || x.BuildingID != employee.BuildingID || x.FloorID != employee.FloorID || x.RoomID != employee.RoomID || x.DepartmentID != employee.DepartmentID), cancellationToken).AnyAsync(cancellationToken);
                     await _employeeRepository.UpdateAsync(employee, cancellationToken);
-                    // The reason is logged only when one is supplied, after the update, and uses
-                    // the saved employee's ID.
-                    if (model?.StoreMovementReason != null)
+                    // A stored employee whose place changed carries his tree node and devices
+                    // along, after the update, with the reason if one is given.
+                    if (moved)
                     {
                         var storeMovementReason = new List<Microsoft.Data.SqlClient.SqlParameter> { new Microsoft.Data.SqlClient.SqlParameter("@ConnectedNodeType", 6), new Microsoft.Data.SqlClient.SqlParameter("@ConnectedNodeID", employee.EmployeeID), new Microsoft.Data.SqlClient.SqlParameter("@Description", model.StoreMovementReason) };
                         await _employeeRepository.ExecuteFromStoredProcedure("ADW_Organisation_MasterDataUpdateLogGroupHistoryDescr", storeMovementReason.ToArray());

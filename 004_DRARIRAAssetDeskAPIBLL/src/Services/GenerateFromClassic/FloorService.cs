@@ -126,10 +126,11 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                     floor.LastUpdate = DateTime.Now;
                     floor.LastUpdateUser = currentName;
                     floor.LastUpdateLogOnUser = currentName;
+                    bool moved = await _floorRepository.GetAsync(x => x.FloorID == floor.FloorID && (x.LocationID != floor.LocationID || x.BuildingID != floor.BuildingID), cancellationToken).AnyAsync(cancellationToken);
                     await _floorRepository.UpdateAsync(floor, cancellationToken, true);
-                    // A null reason skips the history call. An empty string still writes a history
-                    // entry.
-                    if(model?.StoreMovementReason != null)
+                    // A stored floor that changed its location or building carries its tree node
+                    // and devices along, with the reason if one is given.
+                    if (moved)
                     {
                         var parameters = new List<SqlParameter>()
                         {

@@ -149,13 +149,14 @@ public class RoomService : IRoomService, IScopedDependency
                 room.LastUpdateUser = userName;
                 room.LastUpdateLogOnUser = userName;
 
+                bool moved = await _roomRepository.GetAsync(x => x.RoomID == room.RoomID && (x.LocationID != room.LocationID || x.BuildingID != room.BuildingID || x.FloorID != room.FloorID), cancellationToken).AnyAsync(cancellationToken);
                 // The save comes before the history entry, so the procedure receives the RoomID
                 // the room holds after UpdateAsync.
                 await _roomRepository.UpdateAsync(room, cancellationToken, true);
 
-                // A history description is written only when a movement reason was sent. Without
-                // one, nothing is logged.
-                if (model?.StoreMovementReason != null)
+                // A stored room that changed its location, building or floor carries its tree node
+                // and devices along, with the reason if one is given.
+                if (moved)
                 {
                     var parameters = new List<SqlParameter>()
                     {

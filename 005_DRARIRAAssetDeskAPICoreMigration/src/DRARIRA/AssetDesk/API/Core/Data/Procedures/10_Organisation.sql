@@ -146,21 +146,42 @@ RETURNS TABLE("EmployeeID" integer, "Name" text, "Prename" text, "PrenameName" t
     ORDER BY e."Name", e."Prename"
 $$;
 
--- Writes the reason of a change into the open history entry of every device placed at that master data row.
+-- Carries a master data row that changed its place (building, floor, room, employee) along: its tree node goes under
+-- the node of its nearest place (room, floor, building, location, department), the devices placed at it take its place,
+-- and each gets a new history entry with the reason (its open one ends), as a device moved in the tree does.
 CREATE OR REPLACE FUNCTION "ADW_Organisation_MasterDataUpdateLogGroupHistoryDescr"("ConnectedNodeType" integer,
     "ConnectedNodeID" bigint, "Description" text)
 RETURNS TABLE("Updated" integer) LANGUAGE plpgsql AS $$
 #variable_conflict use_column
 DECLARE
     tbl text := "ADW_Org_MasterDataTable"($1);
-    n integer := 0;
+    r jsonb;
+    places text;
+    ids integer[];
 BEGIN
     IF tbl IS NOT NULL THEN
-        EXECUTE format('UPDATE "LogGroupHistory" h SET "Description" = $1 FROM "DeviceMDLogGroup" m
-            WHERE m.%I = $2 AND h."DeviceID" = m."DeviceID" AND h."ToDateTime" IS NULL', tbl || 'ID') USING $3, $2;
-        GET DIAGNOSTICS n = ROW_COUNT;
+        EXECUTE format('SELECT to_jsonb(t) FROM %I t WHERE %I = $1', tbl, tbl || 'ID') INTO r USING $2;
+        UPDATE "LogGroup" g SET "ParentLogGroupID" = p."LogGroupID", "LastMoveDate" = now(), "MovedBy" = r ->> 'LastUpdateUser',
+            "LastUpdate" = now()
+        FROM (SELECT n."LogGroupID" FROM (VALUES (1, 4, 'RoomID'), (2, 16, 'FloorID'), (3, 7, 'BuildingID'), (4, 9, 'LocationID'),
+            (5, 5, 'DepartmentID')) v(o, t, c) JOIN "LogGroup" n ON n."RefType" = v.t AND n."RefID" = (r ->> v.c)::integer
+            WHERE v.t <> $1 ORDER BY v.o LIMIT 1) p
+        WHERE g."RefType" = $1 AND g."RefID" = $2;
+        SELECT string_agg(format('%I = t.%I', c, c), ', ') INTO places
+        FROM unnest(ARRAY['LocationID', 'BuildingID', 'FloorID', 'RoomID', 'DepartmentID']) c WHERE r ? c;
+        EXECUTE format('WITH u AS (UPDATE "DeviceMDLogGroup" m SET %s, "LastUpdate" = now() FROM %I t WHERE t.%I = $1
+            AND m.%3$I = $1 RETURNING m."DeviceMDLogGroupID") SELECT array_agg("DeviceMDLogGroupID") FROM u', places, tbl, tbl || 'ID')
+            INTO ids USING $2;
+        UPDATE "LogGroupHistory" h SET "ToDateTime" = now() FROM "DeviceMDLogGroup" m
+        WHERE m."DeviceMDLogGroupID" = ANY (ids) AND h."DeviceID" = m."DeviceID" AND h."ToDateTime" IS NULL;
+        INSERT INTO "LogGroupHistory"("LogGroupID", "DeviceMDLogGroupID", "DeviceID", "GroupName", "CompanyCodeID", "DevicePercent",
+            "IsPhys", "FromDateTime", "Description", "UserName")
+        SELECT d."LogGroupID", m."DeviceMDLogGroupID", m."DeviceID", p."GroupName", d."CompanyCodeID", d."DevicePercent", d."IsPhys",
+            now(), $3, r ->> 'LastUpdateUser'
+        FROM "DeviceMDLogGroup" m LEFT JOIN "LogGroup" d ON d."DeviceMDLogGroupID" = m."DeviceMDLogGroupID" AND d."RefType" = 3
+        LEFT JOIN "LogGroup" p ON p."LogGroupID" = d."ParentLogGroupID" WHERE m."DeviceMDLogGroupID" = ANY (ids);
     END IF;
-    RETURN QUERY SELECT n;
+    RETURN QUERY SELECT coalesce(cardinality(ids), 0);
 END $$;
 
 -- Kinds of documents that still name an employee (Contract 1, PurchaseOffer 2, PurchaseOrder 3); ids as '#1#2#'.
