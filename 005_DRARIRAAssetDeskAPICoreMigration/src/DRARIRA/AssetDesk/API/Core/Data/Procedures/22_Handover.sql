@@ -2,15 +2,15 @@
 -- handover protocol through ParentObjectHandoverProtocolID; a handover without a return is open.
 
 -- The latest protocol of each device under a tree node: no parent (a handover) means a return is due,
--- a parent (a return) means the device may be handed over again.
+-- a parent (a return) means the device may be handed over again; a device without any protocol gets -1, as after a return.
 CREATE OR REPLACE FUNCTION "ADW_LC_HandoverProtocol_AssetForProtocol"("LogGroupID" bigint, "UserAdminID" bigint)
 RETURNS TABLE("RefID" integer, "ParentObjectHandoverProtocolID" integer)
 LANGUAGE sql STABLE AS $$
-    SELECT p."RefID", p."ParentObjectHandoverProtocolID"
+    SELECT n."DeviceID", CASE WHEN p."ObjectHandoverProtocolID" IS NULL THEN -1 ELSE p."ParentObjectHandoverProtocolID" END
     FROM "ADW_LC_DeviceNodes"($1, true) n
-    CROSS JOIN LATERAL (SELECT * FROM "ObjectHandoverProtocol" h WHERE h."RefType" = 3 AND h."RefID" = n."DeviceID"
-        ORDER BY h."CreateDate" DESC, h."ObjectHandoverProtocolID" DESC LIMIT 1) p
-    ORDER BY p."RefID"
+    LEFT JOIN LATERAL (SELECT * FROM "ObjectHandoverProtocol" h WHERE h."RefType" = 3 AND h."RefID" = n."DeviceID"
+        ORDER BY h."CreateDate" DESC, h."ObjectHandoverProtocolID" DESC LIMIT 1) p ON true
+    ORDER BY n."DeviceID"
 $$;
 
 -- New protocols for the devices under a tree node and/or in "#id#id#": a return of the open handover where
