@@ -43,7 +43,7 @@ public enum TypeOfFormType
     HandoverProtocol = 9,
     HandoveProtocol = 9,
     Handover = 9,
-    HandoverProtocolExport = 3,
+    HandoverProtocolExport = 9,
     HandoverProtocolExportAssetsByEmployee = 4,
     ReportAssetDisposal = 5,
     Return = 8,
