@@ -4,6 +4,7 @@ using System.IdentityModel.Tokens.Jwt;
 using System.Security.Claims;
 using AngleSharp.Dom;
 using Bunit;
+using Bunit.TestDoubles;
 using DevExpress.Blazor.Reporting;
 using DevExpress.XtraReports.Services;
 using DRARIRA.AssetDesk.API.Core.Data;
@@ -22,6 +23,9 @@ using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Options;
 using Npgsql;
+using TokenManagerService = api::DRARIRA.AssetDesk.API.WebAPI.Services.TokenManagerService;
+using Index = AssetManagerUI.Pages.Index;
+using UiTexts = AssetManagerUI.Resources.LocalizationRESX;
 
 namespace AssetDesk.UI.Tests;
 
@@ -35,7 +39,7 @@ public class ProtocolTests : UiTestContext
     private static readonly string Templates = Path.Combine(AppContext.BaseDirectory, "Templates") + Path.DirectorySeparatorChar;
     private readonly string tag = "h" + Guid.NewGuid().ToString("N")[..8];
     private readonly string folder;
-    private readonly IRenderedComponent<DRARIRAPopupMessageBox> messageBox;
+    private IRenderedComponent<DRARIRAPopupMessageBox> messageBox;
     private readonly Employee employee;
     private readonly List<int> rights = [280, 281, 327];
 
@@ -56,16 +60,17 @@ public class ProtocolTests : UiTestContext
             db.Add(new ADManagerSet { SettingName = "HandoverReturnReceiptPath", SettingValue = folder });
             db.SaveChanges();
         });
+        AddAuthorization().SetAuthorized("clerk");
         messageBox = Render<DRARIRAPopupMessageBox>();
     }
 
     /// <summary>A token of a stored user with the rights, who is the clerk employee, as the login issues it.</summary>
     private string Token(int clerkEmployeeID)
     {
-        var claims = new JwtSecurityTokenHandler().ReadJwtToken(api.TokenForStoredUser([.. rights])).Claims
+        var setting = api.Services.GetRequiredService<IOptions<SiteSetting>>().Value.TokenSetting;
+        var claims = new JwtSecurityTokenHandler().ValidateToken(api.TokenForStoredUser([.. rights]), TokenManagerService.ValidationParameters(setting), out _).Claims
             .Where(c => c.Type is "UserAdminID" or "UserName" or "UserFullName" or "UserRoleID").Append(new Claim("EmployeeID", clerkEmployeeID.ToString()));
-        return api::DRARIRA.AssetDesk.API.WebAPI.Services.TokenManagerService.CreateToken(
-            api.Services.GetRequiredService<IOptions<SiteSetting>>().Value.TokenSetting, [.. claims]);
+        return TokenManagerService.CreateToken(setting, [.. claims]);
     }
 
     private void Db(Action<ApplicationDbContext> act)
@@ -150,35 +155,58 @@ public class ProtocolTests : UiTestContext
         return cut;
     }
 
+    /// <summary>The tree page as it opens (or reloads) at the node, the node right-clicked: the handover items that the
+    /// node's protocols enable.</summary>
+    private async Task<IRenderedComponent<Index>> RightClicked(LogGroup node, params string[] enabled)
+    {
+        await DisposeComponentsAsync();
+        messageBox = Render<DRARIRAPopupMessageBox>();
+        var cut = Rendered<Index>(p => p.Add(x => x.TreeNode_ID, node.LogGroupID));
+        cut.WaitForAssertion(() => cut.FindAll(".ant-tree-node-content-wrapper").Single(x => x.TextContent.Trim() == node.GroupName).ContextMenu(), TimeSpan.FromSeconds(15));
+        cut.WaitForAssertion(() => Assert.Equal(enabled, cut.FindAll(".dxbl-context-menu-item > div").Where(x => x.GetAttribute("style").Contains("pointer"))
+            .Select(x => x.TextContent.Trim()).Intersect([UiTexts.ContextMenu_HandoverReturn, UiTexts.ContextMenu_Handover, UiTexts.ContextMenu_Return])));
+        return cut;
+    }
+
+    /// <summary>The item chosen and its receipt saved; the page then reloads at the node (the step-th time).</summary>
+    private void Chosen(IRenderedComponent<Index> cut, int step, string item, string question, params string[] lines)
+    {
+        Click(cut, () => cut.FindAll(".dxbl-context-menu-item > div").Single(x => x.TextContent.Trim() == item));
+        Answer(question);
+        PreviewedAndSaved(cut, lines);
+        cut.WaitForAssertion(() => Assert.Equal(step, Services.GetRequiredService<BunitNavigationManager>().History.Count(h => h.Uri.EndsWith("/" + cut.Instance.TreeNode_ID))));
+    }
+
     [Fact]
-    public async Task TheObjectsOfANodeAreHandedToTheirEmployeeWithAReceiptAndTakenBack()
+    public async Task FromTheTreesContextMenuTheObjectsOfANodeAreHandedToTheirEmployeeWithAReceiptTakenBackAndHandedOverAgain()
     {
         var (node, devices) = EmployeeWithDevices(true, "-a", "-b");
-        var cut = Rendered<HandoverReturnProcess>();
+        var empty = Stored(new LogGroup { GroupName = tag + " empty", RefType = 6, RefID = employee.EmployeeID })[0];
+        int role = Db(db => db.Set<UserRole>().Max(x => x.UserRoleID));
+        Stored(new UserRoleToLogGroup { LogGroupID = node.LogGroupID, UserRoleID = role }, new UserRoleToLogGroup { LogGroupID = empty.LogGroupID, UserRoleID = role });
+        await RightClicked(empty);
 
-        var handing = cut.InvokeAsync(() => cut.Instance.HandoverReturn(node.LogGroupID, false));
-        Answer(ADProtocolRESX.MsgBoxCreateHandOverProtocolForEmployee);
-        PreviewedAndSaved(cut, $"{tag}-a ({tag}type", $"serial no. {tag}-b-SN");
-        await handing;
-
+        Chosen(await RightClicked(node, UiTexts.ContextMenu_HandoverReturn, UiTexts.ContextMenu_Handover), 1, UiTexts.ContextMenu_Handover,
+            ADProtocolRESX.MsgBoxCreateHandOverProtocolForEmployee, $"{tag}-a ({tag}type", $"serial no. {tag}-b-SN");
         var handovers = Protocols(devices);
         Assert.Equal([(devices[0].DeviceID, (int?)null, employee.EmployeeID), (devices[1].DeviceID, null, employee.EmployeeID)],
             handovers.Select(p => (p.RefID, p.ParentObjectHandoverProtocolID, p.EmployeeID)));
         var receipt = Assert.Single(Receipts());
-        Assert.StartsWith(folder, receipt.FilePathName);
+        Assert.StartsWith(folder + ADPrintingRESX.PDFFileNameHandoverProtocol + "_", receipt.FilePathName);
         Assert.StartsWith("%PDF", File.ReadAllText(receipt.FilePathName));
         Assert.Equal(1, receipt.StatusReceipt);
         Assert.Equal(handovers.Select(p => p.ObjectHandoverProtocolID), receipt.ObjectHandoverProtocolToReceipts.Select(x => x.ObjectHandoverProtocolID).Order());
-        Assert.EndsWith("/" + node.LogGroupID, NavigatedTo);
 
-        var returning = cut.InvokeAsync(() => cut.Instance.HandoverReturn(node.LogGroupID, true));
-        Answer(ADProtocolRESX.MsgBoxCreateReturnProtocol);
-        PreviewedAndSaved(cut, $"{tag}-a");
-        await returning;
-
+        Chosen(await RightClicked(node, UiTexts.ContextMenu_HandoverReturn, UiTexts.ContextMenu_Return), 2, UiTexts.ContextMenu_Return,
+            ADProtocolRESX.MsgBoxCreateReturnProtocol, $"{tag}-a");
         var returns = Protocols(devices).Skip(2).ToList();
         Assert.Equal(handovers.Select(p => (int?)p.ObjectHandoverProtocolID), returns.Select(p => p.ParentObjectHandoverProtocolID));
         Assert.Equal(returns.Select(p => p.ObjectHandoverProtocolID), Receipts().Last().ObjectHandoverProtocolToReceipts.Select(x => x.ObjectHandoverProtocolID).Order());
+
+        Chosen(await RightClicked(node, UiTexts.ContextMenu_HandoverReturn, UiTexts.ContextMenu_Handover), 3, UiTexts.ContextMenu_Handover,
+            ADProtocolRESX.MsgBoxCreateHandOverProtocolForEmployee, $"{tag}-b");
+        Assert.Equal([null, null], Protocols(devices).Skip(4).Select(p => p.ParentObjectHandoverProtocolID));
+        await RightClicked(node, UiTexts.ContextMenu_HandoverReturn, UiTexts.ContextMenu_Return);
     }
 
     [Fact]
