@@ -21,11 +21,12 @@ public class CommercialTests : UiTestContext
     }
 
     private readonly string tag = Guid.NewGuid().ToString("N")[..6];
+    private string token;
 
     /// <summary>The service type list as the menu opens it, signed in as a user whose role holds the rights.</summary>
     private IRenderedComponent<App> ServiceTypes(params int[] rights)
     {
-        JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult($"\"{api.TokenForStoredUser(rights)}\"");
+        JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult(token = $"\"{api.TokenForStoredUser(rights)}\"");
         using (var scope = api.Services.CreateScope())
         {
             // The role may edit every user-defined field (right 3 on AbstractRefType 8).
@@ -106,6 +107,33 @@ public class CommercialTests : UiTestContext
         Click(cut, "Delete");
         cut.WaitForAssertion(() => Assert.DoesNotContain($"Window cleaning{tag}", cut.Find(".dxbl-grid-table").TextContent), TimeSpan.FromSeconds(10));
         Assert.Null(Stored(q => q.SingleOrDefault(x => x.ServiceTypeID == stored.ServiceTypeID)));
+    }
+
+    [Fact]
+    public void EditingKeepsTheStoredTaxRateAndThePriceWithTaxFollows()
+    {
+        Add(new ServiceType { ServiceTypeName = $"Seven{tag}", Costs = 200m, TaxRate = 7 });
+        Add(new ServiceType { ServiceTypeName = $"Nineteen{tag}", Costs = 100m, TaxRate = 19 });
+        // With a setting stored, the settings are read once and the form shows before its row is asked for.
+        Add(new ADManagerSet { SettingName = "CountryCode", SettingValue = "DE" });
+        var cut = ServiceTypes(64, 65, 128);
+        foreach (var (name, rate, price, withTax) in new[] { ("Seven", 7d, "300", "321.00"), ("Nineteen", 19d, "150", "178.50") })
+        {
+            cut.WaitForAssertion(() => Assert.Contains($"{name}{tag}", cut.Find(".dxbl-grid-table").TextContent), TimeSpan.FromSeconds(10));
+            Select(cut, $"{name}{tag}");
+            // The browser answers the token read a moment later: the rate's lookup starts before the row has come.
+            var reading = JSInterop.Setup<string>("localStorage.getItem", "accessToken");
+            Click(cut, "Edit");
+            Assert.True(SpinWait.SpinUntil(() => cut.FindAll("#servicetype-name").Count > 0, 10000));
+            reading.SetResult(token);
+            cut.WaitForAssertion(() => Assert.Equal($"{name}{tag}", cut.Find("#servicetype-name").GetAttribute("value")), TimeSpan.FromSeconds(10));
+            Enter(cut, "#servicetype-name", $"{name} edited{tag}");
+            Enter(cut, ".drarira-modal .drarira-numeric", price, 1);
+            Click(cut, "Save");
+            cut.WaitForAssertion(() => Assert.Contains(withTax, cut.FindAll(".dxbl-grid-table tbody tr").Single(r => r.TextContent.Contains($"{name} edited{tag}")).TextContent), TimeSpan.FromSeconds(10));
+            var stored = Stored(q => q.Single(x => x.ServiceTypeName == $"{name} edited{tag}"));
+            Assert.Equal<(double?, decimal?)>((rate, decimal.Parse(price)), (stored.TaxRate, stored.Costs));
+        }
     }
 
     [Fact]

@@ -47,7 +47,8 @@ namespace DRARIRA.AssetDesk.Controls.Controls.DRARIRAPriceComponent
         protected override async Task OnParametersSetAsync()
         {
             // Recomputes on every parameter set while the lock button shows, so a changed country
-            // or date refreshes the rate. Without the button it only fills an empty value once.
+            // or date refreshes the rate. Without the button it only fills a value that is still
+            // empty when the lookup answers (a loaded record's rate stays).
             if (TaxPercentInternal == null || DisplayBtnLockUnlockTaxRate)
             {
                 await SetTaxRateByDateTime();
@@ -80,7 +81,7 @@ namespace DRARIRA.AssetDesk.Controls.Controls.DRARIRAPriceComponent
                 if (!LockAutoTaxRate && SaleTaxClassic != null)
                 {
                     var taxPercent = await SaleTaxClassic.GetTaxByCountryID(CountryID, DateForTax, TypeOfSaleTaxKey.Service);
-                    if (TaxPercentInternal != taxPercent)
+                    if (TaxPercentInternal != taxPercent && (DisplayBtnLockUnlockTaxRate || TaxPercentInternal == null))
                     {
                         TaxPercentInternal = taxPercent;
                         await ValueChanged.InvokeAsync(TaxPercentInternal);
