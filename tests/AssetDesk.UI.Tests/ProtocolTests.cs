@@ -272,10 +272,12 @@ public class ProtocolTests : UiTestContext
         Click(cut, () => Button(cut, ADProtocolRESX.OpenInTree));
         cut.WaitForAssertion(() => Assert.Equal($"/6/{employee.EmployeeID}", JSInterop.Invocations["open"].Single().Arguments[0]));
 
-        // The signed copy replaces the printed one and moves it on to signed; a new file becomes a receipt of its own.
+        // Add opens the browser's file dialog on the hidden input. The signed copy replaces the printed one and moves it on
+        // to signed; a new file becomes a receipt of its own; a text file is skipped.
         Click(cut, () => Button(cut, ADProtocolRESX.Add));
+        cut.WaitForAssertion(() => Assert.Equal(cut.FindComponent<InputFile>().Instance.Element, JSInterop.VerifyInvoke("DxBlazor.click").Arguments[0]));
         cut.FindComponent<InputFile>().UploadFiles(InputFileContent.CreateFromText("%PDF-1.4 signed", printed.FileName),
-            InputFileContent.CreateFromText("%PDF-1.4 new", tag + "-new.pdf"));
+            InputFileContent.CreateFromText("%PDF-1.4 new", tag + "-new.pdf"), InputFileContent.CreateFromText("note", tag + "-note.txt"));
         cut.WaitForAssertion(() => Assert.NotNull(Row(cut, tag + "-new.pdf")), TimeSpan.FromSeconds(10));
         Assert.Equal("%PDF-1.4 signed", File.ReadAllText(printed.FilePathName));
         Assert.Equal([(printed.FileName, 2), (other.FileName, 0), (tag + "-new.pdf", 0)], Receipts().Select(r => (r.FileName, r.StatusReceipt)));
@@ -321,6 +323,6 @@ public class ProtocolTests : UiTestContext
         cut.WaitForAssertion(() => Button(cut, ADProtocolRESX.Add), TimeSpan.FromSeconds(10));
         Click(cut, () => Button(cut, ADProtocolRESX.Add));
         Answer(ADPrintingRESX.MsgBoxMissingHandoverReturnReceiptPath, DRARIRAPopupMessageBox.ButtonOk);
-        Assert.Empty(JSInterop.Invocations["HTMLElement.prototype.click.call"]);
+        Assert.Empty(JSInterop.Invocations["DxBlazor.click"]);
     }
 }

@@ -75,13 +75,17 @@ public class TreePageTests : UiTestContext
         cut.WaitForAssertion(() => Assert.Contains($"Open {tag}", Titles(cut)), Wait);
         Assert.DoesNotContain($"Hidden {tag}", Titles(cut));
         Assert.True(await WaitFor(async () => (await StoredSetting()).TREEExpandedNodeWeb_StringList?.Contains(b.Root.ToString()) == true));
-        await cut.InvokeAsync(() => cut.FindComponents<DxSplitterPane>()[0].Instance.SizeChanged.InvokeAsync("640px"));
+        // No width stored: the pane is 40rem, which the browser renders 400px wide; the separator is dragged 240px right.
+        JSInterop.Setup<double>("DxBlazor.width", _ => true).SetResult(400);
+        await Drag(cut, 100, 340);
         Assert.True(await WaitFor(async () => (await StoredSetting()).TREEWidthWeb == 640));
 
         await DisposeComponentsAsync();
         var again = Open();
         again.WaitForAssertion(() => Assert.Contains($"Open {tag}", Titles(again)), Wait);
         Assert.Contains("flex:0 0 640px", again.Find(".dxbl-splitter-pane").GetAttribute("style"));
+        await Drag(again, 300, 200);
+        Assert.True(await WaitFor(async () => (await StoredSetting()).TREEWidthWeb == 540));
     }
 
     [Fact]
@@ -167,6 +171,12 @@ public class TreePageTests : UiTestContext
         Click(cut, () => cut.FindAll(".dxbl-context-menu-item > div").Single(x => x.TextContent.Trim() == UiTexts.ContextMenu_PrintLabels));
         cut.WaitForAssertion(() => cut.Find("#label-type"), Wait);
         Assert.Empty(cut.FindAll(".dxbl-context-menu"));
+    }
+
+    private static async Task Drag(IRenderedComponent<Index> cut, double from, double to)
+    {
+        await cut.Find(".dxbl-splitter-separator").MouseDownAsync(new() { ClientX = from });
+        await cut.Find(".dxbl-splitter").MouseUpAsync(new() { ClientX = to });
     }
 
     /// <summary>Clicks the element once it stays put: the tree and the popups render again while they load.</summary>

@@ -15,3 +15,9 @@ window.DxReporting = {
         if (w) w.onload = () => w.print();
     }
 };
+
+// The Blazor components' stand-in (stubs/DevExpress.Blazor) calls the browser here: a file input's dialog, a pane's rendered width.
+window.DxBlazor = {
+    click: element => element.click(),
+    width: element => element.getBoundingClientRect().width
+};
