@@ -656,7 +656,7 @@ namespace DRARIRA.AssetDesk.Protocol.Report
                 {
                     // The file input is hidden and opened only from code. Chosen files arrive in
                     // OnFilesUploading.
-                    await FileInput.ShowOpenFileDialog();
+                    FileInput.ShowOpenFileDialog();
                 }
             }
             catch (Exception ex)
