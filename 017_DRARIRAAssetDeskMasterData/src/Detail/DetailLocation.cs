@@ -103,9 +103,9 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
             if (location_Overview == null) return TypeOfStoreResult.NoChanged;
             var result = await location_Overview.Store();
 
-            // The user-defined tab is stored only when the overview did not report NoChanged. The
-            // key is taken after the overview has stored.
-            if (result != TypeOfStoreResult.NoChanged)
+            // The user-defined tab is stored unless the overview failed. The key is taken after the
+            // overview has stored.
+            if (result != TypeOfStoreResult.Error)
             {
                 if (userdefinedTab != null)
                 {

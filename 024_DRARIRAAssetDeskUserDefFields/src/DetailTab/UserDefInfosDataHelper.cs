@@ -57,7 +57,7 @@ public class UserDefInfosDataHelper
                 {
                 Dictionary < string, Dictionary < string, List<UserDefInfosIOModel>>> dicResultTabTabCategoryGroup = new Dictionary<string, Dictionary<string, List<UserDefInfosIOModel>>>();
 
-                Task<HttpResponseMessage> responseMessageTask = apiClient.GetAsync($"UserDefInfos/GetByTableTypeAndID/{(int)tableUserDefInfosType}/{detailDataInfo?.PKID}");
+                Task<HttpResponseMessage> responseMessageTask = apiClient.GetAsync($"UserDefInfos/GetByTableTypeAndID/{(int)tableUserDefInfosType}/{detailDataInfo?.PKID ?? 0}");
                 JsonResponse<List<UserDefInfosIOModel>>? jsonResponse = await apiHttpClient.GetFromJsonAsync<JsonResponse<List<UserDefInfosIOModel>>>(responseMessageTask);
                 if (jsonResponse?.IsSuccess == true)
                 {

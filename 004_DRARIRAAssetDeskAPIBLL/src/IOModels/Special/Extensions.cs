@@ -115,12 +115,12 @@ namespace DRARIRA.AssetDesk.API.BLL.IOModels.Special
             LengthCM = model?.LengthCM,
         };
         /// <summary>
-        /// Writes only the movable-goods fields; ChattelModel is read from Type but never written
-        /// back.
+        /// Writes only the movable-goods fields; ChattelModel goes back to Type.
         /// </summary>
         public static void ToAsset(this AssetChattelIOModel model, ref Device device)
         {
             if (model.AssetID.HasValue) device.DeviceID = (int)model.AssetID.Value;
+            device.Type = model.ChattelModel;
             device.Equipment = model.Equipment;
             device.HeightCM = model.HeightCM;
             device.WidthCM = model.WidthCM;

@@ -163,9 +163,9 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab {
                 return TypeOfStoreResult.Error;
             }
 
-            // Only an empty role list is rejected. A null role list passes this check. The message
-            // appears inline through errorMessage, not in a popup.
-            if (UserInfo != null && UserInfo?.UserRoles?.Count() == 0) {
+            // An empty or null role list is rejected. The message appears inline through
+            // errorMessage, not in a popup.
+            if (UserInfo != null && (UserInfo?.UserRoles?.Count() ?? 0) == 0) {
                 errorMessage = ADOrgaRESX.UserRoles_ErrorMsg;
                 return TypeOfStoreResult.Error;
             }

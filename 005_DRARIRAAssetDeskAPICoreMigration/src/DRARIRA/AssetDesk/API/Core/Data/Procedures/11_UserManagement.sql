@@ -97,7 +97,8 @@ RETURNS TABLE("MASTERKEY" text, "PARENTKEY" text, "Caption" text, "UserDefInfosT
     ORDER BY 2 NULLS FIRST, 3
 $$;
 
--- The field settings of the given kinds ('#7#13#', null: all) with the user's highest right on each (null: none set).
+-- The field settings of the given kinds ('#7#13#', null: all) with the user's highest right on each (a role without one
+-- writes: 3).
 CREATE OR REPLACE FUNCTION "AWD_Organisation_UserDefinedSettingWithRight"("UserAdminID" bigint,
     "UserDefInfosTableTypes" text DEFAULT NULL)
 RETURNS TABLE("UserDefInfosSettingID" bigint, "UserDefInfosTableType" integer, "ColumnName" text, "Caption" text,
@@ -111,9 +112,9 @@ RETURNS TABLE("UserDefInfosSettingID" bigint, "UserDefInfosTableType" integer, "
         s."UserDefInfosDisplayType", s."DisplayTypeValues", s."ComboAllowMultipleSelection", s."SQLScript",
         s."SQLScriptDisplayMember", s."SQLScriptValueMember", s."IsWriteValueToKomXwork", s."KomXworkFieldName",
         s."IsCryptValueToDB", s."IsDisplayValueInPWEyeField", s."DefaultValue",
-        (SELECT max(a."AbstractRight") FROM "UserAdminToUserRole" u JOIN "UserRoleToAbstract" a
+        coalesce((SELECT max(coalesce(a."AbstractRight", 3)) FROM "UserAdminToUserRole" u LEFT JOIN "UserRoleToAbstract" a
             ON a."UserRoleID" = u."UserRoleID" AND a."AbstractRefType" = 8 AND a."AbstractRefID" = s."UserDefInfosSettingID"
-            WHERE u."UserAdminID" = $1)
+            WHERE u."UserAdminID" = $1), 3)
     FROM "UserDefInfosSetting" s
     WHERE $2 IS NULL OR s."UserDefInfosTableType" = ANY ("ADW_Org_IDList"($2))
     ORDER BY s."UserDefInfosTableType", s."SortNo"
