@@ -144,19 +144,23 @@ public class AssetDetailTests : UiTestContext
     [Fact]
     public void ChattelOverviewEditsAndSavesTheChattel()
     {
-        var chattel = Device(d => d.Model = $"Chair {tag}");
-        Seed(new CommercialDevData { DeviceID = chattel.DeviceID, LastUpdate = DateTime.Now });
-        var cut = Render<Asset_10_Chattel>(p => p.Add(x => x.NodeDetailInfo, new NodeDetailData { PKID = chattel.DeviceID })
-            .AddCascadingValue(new List<int> { (int)UserRights.AssetChattelDetailEdit, (int)UserRights.AssetChattelDetail })
-            .AddCascadingValue(Render<DRARIRA.Controls.Controls.Common.DRARIRAPopupMessageBox>().Instance));
+        foreach (var type in new[] { "Swivel", "Stool" })
+        {
+            var chattel = Device(d => (d.Model, d.Type) = ($"Chair {tag}", type));
+            Seed(new CommercialDevData { DeviceID = chattel.DeviceID, LastUpdate = DateTime.Now });
+            var cut = Render<Asset_10_Chattel>(p => p.Add(x => x.NodeDetailInfo, new NodeDetailData { PKID = chattel.DeviceID })
+                .AddCascadingValue(new List<int> { (int)UserRights.AssetChattelDetailEdit, (int)UserRights.AssetChattelDetail })
+                .AddCascadingValue(Render<DRARIRA.Controls.Controls.Common.DRARIRAPopupMessageBox>().Instance));
 
-        cut.WaitForAssertion(() => Assert.Equal($"Chair {tag}", cut.Find("#Chattel-model").GetAttribute("value")));
-        Button(cut, UiTexts.Edit).Click();
-        cut.Find("#Chattel-model").Change($"Desk {tag}");
-        Button(cut, UiTexts.Save).Click();
-        cut.WaitForAssertion(() => Assert.NotEmpty(cut.FindAll("button").Where(b => b.TextContent.Trim() == UiTexts.Edit)));
-        using var scope = api.Services.CreateScope();
-        Assert.Equal($"Desk {tag}", scope.ServiceProvider.GetRequiredService<ApplicationDbContext>().Set<Device>().Find(chattel.DeviceID).Model);
+            cut.WaitForAssertion(() => Assert.Equal(type, cut.Find("#Chattel-chattelModel").GetAttribute("value")));
+            Button(cut, UiTexts.Edit).Click();
+            cut.Find("#Chattel-model").Change($"Desk {tag}");
+            cut.Find("#Chattel-chattelModel").Change($"{type} v2");
+            Button(cut, UiTexts.Save).Click();
+            cut.WaitForAssertion(() => Assert.NotEmpty(cut.FindAll("button").Where(b => b.TextContent.Trim() == UiTexts.Edit)));
+            var stored = Db(db => db.Set<Device>().Find(chattel.DeviceID));
+            Assert.Equal(($"Desk {tag}", $"{type} v2"), (stored.Model, stored.Type));
+        }
     }
 
     [Fact]

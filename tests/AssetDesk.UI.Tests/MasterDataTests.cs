@@ -339,6 +339,58 @@ public class OrganisationUiTests : UiTestContext
         Assert.True(Db(db => db.Set<Location>().Any(x => x.LocationID == used.LocationID)));
     }
 
+    /// <summary>The stored value of the location's user-defined field.</summary>
+    private string Value(string field, long locationId) =>
+        Db(db => db.Database.SqlQueryRaw<string>($"SELECT \"{field}\" AS \"Value\" FROM \"UserDefInfosLocation\" WHERE \"LocationID\" = {{0}}", locationId).SingleOrDefault());
+
+    /// <summary>The open form's user-defined tab, opened once it has loaded (set to three columns), its text box number n.</summary>
+    private static void Field(IRenderedComponent<App> cut, int n, string text) => cut.WaitForAssertion(() =>
+    {
+        cut.FindAll(".drarira-modal .dxbl-tabs-item").Single(t => t.TextContent.Trim() == ADMasterDataRESX.TabUserDefined).Click();
+        cut.Find(".drarira-modal .grid-cols-colcount3").QuerySelectorAll("input")[n].Change(text);
+    }, Wait);
+
+    [Fact]
+    public void ALocationsUserDefinedValuesAreStoredFromTheNewFormAloneOrNotWithAnEmptyName()
+    {
+        string gate = $"Gate{tag}", dock = $"Dock{tag}";
+        Add(new UserDefInfosSetting { UserDefInfosTableType = 21, ColumnName = gate, Caption = gate, SortNo = 1 });
+        Add(new UserDefInfosSetting { UserDefInfosTableType = 21, ColumnName = dock, Caption = dock, SortNo = 2 });
+        if (!Db(db => db.Set<ADManagerSet>().Any(x => x.SettingName == "NumberDisplayUserDefiniedColumns")))
+            Add(new ADManagerSet { SettingName = "NumberDisplayUserDefiniedColumns", SettingValue = "3" });
+        var cut = Open(401, 42, 43, 118, 23, 196);
+        Button(cut, "New");
+        Type(cut, 0, $"Plant {tag}");
+        Field(cut, 0, "North gate");
+        Field(cut, 1, "Dock 7");
+        Button(cut, "Save");
+        Saved(cut, $"Plant {tag}");
+        long id = Db(db => db.Set<Location>().Single(x => x.ShortName == $"Plant {tag}").LocationID);
+        Assert.Equal(("North gate", "Dock 7"), (Value(gate, id), Value(dock, id)));
+
+        // Only a field changed: stored.
+        void Edit()
+        {
+            Row(cut, $"Plant {tag}");
+            Button(cut, "Edit");
+            cut.WaitForAssertion(() => Assert.Equal($"Plant {tag}", cut.Find(".drarira-modal input").GetAttribute("value")), Wait);
+        }
+        Edit();
+        Field(cut, 1, "Dock 8");
+        Button(cut, "Save");
+        cut.WaitForAssertion(() => Assert.Equal("Dock 8", Value(dock, id)), Wait);
+        // The name emptied: refused, the field not stored either (the save goes on once the message is confirmed).
+        cut.WaitForAssertion(() => Assert.Empty(cut.FindAll(".drarira-modal")), Wait);
+        Edit();
+        Field(cut, 1, "Dock 9");
+        Type(cut, 0, "");
+        var saving = cut.FindAll("button").Last(b => b.TextContent.Trim() == "Save").ClickAsync(new());
+        cut.WaitForAssertion(() => Assert.Contains(ADMasterDataRESX.DisplayName, cut.Find(".drarira-messagebox").TextContent), Wait);
+        Button(cut, "OK");
+        Assert.True(saving.Wait(Wait));
+        Assert.Equal(("Dock 8", $"Plant {tag}"), (Value(dock, id), Db(db => db.Set<Location>().Single(x => x.LocationID == id).ShortName)));
+    }
+
     [Fact]
     public void ATakenNameIsToldInTheOpenFormOfBuildingsDepartmentsAndCostCentres()
     {

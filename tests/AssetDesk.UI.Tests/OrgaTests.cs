@@ -258,7 +258,7 @@ public class OrgaTests : UiTestContext
         var groups = Get(member, "ContractGroup/GetSelectList")["data"].AsArray().Select(x => x["ShortName"]?.ToString() ?? x["shortName"]?.ToString()).ToList();
         Assert.Contains("Leasing", groups);
         Assert.DoesNotContain("Secret deals", groups);
-        var fields = Get(member, "Employee/GetFullInfoList")["data"]["userDefInfosSettings"].AsArray();
+        var fields = Get(member, "Employee/GetFullInfoList")["data"]["userDefInfosSettings"].AsArray().Where(x => x["columnName"].ToString() is "ShoeSize" or "Salary").ToList();
         Assert.Equal(["ShoeSize"], fields.Select(x => x["columnName"].ToString()));
         Assert.Equal(2, (int)fields[0]["abstractRight"]);
     }
@@ -320,6 +320,47 @@ public class OrgaTests : UiTestContext
         Row(cut, "bjones");
         Button(cut, "Delete");
         cut.WaitForAssertion(() => Assert.Null(Db(c => c.Set<UserAdmin>().SingleOrDefault(x => x.UserName == "bjones"))), TimeSpan.FromSeconds(10));
+    }
+
+    [Fact]
+    public void ANewUserWithoutARoleIsRefusedWithARoleStored()
+    {
+        Add(new UserRole { UserRoleName = "Clerks", LastUpdate = DateTime.Now });
+        var cut = Open(605, 13, 148);
+        Button(cut, "New");
+        cut.WaitForElement("#user-name", TimeSpan.FromSeconds(10)).Change("nrole");
+        Button(cut, "Save");
+        cut.WaitForAssertion(() => Assert.Contains(DRARIRA.AssetDesk.Orga.Resources.ADOrgaRESX.UserRoles_ErrorMsg, cut.Find(".drarira-modal").TextContent), TimeSpan.FromSeconds(10));
+        Assert.False(Db(c => c.Set<UserAdmin>().Any(x => x.UserName == "nrole")));
+        Role(cut, "Clerks");
+        Button(cut, "Save");
+        cut.WaitForAssertion(() => Assert.Contains("nrole", Listed(cut, "nrole")), TimeSpan.FromSeconds(10));
+        Assert.Equal("Clerks", Db(c => c.Set<UserAdminToUserRole>().Where(x => x.UserAdmin.UserName == "nrole").Select(x => x.UserRole.UserRoleName).Single()));
+    }
+
+    [Fact]
+    public void EmployeeFieldsAtWriteReadAndHideAreWritableReadOnlyAndHiddenInAMembersEmployeeForm()
+    {
+        int n = 0;
+        foreach (var name in new[] { "Badge no", "Pay grade", "Bonus pct" })
+            Add(new UserDefInfosSetting { UserDefInfosTableType = 13, ColumnName = name.Replace(" ", ""), Caption = name, SortNo = ++n });
+        Add(new Employee { Name = "Poe", Prename = "Ed", LastUpdate = DateTime.Now });
+        var cut = Open(406, 13, 20, 23, 34, 148, 179, 196); // the member: the token's user, in a role of its own
+
+        IRenderedComponent<IComponent> role = Render<DetailUserRole>(p => p
+            .Add(x => x.DetailDataInfo, new FormDetailBaseData { PKName = "UserRoleID", PKID = Db(c => c.Set<UserRole>().Max(x => x.UserRoleID)) })
+            .AddCascadingValue(new List<int> { 13 }));
+        Choose(role, "Badge no", "Write");
+        Choose(role, "Pay grade", "Read");
+        Choose(role, "Bonus pct", "Hide");
+        role.InvokeAsync(((DetailUserRole)role.Instance).Store).Wait(); // the edit form's Save
+
+        Row(cut, "Poe");
+        Button(cut, "Edit");
+        cut.WaitForAssertion(() => cut.FindAll(".drarira-modal .dxbl-tabs-item").Single(t => t.TextContent.Contains(DRARIRA.AssetDesk.MasterData.Resources.ADMasterDataRESX.TabUserDefined)).Click(), TimeSpan.FromSeconds(10));
+        // Each field's box follows its caption; a hidden field has none.
+        bool? ReadOnly(string field) => cut.FindAll(".drarira-modal .dxbl-tabs-page label").SingleOrDefault(l => l.TextContent == field + ":")?.ParentElement.NextElementSibling.HasAttribute("readonly");
+        Assert.Equal((false, true, null), (ReadOnly("Badge no"), ReadOnly("Pay grade"), ReadOnly("Bonus pct")));
     }
 
     /// <summary>The local directory (tests/ldap/start-ldap.sh) as the stored domain.</summary>
