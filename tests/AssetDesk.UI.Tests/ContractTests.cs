@@ -194,6 +194,7 @@ public class ContractTests : UiTestContext
     public void ContractReportsListTheContractsByPartnerObjectEmployeeAndLicence()
     {
         SeedLicence(SeedContract("R-1"));
+        SeedContract("R-2");
 
         var cut = Open("/contractManagement/1103", 137, 177, 275, 244);
         Assert.Contains("Writer licences", GridRow(cut, "Contract R-1").TextContent);
@@ -202,7 +203,9 @@ public class ContractTests : UiTestContext
         Services.GetRequiredService<BunitNavigationManager>().NavigateTo("/contractManagement/1101");
         Assert.Contains("Contract R-1", GridRow(cut, "PC R-1").TextContent);
         Services.GetRequiredService<BunitNavigationManager>().NavigateTo("/contractManagement/1102");
-        Assert.Contains("Contract R-1", GridRow(cut, "Miller R-1, Ann").TextContent);
+        // Each contract's row names its partner.
+        foreach (var no in new[] { "R-1", "R-2" })
+            Assert.Contains($"Vendor {no}", GridRow(cut, $"Miller {no}, Ann").TextContent);
     }
 
     [Fact]
@@ -352,9 +355,11 @@ public class ContractTests : UiTestContext
     private static void AddFromSearch(IRenderedComponent<App> cut, string header, string text)
     {
         GridButton(cut, header, "Add");
-        cut.Render(); // shows the search's list (see ObjectsAndEmployeesAreAssignedWhileTheirModulesAreActive)
+        // The first opening lists the rows; a text that matches nothing empties the list.
         cut.WaitForAssertion(() => Assert.NotEmpty(cut.FindAll(".dxbl-modal .dxbl-grid-table tbody tr")), TimeSpan.FromSeconds(10));
-        cut.WaitForAssertion(() => cut.Find(".dxbl-modal .dxbl-grid-search-box").Input(text), TimeSpan.FromSeconds(10));
+        cut.Find(".dxbl-modal .dxbl-grid-search-box").Input("no such row");
+        cut.WaitForAssertion(() => Assert.Empty(cut.FindAll(".dxbl-modal .dxbl-grid-table tbody tr")), TimeSpan.FromSeconds(10));
+        cut.Find(".dxbl-modal .dxbl-grid-search-box").Input(text);
         cut.WaitForAssertion(() => cut.FindAll(".dxbl-modal .dxbl-grid-table tbody tr").First(r => r.TextContent.Contains(text)).QuerySelector("td").Click(), TimeSpan.FromSeconds(10));
         cut.FindAll(".dxbl-modal button").First(b => b.TextContent.Trim() == "Apply").Click();
     }
@@ -395,9 +400,6 @@ public class ContractTests : UiTestContext
             cut.WaitForAssertion(() => cut.FindAll(".dxbl-grid-table tbody tr").First(r => r.TextContent.Contains(listed)).Closest(".dxbl-grid").ParentElement
                 .QuerySelectorAll(".drarira-toolbar button").First(b => b.TextContent.Trim() == "Add").Click(), TimeSpan.FromSeconds(10));
             cut.WaitForAssertion(() => Assert.Contains(search, cut.Find(".dxbl-modal").TextContent), TimeSpan.FromSeconds(10));
-            // The search sets its grid's setting in an unawaited task after the popup shows and renders no more itself (all
-            // five search popups do so): the next render of the form, as a user's next action gives, shows the list.
-            cut.Render();
             cut.WaitForAssertion(() => Assert.NotEmpty(cut.FindAll(".dxbl-modal .dxbl-grid-table tbody tr")), TimeSpan.FromSeconds(10));
             cut.WaitForAssertion(() => cut.Find(".dxbl-modal .dxbl-grid-search-box").Input(picked), TimeSpan.FromSeconds(10));
             cut.WaitForAssertion(() => cut.FindAll(".dxbl-modal .dxbl-grid-table tbody tr").First(r => r.TextContent.Contains(picked)).QuerySelector("td").Click(), TimeSpan.FromSeconds(10));

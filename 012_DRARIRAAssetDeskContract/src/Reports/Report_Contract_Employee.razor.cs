@@ -117,7 +117,7 @@ namespace DRARIRA.AssetDesk.Contract.Reports
             gridColumnSettingList.Add(DRARIRA.AssetDesk.Contract.Resources.ADContractRESX.GridSettingBand_Contract, "ContractRiskClassName", DRARIRA.AssetDesk.Contract.Resources.ADContractRESX.RiskClass);
             gridColumnSettingList.Add(DRARIRA.AssetDesk.Contract.Resources.ADContractRESX.GridSettingBand_Contract, "ContractStatusName", DRARIRA.AssetDesk.Contract.Resources.ADContractRESX.ContractStatus);
             gridColumnSettingList.Add(DRARIRA.AssetDesk.Contract.Resources.ADContractRESX.GridSettingBand_Contract, "ContractGroup", DRARIRA.AssetDesk.Contract.Resources.ADContractRESX.ContractGroup);
-            gridColumnSettingList.Add(DRARIRA.AssetDesk.Contract.Resources.ADContractRESX.GridSettingBand_Contract, "PartnerRefType", DRARIRA.AssetDesk.Contract.Resources.ADContractRESX.Partner);
+            gridColumnSettingList.Add(DRARIRA.AssetDesk.Contract.Resources.ADContractRESX.GridSettingBand_Contract, "Partner", DRARIRA.AssetDesk.Contract.Resources.ADContractRESX.Partner);
             gridColumnSettingList.Add(DRARIRA.AssetDesk.Contract.Resources.ADContractRESX.GridSettingBand_Contract, "Description", DRARIRA.AssetDesk.Contract.Resources.ADContractRESX.Caption);
 
             // The money columns pass an explicit 150px width and TypeCode.Decimal instead of

@@ -79,9 +79,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.De
             bool reload = gridSetting != null;
             if (gridSetting == null)
             {
-                // Not awaited: LoadGridSetting is async void and gridSetting is assigned on a
-                // thread-pool thread, so it may still be null when the popup first renders.
-                LoadGridSetting();
+                await LoadGridSetting();
             }
 
             await Contract_Popup.ShowAsync();
@@ -102,11 +100,10 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.De
         private DRARIRADxReportGridTValue<ContractAssignContractSelectListItem> DxReportGridContract { get; set; } = default!;
 
         /// <summary>
-        /// async void, so callers cannot await it and exceptions escape only through the catch
-        /// below. Does nothing when DetailDataInfo is null or this component's type name is already
+        /// Does nothing when DetailDataInfo is null or this component's type name is already
         /// in LstNotReload.
         /// </summary>
-        private async void LoadGridSetting()
+        private async Task LoadGridSetting()
         {
             if (DetailDataInfo == null)
             {

@@ -62,7 +62,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.De
             bool reload = gridSetting != null;
             if (gridSetting == null)
             {
-                LoadGridSetting();
+                await LoadGridSetting();
             }
             await Employee_Popup.ShowAsync();
             if (reload && DxReportGridEmployee != null)
@@ -74,11 +74,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.De
             // button are disabled in the markup.
             return await _taskCompletionSource.Task;
         }
-        /// <summary>
-        /// async void, so ShowPopup does not wait for gridSetting; the popup may show before the
-        /// setting is assigned, and exceptions only reach the catch below.
-        /// </summary>
-        private async void LoadGridSetting()
+        private async Task LoadGridSetting()
         {
             if(DetailDataInfo == null)
             {

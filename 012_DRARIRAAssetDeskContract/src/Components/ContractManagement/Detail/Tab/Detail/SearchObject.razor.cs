@@ -75,9 +75,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.De
             var reload = gridSetting != null;
             if (gridSetting == null)
             {
-                // This runs without being awaited, so gridSetting may still be null when the popup
-                // first renders.
-                LoadGridSetting();
+                await LoadGridSetting();
             }
 
             await Object_Popup.ShowAsync();
@@ -92,7 +90,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.De
             return await _taskCompletionSource.Task;
         }
 
-        private async void LoadGridSetting()
+        private async Task LoadGridSetting()
         {
             // Without DetailDataInfo no settings are built and gridSetting stays null, so a later
             // opening tries again.

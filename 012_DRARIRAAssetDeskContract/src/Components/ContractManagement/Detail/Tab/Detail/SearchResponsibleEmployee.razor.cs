@@ -118,9 +118,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.De
 
             if (gridSetting is null)
             {
-                // LoadGridSetting is async void and is not awaited, so gridSetting may still be
-                // null when the popup shows; the grid gets it on a later render.
-                LoadGridSetting();
+                await LoadGridSetting();
             }
 
             await ResponsibleEmployee_Popup.ShowAsync();
@@ -141,7 +139,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.De
         /// <summary>
         /// Loads the grid setting.
         /// </summary>
-        private async void LoadGridSetting()
+        private async Task LoadGridSetting()
         {
             if (DetailDataInfo is not null)
             {
@@ -184,8 +182,6 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.De
             }
             catch (Exception ex)
             {
-                // Exceptions must be caught here because an async void method has no task for the
-                // caller to observe them on.
                 DRARIRA.AssetDesk.Contract.Logging.LogToFileAssetDeskContract.LOGFILE._LogToFile(ex);
             }
         }

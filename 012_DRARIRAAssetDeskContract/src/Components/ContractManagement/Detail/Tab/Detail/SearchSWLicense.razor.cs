@@ -87,7 +87,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.De
             var reload = gridSetting != null;
             if (gridSetting == null)
             {
-                LoadGridSetting();
+                await LoadGridSetting();
             }
             await SWLicense_Popup.ShowAsync();
             if (reload && DxReportGridSWLicense != null)
@@ -104,7 +104,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.De
         /// With no DetailDataInfo, or with the name already listed, gridSetting stays null and the
         /// next ShowPopup tries again.
         /// </summary>
-        async void LoadGridSetting()
+        async Task LoadGridSetting()
         {
             if (DetailDataInfo == null)
                 return;
