@@ -498,6 +498,28 @@ public class ContractTests : UiTestContext
         Assert.Equal(("4 hours", "Cabinet 3", "B-77", "Renew early"), (c.SLAResponseTimes, c.FilePlace, c.BookingNo, c.Remark));
     }
 
+    [Fact]
+    public void ACancellationDeadlineTypedByHandIsStoredAndListed()
+    {
+        int year = DateTime.Now.Year;
+        var contracts = new[] { (SeedContract("X-1"), new DateTime(year, 6, 30)), (SeedContract("X-2"), new DateTime(year, 9, 15)) };
+        var cut = Open("/contractManagement/1002", 7, 13, 101, 102, 103);
+        foreach (var (contract, deadline) in contracts)
+        {
+            OnRow(cut, contract.Description, "Edit");
+            cut.WaitForAssertion(() => Assert.Equal(contract.InventoryNo, Field(cut, "Internal number").GetAttribute("value")), TimeSpan.FromSeconds(10));
+            Set(cut, "Contract duration", "1");
+            Unit(cut, "Contract duration").Change("0"); // years: valid to 12/31
+            cut.Find(".drarira-CheckableDatePicker input[type=checkbox]").Change(true);
+            cut.Find("#contract-EndCancelPeriodDate").Change(deadline.ToString("yyyy-MM-dd"));
+            Save(cut);
+            // The list's column shows the typed date (the reminder's column counts from it too).
+            cut.WaitForAssertion(() => Assert.Equal(deadline.ToString("M/d/yyyy"), Row(cut, contract.Description).Children[cut.FindAll("main th").ToList()
+                .FindIndex(th => th.TextContent.EndsWith("End of cancellation period"))].TextContent.Trim()), TimeSpan.FromSeconds(10));
+            Assert.Equal(deadline, Db(db => db.Set<Contract>().Find(contract.ContractID)).EndCancelPeriodDate);
+        }
+    }
+
     private static void Tab(IRenderedComponent<App> cut, string text) =>
         cut.WaitForAssertion(() => cut.FindAll(".drarira-modal .dxbl-tabs-item").First(t => t.TextContent.Trim() == text).Click(), TimeSpan.FromSeconds(10));
 

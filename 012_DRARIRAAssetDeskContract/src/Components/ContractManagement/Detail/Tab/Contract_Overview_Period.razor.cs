@@ -336,6 +336,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
                     ContractInfo.EndCancelPeriod = DRARIRA.AssetDesk.Contract.Helper.ContractDateHelper.CalcPeriod(value.Value, ContractInfo.ValidTo.Value, out int period);
                     ContractInfo.EndCancelUnit = period;
                     endCancelPeriodDate = value;
+                    ContractInfo.EndCancelPeriodDate = EndCancelPeriodDate_IsChecked ? value : null;
 
 
                     CalcRemindDate();
