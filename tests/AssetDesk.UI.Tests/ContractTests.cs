@@ -520,6 +520,24 @@ public class ContractTests : UiTestContext
         }
     }
 
+    [Fact]
+    public void ANewContractIsStoredWithTheLicencesPickedBeforeItsFirstSave()
+    {
+        var licences = new[] { SeedLicence(SeedContract("N-1")), SeedLicence(SeedContract("N-2")) };
+        Add(new ContractGroup { ShortName = "Lease", ContractGroupTypeID = 1, LastUpdate = DateTime.Now });
+        Add(new Vendor { VendorNameShort = "Acme", VendorName1 = "Acme Ltd", LastUpdate = DateTime.Now });
+        var cut = Open("/contractManagement/1002", 7, 13, 101, 102, 103);
+        NewContract(cut, "N-3", "Licence contract");
+        Tab(cut, "Assignments");
+        foreach (var licence in licences)
+            AddFromSearch(cut, "Software license: Metric", licence.InventoryNo);
+        cut.WaitForAssertion(() => Assert.Equal(2, GridRows(cut, "Software license: Metric").Length), TimeSpan.FromSeconds(10));
+        Save(cut);
+        cut.WaitForAssertion(() => Row(cut, "Licence contract"), TimeSpan.FromSeconds(10));
+        Assert.Equal(licences.Select(l => (long)l.SWLicensesID), Db(db => db.Set<ContractAssignment>().Where(a => a.AssignRefType == 3
+            && db.Set<Contract>().Any(c => c.ContractID == a.ContractID && c.InventoryNo == "N-3")).Select(a => a.AssignRefID).OrderBy(x => x).ToList()));
+    }
+
     private static void Tab(IRenderedComponent<App> cut, string text) =>
         cut.WaitForAssertion(() => cut.FindAll(".drarira-modal .dxbl-tabs-item").First(t => t.TextContent.Trim() == text).Click(), TimeSpan.FromSeconds(10));
 

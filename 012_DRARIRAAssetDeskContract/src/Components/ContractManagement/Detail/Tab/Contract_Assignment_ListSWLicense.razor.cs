@@ -258,7 +258,7 @@ public class Contract_Assignment_ListSWLicense : ComponentBase
             if (DetailDataInfo?.PKID == null)
                 return TypeOfStoreResult.Error;
 
-            List<ContractAssignmentIOModel> addedSWLicenseList = new List<ContractAssignmentIOModel>();
+            List<ContractAssignmentIOModel> addedSWLicenseList = LstContractSWLicenseInfo.Select(x => new ContractAssignmentIOModel() { AssignRefID = x.SWLicensesID, AssignRefType = 3, LastUpdate = DateTime.Now }).ToList();
             foreach (var item in addedSWLicenseList)
                 item.ContractID = Convert.ToInt32(DetailDataInfo?.PKID);
 
