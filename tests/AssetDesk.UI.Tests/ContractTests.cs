@@ -155,13 +155,13 @@ public class ContractTests : UiTestContext
     }
 
     /// <summary>A contract of a vendor in a group, assigned to a device and an employee, with a monthly payment plan over this year.</summary>
-    private Contract SeedContract(string inventoryNo, int groupType = 1)
+    private Contract SeedContract(string inventoryNo, int groupType = 1, int? costCenterID = null)
     {
         var group = Add(new ContractGroup { ShortName = "Group " + inventoryNo, ContractGroupTypeID = groupType, LastUpdate = DateTime.Now });
         var vendor = Add(new Vendor { VendorNameShort = "V" + inventoryNo, VendorName1 = "Vendor " + inventoryNo, LastUpdate = DateTime.Now });
         var year = new DateTime(DateTime.Now.Year, 1, 1);
         var contract = Add(new Contract { ContractGroupID = group.ContractGroupID, PartnerRefType = 1, PartnerRefID = vendor.VendorID, InventoryNo = inventoryNo,
-            Description = "Contract " + inventoryNo, ContractStatus = 1, SignedAt = year, ValidFrom = year, LastUpdate = DateTime.Now });
+            Description = "Contract " + inventoryNo, ContractStatus = 1, SignedAt = year, ValidFrom = year, CostCenterID = costCenterID, LastUpdate = DateTime.Now });
         var device = Add(new Device { HostName = "PC " + inventoryNo, LastUpdate = DateTime.Now });
         var employee = Add(new Employee { Name = "Miller " + inventoryNo, Prename = "Ann", LastUpdate = DateTime.Now });
         Add(new ContractAssignment { ContractID = contract.ContractID, AssignRefType = 2, AssignRefID = device.DeviceID, LastUpdate = DateTime.Now });
@@ -226,6 +226,31 @@ public class ContractTests : UiTestContext
         selects[^1].Change("1"); // with VAT
         Button(cut, "Search").Click();
         cut.WaitForAssertion(() => Assert.Contains("-119.00", Row(cut, $"12/1/{year}").TextContent), TimeSpan.FromSeconds(10));
+    }
+
+    [Fact]
+    public void CashFlowWithoutCompanyCodeListsTheContractsWithoutACostCenter()
+    {
+        SeedContract("Y-1");
+        foreach (var no in new[] { "Y-2", "Y-3" })
+        {
+            var code = Add(new CompanyCode { CompanyCodeCode = "CC" + no, CompanyCodeName = "Company " + no, LastUpdate = DateTime.Now });
+            SeedContract(no, costCenterID: Add(new CostCenter { CostCenterName = "KS" + no, CompanyCodeID = code.CompanyCodeID, LastUpdate = DateTime.Now }).CostCenterID);
+        }
+        var cut = Open("/contractManagement/1104", 284);
+        cut.Find("#dateTo").Change($"{DateTime.Now.Year}-03-31");
+        Search(cut, "Contract Y-");
+        // Each entry lists the three monthly payments of its own contract only.
+        foreach (var (code, listed) in new[] { ("Without company code", "Y-1"), ("CCY-2", "Y-2"), ("CCY-3", "Y-3") })
+        {
+            cut.WaitForAssertion(() =>
+            {
+                var select = cut.FindAll("select.drarira-combobox")[^3];
+                select.Change(select.QuerySelectorAll("option").First(o => o.TextContent.Contains(code)).GetAttribute("value"));
+            }, TimeSpan.FromSeconds(10));
+            Button(cut, "Search").Click();
+            cut.WaitForAssertion(() => Assert.Equal(Enumerable.Repeat(true, 3), cut.FindAll(".dxbl-grid-table tbody tr").Select(r => r.TextContent.Contains("Contract " + listed))), TimeSpan.FromSeconds(10));
+        }
     }
 
     [Fact]

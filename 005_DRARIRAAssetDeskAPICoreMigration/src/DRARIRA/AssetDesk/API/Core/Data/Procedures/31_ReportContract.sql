@@ -157,7 +157,7 @@ CREATE OR REPLACE FUNCTION "ADW_REPORT_Contract_CashFlow"("UserAdminID" bigint, 
     "DateFrom" timestamp DEFAULT NULL, "DateTo" timestamp DEFAULT NULL)
 RETURNS SETOF "ADW_RPT_ContractCashFlow" LANGUAGE sql STABLE AS $$
     SELECT * FROM "ADW_RPT_ContractRows"(NULL::"ADW_RPT_ContractCashFlow", $1) v
-    WHERE "ADW_RPT_InList"($2, v."CompanyCodeID") AND ($3 IS NULL OR v."ObjectBook_DateService" >= $3)
+    WHERE "ADW_RPT_InList"($2, coalesce(v."CompanyCodeID", 0)) AND ($3 IS NULL OR v."ObjectBook_DateService" >= $3)
         AND ($4 IS NULL OR v."ObjectBook_DateService" <= $4)
     ORDER BY v."ObjectBook_DateService", v."InventoryNo", v."ContractID"
 $$;
