@@ -538,7 +538,7 @@ public class ContractTests : UiTestContext
             cut.Find(".drarira-CheckableDatePicker input[type=checkbox]").Change(true);
             cut.Find("#contract-EndCancelPeriodDate").Change(deadline.ToString("yyyy-MM-dd"));
             Save(cut);
-            // The list's column shows the typed date (the reminder's column counts from it too).
+            // The list's "End of cancellation period" column shows the typed date.
             cut.WaitForAssertion(() => Assert.Equal(deadline.ToString("M/d/yyyy"), Row(cut, contract.Description).Children[cut.FindAll("main th").ToList()
                 .FindIndex(th => th.TextContent.EndsWith("End of cancellation period"))].TextContent.Trim()), TimeSpan.FromSeconds(10));
             Assert.Equal(deadline, Db(db => db.Set<Contract>().Find(contract.ContractID)).EndCancelPeriodDate);
