@@ -155,13 +155,13 @@ public class ContractTests : UiTestContext
     }
 
     /// <summary>A contract of a vendor in a group, assigned to a device and an employee, with a monthly payment plan over this year.</summary>
-    private Contract SeedContract(string inventoryNo, int groupType = 1)
+    private Contract SeedContract(string inventoryNo, int groupType = 1, int? costCenterID = null)
     {
         var group = Add(new ContractGroup { ShortName = "Group " + inventoryNo, ContractGroupTypeID = groupType, LastUpdate = DateTime.Now });
         var vendor = Add(new Vendor { VendorNameShort = "V" + inventoryNo, VendorName1 = "Vendor " + inventoryNo, LastUpdate = DateTime.Now });
         var year = new DateTime(DateTime.Now.Year, 1, 1);
         var contract = Add(new Contract { ContractGroupID = group.ContractGroupID, PartnerRefType = 1, PartnerRefID = vendor.VendorID, InventoryNo = inventoryNo,
-            Description = "Contract " + inventoryNo, ContractStatus = 1, SignedAt = year, ValidFrom = year, LastUpdate = DateTime.Now });
+            Description = "Contract " + inventoryNo, ContractStatus = 1, SignedAt = year, ValidFrom = year, CostCenterID = costCenterID, LastUpdate = DateTime.Now });
         var device = Add(new Device { HostName = "PC " + inventoryNo, LastUpdate = DateTime.Now });
         var employee = Add(new Employee { Name = "Miller " + inventoryNo, Prename = "Ann", LastUpdate = DateTime.Now });
         Add(new ContractAssignment { ContractID = contract.ContractID, AssignRefType = 2, AssignRefID = device.DeviceID, LastUpdate = DateTime.Now });
@@ -194,6 +194,7 @@ public class ContractTests : UiTestContext
     public void ContractReportsListTheContractsByPartnerObjectEmployeeAndLicence()
     {
         SeedLicence(SeedContract("R-1"));
+        SeedContract("R-2");
 
         var cut = Open("/contractManagement/1103", 137, 177, 275, 244);
         Assert.Contains("Writer licences", GridRow(cut, "Contract R-1").TextContent);
@@ -202,7 +203,9 @@ public class ContractTests : UiTestContext
         Services.GetRequiredService<BunitNavigationManager>().NavigateTo("/contractManagement/1101");
         Assert.Contains("Contract R-1", GridRow(cut, "PC R-1").TextContent);
         Services.GetRequiredService<BunitNavigationManager>().NavigateTo("/contractManagement/1102");
-        Assert.Contains("Contract R-1", GridRow(cut, "Miller R-1, Ann").TextContent);
+        // Each contract's row names its partner.
+        foreach (var no in new[] { "R-1", "R-2" })
+            Assert.Contains($"Vendor {no}", GridRow(cut, $"Miller {no}, Ann").TextContent);
     }
 
     [Fact]
@@ -223,6 +226,31 @@ public class ContractTests : UiTestContext
         selects[^1].Change("1"); // with VAT
         Button(cut, "Search").Click();
         cut.WaitForAssertion(() => Assert.Contains("-119.00", Row(cut, $"12/1/{year}").TextContent), TimeSpan.FromSeconds(10));
+    }
+
+    [Fact]
+    public void CashFlowWithoutCompanyCodeListsTheContractsWithoutACostCenter()
+    {
+        SeedContract("Y-1");
+        foreach (var no in new[] { "Y-2", "Y-3" })
+        {
+            var code = Add(new CompanyCode { CompanyCodeCode = "CC" + no, CompanyCodeName = "Company " + no, LastUpdate = DateTime.Now });
+            SeedContract(no, costCenterID: Add(new CostCenter { CostCenterName = "KS" + no, CompanyCodeID = code.CompanyCodeID, LastUpdate = DateTime.Now }).CostCenterID);
+        }
+        var cut = Open("/contractManagement/1104", 284);
+        cut.Find("#dateTo").Change($"{DateTime.Now.Year}-03-31");
+        Search(cut, "Contract Y-");
+        // Each entry lists the three monthly payments of its own contract only.
+        foreach (var (code, listed) in new[] { ("Without company code", "Y-1"), ("CCY-2", "Y-2"), ("CCY-3", "Y-3") })
+        {
+            cut.WaitForAssertion(() =>
+            {
+                var select = cut.FindAll("select.drarira-combobox")[^3];
+                select.Change(select.QuerySelectorAll("option").First(o => o.TextContent.Contains(code)).GetAttribute("value"));
+            }, TimeSpan.FromSeconds(10));
+            Button(cut, "Search").Click();
+            cut.WaitForAssertion(() => Assert.Equal(Enumerable.Repeat(true, 3), cut.FindAll(".dxbl-grid-table tbody tr").Select(r => r.TextContent.Contains("Contract " + listed))), TimeSpan.FromSeconds(10));
+        }
     }
 
     [Fact]
@@ -352,9 +380,11 @@ public class ContractTests : UiTestContext
     private static void AddFromSearch(IRenderedComponent<App> cut, string header, string text)
     {
         GridButton(cut, header, "Add");
-        cut.Render(); // shows the search's list (see ObjectsAndEmployeesAreAssignedWhileTheirModulesAreActive)
+        // The first opening lists the rows; a text that matches nothing empties the list.
         cut.WaitForAssertion(() => Assert.NotEmpty(cut.FindAll(".dxbl-modal .dxbl-grid-table tbody tr")), TimeSpan.FromSeconds(10));
-        cut.WaitForAssertion(() => cut.Find(".dxbl-modal .dxbl-grid-search-box").Input(text), TimeSpan.FromSeconds(10));
+        cut.Find(".dxbl-modal .dxbl-grid-search-box").Input("no such row");
+        cut.WaitForAssertion(() => Assert.Empty(cut.FindAll(".dxbl-modal .dxbl-grid-table tbody tr")), TimeSpan.FromSeconds(10));
+        cut.Find(".dxbl-modal .dxbl-grid-search-box").Input(text);
         cut.WaitForAssertion(() => cut.FindAll(".dxbl-modal .dxbl-grid-table tbody tr").First(r => r.TextContent.Contains(text)).QuerySelector("td").Click(), TimeSpan.FromSeconds(10));
         cut.FindAll(".dxbl-modal button").First(b => b.TextContent.Trim() == "Apply").Click();
     }
@@ -395,9 +425,6 @@ public class ContractTests : UiTestContext
             cut.WaitForAssertion(() => cut.FindAll(".dxbl-grid-table tbody tr").First(r => r.TextContent.Contains(listed)).Closest(".dxbl-grid").ParentElement
                 .QuerySelectorAll(".drarira-toolbar button").First(b => b.TextContent.Trim() == "Add").Click(), TimeSpan.FromSeconds(10));
             cut.WaitForAssertion(() => Assert.Contains(search, cut.Find(".dxbl-modal").TextContent), TimeSpan.FromSeconds(10));
-            // The search sets its grid's setting in an unawaited task after the popup shows and renders no more itself (all
-            // five search popups do so): the next render of the form, as a user's next action gives, shows the list.
-            cut.Render();
             cut.WaitForAssertion(() => Assert.NotEmpty(cut.FindAll(".dxbl-modal .dxbl-grid-table tbody tr")), TimeSpan.FromSeconds(10));
             cut.WaitForAssertion(() => cut.Find(".dxbl-modal .dxbl-grid-search-box").Input(picked), TimeSpan.FromSeconds(10));
             cut.WaitForAssertion(() => cut.FindAll(".dxbl-modal .dxbl-grid-table tbody tr").First(r => r.TextContent.Contains(picked)).QuerySelector("td").Click(), TimeSpan.FromSeconds(10));
@@ -494,6 +521,46 @@ public class ContractTests : UiTestContext
         Assert.Equal((2, 1, new DateTime(year + 2, 1, 1), true, 3, 3, new DateTime(year + 1, 10, 1)),
             (c.WarrantyPeriod, c.WarrantyUnit, c.WarrantyTo?.Date, c.WarrReminding, c.WarrRemindPeriod, c.WarrRemindUnit, c.WarrRemindDate?.Date));
         Assert.Equal(("4 hours", "Cabinet 3", "B-77", "Renew early"), (c.SLAResponseTimes, c.FilePlace, c.BookingNo, c.Remark));
+    }
+
+    [Fact]
+    public void ACancellationDeadlineTypedByHandIsStoredAndListed()
+    {
+        int year = DateTime.Now.Year;
+        var contracts = new[] { (SeedContract("X-1"), new DateTime(year, 6, 30)), (SeedContract("X-2"), new DateTime(year, 9, 15)) };
+        var cut = Open("/contractManagement/1002", 7, 13, 101, 102, 103);
+        foreach (var (contract, deadline) in contracts)
+        {
+            OnRow(cut, contract.Description, "Edit");
+            cut.WaitForAssertion(() => Assert.Equal(contract.InventoryNo, Field(cut, "Internal number").GetAttribute("value")), TimeSpan.FromSeconds(10));
+            Set(cut, "Contract duration", "1");
+            Unit(cut, "Contract duration").Change("0"); // years: valid to 12/31
+            cut.Find(".drarira-CheckableDatePicker input[type=checkbox]").Change(true);
+            cut.Find("#contract-EndCancelPeriodDate").Change(deadline.ToString("yyyy-MM-dd"));
+            Save(cut);
+            // The list's "End of cancellation period" column shows the typed date.
+            cut.WaitForAssertion(() => Assert.Equal(deadline.ToString("M/d/yyyy"), Row(cut, contract.Description).Children[cut.FindAll("main th").ToList()
+                .FindIndex(th => th.TextContent.EndsWith("End of cancellation period"))].TextContent.Trim()), TimeSpan.FromSeconds(10));
+            Assert.Equal(deadline, Db(db => db.Set<Contract>().Find(contract.ContractID)).EndCancelPeriodDate);
+        }
+    }
+
+    [Fact]
+    public void ANewContractIsStoredWithTheLicencesPickedBeforeItsFirstSave()
+    {
+        var licences = new[] { SeedLicence(SeedContract("N-1")), SeedLicence(SeedContract("N-2")) };
+        Add(new ContractGroup { ShortName = "Lease", ContractGroupTypeID = 1, LastUpdate = DateTime.Now });
+        Add(new Vendor { VendorNameShort = "Acme", VendorName1 = "Acme Ltd", LastUpdate = DateTime.Now });
+        var cut = Open("/contractManagement/1002", 7, 13, 101, 102, 103);
+        NewContract(cut, "N-3", "Licence contract");
+        Tab(cut, "Assignments");
+        foreach (var licence in licences)
+            AddFromSearch(cut, "Software license: Metric", licence.InventoryNo);
+        cut.WaitForAssertion(() => Assert.Equal(2, GridRows(cut, "Software license: Metric").Length), TimeSpan.FromSeconds(10));
+        Save(cut);
+        cut.WaitForAssertion(() => Row(cut, "Licence contract"), TimeSpan.FromSeconds(10));
+        Assert.Equal(licences.Select(l => (long)l.SWLicensesID), Db(db => db.Set<ContractAssignment>().Where(a => a.AssignRefType == 3
+            && db.Set<Contract>().Any(c => c.ContractID == a.ContractID && c.InventoryNo == "N-3")).Select(a => a.AssignRefID).OrderBy(x => x).ToList()));
     }
 
     private static void Tab(IRenderedComponent<App> cut, string text) =>
