@@ -357,6 +357,29 @@ public class OrganisationUiTests : UiTestContext
     }
 
     [Fact]
+    public void ABuildingWithoutDevicesMovesWithoutTheReasonPopup()
+    {
+        var from = Add(new Location { ShortName = $"Old town {tag}", LastUpdate = DateTime.Now });
+        Add(new Location { ShortName = $"New town {tag}", LastUpdate = DateTime.Now });
+        var building = Add(new Building { BuildingName = $"Shed {tag}", LocationID = from.LocationID, LastUpdate = DateTime.Now });
+        Reasons(true);
+        JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult($"\"{api.TokenForStoredUser()}\"");
+
+        var cut = Render<Building_Overview>(p => p
+            .Add(x => x.DetailDataInfo, new FormDetailBaseData { PKName = "BuildingID", PKID = building.BuildingID })
+            .Add(x => x.DetailFormWithEditBtn, true)
+            .AddCascadingValue(new List<int> { 28, 44, 119 }));
+        cut.WaitForAssertion(() => Assert.Equal($"Shed {tag}", cut.Find("input").GetAttribute("value")), Wait);
+        cut.FindAll("button").First(b => b.TextContent.Trim() == ADMasterDataRESX.Edit).Click();
+        cut.WaitForAssertion(() => cut.Find("select").Change(cut.Find("select").QuerySelectorAll("option").First(o => o.TextContent == $"New town {tag}").GetAttribute("value")), Wait);
+        cut.FindAll("button").First(b => b.TextContent.Trim() == ADMasterDataRESX.Save).Click();
+
+        cut.WaitForAssertion(() => Assert.Equal($"/7/{building.BuildingID}", NavigatedTo), Wait);
+        Assert.DoesNotContain(ADTreeRESX.ReasonDialog, cut.Markup);
+        Assert.Equal($"New town {tag}", Db(db => db.Set<Building>().Where(x => x.BuildingID == building.BuildingID).Select(x => x.Location.ShortName).Single()));
+    }
+
+    [Fact]
     public void ALocationNeedsANameATakenNameIsToldAndALocationInUseStays()
     {
         var used = Add(new Location { ShortName = $"Campus {tag}", LastUpdate = DateTime.Now });

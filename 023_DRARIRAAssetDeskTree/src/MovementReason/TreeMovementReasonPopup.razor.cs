@@ -51,8 +51,9 @@ namespace DRARIRA.AssetDesk.Tree.MovementReason
         public async Task<bool> ExistDevicesUnderMD(ConnectedNodeType? connectedNodeType /*Fill type*/, long? connectedNodeID /*In case of group id */)
         {
             // Node types outside this list return true, so the reason is asked for without
-            // checking for devices.
-            if (connectedNodeType is not (ConnectedNodeType.MasterData or ConnectedNodeType.WorkingFile or ConnectedNodeType.ADManager or ConnectedNodeType.ADManagerGroup or ConnectedNodeType.DynamicGroup))
+            // checking for devices; a building, floor, room or employee that moves asks only with devices placed in it.
+            if (connectedNodeType is not (ConnectedNodeType.MasterData or ConnectedNodeType.WorkingFile or ConnectedNodeType.ADManager or ConnectedNodeType.ADManagerGroup or ConnectedNodeType.DynamicGroup
+                or ConnectedNodeType.Building or ConnectedNodeType.Floor or ConnectedNodeType.Rooms or ConnectedNodeType.Employee))
             {
                 return true;
             }
