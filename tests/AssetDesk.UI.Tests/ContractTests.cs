@@ -444,13 +444,12 @@ public class ContractTests : UiTestContext
         OnRow(cut, "Contract M-1", "Edit");
         GridButton(cut, "Notice", "New");
         Set(cut, "Title", "Renewal");
-        var save = () => cut.FindAll(".drarira-modal").Last().QuerySelectorAll(".drarira-modal-footer button").First(b => b.TextContent == "Save").Click();
-        save();
+        SaveInner(cut);
         // The notice is required too: the message box names it and the memo's form stays open.
         cut.WaitForAssertion(() => Assert.Equal("Notice", cut.Find(".drarira-messagebox .drarira-modal-body").TextContent.Trim()), TimeSpan.FromSeconds(10));
         cut.Find(".drarira-messagebox button").Click();
         Set(cut, "Notice", "Call the vendor in October");
-        save();
+        SaveInner(cut);
         cut.WaitForAssertion(() => Assert.Contains("Call the vendor in October", GridRows(cut, "Notice").Single().TextContent), TimeSpan.FromSeconds(10));
         using var scope = api.Services.CreateScope();
         Assert.Contains(scope.ServiceProvider.GetRequiredService<ApplicationDbContext>().Set<ContractMemo>(), m => m.ContractID == contract.ContractID && m.Title == "Renewal");

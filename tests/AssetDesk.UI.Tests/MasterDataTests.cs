@@ -305,6 +305,20 @@ public class OrganisationUiTests : UiTestContext
         return db.SaveChanges();
     });
 
+    /// <summary>As the tree's node detail shows the building (with its Edit button): Edit, the location picked, Save.</summary>
+    private IRenderedComponent<Building_Overview> MoveBuilding(Building building, string location)
+    {
+        var cut = Render<Building_Overview>(p => p
+            .Add(x => x.DetailDataInfo, new FormDetailBaseData { PKName = "BuildingID", PKID = building.BuildingID })
+            .Add(x => x.DetailFormWithEditBtn, true)
+            .AddCascadingValue(new List<int> { 28, 44, 119 }));
+        cut.WaitForAssertion(() => Assert.Equal(building.BuildingName, cut.Find("input").GetAttribute("value")), Wait);
+        cut.FindAll("button").First(b => b.TextContent.Trim() == ADMasterDataRESX.Edit).Click();
+        cut.WaitForAssertion(() => cut.Find("select").Change(cut.Find("select").QuerySelectorAll("option").First(o => o.TextContent == location).GetAttribute("value")), Wait);
+        cut.FindAll("button").First(b => b.TextContent.Trim() == ADMasterDataRESX.Save).Click();
+        return cut;
+    }
+
     [Fact]
     public void ABuildingMovedInItsNodeDetailAsksForTheReasonAndCarriesItsNodeAndDevicesAlong()
     {
@@ -325,15 +339,7 @@ public class OrganisationUiTests : UiTestContext
         Reasons(true);
         JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult($"\"{api.TokenForStoredUser()}\"");
 
-        // As the tree's node detail shows it: with its Edit button.
-        var cut = Render<Building_Overview>(p => p
-            .Add(x => x.DetailDataInfo, new FormDetailBaseData { PKName = "BuildingID", PKID = building.BuildingID })
-            .Add(x => x.DetailFormWithEditBtn, true)
-            .AddCascadingValue(new List<int> { 28, 44, 119 }));
-        cut.WaitForAssertion(() => Assert.Equal($"Mill {tag}", cut.Find("input").GetAttribute("value")), Wait);
-        cut.FindAll("button").First(b => b.TextContent.Trim() == ADMasterDataRESX.Edit).Click();
-        cut.WaitForAssertion(() => cut.Find("select").Change(cut.Find("select").QuerySelectorAll("option").First(o => o.TextContent == $"New town {tag}").GetAttribute("value")), Wait);
-        cut.FindAll("button").First(b => b.TextContent.Trim() == ADMasterDataRESX.Save).Click();
+        var cut = MoveBuilding(building, $"New town {tag}");
 
         cut.WaitForAssertion(() => Assert.Contains(ADTreeRESX.ReasonDialog, cut.Markup), Wait);
         cut.Find("#ReasonEditForm").Submit();
@@ -365,14 +371,7 @@ public class OrganisationUiTests : UiTestContext
         Reasons(true);
         JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult($"\"{api.TokenForStoredUser()}\"");
 
-        var cut = Render<Building_Overview>(p => p
-            .Add(x => x.DetailDataInfo, new FormDetailBaseData { PKName = "BuildingID", PKID = building.BuildingID })
-            .Add(x => x.DetailFormWithEditBtn, true)
-            .AddCascadingValue(new List<int> { 28, 44, 119 }));
-        cut.WaitForAssertion(() => Assert.Equal($"Shed {tag}", cut.Find("input").GetAttribute("value")), Wait);
-        cut.FindAll("button").First(b => b.TextContent.Trim() == ADMasterDataRESX.Edit).Click();
-        cut.WaitForAssertion(() => cut.Find("select").Change(cut.Find("select").QuerySelectorAll("option").First(o => o.TextContent == $"New town {tag}").GetAttribute("value")), Wait);
-        cut.FindAll("button").First(b => b.TextContent.Trim() == ADMasterDataRESX.Save).Click();
+        var cut = MoveBuilding(building, $"New town {tag}");
 
         cut.WaitForAssertion(() => Assert.Equal($"/7/{building.BuildingID}", NavigatedTo), Wait);
         Assert.DoesNotContain(ADTreeRESX.ReasonDialog, cut.Markup);
