@@ -27,9 +27,11 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
         private readonly IRepository<Building> _buildingRepository;
         private readonly IRepository<Address> _addressRepository;
         private readonly IRepository<UserDefInfosSetting> _userDefInfosSettingRepository;
+        private readonly IRepository<LogGroup> _treeNodeRepository;
         private ICurrentContextService _currentContextService;
-        public BuildingService(IRepository<Building> buildingRepository, IRepository<Address> addressRepository, IRepository<UserDefInfosSetting> userDefInfosSettingRepository, ICurrentContextService currentContextService)
+        public BuildingService(IRepository<Building> buildingRepository, IRepository<Address> addressRepository, IRepository<UserDefInfosSetting> userDefInfosSettingRepository, IRepository<LogGroup> treeNodeRepository, ICurrentContextService currentContextService)
         {
+            _treeNodeRepository = treeNodeRepository;
             _buildingRepository = buildingRepository;
             _addressRepository = addressRepository;
             _userDefInfosSettingRepository = userDefInfosSettingRepository;
@@ -130,6 +132,8 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                 building.LastUpdate = DateTime.Now;
                 bool moved = await _buildingRepository.GetAsync(x => x.BuildingID == building.BuildingID && x.LocationID != building.LocationID, cancellationToken).AnyAsync(cancellationToken);
                 await _buildingRepository.UpdateAsync(building, cancellationToken);
+                // Its tree node shows the building's name, as the tree's generation names it.
+                await _treeNodeRepository.UpdateAsync(x => x.RefType == (int)ConnectedNodeType.Buildings && x.RefID == building.BuildingID, x => new LogGroup { GroupName = building.BuildingName }, cancellationToken);
                 // A stored building that changed its location carries its tree node and devices
                 // along (with the reason, if given); the procedure reads the new location, so it
                 // runs after UpdateAsync.

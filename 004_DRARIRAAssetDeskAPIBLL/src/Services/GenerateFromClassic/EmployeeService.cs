@@ -24,10 +24,12 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
         private readonly IRepository<Employee> _employeeRepository;
         private readonly IRepository<CostCenter> _costCenterRepository;
         private readonly IRepository<UserDefInfosSetting> _userDefInfosSettingRepository;
+        private readonly IRepository<LogGroup> _treeNodeRepository;
         private readonly ICurrentContextService _currentContextService;
 
-        public EmployeeService(IRepository<Employee> employeeRepository, IRepository<CostCenter> costCenterRepository, IRepository<UserDefInfosSetting> userDefInfosSettingRepository, ICurrentContextService currentContextService)
+        public EmployeeService(IRepository<Employee> employeeRepository, IRepository<CostCenter> costCenterRepository, IRepository<UserDefInfosSetting> userDefInfosSettingRepository, IRepository<LogGroup> treeNodeRepository, ICurrentContextService currentContextService)
         {
+            _treeNodeRepository = treeNodeRepository;
             _employeeRepository = employeeRepository;
             _costCenterRepository = costCenterRepository;
             _userDefInfosSettingRepository = userDefInfosSettingRepository;
@@ -79,6 +81,8 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                     employee.LastUpdateLogOnUser = currentUserAdminName;
                     bool moved = await _employeeRepository.GetAsync(x => x.EmployeeID == employee.EmployeeID && (x.LocationID != employee.LocationID || x.BuildingID != employee.BuildingID || x.FloorID != employee.FloorID || x.RoomID != employee.RoomID || x.DepartmentID != employee.DepartmentID), cancellationToken).AnyAsync(cancellationToken);
                     await _employeeRepository.UpdateAsync(employee, cancellationToken);
+                    // His tree nodes show his full name ("Name, Prename").
+                    await _treeNodeRepository.UpdateAsync(x => x.RefType == 6 && x.RefID == employee.EmployeeID, x => new LogGroup { GroupName = employee.FullName() }, cancellationToken);
                     // A stored employee whose place changed carries his tree node and devices
                     // along, after the update, with the reason if one is given.
                     if (moved)

@@ -128,6 +128,8 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                     floor.LastUpdateLogOnUser = currentName;
                     bool moved = await _floorRepository.GetAsync(x => x.FloorID == floor.FloorID && (x.LocationID != floor.LocationID || x.BuildingID != floor.BuildingID), cancellationToken).AnyAsync(cancellationToken);
                     await _floorRepository.UpdateAsync(floor, cancellationToken, true);
+                    // Its tree node shows the floor's name, as the tree's generation names it.
+                    await _treeNodeRepository.UpdateAsync(x => x.RefType == (int)ConnectedNodeType.Floor && x.RefID == floor.FloorID, x => new LogGroup { GroupName = floor.FloorName }, cancellationToken);
                     // A stored floor that changed its location or building carries its tree node
                     // and devices along, with the reason if one is given.
                     if (moved)

@@ -165,6 +165,8 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 					data.LastUpdateLogOnUser = userReferenceName;
 
         await _locationRepository.UpdateAsync(data, cancellationToken);
+					// Its tree node shows the short name, as the tree's generation names it.
+					await _treeNodeRepository.UpdateAsync(x => x.RefType == (int)ConnectedNodeType.Location && x.RefID == data.LocationID, x => new LogGroup { GroupName = data.ShortName }, cancellationToken);
 				}
 
                 // Data is the location's ID as it stands after the save, or null when the model

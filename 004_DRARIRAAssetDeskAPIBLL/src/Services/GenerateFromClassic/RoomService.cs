@@ -153,6 +153,8 @@ public class RoomService : IRoomService, IScopedDependency
                 // The save comes before the history entry, so the procedure receives the RoomID
                 // the room holds after UpdateAsync.
                 await _roomRepository.UpdateAsync(room, cancellationToken, true);
+                // Its tree node shows the room's name, as the tree's generation names it.
+                await _treeNodeRepository.UpdateAsync(x => x.RefType == (int)TreeNodeType.Room && x.RefID == room.RoomID, x => new Model.Entities.GenerateFromClassic.LogGroup { GroupName = room.RoomName }, cancellationToken);
 
                 // A stored room that changed its location, building or floor carries its tree node
                 // and devices along, with the reason if one is given.

@@ -147,8 +147,9 @@ RETURNS TABLE("EmployeeID" integer, "Name" text, "Prename" text, "PrenameName" t
 $$;
 
 -- Carries a master data row that changed its place (building, floor, room, employee) along: its tree node goes under
--- the node of its nearest place (room, floor, building, location, department), the devices placed at it take its place,
--- and each gets a new history entry with the reason (its open one ends), as a device moved in the tree does.
+-- the node of its nearest place (room, floor, building, location, department), the floors and rooms in it and the
+-- devices placed at it take its place, and each device gets a new history entry with the reason (its open one ends),
+-- as a device moved in the tree does.
 CREATE OR REPLACE FUNCTION "ADW_Organisation_MasterDataUpdateLogGroupHistoryDescr"("ConnectedNodeType" integer,
     "ConnectedNodeID" bigint, "Description" text)
 RETURNS TABLE("Updated" integer) LANGUAGE plpgsql AS $$
@@ -167,6 +168,10 @@ BEGIN
             (5, 5, 'DepartmentID')) v(o, t, c) JOIN "LogGroup" n ON n."RefType" = v.t AND n."RefID" = (r ->> v.c)::integer
             WHERE v.t <> $1 ORDER BY v.o LIMIT 1) p
         WHERE g."RefType" = $1 AND g."RefID" = $2;
+        UPDATE "Floor" f SET "LocationID" = (r ->> 'LocationID')::integer WHERE $1 = 7 AND f."BuildingID" = $2;
+        UPDATE "Room" m SET "LocationID" = (r ->> 'LocationID')::integer,
+            "BuildingID" = CASE WHEN $1 = 16 THEN (r ->> 'BuildingID')::integer ELSE m."BuildingID" END
+        WHERE CASE $1 WHEN 7 THEN m."BuildingID" = $2 WHEN 16 THEN m."FloorID" = $2 ELSE false END;
         SELECT string_agg(format('%I = t.%I', c, c), ', ') INTO places
         FROM unnest(ARRAY['LocationID', 'BuildingID', 'FloorID', 'RoomID', 'DepartmentID']) c WHERE r ? c;
         EXECUTE format('WITH u AS (UPDATE "DeviceMDLogGroup" m SET %s, "LastUpdate" = now() FROM %I t WHERE t.%I = $1
