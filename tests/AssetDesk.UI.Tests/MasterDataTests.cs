@@ -489,4 +489,88 @@ public class OrganisationUiTests : UiTestContext
         Assert.Equal((1, 1, 1), Db(db => (db.Set<Building>().Count(x => x.BuildingName == $"Hall {tag}"),
             db.Set<Department>().Count(x => x.DepartmentName == $"Audit {tag}"), db.Set<CostCenter>().Count(x => x.CostCenterName == $"5000 {tag}"))));
     }
+
+    /// <summary>Old town › Mill › F1 › R1 › Doe, Jane, each with its tree node, and Barn in New town.</summary>
+    private (Location, Building, Floor, Room, LogGroup[]) Branch()
+    {
+        Reasons(false);
+        var old = Add(new Location { ShortName = $"Old town {tag}", LastUpdate = DateTime.Now });
+        var mill = Add(new Building { BuildingName = $"Mill {tag}", LocationID = old.LocationID, LastUpdate = DateTime.Now });
+        Add(new Building { BuildingName = $"Barn {tag}", Location = new Location { ShortName = $"New town {tag}", LastUpdate = DateTime.Now }, LastUpdate = DateTime.Now });
+        var floor = Add(new Floor { FloorName = $"F1 {tag}", LocationID = old.LocationID, BuildingID = mill.BuildingID, LastUpdate = DateTime.Now });
+        var room = Add(new Room { RoomName = $"R1 {tag}", RoomType = new RoomType { TypeName = $"Office {tag}" }, LocationID = old.LocationID, BuildingID = mill.BuildingID, FloorID = floor.FloorID, LastUpdate = DateTime.Now });
+        var doe = Add(new Employee { Name = $"Doe {tag}", Prename = "Jane", LastUpdate = DateTime.Now });
+        LogGroup parent = null;
+        var nodes = new[] { (9, old.LocationID, old.ShortName), (7, mill.BuildingID, mill.BuildingName), (16, floor.FloorID, floor.FloorName), (4, room.RoomID, room.RoomName), (6, doe.EmployeeID, $"Doe {tag}, Jane") }
+            .Select(x => parent = Add(new LogGroup { RefType = x.Item1, RefID = x.Item2, GroupName = x.Item3, ParentLogGroupID = parent?.LogGroupID, HasChild = x.Item1 != 6, LastUpdate = DateTime.Now })).ToArray();
+        return (old, mill, floor, room, nodes);
+    }
+
+    private static readonly int[] Places = [42, 43, 118, 28, 44, 45, 46, 47, 48, 49, 119, 120, 121, 34, 20, 31, 148];
+
+    [Fact]
+    public void RenamedMasterDataRenamesItsTreeNodesAndATakenNameLeavesThem()
+    {
+        var (old, _, _, _, nodes) = Branch();
+        Add(new Building { BuildingName = $"Silo {tag}", LocationID = old.LocationID, LastUpdate = DateTime.Now });
+        foreach (var (list, name) in new[] { (401, $"Old town {tag}"), (402, $"Mill {tag}"), (403, $"F1 {tag}"), (404, $"R1 {tag}"), (406, $"Doe {tag}") })
+        {
+            var cut = Open(list, Places);
+            Rename(cut, name, "New " + name);
+            Saved(cut, "New " + name);
+        }
+        var taken = Open(402, Places);
+        Rename(taken, $"New Mill {tag}", $"Silo {tag}");
+        taken.WaitForAssertion(() => Assert.Contains(ADMasterDataRESX.DuplicateBuilding, taken.Find(".drarira-modal").TextContent), Wait);
+
+        // The tree, opened anew at the employee's node, shows the branch by the new names.
+        JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult($"\"{api.TokenForStoredUser(107)}\"");
+        int role = Db(db => db.Set<UserRole>().Max(x => x.UserRoleID));
+        foreach (var node in nodes)
+            Add(new UserRoleToLogGroup { UserRoleID = role, LogGroupID = node.LogGroupID });
+        Services.GetRequiredService<BunitNavigationManager>().NavigateTo($"/{nodes[4].LogGroupID}");
+        var tree = Render<App>();
+        tree.WaitForAssertion(() => Assert.Equal([$"New Old town {tag}", $"New Mill {tag}", $"New F1 {tag}", $"New R1 {tag}", $"New Doe {tag}, Jane"],
+            tree.FindAll(".ant-tree-title").Select(x => x.TextContent.Trim())), Wait);
+    }
+
+    /// <summary>The row opened with Edit, the options picked in its selection lists (0 the first), Save.</summary>
+    private static void Move(IRenderedComponent<App> cut, string row, params string[] options)
+    {
+        Row(cut, row);
+        Button(cut, "Edit");
+        cut.WaitForAssertion(() => Assert.Equal(row, cut.Find(".drarira-modal input").GetAttribute("value")), Wait);
+        for (int n = 0; n < options.Length; n++)
+            if (options[n] != null) Pick(cut, n, options[n]);
+        Button(cut, "Save");
+    }
+
+    /// <summary>The list's row holds the texts.</summary>
+    private static void Listed(IRenderedComponent<App> cut, string row, params string[] texts) => cut.WaitForAssertion(() =>
+    {
+        Assert.Empty(cut.FindAll(".drarira-modal"));
+        Assert.All(texts, text => Assert.Contains(text, cut.FindAll(".dxbl-grid tr").Last(r => r.TextContent.Contains(row)).TextContent));
+    }, Wait);
+
+    [Fact]
+    public void AMovedBuildingOrFloorCarriesTheFloorsAndRoomsInItAlong()
+    {
+        var (_, _, floor, room, _) = Branch();
+        var cut = Open(402, Places);
+        Move(cut, $"Mill {tag}", $"New town {tag}");
+        Listed(cut, $"Mill {tag}", $"New town {tag}");
+        cut = Open(403, Places);
+        Listed(cut, $"F1 {tag}", $"New town {tag}", $"Mill {tag}");
+        cut = Open(404, Places);
+        Listed(cut, $"R1 {tag}", $"New town {tag}", $"Mill {tag}");
+
+        // The floor's building box offers the buildings of its (new) location.
+        cut = Open(403, Places);
+        Move(cut, $"F1 {tag}", null, $"Barn {tag}");
+        Listed(cut, $"F1 {tag}", $"Barn {tag}");
+        cut = Open(404, Places);
+        Listed(cut, $"R1 {tag}", $"New town {tag}", $"Barn {tag}");
+        var barn = Db(db => db.Set<Building>().Single(x => x.BuildingName == $"Barn {tag}"));
+        Assert.Equal((barn.LocationID, barn.LocationID, (int?)barn.BuildingID), Db(db => (db.Set<Floor>().Find(floor.FloorID).LocationID, db.Set<Room>().Find(room.RoomID).LocationID, db.Set<Room>().Find(room.RoomID).BuildingID)));
+    }
 }

@@ -165,8 +165,6 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 					data.LastUpdateLogOnUser = userReferenceName;
 
         await _locationRepository.UpdateAsync(data, cancellationToken);
-					// Its tree node shows the short name, as the tree's generation names it.
-					await _treeNodeRepository.UpdateAsync(x => x.RefType == (int)ConnectedNodeType.Location && x.RefID == data.LocationID, x => new LogGroup { GroupName = data.ShortName }, cancellationToken);
 				}
 
                 // Data is the location's ID as it stands after the save, or null when the model
@@ -266,6 +264,8 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                     // The location is saved before the address so that its LocationID is set by
                     // the time it is copied into ConnectedNodeID below.
                     await _locationRepository.UpdateAsync(location, cancellationToken);
+                    // Its tree node shows the short name, as the tree's generation names it.
+                    await _treeNodeRepository.UpdateAsync(x => x.RefType == (int)ConnectedNodeType.Location && x.RefID == location.LocationID, x => new LogGroup { GroupName = location.ShortName }, cancellationToken);
                 }
 
                 // Store Address if provided
