@@ -93,6 +93,15 @@ public class BotTests : UiTestContext
         return Render<App>();
     }
 
+    /// <summary>The chat at /askbot once it has loaded its history and texts (its last step scrolls to the newest message), as a user sees it before asking.</summary>
+    private IRenderedComponent<App> OpenChat()
+    {
+        int before = JSInterop.Invocations["onNewMessage"].Count;
+        var cut = Open("/askbot");
+        cut.WaitForAssertion(() => Assert.True(JSInterop.Invocations["onNewMessage"].Count > before), TimeSpan.FromSeconds(10));
+        return cut;
+    }
+
     private static void Ask(IRenderedComponent<App> cut, string question)
     {
         cut.WaitForElement("#userinput").Change(question);
@@ -112,7 +121,7 @@ public class BotTests : UiTestContext
     {
         SignIn();
         await Trained(Toner, Logout);
-        var cut = Open("/askbot");
+        var cut = OpenChat();
         Ask(cut, ""); // an empty question is not sent
         Ask(cut, "Wo liegt der Toner?");
         // The stand-in streams the context passage of the prompt back word by word.
@@ -125,7 +134,7 @@ public class BotTests : UiTestContext
         var history = Messages(cut);
         // The view stores each turn without awaiting it: the second turn must be in before the reopening.
         Assert.True(SpinWait.SpinUntil(() => Stored().Contains("Quantenphysik"), 5000));
-        cut = Open("/askbot");
+        cut = OpenChat();
         cut.WaitForAssertion(() => Assert.Equal(history, Messages(cut)), TimeSpan.FromSeconds(10));
         cut.FindAll(".bot-popup-footer button").Single(b => b.TextContent.Contains("Clear chat history")).Click();
         cut.WaitForAssertion(() => Assert.Empty(Messages(cut)), TimeSpan.FromSeconds(10));
@@ -230,7 +239,7 @@ public class BotTests : UiTestContext
         Assert.NotEmpty(Rows<ADW_BotTextAndVector>().Single(t => t.Purpose == "Printer").Features);
 
         // Opened again, the UI does not import the unchanged file again: the shipped texts keep their trained vectors.
-        cut = Open("/askbot");
+        cut = OpenChat();
         Ask(cut, "Where are the handover receipts listed?");
         cut.WaitForAssertion(() => Assert.Equal("The handover and return receipts are listed in the menu under Lifecycle, Handovers / Returns.", Messages(cut)[1]), TimeSpan.FromSeconds(10));
         Assert.All(Rows<ADW_BotTextAndVector>(), t => Assert.NotEmpty(t.Features));
