@@ -61,6 +61,13 @@ public class UiApi : WebApplicationFactory<api::Program>
         ApiUrl = $"http://127.0.0.1:{port}/api/";
     }
 
+    /// <summary>The class's API stops and its pooled connections close, so that the classes after it find PostgreSQL's connections free.</summary>
+    protected override void Dispose(bool disposing)
+    {
+        base.Dispose(disposing);
+        NpgsqlConnection.ClearAllPools();
+    }
+
     protected override void ConfigureWebHost(IWebHostBuilder builder)
     {
         builder.UseEnvironment("Development");
