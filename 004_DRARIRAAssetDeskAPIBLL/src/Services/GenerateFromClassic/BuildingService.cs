@@ -31,10 +31,10 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
         private ICurrentContextService _currentContextService;
         public BuildingService(IRepository<Building> buildingRepository, IRepository<Address> addressRepository, IRepository<UserDefInfosSetting> userDefInfosSettingRepository, IRepository<LogGroup> treeNodeRepository, ICurrentContextService currentContextService)
         {
-            _treeNodeRepository = treeNodeRepository;
             _buildingRepository = buildingRepository;
             _addressRepository = addressRepository;
             _userDefInfosSettingRepository = userDefInfosSettingRepository;
+            _treeNodeRepository = treeNodeRepository;
             _currentContextService = currentContextService;
         }
 

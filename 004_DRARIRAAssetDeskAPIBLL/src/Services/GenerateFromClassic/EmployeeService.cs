@@ -29,10 +29,10 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
         public EmployeeService(IRepository<Employee> employeeRepository, IRepository<CostCenter> costCenterRepository, IRepository<UserDefInfosSetting> userDefInfosSettingRepository, IRepository<LogGroup> treeNodeRepository, ICurrentContextService currentContextService)
         {
-            _treeNodeRepository = treeNodeRepository;
             _employeeRepository = employeeRepository;
             _costCenterRepository = costCenterRepository;
             _userDefInfosSettingRepository = userDefInfosSettingRepository;
+            _treeNodeRepository = treeNodeRepository;
             _currentContextService = currentContextService;
         }
         /// <summary>
