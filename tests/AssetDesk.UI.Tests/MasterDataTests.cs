@@ -491,7 +491,7 @@ public class OrganisationUiTests : UiTestContext
     }
 
     /// <summary>Old town › Mill › F1 › R1 › Doe, Jane, each with its tree node, and Barn in New town.</summary>
-    private (Location, Building, Floor, Room, LogGroup[]) Branch()
+    private (Location, Floor, Room, LogGroup[]) Branch()
     {
         Reasons(false);
         var old = Add(new Location { ShortName = $"Old town {tag}", LastUpdate = DateTime.Now });
@@ -503,7 +503,7 @@ public class OrganisationUiTests : UiTestContext
         LogGroup parent = null;
         var nodes = new[] { (9, old.LocationID, old.ShortName), (7, mill.BuildingID, mill.BuildingName), (16, floor.FloorID, floor.FloorName), (4, room.RoomID, room.RoomName), (6, doe.EmployeeID, $"Doe {tag}, Jane") }
             .Select(x => parent = Add(new LogGroup { RefType = x.Item1, RefID = x.Item2, GroupName = x.Item3, ParentLogGroupID = parent?.LogGroupID, HasChild = x.Item1 != 6, LastUpdate = DateTime.Now })).ToArray();
-        return (old, mill, floor, room, nodes);
+        return (old, floor, room, nodes);
     }
 
     private static readonly int[] Places = [42, 43, 118, 28, 44, 45, 46, 47, 48, 49, 119, 120, 121, 34, 20, 31, 148];
@@ -511,7 +511,7 @@ public class OrganisationUiTests : UiTestContext
     [Fact]
     public void RenamedMasterDataRenamesItsTreeNodesAndATakenNameLeavesThem()
     {
-        var (old, _, _, _, nodes) = Branch();
+        var (old, _, _, nodes) = Branch();
         Add(new Building { BuildingName = $"Silo {tag}", LocationID = old.LocationID, LastUpdate = DateTime.Now });
         foreach (var (list, name) in new[] { (401, $"Old town {tag}"), (402, $"Mill {tag}"), (403, $"F1 {tag}"), (404, $"R1 {tag}"), (406, $"Doe {tag}") })
         {
@@ -555,7 +555,7 @@ public class OrganisationUiTests : UiTestContext
     [Fact]
     public void AMovedBuildingOrFloorCarriesTheFloorsAndRoomsInItAlong()
     {
-        var (_, _, floor, room, _) = Branch();
+        var (_, floor, room, _) = Branch();
         var cut = Open(402, Places);
         Move(cut, $"Mill {tag}", $"New town {tag}");
         Listed(cut, $"Mill {tag}", $"New town {tag}");
