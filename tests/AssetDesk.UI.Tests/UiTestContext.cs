@@ -143,6 +143,17 @@ public abstract class UiTestContext : BunitContext, IClassFixture<UiApi>
         Services.AddScoped<AuthenticationStateProvider, CustomAuthStateProvider>();
     }
 
+    /// <summary>
+    /// The rendered components finish their (asynchronous) disposal before the services go: AntDesign's listener
+    /// store, disposed with the services, must not be emptied by a component's disposal at the same time.
+    /// </summary>
+    protected override void Dispose(bool disposing)
+    {
+        if (disposing)
+            DisposeComponentsAsync().GetAwaiter().GetResult();
+        base.Dispose(disposing);
+    }
+
     /// <summary>Reads or changes the API's database in a scope of its own.</summary>
     protected R Db<R>(Func<ApplicationDbContext, R> query)
     {
