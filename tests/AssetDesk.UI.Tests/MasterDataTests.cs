@@ -67,12 +67,18 @@ public class OrganisationUiTests : UiTestContext
         Button(cut, "Save");
     }
 
+    /// <summary>The row opened with Edit, once its form shows the row's name in its first box.</summary>
+    private static void Edit(IRenderedComponent<App> cut, string row)
+    {
+        Row(cut, row);
+        Button(cut, "Edit");
+        cut.WaitForAssertion(() => Assert.Equal(row, cut.Find(".drarira-modal input").GetAttribute("value")), Wait);
+    }
+
     /// <summary>The row opened with Edit, its first box renamed, Save.</summary>
     private static void Rename(IRenderedComponent<App> cut, string from, string to)
     {
-        Row(cut, from);
-        Button(cut, "Edit");
-        cut.WaitForAssertion(() => Assert.Equal(from, cut.Find(".drarira-modal input").GetAttribute("value")), Wait);
+        Edit(cut, from);
         Type(cut, 0, to);
         Button(cut, "Save");
     }
@@ -537,9 +543,7 @@ public class OrganisationUiTests : UiTestContext
     /// <summary>The row opened with Edit, the options picked in its selection lists (0 the first), Save.</summary>
     private static void Move(IRenderedComponent<App> cut, string row, params string[] options)
     {
-        Row(cut, row);
-        Button(cut, "Edit");
-        cut.WaitForAssertion(() => Assert.Equal(row, cut.Find(".drarira-modal input").GetAttribute("value")), Wait);
+        Edit(cut, row);
         for (int n = 0; n < options.Length; n++)
             if (options[n] != null) Pick(cut, n, options[n]);
         Button(cut, "Save");
