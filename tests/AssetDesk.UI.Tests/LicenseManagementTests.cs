@@ -89,7 +89,7 @@ public class LicenseManagementTests : UiTestContext
         // Auto-allocate on (rule 1), upgrade off; the bundled C hangs under A.
         Assert.Equal([true, false], new[] { ADLicenseManagementRESX.LicenseRule_IsAutoallocate, ADLicenseManagementRESX.LicenseRule_IsUpgrade }.Select(c => rows[0].Children[Column(cut, $"{ADLicenseManagementRESX.Rule}: {c}")].QuerySelector("input").HasAttribute("checked")));
         rows[0].QuerySelector("span").Click();
-        Assert.Equal([$"A{tag}", $"C{tag}"], cut.FindAll("tbody tr").Select(r => r.Children[0].TextContent.Trim().TrimStart('▾', '▸').Trim()));
+        cut.WaitForAssertion(() => Assert.Equal([$"A{tag}", $"C{tag}"], cut.FindAll("tbody tr").Select(r => r.Children[0].TextContent.Trim().TrimStart('▾', '▸').Trim())));
     }
 
     private IRenderedComponent<Report_LicenseOverview> Opened()
