@@ -35,8 +35,8 @@ public class LicenseManagementTests : UiTestContext
         Assert.Equal(["background: #ffffb0", "background: #ff7e75", "background: #ff7e75"], Colours(cut, "B"));
 
         Row(cut, "A").Children[0].Click();
+        cut.WaitForAssertion(() => Assert.Contains(ADLicenseManagementRESX.LMOverview_Bundle, Row(cut, "A").NextElementSibling?.TextContent));
         var detail = Row(cut, "A").NextElementSibling;
-        Assert.Contains(ADLicenseManagementRESX.LMOverview_Bundle, detail.TextContent);
         Assert.Equal([$"C{tag}"], detail.QuerySelectorAll("table tbody tr").Select(r => r.Children[0].TextContent.Trim()).Where(n => n.EndsWith(tag)));
 
         Box(cut, code1.CompanyCodeCode).Change(true);
