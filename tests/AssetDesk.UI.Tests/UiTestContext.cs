@@ -154,6 +154,21 @@ public abstract class UiTestContext : BunitContext, IClassFixture<UiApi>
         base.Dispose(disposing);
     }
 
+    /// <summary>
+    /// Waits for a stored value: the assertion reads the database again until it holds or the wait runs out (bUnit's
+    /// WaitForAssertion checks again only when a component renders, and a value may be stored after the last render).
+    /// </summary>
+    protected void WaitForStored(Action assertion, TimeSpan? timeout = null)
+    {
+        var end = DateTime.UtcNow + (timeout ?? DefaultWaitTimeout);
+        for (; ; Thread.Sleep(50))
+            try { assertion(); return; }
+            catch (Exception) when (DateTime.UtcNow < end) { }
+    }
+
+    /// <summary>The components rendered so far are disposed, as a browser leaves its page, so that a test renders only what it uses.</summary>
+    protected void Leave() => DisposeComponentsAsync().GetAwaiter().GetResult();
+
     /// <summary>Reads or changes the API's database in a scope of its own.</summary>
     protected R Db<R>(Func<ApplicationDbContext, R> query)
     {
