@@ -37,6 +37,7 @@ public class CloudTests : UiTestContext
     /// <summary>The program at an address, signed in with a token of a stored user whose role holds the rights.</summary>
     private IRenderedComponent<App> Open(string address, params int[] rights)
     {
+        Leave(); // the page opened before is no longer used
         JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult($"\"{api.TokenForStoredUser(rights)}\"");
         Services.GetRequiredService<BunitNavigationManager>().NavigateTo(address);
         return Render<App>();
@@ -58,7 +59,7 @@ public class CloudTests : UiTestContext
         On(cut, () => cut.Find("#ClientId").Change("client-1"));
         On(cut, () => cut.Find("#ClientSecret").Change("secret-1"));
         On(cut, () => cut.Find("form").Submit());
-        cut.WaitForAssertion(() => Assert.Equal("contoso-tenant", Db(c => c.Set<ADW_CloudSet>().Single()).TenantId), Wait);
+        WaitForStored(() => Assert.Equal("contoso-tenant", Db(c => c.Set<ADW_CloudSet>().Single()).TenantId), Wait);
 
         // Read back: the page opened again shows what was stored.
         cut = Open("/Cloud/Config", 76, 79);
@@ -108,7 +109,7 @@ public class CloudTests : UiTestContext
                 list.Change(list.QuerySelectorAll("option").Single(o => o.TextContent == choice[i]).GetAttribute("value"));
             });
         On(cut, () => cut.Find("form").Submit());
-        cut.WaitForAssertion(() => Assert.True(Db(c => c.Set<ADW_CloudTransferOption>().Any(o => o.OptionName == "AccountingArea" && o.AttributeName == south.CompanyCodeID.ToString()))), Wait);
+        WaitForStored(() => Assert.True(Db(c => c.Set<ADW_CloudTransferOption>().Any(o => o.OptionName == "AccountingArea" && o.AttributeName == south.CompanyCodeID.ToString()))), Wait);
 
         cut = OpenTransferOptions();
         Assert.Equal(choice, cut.FindAll(Combos).Select(s => s.QuerySelector("option[selected]")?.TextContent));
@@ -143,7 +144,7 @@ public class CloudTests : UiTestContext
         foreach (var mail in new[] { "bbeispiel@demo-tenant.example", "csample@demo-tenant.example" })
             On(cut, () => cut.FindAll("tr").First(r => r.TextContent.Contains(mail)).QuerySelector("input[type=checkbox]").Change(false));
         On(cut, () => Button(cut, ADCloudRESX.StoreSelection).Click());
-        cut.WaitForAssertion(() => Assert.Equal(["7f0a60be-5e52-4e81-a820-b8b06d335309", "99cf846a-b3fe-469e-b89b-98ef2744c7a7"],
+        WaitForStored(() => Assert.Equal(["7f0a60be-5e52-4e81-a820-b8b06d335309", "99cf846a-b3fe-469e-b89b-98ef2744c7a7"],
             Db(c => c.Set<ADW_CloudExcluded>().Where(x => x.ADW_CloudSetID == settingId).Select(x => x.ExternalId).OrderBy(x => x).ToList())), Wait);
 
         // The differences: Anna Muster is matched and changed, the others are new.
@@ -157,11 +158,15 @@ public class CloudTests : UiTestContext
 
         // Applied: the matched employee is changed, the others are created, the excluded ones are not.
         On(cut, () => Button(cut, ADCloudRESX.Apply).Click());
-        cut.WaitForAssertion(() => Assert.Equal("Anna", Db(c => c.Set<Employee>().Single(e => e.Email == "amuster@demo-tenant.example").Prename)), Wait);
-        var mails = Db(c => c.Set<Employee>().Select(e => e.Email).ToList());
-        Assert.Contains("dtester@demo-tenant.example", mails);
-        Assert.DoesNotContain("bbeispiel@demo-tenant.example", mails);
-        Assert.Single(mails, "amuster@demo-tenant.example");
+        WaitForStored(() => Assert.Equal("Anna", Db(c => c.Set<Employee>().Single(e => e.Email == "amuster@demo-tenant.example").Prename)), Wait);
+        // The employees are stored one after the other: the call may still be running.
+        WaitForStored(() =>
+        {
+            var mails = Db(c => c.Set<Employee>().Select(e => e.Email).ToList());
+            Assert.Contains("dtester@demo-tenant.example", mails);
+            Assert.DoesNotContain("bbeispiel@demo-tenant.example", mails);
+            Assert.Single(mails, "amuster@demo-tenant.example");
+        }, Wait);
     }
 
     [Fact]

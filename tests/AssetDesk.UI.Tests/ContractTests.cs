@@ -325,7 +325,7 @@ public class ContractTests : UiTestContext
         // The licence has 5 (3 allocated); the contract now holds 8: the user is asked and the licence takes 8.
         cut.WaitForAssertion(() => Assert.Contains("8", cut.Find(".drarira-messagebox .drarira-modal-body").TextContent), TimeSpan.FromSeconds(10));
         cut.FindAll(".drarira-messagebox button").First(b => b.TextContent == "Yes").Click();
-        cut.WaitForAssertion(() =>
+        WaitForStored(() =>
         {
             using var scope = api.Services.CreateScope();
             Assert.Equal(8, scope.ServiceProvider.GetRequiredService<ApplicationDbContext>().Set<SWLicenses>().Find(licence.SWLicensesID).Quantity);

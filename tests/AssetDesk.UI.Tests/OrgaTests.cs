@@ -112,7 +112,7 @@ public class OrgaTests : UiTestContext
 
         Row(cut, "Tower server");
         Button(cut, "Delete");
-        cut.WaitForAssertion(() => Assert.False(Db(c => c.Set<DeviceType>().Any(x => x.TypeName == "Tower server"))), TimeSpan.FromSeconds(10));
+        WaitForStored(() => Assert.False(Db(c => c.Set<DeviceType>().Any(x => x.TypeName == "Tower server"))), TimeSpan.FromSeconds(10));
         Assert.Contains("Blade server", Listed(cut, "Blade server"));
     }
 
@@ -132,7 +132,7 @@ public class OrgaTests : UiTestContext
 
         Row(cut, "Chair");
         Button(cut, "Delete");
-        cut.WaitForAssertion(() => Assert.False(Db(c => c.Set<DeviceType>().Any(x => x.TypeName == "Chair"))), TimeSpan.FromSeconds(10));
+        WaitForStored(() => Assert.False(Db(c => c.Set<DeviceType>().Any(x => x.TypeName == "Chair"))), TimeSpan.FromSeconds(10));
     }
 
     /// <summary>The object group of the chattels, numbered 10 as the code has it.</summary>
@@ -195,7 +195,7 @@ public class OrgaTests : UiTestContext
 
         Row(cut, "Service centre");
         Button(cut, "Delete");
-        cut.WaitForAssertion(() => Assert.Null(Db(c => c.Set<UserRole>().SingleOrDefault(x => x.UserRoleName == "Service centre"))), TimeSpan.FromSeconds(10));
+        WaitForStored(() => Assert.Null(Db(c => c.Set<UserRole>().SingleOrDefault(x => x.UserRoleName == "Service centre"))), TimeSpan.FromSeconds(10));
     }
 
     /// <summary>Chooses the option in the combo box of the row that shows the text.</summary>
@@ -306,7 +306,7 @@ public class OrgaTests : UiTestContext
         Button(cut, "Apply");
         cut.WaitForAssertion(() => Assert.Equal("jdoe", cut.Find("#user-ADUsername").GetAttribute("value")), TimeSpan.FromSeconds(10));
         Button(cut, "Save");
-        cut.WaitForAssertion(() => Assert.Equal(new Guid(Convert.FromHexString("0f1e2d3c4b5a69788796a5b4c3d2e1f0")).ToString(),
+        WaitForStored(() => Assert.Equal(new Guid(Convert.FromHexString("0f1e2d3c4b5a69788796a5b4c3d2e1f0")).ToString(),
             Db(c => c.Set<UserAdmin>().Single(x => x.UserName == "jdoe").ADguid)), TimeSpan.FromSeconds(10));
         cut.WaitForAssertion(() => Assert.Empty(cut.FindAll(".drarira-modal")), TimeSpan.FromSeconds(10));
 
@@ -322,7 +322,7 @@ public class OrgaTests : UiTestContext
 
         Row(cut, "bjones");
         Button(cut, "Delete");
-        cut.WaitForAssertion(() => Assert.Null(Db(c => c.Set<UserAdmin>().SingleOrDefault(x => x.UserName == "bjones"))), TimeSpan.FromSeconds(10));
+        WaitForStored(() => Assert.Null(Db(c => c.Set<UserAdmin>().SingleOrDefault(x => x.UserName == "bjones"))), TimeSpan.FromSeconds(10));
     }
 
     [Fact]
@@ -401,12 +401,15 @@ public class OrgaTests : UiTestContext
         // No licence can be had: its info is refused, told, and the import goes on without a user count.
         cut.WaitForAssertion(() => Assert.Contains("AssetDeskLicense/GetInfo", cut.Find(".drarira-messagebox").TextContent), TimeSpan.FromSeconds(10));
         cut.Find(".drarira-messagebox button").Click();
-        cut.WaitForAssertion(() => Assert.NotNull(Db(c => c.Set<UserAdmin>().SingleOrDefault(x => x.UserName == "bmiller"))), TimeSpan.FromSeconds(10));
-
-        var imported = Db(c => c.Set<UserAdmin>().Where(x => x.UserName == "asmith" || x.UserName == "bmiller").ToList());
-        Assert.Equal(["Miller, Bob", "Smith, Anna"], imported.Select(x => x.UserFullName).Order());
-        Assert.Contains(imported, x => x.ADguid == new Guid(Convert.FromHexString("11223344556677889900aabbccddeeff")).ToString());
-        Assert.All(imported, x => Assert.True(Db(c => c.Set<UserAdminToUserRole>().Any(r => r.UserAdminID == x.UserAdminID && r.UserRoleID == role.UserRoleID))));
+        WaitForStored(() => Assert.NotNull(Db(c => c.Set<UserAdmin>().SingleOrDefault(x => x.UserName == "bmiller"))), TimeSpan.FromSeconds(10));
+        // The import stores user after user, each one's role after it: the call may still be running.
+        WaitForStored(() =>
+        {
+            var imported = Db(c => c.Set<UserAdmin>().Where(x => x.UserName == "asmith" || x.UserName == "bmiller").ToList());
+            Assert.Equal(["Miller, Bob", "Smith, Anna"], imported.Select(x => x.UserFullName).Order());
+            Assert.Contains(imported, x => x.ADguid == new Guid(Convert.FromHexString("11223344556677889900aabbccddeeff")).ToString());
+            Assert.All(imported, x => Assert.True(Db(c => c.Set<UserAdminToUserRole>().Any(r => r.UserAdminID == x.UserAdminID && r.UserRoleID == role.UserRoleID))));
+        }, TimeSpan.FromSeconds(10));
         // The list names each user's directory account and, through the role, the company code.
         Button(cut, "Close");
         cut.WaitForAssertion(() => Assert.Contains("CC-D1", cut.FindAll("tr").Single(r => r.TextContent.Contains("bmiller") && r.TextContent.Contains("Miller, Bob")).TextContent), TimeSpan.FromSeconds(10));
