@@ -135,6 +135,7 @@ public class AssetDetailTests : UiTestContext
         using (var scope = api.Services.CreateScope())
             Assert.Equal($"Model {tag} v2", scope.ServiceProvider.GetRequiredService<ApplicationDbContext>().Set<Device>().Find(device.DeviceID).Model);
 
+        Leave();
         var readOnly = Render<Asset_01_PCAndServer>(p => p.Add(x => x.NodeDetailInfo, new NodeDetailData { PKID = device.DeviceID })
             .AddCascadingValue(new List<int> { 196 }));
         readOnly.WaitForAssertion(() => Assert.Equal($"Model {tag} v2", readOnly.Find("#PcAndServer-model").GetAttribute("value")));
@@ -146,6 +147,7 @@ public class AssetDetailTests : UiTestContext
     {
         foreach (var type in new[] { "Swivel", "Stool" })
         {
+            Leave();
             var chattel = Device(d => (d.Model, d.Type) = ($"Chair {tag}", type));
             Seed(new CommercialDevData { DeviceID = chattel.DeviceID, LastUpdate = DateTime.Now });
             var cut = Render<Asset_10_Chattel>(p => p.Add(x => x.NodeDetailInfo, new NodeDetailData { PKID = chattel.DeviceID })
@@ -235,9 +237,11 @@ public class AssetDetailTests : UiTestContext
         cut.WaitForAssertion(() => Assert.EndsWith($"/{node.LogGroupID}", Services.GetRequiredService<BunitNavigationManager>().Uri));
         using (var scope = api.Services.CreateScope())
             Assert.Equal(nodeB.LogGroupID, scope.ServiceProvider.GetRequiredService<ApplicationDbContext>().Set<LogGroup>().Find(node.LogGroupID).ParentLogGroupID);
+        Leave();
         var history = Render<AssetLocalizationHistory>(p => p.Add(x => x.NodeDetailInfo, new NodeDetailData { PKID = device.DeviceID }));
         history.WaitForAssertion(() => Assert.Contains(roomB.RoomName, history.Markup));
         // The tab shows the latest move with its reason once reopened (the program reloads the page).
+        Leave();
         cut = Render<AssetLocalization>(p => p.Add(x => x.NodeDetailInfo, new NodeDetailData { PKID = device.DeviceID, TreeNodeID = node.LogGroupID }));
         cut.WaitForAssertion(() => Assert.Equal($"Moved {tag}", cut.Find("#asset-reason").GetAttribute("value")));
     }
@@ -303,9 +307,12 @@ public class AssetDetailTests : UiTestContext
         Assert.Empty(cut.FindAll(".dxbl-tabs"));
     }
 
-    private IRenderedComponent<Asset> RenderAsset(Device device, int[] rights, int? objectRight = null) =>
-        Render<Asset>(p => p.Add(x => x.NodeDetailInfo, new NodeDetailData { PKID = device.DeviceID, ObjectRight = objectRight })
+    private IRenderedComponent<Asset> RenderAsset(Device device, int[] rights, int? objectRight = null)
+    {
+        Leave();
+        return Render<Asset>(p => p.Add(x => x.NodeDetailInfo, new NodeDetailData { PKID = device.DeviceID, ObjectRight = objectRight })
             .AddCascadingValue(new List<int>(rights)));
+    }
 
     internal static List<string> Tabs(IRenderedComponent<Microsoft.AspNetCore.Components.IComponent> cut) =>
         cut.FindAll(".dxbl-tabs-item").Select(t => t.TextContent.Trim()).ToList();

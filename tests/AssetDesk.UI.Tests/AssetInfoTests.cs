@@ -104,7 +104,7 @@ public class AssetInfoTests : UiTestContext
         hosts().Change(hosts().QuerySelectorAll("option").First(o => o.TextContent == hostB.HostName).GetAttribute("value"));
         AssetDetailTests.Button(cut, UiTexts.Save).Click();
 
-        cut.WaitForAssertion(() => AssetDetailTests.Button(cut, UiTexts.Edit));
+        AssetDetailTests.Button(cut, UiTexts.Edit);
         Assert.Equal([(link.DeviceVirtualID, hostB.DeviceID)], Db(db => db.Set<DeviceVirtual>().Where(x => x.DeviceID == vm.DeviceID).AsEnumerable().Select(x => (x.DeviceVirtualID, x.ConnectedDeviceID)).ToList()));
         Assert.True(Db(db => db.Set<Device>().Find(vm.DeviceID).IsVirtual));
     }
@@ -127,13 +127,13 @@ public class AssetInfoTests : UiTestContext
         // Saving without a change sends nothing.
         AssetDetailTests.Button(cut, UiTexts.Edit).Click();
         AssetDetailTests.Button(cut, UiTexts.Save).Click();
-        cut.WaitForAssertion(() => AssetDetailTests.Button(cut, UiTexts.Edit));
+        AssetDetailTests.Button(cut, UiTexts.Edit);
         Assert.Equal(place.LastUpdate, Db(db => db.Set<DeviceMDLogGroup>().Find(place.DeviceMDLogGroupID).LastUpdate));
 
         AssetDetailTests.Button(cut, UiTexts.Edit).Click();
         responsible().Change(responsible().QuerySelectorAll("option").First(o => o.TextContent.StartsWith(ben.Name)).GetAttribute("value"));
         AssetDetailTests.Button(cut, UiTexts.Save).Click();
-        cut.WaitForAssertion(() => AssetDetailTests.Button(cut, UiTexts.Edit));
+        AssetDetailTests.Button(cut, UiTexts.Edit);
         var stored = Db(db => db.Set<DeviceMDLogGroup>().Find(place.DeviceMDLogGroupID));
         Assert.Equal((ben.EmployeeID, user.EmployeeID, $"CU {tag}"), (stored.ResponsibleEmployeeID, stored.EmployeeID, stored.CostUnit));
     }

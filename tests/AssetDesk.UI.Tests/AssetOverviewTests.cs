@@ -167,8 +167,11 @@ public class AssetOverviewTests : UiTestContext
         return device;
     }
 
-    private IRenderedComponent<Asset> RenderAsset(Device device, long? node, params int[] rights) =>
-        Render<Asset>(p => p.Add(x => x.NodeDetailInfo, new NodeDetailData { PKID = device.DeviceID, TreeNodeID = node })
+    private IRenderedComponent<Asset> RenderAsset(Device device, long? node, params int[] rights)
+    {
+        Leave();
+        return Render<Asset>(p => p.Add(x => x.NodeDetailInfo, new NodeDetailData { PKID = device.DeviceID, TreeNodeID = node })
             .AddCascadingValue(new List<int>(rights))
             .AddCascadingValue(Render<DRARIRA.Controls.Controls.Common.DRARIRAPopupMessageBox>().Instance));
+    }
 }
