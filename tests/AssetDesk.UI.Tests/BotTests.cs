@@ -89,6 +89,7 @@ public class BotTests : UiTestContext
 
     private IRenderedComponent<App> Open(string address)
     {
+        Leave();
         Services.GetRequiredService<BunitNavigationManager>().NavigateTo(address);
         return Render<App>();
     }

@@ -68,6 +68,7 @@ public class OptionsTests : UiTestContext
 
     private IRenderedComponent<App> Open(string address, string item = null)
     {
+        Leave();
         Services.GetRequiredService<BunitNavigationManager>().NavigateTo(address);
         var cut = Render<App>();
         cut.WaitForAssertion(() => Assert.NotEmpty(cut.FindAll(".card-footer button")), TimeSpan.FromSeconds(20));
@@ -177,7 +178,7 @@ public class OptionsTests : UiTestContext
             Press(cut, ADOptionsRESX.Edit);
             cut.FindAll("#mainboard_HotSwappable")[0].Change(on); // the page's switch, before the open form's own
             Press(cut, ADOptionsRESX.Save);
-            cut.WaitForAssertion(() => Assert.Equal(on ? "1" : "0", Rows<ADTrackerSet>().SingleOrDefault(x => x.SettingName == "IsActiveDirectoryUseSSL")?.SettingValue), TimeSpan.FromSeconds(10));
+            WaitForStored(() => Assert.Equal(on ? "1" : "0", Rows<ADTrackerSet>().SingleOrDefault(x => x.SettingName == "IsActiveDirectoryUseSSL")?.SettingValue), TimeSpan.FromSeconds(10));
         }
         Ssl(true);
         Assert.Contains("The LDAP server is unavailable.", Tested());

@@ -231,16 +231,17 @@ public class ProtocolTests : UiTestContext
         Click(cut, () => Button(cut, ADProtocolRESX.CaptionDoReturnProtocol));
         Answer(ADProtocolRESX.MsgBoxCreateReturnProtocol);
         PreviewedAndSaved(cut, tag + "-b");
-        cut.WaitForAssertion(() => Assert.Equal(handovers[1].ObjectHandoverProtocolID, Protocols(devices).Last().ParentObjectHandoverProtocolID));
-        cut.WaitForAssertion(() => Assert.Single(Receipts()));
+        WaitForStored(() => Assert.Equal(handovers[1].ObjectHandoverProtocolID, Protocols(devices).Last().ParentObjectHandoverProtocolID));
+        WaitForStored(() => Assert.Single(Receipts()));
 
         // A receipt for the first handover, opened from its row.
         Click(cut, () => Row(cut, tag + "-a").Children[1]);
         Click(cut, () => Button(cut, ADProtocolRESX.CreateReceipt));
         PreviewedAndSaved(cut, tag + "-a");
-        cut.WaitForAssertion(() => Assert.Equal(2, Receipts().Count));
+        WaitForStored(() => Assert.Equal(2, Receipts().Count));
+        // The receipt's links are stored by a call after the receipt's.
+        WaitForStored(() => Assert.Equal([handovers[0].ObjectHandoverProtocolID], Receipts().Last().ObjectHandoverProtocolToReceipts.Select(x => x.ObjectHandoverProtocolID)));
         var receipt = Receipts().Last();
-        Assert.Equal([handovers[0].ObjectHandoverProtocolID], receipt.ObjectHandoverProtocolToReceipts.Select(x => x.ObjectHandoverProtocolID));
         cut.WaitForAssertion(() => Assert.NotNull(Row(cut, tag + "-a").QuerySelector("img[src$='Icon_Pdf.png']")));
         Click(cut, () => Row(cut, tag + "-a").Children[1]);
         Click(cut, () => Button(cut, ADProtocolRESX.OpenReceipt));
@@ -264,7 +265,7 @@ public class ProtocolTests : UiTestContext
         Click(cut, () => Row(cut, tag + "-c").Children[1]);
         Click(cut, () => Button(cut, ADProtocolRESX.CreateReceipt));
         PreviewedAndSaved(cut, "Return receipt", tag + "-c");
-        cut.WaitForAssertion(() => Assert.Single(Receipts()));
+        WaitForStored(() => Assert.Single(Receipts()));
     }
 
     private ObjectHandoverProtocolReceipt Receipt(string name, int status, params ObjectHandoverProtocol[] protocols)

@@ -102,10 +102,10 @@ public class ReportTests : UiTestContext
         // Sorting descending by name is stored as the user's layout of grid 100 and comes back when he opens the report again.
         var header = () => cut.FindAll("table.dxbl-grid-table thead th").First(x => x.TextContent.StartsWith("Device: Asset name"));
         cut.InvokeAsync(() => header().Click()).Wait();
-        cut.WaitForAssertion(() => Assert.Matches("\"AssetName\"[^}]*\"SortOrder\":1", StoredLayout(100)), Wait);
+        WaitForStored(() => Assert.Matches("\"AssetName\"[^}]*\"SortOrder\":1", StoredLayout(100)), Wait);
         cut.InvokeAsync(() => header().Click()).Wait();
         Assert.Equal([$"{s.Tag}-PC-B", $"{s.Tag}-PC-A"], Column(cut, "Device: Asset name"));
-        cut.WaitForAssertion(() => Assert.Matches("\"AssetName\"[^}]*\"SortOrder\":2", StoredLayout(100)), Wait);
+        WaitForStored(() => Assert.Matches("\"AssetName\"[^}]*\"SortOrder\":2", StoredLayout(100)), Wait);
         var again = Page("/report/100", null, 107);
         Loaded(again);
         Search(again, s.Tag);
@@ -140,6 +140,7 @@ public class ReportTests : UiTestContext
         var s = NewScene();
         var cut = Open($"/report/100/{s.NodeA}", null, 107);
         cut.WaitForAssertion(() => Assert.Equal([$"{s.Tag}-PC-A"], Column(cut, "Device: Asset name")), Wait);
+        Leave();
         cut = Page($"/report/200/{s.NodeB}", null, 107);
         cut.WaitForAssertion(() => Assert.Equal([$"{s.Tag}-PC-B"], Column(cut, "Asset: Asset name")), Wait);
     }
@@ -154,6 +155,7 @@ public class ReportTests : UiTestContext
         Assert.Contains("Commercial: Inventory number", cut.Find("table.dxbl-grid-table thead").TextContent);
         Assert.DoesNotContain("Commercial: Purchase price", cut.Find("table.dxbl-grid-table thead").TextContent);
 
+        Leave();
         cut = Page("/report/100", licence, 107, 87);
         Loaded(cut);
         Search(cut, s.Tag);

@@ -83,6 +83,7 @@ public class ShellTests : UiTestContext
         CultureInfo.CurrentUICulture = new CultureInfo(chosen.UICultures[0].Value);
         try
         {
+            Leave();
             Services.GetRequiredService<BunitNavigationManager>().NavigateTo("/"); // the controller's redirect
             cut = Render<App>();
             cut.WaitForAssertion(() => Assert.Contains("Berichte", cut.Find(".navMenu").TextContent), TimeSpan.FromSeconds(20));
