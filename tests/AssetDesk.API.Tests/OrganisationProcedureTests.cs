@@ -176,16 +176,21 @@ public class OrganisationProcedureTests(ApiFactory factory)
     }
 
     [Fact]
-    public async Task GeneratingTheTreeHangsEachPlaceUnderItsParent()
+    public async Task GeneratingTheTreeHangsEachPlaceAndMarkedEmployeeUnderItsParent()
     {
         var location = await Add(new Location { ShortName = $"Loc{tag}" });
         var building = await Add(new Building { LocationID = location.LocationID, BuildingName = $"Bld{tag}", LastUpdate = DateTime.Now });
+        var department = await Add(new Department { DepartmentName = $"Dep{tag}", LastUpdate = DateTime.Now });
+        // A place goes before the department; without either the employee's node sits at the top.
+        var placed = await Add(new Employee { Name = $"Doe{tag}", BuildingID = building.BuildingID, DepartmentID = department.DepartmentID, IsCreateEmployeeInTree = true, LastUpdate = DateTime.Now });
+        var free = await Add(new Employee { Name = $"Roe{tag}", IsCreateEmployeeInTree = true, LastUpdate = DateTime.Now });
 
         Assert.True((await factory.ClientFor(1, "tester").GetAsync("api/LogGroup/GenerateTree").ReadResponse<object>()).IsSuccess);
 
         using var context = TestDatabase.NewContext();
-        var nodes = context.Set<LogGroup>().Where(g => (g.RefType == 9 && g.RefID == location.LocationID) || (g.RefType == 7 && g.RefID == building.BuildingID)).ToList();
-        Assert.Equal(nodes.Single(g => g.RefType == 9).LogGroupID, nodes.Single(g => g.RefType == 7).ParentLogGroupID);
+        LogGroup Node(int type, int id) => context.Set<LogGroup>().Single(g => g.RefType == type && g.RefID == id);
+        Assert.Equal((Node(9, location.LocationID).LogGroupID, Node(7, building.BuildingID).LogGroupID, null, $"Doe{tag}"),
+            (Node(7, building.BuildingID).ParentLogGroupID, Node(6, placed.EmployeeID).ParentLogGroupID, Node(6, free.EmployeeID).ParentLogGroupID, Node(6, placed.EmployeeID).GroupName));
     }
 
     [Fact]

@@ -12,6 +12,7 @@ using DRARIRA.AssetDesk.Tree.Resources;
 using DRARIRA.Controls.Classes;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
+using UiTexts = AssetManagerUI.Resources.LocalizationRESX;
 
 namespace AssetDesk.UI.Tests;
 
@@ -31,6 +32,7 @@ public class OrganisationUiTests : UiTestContext
     /// <summary>As Open, with a company code given to the user's role (the lists show the rows of the role's company codes).</summary>
     private IRenderedComponent<App> Open(int id, CompanyCode code, params int[] rights)
     {
+        Leave();
         JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult($"\"{api.TokenForStoredUser(rights)}\"");
         if (code != null)
             Add(new UserRoleToCompanyCode { UserRoleID = Db(db => db.Set<UserRole>().Max(x => x.UserRoleID)), CompanyCodeID = code.CompanyCodeID });
@@ -361,6 +363,7 @@ public class OrganisationUiTests : UiTestContext
         // Each device's entry of its earlier place ends; a new one tells the move with its reason.
         Assert.Equal(ids.SelectMany(id => new[] { (id, "Bought", true), (id, $"Moved {tag}", false) }).Order(),
             Db(db => db.Set<LogGroupHistory>().Where(x => ids.Contains(x.DeviceID)).AsEnumerable().Select(x => (x.DeviceID, x.Description, x.ToDateTime != null)).Order().ToList()));
+        Leave();
         var history = Render<AssetLocalizationHistory>(p => p.Add(x => x.NodeDetailInfo, new NodeDetailData { PKID = ids[0] }));
         // The reason column starts hidden: the grid's column chooser shows it.
         history.WaitForAssertion(() => history.FindAll("button").First(b => b.TextContent == "Column chooser").Click(), Wait);
@@ -450,7 +453,7 @@ public class OrganisationUiTests : UiTestContext
         Edit();
         Field(cut, 1, "Dock 8");
         Button(cut, "Save");
-        cut.WaitForAssertion(() => Assert.Equal("Dock 8", Value(dock, id)), Wait);
+        WaitForStored(() => Assert.Equal("Dock 8", Value(dock, id)), Wait);
         // The name emptied: refused, the field not stored either (the save goes on once the message is confirmed).
         cut.WaitForAssertion(() => Assert.Empty(cut.FindAll(".drarira-modal")), Wait);
         Edit();
@@ -496,7 +499,7 @@ public class OrganisationUiTests : UiTestContext
             db.Set<Department>().Count(x => x.DepartmentName == $"Audit {tag}"), db.Set<CostCenter>().Count(x => x.CostCenterName == $"5000 {tag}"))));
     }
 
-    /// <summary>Old town › Mill › F1 › R1 › Doe, Jane, each with its tree node, and Barn in New town.</summary>
+    /// <summary>Old town › Mill › F1 › R1 › Doe, Jane (placed in R1), each with its tree node, and Barn in New town.</summary>
     private (Location, Floor, Room, LogGroup[]) Branch()
     {
         Reasons(false);
@@ -505,7 +508,7 @@ public class OrganisationUiTests : UiTestContext
         Add(new Building { BuildingName = $"Barn {tag}", Location = new Location { ShortName = $"New town {tag}", LastUpdate = DateTime.Now }, LastUpdate = DateTime.Now });
         var floor = Add(new Floor { FloorName = $"F1 {tag}", LocationID = old.LocationID, BuildingID = mill.BuildingID, LastUpdate = DateTime.Now });
         var room = Add(new Room { RoomName = $"R1 {tag}", RoomType = new RoomType { TypeName = $"Office {tag}" }, LocationID = old.LocationID, BuildingID = mill.BuildingID, FloorID = floor.FloorID, LastUpdate = DateTime.Now });
-        var doe = Add(new Employee { Name = $"Doe {tag}", Prename = "Jane", LastUpdate = DateTime.Now });
+        var doe = Add(new Employee { Name = $"Doe {tag}", Prename = "Jane", LocationID = old.LocationID, BuildingID = mill.BuildingID, FloorID = floor.FloorID, RoomID = room.RoomID, LastUpdate = DateTime.Now });
         LogGroup parent = null;
         var nodes = new[] { (9, old.LocationID, old.ShortName), (7, mill.BuildingID, mill.BuildingName), (16, floor.FloorID, floor.FloorName), (4, room.RoomID, room.RoomName), (6, doe.EmployeeID, $"Doe {tag}, Jane") }
             .Select(x => parent = Add(new LogGroup { RefType = x.Item1, RefID = x.Item2, GroupName = x.Item3, ParentLogGroupID = parent?.LogGroupID, HasChild = x.Item1 != 6, LastUpdate = DateTime.Now })).ToArray();
@@ -530,14 +533,81 @@ public class OrganisationUiTests : UiTestContext
         taken.WaitForAssertion(() => Assert.Contains(ADMasterDataRESX.DuplicateBuilding, taken.Find(".drarira-modal").TextContent), Wait);
 
         // The tree, opened anew at the employee's node, shows the branch by the new names.
-        JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult($"\"{api.TokenForStoredUser(107)}\"");
+        Tree($"/{nodes[4].LogGroupID}", nodes, $"New Old town {tag}", $"New Mill {tag}", $"New F1 {tag}", $"New R1 {tag}", $"New Doe {tag}, Jane");
+    }
+
+    /// <summary>The tree opened anew at the address by a user whose role is granted the nodes; it shows the titles.</summary>
+    private IRenderedComponent<App> Tree(string address, IEnumerable<LogGroup> granted, params string[] titles)
+    {
+        Leave();
+        JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult($"\"{api.TokenForStoredUser([107, 122, .. Places])}\"");
         int role = Db(db => db.Set<UserRole>().Max(x => x.UserRoleID));
-        foreach (var node in nodes)
+        foreach (var node in granted)
             Add(new UserRoleToLogGroup { UserRoleID = role, LogGroupID = node.LogGroupID });
-        Services.GetRequiredService<BunitNavigationManager>().NavigateTo($"/{nodes[4].LogGroupID}");
+        Services.GetRequiredService<BunitNavigationManager>().NavigateTo(address);
         var tree = Render<App>();
-        tree.WaitForAssertion(() => Assert.Equal([$"New Old town {tag}", $"New Mill {tag}", $"New F1 {tag}", $"New R1 {tag}", $"New Doe {tag}, Jane"],
-            tree.FindAll(".ant-tree-title").Select(x => x.TextContent.Trim())), Wait);
+        tree.WaitForAssertion(() => Assert.Equal(titles, tree.FindAll(".ant-tree-title").Select(x => x.TextContent.Trim())), Wait);
+        return tree;
+    }
+
+    /// <summary>Start › Group in tree › Generate tree in the menu, and the message that tells it done confirmed.</summary>
+    private static void GenerateTree(IRenderedComponent<App> cut)
+    {
+        cut.WaitForAssertion(() => cut.Find(".navMenu a[href='/']").Click(), Wait);
+        cut.WaitForAssertion(() => cut.FindAll(".navMenu li > div").Single(x => x.TextContent.Trim() == UiTexts.MenuStart_GroupInTree).Click(), Wait);
+        cut.WaitForAssertion(() => cut.FindAll(".navMenu a").Single(x => x.TextContent.Trim() == UiTexts.MenuStart_GenerateTree).Click(), Wait);
+        cut.WaitForAssertion(() => Assert.Contains(UiTexts.TreeRegenerated, cut.Find(".drarira-messagebox").TextContent), Wait);
+        Button(cut, "OK");
+    }
+
+    [Fact]
+    public void GenerateTreeGivesDepartmentsAndTheEmployeesMarkedForItTheirNodesOnceAndOpenInTreeOpensThem()
+    {
+        var yard = Add(new Location { ShortName = $"Yard {tag}", LastUpdate = DateTime.Now });
+        var hall = Add(new Building { BuildingName = $"Hall {tag}", LocationID = yard.LocationID, LastUpdate = DateTime.Now });
+        var floor = Add(new Floor { FloorName = $"L0 {tag}", LocationID = yard.LocationID, BuildingID = hall.BuildingID, LastUpdate = DateTime.Now });
+        var room = Add(new Room { RoomName = $"Box {tag}", RoomType = new RoomType { TypeName = $"Office {tag}" }, LocationID = yard.LocationID, BuildingID = hall.BuildingID, FloorID = floor.FloorID, LastUpdate = DateTime.Now });
+        var (sales, audit) = (Add(new Department { DepartmentName = $"Sales {tag}", LastUpdate = DateTime.Now }), Add(new Department { DepartmentName = $"Audit {tag}", LastUpdate = DateTime.Now }));
+        var ann = Add(new Employee { Name = $"Ann {tag}", Prename = "Lee", LocationID = yard.LocationID, BuildingID = hall.BuildingID, FloorID = floor.FloorID, RoomID = room.RoomID, IsCreateEmployeeInTree = true, LastUpdate = DateTime.Now });
+        var bob = Add(new Employee { Name = $"Bob {tag}", Prename = "Ray", DepartmentID = audit.DepartmentID, IsCreateEmployeeInTree = true, LastUpdate = DateTime.Now });
+        var cid = Add(new Employee { Name = $"Cid {tag}", RoomID = room.RoomID, LastUpdate = DateTime.Now });
+        LogGroup[] Nodes(int type, int id) => Db(db => db.Set<LogGroup>().Where(x => x.RefType == type && x.RefID == id).ToArray());
+        // Departments at the top; Ann under her room, Bob under his department, Cid (not marked) without a node; one node each, also after a second run.
+        for (int run = 0; run < 2; run++)
+        {
+            GenerateTree(Open(405, [.. Places, 249]));
+            Assert.Equal((null, null, Nodes(4, room.RoomID).Single().LogGroupID, Nodes(5, audit.DepartmentID).Single().LogGroupID, $"Ann {tag}, Lee", 0),
+                (Nodes(5, sales.DepartmentID).Single().ParentLogGroupID, Nodes(5, audit.DepartmentID).Single().ParentLogGroupID, Nodes(6, ann.EmployeeID).Single().ParentLogGroupID,
+                Nodes(6, bob.EmployeeID).Single().ParentLogGroupID, Nodes(6, ann.EmployeeID).Single().GroupName, Nodes(6, cid.EmployeeID).Length));
+        }
+
+        // "Open in tree" in the lists opens the tree at the node, with the master data in the detail.
+        foreach (var (list, row, address) in new[] { (405, $"Sales {tag}", $"/5/{sales.DepartmentID}"), (406, $"Ann {tag}", $"/6/{ann.EmployeeID}") })
+        {
+            var cut = Open(list, Places);
+            Row(cut, row);
+            Button(cut, ADMasterDataRESX.CaptionBranchToGroup);
+            cut.WaitForAssertion(() => Assert.Equal(address, JSInterop.Invocations["open"].Last().Arguments[0]), Wait);
+        }
+        var view = Tree($"/5/{sales.DepartmentID}", Nodes(5, sales.DepartmentID), $"Sales {tag}");
+        view.WaitForAssertion(() => Assert.Contains($"Sales {tag}", view.FindAll(".rootDetail input").Select(x => x.GetAttribute("value"))), Wait);
+        var branch = new[] { Nodes(9, yard.LocationID), Nodes(7, hall.BuildingID), Nodes(16, floor.FloorID), Nodes(4, room.RoomID), Nodes(6, ann.EmployeeID) }.Select(x => x.Single()).ToArray();
+        var tree = Tree($"/6/{ann.EmployeeID}", branch, branch.Select(x => x.GroupName).ToArray());
+        tree.WaitForAssertion(() => Assert.Contains($"Ann {tag}", tree.FindAll(".rootDetail input").Select(x => x.GetAttribute("value"))), Wait);
+    }
+
+    [Fact]
+    public void ARenamedDepartmentRenamesItsNodeAndATakenNameLeavesIt()
+    {
+        var sales = Add(new Department { DepartmentName = $"Sales {tag}", LastUpdate = DateTime.Now });
+        Add(new Department { DepartmentName = $"Audit {tag}", LastUpdate = DateTime.Now });
+        var node = Add(new LogGroup { RefType = 5, RefID = sales.DepartmentID, GroupName = sales.DepartmentName, LastUpdate = DateTime.Now });
+        var cut = Open(405, [.. Places, 50, 122]);
+        Rename(cut, $"Sales {tag}", $"Sales EU {tag}");
+        Saved(cut, $"Sales EU {tag}");
+        Rename(cut, $"Sales EU {tag}", $"Audit {tag}");
+        cut.WaitForAssertion(() => Assert.Contains(ADMasterDataRESX.DuplicateDepartment, cut.Find(".drarira-modal").TextContent), Wait);
+        Tree($"/{node.LogGroupID}", [node], $"Sales EU {tag}");
     }
 
     /// <summary>The row opened with Edit, the options picked in its selection lists (0 the first), Save.</summary>
@@ -557,9 +627,9 @@ public class OrganisationUiTests : UiTestContext
     }, Wait);
 
     [Fact]
-    public void AMovedBuildingOrFloorCarriesTheFloorsAndRoomsInItAlong()
+    public void AMovedBuildingOrFloorCarriesTheFloorsRoomsAndEmployeesInItAlong()
     {
-        var (_, floor, room, _) = Branch();
+        var (_, floor, room, nodes) = Branch();
         var cut = Open(402, Places);
         Move(cut, $"Mill {tag}", $"New town {tag}");
         Listed(cut, $"Mill {tag}", $"New town {tag}");
@@ -567,6 +637,8 @@ public class OrganisationUiTests : UiTestContext
         Listed(cut, $"F1 {tag}", $"New town {tag}", $"Mill {tag}");
         cut = Open(404, Places);
         Listed(cut, $"R1 {tag}", $"New town {tag}", $"Mill {tag}");
+        cut = Open(406, Places);
+        Listed(cut, $"Doe {tag}", $"New town {tag}", $"Mill {tag}", $"R1 {tag}");
 
         // The floor's building box offers the buildings of its (new) location.
         cut = Open(403, Places);
@@ -574,6 +646,10 @@ public class OrganisationUiTests : UiTestContext
         Listed(cut, $"F1 {tag}", $"Barn {tag}");
         cut = Open(404, Places);
         Listed(cut, $"R1 {tag}", $"New town {tag}", $"Barn {tag}");
+        cut = Open(406, Places);
+        Listed(cut, $"Doe {tag}", $"New town {tag}", $"Barn {tag}", $"R1 {tag}");
+        // His node stays under his room's.
+        Assert.Equal(nodes[3].LogGroupID, Db(db => db.Set<LogGroup>().Find(nodes[4].LogGroupID).ParentLogGroupID));
         var barn = Db(db => db.Set<Building>().Single(x => x.BuildingName == $"Barn {tag}"));
         Assert.Equal((barn.LocationID, barn.LocationID, (int?)barn.BuildingID), Db(db => (db.Set<Floor>().Find(floor.FloorID).LocationID, db.Set<Room>().Find(room.RoomID).LocationID, db.Set<Room>().Find(room.RoomID).BuildingID)));
     }

@@ -121,6 +121,8 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                     department.LastUpdateUser = currentUserName;
                     department.LastUpdateLogOnUser = currentUserName;
                     await _departmentRepository.UpdateAsync(department, cancellationToken, true);
+                    // Its tree node shows the department's name, as the tree's generation names it.
+                    await _treeNodeRepository.UpdateAsync(x => x.RefType == (int)ConnectedNodeType.Department && x.RefID == department.DepartmentID, x => new LogGroup { GroupName = department.DepartmentName }, cancellationToken);
                 }
                 return new JsonResponse
                 {

@@ -93,7 +93,8 @@ LANGUAGE sql STABLE AS $$
     ORDER BY l."ShortName", b."BuildingName", f."FloorName", r."RoomName"
 $$;
 
--- Cost centers, departments and employees go by the company code of their cost center.
+-- Cost centers, departments and employees go by the company code of their cost center; a department's or employee's
+-- row names its tree node (ConnectedNodeType, ConnectedNodeID) for the list's "Open in tree".
 CREATE OR REPLACE FUNCTION "ADW_Organisation_MasterData_CostCenter"("UserAdminID" bigint)
 RETURNS TABLE("CostCenterID" integer, "CostCenterName" text, "CostCenterDescription" text, "VATExemptionRate" double precision,
     "CompanyCodeID" integer, "CompanyCodeCode" text, "CompanyCodeName" text, "CompanyCodeDescription" text,
@@ -110,11 +111,12 @@ $$;
 CREATE OR REPLACE FUNCTION "ADW_Organisation_MasterData_Department"("UserAdminID" bigint)
 RETURNS TABLE("DepartmentID" integer, "DepartmentName" text, "Description" text, "CostCenterID" integer,
     "CostCenterName" text, "CostCenterDescription" text, "CompanyCodeID" integer, "CompanyCodeCode" text,
-    "CompanyCodeName" text, "CompanyCodeDescription" text, "EmployeeID" integer, "Leader" text, "LastUpdate" timestamp)
+    "CompanyCodeName" text, "CompanyCodeDescription" text, "EmployeeID" integer, "Leader" text, "LastUpdate" timestamp,
+    "ConnectedNodeType" integer, "ConnectedNodeID" integer)
 LANGUAGE sql STABLE AS $$
     SELECT d."DepartmentID", d."DepartmentName", d."Description", d."CostCenterID", c."CostCenterName", c."Description",
         c."CompanyCodeID", k."CompanyCodeCode", k."CompanyCodeName", k."Description", d."EmployeeID",
-        "ADW_RPT_Name"(e."Name", e."Prename"), d."LastUpdate"
+        "ADW_RPT_Name"(e."Name", e."Prename"), d."LastUpdate", 5, d."DepartmentID"
     FROM "Department" d LEFT JOIN "CostCenter" c ON c."CostCenterID" = d."CostCenterID"
     LEFT JOIN "CompanyCode" k ON k."CompanyCodeID" = c."CompanyCodeID"
     LEFT JOIN "Employee" e ON e."EmployeeID" = d."EmployeeID"
@@ -129,13 +131,14 @@ RETURNS TABLE("EmployeeID" integer, "Name" text, "Prename" text, "PrenameName" t
     "BuildingID" integer, "FloorID" integer, "RoomID" integer, "DepartmentID" integer, "Location" text, "Building" text,
     "Floor" text, "Room" text, "Department" text, "CostCenterID" integer, "CostCenterName" text,
     "CostCenterDescription" text, "CompanyCodeID" integer, "CompanyCodeCode" text, "CompanyCodeName" text,
-    "CompanyCodeDescription" text, "ServiceTypeName" text, "LastUpdate" timestamp) LANGUAGE sql STABLE AS $$
+    "CompanyCodeDescription" text, "ServiceTypeName" text, "LastUpdate" timestamp, "ConnectedNodeType" integer,
+    "ConnectedNodeID" integer) LANGUAGE sql STABLE AS $$
     SELECT e."EmployeeID", e."Name", e."Prename", concat_ws(' ', e."Prename", e."Name"), e."UserName", e."Personalnumber",
         e."Company", e."Phone", e."Fax", e."Mobile", e."Email", e."Remark", e."DateIn", e."DateOut", e."IsADDeactivated",
         e."LastUpdateADL", e."LocationID", e."BuildingID", e."FloorID", e."RoomID", e."DepartmentID", l."ShortName",
         b."BuildingName", f."FloorName", r."RoomName", d."DepartmentName", e."CostCenterID", c."CostCenterName",
         c."Description", c."CompanyCodeID", k."CompanyCodeCode", k."CompanyCodeName", k."Description", s."ServiceTypeName",
-        e."LastUpdate"
+        e."LastUpdate", 6, e."EmployeeID"
     FROM "Employee" e LEFT JOIN "Location" l ON l."LocationID" = e."LocationID"
     LEFT JOIN "Building" b ON b."BuildingID" = e."BuildingID" LEFT JOIN "Floor" f ON f."FloorID" = e."FloorID"
     LEFT JOIN "Room" r ON r."RoomID" = e."RoomID" LEFT JOIN "Department" d ON d."DepartmentID" = e."DepartmentID"
@@ -148,7 +151,7 @@ $$;
 
 -- Carries a master data row that changed its place (building, floor, room, employee) along: its tree node goes under
 -- the node of its nearest place (room, floor, building, location, department), the floors and rooms in it and the
--- devices placed at it take its place, and each device gets a new history entry with the reason (its open one ends),
+-- employees and devices placed at it take its place, and each device gets a new history entry with the reason (its open one ends),
 -- as a device moved in the tree does.
 CREATE OR REPLACE FUNCTION "ADW_Organisation_MasterDataUpdateLogGroupHistoryDescr"("ConnectedNodeType" integer,
     "ConnectedNodeID" bigint, "Description" text)
@@ -174,6 +177,10 @@ BEGIN
         WHERE CASE $1 WHEN 7 THEN m."BuildingID" = $2 WHEN 16 THEN m."FloorID" = $2 ELSE false END;
         SELECT string_agg(format('%I = t.%I', c, c), ', ') INTO places
         FROM unnest(ARRAY['LocationID', 'BuildingID', 'FloorID', 'RoomID', 'DepartmentID']) c WHERE r ? c;
+        -- The employees placed in a moved building, floor or room take its place, as the devices placed there do.
+        IF $1 IN (7, 16, 4) THEN
+            EXECUTE format('UPDATE "Employee" e SET %s FROM %I t WHERE t.%I = $1 AND e.%3$I = $1', places, tbl, tbl || 'ID') USING $2;
+        END IF;
         EXECUTE format('WITH u AS (UPDATE "DeviceMDLogGroup" m SET %s, "LastUpdate" = now() FROM %I t WHERE t.%I = $1
             AND m.%3$I = $1 RETURNING m."DeviceMDLogGroupID") SELECT array_agg("DeviceMDLogGroupID") FROM u', places, tbl, tbl || 'ID')
             INTO ids USING $2;

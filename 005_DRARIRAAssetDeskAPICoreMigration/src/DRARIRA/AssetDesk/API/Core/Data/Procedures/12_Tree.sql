@@ -131,12 +131,14 @@ BEGIN
     END IF;
 END $$;
 
--- Regenerates the tree from the master data: every location (9), building (7), floor (16) and room (4) without a node
--- gets one, under the node of its nearest parent (room, floor, building, location); nodes that exist keep their place.
+-- Regenerates the tree from the master data: every location (9), department (5), building (7), floor (16) and room (4)
+-- without a node gets one, under the node of its nearest parent (room, floor, building, location; departments at the top);
+-- so does each employee (6) marked "create in tree", as "Name, Prename", under the node of his nearest place that has
+-- one (room, floor, building, location, department). Nodes that exist keep their place.
 CREATE OR REPLACE FUNCTION "PA_TREE_GENERATE"("UserAdminID" bigint DEFAULT NULL, "SelectSuccessOnFinished" boolean DEFAULT true)
 RETURNS TABLE("Success" boolean, "ErrorMessage" text) LANGUAGE plpgsql AS $$
 BEGIN
-    FOR level IN 1..4 LOOP
+    FOR level IN 1..5 LOOP
         INSERT INTO "LogGroup"("GroupName", "RefType", "RefID", "ParentLogGroupID", "CanDelete", "HasChild", "CreateDate", "LastUpdate")
         SELECT m.name, m.t, m.id, (SELECT p."LogGroupID" FROM "LogGroup" p WHERE p."RefType" = m.pt AND p."RefID" = m.pid LIMIT 1),
             true, false, now(), now()
@@ -146,7 +148,13 @@ BEGIN
                 coalesce("BuildingID", "LocationID"), 3 FROM "Floor"
             UNION ALL SELECT 4, "RoomID", "RoomName",
                 CASE WHEN "FloorID" IS NOT NULL THEN 16 WHEN "BuildingID" IS NOT NULL THEN 7 ELSE 9 END,
-                coalesce("FloorID", "BuildingID", "LocationID"), 4 FROM "Room") m
+                coalesce("FloorID", "BuildingID", "LocationID"), 4 FROM "Room"
+            UNION ALL SELECT 5, "DepartmentID", "DepartmentName", NULL, NULL, 1 FROM "Department"
+            UNION ALL SELECT 6, e."EmployeeID", e."Name" || coalesce(', ' || nullif(e."Prename", ''), ''), n."RefType", n."RefID", 5
+                FROM "Employee" e LEFT JOIN LATERAL (SELECT g."RefType", g."RefID" FROM (VALUES (1, 4, e."RoomID"), (2, 16, e."FloorID"),
+                    (3, 7, e."BuildingID"), (4, 9, e."LocationID"), (5, 5, e."DepartmentID")) v(o, t, id)
+                    JOIN "LogGroup" g ON g."RefType" = v.t AND g."RefID" = v.id ORDER BY v.o LIMIT 1) n ON true
+                WHERE e."IsCreateEmployeeInTree") m
         WHERE m.lvl = level AND NOT EXISTS (SELECT 1 FROM "LogGroup" g WHERE g."RefType" = m.t AND g."RefID" = m.id);
     END LOOP;
     UPDATE "LogGroup" p SET "HasChild" = EXISTS (SELECT 1 FROM "LogGroup" c WHERE c."ParentLogGroupID" = p."LogGroupID");
