@@ -151,8 +151,8 @@ $$;
 
 -- Carries a master data row that changed its place (building, floor, room, employee) along: its tree node goes under
 -- the node of its nearest place (room, floor, building, location, department), the floors and rooms in it and the
--- employees and devices placed at it take its place, and each device gets a new history entry with the reason (its open one ends),
--- as a device moved in the tree does.
+-- employees and devices placed at it take its place, and each device gets a new history entry with the reason (its open
+-- one ends), as a device moved in the tree does.
 CREATE OR REPLACE FUNCTION "ADW_Organisation_MasterDataUpdateLogGroupHistoryDescr"("ConnectedNodeType" integer,
     "ConnectedNodeID" bigint, "Description" text)
 RETURNS TABLE("Updated" integer) LANGUAGE plpgsql AS $$
