@@ -150,7 +150,7 @@ BEGIN
                 CASE WHEN "FloorID" IS NOT NULL THEN 16 WHEN "BuildingID" IS NOT NULL THEN 7 ELSE 9 END,
                 coalesce("FloorID", "BuildingID", "LocationID"), 4 FROM "Room"
             UNION ALL SELECT 5, "DepartmentID", "DepartmentName", NULL, NULL, 1 FROM "Department"
-            UNION ALL SELECT 6, e."EmployeeID", e."Name" || coalesce(', ' || nullif(e."Prename", ''), ''), n."RefType", n."RefID", 5
+            UNION ALL SELECT 6, e."EmployeeID", "ADW_RPT_Name"(e."Name", e."Prename"), n."RefType", n."RefID", 5
                 FROM "Employee" e LEFT JOIN LATERAL (SELECT g."RefType", g."RefID" FROM (VALUES (1, 4, e."RoomID"), (2, 16, e."FloorID"),
                     (3, 7, e."BuildingID"), (4, 9, e."LocationID"), (5, 5, e."DepartmentID")) v(o, t, id)
                     JOIN "LogGroup" g ON g."RefType" = v.t AND g."RefID" = v.id ORDER BY v.o LIMIT 1) n ON true
