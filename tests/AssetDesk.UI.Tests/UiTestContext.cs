@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Net;
 using System.Net.Sockets;
 using System.Security.Claims;
+using AngleSharp.Dom;
 using AssetManagerUI;
 using AssetManagerUI.Pages;
 using Blazored.LocalStorage;
@@ -115,9 +116,13 @@ public abstract class UiTestContext : BunitContext, IClassFixture<UiApi>
 {
     protected readonly UiApi api;
 
+    /// <summary>The test's context: the classes run one after the other, and their events go to its renderer.</summary>
+    internal static UiTestContext Current { get; private set; }
+
     protected UiTestContext(UiApi api)
     {
         this.api = api;
+        Current = this;
         // The screens load from the real API: a busy machine (CI runs the test projects side by side) needs more than 1 s.
         DefaultWaitTimeout = TimeSpan.FromSeconds(10);
         JSInterop.Mode = JSRuntimeMode.Loose;
@@ -188,4 +193,35 @@ public abstract class UiTestContext : BunitContext, IClassFixture<UiApi>
     }
 
     protected string NavigatedTo => Services.GetRequiredService<BunitNavigationManager>().History.FirstOrDefault()?.Uri;
+}
+
+/// <summary>
+/// bUnit's Click, Change, Input, Submit, MouseDown and ContextMenu hand the event to the renderer and return at once: while
+/// the renderer is busy with a render that an API reply started, the event waits in its queue, and the test's next line
+/// reads the markup from before it. These, found before bUnit's because the tests live in this namespace, queue the event
+/// behind that render and return once it is dispatched and its first render done; a handler that awaits goes on after it,
+/// as with bUnit's.
+/// </summary>
+internal static class DispatchedEvents
+{
+    private static void Dispatched(Action dispatch)
+    {
+        var dispatcher = UiTestContext.Current.Renderer.Dispatcher;
+        if (dispatcher.CheckAccess())
+            dispatch();
+        else
+            dispatcher.InvokeAsync(dispatch).GetAwaiter().GetResult();
+    }
+
+    public static void Click(this IElement element) => Dispatched(() => EventHandlerDispatchExtensions.Click(element));
+
+    public static void MouseDown(this IElement element) => Dispatched(() => EventHandlerDispatchExtensions.MouseDown(element));
+
+    public static void ContextMenu(this IElement element) => Dispatched(() => EventHandlerDispatchExtensions.ContextMenu(element));
+
+    public static void Submit(this IElement element) => Dispatched(() => EventHandlerDispatchExtensions.Submit(element));
+
+    public static void Change<T>(this IElement element, T value) => Dispatched(() => EventHandlerDispatchExtensions.Change(element, value));
+
+    public static void Input<T>(this IElement element, T value) => Dispatched(() => EventHandlerDispatchExtensions.Input(element, value));
 }
