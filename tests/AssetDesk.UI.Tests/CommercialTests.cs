@@ -38,6 +38,9 @@ public class CommercialTests : UiTestContext
         Services.GetRequiredService<BunitNavigationManager>().NavigateTo("/organisation/701");
         var cut = Render<App>();
         cut.WaitForAssertion(() => Assert.NotEmpty(cut.FindAll(".dxbl-grid-table")), TimeSpan.FromSeconds(20));
+        // The grid can show its rows while the layout still reads licence, localisation and settings (each with the token)
+        // behind its loading panel; the rights reach the grid and its form only when the panel goes.
+        cut.WaitForAssertion(() => Assert.Empty(cut.FindAll(".drarira-loadingpanel-overlay")), TimeSpan.FromSeconds(20));
         return cut;
     }
 
