@@ -204,14 +204,7 @@ public abstract class UiTestContext : BunitContext, IClassFixture<UiApi>
 /// </summary>
 internal static class DispatchedEvents
 {
-    private static void Dispatched(Action dispatch)
-    {
-        var dispatcher = UiTestContext.Current.Renderer.Dispatcher;
-        if (dispatcher.CheckAccess())
-            dispatch();
-        else
-            dispatcher.InvokeAsync(dispatch).GetAwaiter().GetResult();
-    }
+    private static void Dispatched(Action dispatch) => UiTestContext.Current.Renderer.Dispatcher.InvokeAsync(dispatch).GetAwaiter().GetResult();
 
     public static void Click(this IElement element) => Dispatched(() => EventHandlerDispatchExtensions.Click(element));
 
