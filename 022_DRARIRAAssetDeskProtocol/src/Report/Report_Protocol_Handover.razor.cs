@@ -83,14 +83,15 @@ namespace DRARIRA.AssetDesk.Protocol.Report
                 DetailDataInfo.LstNotReload.Add(this.GetType().Name);
             }
 
-            // The markup renders nothing until gridSetting is assigned, so the grid and the modals
-            // appear only after this block runs.
+            // The markup renders nothing until gridSetting is assigned, and the page renders while this
+            // block runs, so the settings are built apart and assigned once complete: the grid loads once,
+            // with the employee's filter and layout.
             await Task.Run(() =>
             {
                 // The filter always asks for handovers (IsReturnProtocol false), and their returns
                 // come as child rows. onlyOpenHandover is read only here, so changing it later has
                 // no effect until the settings are rebuilt.
-                gridSetting = new()
+                GridSetting gridSetting = new()
                 {
                     Name = "HandoverProtocolReport",
                     Caption = ADProtocolRESX.CaptionReportHandover,
@@ -160,6 +161,7 @@ namespace DRARIRA.AssetDesk.Protocol.Report
 
 
                 gridSetting.ToolbarSet.Items.Add(ToolbarItemSettingOpenReceipt);
+                this.gridSetting = gridSetting;
             });
         }
 

@@ -107,7 +107,9 @@ namespace DRARIRA.AssetDesk.Protocol.Report
 
             await Task.Run(() =>
             {
-                gridSetting = new GridSetting()
+                // Built apart and handed to the page only when complete: the page renders while this
+                // runs, and its grid loads once, with the EmployeeID filter set at the end.
+                var gridSetting = new GridSetting()
                 {
                     Name = "HandoverProtocolReport",
                     Caption = ADProtocolRESX.CaptionReportReceipt,
@@ -182,6 +184,7 @@ namespace DRARIRA.AssetDesk.Protocol.Report
                     }
                 }
 
+                this.gridSetting = gridSetting;
             });
         }
         #endregion OnInitialized ***********************************************************
