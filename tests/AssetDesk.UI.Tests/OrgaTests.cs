@@ -356,6 +356,7 @@ public class OrgaTests : UiTestContext
         Choose(role, "Badge no", "Write");
         Choose(role, "Pay grade", "Read");
         Choose(role, "Bonus pct", "Hide");
+        role.WaitForAssertion(() => Assert.StartsWith("role ", role.Find("#user-name").GetAttribute("value")), TimeSpan.FromSeconds(10)); // the role's form has loaded
         role.InvokeAsync(((DetailUserRole)role.Instance).Store).Wait(); // the edit form's Save
 
         Row(cut, "Poe");
