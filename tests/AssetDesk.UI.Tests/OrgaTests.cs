@@ -254,6 +254,7 @@ public class OrgaTests : UiTestContext
         Choose(cut, "Copier lease", "Read");
         Choose(cut, "Salary", "Hide");
         Choose(cut, "Shoe size", "Read");
+        cut.WaitForAssertion(() => Assert.Equal("Field staff", cut.Find("#user-name").GetAttribute("value")), TimeSpan.FromSeconds(10)); // the role's form has loaded
         cut.InvokeAsync(((DetailUserRole)cut.Instance).Store).Wait(); // the edit form's Save
 
         Assert.Equal(2, Db(c => c.Set<UserRoleToDeviceGroup>().Single(x => x.UserRoleID == role.UserRoleID && x.DeviceGroupID == 10).ObjectRight));
