@@ -81,7 +81,8 @@ namespace DRARIRA.AssetDesk.Controls.Controls.DRARIRAPriceComponent
                 if (!LockAutoTaxRate && SaleTaxClassic != null)
                 {
                     var taxPercent = await SaleTaxClassic.GetTaxByCountryID(CountryID, DateForTax, TypeOfSaleTaxKey.Service);
-                    if (TaxPercentInternal != taxPercent && (DisplayBtnLockUnlockTaxRate || TaxPercentInternal == null))
+                    // Locked while the lookup was pending: the user's rate stays.
+                    if (!LockAutoTaxRate && TaxPercentInternal != taxPercent && (DisplayBtnLockUnlockTaxRate || TaxPercentInternal == null))
                     {
                         TaxPercentInternal = taxPercent;
                         await ValueChanged.InvokeAsync(TaxPercentInternal);
