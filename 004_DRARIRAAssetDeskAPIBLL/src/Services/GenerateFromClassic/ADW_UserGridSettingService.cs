@@ -95,6 +95,11 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             long useradminID = _currentContextService.GetCurrentUserId();
             string username = _currentContextService.GetCurrentUserName();
 
+            // A client sends 0 until its first save's reply gives it the ID: a save sent before then
+            // updates the user's row of the grid, which GetByGridIdAsync reads, instead of adding a second.
+            if (model.ADW_UserGridSettingID == 0)
+                model.ADW_UserGridSettingID = await _aDW_UserGridSettingRepository.GetAsync(x => x.UserAdminID == useradminID && x.GridID == model.GridID, cancellationToken).Select(x => x.ADW_UserGridSettingID).FirstOrDefaultAsync();
+
             if (model.ADW_UserGridSettingID != 0)
             {
                 var lookup = await _aDW_UserGridSettingRepository.GetAsync(x => x.ADW_UserGridSettingID == model.ADW_UserGridSettingID && x.UserAdminID == useradminID, cancellationToken).FirstOrDefaultAsync();
