@@ -29,5 +29,16 @@ public class ApiTests(ApiFactory factory)
         var read = await client.GetAsync("api/Building").ReadResponse<List<BuildingIOModel>>();
         Assert.Equal("tester", read.Data.Single(b => b.BuildingName == "Current user").LastUpdateUser);
     }
+
+    [Fact]
+    public async Task ALayoutSavedBeforeTheFirstSavesReplyUpdatesTheUsersGridLayout()
+    {
+        var client = factory.ClientFor(8, "layouts");
+        // The grid sends ID 0 until its first save's reply gives it the ID.
+        foreach (var layout in new[] { "sorted up", "sorted down" })
+            Assert.True((await client.PutAsJsonAsync("api/ADW_UserGridSetting", new ADW_UserGridSettingIOModel { GridID = 100, Setting = layout }).ReadResponse<object>()).IsSuccess);
+        var read = await client.GetAsync("api/ADW_UserGridSetting/grid/100").ReadResponse<ADW_UserGridSettingIOModel>();
+        Assert.Equal("sorted down", read.Data.Setting);
+    }
 }
 
