@@ -376,6 +376,77 @@ public class ContractTests : UiTestContext
         Assert.Equal((50m, 19d, 2), (plan.PaymentValue, plan.TaxRate, plan.PaymentMethod));
     }
 
+    /// <summary>
+    /// The form of a new plan of 100 a month with the automatic rate, in a contract running this year whose value and this
+    /// year's payments are added up from its plans (beside the seeded Rent: 100 a month at a locked 19 %).
+    /// </summary>
+    private IRenderedComponent<App> NewMonthlyPlanWithTheAutomaticRate(string inventoryNo)
+    {
+        var contract = SeedContract(inventoryNo);
+        Db(db => { var c = db.Find<Contract>(contract.ContractID); c.ValidTo = new DateTime(DateTime.Now.Year, 12, 31);
+            c.IsAutoCalcContractValue = c.IsAutoCalcPaymentValueCurrentYear = true; return db.SaveChanges(); });
+        var cut = Open("/contractManagement/1002", 7, 13, 101, 102, 103);
+        OnRow(cut, "Contract " + inventoryNo, "Edit");
+        cut.WaitForAssertion(() => Row(cut, "Rent"), TimeSpan.FromSeconds(10));
+        GridButton(cut, "Payment method", "New");
+        Set(cut, "Description", "Power " + inventoryNo);
+        Pick(cut, "Payment method", "Monthly");
+        Set(cut, "Payment value", "100");
+        return cut;
+    }
+
+    private static (string, string, string, string) RateAndValues(IRenderedComponent<App> cut) => (Field(cut, "Tax rate").GetAttribute("value"),
+        Field(cut, "Payment value with tax").GetAttribute("value"), Field(cut, "Total value").GetAttribute("value"), Field(cut, "Total value with tax").GetAttribute("value"));
+
+    /// <summary>Saves the plan's form and waits until it has closed.</summary>
+    private static void SavePlan(IRenderedComponent<App> cut)
+    {
+        cut.FindAll(".drarira-modal").Last().QuerySelectorAll(".drarira-modal-footer button").First(b => b.TextContent == "Save").Click();
+        cut.WaitForAssertion(() => Assert.DoesNotContain(cut.FindAll(".drarira-modal label"), l => l.TextContent == "Total value with tax"));
+    }
+
+    [Fact]
+    public void APlanWithTheAutomaticRateAndNoStoredRateIsAddedUpWithoutTax()
+    {
+        var cut = NewMonthlyPlanWithTheAutomaticRate("AR-1");
+        // The form answers while the rate is looked up for each due date (none is stored: 0).
+        cut.WaitForAssertion(() => Assert.Equal(("0", "100", "1200", "1200"), RateAndValues(cut)));
+        cut.FindAll(".drarira-modal").Last().QuerySelectorAll(".drarira-modal-footer button").First(b => b.TextContent == "Cancel").Click();
+        cut.WaitForAssertion(() => Button(cut, "Back to editing").Click());
+        SavePlan(cut);
+        cut.WaitForAssertion(() => Assert.Contains("100.00", Row(cut, "Power AR").TextContent));
+        Save(cut);
+        WaitForStored(() => Assert.Equal((1200m, 1200m), Db(db => db.Set<ContractPaymentPlan>().Single(p => p.Description == "Power AR-1")) is var p
+            ? (p.PaymentTotalValue, p.PaymentTotalValueWithTax.Value) : default));
+        WaitForStored(() => Assert.Equal((2400m, 2628m, 2400m, 2628m), Db(db => db.Set<Contract>().Single(c => c.InventoryNo == "AR-1")) is var c
+            ? (c.ContractValue, c.ContractValueWithTax.Value, c.PaymentValueCurrentYear.Value, c.PaymentValueCurrentYearWithTax.Value) : default));
+    }
+
+    [Fact]
+    public void APlanWithTheAutomaticRateTakesTheDefaultCountrysRateAndAddsUpTheContract()
+    {
+        var germany = Db(db => db.Set<Country>().Single(c => c.CountryKey == "DEU"));
+        // The rate of the form's field (key 2), the plan list (3) and the totals (5).
+        Seed(new[] { 2, 3, 5 }.Select(key => (object)new SaleTax { CountryID = germany.CountryID, TaxKey = key, TaxPercent = 19 }).ToArray());
+        var defaultCountry = Add(new ADManagerSet { SettingName = "CountryCode", SettingValue = "DEU" });
+        try
+        {
+            var cut = NewMonthlyPlanWithTheAutomaticRate("AR-2");
+            cut.WaitForAssertion(() => Assert.Equal(("19", "119.00", "1200", "1428.00"), RateAndValues(cut)));
+            SavePlan(cut);
+            cut.WaitForAssertion(() => Assert.Contains("119.00", Row(cut, "Power AR").TextContent));
+            Save(cut);
+            // The contract's value and this year's payments add up both plans: 2 x 1,200 and 2 x 1,428 with tax.
+            WaitForStored(() => Assert.Equal((2400m, 2856m, 2400m, 2856m), Db(db => db.Set<Contract>().Single(c => c.InventoryNo == "AR-2")) is var c
+                ? (c.ContractValue, c.ContractValueWithTax.Value, c.PaymentValueCurrentYear.Value, c.PaymentValueCurrentYearWithTax.Value) : default));
+        }
+        finally
+        {
+            // The other tests of the class have no default country.
+            Db(db => { db.Remove(defaultCountry); return db.SaveChanges(); });
+        }
+    }
+
     /// <summary>Clicks the toolbar button of the grid with that header, picks the row with the text in the search popup and applies it.</summary>
     private static void AddFromSearch(IRenderedComponent<App> cut, string header, string text)
     {

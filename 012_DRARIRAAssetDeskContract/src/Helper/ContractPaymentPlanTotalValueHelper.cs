@@ -20,7 +20,7 @@ namespace DRARIRA.AssetDesk.Contract.Helper {
         /// <param name="vatExemptionRate"></param>
         /// <param name="saleTaxClassic"></param>
         /// <param name="countryID"></param>
-        public static void CalcTotalValue(ContractIOModel contractInfo, ContractPaymentPlanIOModel contractPaymentPlanInfo, double? vatExemptionRate, SaleTaxHelper saleTaxClassic, int? countryID) {
+        public static async Task CalcTotalValue(ContractIOModel contractInfo, ContractPaymentPlanIOModel contractPaymentPlanInfo, double? vatExemptionRate, SaleTaxHelper saleTaxClassic, int? countryID) {
             try {
                 #region Total Value per Year
                 //Everytime
@@ -39,7 +39,7 @@ namespace DRARIRA.AssetDesk.Contract.Helper {
                     // assigning them.
                     decimal? dPaymentTotalValue = 0;
                     decimal? dPaymentTotalValueWithTax = 0;
-                    GetRecurringTotalValueFromDateTo(ref dPaymentTotalValue, ref dPaymentTotalValueWithTax, countryID, contractInfo, contractPaymentPlanInfo, vatExemptionRate, saleTaxClassic);
+                    (dPaymentTotalValue, dPaymentTotalValueWithTax) = await GetRecurringTotalValueFromDateTo(dPaymentTotalValue, dPaymentTotalValueWithTax, countryID, contractInfo, contractPaymentPlanInfo, vatExemptionRate, saleTaxClassic);
 
                     if ((contractPaymentPlanInfo.PaymentTotalValue != dPaymentTotalValue)) {
                         // A null result from the helper is stored as 0 in PaymentTotalValue, but
@@ -66,7 +66,7 @@ namespace DRARIRA.AssetDesk.Contract.Helper {
         /// <param name="saleTaxClassic"></param>
         /// <param name="countryID"></param>
         /// <returns></returns>
-        public static Dictionary<string, decimal?>? CalcReturnTotalValue(ContractIOModel contractInfo, ContractPaymentPlanIOModel contractPaymentPlanInfo, double? vatExemptionRate, SaleTaxHelper saleTaxClassic, int? countryID) {
+        public static async Task<Dictionary<string, decimal?>?> CalcReturnTotalValue(ContractIOModel contractInfo, ContractPaymentPlanIOModel contractPaymentPlanInfo, double? vatExemptionRate, SaleTaxHelper saleTaxClassic, int? countryID) {
             // Same logic as CalcTotalValue, but also returns both totals under the keys
             // PaymentTotalValue and PaymentTotalValueWithTax, or null on an exception.
             try {
@@ -85,7 +85,7 @@ namespace DRARIRA.AssetDesk.Contract.Helper {
                 else {
                     decimal? dPaymentTotalValue = 0;
                     decimal? dPaymentTotalValueWithTax = 0;
-                    GetRecurringTotalValueFromDateTo(ref dPaymentTotalValue, ref dPaymentTotalValueWithTax, countryID, contractInfo, contractPaymentPlanInfo, vatExemptionRate, saleTaxClassic);
+                    (dPaymentTotalValue, dPaymentTotalValueWithTax) = await GetRecurringTotalValueFromDateTo(dPaymentTotalValue, dPaymentTotalValueWithTax, countryID, contractInfo, contractPaymentPlanInfo, vatExemptionRate, saleTaxClassic);
 
                     if ((contractPaymentPlanInfo.PaymentTotalValue != dPaymentTotalValue)) {
                         contractPaymentPlanInfo.PaymentTotalValue = dPaymentTotalValue.GetValueOrDefault();
@@ -115,9 +115,9 @@ namespace DRARIRA.AssetDesk.Contract.Helper {
         /// <param name="vatExemptionRate"></param>
         /// <param name="saleTaxClassic"></param>
         /// <returns></returns>
-        public static decimal? GetTotalValueFromCurrentYear(ref decimal? dPaymentTotalValue, ref decimal? dPaymentTotalValueWithTax, int countryID, ContractIOModel contractInfo, ContractPaymentPlanIOModel contractPaymentPlanInfo, double? vatExemptionRate, SaleTaxHelper saleTaxClassic) {
-            // The ref totals are added to, not reset, so a caller can add up several plan items by
-            // passing the same variables each time.
+        public static async Task<(decimal?, decimal?)> GetTotalValueFromCurrentYear(decimal? dPaymentTotalValue, decimal? dPaymentTotalValueWithTax, int? countryID, ContractIOModel contractInfo, ContractPaymentPlanIOModel contractPaymentPlanInfo, double? vatExemptionRate, SaleTaxHelper saleTaxClassic) {
+            // The totals passed in are added to, not reset, so a caller can add up several plan items by
+            // passing back the totals returned each time.
             try {
                 #region Total Value of current year
                 //Once
@@ -134,14 +134,14 @@ namespace DRARIRA.AssetDesk.Contract.Helper {
                 }
                 else {
                     //Every 1 month, 3 months, 6 months or year with one or multiple payments inside period.
-                    GetRecurringTotalValueFromDateTo(ref dPaymentTotalValue, ref dPaymentTotalValueWithTax, countryID, contractInfo, contractPaymentPlanInfo, vatExemptionRate, saleTaxClassic, bCalcForCurrentYear: true);
+                    (dPaymentTotalValue, dPaymentTotalValueWithTax) = await GetRecurringTotalValueFromDateTo(dPaymentTotalValue, dPaymentTotalValueWithTax, countryID, contractInfo, contractPaymentPlanInfo, vatExemptionRate, saleTaxClassic, bCalcForCurrentYear: true);
                 }
                 #endregion Total value of current year
             }
             catch (Exception ex) {
                 LogToFileAssetDeskContract.LOGFILE._LogToFile(ex);
             }
-            return dPaymentTotalValue;
+            return (dPaymentTotalValue, dPaymentTotalValueWithTax);
         }
 
         /// <summary>
@@ -155,7 +155,7 @@ namespace DRARIRA.AssetDesk.Contract.Helper {
         /// <param name="vatExemptionRate"></param>
         /// <param name="saleTaxClassic"></param>
         /// <param name="bCalcForCurrentYear">Soll nur bis zum aktuellen Jahr gerechnet werden.</param>
-        private static void GetRecurringTotalValueFromDateTo(ref decimal? dPaymentTotalValue, ref decimal? dPaymentTotalValueWithTax, int? countryID, ContractIOModel contractInfo, ContractPaymentPlanIOModel contractPaymentPlanInfo, double? vatExemptionRate, SaleTaxHelper saleTaxClassic, bool bCalcForCurrentYear = false) {
+        private static async Task<(decimal?, decimal?)> GetRecurringTotalValueFromDateTo(decimal? dPaymentTotalValue, decimal? dPaymentTotalValueWithTax, int? countryID, ContractIOModel contractInfo, ContractPaymentPlanIOModel contractPaymentPlanInfo, double? vatExemptionRate, SaleTaxHelper saleTaxClassic, bool bCalcForCurrentYear = false) {
             try {
                 // Monthly and any other non-listed method step one month at a time.
                 int iMonthIncreaser = 1;
@@ -187,11 +187,11 @@ namespace DRARIRA.AssetDesk.Contract.Helper {
                     }
                     //If payment plan start is after the 31.12. ==> Break.
                     if (dtValidFrom.Year > DateTime.Now.Year) {
-                        return;
+                        return (dPaymentTotalValue, dPaymentTotalValueWithTax);
                     }
                     //If payment plan ends before 1.1. ==> Break.
                     if (dtValidTo != null && dtValidTo < new DateTime(DateTime.Now.Year, 1, 1)) {
-                        return;
+                        return (dPaymentTotalValue, dPaymentTotalValueWithTax);
                     }
                     //Set Valid To to 31.12. of current year, if the payment plan has no end, contractInfo.AutoExtPeriod is true and the contract status is running.
                     if ((contractPaymentPlanInfo.DateTo == null) && (contractInfo.AutoExtPeriod) && ((TypeOfContractStatus?)contractInfo.ContractStatus == TypeOfContractStatus.Running)) {
@@ -203,7 +203,7 @@ namespace DRARIRA.AssetDesk.Contract.Helper {
                 else {
                     // Over the whole term an open-ended plan has no finite total, so the totals
                     // are left untouched.
-                    if (dtValidTo == null) { return; }
+                    if (dtValidTo == null) { return (dPaymentTotalValue, dPaymentTotalValueWithTax); }
                 }
 
                 // Moved to 23:59:59 so that a due date on the last day still counts under the <=
@@ -225,11 +225,8 @@ namespace DRARIRA.AssetDesk.Contract.Helper {
                         double dTaxRate = (contractPaymentPlanInfo.TaxRate ?? 0);
                         if (!contractPaymentPlanInfo.LockAutoTaxRate) {
                             // Unless the tax rate is locked, the rate is looked up per due date,
-                            // so a change in the statutory rate splits the total correctly. The
-                            // call blocks synchronously on the task.
-                            Task<double?> item = saleTaxClassic.GetTaxByCountryID(countryID, dDateTo, TypeOfSaleTaxKey.CountryDefault);
-                            item.Wait();
-                            dTaxRate = (item.Result ?? 0);
+                            // so a change in the statutory rate splits the total correctly.
+                            dTaxRate = (await saleTaxClassic.GetTaxByCountryID(countryID, dDateTo, TypeOfSaleTaxKey.CountryDefault) ?? 0);
                         }
                         dPaymentTotalValueWithTax += ValueWithTaxHelper.CalcValueWithTaxAndVATExemption(contractPaymentPlanInfo.PaymentValue, dTaxRate, vatExemptionRate, true);
                     }
@@ -247,6 +244,7 @@ namespace DRARIRA.AssetDesk.Contract.Helper {
             catch (Exception ex) {
                 LogToFileAssetDeskContract.LOGFILE._LogToFile(ex);
             }
+            return (dPaymentTotalValue, dPaymentTotalValueWithTax);
         }
 
     }

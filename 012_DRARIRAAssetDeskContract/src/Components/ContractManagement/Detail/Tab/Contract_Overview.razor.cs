@@ -686,7 +686,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
         /// <summary>
         /// Umschaltung Vertagswert IST-Wert
         /// </summary>
-        private void ClickAutoCalc_ContractValue()
+        private async Task ClickAutoCalc_ContractValue()
         {
             if (ContractInfo is not null)
             {
@@ -696,7 +696,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
 
                 if (ContractInfo.IsAutoCalcContractValue == true)
                 {
-                    SetTotalValues(contractPaymentPlans);
+                    await SetTotalValues(contractPaymentPlans);
                 }
                 else
                 {
@@ -712,7 +712,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
         /// <summary>
         /// Umschaltung Zahlungswert aktuelles Jahr IST-Wert
         /// </summary>
-        private void ClickAutoCalc_PaymentValueCurrentYear()
+        private async Task ClickAutoCalc_PaymentValueCurrentYear()
         {
             if (ContractInfo is not null)
             {
@@ -721,7 +721,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
 
                 if (ContractInfo.IsAutoCalcPaymentValueCurrentYear == true)
                 {
-                    SetCurrrentYearPayments(contractPaymentPlans);
+                    await SetCurrrentYearPayments(contractPaymentPlans);
                 }
                 else
                 {
@@ -740,18 +740,18 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
         /// Called by the payment plan tab whenever its list changes. The list is kept so a later
         /// toggle can recalculate without reloading.
         /// </summary>
-        private void InitPaymentMethodList(List<ContractPaymentPlanIOModel> paymentPlans)
+        private async Task InitPaymentMethodList(List<ContractPaymentPlanIOModel> paymentPlans)
         {
             contractPaymentPlans = paymentPlans;
 
            
 
-            SetTotalValues(paymentPlans);
-            SetCurrrentYearPayments(paymentPlans);
+            await SetTotalValues(paymentPlans);
+            await SetCurrrentYearPayments(paymentPlans);
         }
 
 
-        private void SetTotalValues(List<ContractPaymentPlanIOModel> paymentPlans)
+        private async Task SetTotalValues(List<ContractPaymentPlanIOModel> paymentPlans)
         {
             // Manually entered values are left alone. Totals are rebuilt only while auto
             // calculation is on.
@@ -764,7 +764,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
 
                 foreach (var item in paymentPlans)
                 {
-                    Dictionary<String, decimal?> totalValues = ContractPaymentPlanTotalValueHelper.CalcReturnTotalValue(ContractInfo, item,
+                    Dictionary<String, decimal?> totalValues = await ContractPaymentPlanTotalValueHelper.CalcReturnTotalValue(ContractInfo, item,
                         _contractPaymentPlan_ContractDataInfo?.CostCenterSelectedItem?.VATExemptionRate , SaleTaxClassic, _contractPaymentPlan_ContractDataInfo?.CountryID);
                     if (totalValues is not null)
                     {
@@ -776,7 +776,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
             }
         }
 
-        private void SetCurrrentYearPayments(List<ContractPaymentPlanIOModel> paymentPlans)
+        private async Task SetCurrrentYearPayments(List<ContractPaymentPlanIOModel> paymentPlans)
         {
             if (ContractInfo is not null && ContractInfo.IsAutoCalcPaymentValueCurrentYear == true)
             {
@@ -791,10 +791,9 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
                 {
 
 
-                    // The helper keeps both running totals through the ref arguments and also
-                    // returns the net total, which is assigned back. A missing country is passed
-                    // as 0.
-                    onlyCurrentTotalYearValue = ContractPaymentPlanTotalValueHelper.GetTotalValueFromCurrentYear(ref onlyCurrentTotalYearValue, ref onlyCurrentTotalYearValueWithTax, _contractPaymentPlan_ContractDataInfo?.CountryID ?? 0, ContractInfo, item, _contractPaymentPlan_ContractDataInfo?.CostCenterSelectedItem?.VATExemptionRate, SaleTaxClassic);
+                    // The helper adds to both running totals and returns them, and they are
+                    // assigned back. Without a country the default country's rate is taken, as for the contract's value.
+                    (onlyCurrentTotalYearValue, onlyCurrentTotalYearValueWithTax) = await ContractPaymentPlanTotalValueHelper.GetTotalValueFromCurrentYear(onlyCurrentTotalYearValue, onlyCurrentTotalYearValueWithTax, _contractPaymentPlan_ContractDataInfo?.CountryID, ContractInfo, item, _contractPaymentPlan_ContractDataInfo?.CostCenterSelectedItem?.VATExemptionRate, SaleTaxClassic);
 
                 }
 

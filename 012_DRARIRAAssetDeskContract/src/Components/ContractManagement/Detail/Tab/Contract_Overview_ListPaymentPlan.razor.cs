@@ -489,7 +489,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
                 ContractPaymentPlan_ContractDataInfo.ContractInfo.IsRefreshCashFlow = true;
             }
 
-            await SetContractPaymentPlanValueWithTax(DxReportGridPaymentPlan?.CurrentDataList?.OfType<ContractPaymentPlanIOModel>().ToList()).ConfigureAwait(false);
+            await SetContractPaymentPlanValueWithTax(DxReportGridPaymentPlan?.CurrentDataList?.OfType<ContractPaymentPlanIOModel>().ToList());
             await OnPaymentPlanListChanged.InvokeAsync(DxReportGridPaymentPlan?.CurrentDataList?.OfType<ContractPaymentPlanIOModel>().ToList());
         }
 

@@ -168,7 +168,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.De
                             paymentPlanInfo = res.Data;
                             SetDateOfPayment();
                             paymentPlanInfo.PaymentValueWithTax = ValueWithTaxHelper.CalcValueWithTaxAndVATExemption(paymentPlanInfo.PaymentValue, paymentPlanInfo.TaxRate, contractPaymentPlan_Contract?.CostCenterSelectedItem?.VATExemptionRate);
-                            CalcPaymentTotalValue();
+                            await CalcPaymentTotalValue();
                             // Cloned last, after the gross value and totals are derived, so only
                             // the user's own edits count as changes.
                             paymentPlanOriginalInfo = ((ContractPaymentPlanIOModel)paymentPlanInfo.DeepClone()) ?? new();
@@ -222,7 +222,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.De
         /// Event after changing the Date DateFrom
         /// </summary>
         /// <param name="value"></param>
-        private void OnDateChanged_DateFrom(DateTime? value)
+        private async Task OnDateChanged_DateFrom(DateTime? value)
         {
             if (paymentPlanInfo == null)
                  return;
@@ -231,26 +231,26 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.De
             // DateFrom is the tax date for recurring payments, so it is refreshed before the
             // totals are recalculated.
             SetDateOfPayment();
-            CalcPaymentTotalValue();
+            await CalcPaymentTotalValue();
         }
 
         /// <summary>
         /// Event after changing the Date DateTo
         /// </summary>
         /// <param name="value"></param>
-        private void OnDateChanged_DateTo(DateTime? value)
+        private async Task OnDateChanged_DateTo(DateTime? value)
         {
             if (paymentPlanInfo == null)
                 return;
 
             paymentPlanInfo.DateTo = value;
-            CalcPaymentTotalValue();
+            await CalcPaymentTotalValue();
         }
 
         /// <summary>
         /// Event after changing the TaxRate in the numeric
         /// </summary>
-        private void OnValueChanged_TaxRate(double? value)
+        private async Task OnValueChanged_TaxRate(double? value)
         {
             if (paymentPlanInfo == null)
                 return;
@@ -258,7 +258,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.De
             paymentPlanInfo.TaxRate = value;
             // Calc Value with Tax
             paymentPlanInfo.PaymentValueWithTax = ValueWithTaxHelper.CalcValueWithTaxAndVATExemption(paymentPlanInfo.PaymentValue, paymentPlanInfo.TaxRate, contractPaymentPlan_Contract?.CostCenterSelectedItem?.VATExemptionRate);
-            CalcPaymentTotalValue();
+            await CalcPaymentTotalValue();
         }
 
         /// <summary>
@@ -274,7 +274,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.De
             SetDateOfPayment();
         }
 
-        private void OnPaymentMethodChanged(int value)
+        private async Task OnPaymentMethodChanged(int value)
         {
             if (paymentPlanInfo == null)
                 return;
@@ -288,14 +288,14 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.De
                 paymentPlanInfo.DateFirstPayment = null;
             }
             SetDateOfPayment();
-            CalcPaymentTotalValue();
+            await CalcPaymentTotalValue();
         }
 
         /// <summary>
         /// Event after changing the value from the PaymentValue-Numeric
         /// </summary>
         /// <param name="value"></param>
-        private void OnValueChanged_PaymentValue(decimal? value)
+        private async Task OnValueChanged_PaymentValue(decimal? value)
         {
             if (paymentPlanInfo == null)
                 return;
@@ -303,14 +303,14 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.De
             paymentPlanInfo.PaymentValue = value;
             // Calc Value with Tax
             paymentPlanInfo.PaymentValueWithTax = ValueWithTaxHelper.CalcValueWithTaxAndVATExemption(value, paymentPlanInfo.TaxRate, contractPaymentPlan_Contract?.CostCenterSelectedItem?.VATExemptionRate);
-            CalcPaymentTotalValue();
+            await CalcPaymentTotalValue();
         }
 
         /// <summary>
         /// Event after changing the value from the PaymentValueWithTax-Numeric
         /// </summary>
         /// <param name="value"></param>
-        private void OnValueChanged_PaymentValueWithTax(decimal? value)
+        private async Task OnValueChanged_PaymentValueWithTax(decimal? value)
         {
             if (paymentPlanInfo == null)
                 return;
@@ -319,7 +319,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.De
             // The final false runs the helper in reverse: the net value is derived from the
             // entered gross, keeping the gross as typed.
             paymentPlanInfo.PaymentValue = ValueWithTaxHelper.CalcValueWithTaxAndVATExemption(value, paymentPlanInfo.TaxRate, contractPaymentPlan_Contract?.CostCenterSelectedItem?.VATExemptionRate, false);
-            CalcPaymentTotalValue();
+            await CalcPaymentTotalValue();
         }
 
         #endregion
@@ -466,11 +466,18 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.De
             return new DateTime(year, month, day, date.Hour, date.Minute, date.Second);
         }
 
+        private Task calcPaymentTotalValue = Task.CompletedTask;
+
         /// <summary>
         /// Berechnet den Zahlungsgesamtwert
         /// </summary>
-        private void CalcPaymentTotalValue()
+        /// <remarks>After the calculation of the change before: the rates are looked up with awaits, and the totals of
+        /// the last change are the ones that stay.</remarks>
+        private Task CalcPaymentTotalValue() => calcPaymentTotalValue = CalcPaymentTotalValueAfter(calcPaymentTotalValue);
+
+        private async Task CalcPaymentTotalValueAfter(Task previous)
         {
+            await previous;
             // Any failure in the total calculation is logged and swallowed, so an edit handler
             // never breaks the form. The totals then keep their previous values.
             try
@@ -487,7 +494,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.De
                     paymentPlanInfo.PaymentDueDay = 1;
                 }
 
-                ContractPaymentPlanTotalValueHelper.CalcTotalValue(contractPaymentPlan_Contract.ContractInfo, paymentPlanInfo,
+                await ContractPaymentPlanTotalValueHelper.CalcTotalValue(contractPaymentPlan_Contract.ContractInfo, paymentPlanInfo,
                     contractPaymentPlan_Contract.CostCenterSelectedItem?.VATExemptionRate, SaleTaxClassic, contractPaymentPlan_Contract.CountryID);
             }
             catch (Exception e)
