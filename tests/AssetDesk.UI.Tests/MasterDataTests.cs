@@ -582,7 +582,8 @@ public class OrganisationUiTests : UiTestContext
         }
 
         // "Open in tree" in the lists opens the tree at the node, with the master data in the detail.
-        foreach (var (list, row, address) in new[] { (405, $"Sales {tag}", $"/5/{sales.DepartmentID}"), (406, $"Ann {tag}", $"/6/{ann.EmployeeID}") })
+        foreach (var (list, row, address) in new[] { (405, $"Sales {tag}", $"/5/{sales.DepartmentID}"), (406, $"Ann {tag}", $"/6/{ann.EmployeeID}"),
+            (401, $"Yard {tag}", $"/9/{yard.LocationID}"), (402, $"Hall {tag}", $"/7/{hall.BuildingID}"), (403, $"L0 {tag}", $"/16/{floor.FloorID}"), (404, $"Box {tag}", $"/4/{room.RoomID}") })
         {
             var cut = Open(list, Places);
             Row(cut, row);

@@ -47,12 +47,16 @@ RETURNS TABLE("Street" text, "ZipCode" text, "City" text, "Postbox" text, "Phone
     ORDER BY a."IsPreferred" IS TRUE DESC, a."AddressID" LIMIT 1
 $$;
 
+-- A location's, building's, floor's or room's row names its tree node (ConnectedNodeType, ConnectedNodeID) for the list's
+-- "Open in tree".
 CREATE OR REPLACE FUNCTION "ADW_Organisation_MasterData_Location"("UserAdminID" bigint)
 RETURNS TABLE("LocationID" integer, "LocationName" text, "FullName" text, "Name1" text, "Name2" text, "Mandator" text,
     "Street" text, "ZipCode" text, "City" text, "Postbox" text, "Phone" text, "Fax" text, "EMail" text,
-    "Country_CountryName" text, "LastUpdate" timestamp) LANGUAGE sql STABLE AS $$
+    "Country_CountryName" text, "LastUpdate" timestamp, "ConnectedNodeType" integer, "ConnectedNodeID" integer)
+LANGUAGE sql STABLE AS $$
     SELECT l."LocationID", l."ShortName", concat_ws(' ', l."Name1", l."Name2"), l."Name1", l."Name2", l."Mandator",
-        a."Street", a."ZipCode", a."City", a."Postbox", a."Phone", a."Fax", a."EMail", a."Country_CountryName", l."LastUpdate"
+        a."Street", a."ZipCode", a."City", a."Postbox", a."Phone", a."Fax", a."EMail", a."Country_CountryName", l."LastUpdate",
+        9, l."LocationID"
     FROM "Location" l LEFT JOIN LATERAL "ADW_Org_Address"(9, l."LocationID") a ON true
     ORDER BY l."ShortName"
 $$;
@@ -60,9 +64,11 @@ $$;
 CREATE OR REPLACE FUNCTION "ADW_Organisation_MasterData_Building"("UserAdminID" bigint)
 RETURNS TABLE("BuildingID" integer, "BuildingName" text, "Description" text, "Space" double precision, "LocationID" integer,
     "Location" text, "Street" text, "ZipCode" text, "City" text, "Postbox" text, "Phone" text, "Fax" text, "EMail" text,
-    "Country_CountryName" text, "LastUpdate" timestamp) LANGUAGE sql STABLE AS $$
+    "Country_CountryName" text, "LastUpdate" timestamp, "ConnectedNodeType" integer, "ConnectedNodeID" integer)
+LANGUAGE sql STABLE AS $$
     SELECT b."BuildingID", b."BuildingName", b."Description", b."Space", b."LocationID", l."ShortName",
-        a."Street", a."ZipCode", a."City", a."Postbox", a."Phone", a."Fax", a."EMail", a."Country_CountryName", b."LastUpdate"
+        a."Street", a."ZipCode", a."City", a."Postbox", a."Phone", a."Fax", a."EMail", a."Country_CountryName", b."LastUpdate",
+        7, b."BuildingID"
     FROM "Building" b LEFT JOIN "Location" l ON l."LocationID" = b."LocationID"
     LEFT JOIN LATERAL "ADW_Org_Address"(7, b."BuildingID") a ON true
     ORDER BY l."ShortName", b."BuildingName"
@@ -70,9 +76,10 @@ $$;
 
 CREATE OR REPLACE FUNCTION "ADW_Organisation_MasterData_Floor"("UserAdminID" bigint)
 RETURNS TABLE("FloorID" integer, "FloorName" text, "Description" text, "Space" double precision, "LocationID" integer,
-    "BuildingID" integer, "Location" text, "Building" text, "LastUpdate" timestamp) LANGUAGE sql STABLE AS $$
+    "BuildingID" integer, "Location" text, "Building" text, "LastUpdate" timestamp, "ConnectedNodeType" integer,
+    "ConnectedNodeID" integer) LANGUAGE sql STABLE AS $$
     SELECT f."FloorID", f."FloorName", f."Description", f."Space", f."LocationID", f."BuildingID", l."ShortName",
-        b."BuildingName", f."LastUpdate"
+        b."BuildingName", f."LastUpdate", 16, f."FloorID"
     FROM "Floor" f LEFT JOIN "Location" l ON l."LocationID" = f."LocationID"
     LEFT JOIN "Building" b ON b."BuildingID" = f."BuildingID"
     ORDER BY l."ShortName", b."BuildingName", f."FloorName"
@@ -82,11 +89,12 @@ CREATE OR REPLACE FUNCTION "ADW_Organisation_MasterData_Room"("UserAdminID" bigi
 RETURNS TABLE("RoomID" integer, "RoomName" text, "Description" text, "LocationID" integer, "BuildingID" integer,
     "FloorID" integer, "Location" text, "Building" text, "Floor" text, "RoomTypeID" integer, "RoomType_Name" text,
     "Width" double precision, "Length" double precision, "Height" double precision, "Space" double precision,
-    "NrOfPower" integer, "NrOfNetwork" integer, "NrOfTelephone" integer, "SystemEntry" boolean, "LastUpdate" timestamp)
+    "NrOfPower" integer, "NrOfNetwork" integer, "NrOfTelephone" integer, "SystemEntry" boolean, "LastUpdate" timestamp,
+    "ConnectedNodeType" integer, "ConnectedNodeID" integer)
 LANGUAGE sql STABLE AS $$
     SELECT r."RoomID", r."RoomName", r."Description", r."LocationID", r."BuildingID", r."FloorID", l."ShortName",
         b."BuildingName", f."FloorName", r."RoomTypeID", t."TypeName", r."Width", r."Length", r."Height", r."Space",
-        r."NrOfPower", r."NrOfNetwork", r."NrOfTelephone", r."SystemEntry", r."LastUpdate"
+        r."NrOfPower", r."NrOfNetwork", r."NrOfTelephone", r."SystemEntry", r."LastUpdate", 4, r."RoomID"
     FROM "Room" r LEFT JOIN "Location" l ON l."LocationID" = r."LocationID"
     LEFT JOIN "Building" b ON b."BuildingID" = r."BuildingID" LEFT JOIN "Floor" f ON f."FloorID" = r."FloorID"
     LEFT JOIN "RoomType" t ON t."RoomTypeID" = r."RoomTypeID"
