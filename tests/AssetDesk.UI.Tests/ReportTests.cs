@@ -4,9 +4,11 @@ using Bunit;
 using Bunit.TestDoubles;
 using DRARIRA.AssetDesk.API.Core.Data;
 using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
+using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid;
 using DRARIRA.License;
 using Microsoft.Extensions.DependencyInjection;
+using System.Reflection;
 
 namespace AssetDesk.UI.Tests;
 
@@ -116,6 +118,53 @@ public class ReportTests : UiTestContext
         cut.FindAll("table.dxbl-grid-table tbody td").First(x => x.TextContent == $"{s.Tag}-PC-A").Click();
         cut.FindAll("button").First(x => x.TextContent.Trim() == "History").Click();
         cut.WaitForAssertion(() => Assert.Contains("M-old", cut.Markup), Wait);
+    }
+
+    /// <summary>The UI's requests to the API: the first layout save waits before it is sent until the test or the next save's reply lets it go.</summary>
+    private class HoldFirstLayoutSave() : DelegatingHandler(new HttpClientHandler())
+    {
+        public readonly TaskCompletionSource Release = new();
+        public int Sent, Answered;
+
+        protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+        {
+            bool save = request.Method == HttpMethod.Put && request.RequestUri.AbsolutePath.EndsWith("/ADW_UserGridSetting");
+            if (save && ++Sent == 1)
+                await Release.Task;
+            var response = await base.SendAsync(request, cancellationToken);
+            if (save) { Answered++; Release.TrySetResult(); }
+            return response;
+        }
+    }
+
+    [Fact]
+    public void TwoQuickSortClicksOnANewLayoutStoreTheSecondInTheUsersOneRowWhichALaterClickUpdates()
+    {
+        NewScene();
+        JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult($"\"{api.TokenForStoredUser(107)}\"");
+        AddAuthorization().SetAuthorized("admin");
+        // The factory builds its HttpClient itself: the grid is handed one that can hold its first save.
+        var hold = new HoldFirstLayoutSave();
+        typeof(ApiHttpClientFactory).GetField("_apiClient", BindingFlags.NonPublic | BindingFlags.Instance)
+            .SetValue(Services.GetRequiredService<ApiHttpClientFactory>(), new HttpClient(hold) { BaseAddress = new Uri(api.ApiUrl) });
+        var cut = Page("/report/100", null, 107);
+        Loaded(cut);
+        var header = () => cut.FindAll("table.dxbl-grid-table thead th").First(x => x.TextContent.StartsWith("Device: Asset name"));
+        long user = Db(db => db.Set<UserAdmin>().Max(x => x.UserAdminID));
+
+        // ▲ then ▼ while the first save (ID 0) has not reached the API: a second save sent meanwhile lets it go once
+        // answered, else it goes once the second click is handled.
+        cut.InvokeAsync(() => header().Click()).Wait();
+        cut.InvokeAsync(() => header().Click()).Wait();
+        if (hold.Sent == 1)
+            hold.Release.TrySetResult();
+        WaitForStored(() => Assert.Equal(2, hold.Answered), Wait);
+        Assert.Matches("\"AssetName\"[^}]*\"SortOrder\":2", StoredLayout(100));
+        // A later click updates that row.
+        cut.InvokeAsync(() => header().Click()).Wait();
+        WaitForStored(() => Assert.Equal(3, hold.Answered), Wait);
+        Assert.Matches("\"AssetName\"[^}]*\"SortOrder\":0", StoredLayout(100));
+        Assert.Equal(1, Db(db => db.Set<ADW_UserGridSetting>().Count(x => x.UserAdminID == user && x.GridID == 100)));
     }
 
     [Theory]

@@ -78,7 +78,7 @@ public abstract class DRARIRADxGridControlBase<TItem> : DRARIRADxGridTreeListBas
         b.AddComponentParameter(16, nameof(DxGrid.CustomizeCellDisplayText), (Action<GridCustomizeCellDisplayTextEventArgs>)OnCustomizeCellDisplayText);
         b.AddComponentParameter(17, nameof(DxGrid.CustomizeElement), GridSet?.OnCustomizeElement);
         b.AddComponentParameter(18, nameof(DxGrid.LayoutAutoLoading), (Func<GridPersistentLayoutEventArgs, Task>)Grid_LayoutAutoLoading);
-        b.AddComponentParameter(19, nameof(DxGrid.LayoutAutoSaving), (Func<GridPersistentLayoutEventArgs, Task>)Grid_LayoutAutoSaving);
+        b.AddComponentParameter(19, nameof(DxGrid.LayoutAutoSaving), (Func<GridPersistentLayoutEventArgs, Task>)(e => SaveLayoutInTurn(() => Grid_LayoutAutoSaving(e))));
         b.AddComponentParameter(20, nameof(DxGrid.RowDoubleClick), EventCallback.Factory.Create<GridRowClickEventArgs>(this, RowDoubleClick));
         if (GridSet?.GridSetDetailRowTemplate != null)
             b.AddComponentParameter(21, nameof(DxGrid.DetailRowTemplate), (RenderFragment<GridDetailRowTemplateContext>)(ctx => d => RenderDetailRow(d, ctx)));

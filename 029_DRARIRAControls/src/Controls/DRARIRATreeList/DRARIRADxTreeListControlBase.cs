@@ -61,7 +61,7 @@ public abstract class DRARIRADxTreeListControlBase<TItem> : DRARIRADxGridTreeLis
         b.AddComponentParameter(9, nameof(DxTreeList.CustomizeCellDisplayText), (Action<TreeListCustomizeCellDisplayTextEventArgs>)OnCustomizeCellDisplayText);
         b.AddComponentParameter(10, nameof(DxTreeList.CustomizeElement), TreeListSet?.OnCustomizeElement);
         b.AddComponentParameter(11, nameof(DxTreeList.LayoutAutoLoading), (Func<TreeListPersistentLayoutEventArgs, Task>)TreeList_LayoutAutoLoading);
-        b.AddComponentParameter(12, nameof(DxTreeList.LayoutAutoSaving), (Func<TreeListPersistentLayoutEventArgs, Task>)TreeList_LayoutAutoSaving);
+        b.AddComponentParameter(12, nameof(DxTreeList.LayoutAutoSaving), (Func<TreeListPersistentLayoutEventArgs, Task>)(e => SaveLayoutInTurn(() => TreeList_LayoutAutoSaving(e))));
         b.AddComponentReferenceCapture(13, r => _treeList = (DxTreeList)r);
         b.CloseComponent();
     }
