@@ -110,6 +110,8 @@ public class CloudTests : UiTestContext
             });
         On(cut, () => cut.Find("form").Submit());
         WaitForStored(() => Assert.True(Db(c => c.Set<ADW_CloudTransferOption>().Any(o => o.OptionName == "AccountingArea" && o.AttributeName == south.CompanyCodeID.ToString()))), Wait);
+        // The options are stored one after the other: the page is opened again once the save's reply has closed the loading panel.
+        cut.WaitForAssertion(() => Assert.Empty(cut.FindAll(".drarira-loadingpanel-overlay")), Wait);
 
         cut = OpenTransferOptions();
         Assert.Equal(choice, cut.FindAll(Combos).Select(s => s.QuerySelector("option[selected]")?.TextContent));
