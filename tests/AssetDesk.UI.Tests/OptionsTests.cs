@@ -177,7 +177,7 @@ public class OptionsTests : UiTestContext
         {
             Press(cut, ADOptionsRESX.Edit);
             cut.FindAll("#mainboard_HotSwappable")[0].Change(on); // the page's switch, before the open form's own
-            Press(cut, ADOptionsRESX.Save);
+            Save(cut); // the page takes the switch for its connections once the save is answered
             WaitForStored(() => Assert.Equal(on ? "1" : "0", Rows<ADTrackerSet>().SingleOrDefault(x => x.SettingName == "IsActiveDirectoryUseSSL")?.SettingValue), TimeSpan.FromSeconds(10));
         }
         Ssl(true);
