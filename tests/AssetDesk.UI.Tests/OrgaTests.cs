@@ -48,7 +48,8 @@ public class OrgaTests : UiTestContext
     private static string Listed(IRenderedComponent<App> cut, string text)
     {
         Assert.Empty(cut.FindAll(".drarira-modal")); // the list is read once its form has closed
-        if (!cut.Find(".dxbl-grid").TextContent.Contains(text))
+        // Typed once: typed at each check, each render checks again and types again, and the renders never stop.
+        if (!cut.Find(".dxbl-grid").TextContent.Contains(text) && cut.Find(".dxbl-grid-search-box").GetAttribute("value") != text)
             cut.Find(".dxbl-grid-search-box").Input(text);
         return cut.Find(".dxbl-grid").TextContent;
     }
