@@ -215,6 +215,31 @@ public class CloudTests : UiTestContext
         cut.WaitForAssertion(() => Assert.Contains(ADCloudRESX.UnexpectedError, cut.Find(".dxbl-modal-body").TextContent), Wait);
     }
 
+    [Fact]
+    public async Task TwoQuickSortClicksOnANewLayoutStoreTheSecondInTheUsersOneRowWhichALaterClickUpdates()
+    {
+        await CloudSettings();
+        var hold = HoldTheFirstLayoutSave();
+        var cut = Open("/cloud/Data", 76, 78);
+        cut.WaitForAssertion(() => Assert.Contains("dtester@demo-tenant.example", cut.Find("table").TextContent), Wait);
+        var header = () => cut.FindAll("table.dxbl-grid-table thead th").First(x => x.TextContent.StartsWith(ADCloudRESX.Name));
+        long user = Db(db => db.Set<UserAdmin>().Max(x => x.UserAdminID));
+
+        // ▲ then ▼ while the first save (ID 0) has not reached the API: a second save sent meanwhile lets it go once
+        // answered, else it goes once the second click is handled.
+        On(cut, () => header().Click());
+        On(cut, () => header().Click());
+        if (hold.Sent == 1)
+            hold.Release.TrySetResult();
+        WaitForStored(() => Assert.Equal(2, hold.Answered), Wait);
+        Assert.Matches("\"FieldName\":\"Name\"[^}]*\"SortOrder\":2", StoredLayout(0));
+        // A later click updates that row.
+        On(cut, () => header().Click());
+        WaitForStored(() => Assert.Equal(3, hold.Answered), Wait);
+        Assert.Matches("\"FieldName\":\"Name\"[^}]*\"SortOrder\":0", StoredLayout(0));
+        Assert.Equal(1, Db(db => db.Set<ADW_UserGridSetting>().Count(x => x.UserAdminID == user && x.GridID == 0)));
+    }
+
     private static IElement Button(IRenderedComponent<App> cut, string text) => cut.FindAll("button").Single(b => b.TextContent.Trim() == text);
 
     private HttpClient ApiClient()

@@ -4,11 +4,9 @@ using Bunit;
 using Bunit.TestDoubles;
 using DRARIRA.AssetDesk.API.Core.Data;
 using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
-using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid;
 using DRARIRA.License;
 using Microsoft.Extensions.DependencyInjection;
-using System.Reflection;
 
 namespace AssetDesk.UI.Tests;
 
@@ -120,33 +118,13 @@ public class ReportTests : UiTestContext
         cut.WaitForAssertion(() => Assert.Contains("M-old", cut.Markup), Wait);
     }
 
-    /// <summary>The UI's requests to the API: the first layout save waits before it is sent until the test or the next save's reply lets it go.</summary>
-    private class HoldFirstLayoutSave() : DelegatingHandler(new HttpClientHandler())
-    {
-        public readonly TaskCompletionSource Release = new();
-        public int Sent, Answered;
-
-        protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
-        {
-            bool save = request.Method == HttpMethod.Put && request.RequestUri.AbsolutePath.EndsWith("/ADW_UserGridSetting");
-            if (save && ++Sent == 1)
-                await Release.Task;
-            var response = await base.SendAsync(request, cancellationToken);
-            if (save) { Answered++; Release.TrySetResult(); }
-            return response;
-        }
-    }
-
     [Fact]
     public void TwoQuickSortClicksOnANewLayoutStoreTheSecondInTheUsersOneRowWhichALaterClickUpdates()
     {
         NewScene();
         JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult($"\"{api.TokenForStoredUser(107)}\"");
         AddAuthorization().SetAuthorized("admin");
-        // The factory builds its HttpClient itself: the grid is handed one that can hold its first save.
-        var hold = new HoldFirstLayoutSave();
-        typeof(ApiHttpClientFactory).GetField("_apiClient", BindingFlags.NonPublic | BindingFlags.Instance)
-            .SetValue(Services.GetRequiredService<ApiHttpClientFactory>(), new HttpClient(hold) { BaseAddress = new Uri(api.ApiUrl) });
+        var hold = HoldTheFirstLayoutSave();
         var cut = Page("/report/100", null, 107);
         Loaded(cut);
         var header = () => cut.FindAll("table.dxbl-grid-table thead th").First(x => x.TextContent.StartsWith("Device: Asset name"));
@@ -244,14 +222,5 @@ public class ReportTests : UiTestContext
         var cut = Page("/report/110", null, 107);
         cut.WaitForAssertion(() => Assert.Equal("/redirectToLogin", NavigatedTo), Wait);
         Assert.Equal("accessToken", JSInterop.Invocations["localStorage.removeItem"][0].Arguments[0]);
-    }
-
-    /// <summary>The layout stored for the last signed-in user and a grid.</summary>
-    private string StoredLayout(int gridId)
-    {
-        using var scope = api.Services.CreateScope();
-        var db = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>();
-        long user = db.Set<UserAdmin>().Max(x => x.UserAdminID);
-        return db.Set<ADW_UserGridSetting>().Where(x => x.UserAdminID == user && x.GridID == gridId).Select(x => x.Setting).FirstOrDefault();
     }
 }

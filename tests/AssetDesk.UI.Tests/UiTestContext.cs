@@ -3,6 +3,7 @@ extern alias api;
 using System.Globalization;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Security.Claims;
 using AngleSharp.Dom;
 using AssetManagerUI;
@@ -193,6 +194,41 @@ public abstract class UiTestContext : BunitContext, IClassFixture<UiApi>
     }
 
     protected string NavigatedTo => Services.GetRequiredService<BunitNavigationManager>().History.FirstOrDefault()?.Uri;
+
+    /// <summary>The layout stored for the last signed-in user and a grid.</summary>
+    protected string StoredLayout(int gridId)
+    {
+        using var scope = api.Services.CreateScope();
+        var db = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>();
+        long user = db.Set<UserAdmin>().Max(x => x.UserAdminID);
+        return db.Set<ADW_UserGridSetting>().Where(x => x.UserAdminID == user && x.GridID == gridId).Select(x => x.Setting).FirstOrDefault();
+    }
+
+    /// <summary>The UI's requests to the API: the first layout save waits before it is sent until the test or the next save's reply lets it go.</summary>
+    protected class HoldFirstLayoutSave() : DelegatingHandler(new HttpClientHandler())
+    {
+        public readonly TaskCompletionSource Release = new();
+        public int Sent, Answered;
+
+        protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+        {
+            bool save = request.Method == HttpMethod.Put && request.RequestUri.AbsolutePath.EndsWith("/ADW_UserGridSetting");
+            if (save && ++Sent == 1)
+                await Release.Task;
+            var response = await base.SendAsync(request, cancellationToken);
+            if (save) { Answered++; Release.TrySetResult(); }
+            return response;
+        }
+    }
+
+    /// <summary>The factory builds its HttpClient itself: the page is handed one that can hold its first layout save.</summary>
+    protected HoldFirstLayoutSave HoldTheFirstLayoutSave()
+    {
+        var hold = new HoldFirstLayoutSave();
+        typeof(ApiHttpClientFactory).GetField("_apiClient", BindingFlags.NonPublic | BindingFlags.Instance)
+            .SetValue(Services.GetRequiredService<ApiHttpClientFactory>(), new HttpClient(hold) { BaseAddress = new Uri(api.ApiUrl) });
+        return hold;
+    }
 }
 
 /// <summary>

@@ -284,6 +284,18 @@ namespace DRARIRA.AssetDesk.Cloud.EntraID
 
         private long userGridSettingId { get; set; } = 0;
 
+        /// <summary>
+        /// The last layout save. The next waits until it is answered (or failed), so that it sends
+        /// the id the reply gave and the user's last layout is stored last.
+        /// </summary>
+        private Task layoutSaved = Task.CompletedTask;
+
+        private async Task SaveLayoutAfter(Task before, GridPersistentLayoutEventArgs e)
+        {
+            await Task.WhenAny(before);
+            await Grid_LayoutAutoSaving(e);
+        }
+
         protected virtual void Grid_FilterCriteriaChanged(GridFilterCriteriaChangedEventArgs e)
         {
             RefreshVisibleCount();
@@ -378,7 +390,7 @@ namespace DRARIRA.AssetDesk.Cloud.EntraID
             // Passed as plain delegates and not EventCallbacks, so these handlers do not cause
             // this component to re-render.
             builder.AddComponentParameter(30, "LayoutAutoLoading", new Func<GridPersistentLayoutEventArgs, Task>(Grid_LayoutAutoLoading));
-            builder.AddComponentParameter(31, "LayoutAutoSaving", new Func<GridPersistentLayoutEventArgs, Task>(Grid_LayoutAutoSaving));
+            builder.AddComponentParameter(31, "LayoutAutoSaving", new Func<GridPersistentLayoutEventArgs, Task>(e => layoutSaved = SaveLayoutAfter(layoutSaved, e)));
             builder.AddComponentParameter(32, "SelectedDataItems", selectedItems);
             builder.AddComponentParameter(33, "SelectedDataItemsChanged",
                 Microsoft.AspNetCore.Components.EventCallback.Factory.Create<IReadOnlyList<object>>(this, SelectedItemsChanged));
