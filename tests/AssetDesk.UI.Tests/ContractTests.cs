@@ -50,6 +50,13 @@ public class ContractTests : UiTestContext
     private static void Save(IRenderedComponent<App> cut) =>
         cut.WaitForAssertion(() => cut.FindAll(".drarira-modal-footer button").First(b => b.TextContent == "Save").Click(), TimeSpan.FromSeconds(10));
 
+    /// <summary>The saved row, once the form has closed: the list is loaded again before the form closes, and until then the form covers it.</summary>
+    private static void Saved(IRenderedComponent<App> cut, string row, string text = "") => cut.WaitForAssertion(() =>
+    {
+        Assert.Contains(text, Row(cut, row).TextContent);
+        Assert.Empty(cut.FindAll(".drarira-modal"));
+    }, TimeSpan.FromSeconds(10));
+
     [Fact]
     public void ContractGroupsAreListedCreatedEditedAndDeleted()
     {
@@ -63,18 +70,18 @@ public class ContractTests : UiTestContext
         cut.Find("#contract-ShortName").Change("Leasing");
         cut.Find("#contract-Description").Change("Leased devices");
         Save(cut);
-        cut.WaitForAssertion(() => Row(cut, "Leased devices"), TimeSpan.FromSeconds(10));
+        Saved(cut, "Leased devices");
         Button(cut, "New").Click();
         cut.WaitForAssertion(() => cut.Find("#contract-ShortName").Change("Service"), TimeSpan.FromSeconds(10));
         cut.Find(".drarira-modal select").Change("4");
         Save(cut);
-        cut.WaitForAssertion(() => Assert.Contains("Maintenance", Row(cut, "Service").TextContent), TimeSpan.FromSeconds(10));
+        Saved(cut, "Service", "Maintenance");
 
         OnRow(cut, "Leasing", "Edit");
         cut.WaitForAssertion(() => Assert.Equal("Leasing", cut.Find("#contract-ShortName").GetAttribute("value")), TimeSpan.FromSeconds(10));
         cut.Find("#contract-Description").Change("Leased printers");
         Save(cut);
-        cut.WaitForAssertion(() => Row(cut, "Leased printers"), TimeSpan.FromSeconds(10));
+        Saved(cut, "Leased printers");
 
         OnRow(cut, "Service", "Delete");
         cut.WaitForAssertion(() => Assert.DoesNotContain("Service", cut.Find(".dxbl-grid-table tbody").TextContent), TimeSpan.FromSeconds(10));
