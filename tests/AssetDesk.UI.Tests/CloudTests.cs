@@ -145,12 +145,12 @@ public class CloudTests : UiTestContext
         // Two excluded, the selection stored.
         foreach (var mail in new[] { "bbeispiel@demo-tenant.example", "csample@demo-tenant.example" })
             On(cut, () => cut.FindAll("tr").First(r => r.TextContent.Contains(mail)).QuerySelector("input[type=checkbox]").Change(false));
-        On(cut, () => Button(cut, ADCloudRESX.StoreSelection).Click());
+        Press(cut, ADCloudRESX.StoreSelection);
         WaitForStored(() => Assert.Equal(["7f0a60be-5e52-4e81-a820-b8b06d335309", "99cf846a-b3fe-469e-b89b-98ef2744c7a7"],
             Db(c => c.Set<ADW_CloudExcluded>().Where(x => x.ADW_CloudSetID == settingId).Select(x => x.ExternalId).OrderBy(x => x).ToList())), Wait);
 
         // The differences: Anna Muster is matched and changed, the others are new.
-        On(cut, () => Button(cut, ADCloudRESX.ShowDifferences).Click());
+        Press(cut, ADCloudRESX.ShowDifferences);
         cut.WaitForAssertion(() => Assert.Contains(ADCloudRESX.Differences_New, cut.Find(".dxbl-modal-body").TextContent), Wait);
         Assert.DoesNotContain("Beispiel", cut.Find(".dxbl-modal-body").TextContent);
         On(cut, () => cut.FindAll(".dxbl-modal-body tr.dxbl-grid-group-row td").Single(g => g.TextContent.Contains("Muster, Anna")).Click());
@@ -211,7 +211,7 @@ public class CloudTests : UiTestContext
         cut.WaitForAssertion(() => Assert.Contains("dtester@demo-tenant.example", cut.Find("table").TextContent), Wait);
         // The session has ended meanwhile: the comparison is refused, the popup shows one error row.
         JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult("\"expired\"");
-        On(cut, () => Button(cut, ADCloudRESX.ShowDifferences).Click());
+        Press(cut, ADCloudRESX.ShowDifferences);
         cut.WaitForAssertion(() => Assert.Contains(ADCloudRESX.UnexpectedError, cut.Find(".dxbl-modal-body").TextContent), Wait);
     }
 
@@ -241,6 +241,13 @@ public class CloudTests : UiTestContext
     }
 
     private static IElement Button(IRenderedComponent<App> cut, string text) => cut.FindAll("button").Single(b => b.TextContent.Trim() == text);
+
+    /// <summary>Clicks the toolbar's button once the toolbar shows it, enabled: the toolbar renders its items in a render after the list's.</summary>
+    private static void Press(IRenderedComponent<App> cut, string text)
+    {
+        cut.WaitForAssertion(() => Assert.False(Button(cut, text).HasAttribute("disabled")), Wait);
+        On(cut, () => Button(cut, text).Click());
+    }
 
     private HttpClient ApiClient()
     {
