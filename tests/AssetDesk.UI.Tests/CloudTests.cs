@@ -242,12 +242,13 @@ public class CloudTests : UiTestContext
 
     private static IElement Button(IRenderedComponent<App> cut, string text) => cut.FindAll("button").Single(b => b.TextContent.Trim() == text);
 
-    /// <summary>Clicks the toolbar's button once the toolbar shows it, enabled: the toolbar renders its items in a render after the list's.</summary>
-    private static void Press(IRenderedComponent<App> cut, string text)
+    /// <summary>Clicks the toolbar's button once the toolbar shows it, enabled: the toolbar renders its items in a render after the list's, and not in every render.</summary>
+    private static void Press(IRenderedComponent<App> cut, string text) => cut.WaitForAssertion(() => On(cut, () =>
     {
-        cut.WaitForAssertion(() => Assert.False(Button(cut, text).HasAttribute("disabled")), Wait);
-        On(cut, () => Button(cut, text).Click());
-    }
+        var button = Button(cut, text);
+        Assert.False(button.HasAttribute("disabled"));
+        button.Click();
+    }), Wait);
 
     private HttpClient ApiClient()
     {

@@ -58,7 +58,8 @@ public class OrgaTests : UiTestContext
     private static void Row(IRenderedComponent<App> cut, string text)
     {
         cut.WaitForAssertion(() => Assert.Contains(text, Listed(cut, text)), TimeSpan.FromSeconds(10));
-        cut.FindAll("tr").Last(r => r.TextContent.Contains(text)).QuerySelector("td").Click();
+        // Found and clicked in one step: the list may re-render between the two.
+        cut.InvokeAsync(() => cut.FindAll("tr").Last(r => r.TextContent.Contains(text)).QuerySelector("td").Click()).Wait();
     }
 
     /// <summary>Picks the item of the selection list.</summary>
