@@ -290,12 +290,6 @@ namespace DRARIRA.AssetDesk.Cloud.EntraID
         /// </summary>
         private Task layoutSaved = Task.CompletedTask;
 
-        private async Task SaveLayoutAfter(Task before, GridPersistentLayoutEventArgs e)
-        {
-            await Task.WhenAny(before);
-            await Grid_LayoutAutoSaving(e);
-        }
-
         protected virtual void Grid_FilterCriteriaChanged(GridFilterCriteriaChangedEventArgs e)
         {
             RefreshVisibleCount();
@@ -390,7 +384,7 @@ namespace DRARIRA.AssetDesk.Cloud.EntraID
             // Passed as plain delegates and not EventCallbacks, so these handlers do not cause
             // this component to re-render.
             builder.AddComponentParameter(30, "LayoutAutoLoading", new Func<GridPersistentLayoutEventArgs, Task>(Grid_LayoutAutoLoading));
-            builder.AddComponentParameter(31, "LayoutAutoSaving", new Func<GridPersistentLayoutEventArgs, Task>(e => layoutSaved = SaveLayoutAfter(layoutSaved, e)));
+            builder.AddComponentParameter(31, "LayoutAutoSaving", new Func<GridPersistentLayoutEventArgs, Task>(e => layoutSaved = DRARIRA.Controls.Controls.DRARIRADxBase.DRARIRADxGridTreeListBase<TValue>.SaveAfter(layoutSaved, () => Grid_LayoutAutoSaving(e))));
             builder.AddComponentParameter(32, "SelectedDataItems", selectedItems);
             builder.AddComponentParameter(33, "SelectedDataItemsChanged",
                 Microsoft.AspNetCore.Components.EventCallback.Factory.Create<IReadOnlyList<object>>(this, SelectedItemsChanged));

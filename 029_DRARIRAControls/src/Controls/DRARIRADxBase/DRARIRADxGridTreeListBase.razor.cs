@@ -25,7 +25,7 @@ public abstract partial class DRARIRADxGridTreeListBase<TItem> : ComponentBase
     /// <summary>The last layout save. The next waits until it is answered (or failed), so that it sends the id the reply gave and the user's last layout is stored last.</summary>
     private Task _layoutSaved = Task.CompletedTask;
     protected Task SaveLayoutInTurn(Func<Task> save) => _layoutSaved = SaveAfter(_layoutSaved, save);
-    private static async Task SaveAfter(Task before, Func<Task> save) { await Task.WhenAny(before); await save(); }
+    public static async Task SaveAfter(Task before, Func<Task> save) { await Task.WhenAny(before); await save(); }
     protected FormDetailBaseData _detailDataInfo = new();
     /// <summary>The form the grid sits in: its key is the FKID of the rows the grid's own form adds.</summary>
     [CascadingParameter] public FormDetailBaseData ParentDetailDataInfo { get => _detailDataInfo; set => _detailDataInfo = value ?? new(); }
