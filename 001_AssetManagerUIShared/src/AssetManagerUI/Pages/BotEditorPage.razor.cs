@@ -24,10 +24,10 @@ namespace AssetManagerUI.Pages
         [Inject] private Microsoft.AspNetCore.Components.Server.ProtectedBrowserStorage.ProtectedLocalStorage ProtectedLocalStore { get; set; }
 
         /// <summary>
-        /// Used when the address has no number; the plain "/boteditor" route sets no value, so the
-        /// model list shows by default.
+        /// Null when the address has no number (the router sets it so on the plain "/boteditor"
+        /// route), so the model list shows by default.
         /// </summary>
-        [Parameter] public int BotEditorType { get; set; } = 801;
+        [Parameter] public int? BotEditorType { get; set; }
 
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
@@ -40,7 +40,7 @@ namespace AssetManagerUI.Pages
                 content.AddAttribute(3, "class", "p-8 m-8 grid grid-rows-[5rem_1fr] border border-solid border-borderColor rounded-lg");
                 // Any number other than 801 or 802 gets the bordered container with nothing inside
                 // it.
-                switch (BotEditorType)
+                switch (BotEditorType ?? 801)
                 {
                     case 801:
                         // Sequence numbers 4 and 5 stay distinct per branch so the diff can tell
