@@ -1,3 +1,4 @@
+using AssetManagerUI.Logging;
 using AssetManagerUI.Resources;
 using AssetManagerUI.Shared.Components.Details.GroupReport;
 using Blazored.LocalStorage;
@@ -122,7 +123,11 @@ public partial class Index
         }
         catch (Exception ex)
         {
-
+            // The error is logged and shown with the log file it was written to.
+            LogToFileManager.LOGFILE._LogToFile(ex);
+            await InvokeAsync(StateHasChanged);
+            if (PopupMessageBox != null)
+                _ = await PopupMessageBox.ShowError(ex.Message, LogToFileManager.LOGFILE.LogFileName);
         }
     }
 
@@ -244,6 +249,7 @@ public partial class Index
                 // Adopts the server's returned setting only when it sent one, otherwise keeps the
                 // local values.
                 TreeSetting = response?.Data != null ? response.Data : TreeSetting;
+                TreeSettingOriginal = TreeSetting.DeepClone() ?? new UserAdminTreeSettingIOModel();
                 return TypeOfStoreResult.Saving_was_successful;
             }
             else
