@@ -98,8 +98,9 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Hardware.HW_Adapter
                 {
                     DetailDataInfo.LstNotReload.Add(this.GetType().Name);
 
-                    // treeViewData is never cleared, so the next load adds to whatever groups are
-                    // already in it.
+                    // treeViewData is cleared, so the next load starts with no groups from an
+                    // earlier load.
+                    treeViewData.Clear();
                     _treedetail?.ClearNodes();
 
                     // This stays "root" unless a card is found. Then the first card of the first
@@ -136,9 +137,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Hardware.HW_Adapter
 
                             foreach (var item in _classHW)
                             {
-                                // Find returns the first node with this ID. If the list already
-                                // holds a group from an earlier load, the cards go under that
-                                // older node.
+                                // Find returns the first node with this ID.
                                 TreeDetailData? TreeRoot = treeViewData.Find(x => x.TreeNodeID == 1);
 
                                 if (TreeRoot is not null)
