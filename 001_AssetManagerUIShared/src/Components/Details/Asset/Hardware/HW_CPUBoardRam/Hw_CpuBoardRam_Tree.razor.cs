@@ -153,10 +153,10 @@ public class Hw_CpuBoardRam_Tree : ComponentBase
                                     if (ramObject.Slotnumber is not null)
                                     {
                                         // Slotnumber is taken as zero-based: Slotnumber 0 is shown
-                                        // as "Slot 1". Two modules with the same slot number make
-                                        // Dictionary.Add throw. Modules with a slot number at or
+                                        // as "Slot 1". If two modules share a slot number, only the
+                                        // first is kept. Modules with a slot number at or
                                         // above MemSlotsAvailable are never shown.
-                                        dictTreeNodes.Add(Convert.ToInt32(ramObject.Slotnumber), ramObject);
+                                        dictTreeNodes.TryAdd(Convert.ToInt32(ramObject.Slotnumber), ramObject);
                                     }
                                 }
                             }
