@@ -149,9 +149,9 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Hardware.HW_Drive
                 builder.OpenComponent<DRARIRANumeric<int?>>(56);
                 builder.AddAttribute(57, "Id", "storage_Capacity");
                 builder.AddAttribute(58, "ReadOnly", true);
-                builder.AddAttribute(59, "Text", NodeData.Capacity);
-                builder.AddAttribute(60, "TextChanged", EventCallback.Factory.Create<int?>(this, value => NodeData.Capacity = value));
-                builder.AddAttribute(61, "TextExpression", (Expression<Func<int?>>)(() => NodeData.Capacity));
+                builder.AddAttribute(59, "Value", NodeData.Capacity);
+                builder.AddAttribute(60, "ValueChanged", EventCallback.Factory.Create<int?>(this, value => NodeData.Capacity = value));
+                builder.AddAttribute(61, "ValueExpression", (Expression<Func<int?>>)(() => NodeData.Capacity));
                 builder.CloseComponent();
                 // The unit sits in the fixed 6rem second column, next to the value and outside the
                 // numeric box.
