@@ -136,9 +136,9 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Hardware.HW_IdeScsiPort
                                     item.ChannelName = "???";
 
                                 // Channels are matched by ControllerChannelID under the controller
-                                // found by name. Rows that have no channel ID all compare as null
+                                // found by name. Rows that have no channel ID are matched as ID 0
                                 // and share the first such channel node.
-                                var FindChannelNode = treeViewData.Find(x => x.TreeNodeType == 1 && x.DisplayName == item.ControllerName)?.Children.Find(x => x.TreeNodeType == 2 && x.TreeNodeID == item.ControllerChannelID);
+                                var FindChannelNode = treeViewData.Find(x => x.TreeNodeType == 1 && x.DisplayName == item.ControllerName)?.Children.Find(x => x.TreeNodeType == 2 && x.TreeNodeID == (item.ControllerChannelID ?? 0));
                                 if (FindChannelNode == null)
                                     treeViewData.Find(x => x.TreeNodeType == 1 && x.DisplayName == item.ControllerName)?.Children.Add(new TreeDetailData(item.ChannelName,
                                                                                                                                                          item.ControllerChannelID ?? 0,
@@ -152,17 +152,16 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Hardware.HW_IdeScsiPort
 
                                 #region Storage
                                 // The drive's node type comes from parsing the upper-cased
-                                // Category into the HW_IdeScsiPort enum. A null Category becomes
-                                // an empty string, and Enum.Parse throws on an empty string or on
-                                // any name the enum does not define, which ends the whole rebuild.
-                                if (item.Model != null)
-                                    treeViewData.Find(x => x.TreeNodeType == 1 && x.DisplayName == item.ControllerName)?.Children.Find(x => x.TreeNodeType == 2 && x.TreeNodeID == item.ControllerChannelID)?.Children.Add(new TreeDetailData(item.Model,
+                                // Category into the HW_IdeScsiPort enum. A drive whose Category is
+                                // missing or not a name the enum defines is left out.
+                                if (item.Model != null && Enum.TryParse(typeof(DRARIRA.AssetDesk.API.Core.Enums.HW_IdeScsiPort), item.Category?.ToUpper(), out var storageType))
+                                    treeViewData.Find(x => x.TreeNodeType == 1 && x.DisplayName == item.ControllerName)?.Children.Find(x => x.TreeNodeType == 2 && x.TreeNodeID == (item.ControllerChannelID ?? 0))?.Children.Add(new TreeDetailData(item.Model,
                                                                                                                                                                                                                        item.StorageID ?? 0,
                                                                                                                                                                                                                        null,
                                                                                                                                                                                                                        false,
                                                                                                                                                                                                                        item,
                                                                                                                                                                                                                        root,
-                                                                                                                                                                                                                       (int)Enum.Parse(typeof(DRARIRA.AssetDesk.API.Core.Enums.HW_IdeScsiPort), item?.Category?.ToUpper() ?? string.Empty)));
+                                                                                                                                                                                                                       (int)storageType));
                                 #endregion
                             }
                         }
@@ -173,11 +172,12 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Hardware.HW_IdeScsiPort
                 {
                     foreach (var item in items2)
                     {
-                        // A null Category is set to an empty string, and Enum.Parse then throws on
-                        // it, so a row without a category stops the rebuild instead of forming its
-                        // own group.
+                        // A null Category is set to an empty string. A row whose category is not
+                        // a name the enum defines is skipped.
                         if (item.Category == null)
                             item.Category = string.Empty;
+                        if (!Enum.TryParse(typeof(DRARIRA.AssetDesk.API.Core.Enums.HW_IdeScsiPort), item.Category.ToUpper(), out _))
+                            continue;
 
                         // A category node is matched by both its parsed node type and its raw
                         // Category text. Categories that differ only in letter case parse to the
