@@ -103,9 +103,10 @@ public partial class Hw_Monitor_Tree
             {
                 DetailDataInfo.LstNotReload.Add(this.GetType().Name);
             }
-            // Old nodes are cleared before the new load, but treeViewData itself is not cleared,
-            // so a second load appends another root node to the list.
+            // Old nodes and treeViewData are both cleared before the new load,
+            // so a second load starts from an empty list.
             _treedetail?.ClearNodes();
+            treeViewData.Clear();
             string treeTitle = "root";
             // Stays "root" when no monitors come back, so the root node key is selected instead of
             // a child.
