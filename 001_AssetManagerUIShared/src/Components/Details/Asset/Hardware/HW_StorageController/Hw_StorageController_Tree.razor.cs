@@ -104,9 +104,10 @@ List<TreeDetailData> treeViewData = new List<TreeDetailData>();
                 {
                     DetailDataInfo.LstNotReload.Add(this.GetType().Name);
                 }
-                // Only the control's nodes are cleared; treeViewData keeps earlier entries, so a
-                // repeated load adds a second root with ID 0, and Find returns the first one.
+                // The control's nodes and treeViewData are both cleared, so a repeated load starts
+                // from a single new root with ID 0.
                 _treedetail?.ClearNodes();
+                treeViewData.Clear();
                 string treeTitle = "root";
                 // Holds "root" until the first controller is seen, so with no controllers the root
                 // key is what gets selected.
