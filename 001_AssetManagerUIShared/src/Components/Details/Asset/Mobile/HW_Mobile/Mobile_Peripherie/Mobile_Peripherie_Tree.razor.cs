@@ -88,9 +88,9 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Mobile.HW_Mobile.Mobile
             if (DetailDataInfo != null && !DetailDataInfo.LstNotReload.Contains(GetType().Name))
             {
                 DetailDataInfo.LstNotReload.Add(GetType().Name);
-                // Only the tree control's nodes are cleared; treeViewData itself is not emptied
-                // here.
+                // Both the tree control's nodes and treeViewData are cleared before reloading.
                 _treedetail?.ClearNodes();
+                treeViewData.Clear();
 
                 // Referencja do kamery:
                 // /HWMobileCamera/GetByAssetId/1
