@@ -123,7 +123,12 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Mobile.HW_Mobile.Mobile
 						await PopupMessageBox.ShowError(response: response, data?.Message);
 					}
 				}
-				catch (Exception) { }
+				catch (Exception ex)
+				{
+					// The marker is removed so a later parameter update can load the phone again.
+					DetailDataInfo.LstNotReload.Remove(GetType().Name);
+					await PopupMessageBox.ShowError(ex.Message);
+				}
 
 			}
 		}
