@@ -77,8 +77,9 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Mobile.HW_Mobile.Mobile
 
             DetailDataInfo.LstNotReload.Add(this.GetType().Name);
             
-            // treeViewData is never cleared, only the control's nodes. A second load on the same
-            // instance would add a second root.
+            // treeViewData and the control's nodes are both cleared, so a second load on the same
+            // instance starts from an empty tree.
+            treeViewData.Clear();
             _treedetail?.ClearNodes();
 
             // client skrz authHandler!!!!
