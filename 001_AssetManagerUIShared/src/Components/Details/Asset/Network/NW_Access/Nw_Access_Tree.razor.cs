@@ -98,8 +98,9 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Network.NW_Access
 
             DetailDataInfo.LstNotReload.Add(this.GetType().Name);
 
-            // treeViewData itself is never cleared here, so a second load appends another root
-            // node beside the first one.
+            // treeViewData is cleared here, so a second load replaces the root node instead of
+            // adding another one beside it.
+            treeViewData.Clear();
             _treedetail?.ClearNodes();
 
             // "root" is the root node's key and doubles as the "nothing picked yet" marker for
@@ -165,7 +166,8 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Network.NW_Access
             }
             catch (Exception ex)
             {
-                
+                DetailDataInfo.LstNotReload.Remove(this.GetType().Name);
+                await PopupMessageBox.ShowError(ex.Message);
             }
             // Runs after success, error and exception alike; if nothing loaded it selects "root".
             _treedetail?.SelectNode(selectedNode);
