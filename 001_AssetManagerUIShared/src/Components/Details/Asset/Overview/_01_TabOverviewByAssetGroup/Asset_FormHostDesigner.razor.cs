@@ -116,10 +116,10 @@ public class Asset_FormHostDesigner : DRARIRAEditFormTemplateAPI
 
             IsReadOnly = true;
 
-            if (LstFormHostDesigner != null)
+            if (LstFormHostDesigner != null && LstFormHostDesigner.Count > 0)
             {
-                // Max throws InvalidOperationException on an empty sequence, so the layout list
-                // must hold at least one entry. The maxima are taken before entries are removed by
+                // Max throws InvalidOperationException on an empty sequence, so an empty layout
+                // list is skipped. The maxima are taken before entries are removed by
                 // rights, so the grid keeps the positions of removed fields as empty cells.
                 MaxPosFactorColumn = LstFormHostDesigner.Max(x => x.PosFactorColumn);
                 MaxPosFactorRow = LstFormHostDesigner.Max(x => x.PosFactorRow);
@@ -653,6 +653,22 @@ public class Asset_FormHostDesigner : DRARIRAEditFormTemplateAPI
         // Restores the model from the snapshot. Cloning again keeps the snapshot separate for a
         // later cancel or save.
         AssetFormDesignInfo = AssetFormDesignOriginalInfo.DeepClone();
+        RestoreUserDefInfos();
+        SetLstAssetFormDesignerValues();
+    }
+
+    private void RestoreUserDefInfos()
+    {
+        if (DicUserDefInfosInfo == null || LstUserDefInfosInfoOriginal == null)
+            return;
+
+        var lstOriginal = LstUserDefInfosInfoOriginal.DeepClone();
+        int index = 0;
+        foreach (var dicValue in DicUserDefInfosInfo)
+        {
+            for (int i = 0; i < dicValue.Value.Count && index < lstOriginal.Count; i++)
+                dicValue.Value[i] = lstOriginal[index++];
+        }
     }
 
 
@@ -734,7 +750,8 @@ public class Asset_FormHostDesigner : DRARIRAEditFormTemplateAPI
             if (UserChangeHistory_Writer != null)
                 await UserChangeHistory_Writer.Store(AssetFormDesignInfo, AssetFormDesignOriginalInfo, TypeOfUserChangeHistoryHistoryEventType.Update);
 
-            await StoreUserDefInfos(lstUserDefInfosIOModel, UserChangeHistory_Writer);
+            if (await StoreUserDefInfos(lstUserDefInfosIOModel, UserChangeHistory_Writer))
+                LstUserDefInfosInfoOriginal = GetFullLstUserDefInfosIOModel(DicUserDefInfosInfo).DeepClone();
             
             TypeOfStoreResult retCode = TypeOfStoreResult.Ready;
 
