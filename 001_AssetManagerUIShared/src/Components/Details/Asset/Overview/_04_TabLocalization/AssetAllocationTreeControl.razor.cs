@@ -297,8 +297,8 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Overview._04_TabLocaliz
                             response = client.PutAsJsonAsync($"DeviceMDLogGroup/updateTree", DeviceMDLogGroupUpdateInfo);
                             store = await apiHttpClient.GetFromJsonAsync<JsonResponse>(response);
 
-                            // vysledek uspech
-                            var typeOfStoreResult = TypeOfStoreResult.Success;
+                            // vysledek
+                            var typeOfStoreResult = TypeOfStoreResult.Error;
                             if (store?.IsSuccess == true)
                             {
                                 if (navigateOnStore)
