@@ -98,6 +98,9 @@ namespace AssetManagerUI.Shared.Components {
             treeViewData = new List<TreeNodeData> { data.NodesData };
 
             await OnChangeExpandedKeysForBindingAsync(data.ExpandedNodes.ToArray());
+
+            await InvokeAsync(() => StateHasChanged());
+            await Task.Delay(1);
             // As in LoadRootNode, the tree builds the branch's nodes (over a few renders) before one of
             // them is selected.
             for (int i = 0; i < 100 && _mainTree?.GetNode(data.SelectedNode.LogGroupID.ToString()) == null; i++)
@@ -113,6 +116,7 @@ namespace AssetManagerUI.Shared.Components {
 
             await OnTreeSettingChange.InvokeAsync();
 
+            await InvokeAsync(() => StateHasChanged());
         }
 
 
