@@ -80,6 +80,9 @@ public class MainLayout : LayoutComponentBase
     /// </summary>
     protected override async void OnInitialized()
     {
+        Exception initError = null;
+        try
+        {
         var authState = await AuthenticationStateProvider.GetAuthenticationStateAsync();
         var user1 = authState.User;
         if (user1?.Identity != null && user1.Identity.IsAuthenticated)
@@ -130,11 +133,20 @@ public class MainLayout : LayoutComponentBase
                 await PopupMessageBox.ShowError(getRightsTask, getRights?.Message);
             }
         }
+        }
+        catch (Exception ex)
+        {
+            initError = ex;
+        }
 
         // This runs on every path, including unauthenticated users and failed rights loading, so
         // the panel never stays up after initialisation.
         LoadingPanelVisible = false;
         await InvokeAsync(StateHasChanged);
+        if (initError != null)
+        {
+            await DispatchExceptionAsync(initError);
+        }
     }
 
     
