@@ -117,10 +117,10 @@ namespace AssetManagerUI.Shared
                     }
                     else
                     {
-                        // The returnUrl goes in unescaped, so any "&" or "?" in it becomes part of
-                        // the outer query string.
+                        // The returnUrl is escaped, so any "&" or "?" in it stays part of its own
+                        // value instead of becoming part of the outer query string.
                         string url = $"/login?culture={Uri.EscapeDataString(culture)}&" +
-                            $"redirectUri=/login?returnUrl={returnUrl}";
+                            $"redirectUri=/login?returnUrl={Uri.EscapeDataString(returnUrl)}";
                         Navigation.NavigateTo(url, forceLoad: true);
                     }
                 }
