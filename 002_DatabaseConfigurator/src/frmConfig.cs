@@ -107,8 +107,14 @@ namespace DatabaseConfigurator
         private void btnSave_Click(object sender, EventArgs e)
         {
             EnableDisableButtons(false);
-            GetConnectionStringAndSaveConfig(true);
-            EnableDisableButtons();
+            try
+            {
+                GetConnectionStringAndSaveConfig(true);
+            }
+            finally
+            {
+                EnableDisableButtons();
+            }
         }
 
 
