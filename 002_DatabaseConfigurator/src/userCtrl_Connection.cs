@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.Common;
+using System.Text;
 using System.Windows.Forms;
 using System.Data.SqlClient;
 
@@ -52,28 +54,30 @@ namespace DatabaseConfigurator
                 if (!this.SetConfigFromForm(isSilent))
                     return InitialConnectionString;
 
-            string connectionString = string.Empty;
+            var connectionString = new StringBuilder();
 
+            // Values containing ';' or quotes are quoted so they stay one value.
             foreach (KeyValuePair<string, string> kp in _configValues)
-                connectionString += kp.Key + "=" + kp.Value + ";";
+            {
+                DbConnectionStringBuilder.AppendKeyValuePair(connectionString, kp.Key, kp.Value);
+                connectionString.Append(';');
+            }
 
-            return connectionString;
+            return connectionString.ToString();
         }
 
 
         private void getConfig()
         {
-            // Empty entries from doubled or trailing ';' are skipped. An entry without '=' makes
-            // configValues[1] throw.
-            foreach (var configElement in InitialConnectionString.Split(new char[] { ';' }, System.StringSplitOptions.RemoveEmptyEntries))
-            {
-                // Splitting into at most two parts keeps a value containing '=' whole.
-                string[] configValues = configElement.Split(new char[] { '=' }, 2);
+            // Empty entries from doubled or trailing ';' are skipped and quoted values may contain
+            // ';' or '='. An entry without '=' makes the parser throw.
+            var parsed = new DbConnectionStringBuilder { ConnectionString = InitialConnectionString };
 
-                // Keys are lower-cased and the first occurrence wins, so "Server=a;SERVER=b" keeps
-                // "a".
-                if (!_configValues.ContainsKey(configValues[0].ToLower()))
-                    _configValues.Add(configValues[0].ToLower(), configValues[1]);
+            foreach (string key in parsed.Keys)
+            {
+                // Keys are lower-cased; for a repeated key the parser keeps the last value.
+                if (!_configValues.ContainsKey(key.ToLower()))
+                    _configValues.Add(key.ToLower(), Convert.ToString(parsed[key]));
             }
         }
 
