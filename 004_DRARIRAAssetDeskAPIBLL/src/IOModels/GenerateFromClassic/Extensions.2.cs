@@ -541,6 +541,7 @@ namespace DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic
                 ReminderSubType = x.ReminderSubType,
                 EmailAddress = x.EmailAddress,
                 EmailSubject = x.EmailSubject,
+                EmailContent = x.EmailContent != null ? Encoding.UTF8.GetBytes(x.EmailContent) : new byte[] { },
             }; }).ToList();
         }
 
