@@ -94,7 +94,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services
             if (!string.IsNullOrWhiteSpace(model?.UserPassword))
             {
                 var password = this._cryptoService.Hash(model.UserPassword);
-                isTradeNotExist.UserPassword = password;
+                isTradeNotExist.UserPasswordForWeb = password;
             }
 
             await _useradminRepository.AddAsync(isTradeNotExist, cancellationToken, saveNow: true);
