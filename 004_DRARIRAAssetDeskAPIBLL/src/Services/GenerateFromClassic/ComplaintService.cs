@@ -45,6 +45,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             // Pages are zero-based: pageIndex 2 with pageSize 20 skips 40 rows and returns rows 41
             // to 60.
             var resultList = await query
+                .OrderBy(x => x.ComplaintID)
                 .Skip(pageSize * pageIndex)
                 .Take(pageSize).ToListAsync();
             return new JsonResponse
