@@ -45,6 +45,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             // Skips pageSize * pageIndex rows. For example, pageIndex 1 with pageSize 25 returns
             // rows 26 to 50.
             var resultList = await query
+                .OrderBy(x => x.ContactPersonID)
                 .Skip(pageSize * pageIndex)
                 .Take(pageSize).ToListAsync();
             return new JsonResponse
