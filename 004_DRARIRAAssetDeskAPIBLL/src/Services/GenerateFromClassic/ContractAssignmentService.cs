@@ -139,7 +139,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             // The same parameter array is handed to whichever procedure the switch selects, so
             // every procedure must accept @ContractID, @UserAdminID and @IsSet.
             List<SqlParameter> lstFormattedSqlParameter = new List<SqlParameter>() {
-                { new SqlParameter("@ContractID", contractid == 0 ? null : contractid) },
+                { new SqlParameter("@ContractID", contractid == 0 ? (object)DBNull.Value : contractid) },
                 { new SqlParameter("@UserAdminID", _currentContextService.GetCurrentUserId()) },
                 { new SqlParameter("@IsSet", Convert.ToInt32(isSet))} };
 
