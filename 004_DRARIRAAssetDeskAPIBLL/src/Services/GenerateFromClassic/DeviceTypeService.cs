@@ -86,6 +86,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                 // the model's group and the change could no longer be seen. A new record (id 0)
                 // never counts as changed.
                 bool IsDeviceGroupChanged = await _deviceTypeRepository.GetAsync(x => model.DeviceTypeID != 0 && (x.DeviceTypeID == model.DeviceTypeID && x.DeviceGroupID != model.DeviceGroupID), cancellationToken).AnyAsync(cancellationToken);
+                var oldDeviceGroupID = await _deviceTypeRepository.GetAsync(x => x.DeviceTypeID == model.DeviceTypeID, cancellationToken).Select(x => x.DeviceGroupID).FirstOrDefaultAsync(cancellationToken);
 
                 var devicetype = model?.ToDeviceType();
 
@@ -106,7 +107,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                         List<SqlParameter> parameters = new List<SqlParameter>()
                 {
                     new SqlParameter() { ParameterName = "@DeviceTypeID", Value = devicetype.DeviceTypeID },
-                    new SqlParameter() { ParameterName = "@DeviceGroupID", Value = devicetype.DeviceGroupID },
+                    new SqlParameter() { ParameterName = "@DeviceGroupID", Value = oldDeviceGroupID },
                     new SqlParameter() { ParameterName = "@NewDeviceGroupID", Value = devicetype.DeviceGroupID }
                 };
 
