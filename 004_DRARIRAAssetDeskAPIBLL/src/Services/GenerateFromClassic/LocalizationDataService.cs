@@ -137,6 +137,7 @@ public class LocalizationDataService : ILocalizationDataService, IScopedDependen
                 if (localizationColumn != null)
                 {
                     localizationColumn.LastUpdate = DateTime.Now;
+                    localizationColumn.LocalizationTableID = model.DataInfo.LocalizationTableID;
                     await _localizationColumnRepository.AddAsync(localizationColumn, cancellationToken);
                     model.DataInfo.LocalizationColumnID = localizationColumn.LocalizationColumnID;
                 }
