@@ -220,6 +220,9 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                 entity.TreeSettingTypeID = 0;
                 entity.UserAdminID = System.Convert.ToInt32(userAdminID);
                 entity.LastUpdate = System.DateTime.Now;
+                var requestedTreeSettingID = entity.UserAdminTreeSettingID;
+                if (requestedTreeSettingID > 0 && !await _userAdminToTreeSettingRepository.GetAsync(x => x.UserAdminTreeSettingID == requestedTreeSettingID && x.UserAdminID == userAdminID, cancellationToken).AnyAsync(cancellationToken))
+                    entity.UserAdminTreeSettingID = 0;
                 // With no ID from the client, the user's existing type 0 row is reused and its
                 // fields are overwritten, so no second row is added.
                 if (entity.UserAdminTreeSettingID<=0)
