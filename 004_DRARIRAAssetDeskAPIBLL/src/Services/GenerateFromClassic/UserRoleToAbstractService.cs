@@ -162,9 +162,8 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                 // same list are inserted but do not trigger a delete of their own old rows.
                 await _userRoleToAbstractRepository.DeleteAsync(x => x.UserRoleID == model[0].UserRoleID && (x.AbstractRefType == 7 || x.AbstractRefType == 8), cancellationToken);
 
-                // Unlike the contract variant, every entry is inserted here, including ones
-                // flagged IsDeleted.
-                await _userRoleToAbstractRepository.AddRangeAsync(model.ToUserRoleToAbstract(), cancellationToken);
+                // As in the contract variant, entries flagged IsDeleted are not re-inserted.
+                await _userRoleToAbstractRepository.AddRangeAsync(model.Where(x => !x.IsDeleted).ToList().ToUserRoleToAbstract(), cancellationToken);
             }
 
             return new JsonResponse()
