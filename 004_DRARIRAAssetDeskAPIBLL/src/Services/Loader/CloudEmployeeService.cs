@@ -204,7 +204,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.Loader
             }
 
             // is filter enabled for checking logged username
-            if (dbEmployee == null && transferOptions.CheckForUserName.IsActivated)
+            if (dbEmployee == null && transferOptions.CheckForUserName.IsActivated && !string.IsNullOrEmpty(cloudEmployee.UserName))
             {
                 dbEmployee = list.Find(x => x.UserName == cloudEmployee.UserName);
             }
