@@ -44,10 +44,6 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.Loader.EmployeeDependence
                 rooms = _repository.GetAsync(x => true, default).AsNoTracking().ToList();
             }
 
-            // An empty room table stops the transfer, so no room is created on a first run.
-            if (rooms.Count == 0)
-                return null;
-
             Difference = new DifferenceObject
             {
                 State = DifferenceState.Changed,
