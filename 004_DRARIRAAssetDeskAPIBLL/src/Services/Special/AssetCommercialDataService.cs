@@ -159,9 +159,9 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.Special
                 // assignments.
                 var mDLogGroups = logGroups == null ? null : await _deviceMDLogGroupRepository.GetAsync(x => mDLogGroupIDs.Contains(x.DeviceMDLogGroupID), cancellationToken).ToListAsync(cancellationToken);
 
-                // Cost centre IDs are read from the assets as ToAssetCommercialIOModel returned
-                // them, before the loop below assigns TreeNodeToCostCenterInfo.
-                var costcenterIds = assets?.Select(x => x.TreeNodeToCostCenterInfo?.CostCenterID).ToList() ?? new List<int?>();
+                // Cost centre IDs are read from the loaded assignments, the same source the loop
+                // below uses for TreeNodeToCostCenterInfo.
+                var costcenterIds = mDLogGroups?.Select(x => x.CostCenterID).ToList() ?? new List<int?>();
                 var costCenters = await _costCenterRepository.GetAsync(x => costcenterIds.Contains(x.CostCenterID), cancellationToken).Include(x => x.CompanyCode).ToListAsync(cancellationToken);
                 costCenters = costCenters ?? null;
 
