@@ -54,11 +54,9 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.Special
                 }
                 foreach (var id in assetIds)
                 {
-                    // deviceIds holds both the requested asset IDs and their connected host IDs,
-                    // so a requested asset that appears only as another asset's host gets no row
-                    // at all. An ID outside int range makes Convert.ToInt32 throw, and the catch
-                    // below turns that into a failed response.
-                    if (!deviceIds.Contains(Convert.ToInt32(id)))
+                    // Only assets with a virtual record have a row so far, so every other
+                    // requested asset gets a default row here.
+                    if (!virtualDevices.Any(x => x.DeviceID == id))
                     {
                         lst.Add(new AssetVirtualIOModel()
                         {
