@@ -290,8 +290,6 @@ public class Repository<TEntity>(ApplicationDbContext dbContext) : IRepository<T
 
     public virtual void LoadCollection<TProperty>(TEntity entity, Expression<Func<TEntity, IEnumerable<TProperty>>> collectionProperty) where TProperty : class
     {
-        dbContext.Entry(entity).Collection(collectionProperty).Load();
-
         Attach(entity);
         var collection = dbContext.Entry(entity).Collection(collectionProperty);
         if (collection.IsLoaded == false)
@@ -471,14 +469,14 @@ public class Repository<TEntity>(ApplicationDbContext dbContext) : IRepository<T
             catch (Exception ex)
             {
                 // An execution error is returned as the message followed by the SQL. A failure to
-                // open the connection is swallowed by the outer catch, giving the same result as
-                // success.
+                // open the connection is returned the same way by the outer catch.
                 errorMessage = ex.Message + Environment.NewLine + sql;
             }
         }
         // programma ook verder laten gaan als sql niet kan uitvoeren
-        catch
+        catch (Exception ex)
         {
+            errorMessage = ex.Message + Environment.NewLine + sql;
         }
         finally
         {
