@@ -2,6 +2,8 @@ using DRARIRA.AssetDesk.API.Core.Models;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
+using System.Security.Cryptography;
+using System.Text;
 
 namespace DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic
 {
@@ -60,13 +62,16 @@ namespace DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic
         public virtual ICollection<UserApps> UserAppss { get; set; }
 
         /// <summary>
-        /// Builds the stamp from the key only, so it stays the same while the row keeps its ID;
-        /// editing other fields does not change it.
+        /// Builds the stamp as a hash of the key, both password fields and the active flag,
+        /// so it changes when a password changes or the account is deactivated.
         /// </summary>
         public string GetSecurityStamp()
         {
-            // For example, UserAdminID 42 gives "42".
-            return $"{UserAdminID}";
+            using (var sha = SHA256.Create())
+            {
+                var bytes = sha.ComputeHash(Encoding.UTF8.GetBytes($"{UserAdminID}|{UserPassword}|{UserPasswordForWeb}|{InActive}"));
+                return Convert.ToBase64String(bytes);
+            }
         }
     }
 }
