@@ -199,12 +199,12 @@ public class GraphService : IGraphService, IScopedDependency
             ADguid = adUser.Id,
             Fax = adUser.FaxNumber,
             Phone = adUser.BusinessPhones?.FirstOrDefault(),
-            IsADDeactivated = adUser.AccountEnabled,
+            IsADDeactivated = !adUser.AccountEnabled,
             OnPremisesSyncEnabled = adUser.OnPremisesSyncEnabled.GetValueOrDefault(),
             UserType = adUser.UserType,
             Department = EmployeeMapperExtension.FetchDepartment(adUser, settings.TransferOptions.TransferDepartment),
             OfficeLocation = EmployeeMapperExtension.FetchLocation(adUser, settings.TransferOptions.TransferLocation),
-            CostCenter = EmployeeMapperExtension.FetchDepartment(adUser, settings.TransferOptions.TransferCostCenter),
+            CostCenter = EmployeeMapperExtension.FetchCostCenter(adUser, settings.TransferOptions.TransferCostCenter),
             Room = EmployeeMapperExtension.FetchRoom(adUser, settings.TransferOptions.TransferRoom)
         };
 
