@@ -256,7 +256,7 @@ namespace DRARIRA.AssetDesk.Bot.Helper
                     {
                         BypassProxyOnLocal = false,
                         UseDefaultCredentials = botLLMAPIConnectionSetting.UseWinLogon,
-                        Credentials = botLLMAPIConnectionSetting.UseWinLogon ? null : new NetworkCredential(botLLMAPIConnectionSetting.ProxyUsername, botLLMAPIConnectionSetting.ProxyPassword),
+                        Credentials = botLLMAPIConnectionSetting.UseWinLogon ? CredentialCache.DefaultCredentials : new NetworkCredential(botLLMAPIConnectionSetting.ProxyUsername, botLLMAPIConnectionSetting.ProxyPassword),
                     };
 
                     var proxyhandler = new HttpClientHandler()
@@ -268,6 +268,8 @@ namespace DRARIRA.AssetDesk.Bot.Helper
                     httpClient = new HttpClient(proxyhandler);
                     break;
                 case TypeOfBotProxy.NoProxy:
+                    httpClient = new HttpClient(new HttpClientHandler() { UseProxy = false });
+                    break;
                 // Unknown proxy values fall back to a plain client, which still uses the default
                 // system proxy behaviour of HttpClient.
                 default:
