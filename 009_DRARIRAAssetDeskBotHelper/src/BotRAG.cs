@@ -286,9 +286,8 @@ namespace DRARIRA.AssetDesk.Bot.Helper
 			model.TextContent = cleanText;
 			model.Purpose = purpose;
 
-			// The vector is only written when the model already has Features, so a new entry
-			// without them is stored without a vector.
-			if (model?.Features != null) model!.Features = ConvertVectorToByteArray(vector);
+			// The computed vector is always written, so a new entry is stored with its vector.
+			model!.Features = ConvertVectorToByteArray(vector);
 
 			// Only a new entry, with an ID of 0 or less, gets a creation date. Existing entries
 			// keep theirs.
@@ -363,7 +362,7 @@ namespace DRARIRA.AssetDesk.Bot.Helper
 
 					var vectorData = new VectorData
 					{
-						Features = ConvertByteArrayToVector(item.Features)
+						Features = item.Features == null ? null : ConvertByteArrayToVector(item.Features)
 					};
 
 					_vectorizedTexts.Add(vectorData);
