@@ -104,6 +104,7 @@ public class CloudSettings : ComponentBase
 			{
 				graphValidationMessage = ADCloudRESX.SaveError;
 				graphValidationStyle = "text-danger";
+				StateHasChanged();
 			}
 		}
 	}
