@@ -18,10 +18,10 @@ namespace DRARIRA.AssetDesk.Cloud.EntraID
         {
             if (e.ElementType == GridElementType.DataRow)
             {
-                string? prop = ((DifferenceObject?)e.Grid.GetDataItem(e.VisibleIndex))?.Property;
+                DifferenceState? rowState = ((DifferenceObject?)e.Grid.GetDataItem(e.VisibleIndex))?.State;
                 // Hidden rows stay in the data, so they still count toward page size and the group
                 // count.
-                if (prop == "Identical")
+                if (rowState == DifferenceState.Identical)
                 {
                     e.CssClass = "hiddenRow";
                 }
