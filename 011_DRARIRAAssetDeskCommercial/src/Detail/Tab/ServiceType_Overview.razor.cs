@@ -165,6 +165,7 @@ public class ServiceType_Overview : ComponentBase, IFormDetail
                     // Translations are written after the ID is set, because they are keyed by
                     // ServiceTypeID through _LocalizationDataSetting.
                     await DBLocalizationData.WriteLocalization(ServiceTypeInfo, _LocalizationDataSetting);
+                    ServiceTypeOriginalInfo = DRARIRA.AssetDesk.API.BLL.Extentions.DataHelper.DeepClone<ServiceTypeIOModel>(ServiceTypeInfo);
                     IsReadOnly = !((IFormDetail)this).Right_Editable;
                     return TypeOfStoreResult.OK;
                 }
