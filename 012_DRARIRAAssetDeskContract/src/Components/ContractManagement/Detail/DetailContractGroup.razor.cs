@@ -193,11 +193,11 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail
                 {
                     TypeOfStoreResult resultRight = await abstractRight_UserRole.Store();
 
-                    // The overview result wins unless it is NoChanges. For example, Success from
+                    // The overview result wins unless it is NoChanges or the rights tab fails. For example, Success from
                     // the overview and NoChanges from the rights tab still gives Success, while
                     // NoChanges from the overview and Success from the rights tab gives Success
                     // from the rights tab.
-                    if (resultTot == TypeOfStoreResult.NoChanges)
+                    if (resultTot == TypeOfStoreResult.NoChanges || resultRight == TypeOfStoreResult.Fail)
                     {
                         resultTot = resultRight;
                     }
