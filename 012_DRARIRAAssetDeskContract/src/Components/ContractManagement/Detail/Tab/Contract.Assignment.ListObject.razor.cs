@@ -437,6 +437,11 @@ public class Contract_Assignment_ListObject : ComponentBase
                         await DxReportGridObject.LoadDataFromAPI();
                     }
                 }
+                else if (LstContractObjectInfo is not null)
+                {
+                    LstContractObjectInfo = LstContractObjectInfo.Where(x => !selectedItemId.Contains(x.AssetID)).ToList();
+                    DxReportGridObject.DoSelectedDataItemChanged_RaiseEvent(null, true);
+                }
             }
             else
             {
