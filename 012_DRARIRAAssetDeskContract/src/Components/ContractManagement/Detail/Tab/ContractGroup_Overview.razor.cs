@@ -133,7 +133,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
 
         public async Task<TypeOfCancelResult> Cancel()
         {
-            // Compares the current model with the snapshot taken at load time.
+            // Compares the current model with the snapshot taken at load time or at the last save.
             var result = await EditFormWarningDataChanged.CheckForDataChangedAsync(ContractGroupInfo, ContractGroupInfoOriginal);
 
             return result;
@@ -181,6 +181,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
                         // Translations are written only after a returned id has been copied into
                         // ContractGroupID, so a new record's translations are keyed to that id.
                         await DBLocalizationData.WriteLocalization(ContractGroupInfo, _LocalizationDataSetting);
+                        ContractGroupInfoOriginal = ContractGroupInfo.DeepClone();
                         // Null-safe, because Store can run while DetailDataInfo is null.
                         IsReadOnly = (!((IFormDetail)this).Right_Editable || (DetailDataInfo?.DemoMode ?? false) || (DetailDataInfo?.OnlyRightRead ?? false));
                         return TypeOfStoreResult.Success;
