@@ -253,7 +253,13 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
                 foreach (var item in LstContractContractInfo)
                 {
                     // This runs after the PKID check, so the value converted is never null.
-                    item.ContractID = Convert.ToInt32(DetailDataInfo?.PKID);
+                    addedContractsList.Add(new ContractAssignmentIOModel()
+                    {
+                        AssignRefID = item.ContractID,
+                        AssignRefType = (int)TypeOfContractAssignRefType.Contract,
+                        ContractID = Convert.ToInt32(DetailDataInfo?.PKID),
+                        LastUpdate = DateTime.Now,
+                    });
                 }
 
                 // addedContractsList is non-null, so StoreInternal sends the request.
@@ -423,13 +429,13 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
                             await DxReportGridContract.LoadDataFromAPI(false, false);
                         }
                     }
-                }
-                else if (LoadListInMemory)
-                {
-                    // A deep copy keeps the grid's list from sharing items with the snapshot; the
-                    // selection is then cleared.
-                    LstContractContractInfo = DataHelper.DeepClone(currentContractList);
-                    DxReportGridContract.DoSelectedDataItemChanged_RaiseEvent(null, true);
+                    else
+                    {
+                        // The grid's list is rebuilt without the selected rows; the selection is
+                        // then cleared.
+                        LstContractContractInfo = LstContractContractInfo?.Where(x => !selectedItemId.Contains(x.ContractID)).ToList();
+                        DxReportGridContract.DoSelectedDataItemChanged_RaiseEvent(null, true);
+                    }
                 }
             }
         }
