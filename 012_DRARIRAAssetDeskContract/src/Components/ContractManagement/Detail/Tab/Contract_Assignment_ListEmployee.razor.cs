@@ -326,6 +326,8 @@ public partial class Contract_Assignment_ListEmployee : ComponentBase
                             await ShowToastNotification.InvokeAsync(new DRARIRAToastNotificationArguments()
                                 { ShowSavedDataSuccess = true });
                             await DxReportGridEmployee.LoadDataFromAPI(false, false);
+                            if (DxReportGridEmployee.CurrentDataList != null)
+                                currentEmployeeList = DxReportGridEmployee.CurrentDataList.ToList();
                             break;
                     }
                 }
@@ -379,7 +381,8 @@ public partial class Contract_Assignment_ListEmployee : ComponentBase
                 {
                     // A deep clone gives the grid a new list instance, separate from the snapshot.
                     // The selection is then cleared so Remove disables.
-                    LstContractEmployeeInfo = currentEmployeeList.DeepClone();
+                    LstContractEmployeeInfo = LstContractEmployeeInfo
+                        .Where(x => !selectedItemId.Contains(x.EmployeeID)).ToList().DeepClone();
                     DxReportGridEmployee.DoSelectedDataItemChanged_RaiseEvent(null, true);
                 }
             }
