@@ -202,9 +202,9 @@ public class Contract_Overview_ListAppointment: ComponentBase
                 // Convert.ToInt32 turns a null PKID into 0.
                 vARI.ContractID = Convert.ToInt32(DetailDataInfo?.PKID);
             }
-            // An id of 0 means the contract has no usable key yet, so nothing is sent and the
-            // caller gets NotSaved.
-            if (DetailDataInfo?.PKID == 0)
+            // A missing id or an id of 0 means the contract has no usable key yet, so nothing is
+            // sent and the caller gets NotSaved.
+            if (DetailDataInfo?.PKID == null || DetailDataInfo.PKID == 0)
             {
                 return TypeOfStoreResult.NotSaved;
             }
