@@ -472,6 +472,11 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
                 }
                 else if (LoadListInMemory == true)
                 {
+                    var removedItem = currentPaymentPlanList.Contains(deleteItem) ? deleteItem : currentPaymentPlanList.FirstOrDefault(x => x.ContractPaymentPlanID == deleteItem.ContractPaymentPlanID);
+                    if (removedItem != null)
+                    {
+                        currentPaymentPlanList.Remove(removedItem);
+                    }
                     LstContractPaymentPlanInfo = currentPaymentPlanList;
                 }
 
