@@ -308,7 +308,14 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
                     });
                 }
 
-                return await StoreInternal(addedResponsibleList);
+                var storeResult = await StoreInternal(addedResponsibleList);
+                if (storeResult == TypeOfStoreResult.Saved)
+                {
+                    LoadListInMemory = false;
+                    LstContractResponsibleInfo = null;
+                    DetailDataInfo.LstNotReload.Remove(GetType().Name);
+                }
+                return storeResult;
             }
 
             return TypeOfStoreResult.NoChangeToStore;
@@ -427,6 +434,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
                             // The grid is reloaded after a successful save so that it shows the
                             // stored rows.
                             await DxReportGridResponsible.LoadDataFromAPI(false);
+                            currentResponsibleList = DxReportGridResponsible.CurrentDataList?.OrderBy(x => x.SortNo).ToList() ?? currentResponsibleList;
                         }
                         // Nothing else to do since errors are already reported inside the store method
                     }
@@ -509,8 +517,13 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
                     }
                     else if (LoadListInMemory)
                     {
-                        // In memory mode the shortened list object becomes the data that Store
-                        // writes later.
+                        // In memory mode the in-memory list without the removed rows, renumbered,
+                        // becomes the data that Store writes later.
+                        currentResponsibleList = LstContractResponsibleInfo.Where(x => !selectedItemId.Contains(x.EmployeeID)).OrderBy(x => x.SortNo).ToList();
+                        for (int i = 0; i < currentResponsibleList.Count; i++)
+                        {
+                            currentResponsibleList[i].SortNo = i + 1;
+                        }
                         LstContractResponsibleInfo = currentResponsibleList;
                     }
                 }
