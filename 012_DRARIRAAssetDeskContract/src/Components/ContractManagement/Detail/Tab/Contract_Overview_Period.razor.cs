@@ -58,6 +58,8 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
 
         public ContractIOModel ContractInfoOriginal { get; set; }
 
+        private ContractIOModel? snapshotSource;
+
         [CascadingParameter] private EventCallback<DRARIRALoadingPanelArguments> ShowLoadingPanel { get; set; }
         [CascadingParameter] private DRARIRAPopupMessageBox? PopupMessageBox { get; set; }
         /// <summary>
@@ -99,16 +101,19 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
             if (((IFormDetail)this).RightsList == null)
                 return;
 
-            // The snapshot is taken on every parameter set, before any defaults below are applied.
+            // The snapshot is taken when a contract is first passed in, before any defaults below are applied.
             // Cancel compares against it, so a new contract's filled-in dates count as changes.
-            ContractInfoOriginal = DataHelper.DeepClone(ContractInfo);
+            if (!ReferenceEquals(ContractInfo, snapshotSource))
+            {
+                snapshotSource = ContractInfo;
+                ContractInfoOriginal = DataHelper.DeepClone(ContractInfo);
+            }
 
             // Befüllung der Informationen für die Zeitdauer
             if (ContractInfo is not null)
             {
-                // The checkbox state comes from whether a deadline was stored, using the snapshot
-                // taken just above.
-                EndCancelPeriodDate_IsChecked = ContractInfoOriginal?.EndCancelPeriodDate != null;
+                // The checkbox state comes from whether a deadline is currently stored.
+                EndCancelPeriodDate_IsChecked = ContractInfo.EndCancelPeriodDate != null;
 
                 // Für eine neu Erstellung des Vertrages die Dates ausfüllen
                 if (ContractInfo.ValidFrom == DateTime.Parse("1/1/0001 12:00:00 AM"))
@@ -617,8 +622,8 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
                         childContent: content => content.AddContent(0, ADContractRESX.AutoExtPeriod));
                     builder.OpenComponent<DRARIRAButton>(48);
                     builder.AddAttribute(49, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, OnClick_ExtendNow));
-                    // Manual extension is offered only when automatic extension is off.
-                    builder.AddAttribute(50, "Enabled", !ContractInfo.AutoExtPeriod);
+                    // Manual extension is offered only when automatic extension is off and the form is editable.
+                    builder.AddAttribute(50, "Enabled", !ContractInfo.AutoExtPeriod && !IsReadOnly);
                     builder.AddAttribute(51, "CssClass", ContractInfo.AutoExtPeriod ? "fcsbtn-deactive" : "fcsbtn-white");
                     builder.AddAttribute(52, "style", "justify-self:end; font-size:1.1rem !important");
                     builder.AddAttribute(53, "ChildContent", (RenderFragment)(content => content.AddContent(0, ADContractRESX.ExtendNow)));
