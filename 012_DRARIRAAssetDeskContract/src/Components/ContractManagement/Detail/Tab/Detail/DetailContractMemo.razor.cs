@@ -141,7 +141,7 @@ public class DetailContractMemo : DRARIRAEditFormTemplateAPI, IFormDetail, IForm
     /// <returns>Při true dostanu requested Cancel a je možné editační formulář ukončit</returns>
     public async Task<TypeOfCancelResult> Cancel()
     {
-        // The current model is compared with the snapshot taken at load, and the result says
+        // The current model is compared with the snapshot of the last loaded or stored state, and the result says
         // whether closing may proceed.
         TypeOfCancelResult ret = await EditFormWarningDataChanged.CheckForDataChangedAsync(ContractMemoInfo, ContractMemoInfoOriginal);
 
@@ -242,6 +242,8 @@ public class DetailContractMemo : DRARIRAEditFormTemplateAPI, IFormDetail, IForm
                         ContractMemoInfo.ContractMemoID = Convert.ToInt32(DetailDataInfo.PKID);
                     }
                 }
+
+                ContractMemoInfoOriginal = ContractMemoInfo.DeepClone<ContractMemoIOModel>();
 
                 //Vyvolání událost "o uložení"
                 await ShowToastNotification.InvokeAsync(new DRARIRAToastNotificationArguments { ShowSavedDataSuccess = true });
