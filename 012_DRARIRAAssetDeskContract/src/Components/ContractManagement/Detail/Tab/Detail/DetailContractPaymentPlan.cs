@@ -132,10 +132,9 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.De
                         // (CurrentDataSource allready contains a cached version to create a new entry)
                         if (!DetailDataInfo.StoreDataToAPI && DetailDataInfo.CurrentDataSourceItem != null)
                         {
-                            // Edits the cached list item directly, so in-memory changes reach the
-                            // parent list without copying. The cast throws if the item has another
-                            // type.
-                            paymentPlanInfo = (ContractPaymentPlanIOModel)DetailDataInfo.CurrentDataSourceItem;
+                            // Edits a copy of the cached list item; Store puts it back into the
+                            // parent list. The cast throws if the item has another type.
+                            paymentPlanInfo = ((ContractPaymentPlanIOModel)((ContractPaymentPlanIOModel)DetailDataInfo.CurrentDataSourceItem).DeepClone()) ?? new();
                             paymentPlanInfo.PaymentValueWithTax = ValueWithTaxHelper.CalcValueWithTaxAndVATExemption(paymentPlanInfo.PaymentValue, paymentPlanInfo.TaxRate, contractPaymentPlan_Contract?.CostCenterSelectedItem?.VATExemptionRate);
                             // The clone is taken after the gross value is recalculated, so the
                             // derived amount is not reported as a user change by Cancel or Store.
@@ -365,8 +364,8 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.De
                 return TypeOfStoreResult.ErrorTakePopup;
             }
 
-            // In memory only: an existing item was edited in place via the cached reference, so
-            // only a new entry needs to be appended to the list.
+            // In memory only: a new entry is appended to the list, an edited copy replaces the
+            // cached item in the list.
             if (DetailDataInfo?.StoreDataToAPI == false) // only edit list in memory
             {
                 if (DetailDataInfo.CurrentDataSourceItem == null) // new entry
@@ -374,6 +373,14 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.De
                     if (DetailDataInfo?.LstDataSource != null)
                     {
                         DetailDataInfo.AddItemToLstDataSource<ContractPaymentPlanIOModel>(paymentPlanInfo!);
+                    }
+                }
+                else if (DetailDataInfo.LstDataSource is List<ContractPaymentPlanIOModel> lstPaymentPlans)
+                {
+                    var index = lstPaymentPlans.FindIndex(x => ReferenceEquals(x, DetailDataInfo.CurrentDataSourceItem));
+                    if (index >= 0)
+                    {
+                        lstPaymentPlans[index] = paymentPlanInfo!;
                     }
                 }
                 return TypeOfStoreResult.OkCloseDetails;
