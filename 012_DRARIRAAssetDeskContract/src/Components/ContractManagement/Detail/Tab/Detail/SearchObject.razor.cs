@@ -122,6 +122,8 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.De
                         DxGridDivClass = "w-[40rem]"
                     };
                 }).ConfigureAwait(false);
+                // The popup may already be open, so it is rendered again with the new settings.
+                await InvokeAsync(StateHasChanged);
             }
             catch (Exception ex)
             {
