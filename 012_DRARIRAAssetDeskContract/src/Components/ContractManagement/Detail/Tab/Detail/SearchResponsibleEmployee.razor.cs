@@ -179,6 +179,8 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.De
                         DxGridDivClass = "w-[40rem]"
                     }
                 ).ConfigureAwait(false);
+
+                await InvokeAsync(StateHasChanged);
             }
             catch (Exception ex)
             {
