@@ -57,10 +57,9 @@ namespace DRARIRA.AssetDesk.Controls
                         //add to ADManagerSetForRead
                         foreach (ADManagerSetIOModel itemApp in resApp.Data)
                         {
-                            // Entries without a name or text value are dropped, so an image-only
-                            // setting whose SettingValue is null can never be found by
-                            // GetValueImage.
-                            if (itemApp.SettingName != null && itemApp.SettingValue != null)
+                            // Entries without a name, or with neither a text value nor an image,
+                            // are dropped.
+                            if (itemApp.SettingName != null && (itemApp.SettingValue != null || itemApp.SettingValueImage != null))
                             {
                                 ADManagerSetForRead?.Add(itemApp);
                             }
@@ -93,8 +92,8 @@ namespace DRARIRA.AssetDesk.Controls
                 {
                     if (itemSettingsFromList?.SettingName == settingName)
                     {
-                        // The value can be null only for entries merged in by StoreToDBAsync from
-                        // a null SetValue.
+                        // The value can be null for image-only entries and for entries merged in
+                        // by StoreToDBAsync from a null SetValue.
                         return itemSettingsFromList?.SettingValue ?? strDefaultResValue;
                     }
                 }
@@ -294,7 +293,7 @@ namespace DRARIRA.AssetDesk.Controls
                 {
                     //check if this is the first time that user is reading values from database
                     //that means we have not read settings from database
-                    if (ADManagerSetForRead == null)
+                    if (ADManagerSetForRead == null || !ADManagerSetForRead.Any())
                     {
                         //read values now
                         await ReadFromDBAsync();
