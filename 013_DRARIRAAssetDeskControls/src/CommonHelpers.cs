@@ -126,12 +126,12 @@ namespace DRARIRA.AssetDesk.Controls
             string? result = null;
 
             // Rows with a null Tablename match any requested table. Only the first row after
-            // sorting by Tablename is used.
+            // sorting is used; when a table is named, its own rows come before generic rows.
             var found = DictionaryForRead?
                             .Where(x => (tableName == null || tableName == string.Empty || x.Tablename == tableName || 
                                 (((tableName != null) && (x.Tablename == null))))  
                                         && (columnName == null || columnName == string.Empty || x.Columnname == columnName))
-                            .OrderBy(x => x.Tablename).ToList();
+                            .OrderBy(x => !string.IsNullOrEmpty(tableName) && x.Tablename == null).ThenBy(x => x.Tablename).ToList();
 
             if ((found != null) && found.Any())
             {
