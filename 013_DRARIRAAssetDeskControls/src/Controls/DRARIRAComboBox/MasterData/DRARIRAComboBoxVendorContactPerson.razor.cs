@@ -68,6 +68,8 @@ namespace DRARIRA.AssetDesk.Controls.Controls.DRARIRAComboBox.MasterData
 
             // The settings above must be assigned before the base initialization runs.
             await base.OnInitializedAsync();
+
+            this.SetLstDataToDisplay();
         }
         #endregion
     }
