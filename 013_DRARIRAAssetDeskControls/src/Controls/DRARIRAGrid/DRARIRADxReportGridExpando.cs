@@ -522,7 +522,7 @@ namespace DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid
                     && gridUISettingId != 2007)
                 {
                     // A non-empty LogGroupID takes priority over the node type and ID path.
-                    string url = LogGroupID != string.Empty ? "/" + LogGroupID : "/" + ConnectedNodeType + "/" + ConnectedNodeID;
+                    string url = !string.IsNullOrEmpty(LogGroupID) ? "/" + LogGroupID : "/" + ConnectedNodeType + "/" + ConnectedNodeID;
 
                     // Calls window.open with a one-minute interop timeout, and "_blank" opens the
                     // link in a new tab.
