@@ -546,9 +546,9 @@ namespace DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid
                                         DRARIRAControlsRESX.Delete,
                                         DRARIRAPopupMessageBox.ButtonCancel);
 
-                                // Only the Cancel button stops the delete. Closing the popup in
-                                // any other way still deletes the row.
-                                if (response == DRARIRAPopupMessageBox.ButtonCancel)
+                                // Only the Delete button confirms the delete. Closing the popup in
+                                // any other way keeps the row.
+                                if (response != DRARIRAControlsRESX.Delete)
                                 {
                                     deleteRow = false;
                                 }
