@@ -163,8 +163,9 @@ namespace DRARIRA.AssetDesk.Controls.Controls.DRARIRAPriceComponent
             decimal? dResult = null;
 
             if (dValueDeductible == null) return null;
-            // A zero amount short-circuits to 0 in both directions, whatever the rates are.
-            if (dValueDeductible == 0) return 0;
+            // A zero amount short-circuits to 0 in both directions, whatever the rates are, unless
+            // exempt costs are enabled and a not-deductible amount is present.
+            if (dValueDeductible == 0 && (!EnableVATExemptCosts || (dValueNotDeductible ?? Decimal.Zero) == Decimal.Zero)) return 0;
 
 
             if (dValueNotDeductible == null)
