@@ -509,7 +509,7 @@ namespace DRARIRA.AssetDesk.Controls.Controls.DRARIRATreeList
                 {
 					// A non-empty LogGroupID gives "/{LogGroupID}". Otherwise the path is
 					// "/{ConnectedNodeType}/{ConnectedNodeID}".
-					var url = LogGroupID != String.Empty ? $"/{LogGroupID}" : $"/{ConnectedNodeType}/{ConnectedNodeID}";
+					var url = !String.IsNullOrEmpty(LogGroupID) ? $"/{LogGroupID}" : $"/{ConnectedNodeType}/{ConnectedNodeID}";
 
 					// Calls the browser's window open with the path and "_blank", allowing one
 					// minute for the interop call.
