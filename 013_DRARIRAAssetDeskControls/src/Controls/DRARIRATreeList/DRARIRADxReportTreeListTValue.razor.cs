@@ -521,9 +521,8 @@ public partial class DRARIRADxReportTreeListTValue<TValue> : DRARIRADxTreeListCo
             && !(this.gridUISettingId == 408 || this.gridUISettingId == 407 || this.gridUISettingId == 2007)
             )
         {
-            // LogGroupID takes priority only when it is not empty. A null LogGroupID also counts
-            // as not empty, so it still goes down this branch.
-            string url = this.LogGroupID != string.Empty
+            // LogGroupID takes priority only when it is not null or empty.
+            string url = !string.IsNullOrEmpty(this.LogGroupID)
                 ? "/" + this.LogGroupID
                 : "/" + this.ConnectedNodeType + "/" + this.ConnectedNodeID
                 ;
