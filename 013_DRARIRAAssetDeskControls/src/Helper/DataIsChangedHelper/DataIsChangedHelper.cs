@@ -107,11 +107,35 @@ namespace DRARIRA.AssetDesk.Controls.Helper.DataIsChangedHelper
                 {
                     targetTypeItemCurrent = targetTypeItemCurrent.GetGenericArguments()[0];
                 }
+                // Arrays are compared entry by entry in order.
+                if (targetTypeItemCurrent.IsArray)
+                {
+                    Array currentArray = (Array)itemCurrent;
+                    Array beforeArray = itemBefore as Array;
+                    if (beforeArray == null || currentArray.Length != beforeArray.Length)
+                    {
+                        return true;
+                    }
+                    IEnumerator currentEnumerator = currentArray.GetEnumerator();
+                    IEnumerator beforeEnumerator = beforeArray.GetEnumerator();
+                    while (currentEnumerator.MoveNext() && beforeEnumerator.MoveNext())
+                    {
+                        if (HasPropItemChanged(currentEnumerator.Current, beforeEnumerator.Current))
+                        {
+                            return true;
+                        }
+                    }
+                    return false;
+                }
                 // Simple values are compared by their text form. For example, 5 and 5L both give
                 // "5" and count as equal.
                 if (targetTypeItemCurrent == typeof(string) ||
                     targetTypeItemCurrent == typeof(Int32) ||
-                    targetTypeItemCurrent == typeof(long))
+                    targetTypeItemCurrent == typeof(long) ||
+                    targetTypeItemCurrent == typeof(bool) ||
+                    targetTypeItemCurrent == typeof(decimal) ||
+                    targetTypeItemCurrent == typeof(double) ||
+                    targetTypeItemCurrent.IsEnum)
                 {
                     if (itemBefore?.ToString() != itemCurrent?.ToString())
                     {
