@@ -413,7 +413,7 @@ namespace DRARIRA.AssetDesk.Controls
 
 				if (propInfoType.IsClass && propInfoType != typeof(string) && propInfoType != typeof(object))
 				{
-					ReadLocalization(propertyInfo.GetValue(item), localizationDataSetting);
+					await WriteLocalization(propertyInfo.GetValue(item), localizationDataSetting);
 				}
 				else if (propInfoType == typeof(string))
 				{
