@@ -150,6 +150,7 @@ namespace DRARIRA.AssetDesk.Controls
                         lock (m_oSaleTaxByIDLockHelper)
                         {
                             m_oDicSaleTaxByID = new Dictionary<int, SaleTaxIOModel>();
+                            m_oDicTaxByCountryID = new Dictionary<string, List<SaleTaxIOModel>>();
                             if (httpResponse2.Data != null)
                             {
                                 //LOAD THE TAX DESC IN ORDER TO GET THE NEWEST TAX ON TOP
@@ -158,9 +159,7 @@ namespace DRARIRA.AssetDesk.Controls
                                     // Add throws on a repeated SaleTaxID; the exception is caught
                                     // below and logged, leaving the dictionaries partly filled.
                                     m_oDicSaleTaxByID.Add(saleTaxTmp.SaleTaxID, saleTaxTmp);
-                                    // Entries are never cleared on reload, so a second fill
-                                    // appends duplicates to existing country/key lists while the
-                                    // ID dictionary is rebuilt fresh.
+                                    // Both dictionaries are rebuilt fresh on each successful fill.
                                     if (!m_oDicTaxByCountryID.ContainsKey(saleTaxTmp.CountryID + "_" + saleTaxTmp.TaxKey))
                                     {
                                         m_oDicTaxByCountryID.Add(saleTaxTmp.CountryID + "_" + saleTaxTmp.TaxKey, new List<SaleTaxIOModel>() { saleTaxTmp });
