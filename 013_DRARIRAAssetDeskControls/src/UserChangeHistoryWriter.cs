@@ -225,7 +225,7 @@ namespace DRARIRA.AssetDesk.Controls
 
                 if (type == typeof(string) || type == typeof(int) || type == typeof(long))
 				{
-					SaveUserChangeHistory_CheckPropItemClass(itemBefore, itemCurrent, propertyCaption);
+					return;
 				}
 
 				// -------
@@ -337,7 +337,7 @@ namespace DRARIRA.AssetDesk.Controls
 					if (propertyInfo.PropertyType == typeof(bool?))
 					{
 						var v1 = propertyInfo.GetValue(itemBefore) == null ? false : (bool?)propertyInfo.GetValue(itemBefore);
-						var v2 = propertyInfo.GetValue(itemBefore) == null ? false : (bool?)propertyInfo.GetValue(itemCurrent);
+						var v2 = propertyInfo.GetValue(itemCurrent) == null ? false : (bool?)propertyInfo.GetValue(itemCurrent);
 
 						if (v1 == v2)
 						{
@@ -348,7 +348,7 @@ namespace DRARIRA.AssetDesk.Controls
 					if (propertyInfo.PropertyType == typeof(decimal?))
 					{
 						var v1 = ((decimal?)propertyInfo.GetValue(itemBefore)) == null ? ((decimal?)new decimal(0)) : ((decimal?)propertyInfo.GetValue(itemBefore));
-						var v2 = ((decimal?)propertyInfo.GetValue(itemBefore)) == null ? ((decimal?)new decimal(0)) : ((decimal?)propertyInfo.GetValue(itemCurrent));
+						var v2 = ((decimal?)propertyInfo.GetValue(itemCurrent)) == null ? ((decimal?)new decimal(0)) : ((decimal?)propertyInfo.GetValue(itemCurrent));
 
 						if (v1 == v2)
 						{
@@ -359,7 +359,7 @@ namespace DRARIRA.AssetDesk.Controls
 					if (propertyInfo.PropertyType == typeof(double?))
 					{
 						var v1 = ((double?)propertyInfo.GetValue(itemBefore)) == null ? ((double?)0) : ((double?)propertyInfo.GetValue(itemBefore));
-						var v2 = ((double?)propertyInfo.GetValue(itemBefore)) == null ? ((double?)0) : ((double?)propertyInfo.GetValue(itemCurrent));
+						var v2 = ((double?)propertyInfo.GetValue(itemCurrent)) == null ? ((double?)0) : ((double?)propertyInfo.GetValue(itemCurrent));
 
 						if (v1 == v2)
 						{
