@@ -145,7 +145,7 @@ public class LifecycleTests : UiTestContext
         messageBox.WaitForAssertion(() => Assert.Contains(ADLifecycleRESX.Dispose_NoObjects, messageBox.Markup), Wait);
         Press(DRARIRAPopupMessageBox.ButtonOk);
         Assert.Empty(cut.FindAll(".dxbl-modal"));
-        Assert.False(pending.IsCompleted);
+        Assert.Null(await pending.WaitAsync(Wait));
     }
 
     [Fact]

@@ -205,8 +205,8 @@ public class DisposeModal : ComponentBase
     /// <summary>
     /// Opens the dialog for a tree node. Loads its disposable objects, rejects the node when it
     /// holds none or contains an abstract product, and asks for confirmation when contracts are
-    /// active. Only then does it show the form. The returned task completes when PopupClosed runs,
-    /// not when this method reaches its last line.
+    /// active. Only then does it show the form. Once the form is shown, the returned task completes
+    /// when PopupClosed runs, not when this method reaches its last line.
     /// </summary>
     public async Task<string> ShowPopup(TreeNodeData contextMenuTargetNode)
     {
@@ -237,8 +237,9 @@ public class DisposeModal : ComponentBase
                 await ShowLoadingPanel.InvokeAsync(new DRARIRALoadingPanelArguments { Visible = false });
                 await PopupMessageBox.ShowWarning(ADLifecycleRESX.Dispose_NoObjects);
 
-                // Stops before the popup is shown. The caller keeps waiting on the same task as
-                // the other early exits.
+                // Stops before the popup is shown. The task is completed here, as in the other
+                // early exits.
+                _taskCompletionSource.TrySetResult(null!);
                 return await _taskCompletionSource.Task;
             }
         }
@@ -258,6 +259,7 @@ public class DisposeModal : ComponentBase
                 await PopupMessageBox.ShowError(response, jsonResponse?.Message);
 
                 // Any other load failure reports the error and leaves the popup unopened.
+                _taskCompletionSource.TrySetResult(null!);
                 return await _taskCompletionSource.Task;
             }
         }
@@ -269,6 +271,7 @@ public class DisposeModal : ComponentBase
             {
                 await ShowLoadingPanel.InvokeAsync(new DRARIRALoadingPanelArguments());
                 await PopupMessageBox.ShowWarning(ADLifecycleRESX.Dispose_Abstract);
+                _taskCompletionSource.TrySetResult(null!);
                 return await _taskCompletionSource.Task;
             }
         }
@@ -280,6 +283,7 @@ public class DisposeModal : ComponentBase
             var dialogResult = await PopupMessageBox.Show("Asset.Desk WEB", ADLifecycleRESX.Dispose_ActiveContract, new string[] { DRARIRAPopupMessageBox.ButtonYes, DRARIRAPopupMessageBox.ButtonNo });
             if (dialogResult == DRARIRAPopupMessageBox.ButtonNo)
             {
+                _taskCompletionSource.TrySetResult(null!);
                 return await _taskCompletionSource.Task;
             }
         }
@@ -348,7 +352,7 @@ public class DisposeModal : ComponentBase
         builder.AddAttribute(4, "CloseOnEscape", false);
         builder.AddAttribute(5, "CloseOnOutsideClick", false);
         builder.AddAttribute(6, "ShowCloseButton", false);
-        // Closed is the only place the task returned by ShowPopup is completed.
+        // Closed completes the task returned by ShowPopup once the form has been shown.
         builder.AddAttribute(7, "Closed", EventCallback.Factory.Create<PopupClosedEventArgs>(this, PopupClosed));
         builder.AddAttribute(8, "BodyContentTemplate", (RenderFragment<IPopupElementInfo>)(info => BuildBodyContent));
         builder.AddAttribute(9, "FooterContentTemplate", (RenderFragment<IPopupElementInfo>)(info => BuildFooterContent));
