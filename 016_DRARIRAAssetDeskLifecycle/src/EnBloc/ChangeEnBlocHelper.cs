@@ -257,8 +257,8 @@ namespace DRARIRA.AssetDesk.Lifecycle.EnBloc
                         // null or 0 entered in the form never reaches the dictionary, so a record
                         // keeps its own identifier. Convert.ToInt64 runs only when the value is
                         // not null.
-                        if (parentdisplaymodelitem.GetType() == typeof(API.BLL.IOModels.GenerateFromClassic.DeviceIOModel) ||
-                            parentdisplaymodelitem.GetType() == typeof(API.BLL.IOModels.GenerateFromClassic.DeviceMDLogGroupIOModel))
+                        if (parentType == typeof(API.BLL.IOModels.GenerateFromClassic.DeviceIOModel) ||
+                            parentType == typeof(API.BLL.IOModels.GenerateFromClassic.DeviceMDLogGroupIOModel))
                         {
                             if ((propertyInfoInner.Name == "DeviceMDLogGroupID" || propertyInfoInner.Name == "DeviceID") && (oValue == null || Convert.ToInt64(oValue) == 0))
                             {
