@@ -85,7 +85,7 @@ namespace DRARIRA.AssetDesk.Lifecycle.EnBloc.Components
             var result = TypeOfStoreResult.NoChanges;
             if (assetOverview != null)
                 if ((result = await assetOverview.Store()) != TypeOfStoreResult.Failed)
-                    _taskCompletionSource.SetResult(true);
+                    _taskCompletionSource.TrySetResult(true);
 
             // A failed store leaves the dialog open for correction. With no captured overview it
             // closes, and Closed reports null.
