@@ -356,16 +356,18 @@ namespace DRARIRA.AssetDesk.Lifecycle.EnBloc.Components.EnBloc_Asset_Overview.En
                 __builder.AddAttribute(3, "class", "max-h-treeDetailUpper min-h-treeDetailUpper grid grid-cols-[13rem_1fr_13rem_1fr] p-2 pt-8 py-4 px-10 gap-y-4 gap-x-12 w-full ronded-xl text-xl align-content-start");
                 __builder.AddAttribute(4, "style", "overflow:hidden");
 
-                // The out date picker gets no ReadOnly parameter, unlike the other editors, so it
-                // is bound whatever the edit right is.
+                // The out date picker follows IsReadOnly like the other editors.
                 AddLabel(5, "Managed-OutAt", ADLifecycleRESX.OutAt);
-                __builder.OpenComponent<DRARIRADatePicker<DateTime?>>(6);
-                __builder.AddComponentParameter(7, "Id", "Managed-OutAt");
-                __builder.AddComponentParameter(8, "ShowTime", true);
-                __builder.AddComponentParameter(9, "Value", Model.AssetCommercialInfo.OutAt);
-                __builder.AddComponentParameter(10, "ValueChanged", EventCallback.Factory.Create<DateTime?>(this, (DateTime? value) => Model.AssetCommercialInfo.OutAt = value));
-                __builder.AddComponentParameter(11, "ValueExpression", (Expression<Func<DateTime?>>)(() => Model.AssetCommercialInfo.OutAt));
+                __builder.OpenRegion(6);
+                __builder.OpenComponent<DRARIRADatePicker<DateTime?>>(0);
+                __builder.AddComponentParameter(1, "Id", "Managed-OutAt");
+                __builder.AddComponentParameter(2, "ReadOnly", IsReadOnly);
+                __builder.AddComponentParameter(3, "ShowTime", true);
+                __builder.AddComponentParameter(4, "Value", Model.AssetCommercialInfo.OutAt);
+                __builder.AddComponentParameter(5, "ValueChanged", EventCallback.Factory.Create<DateTime?>(this, (DateTime? value) => Model.AssetCommercialInfo.OutAt = value));
+                __builder.AddComponentParameter(6, "ValueExpression", (Expression<Func<DateTime?>>)(() => Model.AssetCommercialInfo.OutAt));
                 __builder.CloseComponent();
+                __builder.CloseRegion();
 
                 __builder.AddMarkupContent(12, placeholderMarkup);
 
