@@ -74,7 +74,7 @@ public partial class EnBloc_Asset_02_SNMP
                     foreach (var item in result.Data)
                     {
                         // One history entry per asset. BeforChangeData is a deep snapshot taken at
-                        // load, while CurrentData points at the live item, so a later edit shows
+                        // load and after each save, while CurrentData points at the live item, so a later edit shows
                         // up as the difference between the two.
                         UserChangeHistoryListIOModel userChangeHistoryListIOModel = new()
                         {
@@ -149,6 +149,12 @@ public partial class EnBloc_Asset_02_SNMP
 
             await new UserChangeHistoryWriter(httpClient, ADManagerSetClassic)
                 .Store(userChangeHistoryList);
+
+            foreach (var item in userChangeHistoryList)
+            {
+                var saved = enBlocData?.Where(x => x.BaseInfo?.AssetID == item.RefID).FirstOrDefault();
+                if (saved != null) item.BeforChangeData = saved.DeepClone();
+            }
 
             return TypeOfStoreResult.Success;
         }
