@@ -265,7 +265,7 @@ namespace DRARIRA.AssetDesk.Lifecycle.EnBloc.Components.EnBloc_Asset_Overview.En
                         // later writes into.
                         newChange.BeforChangeData = item.DeepClone<MobileIOModel>() ?? new MobileIOModel();
                         newChange.CurrentData = item;
-                        newChange.Type = TypeOfUserChangeHistoryHistoryEventType.Restored;
+                        newChange.Type = TypeOfUserChangeHistoryHistoryEventType.Changed;
                         newChange.TypeOfUserChangeHistory = TypeOfUserChangeHistory.AssetMobile;
 
                         userChangeHistoryList.Add(newChange);
