@@ -201,6 +201,10 @@ namespace DRARIRA.AssetDesk.Lifecycle.EnBloc.Components.EnBloc_Asset_Overview.En
                     // History is written only after the store succeeded, and before the parent is
                     // notified of the new responsible ID.
                     await new UserChangeHistoryWriter(client, ADManagerSetClassic).Store(userChangeHistoryList);
+                    foreach (var item in userChangeHistoryList)
+                    {
+                        item.BeforChangeData = enBlocData?.Where(x => x.DeviceID == item.RefID).FirstOrDefault()?.DeepClone() ?? item.BeforChangeData;
+                    }
                     await OnResponsibleChange.InvokeAsync(Model?.ResponsibleEmployeeID ?? 0);
                     return TypeOfStoreResult.Success;
                 }
