@@ -53,7 +53,7 @@ namespace DRARIRA.AssetDesk.Lifecycle.EnBloc.Components.EnBloc_Asset_Overview.En
 
             if (NodeDetailInfo != null && NodeDetailInfo.AssetType_AssetGroupID != null)
             {
-                // treeViewData is only appended to, so a second build would duplicate nodes. Later
+                // Each build rebuilds treeViewData from scratch. Later
                 // parameter updates for the same node data are skipped.
                 if (NodeDetailInfo.LstNotReload.Contains(GetType().Name))
                     return;
@@ -62,6 +62,7 @@ namespace DRARIRA.AssetDesk.Lifecycle.EnBloc.Components.EnBloc_Asset_Overview.En
                 // build.
                 NodeDetailInfo.LstNotReload.Add(GetType().Name);
                 _treedetail?.ClearNodes();
+                treeViewData.Clear();
 
                 string defaultSelect = "root";
                 treeselectedKey = defaultSelect;
