@@ -127,10 +127,13 @@ public partial class NewChattelPopupUp : ComponentBase
                         // fully reloaded to the login route.
                         await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                         Navigation.NavigateTo("/redirectToLogin", true);
+                        return;
                     }
                     else
                     {
+                        await ShowLoadingPanel.InvokeAsync(new DRARIRALoadingPanelArguments());
                         await PopupMessageBox.ShowError(generatedInventoryNumber, _tmpGenInv?.Message);
+                        return;
                     }
                     generatedInventoryNumber = null;
                 }
