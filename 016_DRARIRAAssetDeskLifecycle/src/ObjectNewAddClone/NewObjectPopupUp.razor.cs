@@ -130,10 +130,15 @@ public partial class NewObjectPopupUp : ComponentBase
                         await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
 
                         Navigation.NavigateTo("/redirectToLogin", true);
+                        return;
                     }
                     else
                     {
+                        // Hide loading panel
+                        await ShowLoadingPanel.InvokeAsync(new DRARIRALoadingPanelArguments());
+
                         await PopupMessageBox.ShowError(responseMessage, response?.Message);
+                        return;
                     }
                 }
 
