@@ -154,16 +154,16 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
             }
 
             var resultState = await building_Overview.Store();
-            if (resultState != TypeOfStoreResult.Cancelled)
+            if (resultState != TypeOfStoreResult.ErrorOccured)
             {
                 // User-defined fields are saved only after the overview, keyed by the overview's
-                // PKID, and skipped when the overview was cancelled.
+                // PKID, and skipped when the overview failed.
                 if (userdefinedTab != null)
                 {
                     var resultUserDefined = await userdefinedTab.Store(building_Overview.DetailDataInfo?.PKID);
-                    // The user-defined result replaces the overall one only when the overview
-                    // returned ExceptionError.
-                    if (resultState == TypeOfStoreResult.ExceptionError)
+                    // The user-defined result replaces the overall one unless that tab had nothing
+                    // to store.
+                    if (resultUserDefined != TypeOfStoreResult.SuccessWithoutChanges)
                     {
                         resultState = resultUserDefined;
                     }
