@@ -249,6 +249,7 @@ public partial class DetailCompanyCode : DRARIRAEditFormTemplateAPI, IFormDetail
             {
                 DetailDataInfo.PKID = Convert.ToInt64(response.Data);
             }
+            CompanyCodeOriginalInfo = CompanyCodeInfo.DeepClone() ?? new();
             await ShowToastNotification.InvokeAsync(new DRARIRAToastNotificationArguments { ShowSavedDataSuccess = true });
             // Saving restores editability from the edit right alone.
             IsReadOnly = !((IFormDetail)this).Right_Editable;
