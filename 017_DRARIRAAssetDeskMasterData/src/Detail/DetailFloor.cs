@@ -104,16 +104,16 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
             if (floor_Overview == null) return TypeOfStoreResult.NoChanged;
             var result = await floor_Overview.Store();
 
-            // User-defined values are stored only when the overview reported something other than
-            // NoChanged. The key is read after the overview has stored.
-            if (result != TypeOfStoreResult.NoChanged)
+            // User-defined values are stored unless the overview failed. The key is read after the
+            // overview has stored.
+            if (result != TypeOfStoreResult.DataWarning)
             {
                 if (userdefinedTab != null)
                 {
                     var resultUserDef = await userdefinedTab.Store(floor_Overview.DetailDataInfo?.PKID);
-                    // The user-defined result replaces only NoStore. A Store from the overview
+                    // The user-defined result replaces only NoChanged. A Store from the overview
                     // stays Store whatever that tab returns.
-                    if (result == TypeOfStoreResult.NoStore) result = resultUserDef;
+                    if (result == TypeOfStoreResult.NoChanged) result = resultUserDef;
                 }
             }
 
