@@ -167,7 +167,7 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
             // Each check gets its label's CSS field by ref, so a failed field can change its label
             // style. The messages collect in strBuf.
             ValidateFieldHelper.ValidateField(string.IsNullOrWhiteSpace(VendorInfo.VendorNameShort), ADMasterDataRESX.ShortName, ref css_ShortName, strBuf);
-            ValidateFieldHelper.ValidateField(string.IsNullOrWhiteSpace(VendorInfo.VendorNumber), ADMasterDataRESX.VendorNumber, ref css_VendorNumber, strBuf);
+            ValidateFieldHelper.ValidateField(!VendorInfo.NameByNumberGenerator && string.IsNullOrWhiteSpace(VendorInfo.VendorNumber), ADMasterDataRESX.VendorNumber, ref css_VendorNumber, strBuf);
             ValidateFieldHelper.ValidateField(string.IsNullOrWhiteSpace(VendorInfo.VendorName1), ADMasterDataRESX.VendorName1, ref css_VendorName1, strBuf);
 
             // If any required field fails, the save stops before the request and the popup lists
@@ -274,6 +274,7 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
             builder.AddAttribute(11, "Checked", VendorInfo.NameByNumberGenerator);
             builder.AddAttribute(12, "CheckedExpression", (Expression<Func<bool>>)(() => VendorInfo.NameByNumberGenerator));
             builder.AddAttribute(13, "CheckedChanged", EventCallback.Factory.Create<bool>(this, OnCheckedChanged));
+            builder.AddAttribute(60, "ReadOnly", IsReadOnly);
             builder.CloseComponent();
 
             AddLabel(builder, 14, "font-medium my-auto " + css_VendorName1, "costCenter-CostCenterDescription", ADMasterDataRESX.VendorName1, false);
