@@ -170,8 +170,11 @@ namespace DRARIRA.AssetDesk.MasterData.Detail.Tab
 
         private async Task Save_Click()
         {
-            await Store();
-            DepartmentOriginalInfo = DataHelper.DeepClone(DepartmentInfo);
+            var storeResult = await Store();
+            if (storeResult != TypeOfStoreResult.StoreError)
+            {
+                DepartmentOriginalInfo = DataHelper.DeepClone(DepartmentInfo);
+            }
         }
 
         public async Task<TypeOfStoreResult> Store()
