@@ -223,9 +223,8 @@ namespace DRARIRA.AssetDesk.MasterData.Detail.Tab
 		{
 			warningDescription = string.Empty;
 
-			await Store();
-
-			LocationOriginalInfo = LocationInfo.DeepClone();
+			if (await Store() == TypeOfStoreResult.SaveSuccess)
+				LocationOriginalInfo = LocationInfo.DeepClone();
 		}
 
 		/// <summary>
