@@ -132,10 +132,9 @@ public class BotOptions : ComponentBase
             if (IsReadOnly)
             {
                 await ShowToastNotification.InvokeAsync(new DRARIRAToastNotificationArguments { ShowSavedDataSuccess = true });
+                _activeBool_originalVal = _activeBool;
+                _botLLMAPIConnectionSettingOriginal = _botLLMAPIConnectionSetting.DeepClone();
             }
-
-            _activeBool_originalVal = _activeBool;
-            _botLLMAPIConnectionSettingOriginal = _botLLMAPIConnectionSetting.DeepClone();
         }
     }
 
@@ -147,6 +146,7 @@ public class BotOptions : ComponentBase
     {
         IsReadOnly = true;
         await OnParametersSetAsync();
+        StateHasChanged();
     }
 
     /// <summary>
