@@ -102,7 +102,7 @@ public partial class General
         enableContract_OriginalVal = enableContract;
     }
 
-    private async void Cancel_Click()
+    private async Task Cancel_Click()
     {
         IsReadOnly = true;
         // Reloads from the helper so the checkboxes and their baselines drop the discarded edits.
