@@ -111,7 +111,7 @@ namespace DRARIRA.AssetDesk.Options.Detail.OptionItems.Lifecycle
         /// Drops the edits by reloading the stored values through the same path used on load,
         /// rather than restoring the cached originals.
         /// </summary>
-        private async void Cancel_Click()
+        private async Task Cancel_Click()
         {
             IsReadOnly = true;
             await OnParametersSetAsync();
