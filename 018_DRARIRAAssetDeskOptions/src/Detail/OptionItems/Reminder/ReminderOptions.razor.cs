@@ -176,7 +176,7 @@ namespace DRARIRA.AssetDesk.Options.Detail.OptionItems.Reminder
             this.IsReadOnly = false;
         }
 
-        private async void Cancel_Click()
+        private async Task Cancel_Click()
         {
             this.IsReadOnly = true;
             // Reloads the stored flag and the snapshot, discarding an unsaved toggle. The grid is
@@ -193,13 +193,9 @@ namespace DRARIRA.AssetDesk.Options.Detail.OptionItems.Reminder
 
                 if (TypeOfStoreResult.OK == dbStoreResult)
                 {
-                    await this.ShowToastNotification.InvokeAsync(new DRARIRAToastNotificationArguments()
-                    {
-                        ShowSavedDataSuccess = true
-                    });
-
-                    // After a successful store the snapshot matches the current value, so a second
-                    // Save without a new toggle writes nothing.
+                    // Store has already shown the saved toast. After a successful store the
+                    // snapshot matches the current value, so a second Save without a new toggle
+                    // writes nothing.
                     this._enableEmailTransmission_originalVal = this._enableEmailTransmission;
                 }
             }
@@ -230,7 +226,7 @@ namespace DRARIRA.AssetDesk.Options.Detail.OptionItems.Reminder
                 });
             }
 
-            return TypeOfStoreResult.None;
+            return this.IsReadOnly ? TypeOfStoreResult.OK : TypeOfStoreResult.None;
         }
     }
 }
