@@ -435,6 +435,10 @@ namespace DRARIRA.AssetDesk.Orga.Detail
                             await PopupMessageBox.ShowError(response, jsonResponse?.Message);
                         }
                     }
+                    else
+                    {
+                        await ShowLoadingPanel.InvokeAsync(new DRARIRALoadingPanelArguments());
+                    }
 
                     // Shown after the store, so users within the limit have already been saved
                     // when the warning appears.
@@ -463,6 +467,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail
             {
                 // The error box names the log file so the full exception can be found there.
                 LogToFileAssetDeskOrga.LOGFILE._LogToFile(ex);
+                await ShowLoadingPanel.InvokeAsync(new DRARIRALoadingPanelArguments());
                 await PopupMessageBox.ShowError(ex.Message, LogToFileAssetDeskOrga.LOGFILE.LogFileName);
             }
 
