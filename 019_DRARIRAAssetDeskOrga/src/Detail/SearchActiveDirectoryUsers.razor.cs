@@ -148,7 +148,8 @@ namespace DRARIRA.AssetDesk.Orga.Detail
             catch (Exception ex)
             {
                 // The exception is written to the log file, and the message box shows that file's
-                // name. isLoading is left unchanged here.
+                // name. isLoading is set back to false so the loading panel hides.
+                isLoading = false;
                 LOGFILE._LogToFile(ex);
                 await PopupMessageBox.ShowError(ex.Message, LOGFILE.LogFileName);
             }
