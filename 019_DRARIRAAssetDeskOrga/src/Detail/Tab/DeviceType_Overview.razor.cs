@@ -183,6 +183,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
                     // This runs after the key is assigned, so a newly created record's texts are
                     // stored under its DeviceTypeID, the key named in _LocalizationDataSetting.
                     await DBLocalizationData.WriteLocalization(DeviceTypeInfo, _LocalizationDataSetting);
+                    DeviceTypeOriginalInfo = DeviceTypeInfo?.DeepClone();
 
                     // DetailDataInfo may be null when Store is called, so the flags fall back to
                     // false here, unlike in OnParametersSetAsync.
