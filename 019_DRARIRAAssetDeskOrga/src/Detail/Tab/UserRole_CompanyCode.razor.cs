@@ -56,8 +56,8 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
 
         #region Data
         /// <summary>
-        /// Holds the assignments as loaded. Store removes the entries that are still checked, so
-        /// whatever is left there becomes the delete list.
+        /// Holds the assignments as loaded. Store removes the entries that are still checked from a
+        /// copy of it, so whatever is left in the copy becomes the delete list.
         /// </summary>
         private List<UserRoleToCompanyCodeIOModel> RoleCompanyCodesList = new List<UserRoleToCompanyCodeIOModel>();
 
@@ -536,17 +536,19 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
             // (0).
             TreeListDataItemsChecked = TreeListDataItemsChecked?.Where(x => x.CompanyCodeID != null && x.CompanyCodeID != 0).ToList();
 
+            List<UserRoleToCompanyCodeIOModel> remainingCompanyCodes = new List<UserRoleToCompanyCodeIOModel>(RoleCompanyCodesList);
+
             if (TreeListDataItemsChecked != null && TreeListDataItemsChecked.Count > 0)
             {
                 foreach (var item in TreeListDataItemsChecked)
                 {
-                    // A code that is already assigned is taken out of RoleCompanyCodesList; a new
+                    // A code that is already assigned is taken out of remainingCompanyCodes; a new
                     // one is added once per role. Only the first matching loaded entry is removed
                     // per code.
-                    var companyCode = RoleCompanyCodesList.Where(x => x.CompanyCodeID == item.CompanyCodeID).FirstOrDefault() ?? new UserRoleToCompanyCodeIOModel();
+                    var companyCode = remainingCompanyCodes.Where(x => x.CompanyCodeID == item.CompanyCodeID).FirstOrDefault() ?? new UserRoleToCompanyCodeIOModel();
                     if (companyCode.CompanyCodeID.HasValue() && companyCode.CompanyCodeID != 0)
                     {
-                        RoleCompanyCodesList.Remove(companyCode);
+                        remainingCompanyCodes.Remove(companyCode);
                     }
                     else
                     {
@@ -565,11 +567,11 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
                 }
             }
 
-            if (RoleCompanyCodesList.Count > 0)
+            if (remainingCompanyCodes.Count > 0)
             {
                 // Loaded entries that are no longer checked are deleted. This hands over the same
                 // list instance.
-                userRoleToCompanyCode.DeletedCompanyCodes = RoleCompanyCodesList;
+                userRoleToCompanyCode.DeletedCompanyCodes = remainingCompanyCodes;
             }
 
             if (userRoleToCompanyCode.AddedCompanyCodes.Count > 0 || userRoleToCompanyCode.DeletedCompanyCodes.Count > 0)
