@@ -96,6 +96,7 @@ public class UserRole_Contract : ComponentBase, IFormDetail
 
             // A system role is always read-only. Other roles are read-only without the edit right
             // or in demo mode.
+            await CheckRights();
             if (!this.IsSystemRole)
                 this.IsReadOnly = !(this as IFormDetail).Right_Editable | this.DetailDataInfo.DemoMode;
             else
@@ -169,6 +170,7 @@ public class UserRole_Contract : ComponentBase, IFormDetail
                 // bold; in any other order, explicit child rights would leave the parent unmarked.
                 lstQuery = lstQuery.OrderBy(x => x.PARENTKEY).ToList();
 
+                this.exceptionRoleRightsToContract = new List<UserRoleToAbstractIOModel>();
                 foreach (var info in lstQuery)
                 {
                     // when parent
@@ -329,6 +331,7 @@ public class UserRole_Contract : ComponentBase, IFormDetail
             if (existInfo != null)
             {
                 existInfo.AbstractRight = (int)value;
+                existInfo.IsDeleted = false;
                 if (info?.PARENTKEY == null && value == (int)ContractRightTypeEnum.WriteRight)
                 {
                     existInfo.IsDeleted = true;
