@@ -454,7 +454,8 @@ public partial class UserRole_ObjectType : ComponentBase, IFormDetail
 
             if (returnValue?.IsSuccess == true)
             {
-                return TypeOfStoreResult.IsSaved;
+                if (!deviceTypeHasChange)
+                    return TypeOfStoreResult.IsSaved;
             }
             else if (returnValue?.ErrorCode == 401)
             {
@@ -470,7 +471,7 @@ public partial class UserRole_ObjectType : ComponentBase, IFormDetail
                 return TypeOfStoreResult.IsFailed;
             }
         }
-        else  if (deviceTypeHasChange)
+        if (deviceTypeHasChange)
         {
             foreach (var deviceTypeIOModel in exceptionRoleRightsToDeviceType)
                 deviceTypeIOModel.UserRoleID = Convert.ToInt32(DetailDataInfo?.PKID);
