@@ -65,8 +65,6 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
                         if (responseObj?.IsSuccess == true && responseObj.Data is not null)
                         {
                             RoleRightsList = responseObj.Data;
-                            var activeRights = RoleRightsList.Where(r => r.IsActive).FirstOrDefault();
-                            if (activeRights != null) RoleRightsList.Remove(activeRights);
 
                         }
                         else if (responseObj?.ErrorCode == ErrorCodes.Unauthorized)
