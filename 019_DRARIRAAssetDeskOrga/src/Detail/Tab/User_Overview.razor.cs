@@ -123,6 +123,10 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab {
                         }
                     }
                     catch (Exception ex) {
+                        // A failed load locks the tab and allows a later parameter pass to load again.
+                        IsReadOnly = true;
+                        DetailDataInfo.LstNotReload.Remove(GetType().Name);
+                        await PopupMessageBox.Show("Asset.Desk WEB", ex.Message, [DRARIRAPopupMessageBox.ButtonOk]);
                     }
                 }
             }
@@ -469,7 +473,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab {
                 RenderLabel(builder, 56, "font-medium my-auto", "user-deactivated", ADOrgaRESX.IsDeactivated);
                 builder.OpenComponent<DRARIRACheckBox<bool>>(57);
                 builder.AddComponentParameter(58, "Id", "user-deactivated");
-                builder.AddComponentParameter(59, "Enabled", true);
+                builder.AddComponentParameter(59, "Enabled", !IsReadOnly);
                 builder.AddComponentParameter(60, "Checked", UserInfo.InActive);
                 builder.AddComponentParameter(61, "CheckedChanged", EventCallback.Factory.Create<bool>(this, value => UserInfo.InActive = value));
                 builder.AddComponentParameter(62, "CheckedExpression", (Expression<Func<bool>>)(() => UserInfo.InActive));
