@@ -91,10 +91,13 @@ public class PrintLabel_SelectLabelFileModal: ComponentBase
                 {
                     await CommitSelectedFile();
 
-                    // CommitSelectedFile has already set the result on this path, so this await
-                    // returns without the popup being shown.
-                    var result = await _taskCompletionSource.Task;
-                    return result;
+                    // When CommitSelectedFile has set the result, this await returns without the
+                    // popup being shown. Otherwise the popup is shown below.
+                    if (_taskCompletionSource.Task.IsCompleted)
+                    {
+                        var result = await _taskCompletionSource.Task;
+                        return result;
+                    }
                 }
             }
         }
