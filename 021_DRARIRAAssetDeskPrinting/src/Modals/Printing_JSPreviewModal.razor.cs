@@ -37,8 +37,9 @@ namespace DRARIRA.AssetDesk.Printing.Modals
 
         PRINT_REPXExportPDFSubSetting _PRINT_REPXExportPDFSubSet { get; set; }
         /// <summary>
-        /// Returns only after the popup's Closed handler runs, and the result is always null. The
-        /// exported PDF comes back through PDFFileContentForExport on the passed setting object.
+        /// Returns after the popup's Closed handler runs, or at once when there is no report, and
+        /// the result is always null. The exported PDF comes back through PDFFileContentForExport
+        /// on the passed setting object.
         /// </summary>
         public async Task<string> ShowPopup(PRINT_REPXExportPDFSubSetting pRINT_REPXExportPDFSubSet)
         {
@@ -51,6 +52,10 @@ namespace DRARIRA.AssetDesk.Printing.Modals
                 // the viewer renders.
                 Printing_JSCustomReportProvider.print_XtraReport = pRINT_REPXExportPDFSubSet.XtraReportPageForExportPDF;
                 await PrintingPreviewPopup.ShowAsync();
+            }
+            else
+            {
+                _taskCompletionSource.TrySetResult(null);
             }
             var result = await _taskCompletionSource.Task;
             return result;
