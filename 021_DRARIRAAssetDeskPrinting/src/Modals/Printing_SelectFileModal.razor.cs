@@ -101,11 +101,11 @@ namespace DRARIRA.AssetDesk.Printing.Modals
             if (LstFormFile != null)
             {
                 if (LstFormFile.Count > 0) SelectedFormFileID = LstFormFile.First().FormFileID;
-                // A single template is committed directly, without showing the popup.
+                // A single template is committed directly, and the popup is shown only when its file is missing.
                 if (LstFormFile.Count == 1)
                 {
                     await CommitSelectedFile();
-                    return await _taskCompletionSource.Task;
+                    if (_taskCompletionSource.Task.IsCompleted) return await _taskCompletionSource.Task;
                 }
             }
             
