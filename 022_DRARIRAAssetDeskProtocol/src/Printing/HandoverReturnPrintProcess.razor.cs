@@ -145,6 +145,7 @@ namespace DRARIRA.AssetDesk.Protocol.Printing
                         
                         HashSet<string> hsNoDocDeviceTypeName = new();
                         List<DataRow> dataRowsForPrinting = new List<DataRow>();
+                        this.LstObjectHandoverProtocolID.Clear();
                         foreach (DataRow row in printingDataTable.Rows)
                         {
                             if (printingDataTable.Columns.Contains("RefSubtype") && row["RefSubtype"] != null)
@@ -160,9 +161,8 @@ namespace DRARIRA.AssetDesk.Protocol.Printing
                                         if (printingDataTable.Columns.Contains("ObjectHandoverProtocolID"))
                                         {
                                             // Collects the IDs that OnSetPrinted later sends as
-                                            // printed. The list is a field that is never cleared
-                                            // here, so a second print on the same instance also
-                                            // re-sends IDs from earlier runs.
+                                            // printed. The list is a field that is cleared before
+                                            // each run, so only IDs of the current run are sent.
                                             this.LstObjectHandoverProtocolID.Add(Convert.ToInt64(row["ObjectHandoverProtocolID"]));
                                         }
                                     }
