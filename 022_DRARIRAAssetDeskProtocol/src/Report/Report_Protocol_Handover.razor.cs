@@ -733,11 +733,12 @@ namespace DRARIRA.AssetDesk.Protocol.Report
                             // The receipt-specific username is tried first, and
                             // DocumentAllocationUsername is used when it is empty.
                             string? username = await ADManagerSetClassic!.GetValueString("HandoverReturnReceiptUsername", "");
-                            if ((username ?? string.Empty) == string.Empty)
+                            bool useAllocationCredentials = (username ?? string.Empty) == string.Empty;
+                            if (useAllocationCredentials)
                             {
                                 username = await ADManagerSetClassic!.GetValueString("DocumentAllocationUsername", "");
                             }
-                            string password = ((username ?? string.Empty) == string.Empty) ? await ADManagerSetClassic!.GetValueString("DocumentAllocationPassword", "") : await ADManagerSetClassic!.GetValueString("HandoverReturnReceiptPassword", "");
+                            string password = useAllocationCredentials ? await ADManagerSetClassic!.GetValueString("DocumentAllocationPassword", "") : await ADManagerSetClassic!.GetValueString("HandoverReturnReceiptPassword", "");
                             // The password is stored encoded and must be decoded before it is
                             // passed to the viewer.
                             password = PasswordEncodingHelper.PasswordDecode(password);
