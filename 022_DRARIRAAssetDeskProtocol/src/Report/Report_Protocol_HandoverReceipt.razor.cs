@@ -401,15 +401,16 @@ namespace DRARIRA.AssetDesk.Protocol.Report
                                     // DocumentAllocationUsername is used only when the receipt
                                     // username is empty.
                                     var username = await ADManagerSetClassic.GetValueString("HandoverReturnReceiptUsername", "");
-                                    if ((username ?? string.Empty) == String.Empty)
+                                    bool receiptUsernameEmpty = (username ?? string.Empty) == String.Empty;
+                                    if (receiptUsernameEmpty)
                                     {
                                         username = await ADManagerSetClassic.GetValueString("DocumentAllocationUsername", "");
                                     }
 
-                                    // DocumentAllocationPassword is read only when both usernames
-                                    // are empty. Otherwise HandoverReturnReceiptPassword is used.
+                                    // DocumentAllocationPassword is read when the receipt username
+                                    // is empty. Otherwise HandoverReturnReceiptPassword is used.
                                     // The stored value is encoded and is decoded before use.
-                                    var password = (username ?? string.Empty) == String.Empty ?
+                                    var password = receiptUsernameEmpty ?
                                         await ADManagerSetClassic.GetValueString("DocumentAllocationPassword", "") :
                                         await ADManagerSetClassic.GetValueString("HandoverReturnReceiptPassword", "");
                                     password = PasswordEncodingHelper.PasswordDecode(password);
@@ -705,13 +706,14 @@ namespace DRARIRA.AssetDesk.Protocol.Report
             var apiClient = await apiHttpClient.GetAuthenticatedClient();
 
             var username = await ADManagerSetClassic.GetValueString("HandoverReturnReceiptUsername", "");
-            if ((username ?? string.Empty) == string.Empty)
+            bool receiptUsernameEmpty = (username ?? string.Empty) == string.Empty;
+            if (receiptUsernameEmpty)
             {
                 username = await ADManagerSetClassic.GetValueString("DocumentAllocationUsername", "");
             }
 
             // The same username fallback and password choice as in OpenReceipt.
-            var password = (username ?? string.Empty) == String.Empty ? 
+            var password = receiptUsernameEmpty ?
                 await ADManagerSetClassic.GetValueString("DocumentAllocationPassword", "") :
                 await ADManagerSetClassic.GetValueString("HandoverReturnReceiptPassword", "");
             password = PasswordEncodingHelper.PasswordDecode(password);
