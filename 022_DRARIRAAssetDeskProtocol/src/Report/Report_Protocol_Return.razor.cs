@@ -395,16 +395,17 @@ namespace DRARIRA.AssetDesk.Protocol.Report
                                 // The username comes from HandoverReturnReceiptUsername. When that
                                 // is null or empty, DocumentAllocationUsername is read instead.
                                 string? username = await ADManagerSetClassic.GetValueString("HandoverReturnReceiptUsername", "");
-                                if ((username ?? string.Empty) == string.Empty)
+                                bool isDocumentAllocationCredentials = (username ?? string.Empty) == string.Empty;
+                                if (isDocumentAllocationCredentials)
                                 {
                                     username = await ADManagerSetClassic.GetValueString("DocumentAllocationUsername", "");
                                 }
 
                                 string? password;
-                                // If both username keys are empty, DocumentAllocationPassword is
-                                // used. Any non-empty username selects
-                                // HandoverReturnReceiptPassword.
-                                if ((username ?? string.Empty) == string.Empty)
+                                // If HandoverReturnReceiptUsername is empty, DocumentAllocationPassword is
+                                // used. Otherwise HandoverReturnReceiptPassword is
+                                // selected.
+                                if (isDocumentAllocationCredentials)
                                 {
                                     password = await ADManagerSetClassic.GetValueString("DocumentAllocationPassword", "");
                                 }
