@@ -138,7 +138,7 @@ namespace DRARIRA.AssetDesk.Tree.MovementReason
 
             // This must come before CloseAsync. The Closed handler then finds the task already
             // completed, and its CanMoveTarget = false result is ignored.
-            _taskCompletionSource.SetResult(ResultObject);
+            _taskCompletionSource.TrySetResult(ResultObject);
 
             await MovementReasonPopup.CloseAsync();
 
