@@ -391,7 +391,8 @@ namespace DRARIRA.AssetDesk.UserDefFields.DetailTab
             // again even without detail info.
             TypeOfStoreResult storeResult = await Store(null, true);
             if (storeResult == TypeOfStoreResult.NotNeeded) return;
-            DicUserDefInfosOriginalInfoForPage = Data?.DicUserDefInfosInfoForPage.DeepClone();
+            if (storeResult == TypeOfStoreResult.Saved)
+                DicUserDefInfosOriginalInfoForPage = Data?.DicUserDefInfosInfoForPage.DeepClone();
             StateHasChanged();
             await Task.Delay(1);
         }
