@@ -43,6 +43,20 @@ public class AssetHardwareTests : UiTestContext
     }
 
     [Fact]
+    public void TwoModulesReportingTheSameSlotStillLetTheTreeLoad()
+    {
+        var device = Device();
+        Seed(new HWBaseBoard { DeviceID = device.DeviceID, Product = $"Board {tag}", MemSlotsAvailable = 2 },
+             new HWPhysMem { DeviceID = device.DeviceID, Slotnumber = 0, DeviceLocator = "DIMM-A" },
+             new HWPhysMem { DeviceID = device.DeviceID, Slotnumber = 0, DeviceLocator = "DIMM-B" });
+        var cut = RenderPc(device);
+
+        Select(cut, Texts.Motherboard);
+        cut.WaitForAssertion(() => Assert.Equal($"Board {tag}", Value(cut, "mainboard_Product")));
+        Assert.Contains(cut.FindAll(".ant-tree-node-content-wrapper"), x => x.TextContent.Trim() == "Slot 2");
+    }
+
+    [Fact]
     public void IdeScsiPortNodesShowTheControllerChannelDiskCdRomAndPortDetails()
     {
         var device = Device();
@@ -70,13 +84,30 @@ public class AssetHardwareTests : UiTestContext
         cut.WaitForAssertion(() => Assert.Equal($"Com descr {tag}", Value(cut, "comLpt_Descr")));
     }
 
+    /// <summary>A disk on a controller but on no channel goes under a "???" channel; drives with no category are left out.</summary>
+    [Fact]
+    public void IdeScsiPortTreeShowsADiskWithoutChannelAndLeavesOutDrivesWithoutCategory()
+    {
+        var device = Device();
+        var controller = new HWController { DeviceID = device.DeviceID, ControllerName = $"IDE ctl {tag}", InterfaceType = "IDE", LastUpdate = DateTime.Now };
+        Seed(controller);
+        Seed(new HWStorage { DeviceID = device.DeviceID, ControllerID = controller.HWControllerID, Category = "HDD", Model = $"Disk {tag}", SerialNumber = $"HDD-SN {tag}" },
+             new HWStorage { DeviceID = device.DeviceID, ControllerID = controller.HWControllerID, Model = $"Unknown {tag}" },
+             new HWStorage { DeviceID = device.DeviceID, Model = $"Loose {tag}" });
+        var cut = RenderPc(device, "IDE/SCSI/Ports");
+
+        Select(cut, $"Disk {tag}");
+        cut.WaitForAssertion(() => Assert.Equal($"HDD-SN {tag}", Value(cut, "Hdd_SerialNumber")));
+        Assert.Single(cut.FindAll(".ant-tree-node-content-wrapper"), x => x.TextContent.Trim() == "???");
+    }
+
     [Fact]
     public void DrivesTabListsLogicalDisksFloppyAndUsbStorageWithTheirDetails()
     {
         var device = Device();
         Seed(new HWLogicalDisk { DeviceID = device.DeviceID, LogName = "C:", VolumeLabel = "System", FileSystem = $"NTFS {tag}" },
              new HWLogicalDisk { DeviceID = device.DeviceID, LogName = "D:", VolumeLabel = "Data", FileSystem = $"ReFS {tag}" },
-             new HWStorage { DeviceID = device.DeviceID, Category = "FLOPPY", Model = $"Floppy {tag}", Manufacturer = $"Floppy maker {tag}" },
+             new HWStorage { DeviceID = device.DeviceID, Category = "FLOPPY", Model = $"Floppy {tag}", Manufacturer = $"Floppy maker {tag}", Capacity = 1440 },
              new HWUSB { DeviceID = device.DeviceID, Service = "disk", Caption = $"Stick {tag}", DriveLetter = "E:" });
         var cut = RenderPc(device, UiTexts.TabHardwareDrives);
 
@@ -85,6 +116,7 @@ public class AssetHardwareTests : UiTestContext
         Assert.Contains(cut.FindAll(".ant-tree-node-content-wrapper"), x => x.TextContent.Trim() == "C: [System]");
         Select(cut, $"Floppy {tag}");
         cut.WaitForAssertion(() => Assert.Equal($"Floppy maker {tag}", Value(cut, "storage_Manufacturer")));
+        Assert.Equal("1440", Value(cut, "storage_Capacity"));
         Select(cut, $"Stick {tag}");
         cut.WaitForAssertion(() => Assert.Equal("E:", Value(cut, "usbStorage_DriveLetter")));
     }

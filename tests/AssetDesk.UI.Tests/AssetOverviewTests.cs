@@ -95,6 +95,26 @@ public class AssetOverviewTests : UiTestContext
         History(cut, $"Model {tag} v2");
     }
 
+    /// <summary>Cancel shows the designed form's stored values again, and a save after it keeps them.</summary>
+    [Fact]
+    public void DesignedFormCancelPutsBackTheStoredValuesAndALaterSaveKeepsThem()
+    {
+        var device = Device(1, d => d.Model = $"Model {tag}");
+        Add(new FormHostDesigner { DeviceGroupID = 1, DeviceTypeID = device.DeviceTypeID, TableName = "Device", ColumnName = "Model", PosFactorRow = 0, PosFactorColumn = 1, LastUpdate = DateTime.Now });
+        var cut = RenderAsset(device, Placed(device), 196, 23);
+
+        var model = () => cut.FindAll("input").Single(i => i.GetAttribute("value")?.StartsWith("Model ") == true);
+        cut.WaitForAssertion(() => Assert.Equal($"Model {tag}", model().GetAttribute("value")), Wait);
+        Button(cut, UiTexts.Edit).Click();
+        model().Change($"Model {tag} v2");
+        Button(cut, UiTexts.Cancel).Click();
+        cut.WaitForAssertion(() => Assert.Equal($"Model {tag}", model().GetAttribute("value")), Wait);
+        Button(cut, UiTexts.Edit).Click();
+        Button(cut, UiTexts.Save).Click();
+        Button(cut, UiTexts.Edit);
+        Assert.Equal($"Model {tag}", Db(db => db.Set<Device>().Find(device.DeviceID).Model));
+    }
+
     /// <summary>
     /// A mobile device gets the mobile software and hardware views and no network tab; a PC gets the network tab,
     /// whose configuration shows the IP configuration of its scanned network access.
