@@ -158,6 +158,17 @@ public class BotTests : UiTestContext
     }
 
     [Fact]
+    public void TheEditorAddressWithoutANumberShowsTheModels()
+    {
+        SignIn(40, 41, 117);
+        var cut = Open("/boteditor/802");
+        cut.WaitForAssertion(() => Assert.Contains("Training Texts", cut.Markup), TimeSpan.FromSeconds(10));
+        // The same page without the number: the router hands the number in as null.
+        cut.InvokeAsync(() => Services.GetRequiredService<BunitNavigationManager>().NavigateTo("/boteditor")).Wait();
+        cut.WaitForAssertion(() => Assert.Contains("Models", cut.Markup), TimeSpan.FromSeconds(10));
+    }
+
+    [Fact]
     public void TrainingTextsAreListedCreatedEditedDeletedAndTrainTheModel()
     {
         // The form vectorizes a text with the active model, so the first text comes in untrained (as an import would).
