@@ -55,6 +55,15 @@ public class ConfiguratorTests : IClassFixture<XvfbFixture>
     }
 
     [Fact]
+    public void AValueHoldingASemicolonStaysOneValue()
+    {
+        const string quoted = "server=localhost;database=AssetDesk;user id=sa;password=\"x;y\";";
+        string dir = Folder(quoted);
+        Run(dir, "", "alt+s alt+c");
+        Assert.Equal(quoted, Stored(dir));
+    }
+
+    [Fact]
     public void UpdateDbResavesAPlainStringEncrypted()
     {
         // The update itself ends at the connection test: no SQL Server runs here.
