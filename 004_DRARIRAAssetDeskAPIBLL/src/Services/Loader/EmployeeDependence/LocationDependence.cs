@@ -28,7 +28,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.Loader.EmployeeDependence
         public List<Location>? LocationList => locations;
 
         /// <summary>
-        /// Returns null when the transfer is off, the table is empty, or the link is unchanged.
+        /// Returns null when the transfer is off or the link is unchanged.
         /// </summary>
         public DifferenceObject? ManageDependence(Employee existEmployee, CloudEmployeeModel cloudEmployee, bool saveNow, string userId)
         {
@@ -39,11 +39,6 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.Loader.EmployeeDependence
             {
                 locations = _repository.GetAsync(x => true, default).ToList();
             }
-            // An empty location table stops the transfer, so no location is created on a first
-            // run.
-            if (locations.Count == 0)
-                return null;
-
             Difference = new DifferenceObject
             {
                 State = DifferenceState.Changed,
