@@ -23,8 +23,8 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.Loader.EmployeeDependence
         }
 
         /// <summary>
-        /// Returns null when the transfer is off, the table is empty, or the employee already has
-        /// the matching department.
+        /// Returns null when the transfer is off or the employee already has the matching
+        /// department.
         /// </summary>
         public DifferenceObject? ManageDependence(Employee existEmployee, CloudEmployeeModel cloudEmployee, bool saveNow, string userId)
         {
@@ -35,11 +35,6 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.Loader.EmployeeDependence
             {
                 departments = _departmentRepo.GetAsync(x => true, default).ToList();
             }
-            // An empty department table stops the transfer entirely, so no first department is
-            // ever created here.
-            if (departments.Count == 0)
-                return null;
-
             Difference = new DifferenceObject
             {
                 State = DifferenceState.Changed,
