@@ -28,8 +28,8 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.Loader.EmployeeDependence
         public List<CostCenter>? CostCenterList => costCenters;
 
         /// <summary>
-        /// Returns null when the transfer is off, no cost centers exist, or nothing changed;
-        /// otherwise a difference with the old and new name.
+        /// Returns null when the transfer is off or nothing changed; otherwise a difference with
+        /// the old and new name.
         /// </summary>
         public DifferenceObject? ManageDependence(Employee existEmployee, CloudEmployeeModel cloudEmployee,
             bool saveNow, string userId, CloudTransferOptionModel accountOption)
@@ -41,11 +41,6 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.Loader.EmployeeDependence
             {
                 costCenters = _repository.GetAsync(x => true, default).ToList();
             }
-            // With no cost centers in the table nothing is linked or created, not even from the
-            // cloud value.
-            if (costCenters.Count == 0)
-                return null;
-
             Difference = new DifferenceObject
             {
                 State = DifferenceState.Changed,
