@@ -217,6 +217,24 @@ public class ServiceTests(ApiFactory factory)
     }
 
     [Fact]
+    public async Task ATranslationOfANewTableAndColumnIsStoredWithTheColumnUnderThatTable()
+    {
+        await using var db = TestDatabase.NewContext();
+        var culture = new CultureCode { CultureCodeCode = "en", LastUpdate = DateTime.Now };
+        db.Add(culture);
+        await db.SaveChangesAsync();
+        var model = new LocalizationDataFullInfoIOModel
+        {
+            TableInfo = new LocalizationTableIOModel { TableName = "DEVICEGROUP" },
+            ColumnInfo = new LocalizationColumnIOModel { ColumnName = "DEVICEGROUPNAME" },
+            DataInfo = new LocalizationDataIOModel { DataID = 5, CultureCodeID = culture.CultureCodeID, DataValue = "Printers" }
+        };
+        var stored = await client.PutAsJsonAsync("api/LocalizationData/StoreFullInfo", model).ReadResponse<LocalizationDataFullInfoIOModel>();
+        Assert.True(stored.IsSuccess, stored.Message);
+        Assert.Equal(stored.Data.DataInfo.LocalizationTableID, db.Set<LocalizationColumn>().Single(x => x.LocalizationColumnID == stored.Data.DataInfo.LocalizationColumnID).LocalizationTableID);
+    }
+
+    [Fact]
     public async Task TheLicenceInfoAnswersItsErrorWithoutALicence()
         => Assert.False((await client.GetAsync("api/AssetDeskLicense/GetInfo").ReadResponse<object>()).IsSuccess);
 
