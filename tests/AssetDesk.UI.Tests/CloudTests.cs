@@ -199,6 +199,21 @@ public class CloudTests : UiTestContext
     }
 
     [Fact]
+    public async Task AnEntryWithoutUserNameIsNewAndGetsItsRoomThoughNoRoomIsStoredYet()
+    {
+        long settingId = await CloudSettings();
+        await MatchBy("CheckForUserName", "TransferRoom");
+        Seed(new RoomType { RoomTypeID = 1, TypeName = "Office" }, new Employee { Name = "Stored", Prename = "Nouser" });
+        CloudEmployeeModel ann = new() { ADguid = "g-ann", Name = "Lee", PreName = "Ann", Room = "R 101" };
+
+        // No user name matches no one: new, and the stored employee without one is left as it is.
+        Assert.All(await Post($"Cloud/Differences/{settingId}", ann), d => Assert.Equal(DifferenceState.New, d.State));
+        await Post($"Cloud/Store/{settingId}", ann);
+        Assert.Equal("R 101", Db(c => c.Set<Employee>().Where(e => e.Name == "Lee").Select(e => e.Room.RoomName).Single()));
+        Assert.Equal("Nouser", Db(c => c.Set<Employee>().Single(e => e.Name == "Stored").Prename));
+    }
+
+    [Fact]
     public async Task CloudUsersSayWhenSettingsAreMissingOrTheComparisonFails()
     {
         Db(c => c.Set<ADW_CloudExcluded>().ExecuteDelete() + c.Set<ADW_CloudSet>().ExecuteDelete());
