@@ -168,6 +168,21 @@ public class ServiceTests(ApiFactory factory)
         Assert.Equal("CU-7", responsible.Data.Single().CostUnit);
     }
 
+    [Fact]
+    public async Task TheCommercialDataOfSeveralAssetsNameTheirCostCentre()
+    {
+        var (place, deviceNode, _) = await PlacedDeviceAsync("costcentre-pc", 631, 632);
+        await using var db = TestDatabase.NewContext();
+        var costCentre = new CostCenter { CostCenterName = "CC-7", Description = "Sales", LastUpdate = DateTime.Now };
+        db.Add(costCentre);
+        await db.SaveChangesAsync();
+        place.CostCenterID = costCentre.CostCenterID;
+        Assert.True((await client.PutAsJsonAsync("api/TreeNodeToResponsible/StoreEnBlocResponsible", new[] { place }).ReadResponse<object>()).IsSuccess);
+
+        var assets = await client.PutAsJsonAsync("api/AssetCommercialData/GetEnBlocByAssetId", new[] { new GetEnBlocIOModel { AssetID = place.DeviceID, TreeNodeID = deviceNode } }).ReadResponse<List<AssetCommercialIOModel>>();
+        Assert.Equal("CC-7 Sales", assets.Data.Single().TreeNodeToCostCenterInfo.CostCenterFullName);
+    }
+
     /// <summary>A device whose node stands under the first of two room nodes; its place, its node and the second room.</summary>
     private async Task<(DeviceMDLogGroupIOModel, int, int)> PlacedDeviceAsync(string hostName, int roomA, int roomB)
     {
