@@ -172,8 +172,9 @@ public class DetailContract : ComponentBase, IFormDetail, IFormDetailBase
     /// <summary>
     /// Tabs are stored in a fixed order: overview, assignments, user-defined, rights. An
     /// ActionFailed result stops all later tabs. Otherwise the first result other than NothingToDo
-    /// is kept. Example: overview returns SomeDataChanged and assignments returns ActionFailed. The
-    /// result stays SomeDataChanged, and the remaining tabs are still stored.
+    /// is kept, except that a failed rights tab is always reported. Example: overview returns
+    /// SomeDataChanged and assignments returns ActionFailed. The result stays SomeDataChanged, and
+    /// the remaining tabs are still stored.
     /// </summary>
     public async Task<TypeOfStoreResult> Store()
     {
@@ -218,7 +219,7 @@ public class DetailContract : ComponentBase, IFormDetail, IFormDetailBase
             {
                 var resultUserRoleRight = await abstractRight_UserRole.Store();
 
-                if (result == TypeOfStoreResult.NothingToDo)
+                if (result == TypeOfStoreResult.NothingToDo || resultUserRoleRight == TypeOfStoreResult.ActionFailed)
                 {
                     result = resultUserRoleRight;
                 }
