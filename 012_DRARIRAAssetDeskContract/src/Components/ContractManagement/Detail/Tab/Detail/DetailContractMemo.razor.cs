@@ -120,9 +120,8 @@ public class DetailContractMemo : DRARIRAEditFormTemplateAPI, IFormDetail, IForm
                 //Nemám primary key, tj. data neexistují, tak def.data z datasource, pokud existují, povinné pole datasource
                 if (DetailDataInfo.StoreDataToAPI == false && DetailDataInfo.CurrentDataSourceItem != null)
                 {
-                    // This keeps the data source item's reference rather than a copy, so local
-                    // edits land directly in that item.
-                    ContractMemoInfo = DetailDataInfo.CurrentDataSourceItem as ContractMemoIOModel;
+                    // A copy of the data source item is edited; Store puts it back into the list.
+                    ContractMemoInfo = (DetailDataInfo.CurrentDataSourceItem as ContractMemoIOModel).DeepClone<ContractMemoIOModel>();
                     ContractMemoInfoOriginal = ContractMemoInfo.DeepClone<ContractMemoIOModel>();
                 }
             }
@@ -185,20 +184,15 @@ public class DetailContractMemo : DRARIRAEditFormTemplateAPI, IFormDetail, IForm
                 return TypeOfStoreResult.NotStored;
             }
 
-            // In local mode an existing item needs no handling, because the edit form works on the
-            // same object reference taken from CurrentDataSourceItem. Only a new record has to be
-            // appended to the data source.
+            // In local mode a new record is appended to the data source, and the edited copy of an
+            // existing item replaces that item.
             if (DetailDataInfo?.StoreDataToAPI == false)
             {
                 //lokální byznys pro předávání do DataSource, nening log o API
 
-                if (DetailDataInfo.CurrentDataSourceItem == null)
+                if (DetailDataInfo?.LstDataSource != null)
                 {
-                    //Jedná se o nového záznam, tak jeho předání do DataSourcu
-                    if (DetailDataInfo?.LstDataSource != null)
-                    {
-                        DetailDataInfo.AddItemToLstDataSource(ContractMemoInfo);
-                    }
+                    DetailDataInfo.AddItemToLstDataSource(ContractMemoInfo);
                 }
 
                 return TypeOfStoreResult.Stored;
