@@ -64,13 +64,13 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.De
                 // only read access was passed down.
                 IsReadOnly = !Right_Editable | DetailDataInfo.DemoMode | DetailDataInfo.OnlyRightRead;
 
-                // No key means a new appointment or one kept in a local list. In local mode the
-                // list item itself is edited, and the clone is the baseline for change checks.
+                // No key means a new appointment or one kept in a local list. In local mode a copy
+                // of the list item is edited, and a second clone is the baseline for change checks.
                 if (DetailDataInfo.PKID == null)
                 {
                     if (!DetailDataInfo.StoreDataToAPI && DetailDataInfo.CurrentDataSourceItem != null)
                     {
-                        ContractAppointmentInfo = DetailDataInfo.CurrentDataSourceItem as ContractAppointmentIOModel;
+                        ContractAppointmentInfo = (DetailDataInfo.CurrentDataSourceItem as ContractAppointmentIOModel).DeepClone();
                         ContractAppointmentInfoOriginal = ContractAppointmentInfo.DeepClone();
                     }
                     return;
@@ -147,17 +147,14 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.De
                 }
 
 
-                // In local mode nothing is sent. A new item is appended to the list, while an
-                // existing one was already edited in place. A null DetailDataInfo does not match
+                // In local mode nothing is sent. A new item is appended to the list, while the
+                // edited copy of an existing one replaces it. A null DetailDataInfo does not match
                 // here and falls through to the API path.
                 if (DetailDataInfo?.StoreDataToAPI == false)
                 {
-                    if (DetailDataInfo.CurrentDataSourceItem == null)
+                    if (DetailDataInfo?.LstDataSource != null)
                     {
-                        if (DetailDataInfo?.LstDataSource != null)
-                        {
-                            DetailDataInfo.AddItemToLstDataSource<ContractAppointmentIOModel>(ContractAppointmentInfo);
-                        }
+                        DetailDataInfo.AddItemToLstDataSource<ContractAppointmentIOModel>(ContractAppointmentInfo);
                     }
                     return TypeOfStoreResult.DataIsSaved;
                 }
