@@ -119,8 +119,8 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.De
         public async Task<TypeOfCancelResult> Cancel()
         {
 
-            // Compares the edited copy with the loaded clone to decide whether to warn about
-            // unsaved changes.
+            // Compares the edited copy with the loaded or last stored clone to decide whether to
+            // warn about unsaved changes.
             return await EditFormWarningDataChanged.CheckForDataChangedAsync(ContractAppointmentInfo, ContractAppointmentInfoOriginal);
         }
         [CascadingParameter]
@@ -189,6 +189,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.De
                                 ContractAppointmentInfo.ContractAppointmentID = Convert.ToInt32(DetailDataInfo.PKID);
                         }
                     }
+                    ContractAppointmentInfoOriginal = ContractAppointmentInfo.DeepClone();
                     await ShowToastNotification.InvokeAsync(new DRARIRAToastNotificationArguments { ShowSavedDataSuccess = true });
                     return TypeOfStoreResult.DataIsSaved;
                 }
