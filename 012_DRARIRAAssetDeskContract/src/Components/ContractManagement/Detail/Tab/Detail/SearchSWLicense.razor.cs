@@ -138,7 +138,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.De
                     };
 
                 }).ConfigureAwait(false);
-
+                await InvokeAsync(StateHasChanged);
             }
             catch (Exception ex)
             {
