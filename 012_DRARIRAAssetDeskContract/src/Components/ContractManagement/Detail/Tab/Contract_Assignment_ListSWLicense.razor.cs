@@ -412,10 +412,11 @@ public class Contract_Assignment_ListSWLicense : ComponentBase
                 else if (LoadListInMemory)
                 {
                     // For an unsaved contract the grid's in-memory list is replaced by a deep copy
-                    // of the pruned rows. Grid and currentSWLicenseList then hold separate lists.
+                    // of its rows without the removed ones. Grid and currentSWLicenseList then hold
+                    // separate lists.
                     LstContractSWLicenseInfo =
                         DRARIRA.AssetDesk.API.BLL.Extentions.DataHelper.DeepClone<List<ContractAssignSWLicenseSelectListItem>>(
-                            currentSWLicenseList);
+                            LstContractSWLicenseInfo.Where(x => !selectedItemId.Contains(x.SWLicensesID)).ToList());
                     DxReportGridSWLicense.DoSelectedDataItemChanged_RaiseEvent(null, true);
                 }
             }
