@@ -625,7 +625,8 @@ public class ContractTests : UiTestContext
     [Fact]
     public void ANewContractIsStoredWithTheLicencesPickedBeforeItsFirstSave()
     {
-        var licences = new[] { SeedLicence(SeedContract("N-1")), SeedLicence(SeedContract("N-2")) };
+        var contracts = new[] { SeedContract("N-1"), SeedContract("N-2") };
+        var licences = contracts.Select(SeedLicence).ToArray();
         Add(new ContractGroup { ShortName = "Lease", ContractGroupTypeID = 1, LastUpdate = DateTime.Now });
         Add(new Vendor { VendorNameShort = "Acme", VendorName1 = "Acme Ltd", LastUpdate = DateTime.Now });
         var cut = Open("/contractManagement/1002", 7, 13, 101, 102, 103);
@@ -634,11 +635,22 @@ public class ContractTests : UiTestContext
         foreach (var licence in licences)
             AddFromSearch(cut, "Software license: Metric", licence.InventoryNo);
         cut.WaitForAssertion(() => Assert.Equal(2, GridRows(cut, "Software license: Metric").Length), TimeSpan.FromSeconds(10));
+        // Two contracts picked, the first removed again: the second is stored.
+        foreach (var contract in new[] { "Contract N-1", "Contract N-2" })
+            AddFromSearch(cut, "Risk class", contract);
+        cut.WaitForAssertion(() => GridRows(cut, "Risk class").First(r => r.TextContent.Contains("Contract N-1")).QuerySelector("td").Click(), TimeSpan.FromSeconds(10));
+        cut.WaitForAssertion(() => Assert.False(cut.FindAll(".drarira-modal th").First(th => th.TextContent.Trim() == "Risk class").Closest(".dxbl-grid").ParentElement
+            .QuerySelectorAll(".drarira-toolbar button").First(b => b.TextContent.Trim() == "Remove").HasAttribute("disabled")), TimeSpan.FromSeconds(10));
+        GridButton(cut, "Risk class", "Remove");
+        cut.WaitForAssertion(() => Assert.Contains("Contract N-2", Assert.Single(GridRows(cut, "Risk class")).TextContent), TimeSpan.FromSeconds(10));
         Save(cut);
         cut.WaitForAssertion(() => Row(cut, "Licence contract"), TimeSpan.FromSeconds(10));
-        Assert.Equal(licences.Select(l => (long)l.SWLicensesID), Db(db => db.Set<ContractAssignment>().Where(a => a.AssignRefType == 3
-            && db.Set<Contract>().Any(c => c.ContractID == a.ContractID && c.InventoryNo == "N-3")).Select(a => a.AssignRefID).OrderBy(x => x).ToList()));
+        Assert.Equal(licences.Select(l => (long)l.SWLicensesID), Assigned(3, "N-3"));
+        Assert.Equal([(long)contracts[1].ContractID], Assigned(1, "N-3"));
     }
+
+    private List<long> Assigned(int refType, string inventoryNo) => Db(db => db.Set<ContractAssignment>().Where(a => a.AssignRefType == refType
+        && db.Set<Contract>().Any(c => c.ContractID == a.ContractID && c.InventoryNo == inventoryNo)).Select(a => a.AssignRefID).OrderBy(x => x).ToList());
 
     private static void Tab(IRenderedComponent<App> cut, string text) =>
         cut.WaitForAssertion(() => cut.FindAll(".drarira-modal .dxbl-tabs-item").First(t => t.TextContent.Trim() == text).Click(), TimeSpan.FromSeconds(10));
