@@ -80,6 +80,8 @@ public class BotTests : UiTestContext
         const string buildings = "Die Gebäude finden Sie in den Stammdaten unter Gebäude.";
         Db(db => db.Add(new ADW_BotTextAndVector { Purpose = "Gebäude", TextContent = buildings, IsActive = false, DateAdded = DateTime.Now }));
         var rag = await Trained(Toner, Logout);
+        // A text stored without a vector (not trained yet) is loaded and never becomes the context.
+        Db(db => db.Add(new ADW_BotTextAndVector { Purpose = "Gebäude", TextContent = buildings, IsActive = true, Features = null, DateAdded = DateTime.Now }));
         await rag.LoadFromDBAsync();
         Assert.NotEqual(buildings, await rag.FindMostSimilarTextAsync("Wo finde ich die Gebäude in den Stammdaten?"));
         Assert.Equal(Logout.Split(": ")[1], await rag.FindMostSimilarTextAsync("Wie kann ich mich abmelden?"));
