@@ -86,6 +86,13 @@ public class CloudTests : UiTestContext
         On(cut, () => cut.Find("form").Submit());
         Assert.Contains(string.Format(ADCloudRESX.RequiredError, ADCloudRESX.ADLoaderClientId), cut.Markup);
         Assert.Equal("client-1", Db(c => c.Set<ADW_CloudSet>().Single()).ClientId);
+
+        // The session has ended meanwhile: the save is refused and the form says so.
+        On(cut, () => cut.Find("#ClientId").Change("client-2"));
+        JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult("\"expired\"");
+        On(cut, () => cut.Find("form").Submit());
+        cut.WaitForAssertion(() => Assert.Contains(ADCloudRESX.SaveError, cut.Markup), Wait);
+        Assert.Equal("client-1", Db(c => c.Set<ADW_CloudSet>().Single()).ClientId);
     }
 
     [Fact]
