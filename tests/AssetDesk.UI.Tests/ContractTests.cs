@@ -638,15 +638,42 @@ public class ContractTests : UiTestContext
         // Two contracts picked, the first removed again: the second is stored.
         foreach (var contract in new[] { "Contract N-1", "Contract N-2" })
             AddFromSearch(cut, "Risk class", contract);
-        cut.WaitForAssertion(() => GridRows(cut, "Risk class").First(r => r.TextContent.Contains("Contract N-1")).QuerySelector("td").Click(), TimeSpan.FromSeconds(10));
-        cut.WaitForAssertion(() => Assert.False(cut.FindAll(".drarira-modal th").First(th => th.TextContent.Trim() == "Risk class").Closest(".dxbl-grid").ParentElement
-            .QuerySelectorAll(".drarira-toolbar button").First(b => b.TextContent.Trim() == "Remove").HasAttribute("disabled")), TimeSpan.FromSeconds(10));
-        GridButton(cut, "Risk class", "Remove");
+        Remove(cut, "Risk class", "Contract N-1");
         cut.WaitForAssertion(() => Assert.Contains("Contract N-2", Assert.Single(GridRows(cut, "Risk class")).TextContent), TimeSpan.FromSeconds(10));
         Save(cut);
         cut.WaitForAssertion(() => Row(cut, "Licence contract"), TimeSpan.FromSeconds(10));
         Assert.Equal(licences.Select(l => (long)l.SWLicensesID), Assigned(3, "N-3"));
         Assert.Equal([(long)contracts[1].ContractID], Assigned(1, "N-3"));
+    }
+
+    /// <summary>Selects the row of the grid (in the open form) with that header and removes it once the selection has enabled Remove.</summary>
+    private static void Remove(IRenderedComponent<App> cut, string header, string row)
+    {
+        cut.WaitForAssertion(() => GridRows(cut, header).First(r => r.TextContent.Contains(row)).QuerySelector("td").Click(), TimeSpan.FromSeconds(10));
+        cut.WaitForAssertion(() => Assert.False(cut.FindAll(".drarira-modal th").First(th => th.TextContent.Trim() == header).Closest(".dxbl-grid").ParentElement
+            .QuerySelectorAll(".drarira-toolbar button").First(b => b.TextContent.Trim() == "Remove").HasAttribute("disabled")), TimeSpan.FromSeconds(10));
+        GridButton(cut, header, "Remove");
+    }
+
+    [Fact]
+    public void TheResponsiblesOfANewContractAreStoredNumberedWithoutGaps()
+    {
+        Add(new ContractGroup { ShortName = "Lease", ContractGroupTypeID = 1, LastUpdate = DateTime.Now });
+        Add(new Vendor { VendorNameShort = "Acme", VendorName1 = "Acme Ltd", LastUpdate = DateTime.Now });
+        var names = new[] { "Smith R-1", "Smith R-2", "Smith R-3" };
+        foreach (var name in names)
+            Add(new Employee { Name = name, Prename = "Bob", LastUpdate = DateTime.Now });
+        var cut = Open("/contractManagement/1002", 7, 13, 101, 102, 103);
+        NewContract(cut, "R-0", "Responsibles contract");
+        foreach (var name in names)
+            AddFromSearch(cut, "Mobile", name);
+        cut.WaitForAssertion(() => Assert.Equal(3, GridRows(cut, "Mobile").Length), TimeSpan.FromSeconds(10));
+        Remove(cut, "Mobile", "Smith R-2");
+        cut.WaitForAssertion(() => Assert.Equal(2, GridRows(cut, "Mobile").Length), TimeSpan.FromSeconds(10));
+        Save(cut);
+        cut.WaitForAssertion(() => Row(cut, "Responsibles contract"), TimeSpan.FromSeconds(10));
+        Assert.Equal([1, 2], Db(db => db.Set<ContractAssignment>().Where(a => a.AssignRefType == 6
+            && db.Set<Contract>().Any(c => c.ContractID == a.ContractID && c.InventoryNo == "R-0")).Select(a => a.SortNo.Value).OrderBy(x => x).ToList()));
     }
 
     private List<long> Assigned(int refType, string inventoryNo) => Db(db => db.Set<ContractAssignment>().Where(a => a.AssignRefType == refType
