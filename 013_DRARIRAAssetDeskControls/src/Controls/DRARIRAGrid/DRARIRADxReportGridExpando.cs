@@ -424,13 +424,13 @@ namespace DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid
                                 {
                                     var message = await GridSet.OnDeleteGetConfirmReferencesMessage(pkID);
 
-                                    // An empty message deletes without asking. Otherwise choosing
-                                    // Cancel in the popup stops the delete.
+                                    // An empty message deletes without asking. Otherwise only
+                                    // choosing Delete in the popup confirms the delete.
                                     if (message != string.Empty)
                                     {
                                         if (await PopupMessageBox.Show(DRARIRAControlsRESX.DeleteConfirmation,
                                                 message, new[] { DRARIRAControlsRESX.Delete, DRARIRAPopupMessageBox.ButtonCancel })
-                                            == DRARIRAPopupMessageBox.ButtonCancel)
+                                            != DRARIRAControlsRESX.Delete)
                                         {
                                             canDelete = false;
                                         }
