@@ -414,15 +414,15 @@ namespace DRARIRA.AssetDesk.Controls.Controls.DRARIRATreeList
                             {
                                 if (TreeListSet?.OnDeleteGetConfirmReferencesMessage != null)
                                 {
-                                    // A non-empty references message asks for confirmation. Any
-                                    // answer other than Cancel deletes.
+                                    // A non-empty references message asks for confirmation. Only
+                                    // the Delete answer deletes.
                                     var confirmReferences = await TreeListSet.OnDeleteGetConfirmReferencesMessage(pkID);
                                     //Check dependencies exist in another table
                                     if (confirmReferences != String.Empty)
                                     {
                                         var dialog = await PopupMessageBox.Show(DRARIRAControlsRESX.DeleteConfirmation, confirmReferences,
                                                                                 DRARIRAControlsRESX.Delete, DRARIRAPopupMessageBox.ButtonCancel);
-                                        if (dialog == DRARIRAPopupMessageBox.ButtonCancel)
+                                        if (dialog != DRARIRAControlsRESX.Delete)
                                         {
                                             canDelete = false;
                                         }
