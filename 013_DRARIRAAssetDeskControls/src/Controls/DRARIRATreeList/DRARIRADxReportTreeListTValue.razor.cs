@@ -427,14 +427,14 @@ public partial class DRARIRADxReportTreeListTValue<TValue> : DRARIRADxTreeListCo
                                         string strMessage = await this.TreeListSet!.OnDeleteGetConfirmReferencesMessage(pKID);
 
                                         // An empty message means no confirmation is shown and the
-                                        // delete runs straight away. Only picking the cancel
-                                        // button stops it.
+                                        // delete runs straight away. Only picking the delete
+                                        // button confirms it.
                                         if (strMessage != string.Empty)
                                         {
                                             var result = await PopupMessageBox!.Show(DRARIRA.Controls.Resources.DRARIRAControlsRESX.DeleteConfirmation,
                                                 strMessage, new string[] { DRARIRA.Controls.Resources.DRARIRAControlsRESX.Delete, DRARIRAPopupMessageBox.ButtonCancel });
 
-                                            if (result == DRARIRAPopupMessageBox.ButtonCancel)
+                                            if (result != DRARIRA.Controls.Resources.DRARIRAControlsRESX.Delete)
                                             {
                                                 deleteConfirmed = false;
                                             }
