@@ -143,7 +143,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Extentions {
                                 // For bool? a null old value is read as false, so null before and
                                 // false now is not a change.
                                 bool? convertedBeforeValue = (itemPropCurrent.GetValue(itemBefore) ?? false) as bool?;
-                                bool? convertedCurrentValue = (itemPropCurrent.GetValue(itemBefore) == null) ? false : ((bool?)itemPropCurrent.GetValue(itemCurrent));
+                                bool? convertedCurrentValue = (itemPropCurrent.GetValue(itemCurrent) == null) ? false : ((bool?)itemPropCurrent.GetValue(itemCurrent));
                                 //after the convertion, check if wasn't changed
                                 if (convertedBeforeValue == convertedCurrentValue) {
                                     continue;
@@ -151,10 +151,10 @@ namespace DRARIRA.AssetDesk.API.BLL.Extentions {
                             }
 
                             if (itemPropCurrent.PropertyType == typeof(Nullable<decimal>)) {
-                                // For decimal? a null old value makes both sides 0, so any new
-                                // value counts as unchanged when the old one was null.
+                                // For decimal? a null value on either side is read as 0, so null
+                                // before and 0 now is not a change.
                                 decimal? convertedBeforeValue = (itemPropCurrent.GetValue(itemBefore) == null) ? default(decimal) : ((decimal?)itemPropCurrent.GetValue(itemBefore));
-                                decimal? convertedCurrentValue = (itemPropCurrent.GetValue(itemBefore) == null) ? default(decimal) : ((decimal?)itemPropCurrent.GetValue(itemCurrent));
+                                decimal? convertedCurrentValue = (itemPropCurrent.GetValue(itemCurrent) == null) ? default(decimal) : ((decimal?)itemPropCurrent.GetValue(itemCurrent));
                                 //after the convertion, check if wasn't changed
                                 if (convertedBeforeValue == convertedCurrentValue) {
                                     continue;
@@ -165,7 +165,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Extentions {
                                 // The double? case matches null old with 0 the same way as the
                                 // decimal? case above.
                                 double? convertedBeforeValue = ((double?)itemPropCurrent.GetValue(itemBefore)) ?? 0;
-                                double? convertedCurrentValue = (itemPropCurrent.GetValue(itemBefore) == null) ? 0 : ((double?)itemPropCurrent.GetValue(itemCurrent));
+                                double? convertedCurrentValue = (itemPropCurrent.GetValue(itemCurrent) == null) ? 0 : ((double?)itemPropCurrent.GetValue(itemCurrent));
                                 //after the convertion, check if wasn't changed
                                 if (convertedBeforeValue == convertedCurrentValue) {
                                     continue;
