@@ -11,7 +11,7 @@ using UiTexts = AssetManagerUI.Resources.LocalizationRESX;
 namespace AssetDesk.UI.Tests;
 
 /// <summary>
-/// The asset detail (001 `Asset`) as the tree opens it, for the asset groups other than PC and chattel: the overview
+/// The asset detail (001 `Asset`) as the tree opens it, for the asset groups other than PC: the overview
 /// by group or by a designed form, the tabs by group, the software tab of a Linux PC and the network's IP configuration.
 /// </summary>
 public class AssetOverviewTests : UiTestContext
@@ -71,6 +71,20 @@ public class AssetOverviewTests : UiTestContext
         Button(cut, UiTexts.Edit);
         Assert.Equal($"Licence pool {tag} 2027", Db(db => db.Set<Device>().Find(asset.DeviceID).Descr));
         History(cut, $"Licence pool {tag} 2027");
+    }
+
+    /// <summary>A chattel's height entered where there was none is a change: it is saved and the history records it.</summary>
+    [Fact]
+    public void ChattelOverviewSavesAndRecordsAHeightEnteredWhereThereWasNone()
+    {
+        var chattel = Device(10);
+        var cut = RenderAsset(chattel, null, 196, 23);
+        cut.WaitForAssertion(() => Assert.Equal(chattel.HostName, cut.Find("#Chattel-assetName").GetAttribute("value")), Wait);
+        Button(cut, UiTexts.Edit).Click();
+        cut.Find("#Chattel-heightCM").Change("80");
+        Button(cut, UiTexts.Save).Click();
+        WaitForStored(() => Assert.Equal(80, Db(db => db.Set<Device>().Find(chattel.DeviceID).HeightCM)));
+        WaitForStored(() => Assert.Equal([(null, "80")], Db(db => db.Set<UserChangeHistory>().Where(h => h.RefID == chattel.DeviceID).Select(h => new { h.OldValue, h.NewValue }).ToList()).Select(h => (h.OldValue, h.NewValue))));
     }
 
     /// <summary>A form designer layout for the asset's type replaces the group's overview.</summary>
