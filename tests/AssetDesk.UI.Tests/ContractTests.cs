@@ -6,6 +6,7 @@ using Bunit.TestDoubles;
 using DRARIRA.AssetDesk.API.Core.Data;
 using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
 using DRARIRA.AssetDesk.Controls;
+using DRARIRA.AssetDesk.Controls.Controls.DRARIRAComboBox.MasterData;
 using Microsoft.Extensions.DependencyInjection;
 using MudBlazor.Services;
 
@@ -297,6 +298,17 @@ public class ContractTests : UiTestContext
         cut.WaitForAssertion(() => Assert.Equal($"{year + 2}-12-31", Field(cut, "Valid to").GetAttribute("value")), TimeSpan.FromSeconds(5));
         Save(cut);
         cut.WaitForAssertion(() => Assert.Contains($"12/31/{year + 2}", Row(cut, "Contract D-1").TextContent), TimeSpan.FromSeconds(10));
+    }
+
+    [Fact]
+    public void ThePartnerContactOffersOnlyThePartnersContacts()
+    {
+        var (mine, other) = (Add(new Vendor { VendorNameShort = "P1", VendorName1 = "P1", LastUpdate = DateTime.Now }), Add(new Vendor { VendorNameShort = "P2", VendorName1 = "P2", LastUpdate = DateTime.Now }));
+        Seed(new ContactPerson { VendorID = mine.VendorID, ContactName = "Ann P1", IsDeleted = false }, new ContactPerson { VendorID = other.VendorID, ContactName = "Bob P2", IsDeleted = false });
+        JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult($"\"{api.TokenForStoredUser()}\"");
+        // The contract form hands the partner over before the contacts have loaded.
+        var cut = Render<DRARIRAComboBoxVendorContactPerson>(p => p.AddUnmatched("VendorID", (int?)mine.VendorID).Add(x => x.AllowUserInput, true));
+        cut.WaitForAssertion(() => Assert.Equal(["Ann P1"], cut.FindAll("option").Select(o => o.GetAttribute("value"))), TimeSpan.FromSeconds(10));
     }
 
     [Fact]
