@@ -414,9 +414,9 @@ public class OrganisationUiTests : UiTestContext
         Assert.True(Db(db => db.Set<Location>().Any(x => x.LocationID == used.LocationID)));
     }
 
-    /// <summary>The stored value of the location's user-defined field.</summary>
-    private string Value(string field, long locationId) =>
-        Db(db => db.Database.SqlQueryRaw<string>($"SELECT \"{field}\" AS \"Value\" FROM \"UserDefInfosLocation\" WHERE \"LocationID\" = {{0}}", locationId).SingleOrDefault());
+    /// <summary>The stored value of the location's (or the given table's) user-defined field.</summary>
+    private string Value(string field, long locationId, string table = "Location") =>
+        Db(db => db.Database.SqlQueryRaw<string>($"SELECT \"{field}\" AS \"Value\" FROM \"UserDefInfos{table}\" WHERE \"{table}ID\" = {{0}}", locationId).SingleOrDefault());
 
     /// <summary>The open form's user-defined tab, opened once it has loaded (set to three columns), its text box number n.</summary>
     private static void Field(IRenderedComponent<App> cut, int n, string text) => cut.WaitForAssertion(() =>
@@ -466,6 +466,27 @@ public class OrganisationUiTests : UiTestContext
         Assert.Equal(("Dock 8", $"Plant {tag}"), (Value(dock, id), Db(db => db.Set<Location>().Single(x => x.LocationID == id).ShortName)));
     }
 
+    /// <summary>A user-defined field of the given kind, the forms set to show three columns of them.</summary>
+    private void UserDefined(int tableType, string column)
+    {
+        Add(new UserDefInfosSetting { UserDefInfosTableType = tableType, ColumnName = column, Caption = column, SortNo = 1 });
+        if (!Db(db => db.Set<ADManagerSet>().Any(x => x.SettingName == "NumberDisplayUserDefiniedColumns")))
+            Add(new ADManagerSet { SettingName = "NumberDisplayUserDefiniedColumns", SettingValue = "3" });
+    }
+
+    [Fact]
+    public void AFloorsFieldChangedAloneIsStored()
+    {
+        string wing = $"Wing{tag}";
+        UserDefined(18, wing);
+        var floor = Add(new Floor { FloorName = $"Attic {tag}", LastUpdate = DateTime.Now });
+        var cut = Open(403, 45, 46, 47, 120);
+        Edit(cut, $"Attic {tag}");
+        Field(cut, 0, "East");
+        Button(cut, "Save");
+        WaitForStored(() => Assert.Equal("East", Value(wing, floor.FloorID, "Floor")), Wait);
+    }
+
     [Fact]
     public void ATakenNameIsToldInTheOpenFormOfBuildingsDepartmentsAndCostCentres()
     {
@@ -481,6 +502,15 @@ public class OrganisationUiTests : UiTestContext
         Type(cut, 0, $"Hall {tag}");
         Pick(cut, 0, $"Dock {tag}");
         Button(cut, "Save");
+        cut.WaitForAssertion(() => Assert.Contains(ADMasterDataRESX.DuplicateBuilding, cut.Find(".drarira-modal").TextContent), Wait);
+        // Renamed to the taken name with a user-defined field changed too: the form stays open once the save is done.
+        Add(new Building { BuildingName = $"Hall 2 {tag}", LocationID = place.LocationID, LastUpdate = DateTime.Now });
+        UserDefined(7, $"Bay{tag}");
+        cut = Open(402, 28, 44, 119);
+        Edit(cut, $"Hall 2 {tag}");
+        Field(cut, 0, "West");
+        Type(cut, 0, $"Hall {tag}");
+        Assert.True(cut.FindAll("button").Last(b => b.TextContent.Trim() == "Save").ClickAsync(new()).Wait(Wait));
         cut.WaitForAssertion(() => Assert.Contains(ADMasterDataRESX.DuplicateBuilding, cut.Find(".drarira-modal").TextContent), Wait);
 
         cut = Open(405, 50, 122, 148);
