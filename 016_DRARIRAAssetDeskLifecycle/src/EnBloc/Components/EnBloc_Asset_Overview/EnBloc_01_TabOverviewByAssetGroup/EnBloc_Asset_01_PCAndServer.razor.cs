@@ -164,6 +164,8 @@ namespace DRARIRA.AssetDesk.Lifecycle.EnBloc.Components.EnBloc_Asset_Overview.En
                 // History is written only after the asset save succeeds. It is awaited, so Success
                 // is returned only once this call completes.
                 await new UserChangeHistoryWriter(httpClient, ADManagerSetClassic).Store(userChangeHistoryList);
+                foreach (var item in userChangeHistoryList)
+                    item.BeforChangeData = enBlocData?.Where(x => x.BaseInfo?.AssetID == item.RefID).FirstOrDefault()?.DeepClone() ?? item.BeforChangeData;
 
                 return TypeOfStoreResult.Success;
             }
