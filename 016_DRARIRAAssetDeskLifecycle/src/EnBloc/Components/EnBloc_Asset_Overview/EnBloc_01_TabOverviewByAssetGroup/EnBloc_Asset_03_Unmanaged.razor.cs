@@ -174,6 +174,8 @@ public class EnBloc_Asset_03_Unmanaged : ComponentBase
             // unauthorized save leaves no history entries.
             await new UserChangeHistoryWriter(httpClient, ADManagerSetClassic)
                 .Store(userChangeHistoryList);
+            foreach (var item in userChangeHistoryList)
+                item.BeforChangeData = enBlocData?.Where(x => x.BaseInfo?.AssetID == item.RefID).FirstOrDefault()?.DeepClone() ?? item.BeforChangeData;
 
             return TypeOfStoreResult.Changed;
         }
