@@ -210,10 +210,11 @@ namespace DRARIRA.AssetDesk.Lifecycle.EnBloc.Components.EnBloc_Asset_Overview.En
                 // save still counts as changed on the next Store call.
                 ModelOriginal = Model.DeepClone();
 
-                // History is written only after a successful save. Its BeforChangeData is not
-                // refreshed here, so later saves in the same load still compare against the values
-                // as first loaded.
+                // History is written only after a successful save. Its BeforChangeData then moves
+                // to the saved values, so a later save in the same load records only its own change.
                 await new UserChangeHistoryWriter(client, ADManagerSetClassic).Store(userChangeHistoryList);
+                foreach (var item in userChangeHistoryList)
+                    item.BeforChangeData = enBlocData?.Where(x => x.BaseInfo?.AssetID == item.RefID).FirstOrDefault()?.DeepClone() ?? item.BeforChangeData;
 
                 return TypeOfStoreResult.Stored;
             }
