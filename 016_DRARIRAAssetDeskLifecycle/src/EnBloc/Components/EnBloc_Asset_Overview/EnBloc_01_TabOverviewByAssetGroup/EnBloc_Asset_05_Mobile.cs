@@ -330,6 +330,8 @@ namespace DRARIRA.AssetDesk.Lifecycle.EnBloc.Components.EnBloc_Asset_Overview.En
                     // History is written only after the assets were saved, so failed saves leave
                     // no log entries.
                     await new UserChangeHistoryWriter(httpClient, ADManagerSetClassic).Store(userChangeHistoryList);
+                    foreach (var item in userChangeHistoryList)
+                        item.BeforChangeData = enBlocData?.Where(x => x.BaseInfo?.AssetID == item.RefID).FirstOrDefault()?.DeepClone() ?? item.BeforChangeData;
                     return TypeOfStoreResult.IsOk;
                 }
                 else if (result?.ErrorCode == 401)
