@@ -194,6 +194,8 @@ namespace DRARIRA.AssetDesk.Lifecycle.EnBloc.Components.EnBloc_Asset_Overview.En
                 // records no history.
                 await new UserChangeHistoryWriter(httpClient, ADManagerSetClassic)
                     .Store(userChangeHistoryList);
+                foreach (var item in userChangeHistoryList)
+                    item.BeforChangeData = enBlocData?.Where(x => x.BaseInfo?.AssetID == item.RefID).FirstOrDefault()?.DeepClone() ?? item.BeforChangeData;
                 return TypeOfStoreResult.Saved;
             }
             else
