@@ -193,6 +193,8 @@ public class EnBloc_Asset_20_Abstract : ComponentBase
             // succeeds and uses the same authenticated client.
             ModelOriginal = Model.DeepClone();
             await new UserChangeHistoryWriter(tempClient, ADManagerSetClassic).Store(userChangeHistoryList);
+            foreach (var item in userChangeHistoryList)
+                item.BeforChangeData = enBlocData?.Where(x => x.BaseInfo?.AssetID == item.RefID).FirstOrDefault()?.DeepClone() ?? item.BeforChangeData;
             return TypeOfStoreResult.Ok;
         }
         else if (jsonResponse?.ErrorCode == 401)
