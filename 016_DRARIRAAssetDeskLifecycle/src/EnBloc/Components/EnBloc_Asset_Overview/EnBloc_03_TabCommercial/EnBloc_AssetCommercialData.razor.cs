@@ -242,6 +242,8 @@ public class EnBloc_AssetCommercialData : ComponentBase
 
             // History is written only after the data itself was stored.
             await new UserChangeHistoryWriter(httpClient, ADManagerSetClassic).Store(userChangeHistoryList);
+            foreach (var item in userChangeHistoryList)
+                item.BeforChangeData = enBlocData?.Where(x => x.AssetID == item.RefID).FirstOrDefault()?.DeepClone() ?? item.BeforChangeData;
             return TypeOfStoreResult.Success;
         }
         else
