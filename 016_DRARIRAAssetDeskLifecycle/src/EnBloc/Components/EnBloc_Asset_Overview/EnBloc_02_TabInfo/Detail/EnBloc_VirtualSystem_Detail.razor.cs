@@ -286,6 +286,8 @@ namespace DRARIRA.AssetDesk.Lifecycle.EnBloc.Components.EnBloc_Asset_Overview.En
                 // History is written only after the store succeeded, using the same authenticated
                 // client.
                 await userChangeHistoryWriter.Store(userChangeHistoryList);
+                foreach (var item in userChangeHistoryList)
+                    item.BeforChangeData = enBlocData?.Where(x => x.AssetID == item.RefID).FirstOrDefault()?.DeepClone() ?? item.BeforChangeData;
 
                 return TypeOfStoreResult.Successful;
             }
