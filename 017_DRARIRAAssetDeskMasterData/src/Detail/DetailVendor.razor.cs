@@ -195,6 +195,7 @@ namespace DRARIRA.AssetDesk.MasterData.Detail
                     // PKID stays unchanged.
                     DetailDataInfo.PKID = Convert.ToInt64(response.Data);
                 }
+                VendorOriginalInfo = VendorInfo.DeepClone();
 
                 // This restores read-only from the edit-button mode and the edit right. It also
                 // undoes a read-only state set by an earlier failed request.
