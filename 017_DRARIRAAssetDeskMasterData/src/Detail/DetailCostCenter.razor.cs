@@ -223,6 +223,7 @@ public partial class DetailCostCenter : DRARIRAEditFormTemplateAPI, IFormDetail
                 {
                     DetailDataInfo.PKID = Convert.ToInt64(jsonResponse.Data);
                 }
+                CostCenterOriginalInfo = CostCenterInfo.DeepClone() ?? new CostCenterIOModel();
 
                 await ShowToastNotification.InvokeAsync(new DRARIRAToastNotificationArguments() { ShowSavedDataSuccess = true });
                 // After a successful save, read-only depends only on the edit right.
