@@ -47,7 +47,7 @@ public partial class CommercialData : ComponentBase
             await ShowToastNotification.InvokeAsync(new DRARIRAToastNotificationArguments { ShowSavedDataSuccess = true });
         }
     }
-    private async void Cancel_Click()
+    private async Task Cancel_Click()
     {
         IsReadOnly = true;
         // Reloads the stored codes so the pickers drop unsaved choices.
