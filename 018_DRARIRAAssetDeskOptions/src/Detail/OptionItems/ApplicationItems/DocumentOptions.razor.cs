@@ -98,7 +98,7 @@ public partial class DocumentOptions : ComponentBase
         _username_OriginalVal = _username;
     }
 
-    private async void Cancel_Click()
+    private async Task Cancel_Click()
     {
         IsReadOnly = true;
         // Reloading from settings discards edits and recaptures the originals and the mask.
