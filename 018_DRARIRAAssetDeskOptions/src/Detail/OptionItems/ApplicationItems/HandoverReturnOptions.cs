@@ -132,7 +132,7 @@ namespace DRARIRA.AssetDesk.Options.Detail.OptionItems.ApplicationItems
         /// Locks the form before reloading so the footer switches back to the Edit button. The
         /// reload then replaces the edited values with stored ones.
         /// </summary>
-        private async void Cancel_Click()
+        private async System.Threading.Tasks.Task Cancel_Click()
         {
             IsReadOnly = true;
 
@@ -336,9 +336,9 @@ namespace DRARIRA.AssetDesk.Options.Detail.OptionItems.ApplicationItems
                 builder.AddMarkupContent(134, "\r\n                            ");
                 builder.OpenComponent<DRARIRAButton>(135);
                 builder.AddComponentParameter(136, "CssClass", "fcsbtn-secondary rounded-lg text-xl");
-                // Wrapped as a plain Action, so the callback does not wait for the reload inside
-                // Cancel_Click.
-                builder.AddComponentParameter(137, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, new Action(Cancel_Click)));
+                // Wrapped as Func<Task> so the callback waits for the reload inside Cancel_Click
+                // before re-rendering.
+                builder.AddComponentParameter(137, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, new Func<Task>(Cancel_Click)));
                 builder.AddAttribute(138, "ChildContent", (RenderFragment)(content => content.AddContent(139, ADOptionsRESX.Cancel)));
                 builder.CloseComponent();
                 builder.CloseElement();
