@@ -112,9 +112,11 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
 
 
                 // Diff against the loaded rights: a checked right already in RoleRightsList is
-                // removed from it, a missing one becomes new, and whatever is left is deleted.
+                // removed from a copy of it, a missing one becomes new, and whatever is left in the
+                // copy is deleted.
                 // Example: loaded {3, 5}, checked {5, 7} gives NewRights {7} and DeletedRights
                 // {3}.
+                List<RightsToUserRoleIOModel> remainingRights = new List<RightsToUserRoleIOModel>(RoleRightsList);
                 var CheckedRights = TreeListData?.Where(x => x.IsChecked == true && x.UserRight.HasValue)
                                     .Select(x => x.UserRight).Distinct().ToList();
                 if (CheckedRights != null && CheckedRights.Count > 0)
@@ -136,14 +138,14 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
                         }
                         else
                         {
-                            RoleRightsList.Remove(existingRight);
+                            remainingRights.Remove(existingRight);
                         }
                     }
                 }
 
-                if (RoleRightsList.Count > 0)
+                if (remainingRights.Count > 0)
                 {
-                    updateModel.DeletedRights = RoleRightsList;
+                    updateModel.DeletedRights = remainingRights;
                 }
 
                 var client = await apiHttpClient.GetAuthenticatedClient();
