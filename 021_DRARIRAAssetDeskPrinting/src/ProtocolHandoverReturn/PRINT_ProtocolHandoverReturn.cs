@@ -301,13 +301,14 @@ namespace DRARIRA.AssetDesk.Printing.ProtocolHandoverReturn
             {
               string? strUsername = await ADManagerSetClassic.GetValueString("HandoverReturnReceiptUsername", "");
               // An empty receipt username falls back to the document allocation account. The
-              // password is picked to match: when the username is still empty the allocation
+              // password is picked to match: when the receipt username is empty the allocation
               // password is read, otherwise the receipt password.
-              if ((strUsername ?? string.Empty) == string.Empty)
+              bool useAllocationCredentials = (strUsername ?? string.Empty) == string.Empty;
+              if (useAllocationCredentials)
               {
                 strUsername = await ADManagerSetClassic.GetValueString("DocumentAllocationUsername", "");
               }
-              string? strPassword = (strUsername ?? string.Empty) == string.Empty ? await ADManagerSetClassic.GetValueString("DocumentAllocationPassword", "") : await ADManagerSetClassic.GetValueString("HandoverReturnReceiptPassword", "");
+              string? strPassword = useAllocationCredentials ? await ADManagerSetClassic.GetValueString("DocumentAllocationPassword", "") : await ADManagerSetClassic.GetValueString("HandoverReturnReceiptPassword", "");
               string decodedPassword = PasswordEncodingHelper.PasswordDecode(strPassword);
 
               PRINT_REPXExportPDFSubSetting pRINT_REPXExportPDFSubSetting = new PRINT_REPXExportPDFSubSetting
