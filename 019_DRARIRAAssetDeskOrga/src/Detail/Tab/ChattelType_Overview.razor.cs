@@ -192,6 +192,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
                 // has been copied into DeviceTypeID, so it is stored under that ID (PropNamePKID
                 // is DeviceTypeID).
                 await DBLocalizationData.WriteLocalization<DeviceTypeIOModel>(DeviceTypeInfo, _LocalizationDataSetting);
+                DeviceTypeOriginalInfo = DataHelper.DeepClone(DeviceTypeInfo);
 
                 // DetailDataInfo may be null here, so both flags default to false.
                 IsReadOnly = !((IFormDetail)this).Right_Editable | (DetailDataInfo?.DemoMode ?? false) | (DetailDataInfo?.OnlyRightRead ?? false);
