@@ -237,12 +237,15 @@ public class OrgaTests : UiTestContext
         var other = Add(new UserRole { UserRoleName = "Auditors", LastUpdate = DateTime.Now });
         Add(new UserAdminToUserRole { UserAdminID = member.UserAdminID, UserRoleID = role.UserRoleID });
         var leasing = Add(new ContractGroup { ShortName = "Leasing", LastUpdate = DateTime.Now });
-        Add(new ContractGroup { ShortName = "Secret deals", LastUpdate = DateTime.Now });
+        var secret = Add(new ContractGroup { ShortName = "Secret deals", LastUpdate = DateTime.Now });
+        var bench = Add(new DeviceType { TypeName = "Workbench", DeviceGroupID = 10, LastUpdate = DateTime.Now });
         Add(new Contract { ContractGroupID = leasing.ContractGroupID, Description = "Copier lease", InventoryNo = "L-1", LastUpdate = DateTime.Now });
         Add(new UserDefInfosSetting { UserDefInfosTableType = 13, ColumnName = "ShoeSize", Caption = "Shoe size" });
         Add(new UserDefInfosSetting { UserDefInfosTableType = 13, ColumnName = "Salary", Caption = "Salary" });
         // Another role's right on a contract group stays when this role's rights are stored.
         Add(new UserRoleToAbstract { UserRoleID = other.UserRoleID, AbstractRefType = 2, AbstractRefID = leasing.ContractGroupID, AbstractRight = 2 });
+        // This role's own right on a group, set to the default and then to Hide before saving: Hide is stored.
+        Add(new UserRoleToAbstract { UserRoleID = role.UserRoleID, AbstractRefType = 2, AbstractRefID = secret.ContractGroupID, AbstractRight = 2 });
 
         JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult($"\"{api.TokenForStoredUser(13)}\"");
         var licence = new LicenseDataManagerAssetDesk { ModuleData = [new LicenseModuleData { Module = TypeOfLicenseModuleAssetDesk.Contracts, IsActive = true }] };
@@ -251,6 +254,9 @@ public class OrgaTests : UiTestContext
             .AddCascadingValue(new List<int> { 13 })
             .AddCascadingValue(licence));
         Choose(cut, "Chattels", "Read");
+        cut.FindAll("tr").Last(r => r.QuerySelector("td")?.TextContent.Contains("Chattels") == true).QuerySelector("span").Click(); // opens the group
+        Choose(cut, "Workbench", "Hide"); // a type's right is stored with its group's
+        Choose(cut, "Secret deals", "Write");
         Choose(cut, "Secret deals", "Hide");
         cut.FindAll("tr").Last(r => r.QuerySelector("td")?.TextContent.Contains("Leasing") == true).QuerySelector("span").Click(); // opens the group
         Choose(cut, "Copier lease", "Read");
@@ -260,6 +266,7 @@ public class OrgaTests : UiTestContext
         cut.InvokeAsync(((DetailUserRole)cut.Instance).Store).Wait(); // the edit form's Save
 
         Assert.Equal(2, Db(c => c.Set<UserRoleToDeviceGroup>().Single(x => x.UserRoleID == role.UserRoleID && x.DeviceGroupID == 10).ObjectRight));
+        Assert.Equal(0, Db(c => c.Set<UserRoleToDeviceType>().Single(x => x.UserRoleID == role.UserRoleID && x.DeviceTypeID == bench.DeviceTypeID).ObjectRight));
         Assert.Equal(2, Db(c => c.Set<UserRoleToAbstract>().Single(x => x.UserRoleID == other.UserRoleID).AbstractRight));
         var groups = Get(member, "ContractGroup/GetSelectList")["data"].AsArray().Select(x => x["ShortName"]?.ToString() ?? x["shortName"]?.ToString()).ToList();
         Assert.Contains("Leasing", groups);
