@@ -187,4 +187,17 @@ public class PrintingTests : UiTestContext
         cut.FindAll("button").First(b => b.TextContent.Trim() == ADPrintingRESX.Cancel).Click();
         Assert.Null(await picking);
     }
+
+    [Fact]
+    public async Task AMissingSingleTemplateFileIsReportedAndThePickerOpens()
+    {
+        var cut = Rendered<Printing_SelectFileModal>();
+
+        var picking = cut.InvokeAsync(() => cut.Instance.ShowPopup([new() { FormFileID = 1, Directory = Templates, FileName = tag + ".repx", Description = tag }]));
+        messageBox.WaitForAssertion(() => Assert.Contains(ADPrintingRESX.MsgBoxLabelFileNotFound.Replace("XXX", Templates + tag + ".repx"), messageBox.Markup));
+        messageBox.FindAll("button").Last().Click();
+        cut.WaitForAssertion(() => Assert.Contains(tag + " (" + tag + ")", cut.Markup));
+        cut.FindAll("button").First(b => b.TextContent.Trim() == ADPrintingRESX.Cancel).Click();
+        Assert.Null(await picking);
+    }
 }
