@@ -63,7 +63,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail
                     NewPassword = PasswordEncodingHelper.PasswordEncode(model.NewPassword),
                     NewWEBPassword = PasswordEncodingHelper.Encode(model.NewPassword)
                 };
-                _taskCompletionSource.SetResult(userPasswordResult);
+                _taskCompletionSource.TrySetResult(userPasswordResult);
             }
             await PasswordPopup.CloseAsync();
         }
