@@ -155,7 +155,7 @@ public class PrintLabel_SelectLabelFileModal: ComponentBase
 
         // The result must be set before closing, because closing raises PopupClosed, whose
         // TrySetResult(null) then does nothing and the caller keeps the chosen file.
-        _taskCompletionSource.SetResult(fileResponse);
+        _taskCompletionSource.TrySetResult(fileResponse);
         await PrintingSelectFilePopup.CloseAsync();
     }
 
