@@ -136,7 +136,7 @@ namespace DRARIRA.AssetDesk.Printing.Modals
             }
             // The result is set before closing, so the later TrySetResult(null) in PopupClosed has
             // no effect.
-            _taskCompletionSource.SetResult(strRetVal);
+            _taskCompletionSource.TrySetResult(strRetVal);
             await PrintingSelectFilePopup.CloseAsync();
         }
 
