@@ -37,7 +37,7 @@ namespace DRARIRA.AssetDesk.Printing.Modals
         TaskCompletionSource<string> _taskCompletionSource = new TaskCompletionSource<string>();
         /// <summary>
         /// onPrintClick, if given, is attached to the viewer's Print toolbar item. The returned
-        /// task completes with null when the popup closes.
+        /// task completes with null when the popup closes, or at once when there is no report.
         /// </summary>
         public async Task<string> ShowPopup(XtraReport print_XtraReport, Func<ToolbarItemClickEventArgs, Task> onPrintClick=null)
         {
@@ -51,6 +51,10 @@ namespace DRARIRA.AssetDesk.Printing.Modals
                 // ShowAsync.
                 Print_XtraReport = print_XtraReport;
                 await PrintingPreviewPopup.ShowAsync();
+            }
+            else
+            {
+                _taskCompletionSource.TrySetResult(null);
             }
             var result = await _taskCompletionSource.Task;
             return result;
