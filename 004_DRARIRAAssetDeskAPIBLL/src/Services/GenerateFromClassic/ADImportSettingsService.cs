@@ -44,6 +44,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             // pageIndex is zero-based: pageIndex 2 with pageSize 10 skips 20 rows and returns rows
             // 21 to 30.
             var data = await ptablename
+            .OrderBy(x => x.ADImportSettingsID)
             .Skip(pageSize * pageIndex)
             .Take(pageSize)
             .ToListAsync();

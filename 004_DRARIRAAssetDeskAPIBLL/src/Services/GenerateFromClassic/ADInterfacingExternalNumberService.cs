@@ -43,7 +43,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
             // Pages are zero-based: page index 2 with page size 10 skips 20 rows and returns at
             // most 10.
-            var list = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var list = await query.OrderBy(x => x.ADInterfacingExternalNumberID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
             return new JsonResponse
             {
                 IsSuccess = true,

@@ -41,7 +41,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             }
 
             // Zero-based paging: page index 3 with page size 5 skips 15 rows and takes up to 5.
-            var list = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var list = await query.OrderBy(x => x.ADLoaderLogFileSettingsID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
             return new JsonResponse
             {
                 IsSuccess = true,

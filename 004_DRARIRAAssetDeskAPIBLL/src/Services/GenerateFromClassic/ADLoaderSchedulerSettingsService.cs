@@ -56,6 +56,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 				{
 					IsSuccess = true,
 					Data = (await query
+						.OrderBy(x => x.ADLoaderSchedulerSettingsID)
 						.Skip(pageSize * pageIndex)
 						.Take(pageSize)
 						.ToListAsync()).ToADLoaderSchedulerSettingsIOModel(),

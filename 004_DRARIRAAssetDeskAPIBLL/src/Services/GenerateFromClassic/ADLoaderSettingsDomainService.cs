@@ -45,7 +45,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
             // Zero-based paging: pageIndex 2 with pageSize 10 skips 20 rows and returns rows 21 to
             // 30; an index past the end gives an empty page with the full total.
-            var frame = await result.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync(default);
+            var frame = await result.OrderBy(x => x.ADLoaderSettingsDomainID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync(default);
 
             return new JsonResponse
             {

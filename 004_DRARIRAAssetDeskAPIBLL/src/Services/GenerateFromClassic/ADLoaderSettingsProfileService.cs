@@ -41,7 +41,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
             // Zero-based paging: pageIndex 1 with pageSize 25 skips 25 rows and returns rows 26 to
             // 50; a negative size other than -1 is passed straight to Take.
-            var frame = await result.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync(default);
+            var frame = await result.OrderBy(x => x.ADLoaderSettingsProfileID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync(default);
 
             return new JsonResponse
             {

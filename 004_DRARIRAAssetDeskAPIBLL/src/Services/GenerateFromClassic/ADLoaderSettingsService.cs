@@ -72,7 +72,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic;
 
             // Skips whole pages before taking one. For example, pageIndex 2 with pageSize 20 skips
             // 40 records and returns records 41 to 60.
-            var result = await items.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var result = await items.OrderBy(x => x.ADLoaderSettingsID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
             return new JsonResponse
             {
                 IsSuccess = true,

@@ -46,6 +46,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             // Pages are zero-based: pageIndex 2 with pageSize 20 skips 40 rows and returns up to
             // 20.
             var data = await qExceptions
+                .OrderBy(x => x.ADLoaderTreeObjectID)
                 .Skip(pageSize * pageIndex)
                 .Take(pageSize)
                 .ToListAsync();

@@ -45,7 +45,7 @@ public class ADMRemindEmailSettingsService : IADMRemindEmailSettingsService, ISc
         {
             // pageIndex is zero-based: pageIndex 2 with pageSize 10 skips 20 rows and returns rows
             // 21 to 30.
-            var records = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var records = await query.OrderBy(x => x.ADMRemindEmailSettingsID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
             return new JsonResponse
             {
                 IsSuccess = true,

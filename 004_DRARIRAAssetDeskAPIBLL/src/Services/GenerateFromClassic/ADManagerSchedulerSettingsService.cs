@@ -47,6 +47,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
             // Zero-based pages: pageIndex 3 with pageSize 10 skips 30 rows and takes at most 10.
             var data = await qExceptions
+                .OrderBy(x => x.ADManagerSchedulerSettingsID)
                 .Skip(pageSize * pageIndex)
                 .Take(pageSize)
                 .ToListAsync();

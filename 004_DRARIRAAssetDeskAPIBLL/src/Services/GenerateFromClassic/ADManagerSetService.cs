@@ -40,6 +40,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
             // Zero-based: pageIndex 1 with pageSize 50 skips 50 rows.
             var data = await qExceptions
+                .OrderBy(x => x.ADManagerSetID)
                 .Skip(pageSize * pageIndex)
                 .Take(pageSize)
                 .ToListAsync();

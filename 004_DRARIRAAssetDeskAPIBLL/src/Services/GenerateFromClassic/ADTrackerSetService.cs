@@ -44,7 +44,7 @@ public class ADTrackerSetService : IADTrackerSetService, IScopedDependency
         else
         {
             // With pageIndex 1 and pageSize 25, this skips 25 rows and returns rows 26 to 50.
-            var records = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var records = await query.OrderBy(x => x.ADTrackerSetID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
             return new JsonResponse
             {
                 IsSuccess = true,

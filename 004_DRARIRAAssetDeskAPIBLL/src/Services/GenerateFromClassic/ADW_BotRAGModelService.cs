@@ -55,7 +55,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             }
             // pageIndex is zero-based: pageIndex 2 with pageSize 10 skips 20 rows and returns rows
             // 21 to 30.
-            result = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            result = await query.OrderBy(x => x.ADW_BotRAGModelID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
             return new JsonResponse
             {
                 IsSuccess = true,

@@ -53,7 +53,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                 };
             }
             // Paging is zero-based: pageIndex 3 with pageSize 25 skips 75 rows.
-            result = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            result = await query.OrderBy(x => x.ADW_BotTextAndVectorID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
             return new JsonResponse
             {
                 IsSuccess = true,

@@ -43,7 +43,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             return new DRARIRA.AssetDesk.API.Core.Response.JsonResponse
             {
                 IsSuccess = true,
-                Data = (await source.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync()).ToAddressIOModel(),
+                Data = (await source.OrderBy(x => x.AddressID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync()).ToAddressIOModel(),
                 PageIndex = pageIndex,
                 PageSize = pageSize,
                 TotalCount = total

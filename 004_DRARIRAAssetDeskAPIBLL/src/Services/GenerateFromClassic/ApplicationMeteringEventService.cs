@@ -37,7 +37,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                 };
             }
 
-            var _Itmp = await _tmpQuery.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var _Itmp = await _tmpQuery.OrderBy(x => x.ApplicationMeteringEventID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
             return new JsonResponse()
             {

@@ -46,7 +46,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                 // Earlier pages are skipped, e.g. pageIndex 2 with pageSize 20 skips 40 rows and
                 // returns rows 41 to 60. A pageSize of 0 gives an empty list while TotalCount
                 // still counts every row.
-                var list = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+                var list = await query.OrderBy(x => x.ApplicationMeteringFilePathID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
                 return new JsonResponse
                 {

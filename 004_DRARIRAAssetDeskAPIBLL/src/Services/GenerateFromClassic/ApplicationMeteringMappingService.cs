@@ -47,7 +47,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             else
             {
                 // e.g. pageIndex 3 with pageSize 10 skips 30 rows and returns rows 31 to 40.
-                var list = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+                var list = await query.OrderBy(x => x.ApplicationMeteringMappingID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
                 return new JsonResponse
                 {

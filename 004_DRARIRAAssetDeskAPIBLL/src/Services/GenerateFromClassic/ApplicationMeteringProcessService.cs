@@ -48,7 +48,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             {
                 // e.g. pageIndex 1 with pageSize 20 skips 20 rows and returns rows 21 to 40. A
                 // pageSize of 0 yields an empty list.
-                var list = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+                var list = await query.OrderBy(x => x.ApplicationMeteringProcessID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
                 return new JsonResponse
                 {

@@ -49,7 +49,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             {
                 // pageIndex is zero-based: pageIndex 2 with pageSize 20 skips 40 rows and returns
                 // rows 41 to 60.
-                var articlebomsTaskList = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+                var articlebomsTaskList = await query.OrderBy(x => x.ArticleBOMID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
                 return new JsonResponse
                 {

@@ -49,7 +49,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             {
                 // Pages start at index 0: pageIndex 3 with pageSize 10 skips 30 rows and takes
                 // rows 31 to 40.
-                var articlesuppliersTaskList = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+                var articlesuppliersTaskList = await query.OrderBy(x => x.ArticleDelivererID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
                 return new JsonResponse
                 {

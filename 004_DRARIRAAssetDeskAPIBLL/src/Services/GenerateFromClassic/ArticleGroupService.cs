@@ -49,7 +49,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             {
                 // Zero-based paging: pageIndex 1 with pageSize 25 skips 25 rows and returns rows
                 // 26 to 50.
-                var articlepropertygroupsTaskList = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+                var articlepropertygroupsTaskList = await query.OrderBy(x => x.ArticleGroupID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
                 return new JsonResponse
                 {

@@ -40,7 +40,7 @@ public class ArticleService : IArticleService, IScopedDependency
         
         // Pages are zero-based: pageIndex 2 with pageSize 10 skips 20 rows and takes rows 21 to
         // 30.
-        var articleList = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+        var articleList = await query.OrderBy(x => x.ArticleID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
         return new JsonResponse
         {

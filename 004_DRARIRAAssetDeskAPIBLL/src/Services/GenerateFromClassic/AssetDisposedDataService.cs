@@ -50,6 +50,7 @@ public class AssetDisposedDataService(
         // Rows skipped are pageSize times pageIndex, so page indexes start at 0; for example, page
         // 2 of size 10 returns rows 20 to 29.
         var assetDisposedData = await assetDisposedDataQuery
+            .OrderBy(x => x.AssetDisposedDataID)
             .Skip(pageSize * pageIndex)
             .Take(pageSize)
             .ToListAsync();

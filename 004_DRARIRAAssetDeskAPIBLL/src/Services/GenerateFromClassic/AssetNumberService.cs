@@ -47,7 +47,7 @@ public class AssetNumberService : IAssetNumberService, IScopedDependency
 	    
 	    // pageIndex is zero-based: pageIndex 2 with pageSize 20 skips 40 rows and returns rows 41
 	    // to 60. Only -1 bypasses paging; any other value goes straight into Skip and Take.
-	    var assetnumber = await query.Skip(pageSize * pageIndex)
+	    var assetnumber = await query.OrderBy(x => x.AssetNumberID).Skip(pageSize * pageIndex)
 		    .Take(pageSize)
 		    .ToListAsync();
 

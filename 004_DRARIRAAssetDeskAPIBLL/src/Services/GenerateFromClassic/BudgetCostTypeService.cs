@@ -55,7 +55,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
             // Zero-based paging, for example pageIndex 2 with pageSize 10 skips 20 rows and
             // returns rows 21 to 30.
-            var response = await data.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync() ;
+            var response = await data.OrderBy(x => x.BudgetCostTypeID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync() ;
 
             return new JsonResponse()
             {

@@ -55,7 +55,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
             // For example, pageIndex 3 with pageSize 25 skips 75 budgets and returns at most the
             // next 25.
-            var response = await data.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync() ;
+            var response = await data.OrderBy(x => x.BudgetID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync() ;
 
             return new JsonResponse()
             {

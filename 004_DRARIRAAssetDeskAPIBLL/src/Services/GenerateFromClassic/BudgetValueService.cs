@@ -55,7 +55,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
             // Page indexes start at 0, so pageIndex 1 with pageSize 50 skips 50 rows and returns
             // up to 50.
-            var response = await data.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync() ;
+            var response = await data.OrderBy(x => x.BudgetValueID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync() ;
 
             return new JsonResponse()
             {

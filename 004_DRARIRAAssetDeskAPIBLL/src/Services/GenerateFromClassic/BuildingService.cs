@@ -59,7 +59,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             }
             // Pages are zero-based: pageIndex 2 with pageSize 20 skips 40 rows and returns rows 41
             // to 60.
-            var data = await list.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var data = await list.OrderBy(x => x.BuildingID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
             return new JsonResponse()
             {
                 IsSuccess = true,
@@ -77,7 +77,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
         {
             var list = _buildingRepository.GetAsync(x => true, cancellationToken);
             int total = list.Count();
-            var data = await list.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var data = await list.OrderBy(x => x.BuildingID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
             return new JsonResponse()
             {
                 IsSuccess = true,

@@ -48,7 +48,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             }
 
             // Zero-based paging: pageIndex 1, pageSize 10 returns rows 11 through 20 if present.
-            var lst = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var lst = await query.OrderBy(x => x.CSVImportTemplateID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
             return new JsonResponse()
             {
                 IsSuccess = true,

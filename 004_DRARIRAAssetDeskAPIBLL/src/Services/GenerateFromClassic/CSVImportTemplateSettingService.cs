@@ -35,7 +35,7 @@ public class CSVImportTemplateSettingService : ICSVImportTemplateSettingService,
 
         // pageIndex is zero-based: pageIndex 2 with pageSize 10 skips 20 rows and returns rows 21
         // to 30.
-        var data = await cSVImportTemplateSetting.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+        var data = await cSVImportTemplateSetting.OrderBy(x => x.CSVImportTemplateSettingID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
         return new JsonResponse { IsSuccess = true, Data = data.ToCSVImportTemplateSettingIOModel(), PageIndex = pageIndex, PageSize = pageSize, TotalCount = total };
     }

@@ -44,6 +44,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             }
             // Offset is pageSize * pageIndex. For example, page 3 of size 10 starts after row 30.
             var resultList = await query
+                .OrderBy(x => x.CompStockID)
                 .Skip(pageSize * pageIndex)
                 .Take(pageSize).ToListAsync();
             return new JsonResponse

@@ -41,7 +41,7 @@ public class CompanyCodeService : ICompanyCodeService, IScopedDependency
             };
         }
 
-        var list = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync(cancellationToken);
+        var list = await query.OrderBy(x => x.CompanyCodeID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync(cancellationToken);
         return new JsonResponse()
         {
             IsSuccess = true,

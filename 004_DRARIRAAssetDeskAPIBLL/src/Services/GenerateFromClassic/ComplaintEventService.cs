@@ -40,7 +40,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                     PageSize = total,
                     TotalCount = total
                 };
-            var querypage = query.Skip(pageSize * pageIndex)
+            var querypage = query.OrderBy(x => x.ComplaintEventID).Skip(pageSize * pageIndex)
                 .Take(pageSize);
             return new JsonResponse
             {

@@ -59,6 +59,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             // No OrderBy is applied before Skip/Take, so page contents depend on the order the
             // database returns rows in.
             List<ContractAppointment>? lstData = await items
+                         .OrderBy(x => x.ContractAppointmentID)
                          .Skip(pageSize * pageIndex)
                          .Take(pageSize)
                          .ToListAsync();

@@ -53,6 +53,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             }
 
             List<ContractAssignment>? lstData = await items
+                         .OrderBy(x => x.ContractAssignmentID)
                          .Skip(pageSize * pageIndex)
                          .Take(pageSize)
                          .ToListAsync();

@@ -40,7 +40,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                     TotalCount = total,
                 };
             }
-            var records = await query.Skip(pageSize * pageIndex)
+            var records = await query.OrderBy(x => x.ContractGroupID).Skip(pageSize * pageIndex)
                                         .Take(pageSize)
                                         .ToListAsync();
 

@@ -37,7 +37,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                     TotalCount = total,
                 };
             }
-            var records = await query.Skip(pageSize * pageIndex)
+            var records = await query.OrderBy(x => x.ContractMemoID).Skip(pageSize * pageIndex)
                                         .Take(pageSize)
                                         .ToListAsync();
 

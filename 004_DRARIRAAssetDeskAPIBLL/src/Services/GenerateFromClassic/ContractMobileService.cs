@@ -50,7 +50,7 @@ public class ContractMobileService : IContractMobileService, IScopedDependency
 
         // Rows skipped are pageSize * pageIndex, so pageIndex is zero-based; with pageSize 20 and
         // pageIndex 2, rows 40 to 59 are returned.
-        var lstContractMobile = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+        var lstContractMobile = await query.OrderBy(x => x.ContractMobileID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
         
         return new JsonResponse
         {

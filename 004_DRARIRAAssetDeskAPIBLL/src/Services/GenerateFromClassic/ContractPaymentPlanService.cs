@@ -52,7 +52,7 @@ public class ContractPaymentPlanService : IContractPaymentPlanService, IScopedDe
 
         // pageIndex is zero-based; pageSize 10 with pageIndex 3 skips 30 rows and returns rows 30
         // to 39.
-        var lstContractPaymentPlan = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+        var lstContractPaymentPlan = await query.OrderBy(x => x.ContractPaymentPlanID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
         
         return new JsonResponse
         {

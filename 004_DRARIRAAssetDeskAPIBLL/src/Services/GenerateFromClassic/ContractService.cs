@@ -66,7 +66,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             {
                 // Pages are zero-based. For pageSize 20 and pageIndex 2, rows 40 to 59 are skipped
                 // to and returned.
-                response = await query.Skip(pageSize * pageIndex)
+                response = await query.OrderBy(x => x.ContractID).Skip(pageSize * pageIndex)
                     .Take(pageSize)
                     .ToListAsync();
             }

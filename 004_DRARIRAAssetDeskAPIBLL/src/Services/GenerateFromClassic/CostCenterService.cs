@@ -35,7 +35,7 @@ public class CostCenterService(IRepository<CostCenter> costCenterRepository, IRe
 
         // Skip is pageSize * pageIndex, so pageIndex is zero-based. For example, pageIndex 2 with
         // pageSize 20 skips 40 rows and returns rows 41 to 60.
-        var resultList = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync(cancellationToken: default);
+        var resultList = await query.OrderBy(x => x.CostCenterID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync(cancellationToken: default);
         return new JsonResponse()
         {
             IsSuccess = true,

@@ -50,7 +50,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             {
                 // Paging is zero-based. For pageSize 10 and pageIndex 3, rows 30 to 39 are
                 // returned.
-                response = await query.Skip(pageSize * pageIndex)
+                response = await query.OrderBy(x => x.CostTemplateID).Skip(pageSize * pageIndex)
                     .Take(pageSize)
                     .ToListAsync();
             }

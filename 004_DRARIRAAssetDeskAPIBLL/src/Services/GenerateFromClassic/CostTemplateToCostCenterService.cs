@@ -45,7 +45,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             }
 
             // Pages are zero-based: pageIndex 2 with pageSize 25 skips 50 rows and takes up to 25.
-            var lst = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var lst = await query.OrderBy(x => x.CostTemplateToCostCenterID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
             return new JsonResponse()
             {
                 IsSuccess = true,

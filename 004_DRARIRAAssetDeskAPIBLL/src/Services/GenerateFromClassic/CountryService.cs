@@ -44,7 +44,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
             // Zero-based paging with no explicit order, so rows on page boundaries depend on the
             // database's return order.
-            var lst = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var lst = await query.OrderBy(x => x.CountryID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
             return new JsonResponse()
             {
                 IsSuccess = true,

@@ -29,7 +29,7 @@ public class CultureCodeService : ICultureCodeService, IScopedDependency
             return new JsonResponse { IsSuccess = true, Data = (await cultureCode.ToListAsync()).ToCultureCodeIOModel(), PageIndex = 0, PageSize = total, TotalCount = total };
 
         // Zero-based pages: pageIndex 1 with pageSize 25 skips 25 rows and returns rows 26 to 50.
-        var data = await cultureCode.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+        var data = await cultureCode.OrderBy(x => x.CultureCodeID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
         return new JsonResponse { IsSuccess = true, Data = data.ToCultureCodeIOModel(), PageIndex = pageIndex, PageSize = pageSize, TotalCount = total };
     }

@@ -29,7 +29,7 @@ public class CurrencyService : ICurrencyService, IScopedDependency
             return new JsonResponse { IsSuccess = true, Data = (await currency.ToListAsync()).ToCurrencyIOModel(), PageIndex = 0, PageSize = total, TotalCount = total };
 
         // Zero-based pages: pageIndex 0 with pageSize 50 returns the first 50 rows.
-        var data = await currency.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+        var data = await currency.OrderBy(x => x.CurrencyID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
         return new JsonResponse { IsSuccess = true, Data = data.ToCurrencyIOModel(), PageIndex = pageIndex, PageSize = pageSize, TotalCount = total };
     }

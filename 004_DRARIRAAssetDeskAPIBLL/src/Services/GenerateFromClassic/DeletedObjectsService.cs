@@ -47,7 +47,7 @@ public class DeletedObjectsService : IDeletedObjectsService, IScopedDependency
         else
         {
             // Perform pagination
-            entities = await sql.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            entities = await sql.OrderBy(x => x.DeletedObjectsID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
         }
 
         // Generate the response

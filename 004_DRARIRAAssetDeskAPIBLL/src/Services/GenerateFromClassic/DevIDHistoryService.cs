@@ -35,7 +35,7 @@ public class DevIDHistoryService : IDevIDHistoryService, IScopedDependency
         if(pageSize == -1)
             return new JsonResponse { IsSuccess = true, Data = (await data.ToListAsync()).ToDevIDHistoryIOModel(), PageIndex = 0, PageSize = total, TotalCount = total };
         // The index is zero-based: page 1 of size 50 skips 50 rows and returns rows 51 to 100.
-        var f = (await data.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync()).ToDevIDHistoryIOModel();
+        var f = (await data.OrderBy(x => x.DevIDHistoryID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync()).ToDevIDHistoryIOModel();
         return new JsonResponse { IsSuccess = true, Data = f, PageIndex = pageIndex, PageSize = pageSize, TotalCount = total };
     }
     public async Task<JsonResponse> GetByIdAsync(long id, CancellationToken cancellationToken)

@@ -49,7 +49,7 @@ public class DeviceCompService : IDeviceCompService, IScopedDependency
         else
         {
             // Perform pagination
-            entities = await sql.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            entities = await sql.OrderBy(x => x.DeviceCompID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
         }
 
         // Generate the response

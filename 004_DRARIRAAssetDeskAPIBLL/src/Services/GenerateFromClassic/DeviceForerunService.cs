@@ -50,7 +50,7 @@ public class DeviceForerunService : IDeviceForerunService, IScopedDependency
         else
         {
             // Perform pagination
-            entities = await sql.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            entities = await sql.OrderBy(x => x.DeviceForerunID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
         }
 
         // Generate the response

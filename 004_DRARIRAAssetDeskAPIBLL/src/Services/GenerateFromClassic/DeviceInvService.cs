@@ -38,7 +38,7 @@ public class DeviceInvService : IDeviceInvService, IScopedDependency
             };
         }
 
-        var list = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync(cancellationToken);
+        var list = await query.OrderBy(x => x.DeviceInvID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync(cancellationToken);
         return new JsonResponse()
         {
             IsSuccess = true,

@@ -44,7 +44,7 @@ public class DeviceMDLogGroupService : IDeviceMDLogGroupService, IScopedDependen
             };
         }
 
-        var list = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync(cancellationToken);
+        var list = await query.OrderBy(x => x.DeviceMDLogGroupID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync(cancellationToken);
         return new JsonResponse()
         {
             IsSuccess = true,

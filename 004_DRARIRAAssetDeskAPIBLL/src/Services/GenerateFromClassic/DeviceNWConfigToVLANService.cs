@@ -44,7 +44,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                 };
             }
             // Paging is zero-based: index 1 with size 10 skips 10 rows and returns rows 11 to 20.
-            var data = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var data = await query.OrderBy(x => x.DeviceNWConfigToVLANID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
             return new JsonResponse
             {
                 IsSuccess = true,

@@ -45,7 +45,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             }
             // The page index starts at 0: index 3 with size 20 skips 60 rows and returns rows 61
             // to 80.
-            var data = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var data = await query.OrderBy(x => x.DeviceNWConnectionID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
             return new JsonResponse
             {
                 IsSuccess = true,

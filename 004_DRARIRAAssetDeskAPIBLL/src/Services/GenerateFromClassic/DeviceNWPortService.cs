@@ -36,7 +36,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             }
             // Zero-based paging: pageIndex 0 with pageSize 50 gives rows 1 to 50, and pageIndex 1
             // gives rows 51 to 100.
-            var data = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var data = await query.OrderBy(x => x.DeviceNWPortID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
             return new JsonResponse { IsSuccess = true, Data = data.ToDeviceNWPortIOModel(), PageIndex = pageIndex, PageSize = pageSize, TotalCount = total };
         }
 

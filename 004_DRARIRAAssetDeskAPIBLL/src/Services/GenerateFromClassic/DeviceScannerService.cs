@@ -35,7 +35,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                 return new JsonResponse { IsSuccess = true, Data = (await query.ToListAsync()).ToDeviceScannerIOModel(), PageIndex = 0, PageSize = total, TotalCount = total };
             }
             // The offset is pageSize * pageIndex, so pageIndex is zero-based.
-            var data = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var data = await query.OrderBy(x => x.DeviceScannerID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
             return new JsonResponse { IsSuccess = true, Data = data.ToDeviceScannerIOModel(), PageIndex = pageIndex, PageSize = pageSize, TotalCount = total };
         }
 

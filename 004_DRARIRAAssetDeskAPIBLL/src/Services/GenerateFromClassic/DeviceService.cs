@@ -60,7 +60,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             int total = query.Count(); // Filtered items count (before paging/sorting)
 
             //Oldal lekérése
-            var list = pageSize == -1 ? await query.ToListAsync() : await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var list = pageSize == -1 ? await query.ToListAsync() : await query.OrderBy(x => x.DeviceID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
             // An unpaged result reports page 0 and sets PageSize to the total, so the client sees
             // one page holding everything.
             return pageSize == -1 ? new JsonResponse { IsSuccess = true, Data = list.ToDeviceIOModel(), PageIndex = 0, PageSize = total, TotalCount = total }

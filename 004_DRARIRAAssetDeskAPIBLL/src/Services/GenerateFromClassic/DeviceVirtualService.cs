@@ -37,7 +37,7 @@ public class DeviceVirtualService : IDeviceVirtualService, IScopedDependency
             return new JsonResponse { IsSuccess = true, Data = (await data.ToListAsync()).ToDeviceVirtualIOModel(), PageIndex = 0, PageSize = total, TotalCount = total };
         // The page index is zero-based: index 2 with size 20 skips 40 rows and returns rows 41 to
         // 60.
-        var f = (await data.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync()).ToDeviceVirtualIOModel();
+        var f = (await data.OrderBy(x => x.DeviceVirtualID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync()).ToDeviceVirtualIOModel();
         return new JsonResponse { IsSuccess = true, Data = f, PageIndex = pageIndex, PageSize = pageSize, TotalCount = total };
     }
     public async Task<JsonResponse> GetByIdAsync(long id, CancellationToken cancellationToken)

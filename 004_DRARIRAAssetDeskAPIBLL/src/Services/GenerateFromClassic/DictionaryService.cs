@@ -30,7 +30,7 @@ public class DictionaryService : IDictionaryService, IScopedDependency
         if(pageSize == -1)
             return new JsonResponse { IsSuccess = true, Data = (await data.ToListAsync()).ToDictionaryIOModel(), PageIndex = 0, PageSize = total, TotalCount = total };
         // The index is zero-based: index 0 with size 10 returns the first 10 entries.
-        var f = (await data.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync()).ToDictionaryIOModel();
+        var f = (await data.OrderBy(x => x.DictionaryID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync()).ToDictionaryIOModel();
         return new JsonResponse { IsSuccess = true, Data = f, PageIndex = pageIndex, PageSize = pageSize, TotalCount = total };
     }
     public async Task<JsonResponse> GetByIdAsync(long id, CancellationToken cancellationToken)

@@ -46,7 +46,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             }
             // Page index is zero-based: pageIndex 2 with pageSize 20 skips 40 rows and returns
             // rows 41 to 60.
-            var entities = await queryable.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var entities = await queryable.OrderBy(x => x.DisposedObjectsID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
             var response = new JsonResponse
             {
                 IsSuccess = true,

@@ -45,7 +45,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             }
             // Zero-based paging: pageIndex 0 with pageSize 10 returns the first 10 rows, pageIndex
             // 1 the next 10.
-            var entities = await queryable.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var entities = await queryable.OrderBy(x => x.EmailSignatureID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
             var response = new JsonResponse
             {
                 IsSuccess = true,

@@ -43,7 +43,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                 return responseAll;
             }
             // Skips pageSize * pageIndex rows, so pageIndex 3 with pageSize 25 starts at row 76.
-            var entities = await queryable.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var entities = await queryable.OrderBy(x => x.EmailTemplateID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
             var response = new JsonResponse
             {
                 IsSuccess = true,

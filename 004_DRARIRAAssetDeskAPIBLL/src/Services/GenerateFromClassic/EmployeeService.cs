@@ -46,7 +46,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             // to the total.
             if (pageSize == -1) return new JsonResponse { IsSuccess = true, Data = (await query.ToListAsync()).ToEmployeeIOModel(), PageIndex = 0, PageSize = total, TotalCount = total };
             // For example, pageIndex 2 with pageSize 25 skips 50 rows and returns rows 51 to 75.
-            var employees = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var employees = await query.OrderBy(x => x.EmployeeID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
             return new JsonResponse { IsSuccess = true, Data = employees?.ToEmployeeIOModel(), PageIndex = pageIndex, PageSize = pageSize, TotalCount = total };
         }
 

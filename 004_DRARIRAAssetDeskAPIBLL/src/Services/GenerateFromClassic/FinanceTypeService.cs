@@ -53,7 +53,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
 		  // Page index is zero-based: index 2 with size 10 skips 20 rows and returns rows 21 to
 		  // 30.
-		  var data = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+		  var data = await query.OrderBy(x => x.FinanceTypeID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 		  return new JsonResponse()
 		  {
 			IsSuccess = true,

@@ -71,7 +71,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             }
             // pageIndex is zero-based. For example, pageIndex 2 with pageSize 20 skips 40 rows and
             // returns rows 41 to 60.
-            var lst = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var lst = await query.OrderBy(x => x.FloorID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
             return new JsonResponse
             {
                 IsSuccess = true,

@@ -50,7 +50,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 		  }
 
 		  // Zero-based: page index 2 with size 10 skips 20 rows.
-		  var data = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+		  var data = await query.OrderBy(x => x.FormDirID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 		  return new JsonResponse()
 		  {
 			IsSuccess = true,

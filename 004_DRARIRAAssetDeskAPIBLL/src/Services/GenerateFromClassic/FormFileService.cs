@@ -66,7 +66,7 @@ public class FormFileService : IFormFileService, IScopedDependency
             };
         }
 
-        var retVal = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+        var retVal = await query.OrderBy(x => x.FormFileID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
         
         return new JsonResponse
         {

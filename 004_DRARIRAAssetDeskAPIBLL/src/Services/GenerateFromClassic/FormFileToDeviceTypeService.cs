@@ -67,7 +67,7 @@ public class FormFileToDeviceTypeService : IFormFileToDeviceTypeService, IScoped
             };
         }
 
-        var retVal = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+        var retVal = await query.OrderBy(x => x.FormFileToDeviceTypeID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
         
         return new JsonResponse
         {

@@ -38,7 +38,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
             // The page index is zero-based: index 2 with size 10 skips 20 records and returns the
             // 21st to 30th.
-            var modelList = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var modelList = await query.OrderBy(x => x.FormHostDesignerID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
             return new JsonResponse { IsSuccess = true, Data = modelList.ToFormHostDesignerIOModel(), PageIndex = pageIndex, PageSize = pageSize, TotalCount = total };
         }
 

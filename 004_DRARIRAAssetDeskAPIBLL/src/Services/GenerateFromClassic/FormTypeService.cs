@@ -36,7 +36,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
             // The page index is zero-based: index 2 with size 10 skips 20 and returns records 21
             // to 30.
-            var modelList = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var modelList = await query.OrderBy(x => x.FormTypeID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
             return new JsonResponse { IsSuccess = true, Data = modelList.ToFormTypeIOModel(), PageIndex = pageIndex, PageSize = pageSize, TotalCount = total };
         }
 

@@ -53,7 +53,7 @@ public class ObjectBookTempService : IObjectBookTempService, IScopedDependency
         {
             // Page indexes start at zero. For example, page size 20 and page index 2 skip 40 rows
             // and return rows 41 to 60.
-            var list = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var list = await query.OrderBy(x => x.ObjectBookTempID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
             return new JsonResponse()
             {
@@ -163,7 +163,7 @@ public class ObjectBookTempEmployeeService : IObjectBookTempEmployeeService, ISc
         }
         else
         {
-            var list = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var list = await query.OrderBy(x => x.ObjectBookTempEmployeeID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
             return new JsonResponse()
             {
@@ -270,7 +270,7 @@ public class ObjectCreateFileSetService : IObjectCreateFileSetService, IScopedDe
         }
         else
         {
-            var list = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var list = await query.OrderBy(x => x.ObjectCreateFileSetID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
             return new JsonResponse()
             {

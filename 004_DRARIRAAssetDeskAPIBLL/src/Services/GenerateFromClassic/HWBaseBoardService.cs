@@ -47,7 +47,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             }
 
             // With pageIndex 3 and pageSize 20, this skips 60 rows and reads rows 61 to 80.
-            var b = await a.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var b = await a.OrderBy(x => x.HWBaseBoardID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
             return new JsonResponse
             {
                 IsSuccess = true,

@@ -46,7 +46,7 @@ public class HWBatteryService : IHWBatteryService, IScopedDependency
         }
 
         // The page index is zero-based: index 2 with size 20 skips 40 rows and reads up to 20.
-        var items = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+        var items = await query.OrderBy(x => x.HWBatteryID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
         return new JsonResponse
         {

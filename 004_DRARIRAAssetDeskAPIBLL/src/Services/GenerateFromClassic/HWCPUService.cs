@@ -50,7 +50,7 @@ public class HWCPUService : IHWCPUService, IScopedDependency
 
 
         // Page 3 of size 10 skips 30 rows and returns rows 31–40.
-        var data = await queryable.Skip(pageSize * pageIndex).Take(pageSize)
+        var data = await queryable.OrderBy(x => x.HWCPUID).Skip(pageSize * pageIndex).Take(pageSize)
         .ToListAsync();
         return new JsonResponse
         {

@@ -46,7 +46,7 @@ public class HWCardService : IHWCardService, IScopedDependency
         }
 
         // The page index is zero-based: index 3 with size 10 skips 30 rows.
-        var items = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+        var items = await query.OrderBy(x => x.HWCardID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
         return new JsonResponse
         {

@@ -46,7 +46,7 @@ public class HWChassisService : IHWChassisService, IScopedDependency
         }
 
         // The page index is zero-based: index 1 with size 50 skips 50 rows.
-        var items = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+        var items = await query.OrderBy(x => x.HWChassisID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
         return new JsonResponse
         {

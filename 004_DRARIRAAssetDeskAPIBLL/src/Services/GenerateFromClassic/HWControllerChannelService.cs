@@ -51,7 +51,7 @@ public class HWControllerChannelService : IHWControllerChannelService, IScopedDe
 
         // Skips pageSize * pageIndex rows. For example, pageIndex 2 with pageSize 10 skips 20 rows
         // and returns rows 21–30.
-        var data = await queryable.Skip(pageSize * pageIndex).Take(pageSize)
+        var data = await queryable.OrderBy(x => x.HWControllerChannelID).Skip(pageSize * pageIndex).Take(pageSize)
         .ToListAsync();
         return new JsonResponse
         {

@@ -52,7 +52,7 @@ public class HWControllerService : IHWControllerService, IScopedDependency
 
         // The offset is pageSize * pageIndex. For example, pageIndex 1 with pageSize 25 returns
         // rows 26–50.
-        var data = await queryable.Skip(pageSize * pageIndex).Take(pageSize)
+        var data = await queryable.OrderBy(x => x.HWControllerID).Skip(pageSize * pageIndex).Take(pageSize)
         .ToListAsync();
         return new JsonResponse
         {

@@ -55,7 +55,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             }
 
             // Example: pageIndex 2 with pageSize 10 skips 20 records and returns records 21 to 30.
-            var HWDeviceVMs = await query.Skip(pageSize * pageIndex)
+            var HWDeviceVMs = await query.OrderBy(x => x.HWDeviceVMID).Skip(pageSize * pageIndex)
                 .Take(pageSize).ToListAsync();
 
 

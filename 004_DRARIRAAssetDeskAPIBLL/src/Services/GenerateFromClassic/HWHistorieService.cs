@@ -56,7 +56,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
             // Example: pageIndex 3 with pageSize 25 skips 75 records and returns records 76 to
             // 100.
-            var hwhistories = await query.Skip(pageSize * pageIndex)
+            var hwhistories = await query.OrderBy(x => x.HWHistorieID).Skip(pageSize * pageIndex)
                 .Take(pageSize).ToListAsync();
 
 

@@ -48,7 +48,7 @@ public class HWLogicalDiskService : IHWLogicalDiskService, IScopedDependency
         return new JsonResponse
         {
             IsSuccess = true,
-            Data = (await hwlogicaldisk.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync()).ToHWLogicalDiskIOModel(),
+            Data = (await hwlogicaldisk.OrderBy(x => x.HWLogicalDiskID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync()).ToHWLogicalDiskIOModel(),
             PageIndex = pageIndex,
             PageSize = pageSize,
             TotalCount = total,

@@ -48,7 +48,7 @@ public class HWMobileCameraService : IHWMobileCameraService, IScopedDependency
         return new JsonResponse
         {
             IsSuccess = true,
-            Data = (await hwmobilecamera.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync()).ToHWMobileCameraIOModel(),
+            Data = (await hwmobilecamera.OrderBy(x => x.HWMobileCameraID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync()).ToHWMobileCameraIOModel(),
             PageIndex = pageIndex,
             PageSize = pageSize,
             TotalCount = total,

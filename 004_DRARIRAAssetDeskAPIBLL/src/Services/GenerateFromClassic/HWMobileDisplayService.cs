@@ -37,7 +37,7 @@ public class HWMobileDisplayService : IHWMobileDisplayService, IScopedDependency
 
         // pageIndex is zero-based: pageIndex 2 with pageSize 20 skips 40 rows and returns rows 41
         // to 60.
-        var list = await all.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+        var list = await all.OrderBy(x => x.HWMobileDisplayID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
         return new JsonResponse { IsSuccess = true, Data = list.ToHWMobileDisplayIOModel(), PageIndex = pageIndex, PageSize = pageSize, TotalCount = total };
     }

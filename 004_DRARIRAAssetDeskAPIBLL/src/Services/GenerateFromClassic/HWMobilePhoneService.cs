@@ -36,7 +36,7 @@ public class HWMobilePhoneService : IHWMobilePhoneService, IScopedDependency
 
         // Zero-based pages: pageIndex 0 with pageSize 50 takes rows 1 to 50, and pageIndex 1 takes
         // rows 51 to 100.
-        var list = await all.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+        var list = await all.OrderBy(x => x.HWMobilePhoneID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
         return new JsonResponse { IsSuccess = true, Data = list.ToHWMobilePhoneIOModel(), PageIndex = pageIndex, PageSize = pageSize, TotalCount = total };
     }

@@ -50,7 +50,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             // pageIndex is zero-based. For example, pageIndex 2 with pageSize 10 skips 20 rows and
             // returns rows 21 to 30. A page past the end gives an empty list that still reports
             // success.
-            var data = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var data = await query.OrderBy(x => x.HWMobileSensorID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
             JsonResponse reponse = new JsonResponse()
             {
                 IsSuccess = true,

@@ -49,7 +49,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             }
             // pageIndex is zero-based. For example, pageIndex 3 with pageSize 25 skips 75 rows and
             // returns rows 76 to 100. A page past the end yields an empty list with success.
-            var data = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var data = await query.OrderBy(x => x.HWMonitorDesktopID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
             JsonResponse reponse = new JsonResponse()
             {

@@ -34,7 +34,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 				};
 			}
 
-			var entities = await q.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+			var entities = await q.OrderBy(x => x.HWPeripherieID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
 			return new JsonResponse()
 			{

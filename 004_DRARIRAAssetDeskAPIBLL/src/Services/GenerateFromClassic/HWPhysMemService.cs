@@ -46,7 +46,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             }
 
             // Zero-based: pageIndex 2 with pageSize 10 skips 20 rows and returns rows 21 to 30.
-            var model = await list.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var model = await list.OrderBy(x => x.HWPhysMemID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
             return new JsonResponse()
             {

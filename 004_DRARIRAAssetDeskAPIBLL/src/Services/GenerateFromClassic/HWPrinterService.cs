@@ -46,7 +46,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             }
 
             // Zero-based: pageIndex 3 with pageSize 25 skips 75 rows and returns rows 76 to 100.
-            var model = await list.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var model = await list.OrderBy(x => x.HWPrinterID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
             return new JsonResponse()
             {

@@ -33,7 +33,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                 // single page holding everything.
                 return new JsonResponse<object> { IsSuccess = true, Data = (await query.ToListAsync()).ToHWStorageIOModel(), PageIndex = 0, PageSize = total, TotalCount = total };
             }
-            else entities = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            else entities = await query.OrderBy(x => x.HWStorageID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
             return new JsonResponse<object> { IsSuccess = true, Data = entities.ToHWStorageIOModel(), PageIndex = pageIndex, PageSize = pageSize, TotalCount = total };
         }
 

@@ -31,7 +31,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             {
                 return new JsonResponse<object> { IsSuccess = true, Data = (await query.ToListAsync()).ToHWSystemInfoIOModel(), PageIndex = 0, PageSize = total, TotalCount = total };
             }
-            else entities = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            else entities = await query.OrderBy(x => x.HWSystemInfoID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
             return new JsonResponse<object> { IsSuccess = true, Data = entities.ToHWSystemInfoIOModel(), PageIndex = pageIndex, PageSize = pageSize, TotalCount = total };
         }
 

@@ -30,7 +30,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             {
                 return new JsonResponse<object> { IsSuccess = true, Data = (await query.ToListAsync()).ToHWTPMManufactIOModel(), PageIndex = 0, PageSize = total, TotalCount = total };
             }
-            else entities = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            else entities = await query.OrderBy(x => x.HWTPMManufactID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
             return new JsonResponse<object> { IsSuccess = true, Data = entities.ToHWTPMManufactIOModel(), PageIndex = pageIndex, PageSize = pageSize, TotalCount = total };
         }
 

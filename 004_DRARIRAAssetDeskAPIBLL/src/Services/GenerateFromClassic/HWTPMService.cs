@@ -38,7 +38,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                 return new JsonResponse { IsSuccess = true, Data = (await result.ToListAsync()).ToHWTPMIOModel(), PageIndex = 0, PageSize = total, TotalCount = total };
             }
             // Example: pageIndex 2 and pageSize 10 skip 20 rows and return rows 21 to 30.
-            var entities = await result.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var entities = await result.OrderBy(x => x.HWTPMID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
             return new JsonResponse { IsSuccess = true, Data = entities.ToHWTPMIOModel(), PageIndex = pageIndex, PageSize = pageSize, TotalCount = total };
         }
 

@@ -38,7 +38,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                 return new JsonResponse { IsSuccess = true, Data = (await result.ToListAsync()).ToHWUSBIOModel(), PageIndex = 0, PageSize = total, TotalCount = total };
             }
             // Example: pageIndex 1 and pageSize 25 skip 25 rows and take rows 26 to 50.
-            var entities = await result.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var entities = await result.OrderBy(x => x.HWUSBID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
             return new JsonResponse { IsSuccess = true, Data = entities.ToHWUSBIOModel(), PageIndex = pageIndex, PageSize = pageSize, TotalCount = total };
         }
 

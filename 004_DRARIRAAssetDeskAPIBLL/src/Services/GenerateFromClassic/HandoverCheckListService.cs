@@ -38,7 +38,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
             // The page index is zero-based: index 1 with size 25 skips 25 records and returns the
             // 26th to 50th.
-            var modelList = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var modelList = await query.OrderBy(x => x.HandoverCheckListID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
             return new JsonResponse { IsSuccess = true, Data = modelList.ToHandoverCheckListIOModel(), PageIndex = pageIndex, PageSize = pageSize, TotalCount = total };
         }
 

@@ -54,7 +54,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             }
 
             // With pageIndex 2 and pageSize 10, this skips 20 rows and reads rows 21 to 30.
-            var b = await a.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var b = await a.OrderBy(x => x.HandoverCheckListToDeviceTypeID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
             return new JsonResponse
             {
                 IsSuccess = true,

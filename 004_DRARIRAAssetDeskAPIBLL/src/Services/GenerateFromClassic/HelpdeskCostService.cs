@@ -47,7 +47,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             }
 
             // With pageIndex 1 and pageSize 25, this skips 25 rows and reads rows 26 to 50.
-            var b = await a.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var b = await a.OrderBy(x => x.HelpdeskCostID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
             return new JsonResponse
             {
                 IsSuccess = true,

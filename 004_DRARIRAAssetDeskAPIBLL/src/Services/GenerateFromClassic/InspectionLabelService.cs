@@ -42,7 +42,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                 return new JsonResponse { IsSuccess = true, Data = (await result.ToListAsync()).ToInspectionLabelIOModel(), PageIndex = 0, PageSize = total, TotalCount = total };
             }
             // Example: pageIndex 3 and pageSize 20 skip 60 rows and return rows 61 to 80.
-            var entities = await result.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var entities = await result.OrderBy(x => x.InspectionLabelID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
             return new JsonResponse { IsSuccess = true, Data = entities.ToInspectionLabelIOModel(), PageIndex = pageIndex, PageSize = pageSize, TotalCount = total };
         }
 

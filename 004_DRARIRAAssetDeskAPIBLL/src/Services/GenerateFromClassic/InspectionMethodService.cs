@@ -39,6 +39,7 @@ public class InspectionMethodService : IInspectionMethodService, IScopedDependen
         // Pages are zero-based: 25 rows, pageSize 10 and pageIndex 2 skip 20 and return the
         // remaining 5.
         var model = await data
+            .OrderBy(x => x.InspectionMethodID)
             .Skip(pageSize * pageIndex)
             .Take(pageSize)
             .ToListAsync();

@@ -39,6 +39,7 @@ public class KomXworkCategoryService : IKomXworkCategoryService, IScopedDependen
         // Pages are zero-based: 25 rows, pageSize 10 and pageIndex 2 skip 20 and return the
         // remaining 5.
         var model = await data
+            .OrderBy(x => x.KomXworkCategoryID)
             .Skip(pageSize * pageIndex)
             .Take(pageSize)
             .ToListAsync();

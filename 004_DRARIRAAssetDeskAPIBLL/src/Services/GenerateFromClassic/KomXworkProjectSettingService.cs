@@ -40,6 +40,7 @@ public class KomXworkProjectSettingService : IKomXworkProjectSettingService, ISc
         // Pages are zero-based: 25 rows, pageSize 10 and pageIndex 2 skip 20 and return the
         // remaining 5; pageSize 0 gives an empty page.
         var model = await data
+            .OrderBy(x => x.KomXworkProjectSettingID)
             .Skip(pageSize * pageIndex)
             .Take(pageSize)
             .ToListAsync();

@@ -46,6 +46,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             }
 
             var query = await order
+                .OrderBy(x => x.KomXworkSetID)
                 .Skip(pageSize * pageIndex)
                 .Take(pageSize)
                 .ToListAsync();

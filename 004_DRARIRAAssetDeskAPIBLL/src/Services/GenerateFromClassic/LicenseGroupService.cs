@@ -41,7 +41,7 @@ public class LicenseGroupService : ILicenseGroupService, IScopedDependency
 		}
 		// Page index is zero-based: with pageSize 20 and pageIndex 2 this skips 40 rows and takes
 		// up to 20.
-		var temp = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+		var temp = await query.OrderBy(x => x.LicenseGroupID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 		return new JsonResponse
 		{
 			IsSuccess = true,

@@ -40,7 +40,7 @@ public class LocalDevInfoService : ILocalDevInfoService, IScopedDependency
 			};
 		}
 		// Zero-based paging: pageSize 10 and pageIndex 3 skips 30 rows and returns at most 10.
-		var temp = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+		var temp = await query.OrderBy(x => x.LocalDevInfoID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 		return new JsonResponse
 		{
 			IsSuccess = true,

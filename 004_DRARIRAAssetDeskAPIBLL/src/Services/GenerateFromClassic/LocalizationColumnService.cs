@@ -37,7 +37,7 @@ public class LocalizationColumnService : ILocalizationColumnService, IScopedDepe
 			};
 		}
 		// Zero-based paging: pageSize 50 and pageIndex 1 skips 50 rows.
-		var temp = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+		var temp = await query.OrderBy(x => x.LocalizationColumnID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 		return new JsonResponse
 		{
 			IsSuccess = true,

@@ -37,7 +37,7 @@ public class LocalizationDataService : ILocalizationDataService, IScopedDependen
 
         // The page index is zero-based. For example, pageIndex 2 and pageSize 20 skip 40 rows and
         // return rows 41 to 60.
-        list = list.Skip(pageSize * pageIndex).Take(pageSize);
+        list = list.OrderBy(x => x.LocalizationDataID).Skip(pageSize * pageIndex).Take(pageSize);
         return new JsonResponse { IsSuccess = true, Data = (await list.ToListAsync()).ToLocalizationDataIOModel(), PageIndex = pageIndex, PageSize = pageSize, TotalCount = total };
     }
 

@@ -29,7 +29,7 @@ public class LocalizationTableService : ILocalizationTableService, IScopedDepend
             return new JsonResponse { IsSuccess = true, Data = (await list.ToListAsync()).ToLocalizationTableIOModel(), PageIndex = 0, PageSize = total, TotalCount = total };
 
         // For example, pageIndex 1 and pageSize 10 skip 10 rows and return rows 11 to 20.
-        list = list.Skip(pageSize * pageIndex).Take(pageSize);
+        list = list.OrderBy(x => x.LocalizationTableID).Skip(pageSize * pageIndex).Take(pageSize);
         return new JsonResponse { IsSuccess = true, Data = (await list.ToListAsync()).ToLocalizationTableIOModel(), PageIndex = pageIndex, PageSize = pageSize, TotalCount = total };
     }
 

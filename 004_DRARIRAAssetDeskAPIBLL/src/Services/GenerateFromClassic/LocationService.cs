@@ -95,7 +95,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
 			// The offset is pageSize * pageIndex. For example, pageIndex 2 with pageSize 100 skips
 			// 200 rows and returns rows 201 to 300.
-			var datas = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+			var datas = await query.OrderBy(x => x.LocationID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
 			return new JsonResponse
 			{

@@ -53,6 +53,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             // Pages are zero-based: pageIndex 2 with pageSize 10 skips 20 rows and returns rows 21
             // to 30.
             var items = await query
+                .OrderBy(x => x.LogGroupHistoryID)
                 .Skip(pageSize * pageIndex)
                 .Take(pageSize)
                 .ToListAsync();

@@ -49,6 +49,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             // Pages are zero-based: pageIndex 1 with pageSize 10 skips 10 rows and returns rows 11
             // to 20.
             var items = await query
+                .OrderBy(x => x.LogGroupJobID)
                 .Skip(pageSize * pageIndex)
                 .Take(pageSize)
                 .ToListAsync();

@@ -45,7 +45,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
             // Example: pageIndex 2 with pageSize 10 skips 20 rows and returns rows 21 to 30. An
             // index past the end gives an empty page.
-            var data = await query.Skip(pageSize * pageIndex)
+            var data = await query.OrderBy(x => x.MSCountryCodeID).Skip(pageSize * pageIndex)
                                   .Take(pageSize)
                                   .ToListAsync();
 

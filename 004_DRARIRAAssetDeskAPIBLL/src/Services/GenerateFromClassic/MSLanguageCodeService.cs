@@ -44,7 +44,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             }
 
             // Example: pageIndex 3 with pageSize 25 skips 75 rows and returns rows 76 to 100.
-            var data = await query.Skip(pageSize * pageIndex)
+            var data = await query.OrderBy(x => x.MSLanguageCodeID).Skip(pageSize * pageIndex)
                                   .Take(pageSize)
                                   .ToListAsync();
 

@@ -44,7 +44,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
             // Example: pageIndex 1 with pageSize 50 skips 50 rows and returns rows 51 to 100. An
             // index past the end gives an empty page.
-            var data = await query.Skip(pageSize * pageIndex)
+            var data = await query.OrderBy(x => x.NWAccessIPAddressID).Skip(pageSize * pageIndex)
                                   .Take(pageSize)
                                   .ToListAsync();
 

@@ -49,7 +49,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
 			// pageIndex is zero-based: pageIndex 2 with pageSize 10 skips 20 rows and returns rows
 			// 21 to 30.
-			var data = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+			var data = await query.OrderBy(x => x.NWAccessIPAddressV6ID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
 			return new JsonResponse
 			{

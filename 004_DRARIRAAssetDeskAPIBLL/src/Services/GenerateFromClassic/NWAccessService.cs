@@ -51,7 +51,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 				};
 			}
 
-			var data = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+			var data = await query.OrderBy(x => x.NWAccessID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
 			return new JsonResponse
 			{

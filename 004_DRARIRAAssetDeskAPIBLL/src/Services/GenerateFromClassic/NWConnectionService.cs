@@ -43,7 +43,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
             // The page index is zero-based: index 2 with size 20 skips 40 records and returns
             // records 41 to 60.
-            var nWConnections = await items.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var nWConnections = await items.OrderBy(x => x.NWConnectionID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
             return new JsonResponse
             {

@@ -43,7 +43,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
             // The page index is zero-based: index 3 with size 10 skips 30 shares and returns
             // shares 31 to 40.
-            var nWShares = await items.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var nWShares = await items.OrderBy(x => x.NWShareID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
             return new JsonResponse
             {

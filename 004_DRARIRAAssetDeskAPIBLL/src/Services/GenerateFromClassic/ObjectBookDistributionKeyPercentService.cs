@@ -42,7 +42,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
             // The page index is zero-based: index 1 with size 25 skips 25 records and returns
             // records 26 to 50.
-            var objectBookDistributionKeyPercents = await items.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var objectBookDistributionKeyPercents = await items.OrderBy(x => x.ObjectBookDistributionKeyPercentID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
             return new JsonResponse
             {

@@ -44,7 +44,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             return new JsonResponse
             {
                 IsSuccess = true,
-                Data = (await query.Skip(pageSize * pageIndex)
+                Data = (await query.OrderBy(x => x.ObjectBookDistributionKeyID).Skip(pageSize * pageIndex)
                     .Take(pageSize)
                     .ToListAsync()).ToObjectBookDistributionKeyIOModel(),
                 PageIndex = pageIndex,

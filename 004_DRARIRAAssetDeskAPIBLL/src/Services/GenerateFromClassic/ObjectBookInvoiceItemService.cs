@@ -40,7 +40,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             return new JsonResponse
             {
                 IsSuccess = true,
-                Data = (await query.Skip(pageSize * pageIndex)
+                Data = (await query.OrderBy(x => x.ObjectBookInvoiceItemID).Skip(pageSize * pageIndex)
                     .Take(pageSize)
                     .ToListAsync()).ToObjectBookInvoiceItemIOModel(),
                 PageIndex = pageIndex,

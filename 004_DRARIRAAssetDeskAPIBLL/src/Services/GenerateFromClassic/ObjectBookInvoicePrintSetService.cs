@@ -42,7 +42,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 			}
 			// pageIndex is zero-based: pageIndex 2 with pageSize 20 skips 40 rows and returns rows
 			// 41 to 60.
-			var items = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+			var items = await query.OrderBy(x => x.ObjectBookInvoicePrintSetID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 			return new JsonResponse
 			{
 				IsSuccess = true,

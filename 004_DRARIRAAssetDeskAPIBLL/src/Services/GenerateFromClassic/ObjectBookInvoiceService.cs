@@ -40,7 +40,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 				};
 			}
 			// pageIndex 0 with pageSize 50 gives rows 1 to 50; pageIndex 1 gives rows 51 to 100.
-			var items = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+			var items = await query.OrderBy(x => x.ObjectBookInvoiceID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 			return new JsonResponse
 			{
 				IsSuccess = true,

@@ -42,7 +42,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 					TotalCount = total
 				};
 			}
-			var items = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+			var items = await query.OrderBy(x => x.ObjectBookID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 			return new JsonResponse
 			{
 				IsSuccess = true,

@@ -69,6 +69,7 @@ ICurrentContextService currentContextService)
             // pageIndex is zero-based, e.g. pageIndex 2 with pageSize 20 skips 40 rows and returns
             // rows 41 to 60.
             var data = await query
+                .OrderBy(x => x.ObjectHandoverProtocolReceiptID)
                 .Skip(pageSize * pageIndex)
                 .Take(pageSize)
                 .ToListAsync();

@@ -55,7 +55,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
             // Page indexes start at zero; for example pageIndex 2 with pageSize 20 skips 40 rows
             // and takes rows 41 to 60.
-            var pagedlist = await objecthandoverprotocols.Skip(pageSize * pageIndex)
+            var pagedlist = await objecthandoverprotocols.OrderBy(x => x.ObjectHandoverProtocolID).Skip(pageSize * pageIndex)
                 .Take(pageSize)
                 .ToListAsync();
 

@@ -47,7 +47,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             }
 
             // Zero-based paging: pageIndex 1 with pageSize 50 skips the first 50 rows.
-            var pagedlist = await objecthandoverprotocoltoreceipts.Skip(pageSize * pageIndex)
+            var pagedlist = await objecthandoverprotocoltoreceipts.OrderBy(x => x.ObjectHandoverProtocolToReceiptID).Skip(pageSize * pageIndex)
                 .Take(pageSize)
                 .ToListAsync();
 

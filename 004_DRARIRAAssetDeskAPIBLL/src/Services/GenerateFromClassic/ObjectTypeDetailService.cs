@@ -49,7 +49,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                 };
             }
 
-            var data = await query.Skip(pageSize * pageIndex)
+            var data = await query.OrderBy(x => x.ObjectTypeDetailID).Skip(pageSize * pageIndex)
                 .Take(pageSize)
                 .ToListAsync();
 

@@ -50,7 +50,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                 };
             }
 
-            var data = await query.Skip(pageSize * pageIndex)
+            var data = await query.OrderBy(x => x.PriceListItemID).Skip(pageSize * pageIndex)
                 .Take(pageSize)
                 .ToListAsync();
 

@@ -41,7 +41,7 @@ public class PriceListService : IPriceListService, IScopedDependency
     };
     // Page index is zero-based. For example, page index 2 with page size 10 skips 20 rows and
     // returns rows 21 to 30.
-    var data = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+    var data = await query.OrderBy(x => x.PriceListID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
     return new JsonResponse()
     {
       IsSuccess = true,

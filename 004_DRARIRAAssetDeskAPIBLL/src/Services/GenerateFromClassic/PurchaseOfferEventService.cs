@@ -38,7 +38,7 @@ public class PurchaseOfferEventService : IPurchaseOfferEventService, IScopedDepe
         }
         // PageIndex is zero-based: pageIndex 2 with pageSize 20 skips 40 records and returns
         // records 41 to 60.
-        return new JsonResponse{IsSuccess = true, Data = (await queryable.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync()).ToPurchaseOfferEventIOModel(), PageIndex = pageIndex, PageSize = pageSize, TotalCount = total};
+        return new JsonResponse{IsSuccess = true, Data = (await queryable.OrderBy(x => x.PurchaseOfferEventID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync()).ToPurchaseOfferEventIOModel(), PageIndex = pageIndex, PageSize = pageSize, TotalCount = total};
     }
 
     public async Task<JsonResponse> GetByIdAsync(long id, CancellationToken cancellationToken)

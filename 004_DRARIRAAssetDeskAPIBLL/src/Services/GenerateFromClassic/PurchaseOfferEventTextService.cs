@@ -37,7 +37,7 @@ public class PurchaseOfferEventTextService : IPurchaseOfferEventTextService, ISc
         }
         // The offset is pageSize * pageIndex: pageIndex 0 with pageSize 10 returns the first ten
         // records.
-        return new JsonResponse{IsSuccess = true, Data = (await queryable.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync()).ToPurchaseOfferEventTextIOModel(), PageIndex = pageIndex, PageSize = pageSize, TotalCount = total};
+        return new JsonResponse{IsSuccess = true, Data = (await queryable.OrderBy(x => x.PurchaseOfferEventTextID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync()).ToPurchaseOfferEventTextIOModel(), PageIndex = pageIndex, PageSize = pageSize, TotalCount = total};
     }
 
     public async Task<JsonResponse> GetByIdAsync(long id, CancellationToken cancellationToken)

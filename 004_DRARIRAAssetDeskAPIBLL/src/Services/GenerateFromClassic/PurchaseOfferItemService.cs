@@ -38,7 +38,7 @@ public class PurchaseOfferItemService : IPurchaseOfferItemService, IScopedDepend
         }
         // Zero-based pages: pageIndex 1 with pageSize 25 skips 25 items and returns items 26 to
         // 50.
-        return new JsonResponse{IsSuccess = true, Data = (await queryable.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync()).ToPurchaseOfferItemIOModel(), PageIndex = pageIndex, PageSize = pageSize, TotalCount = total};
+        return new JsonResponse{IsSuccess = true, Data = (await queryable.OrderBy(x => x.PurchaseOfferItemID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync()).ToPurchaseOfferItemIOModel(), PageIndex = pageIndex, PageSize = pageSize, TotalCount = total};
     }
 
     public async Task<JsonResponse> GetByIdAsync(long id, CancellationToken cancellationToken)

@@ -43,7 +43,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             }
 
             // For example, pageIndex 2 with pageSize 20 skips 40 rows and returns rows 41 to 60.
-            var models = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var models = await query.OrderBy(x => x.PurchaseOfferItemVendorID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
             return new JsonResponse
             {
                 IsSuccess = true,

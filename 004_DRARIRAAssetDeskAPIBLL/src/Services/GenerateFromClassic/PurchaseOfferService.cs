@@ -49,7 +49,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
             // For example, pageIndex 0 with pageSize 25 returns the first 25 rows, and pageIndex 1
             // returns rows 26 to 50.
-            var models = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var models = await query.OrderBy(x => x.PurchaseOfferID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
             return new JsonResponse
             {
                 IsSuccess = true,

@@ -48,7 +48,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
             // For example, pageIndex 3 with pageSize 10 skips 30 rows and returns rows 31 to 40.
             // An index past the end yields an empty list.
-            var models = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var models = await query.OrderBy(x => x.PurchaseOfferVendorID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
             return new JsonResponse
             {
                 IsSuccess = true,

@@ -36,7 +36,7 @@ public class PurchaseOrderAssignmentService : IPurchaseOrderAssignmentService, I
         }
         // The page index is zero-based: index 2 with size 20 skips 40 rows and returns rows 41 to
         // 60.
-        var purchaseorderassignmentend = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+        var purchaseorderassignmentend = await query.OrderBy(x => x.PurchaseOrderAssignmentID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
         return new JsonResponse { IsSuccess = true, Data = purchaseorderassignmentend.ToPurchaseOrderAssignmentIOModel(), PageIndex = pageIndex, PageSize = pageSize, TotalCount = total };
     }
 

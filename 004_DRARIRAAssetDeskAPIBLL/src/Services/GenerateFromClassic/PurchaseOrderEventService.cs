@@ -32,7 +32,7 @@ public class PurchaseOrderEventService : IPurchaseOrderEventService, IScopedDepe
         }
         // Rows skipped are pageSize times pageIndex, so index 0 is the first page. Size 10 at
         // index 3 gives rows 31 to 40.
-        var purchaseordereventend = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+        var purchaseordereventend = await query.OrderBy(x => x.PurchaseOrderEventID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
         return new JsonResponse { IsSuccess = true, Data = purchaseordereventend.ToPurchaseOrderEventIOModel(), PageIndex = pageIndex, PageSize = pageSize, TotalCount = total };
     }
 

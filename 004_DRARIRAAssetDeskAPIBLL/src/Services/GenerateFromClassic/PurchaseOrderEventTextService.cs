@@ -31,7 +31,7 @@ public class PurchaseOrderEventTextService : IPurchaseOrderEventTextService, ISc
         }
         // With a zero-based index, size 50 at index 1 skips the first 50 rows and returns the next
         // 50.
-        var purchaseordereventtextend = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+        var purchaseordereventtextend = await query.OrderBy(x => x.PurchaseOrderEventTextID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
         return new JsonResponse { IsSuccess = true, Data = purchaseordereventtextend.ToPurchaseOrderEventTextIOModel(), PageIndex = pageIndex, PageSize = pageSize, TotalCount = total };
     }
 

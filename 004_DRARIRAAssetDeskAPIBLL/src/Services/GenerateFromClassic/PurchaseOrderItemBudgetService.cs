@@ -47,7 +47,7 @@ public class PurchaseOrderItemBudgetService : IPurchaseOrderItemBudgetService, I
 
         // pageIndex is zero-based: pageIndex 2 with pageSize 20 skips 40 rows and returns rows 41
         // to 60.
-        var purchaseOrderItemBudgets = await source.Skip(pageSize * pageIndex).Take(pageSize)
+        var purchaseOrderItemBudgets = await source.OrderBy(x => x.PurchaseOrderItemBudgetID).Skip(pageSize * pageIndex).Take(pageSize)
             .ToListAsync();
         return new JsonResponse
         {

@@ -48,7 +48,7 @@ public class PurchaseOrderItemDeliveredService : IPurchaseOrderItemDeliveredServ
 
         // The rows skipped are pageSize times the zero-based pageIndex: pageIndex 3 with pageSize
         // 10 skips 30 and takes rows 31 to 40.
-        var purchaseOrderItemDelivereds = await source.Skip(pageSize * pageIndex).Take(pageSize)
+        var purchaseOrderItemDelivereds = await source.OrderBy(x => x.PurchaseOrderItemDeliveredID).Skip(pageSize * pageIndex).Take(pageSize)
             .ToListAsync();
         return new JsonResponse
         {

@@ -46,7 +46,7 @@ public class PurchaseOrderItemDeliveredToService : IPurchaseOrderItemDeliveredTo
 
         // With pageIndex 0 and pageSize 25 the first 25 rows come back, and pageIndex 1 skips
         // those 25.
-        var purchaseOrderItemDeliveredTos = await source.Skip(pageSize * pageIndex).Take(pageSize)
+        var purchaseOrderItemDeliveredTos = await source.OrderBy(x => x.PurchaseOrderItemDeliveredToID).Skip(pageSize * pageIndex).Take(pageSize)
             .ToListAsync();
         return new JsonResponse
         {

@@ -45,7 +45,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
             // Pages are zero-based: pageIndex 2 with pageSize 20 skips 40 rows and returns rows 41
             // to 60.
-            var tmp_result_list = await tmp_q.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var tmp_result_list = await tmp_q.OrderBy(x => x.PurchaseOrderItemID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
             return new JsonResponse
             {
                 IsSuccess = true,

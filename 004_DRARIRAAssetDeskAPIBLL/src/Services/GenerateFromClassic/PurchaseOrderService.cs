@@ -45,7 +45,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
             // Zero-based paging: pageIndex 1 with pageSize 50 skips 50 orders and returns at most
             // the next 50.
-            var tmp_result_list = await tmp_q.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var tmp_result_list = await tmp_q.OrderBy(x => x.PurchaseOrderID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
             return new JsonResponse
             {
                 IsSuccess = true,

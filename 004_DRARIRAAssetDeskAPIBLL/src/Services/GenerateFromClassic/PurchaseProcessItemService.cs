@@ -44,7 +44,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
             // Page numbers start at 0: pageIndex 3 with pageSize 10 skips 30 rows and returns rows
             // 31 to 40.
-            var tmp_result_list = await tmp_q.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var tmp_result_list = await tmp_q.OrderBy(x => x.PurchaseProcessItemID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
             return new JsonResponse
             {
                 IsSuccess = true,

@@ -48,7 +48,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             }
             // pageIndex is zero-based. For example, pageIndex 2 with pageSize 10 skips 20 rows and
             // returns rows 21 to 30.
-            var result = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var result = await query.OrderBy(x => x.PurchaseProcessID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
             return new JsonResponse()
             {
                 IsSuccess = true,

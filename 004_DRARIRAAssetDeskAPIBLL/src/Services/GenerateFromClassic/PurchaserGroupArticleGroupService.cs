@@ -47,7 +47,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             }
             // Pages are zero-based. For example, pageIndex 0 with pageSize 25 returns the first 25
             // rows, and pageIndex 3 skips 75 rows.
-            var result = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var result = await query.OrderBy(x => x.PurchaserGroupArticleGroupID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
             return new JsonResponse()
             {
                 IsSuccess = true,

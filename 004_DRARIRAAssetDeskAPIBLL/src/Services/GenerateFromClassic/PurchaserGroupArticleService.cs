@@ -48,7 +48,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             }
             // The page offset is pageSize times the zero-based pageIndex. For example, pageIndex 1
             // with pageSize 50 returns rows 51 to 100.
-            var result = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var result = await query.OrderBy(x => x.PurchaserGroupArticleID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
             return new JsonResponse()
             {
                 IsSuccess = true,

@@ -59,7 +59,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
             // With pageIndex 2 and pageSize 10, 20 rows are skipped and rows 21 to 30 are
             // returned.
-            var result = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var result = await query.OrderBy(x => x.PurchaserGroupEmployeeID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
             return new JsonResponse
             {

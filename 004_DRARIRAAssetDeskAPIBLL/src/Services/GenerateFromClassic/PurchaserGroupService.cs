@@ -58,7 +58,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             }
 
             // With pageIndex 3 and pageSize 25, 75 rows are skipped and up to 25 are returned.
-            var result = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var result = await query.OrderBy(x => x.PurchaserGroupID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
             return new JsonResponse
             {

@@ -63,7 +63,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
             // Zero-based pages: index 2, size 10 skips 20 records and takes up to 10; past the end
             // gives an empty list, still a success.
-            var returnObjects = await objects.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var returnObjects = await objects.OrderBy(x => x.ReminderID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
             return new JsonResponse
             {

@@ -57,7 +57,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
             // Example: pageIndex 0, pageSize 50 returns records 1 to 50; pageIndex 3 skips 150. An
             // index beyond the data returns an empty, successful page.
-            var returnObjects = await objects.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var returnObjects = await objects.OrderBy(x => x.RightAssetDeskID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
             return new JsonResponse
             {

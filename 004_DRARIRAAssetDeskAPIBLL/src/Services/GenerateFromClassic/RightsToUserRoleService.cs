@@ -62,7 +62,7 @@ public class RightsToUserRoleService : IRightsToUserRoleService, IScopedDependen
 
         // pageIndex is zero-based. For example, pageIndex 2 with pageSize 20 skips 40 rows and
         // returns rows 41 to 60.
-        var list = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+        var list = await query.OrderBy(x => x.RightsToUserRoleID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
         return new JsonResponse()
         {

@@ -61,7 +61,7 @@ public class RoomActionStockService : IRoomActionStockService, IScopedDependency
 
         // Zero-based paging. For example, pageIndex 1 with pageSize 50 skips 50 rows and returns
         // rows 51 to 100.
-        var list = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+        var list = await query.OrderBy(x => x.RoomActionStockID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
         return new JsonResponse()
         {

@@ -37,7 +37,7 @@ public class RoomNWSocketService : IRoomNWSocketService, IScopedDependency
         }
 
         // With pageSize 50, pageIndex 1 skips 50 rows and returns rows 51 to 100.
-        var model = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+        var model = await query.OrderBy(x => x.RoomNWSocketID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
         return new JsonResponse {
             IsSuccess = true,
             Data = model.ToRoomNWSocketIOModel(),

@@ -38,7 +38,7 @@ public class RoomNotificationEventService : IRoomNotificationEventService, IScop
         }
 
         // With pageSize 20, pageIndex 2 skips 40 rows and returns rows 41 to 60.
-        var model = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+        var model = await query.OrderBy(x => x.RoomNotificationEventID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
         return new JsonResponse {
             IsSuccess = true,
             Data = model.ToRoomNotificationEventIOModel(),

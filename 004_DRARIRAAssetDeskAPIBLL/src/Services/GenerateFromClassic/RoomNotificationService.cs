@@ -37,7 +37,7 @@ public class RoomNotificationService : IRoomNotificationService, IScopedDependen
         }
 
         // With pageSize 10, pageIndex 3 skips 30 rows and returns rows 31 to 40.
-        var model = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+        var model = await query.OrderBy(x => x.RoomNotificationID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
         return new JsonResponse {
             IsSuccess = true,
             Data = model.ToRoomNotificationIOModel(),

@@ -65,7 +65,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             // Pages start at zero. With pageIndex 2 and pageSize 10, the first 20 records are
             // skipped and the next 10 are returned. A page past the end yields an empty list with
             // the same TotalCount.
-            var responseData2 = await result.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var responseData2 = await result.OrderBy(x => x.RoomPlanWallElementID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
             return new()
             {

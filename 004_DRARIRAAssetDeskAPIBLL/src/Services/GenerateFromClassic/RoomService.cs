@@ -87,7 +87,7 @@ public class RoomService : IRoomService, IScopedDependency
 
         // pageIndex is zero-based. For example, pageIndex 2 with pageSize 20 skips 40 rooms and
         // returns rooms 41 to 60.
-        var items = await itemsQuery.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+        var items = await itemsQuery.OrderBy(x => x.RoomID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
         return new JsonResponse()
         {

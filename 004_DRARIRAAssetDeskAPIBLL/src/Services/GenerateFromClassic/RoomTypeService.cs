@@ -46,7 +46,7 @@ public class RoomTypeService : IRoomTypeService, IScopedDependency
         }
         // Pages are zero-based. pageIndex 1 with pageSize 25 skips 25 rows and returns rows 26 to
         // 50. TotalCount always reflects the whole set.
-        var responseData2 = await result.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+        var responseData2 = await result.OrderBy(x => x.RoomTypeID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
         return new()
         {

@@ -44,7 +44,7 @@ public class SNMPPRIVATEService : ISNMPPRIVATEService, IScopedDependency
 
         // Page indexes start at 0: pageIndex 2 with pageSize 10 skips 20 rows and returns rows 21
         // to 30.
-        var list = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+        var list = await query.OrderBy(x => x.SNMPPrivateID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
         return new JsonResponse
         {

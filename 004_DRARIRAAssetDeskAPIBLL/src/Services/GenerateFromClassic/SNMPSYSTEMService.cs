@@ -44,7 +44,7 @@ public class SNMPSYSTEMService : ISNMPSYSTEMService, IScopedDependency
 
         // Page indexes start at 0: pageIndex 3 with pageSize 20 skips 60 rows and returns rows 61
         // to 80.
-        var list = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+        var list = await query.OrderBy(x => x.SNMPSystemID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
         return new JsonResponse
         {

@@ -46,7 +46,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
             // pageIndex is zero-based: pageIndex 2 with pageSize 20 skips 40 rows and returns rows
             // 41 to 60.
-            var paginatedList = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync(default);
+            var paginatedList = await query.OrderBy(x => x.SWBiosID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync(default);
 
             return new JsonResponse
             {

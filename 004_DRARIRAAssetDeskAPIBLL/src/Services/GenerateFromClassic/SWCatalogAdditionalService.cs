@@ -43,7 +43,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             }
 
             // Zero-based: pageIndex 3 with pageSize 10 skips 30 rows and returns rows 31 to 40.
-            var paginatedList = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync(default);
+            var paginatedList = await query.OrderBy(x => x.SWCatalogAdditionalID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync(default);
 
             return new JsonResponse
             {

@@ -49,7 +49,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
             // Zero-based pages: pageIndex 1 with pageSize 25 skips 25 rows and returns rows 26 to
             // 50.
-            var paginatedList = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync(default);
+            var paginatedList = await query.OrderBy(x => x.SWCatalogAllocationByADID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync(default);
 
             return new JsonResponse
             {

@@ -39,7 +39,7 @@ public class SWCatalogEmailNotificationService : ISWCatalogEmailNotificationServ
         }
         // Skips pageSize * pageIndex rows: pageIndex 2 with pageSize 20 skips 40 and returns
         // entries 41 to 60.
-        var items = await queryable.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+        var items = await queryable.OrderBy(x => x.SWCatalogEmailNotificationID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
         return new JsonResponse
         {
             IsSuccess = true,

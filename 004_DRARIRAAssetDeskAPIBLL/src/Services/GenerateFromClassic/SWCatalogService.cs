@@ -36,7 +36,7 @@ public class SWCatalogService : ISWCatalogService, IScopedDependency
         }
         // The offset is pageSize * pageIndex, zero-based: pageIndex 0 with pageSize 50 takes
         // entries 1 to 50.
-        var items = await queryable.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+        var items = await queryable.OrderBy(x => x.SWCatalogID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
         return new JsonResponse
         {
             IsSuccess = true,

@@ -78,7 +78,7 @@ public class SWCatalogToObjectService : ISWCatalogToObjectService, IScopedDepend
 
         // Skip is pageSize * pageIndex. For example, pageIndex 2 with pageSize 20 skips 40 rows
         // and returns rows 41 to 60.
-        var dataPaged_ = await query_.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+        var dataPaged_ = await query_.OrderBy(x => x.SWCatalogToObjectID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
         return new JsonResponse()
         {
             IsSuccess = true,

@@ -52,7 +52,7 @@ public class SWCategoryService : ISWCategoryService, IScopedDependency
         }
 
         // For example, pageIndex 3 with pageSize 10 skips 30 categories.
-        var dataPaged_ = await query_.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+        var dataPaged_ = await query_.OrderBy(x => x.SWCategoryID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
         return new JsonResponse()
         {
             IsSuccess = true,

@@ -46,7 +46,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
             // Paging is zero-based, so pageIndex 3 with pageSize 10 skips 30 rows and returns rows
             // 31 to 40.
-            var result = await q.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var result = await q.OrderBy(x => x.SWEnvServiceCaptionID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
             return new JsonResponse
             {

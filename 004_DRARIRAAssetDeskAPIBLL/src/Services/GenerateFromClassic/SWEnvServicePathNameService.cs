@@ -46,7 +46,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
             // Paging starts at index 0, so pageIndex 1 with pageSize 50 skips 50 rows and returns
             // rows 51 to 100.
-            var result = await q.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var result = await q.OrderBy(x => x.SWEnvServicePathNameID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
             return new JsonResponse
             {

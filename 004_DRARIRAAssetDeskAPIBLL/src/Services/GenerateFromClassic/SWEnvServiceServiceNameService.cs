@@ -37,7 +37,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             {
                 // Pages are zero-based: pageIndex 2 with pageSize 20 skips 40 rows and returns
                 // rows 41 to 60.
-                return new JsonResponse() { IsSuccess = true, Data = (await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync()).ToSWEnvServiceServiceNameIOModel(), PageIndex = pageIndex, PageSize = pageSize, TotalCount = total };
+                return new JsonResponse() { IsSuccess = true, Data = (await query.OrderBy(x => x.SWEnvServiceServiceNameID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync()).ToSWEnvServiceServiceNameIOModel(), PageIndex = pageIndex, PageSize = pageSize, TotalCount = total };
             }
         }
 

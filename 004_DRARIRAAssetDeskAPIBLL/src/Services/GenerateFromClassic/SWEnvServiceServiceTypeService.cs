@@ -38,7 +38,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             {
                 // The offset is pageSize * pageIndex; page 0 of size 10 gives rows 1 to 10, and
                 // page 3 gives rows 31 to 40.
-                return new JsonResponse() { IsSuccess = true, Data = (await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync()).ToSWEnvServiceServiceTypeIOModel(), PageIndex = pageIndex, PageSize = pageSize, TotalCount = total };
+                return new JsonResponse() { IsSuccess = true, Data = (await query.OrderBy(x => x.SWEnvServiceServiceTypeID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync()).ToSWEnvServiceServiceTypeIOModel(), PageIndex = pageIndex, PageSize = pageSize, TotalCount = total };
             }
         }
 

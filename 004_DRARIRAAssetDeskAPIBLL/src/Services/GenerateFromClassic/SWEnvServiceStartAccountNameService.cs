@@ -38,7 +38,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             {
                 // Zero-based paging: pageIndex 1 with pageSize 25 skips 25 rows and returns rows
                 // 26 to 50.
-                return new JsonResponse() { IsSuccess = true, Data = (await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync()).ToSWEnvServiceStartAccountNameIOModel(), PageIndex = pageIndex, PageSize = pageSize, TotalCount = total };
+                return new JsonResponse() { IsSuccess = true, Data = (await query.OrderBy(x => x.SWEnvServiceStartAccountNameID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync()).ToSWEnvServiceStartAccountNameIOModel(), PageIndex = pageIndex, PageSize = pageSize, TotalCount = total };
             }
         }
 

@@ -47,7 +47,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
             // pageIndex is zero-based, so pageIndex 2 with pageSize 20 skips 40 rows and returns
             // rows 41 to 60.
-            var result = await q.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var result = await q.OrderBy(x => x.SWEnvironmentServiceID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
             return new JsonResponse
             {

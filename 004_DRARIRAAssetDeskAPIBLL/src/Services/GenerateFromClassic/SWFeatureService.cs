@@ -35,7 +35,7 @@ public class SWFeatureService(IRepository<SWFeature> sWFeatureRepository) : ISWF
         }
         // pageIndex is zero-based: pageIndex 2 with pageSize 20 skips 40 rows and returns rows 41
         // to 60.
-        var sWFeatures = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+        var sWFeatures = await query.OrderBy(x => x.SWFeatureID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
         return new JsonResponse
         {
             IsSuccess = true,

@@ -34,7 +34,7 @@ public class SWHistorieService(IRepository<SWHistorie> sWHistorieRepository) : I
             };
         }
         // Pages count from zero: pageIndex 3 with pageSize 10 skips 30 rows and takes the next 10.
-        var sWHistories = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+        var sWHistories = await query.OrderBy(x => x.SWHistorieID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
         return new JsonResponse
         {
             IsSuccess = true,

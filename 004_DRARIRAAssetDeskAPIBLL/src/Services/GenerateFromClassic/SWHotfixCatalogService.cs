@@ -36,7 +36,7 @@ public class SWHotfixCatalogService(IRepository<SWHotfixCatalog> sWHotfixCatalog
             };
         }
         // Zero-based pages: pageIndex 1 with pageSize 25 skips 25 rows.
-        var sWHotfixCatalogs = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+        var sWHotfixCatalogs = await query.OrderBy(x => x.SWHotfixCatalogID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
         return new JsonResponse
         {
             IsSuccess = true,

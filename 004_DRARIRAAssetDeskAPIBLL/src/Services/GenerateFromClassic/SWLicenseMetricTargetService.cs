@@ -51,7 +51,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
             // Zero-based pages: pageIndex 1 with pageSize 25 skips 25 rows and returns rows 26 to
             // 50.
-            var list = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var list = await query.OrderBy(x => x.SWLicenseMetricTargetID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
             return new JsonResponse()
             {

@@ -47,6 +47,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             // pageIndex is zero-based: pageIndex 2 with pageSize 20 skips 40 rows and returns rows
             // 41 to 60.
             var list = await query
+                .OrderBy(x => x.SWLicensesBaseLicensesID)
                 .Skip(pageSize * pageIndex)
                 .Take(pageSize)
                 .ToListAsync();

@@ -46,6 +46,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             // Zero-based pages: pageIndex 0 with pageSize 50 returns rows 1 to 50, pageIndex 1
             // rows 51 to 100.
             var list = await query
+                .OrderBy(x => x.SWLicensesDowngradeCatalogID)
                 .Skip(pageSize * pageIndex)
                 .Take(pageSize)
                 .ToListAsync();

@@ -43,6 +43,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             // Rows skipped = pageSize * pageIndex, with pageIndex starting at 0; e.g. pageSize 10,
             // pageIndex 3 gives rows 31 to 40.
             var list = await query
+                .OrderBy(x => x.SWLicensesLicenseNoID)
                 .Skip(pageSize * pageIndex)
                 .Take(pageSize)
                 .ToListAsync();

@@ -41,7 +41,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
             // Pages are zero-based: pageIndex 2 with pageSize 25 skips 50 rows and returns rows 51
             // to 75.
-            var dbData = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var dbData = await query.OrderBy(x => x.SWLicensesID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
             return new JsonResponse { IsSuccess = true,Data = dbData.ToSWLicensesIOModel(), PageIndex = pageIndex, PageSize = pageSize, TotalCount = total };
         }

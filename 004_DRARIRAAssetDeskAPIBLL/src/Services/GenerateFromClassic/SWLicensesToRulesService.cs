@@ -37,7 +37,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
             // Zero-based pages: pageIndex 1 with pageSize 10 skips 10 rows and returns rows 11 to
             // 20.
-            var dbData = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var dbData = await query.OrderBy(x => x.SWLicensesToRulesID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
             return new JsonResponse { IsSuccess = true,Data = dbData.ToSWLicensesToRulesIOModel(), PageIndex = pageIndex, PageSize = pageSize, TotalCount = total };
         }

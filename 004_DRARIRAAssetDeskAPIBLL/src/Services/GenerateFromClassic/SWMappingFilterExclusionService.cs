@@ -40,7 +40,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
             // Pages start at 0: pageIndex 3 with pageSize 20 skips 60 rows and returns rows 61 to
             // 80.
-            var dbData = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var dbData = await query.OrderBy(x => x.SWMappingFilterExclusionID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
             return new JsonResponse { IsSuccess = true,Data = dbData.ToSWMappingFilterExclusionIOModel(), PageIndex = pageIndex, PageSize = pageSize, TotalCount = total };
         }

@@ -43,7 +43,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                 };
 
             // Example: pageIndex 2 with pageSize 20 skips 40 rows and returns rows 41 to 60.
-            var list = await result.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var list = await result.OrderBy(x => x.SWMappingFilterID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
             return new JsonResponse<object>
             {

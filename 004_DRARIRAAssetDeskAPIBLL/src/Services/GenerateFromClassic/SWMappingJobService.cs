@@ -46,7 +46,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
             // The offset is pageSize times pageIndex; an index past the last page yields an empty
             // list.
-            var list = await result.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var list = await result.OrderBy(x => x.SWMappingJobID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
             return new JsonResponse<object>
             {

@@ -44,7 +44,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
             // Example: pageIndex 0 with pageSize 50 returns the first 50 rows; pageIndex 1 returns
             // rows 51 to 100.
-            var list = await result.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var list = await result.OrderBy(x => x.SWMappingID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
             return new JsonResponse<object>
             {

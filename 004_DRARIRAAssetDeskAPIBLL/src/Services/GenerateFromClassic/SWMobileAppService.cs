@@ -52,6 +52,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             // pageIndex is zero-based. With pageSize 20 and pageIndex 2, 40 rows are skipped and
             // rows 41 to 60 are returned.
             var returnModel = await query
+                            .OrderBy(x => x.SWMobileAppID)
                             .Skip(pageSize * pageIndex)
                             .Take(pageSize).ToListAsync();
 

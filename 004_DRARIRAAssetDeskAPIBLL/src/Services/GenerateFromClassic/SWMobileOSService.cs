@@ -52,6 +52,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             // The page is zero-based. With pageSize 10 and pageIndex 3, 30 rows are skipped and
             // rows 31 to 40 are returned.
             var returnModel = await query
+                            .OrderBy(x => x.SWMobileOSID)
                             .Skip(pageSize * pageIndex)
                             .Take(pageSize).ToListAsync();
 

@@ -63,6 +63,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             // Page index is zero-based: pageIndex 2 with pageSize 20 skips 40 records and returns
             // records 41 to 60.
             var list = result
+                .OrderBy(x => x.SWNetworkingFilterExclusionID)
                 .Skip(pageSize * pageIndex)
                 .Take(pageSize);
 

@@ -62,6 +62,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             // Pages count from zero: pageIndex 0 with pageSize 10 returns records 1 to 10, and
             // pageIndex 3 returns records 31 to 40.
             var list = result
+                .OrderBy(x => x.SWNetworkingFilterID)
                 .Skip(pageSize * pageIndex)
                 .Take(pageSize);
 

@@ -63,6 +63,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             // pageIndex is zero-based: pageIndex 1 with pageSize 25 skips 25 records and returns
             // records 26 to 50.
             var list = result
+                .OrderBy(x => x.SWNetworkingResultID)
                 .Skip(pageSize * pageIndex)
                 .Take(pageSize);
 

@@ -37,7 +37,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             }
 
             // Pages are zero-based: index 2 with size 10 skips 20 rows and returns rows 21 to 30.
-            var entity = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var entity = await query.OrderBy(x => x.SWNetworkingTypeID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
             return new JsonResponse
             {

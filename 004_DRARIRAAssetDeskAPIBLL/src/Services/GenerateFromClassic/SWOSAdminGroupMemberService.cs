@@ -52,7 +52,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                 };
             }
             // Example: pageIndex 2 and pageSize 20 skip 40 rows and return rows 41 to 60.
-            var datas = await result.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync(default);
+            var datas = await result.OrderBy(x => x.SWOSAdminGroupMemberID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync(default);
             return new JsonResponse
             {
                 IsSuccess = true,

@@ -47,7 +47,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                 };
             }
             // Example: pageIndex 3 and pageSize 10 skip 30 rows and return rows 31 to 40.
-            var datas = await result.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync(default);
+            var datas = await result.OrderBy(x => x.SWOSLocalUserID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync(default);
             return new JsonResponse
             {
                 IsSuccess = true,

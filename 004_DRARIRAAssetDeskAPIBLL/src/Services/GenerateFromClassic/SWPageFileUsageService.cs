@@ -57,7 +57,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             {
                 // pageIndex is zero-based: pageIndex 2 with pageSize 25 skips 50 rows and returns
                 // rows 51 to 75.
-                var swpagefileusageOut = await swpagefileusage.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+                var swpagefileusageOut = await swpagefileusage.OrderBy(x => x.SWPageFileUsageID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
                 return new JsonResponse
                 {

@@ -55,7 +55,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             {
                 // Pages are zero-based: pageIndex 1 with pageSize 50 skips 50 rows and returns
                 // rows 51 to 100.
-                var swproductcatalogOut = await swproductcatalog.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+                var swproductcatalogOut = await swproductcatalog.OrderBy(x => x.SWProductCatalogID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
                 return new JsonResponse
                 {

@@ -43,7 +43,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             }
             else
             {
-                var data = await qry.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+                var data = await qry.OrderBy(x => x.SWServerFeatureID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
                 return new JsonResponse()
                 {
                     IsSuccess = true,

@@ -32,7 +32,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             // returned page.
             int total = query.Count();
             // For example, pageIndex 2 with pageSize 10 skips 20 rows and returns rows 21 to 30.
-            var result = pageSize != -1 ? await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync(): await query.ToListAsync();
+            var result = pageSize != -1 ? await query.OrderBy(x => x.SWWindowsUpdateID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync(): await query.ToListAsync();
             return new JsonResponse
             {
                 IsSuccess = true,

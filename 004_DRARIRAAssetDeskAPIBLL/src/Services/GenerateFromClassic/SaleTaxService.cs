@@ -64,7 +64,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             }
             // Paging is zero-based. pageIndex 3 with pageSize 5 skips 15 records and returns the
             // 16th to the 20th.
-            var responseData2 = await result.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var responseData2 = await result.OrderBy(x => x.SaleTaxID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
             return new()
             {

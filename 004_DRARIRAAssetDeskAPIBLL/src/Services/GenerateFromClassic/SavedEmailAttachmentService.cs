@@ -43,7 +43,7 @@ public class SavedEmailAttachmentService : ISavedEmailAttachmentService, IScoped
 
         // pageIndex is zero-based: pageIndex 2 with pageSize 10 skips 20 rows and takes up to 10.
         // TotalCount counts all rows, not just the page.
-        var data = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+        var data = await query.OrderBy(x => x.SavedEmailAttachmentID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
         return new JsonResponse
         {
             IsSuccess = true,

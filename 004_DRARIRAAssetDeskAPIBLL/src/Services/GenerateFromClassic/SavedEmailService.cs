@@ -45,7 +45,7 @@ public class SavedEmailService : ISavedEmailService, IScopedDependency
 
         // Paging is zero-based: pageIndex 3 with pageSize 25 skips 75 rows. TotalCount stays the
         // full row count, not the page length.
-        var data = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+        var data = await query.OrderBy(x => x.SavedEmailID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
         return new JsonResponse
         {
             IsSuccess = true,

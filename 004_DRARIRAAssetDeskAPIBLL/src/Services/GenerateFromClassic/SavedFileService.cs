@@ -45,7 +45,7 @@ public class SavedFileService : ISavedFileService, IScopedDependency
 
         // pageIndex counts from zero: pageIndex 1 with pageSize 50 skips 50 rows and takes up to
         // 50. TotalCount covers all rows.
-        var data = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+        var data = await query.OrderBy(x => x.SavedFileID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
         return new JsonResponse
         {
             IsSuccess = true,

@@ -46,7 +46,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             {
                 // Example: pageIndex 2 with pageSize 25 skips 50 rows and returns rows 51 to 75;
                 // an index past the end returns an empty list.
-                var response = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+                var response = await query.OrderBy(x => x.SavedProtocolID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
                 return new JsonResponse { IsSuccess = true, Data = response.ToSavedProtocolIOModel(), PageIndex = pageIndex, PageSize = pageSize, TotalCount = total };
             }

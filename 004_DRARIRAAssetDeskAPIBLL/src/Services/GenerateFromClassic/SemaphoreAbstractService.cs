@@ -41,6 +41,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             // Offset is pageSize * pageIndex with a zero-based index, e.g. pageIndex 2 and
             // pageSize 10 skip 20 rows and take rows 21 to 30.
             var semaphoreAbstractsList = await semaphoreAbstracts
+                                    .OrderBy(x => x.SemaphoreAbstractID)
                                     .Skip(pageSize * pageIndex)
                                             .Take(pageSize).ToListAsync();
             return new JsonResponse

@@ -49,6 +49,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                     TotalCount = total
                 };
             var serviceTypes = await serviceType
+                                .OrderBy(x => x.ServiceTypeID)
                                 .Skip(pageSize * pageIndex)
                                         .Take(pageSize).ToListAsync();
             return new JsonResponse

@@ -46,7 +46,7 @@ public class StockBookService : IStockBookService, IScopedDependency
 
         // Page indexes start at 0: pageIndex 1 with pageSize 25 skips 25 rows and returns rows 26
         // to 50.
-        var list = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+        var list = await query.OrderBy(x => x.StockBookID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
         return new JsonResponse
         {

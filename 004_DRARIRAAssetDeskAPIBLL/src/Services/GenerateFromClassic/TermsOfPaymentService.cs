@@ -36,7 +36,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             // This count runs over the whole table before paging, so TotalCount does not depend on
             // the page requested.
             int total = query.Count();
-            var result = pageSize != -1 ? await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync() : await query.ToListAsync();
+            var result = pageSize != -1 ? await query.OrderBy(x => x.TermsOfPaymentID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync() : await query.ToListAsync();
             return new JsonResponse
             {
                 IsSuccess = true,

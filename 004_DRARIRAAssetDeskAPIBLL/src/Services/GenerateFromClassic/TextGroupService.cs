@@ -33,7 +33,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             var query = _textGroupRepository.GetAsync(x => true, cancellationToken);
             // This count runs over the whole table before paging.
             int total = query.Count();
-            var result = pageSize != -1 ? await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync() : await query.ToListAsync();
+            var result = pageSize != -1 ? await query.OrderBy(x => x.TextGroupID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync() : await query.ToListAsync();
             return new JsonResponse
             {
                 IsSuccess = true,

@@ -47,7 +47,7 @@ public class UnitService : IUnitService, IScopedDependency
 
         // pageIndex is zero-based. For example, pageIndex 2 with pageSize 10 skips 20 rows and
         // returns rows 21 to 30.
-        var items = await results.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+        var items = await results.OrderBy(x => x.UnitID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
         return new JsonResponse() { IsSuccess = true, Data = items.ToUnitIOModel(), PageIndex = pageIndex, PageSize = pageSize, TotalCount = total };
     }
 

@@ -56,6 +56,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                 };
             // Skips pageSize * pageIndex rows, e.g. pageIndex 2 with pageSize 20 starts at row 40.
             var rows = await query
+                .OrderBy(x => x.UserAdminID)
                 .Skip(pageSize * pageIndex)
                 .Take(pageSize)
                 .ToListAsync();

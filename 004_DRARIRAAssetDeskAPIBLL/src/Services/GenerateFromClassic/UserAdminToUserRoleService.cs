@@ -51,7 +51,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             // pageIndex is zero-based: pageIndex 2 with pageSize 20 skips 40 rows and returns rows
             // 41 to 60. The read uses CancellationToken.None, so it runs to completion even if the
             // request token is cancelled.
-            var lists = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync(CancellationToken.None);
+            var lists = await query.OrderBy(x => x.UserAdminToUserRoleID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync(CancellationToken.None);
 
             return new JsonResponse
             {

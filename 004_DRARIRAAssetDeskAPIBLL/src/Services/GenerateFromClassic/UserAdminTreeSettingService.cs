@@ -42,7 +42,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             }
             // Paging is zero-based: pageIndex 1 with pageSize 50 skips 50 rows and returns rows 51
             // to 100. The cancellation token is not applied to this read.
-            var lists = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync(CancellationToken.None);
+            var lists = await query.OrderBy(x => x.UserAdminTreeSettingID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync(CancellationToken.None);
 
             return new JsonResponse
             {

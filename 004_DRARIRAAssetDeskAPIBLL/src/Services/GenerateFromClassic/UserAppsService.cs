@@ -42,7 +42,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             }
             // pageIndex starts at 0, so pageIndex 3 with pageSize 10 returns rows 31 to 40. The
             // read ignores the request's cancellation token.
-            var lists = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync(CancellationToken.None);
+            var lists = await query.OrderBy(x => x.UserAppsID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync(CancellationToken.None);
 
             return new JsonResponse
             {

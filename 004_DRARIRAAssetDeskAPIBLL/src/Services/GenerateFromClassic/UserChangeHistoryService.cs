@@ -55,7 +55,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
             // Page indexes are zero-based: index 2 with size 10 skips 20 rows and takes rows 21 to
             // 30.
-            var lst = await items.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var lst = await items.OrderBy(x => x.UserChangeHistoryID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
             return new JsonResponse
             {

@@ -43,7 +43,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             }
 
             // Zero-based paging: index 1 with size 25 skips 25 rows and takes the next 25.
-            var lst = await items.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var lst = await items.OrderBy(x => x.UserDefInfosBuildingID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
             return new JsonResponse
             {

@@ -45,7 +45,7 @@ public class UserDefInfosContractService : IUserDefInfosContractService, IScoped
 
         // Skips pageSize * pageIndex rows; with pageSize 20 and pageIndex 2 this returns rows 41
         // to 60, or an empty list past the end.
-        var data = await anyStatement.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+        var data = await anyStatement.OrderBy(x => x.UserDefInfosContractID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
         var result = new JsonResponse
         {

@@ -44,7 +44,7 @@ public class UserDefInfosDepartmentService : IUserDefInfosDepartmentService, ISc
 
         // For pageSize 10 and pageIndex 3 this skips 30 rows and takes the next 10; a page beyond
         // the data comes back empty.
-        var data = await anyStatement.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+        var data = await anyStatement.OrderBy(x => x.UserDefInfosDepartmentID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
         var result = new JsonResponse
         {

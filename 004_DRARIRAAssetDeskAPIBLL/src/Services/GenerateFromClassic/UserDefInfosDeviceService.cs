@@ -40,7 +40,7 @@ public class UserDefInfosDeviceService : IUserDefInfosDeviceService, IScopedDepe
         }
 
         // pageSize 25 with pageIndex 1 skips 25 rows and returns rows 26 to 50.
-        var data = await anyStatement.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+        var data = await anyStatement.OrderBy(x => x.UserDefInfosDeviceID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
         var result = new JsonResponse
         {

@@ -44,7 +44,7 @@ public class UserDefInfosEmployeeService : IUserDefInfosEmployeeService, IScoped
 
         // pageSize 50 with pageIndex 0 returns the first 50 rows; an index past the last page
         // gives an empty list.
-        var data = await anyStatement.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+        var data = await anyStatement.OrderBy(x => x.UserDefInfosEmployeeID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
         var result = new JsonResponse
         {

@@ -35,7 +35,7 @@ public class UserDefInfosFloorService : IUserDefInfosFloorService, IScopedDepend
         }
         // Skips whole pages before the requested one, e.g. page index 2 with page size 10 skips 20
         // rows and takes rows 21 to 30.
-        var list = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();        
+        var list = await query.OrderBy(x => x.UserDefInfosFloorID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();        
         return new JsonResponse { IsSuccess = true, Data = list.ToUserDefInfosFloorIOModel(), PageIndex = pageIndex, PageSize = pageSize, TotalCount = total };
     }
     public async Task<JsonResponse> GetByIdAsync(long id, CancellationToken cancellationToken) 

@@ -35,7 +35,7 @@ public class UserDefInfosGeneralService : IUserDefInfosGeneralService, IScopedDe
         }
         // Page index counts from zero, so page index 3 with page size 25 skips 75 rows and returns
         // at most 25.
-        var list = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();        
+        var list = await query.OrderBy(x => x.UserDefInfosGeneralID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();        
         return new JsonResponse { IsSuccess = true, Data = list.ToUserDefInfosGeneralIOModel(), PageIndex = pageIndex, PageSize = pageSize, TotalCount = total };
     }
     public async Task<JsonResponse> GetByIdAsync(long id, CancellationToken cancellationToken) 

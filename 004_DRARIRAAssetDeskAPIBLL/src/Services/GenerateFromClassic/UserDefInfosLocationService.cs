@@ -35,7 +35,7 @@ public class UserDefInfosLocationService : IUserDefInfosLocationService, IScoped
         }
         // The offset is page size times page index, e.g. page index 1 with page size 50 skips 50
         // rows and returns rows 51 to 100.
-        var list = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();        
+        var list = await query.OrderBy(x => x.UserDefInfosLocationID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();        
         return new JsonResponse { IsSuccess = true, Data = list.ToUserDefInfosLocationIOModel(), PageIndex = pageIndex, PageSize = pageSize, TotalCount = total };
     }
     public async Task<JsonResponse> GetByIdAsync(long id, CancellationToken cancellationToken) 

@@ -35,7 +35,7 @@ public class UserDefInfosObjectAbstractService : IUserDefInfosObjectAbstractServ
         }
         // Page index starts at zero, so page index 4 with page size 20 skips 80 rows and takes the
         // next 20 at most.
-        var list = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();        
+        var list = await query.OrderBy(x => x.UserDefInfosObjectAbstractID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();        
         return new JsonResponse { IsSuccess = true, Data = list.ToUserDefInfosObjectAbstractIOModel(), PageIndex = pageIndex, PageSize = pageSize, TotalCount = total };
     }
     public async Task<JsonResponse> GetByIdAsync(long id, CancellationToken cancellationToken) 

@@ -42,7 +42,7 @@ public class UserDefInfosPurchaseProcessService : IUserDefInfosPurchaseProcessSe
                                         TotalCount = total };
         else
             return new JsonResponse { IsSuccess = true, 
-                                        Data = (await queryResult.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync()).ToUserDefInfosPurchaseProcessIOModel(), 
+                                        Data = (await queryResult.OrderBy(x => x.UserDefInfosPurchaseProcessID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync()).ToUserDefInfosPurchaseProcessIOModel(), 
                                         PageIndex = pageIndex, 
                                         PageSize = pageSize, 
                                         TotalCount = total };

@@ -42,7 +42,7 @@ public class UserDefInfosRoomService : IUserDefInfosRoomService, IScopedDependen
                                         TotalCount = total };
         else
             return new JsonResponse { IsSuccess = true, 
-                                        Data = (await queryResult.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync()).ToUserDefInfosRoomIOModel(), 
+                                        Data = (await queryResult.OrderBy(x => x.UserDefInfosRoomID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync()).ToUserDefInfosRoomIOModel(), 
                                         PageIndex = pageIndex, 
                                         PageSize = pageSize, 
                                         TotalCount = total };

@@ -46,7 +46,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             // Page indexes are zero-based, so the offset is pageSize times pageIndex; page 1 at
             // size 20 skips 20 rows. A page past the end yields an empty list while TotalCount
             // still reports every row.
-            var userDefInfosSWCatToObjectList = await result.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var userDefInfosSWCatToObjectList = await result.OrderBy(x => x.UserDefInfosSWCatToObjectID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
             return new JsonResponse
             {

@@ -46,7 +46,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             // Page indexes are zero-based, so the offset is pageSize times pageIndex; page 3 at
             // size 10 skips 30 rows. A page past the end yields an empty list while TotalCount
             // still reports every row.
-            var userDefInfosSWCatalogList = await result.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var userDefInfosSWCatalogList = await result.OrderBy(x => x.UserDefInfosSWCatalogID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
             return new JsonResponse
             {

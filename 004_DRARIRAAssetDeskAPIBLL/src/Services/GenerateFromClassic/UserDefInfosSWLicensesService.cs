@@ -44,6 +44,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             // The page index is zero-based. For example, with pageIndex 2 and pageSize 10, the
             // first 20 records are skipped and records 21 to 30 are returned.
             var res = await items
+                .OrderBy(x => x.UserDefInfosSWLicensesID)
                 .Skip(pageSize * pageIndex)
                 .Take(pageSize)
                 .ToListAsync();

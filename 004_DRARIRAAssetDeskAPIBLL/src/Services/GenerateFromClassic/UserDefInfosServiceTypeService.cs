@@ -42,7 +42,7 @@ public class UserDefInfosServiceTypeService : IUserDefInfosServiceTypeService, I
                                         TotalCount = total };
         else
             return new JsonResponse { IsSuccess = true, 
-                                        Data = (await queryResult.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync()).ToUserDefInfosServiceTypeIOModel(), 
+                                        Data = (await queryResult.OrderBy(x => x.UserDefInfosServiceTypeID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync()).ToUserDefInfosServiceTypeIOModel(), 
                                         PageIndex = pageIndex, 
                                         PageSize = pageSize, 
                                         TotalCount = total };

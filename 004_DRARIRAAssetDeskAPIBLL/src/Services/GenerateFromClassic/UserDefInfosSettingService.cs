@@ -56,7 +56,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             // Page indexes are zero-based, so the offset is pageSize times pageIndex; page 2 at
             // size 25 skips 50 rows. A page past the end yields an empty list while TotalCount
             // still reports every row.
-            var userDefInfosSettingList = await result.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var userDefInfosSettingList = await result.OrderBy(x => x.UserDefInfosSettingID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
             return new JsonResponse
             {

@@ -54,7 +54,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
             // pageIndex is zero-based: pageIndex 2 with pageSize 10 skips 20 rows and returns rows
             // 21 to 30.
-            var result = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var result = await query.OrderBy(x => x.UserRoleID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
             return new JsonResponse { IsSuccess = true, Data = result.ToUserRoleIOModel(), PageIndex = pageIndex, PageSize = pageSize, TotalCount = total };
         }

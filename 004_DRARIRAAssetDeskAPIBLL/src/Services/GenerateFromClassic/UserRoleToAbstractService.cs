@@ -51,7 +51,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                 };
             }
 
-            IEnumerable<UserRoleToAbstract> _result = await _tempUserRole.Skip(pageSize * pageIndex).Take(pageSize)
+            IEnumerable<UserRoleToAbstract> _result = await _tempUserRole.OrderBy(x => x.UserRoleToAbstractID).Skip(pageSize * pageIndex).Take(pageSize)
                                           .ToListAsync();
 
             return new JsonResponse()

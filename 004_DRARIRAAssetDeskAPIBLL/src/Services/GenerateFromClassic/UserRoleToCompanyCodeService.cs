@@ -62,7 +62,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                 var response = new JsonResponse<object>()
                 {
                     IsSuccess = true,
-                    Data = (await data.Skip(pageSize * pageIndex)
+                    Data = (await data.OrderBy(x => x.UserRoleToCompanyCodeID).Skip(pageSize * pageIndex)
                         .Take(pageSize).ToListAsync())
                         .ToUserRoleToCompanyCodeIOModel(),
                     PageIndex = pageIndex,

@@ -55,7 +55,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                 var response = new JsonResponse<object>()
                 {
                     IsSuccess = true,
-                    Data = (await data.Skip(pageSize * pageIndex)
+                    Data = (await data.OrderBy(x => x.UserRoleToDeviceGroupID).Skip(pageSize * pageIndex)
                         .Take(pageSize).ToListAsync())
                         .ToUserRoleToDeviceGroupIOModel(),
                     PageIndex = pageIndex,

@@ -42,7 +42,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
                 // Pages start at zero: pageIndex 2 with pageSize 10 skips 20 rows and returns at
                 // most the next 10.
-                var lst = await repoList.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+                var lst = await repoList.OrderBy(x => x.UserRoleToDeviceTypeID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
                 return new JsonResponse()
                 {

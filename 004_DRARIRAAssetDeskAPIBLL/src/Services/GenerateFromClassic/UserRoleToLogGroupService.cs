@@ -43,7 +43,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
                 // Zero-based paging: pageIndex 3 with pageSize 25 skips 75 rows and takes up to
                 // 25.
-                var lst = await repoList.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+                var lst = await repoList.OrderBy(x => x.UserRoleToLogGroupID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
                 return new JsonResponse()
                 {

@@ -50,7 +50,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
             // Pages are zero-based: pageIndex 2 with pageSize 20 skips 40 rows and returns rows 41
             // to 60.
-            var data = await userroletoreporttemplateQueryable.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var data = await userroletoreporttemplateQueryable.OrderBy(x => x.UserRoleToReportTemplateID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
             return new JsonResponse()
             {

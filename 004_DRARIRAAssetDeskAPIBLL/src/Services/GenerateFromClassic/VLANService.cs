@@ -38,7 +38,7 @@ public class VLANService : IVLANService, IScopedDependency
             };
         }
 
-        var list = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync(cancellationToken);
+        var list = await query.OrderBy(x => x.VLANID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync(cancellationToken);
         return new JsonResponse()
         {
             IsSuccess = true,

@@ -51,7 +51,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
             // Pages are zero-based: pageIndex 2 with pageSize 20 skips 40 rows and returns rows 41
             // to 60.
-            var data = await valueaddedtextQueryable.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var data = await valueaddedtextQueryable.OrderBy(x => x.ValueAddedTextID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
             return new JsonResponse()
             {

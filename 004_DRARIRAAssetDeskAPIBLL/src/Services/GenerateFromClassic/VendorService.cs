@@ -40,7 +40,7 @@ public class VendorService : IVendorService, IScopedDependency
             };
         }
 
-        var list = await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync(cancellationToken);
+        var list = await query.OrderBy(x => x.VendorID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync(cancellationToken);
         return new JsonResponse()
         {
             IsSuccess = true,

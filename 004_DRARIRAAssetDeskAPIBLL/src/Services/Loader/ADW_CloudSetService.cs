@@ -87,6 +87,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.Loader
             // Skips pageSize * pageIndex rows, so pageIndex is zero-based; for example pageIndex 2
             // with pageSize 20 returns rows 40 to 59.
             var data = await query
+                .OrderBy(x => x.ADW_CloudSetID)
                 .Skip(pageSize * pageIndex)
                 .Take(pageSize)
                 .ToListAsync();

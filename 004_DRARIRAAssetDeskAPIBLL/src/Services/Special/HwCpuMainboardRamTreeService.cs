@@ -62,7 +62,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.Special
             return new JsonResponse()
             {
                 IsSuccess = true,
-                Data = (await query.Skip(pageSize * pageIndex).Take(pageSize).ToListAsync()).ToHWBaseBoardIOModel(),
+                Data = (await query.OrderBy(x => x.HWBaseBoardID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync()).ToHWBaseBoardIOModel(),
                 PageIndex = pageIndex,
                 PageSize = pageSize,
                 TotalCount = total
