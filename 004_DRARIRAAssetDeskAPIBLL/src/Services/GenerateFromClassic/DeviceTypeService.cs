@@ -49,7 +49,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                 return new JsonResponse
                     { IsSuccess = true, Data = (await deviceTypeList.ToListAsync()).ToDeviceTypeIOModel(), PageIndex = 0, PageSize = total, TotalCount = total };
 
-            List<DeviceType> deviceTypes = await deviceTypeList.Skip(pageSize * (pageIndex)).Take(pageSize).ToListAsync();
+            List<DeviceType> deviceTypes = await deviceTypeList.OrderBy(x => x.DeviceTypeID).Skip(pageSize * (pageIndex)).Take(pageSize).ToListAsync();
 
             return new JsonResponse
                 { IsSuccess = true, Data = deviceTypes.ToDeviceTypeIOModel(), PageIndex = pageIndex, PageSize = pageSize, TotalCount = total };

@@ -46,7 +46,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                 return new JsonResponse
                     { IsSuccess = true, Data = (await deviceUsageList.ToListAsync()).ToDeviceUsageIOModel(), PageIndex = 0, PageSize = total, TotalCount = total };
 
-            List<DeviceUsage> deviceUsages = await deviceUsageList.Skip(pageSize * (pageIndex)).Take(pageSize).ToListAsync();
+            List<DeviceUsage> deviceUsages = await deviceUsageList.OrderBy(x => x.DeviceUsageID).Skip(pageSize * (pageIndex)).Take(pageSize).ToListAsync();
 
             return new JsonResponse
                 { IsSuccess = true, Data = deviceUsages.ToDeviceUsageIOModel(), PageIndex = pageIndex, PageSize = pageSize, TotalCount = total };

@@ -44,7 +44,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             // pageIndex is zero-based, so page 2 with a page size of 20 skips 40 rows and returns
             // rows 41 to 60.
             var skipResults = pageSize * pageIndex;
-            var paginated = await items.Skip(skipResults).Take(pageSize).ToListAsync();
+            var paginated = await items.OrderBy(x => x.RoomPlanObjectID).Skip(skipResults).Take(pageSize).ToListAsync();
             return new JsonResponse
             {
                 IsSuccess = true,

@@ -42,7 +42,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             }
             // pageIndex is zero-based, so page 1 with a page size of 50 skips the first 50 rows.
             var skipResults = pageSize * pageIndex;
-            var paginated = await items.Skip(skipResults).Take(pageSize).ToListAsync();
+            var paginated = await items.OrderBy(x => x.RoomPlanPointID).Skip(skipResults).Take(pageSize).ToListAsync();
             return new JsonResponse
             {
                 IsSuccess = true,

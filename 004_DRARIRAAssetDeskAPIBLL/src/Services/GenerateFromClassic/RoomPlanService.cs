@@ -42,7 +42,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             }
             // pageIndex is zero-based, so page 3 with a page size of 10 skips 30 rows.
             var skipResults = pageSize * pageIndex;
-            var paginated = await items.Skip(skipResults).Take(pageSize).ToListAsync();
+            var paginated = await items.OrderBy(x => x.RoomPlanID).Skip(skipResults).Take(pageSize).ToListAsync();
             return new JsonResponse
             {
                 IsSuccess = true,
