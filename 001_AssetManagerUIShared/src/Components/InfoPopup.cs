@@ -123,8 +123,7 @@ public class InfoPopup : ComponentBase
             await popupMessageBox.ShowError(response, jsonResponse?.Message);
         }
 
-        var result = await _taskCompletionSource.Task;
-        return result;
+        return await _taskCompletionSource.Task;
     }
 
     private async Task ButtonCancelClick()

@@ -375,9 +375,7 @@ namespace AssetManagerUI.Shared.Components {
         {
             var token = await LocalStorage.GetItemAsStringAsync("accessToken");
 
-            var args1 = args?.Node?.DataItem;
-
-            await NodeLoadAsync(args1);
+            await NodeLoadAsync(args?.Node?.DataItem);
         }
 
         /// <summary>

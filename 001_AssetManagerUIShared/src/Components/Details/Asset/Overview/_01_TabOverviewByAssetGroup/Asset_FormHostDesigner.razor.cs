@@ -696,8 +696,7 @@ public class Asset_FormHostDesigner : DRARIRAEditFormTemplateAPI
         {
             // A changed tree forces a full page load of the node so the tree and this tab are
             // rebuilt. For example, TreeNodeID 42 gives "/42".
-            var test = $"/{NodeDetailInfo?.TreeNodeID}";
-            Navigation.NavigateTo(test, forceLoad: true);
+            Navigation.NavigateTo($"/{NodeDetailInfo?.TreeNodeID}", forceLoad: true);
         }
 
         // The toast appears only when something was saved; NoEntrys stays silent.

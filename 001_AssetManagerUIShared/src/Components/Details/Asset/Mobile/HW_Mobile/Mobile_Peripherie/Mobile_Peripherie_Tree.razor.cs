@@ -163,8 +163,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Mobile.HW_Mobile.Mobile
         {
             // Selecting the root node yields no HWMobileCameraIOModel, so null is passed on to the
             // parent.
-            EventCallback<HWMobileCameraIOModel> tet = OnTreeNodeSelect;
-            await tet.InvokeAsync(args?.Node?.DataItem?.NodeData as HWMobileCameraIOModel);
+            await OnTreeNodeSelect.InvokeAsync(args?.Node?.DataItem?.NodeData as HWMobileCameraIOModel);
         }
     }
 }
