@@ -142,7 +142,7 @@ public class Hw_CpuBoardRam_Tree : ComponentBase
                         // are placed by slot number, and empty slots still get a node.
                         if (result.Data.MainBoard?.MemSlotsAvailable > 0 && ram.RamList != null && ram.RamList.Any())
                         {
-                            treeViewData.Add(new TreeDetailData("RAM", (long)3, null, true, null, rootNodeName, null));
+                            treeViewData.Add(new TreeDetailData("RAM", 3L, null, true, null, rootNodeName, null));
 
                             Dictionary<int, HWPhysMemIOModel> dictTreeNodes = new Dictionary<int, HWPhysMemIOModel>();
 
@@ -187,7 +187,7 @@ public class Hw_CpuBoardRam_Tree : ComponentBase
                         }
                         else if (result.Data.MainBoard?.MemSlotsAvailable > 0 && ram.RamList != null && !ram.RamList.Any())
                         {
-                            treeViewData.Add(new TreeDetailData("RAM", (long)3, null, true, null, rootNodeName, null));
+                            treeViewData.Add(new TreeDetailData("RAM", 3L, null, true, null, rootNodeName, null));
 
                             for (int i = 0; i < result.Data.MainBoard.MemSlotsAvailable; i++)
                             {
@@ -203,7 +203,7 @@ public class Hw_CpuBoardRam_Tree : ComponentBase
                         }
                         else if (result.Data.MainBoard?.MemSlotsAvailable == null && ram.RamList != null && ram.RamList.Any())
                         {
-                            treeViewData.Add(new TreeDetailData("RAM (?? Slots)", (long)3, null, true, null, rootNodeName, null));
+                            treeViewData.Add(new TreeDetailData("RAM (?? Slots)", 3L, null, true, null, rootNodeName, null));
 
                             for (int i = 0; i < ram.RamList.Count; i++)
                             {
