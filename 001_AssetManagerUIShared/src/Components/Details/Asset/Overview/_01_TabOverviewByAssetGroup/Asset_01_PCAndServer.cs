@@ -254,7 +254,7 @@ public class Asset_01_PCAndServer : ComponentBase
         }
         // Because && binds tighter than ||, the object-level part allows editing when ObjectRight
         // is null or equals 3. The user also needs right 23 in RightsList.
-        Right_Editable = RightsList.Contains(RightUpdateDetailsOnItemPage) && (NodeDetailInfo?.ObjectRight != null && NodeDetailInfo?.ObjectRight == 3 || NodeDetailInfo?.ObjectRight == null);
+        Right_Editable = RightsList.Contains(RightUpdateDetailsOnItemPage) && (NodeDetailInfo?.ObjectRight != null && NodeDetailInfo?.ObjectRight == ObjectRightOpts.FullControl || NodeDetailInfo?.ObjectRight == null);
         // Read access depends only on right 196. It does not depend on ObjectRight.
         Right_Readable = RightsList.Contains(RightViewDetailsOnItemPage);
         return Task.CompletedTask;
@@ -441,7 +441,7 @@ public class Asset_01_PCAndServer : ComponentBase
             builder.AddAttribute(69, "class", "flex px-10 pb-6");
             // The ObjectRight test repeats the one in CheckRights. The change history button only
             // appears together with Edit, so users without edit rights cannot open it from here.
-            if (ShowBtnEdit && Right_Editable && (NodeDetailInfo?.ObjectRight == null || NodeDetailInfo.ObjectRight == 3))
+            if (ShowBtnEdit && Right_Editable && (NodeDetailInfo?.ObjectRight == null || NodeDetailInfo.ObjectRight == ObjectRightOpts.FullControl))
             {
                 builder.OpenElement(70, "div");
                 builder.AddAttribute(71, "class", "flex gap-x-6");

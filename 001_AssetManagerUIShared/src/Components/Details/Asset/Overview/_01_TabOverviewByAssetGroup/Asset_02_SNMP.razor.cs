@@ -230,7 +230,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Overview._01_TabOvervie
 
             // Editing needs right 23 in the user's list and an object right that is either unset
             // or exactly 3. The Edit button repeats the same object-right test.
-            Right_Editable = RightsList.Contains(23) && (NodeDetailInfo?.ObjectRight == null || NodeDetailInfo?.ObjectRight == 3);
+            Right_Editable = RightsList.Contains(23) && (NodeDetailInfo?.ObjectRight == null || NodeDetailInfo?.ObjectRight == ObjectRightOpts.FullControl);
 
             // Reading depends only on right 196, independent of the object right.
             Right_Readable = RightsList.Contains(196);
@@ -410,7 +410,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Overview._01_TabOvervie
 
                 // Edit and Change History share this condition. Both are hidden while editing,
                 // because Edit_Click clears ShowBtnEdit.
-                if (ShowBtnEdit && Right_Editable && (NodeDetailInfo?.ObjectRight == null || NodeDetailInfo?.ObjectRight == 3))
+                if (ShowBtnEdit && Right_Editable && (NodeDetailInfo?.ObjectRight == null || NodeDetailInfo?.ObjectRight == ObjectRightOpts.FullControl))
                 {
                     builder.OpenElement(79, "div");
                     builder.AddAttribute(80, "class", "flex gap-x-6");

@@ -248,7 +248,7 @@ public partial class Asset_03_Unmanaged
         // Editing needs right 23, and the object right must be either unset or 3. The markup
         // checks the object right again before showing the Edit button.
         Right_Editable = RightsList.Contains(23)
-            && (NodeDetailInfo?.ObjectRight == null || NodeDetailInfo?.ObjectRight == 3);
+            && (NodeDetailInfo?.ObjectRight == null || NodeDetailInfo?.ObjectRight == ObjectRightOpts.FullControl);
 
         // Viewing needs right 196. Without it, the markup renders nothing but the history popup.
         Right_Readable = RightsList.Contains(196);

@@ -278,7 +278,7 @@ public class Asset_04_Managed : ComponentBase
 
         // Editing needs right 23 and an object right that is null or 3. Reading only needs right
         // 196.
-        Right_Editable = RightsList.Contains(23) && (NodeDetailInfo?.ObjectRight == null || NodeDetailInfo.ObjectRight == 3);
+        Right_Editable = RightsList.Contains(23) && (NodeDetailInfo?.ObjectRight == null || NodeDetailInfo.ObjectRight == ObjectRightOpts.FullControl);
 
         Right_Readable = RightsList.Contains(196);
 
@@ -455,7 +455,7 @@ public class Asset_04_Managed : ComponentBase
 
             // The object right check repeats the one in CheckRights. Edit and history need demo
             // mode off, the edit right and that object right.
-            if (ShowBtnEdit && Right_Editable && (NodeDetailInfo?.ObjectRight == null || NodeDetailInfo.ObjectRight == 3))
+            if (ShowBtnEdit && Right_Editable && (NodeDetailInfo?.ObjectRight == null || NodeDetailInfo.ObjectRight == ObjectRightOpts.FullControl))
             {
                 __builder.OpenElement(410, "div");
                 __builder.AddAttribute(411, "class", "flex gap-x-6");

@@ -265,7 +265,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Overview._01_TabOvervie
             Right_Editable = RightsList.Contains((short)ObjectRightsCategoryDocNameEnum.V_Object_02_AssetGroup_12_6_Asset_05_Mobile)
                                ? NodeDetailInfo?.ObjectRight == default
                                  ? true
-                                 : NodeDetailInfo?.ObjectRight == 3
+                                 : NodeDetailInfo?.ObjectRight == ObjectRightOpts.FullControl
                                : false;
             Right_Readable = RightsList.Contains((short)ObjectRightsCategoryDocNameEnum.V_Object_10_AssetGroup_20_236_Read);
             return Task.CompletedTask;
@@ -411,7 +411,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Overview._01_TabOvervie
                 // neither Edit nor Change History is shown.
                 var objectRightAllowsEdit = NodeDetailInfo?.ObjectRight == default
                                             ? true
-                                            : NodeDetailInfo?.ObjectRight == 3;
+                                            : NodeDetailInfo?.ObjectRight == ObjectRightOpts.FullControl;
                 if (ShowBtnEdit && Right_Editable && objectRightAllowsEdit)
                 {
                     builder.OpenElement(72, "div");

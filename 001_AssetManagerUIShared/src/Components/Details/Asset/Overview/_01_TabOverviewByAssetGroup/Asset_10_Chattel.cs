@@ -247,7 +247,7 @@ public class Asset_10_Chattel : ComponentBase
 
         // Editing needs the edit right, and the node's object right must be either unset or
         // exactly 3.
-        Right_Editable = RightsList.Contains((int)UserRights.AssetChattelDetailEdit) && (NodeDetailInfo?.ObjectRight == null || NodeDetailInfo?.ObjectRight == 3);
+        Right_Editable = RightsList.Contains((int)UserRights.AssetChattelDetailEdit) && (NodeDetailInfo?.ObjectRight == null || NodeDetailInfo?.ObjectRight == ObjectRightOpts.FullControl);
         Right_Readable = RightsList.Contains((int)UserRights.AssetChattelDetail);
 
         return Task.CompletedTask;
@@ -373,7 +373,7 @@ public class Asset_10_Chattel : ComponentBase
 
             // This repeats the object-right test from CheckRights, so both conditions must be kept
             // in step.
-            if (ShowBtnEdit && Right_Editable && (NodeDetailInfo?.ObjectRight == null || NodeDetailInfo?.ObjectRight == 3))
+            if (ShowBtnEdit && Right_Editable && (NodeDetailInfo?.ObjectRight == null || NodeDetailInfo?.ObjectRight == ObjectRightOpts.FullControl))
             {
                 builder.OpenElement(44, "div");
                 builder.AddAttribute(45, "class", "flex gap-x-6");

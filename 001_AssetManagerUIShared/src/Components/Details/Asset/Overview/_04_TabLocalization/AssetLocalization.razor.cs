@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using AssetManagerUI.Shared.Components.Details.Common;
 using Blazored.LocalStorage;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
+using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Class;
 using DRARIRA.AssetDesk.Controls.Controllers;
@@ -133,7 +134,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Overview._04_TabLocaliz
             }
             // Right code 25 must be in the list. The object right must also be unset or equal to
             // 3. Otherwise the Edit button stays hidden.
-            Right_Editable = RightsList.Contains(25) && (NodeDetailInfo?.ObjectRight == null || NodeDetailInfo.ObjectRight == 3);
+            Right_Editable = RightsList.Contains(25) && (NodeDetailInfo?.ObjectRight == null || NodeDetailInfo.ObjectRight == ObjectRightOpts.FullControl);
             return Task.CompletedTask;
         }
 

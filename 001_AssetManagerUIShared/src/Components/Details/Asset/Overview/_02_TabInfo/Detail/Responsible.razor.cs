@@ -237,7 +237,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Overview._02_TabInfo.De
                 Right_Readable = false;
                 return Task.CompletedTask;
             }
-            Right_Editable = (RightsList.Contains((int)DRARIRARights.ChangeOrganisationRights) && (NodeDetailInfo?.ObjectRight == null || NodeDetailInfo?.ObjectRight == 3));
+            Right_Editable = (RightsList.Contains((int)DRARIRARights.ChangeOrganisationRights) && (NodeDetailInfo?.ObjectRight == null || NodeDetailInfo?.ObjectRight == ObjectRightOpts.FullControl));
             Right_Readable = RightsList.Contains((int)DRARIRARights.ChangeOrganisationLogin);
             return Task.CompletedTask;
         }

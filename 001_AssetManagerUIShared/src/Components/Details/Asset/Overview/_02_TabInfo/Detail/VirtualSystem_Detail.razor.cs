@@ -253,7 +253,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Overview._02_TabInfo.De
 
             // Editing needs right 197 in the list. The node's ObjectRight must also be null or 3.
             Right_Editable = RightsList.Contains(197)
-                && (NodeDetailInfo?.ObjectRight == null || NodeDetailInfo.ObjectRight == 3);
+                && (NodeDetailInfo?.ObjectRight == null || NodeDetailInfo.ObjectRight == ObjectRightOpts.FullControl);
 
             return Task.CompletedTask;
         }
