@@ -84,16 +84,16 @@ public class MainLayout : LayoutComponentBase
         try
         {
         var authState = await AuthenticationStateProvider.GetAuthenticationStateAsync();
-        var user1 = authState.User;
-        if (user1?.Identity != null && user1.Identity.IsAuthenticated)
+        var user = authState.User;
+        if (user?.Identity != null && user.Identity.IsAuthenticated)
         {
             if (User != null)
             {
-                User.EmployeeFullName = user1.FindFirst(c => c.Type == "UserFullName")?.Value;
-                User.UserName = user1.FindFirst(c => c.Type == "UserName")?.Value ?? string.Empty;
+                User.EmployeeFullName = user.FindFirst(c => c.Type == "UserFullName")?.Value;
+                User.UserName = user.FindFirst(c => c.Type == "UserName")?.Value ?? string.Empty;
                 // A missing UserAdminID claim gives 0, the same as the default user. A claim value
                 // that is not an integer throws FormatException.
-                User.UserID = int.Parse(user1.FindFirst(c => c.Type == "UserAdminID")?.Value ?? "0");
+                User.UserID = int.Parse(user.FindFirst(c => c.Type == "UserAdminID")?.Value ?? "0");
             }
 
             var apiClient = await apiHttpClient.GetAuthenticatedClient(false);

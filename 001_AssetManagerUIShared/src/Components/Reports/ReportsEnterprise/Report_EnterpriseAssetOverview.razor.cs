@@ -265,12 +265,12 @@ namespace AssetManagerUI.Shared.Components.Reports.ReportsEnterprise
 
 				// Rows arrive as ExpandoObject, so only the first item of SelectedDataItems is
 				// used; a multi-row selection shows history for one asset only.
-				System.Dynamic.ExpandoObject catSelected = DRARIRAReportGrid.SelectedDataItems?.FirstOrDefault() as ExpandoObject;
-				if (catSelected != null)
+				System.Dynamic.ExpandoObject selectedRow = DRARIRAReportGrid.SelectedDataItems?.FirstOrDefault() as ExpandoObject;
+				if (selectedRow != null)
 				{
 					// An ExpandoObject implements IDictionary<string, object>, which allows lookup
 					// of the column values by property name.
-					IDictionary<string, object> eoDict = catSelected as IDictionary<string, object>;
+					IDictionary<string, object> eoDict = selectedRow as IDictionary<string, object>;
 
 					// The casts assume the row holds a string name and a boxed long (or null) ID.
 					// Any other boxed type, such as an int, throws InvalidCastException here.

@@ -123,19 +123,19 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Hardware.HW_Adapter
                         // Type holds the enum member name as a string, so a card is grouped only
                         // when it matches one of these three names exactly. A card of any other
                         // type is left out of the tree.
-                        var _classHW = _ret?.Data?.Where(x => x.Type == HW_AdapterType.NET.ToString()).ToList();
-                        var _classSound = _ret?.Data?.Where(x => x.Type == HW_AdapterType.SOUND.ToString()).ToList();
-                        var _classOthers = _ret?.Data?.Where(x => x.Type == HW_AdapterType.VIDEO.ToString()).ToList();
+                        var networkCards = _ret?.Data?.Where(x => x.Type == HW_AdapterType.NET.ToString()).ToList();
+                        var soundCards = _ret?.Data?.Where(x => x.Type == HW_AdapterType.SOUND.ToString()).ToList();
+                        var videoCards = _ret?.Data?.Where(x => x.Type == HW_AdapterType.VIDEO.ToString()).ToList();
 
                         //新建一組節點
-                        if (_classHW is not null && _classHW.Any())
+                        if (networkCards is not null && networkCards.Any())
                         {
                             // Group nodes use fixed IDs 1, 2 and 3 and a null parent. Every group
                             // also shares the key "root", so selectTreeID never leaves "root"
                             // while no card is found.
                             treeViewData.Add(new TreeDetailData(LocalizationDetailRESX.Network, 1, null, true, NodeData: null, SearchKey: "root"));
 
-                            foreach (var item in _classHW)
+                            foreach (var item in networkCards)
                             {
                                 // Find returns the first node with this ID.
                                 TreeDetailData? TreeRoot = treeViewData.Find(x => x.TreeNodeID == 1);
@@ -152,11 +152,11 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Hardware.HW_Adapter
                                 }
                             }
                         }
-                        if (_classSound is not null && _classSound.Any())
+                        if (soundCards is not null && soundCards.Any())
                         {
                             treeViewData.Add(new TreeDetailData(LocalizationDetailRESX.Audio, 2, null, true, NodeData: null, SearchKey: "root"));
 
-                            foreach (var item in _classSound)
+                            foreach (var item in soundCards)
                             {
                                 TreeDetailData? TreeRoot = treeViewData.Find(x => x.TreeNodeID == 2);
 
@@ -173,11 +173,11 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Hardware.HW_Adapter
                             }
                         }
 
-                        if (_classOthers is not null && _classOthers.Any())
+                        if (videoCards is not null && videoCards.Any())
                         {
                             treeViewData.Add(new TreeDetailData(LocalizationDetailRESX.Video, 3, null, true, NodeData: null, SearchKey: "root"));
 
-                            foreach (var item in _classOthers)
+                            foreach (var item in videoCards)
                             {
                                 TreeDetailData? TreeRoot = treeViewData.Find(x => x.TreeNodeID == 3);
 

@@ -164,24 +164,24 @@ public class Hw_CpuBoardRam_Tree : ComponentBase
 
                             for (int i = 0; i < result.Data.MainBoard.MemSlotsAvailable; i++)
                             {
-                                string hwPhysId = $"Slot {i + 1}";
-                                var treeItemText = hwPhysId;
+                                string slotName = $"Slot {i + 1}";
+                                var treeItemText = slotName;
                                 if (dictTreeNodes.ContainsKey(i))
                                 {
                                     treeItemText += $"{((dictTreeNodes[i].DeviceLocator ?? dictTreeNodes[i].Tag))}";
                                     // Key "Slot n" is unique only within this loop. The node ID is
                                     // the module's HWPhysMemID.
-                                    treeViewData.Find(x => x.TreeNodeID == 3)?.Children.Add(new TreeDetailData(treeItemText, dictTreeNodes[i].HWPhysMemID, 3, false, new RamInfo { RamData = dictTreeNodes[i], SumMem = ram.SumMem }, hwPhysId, null));
+                                    treeViewData.Find(x => x.TreeNodeID == 3)?.Children.Add(new TreeDetailData(treeItemText, dictTreeNodes[i].HWPhysMemID, 3, false, new RamInfo { RamData = dictTreeNodes[i], SumMem = ram.SumMem }, slotName, null));
                                 }
                                 else
                                 {
                                     // An empty slot has node ID 0 and no node data.
-                                    treeViewData.Find(x => x.TreeNodeID == 3)?.Children.Add(new TreeDetailData(treeItemText, 0, 3, false, null, hwPhysId, null));
+                                    treeViewData.Find(x => x.TreeNodeID == 3)?.Children.Add(new TreeDetailData(treeItemText, 0, 3, false, null, slotName, null));
                                 }
 
                                 if (FocusedRowKey == rootNodeName)
                                 {
-                                    FocusedRowKey = hwPhysId;
+                                    FocusedRowKey = slotName;
                                 }
                             }
                         }
@@ -191,13 +191,13 @@ public class Hw_CpuBoardRam_Tree : ComponentBase
 
                             for (int i = 0; i < result.Data.MainBoard.MemSlotsAvailable; i++)
                             {
-                                string hwPhysId = $"Slot {i + 1}";
+                                string slotName = $"Slot {i + 1}";
 
-                                treeViewData.Find(x => x.TreeNodeID == 3)?.Children.Add(new TreeDetailData(hwPhysId, 0, 3, false, null, hwPhysId, null));
+                                treeViewData.Find(x => x.TreeNodeID == 3)?.Children.Add(new TreeDetailData(slotName, 0, 3, false, null, slotName, null));
 
                                 if (FocusedRowKey == rootNodeName)
                                 {
-                                    FocusedRowKey = hwPhysId;
+                                    FocusedRowKey = slotName;
                                 }
                             }
                         }
@@ -207,8 +207,8 @@ public class Hw_CpuBoardRam_Tree : ComponentBase
 
                             for (int i = 0; i < ram.RamList.Count; i++)
                             {
-                                var tmp = ram.RamList[i].DeviceLocator ?? ram.RamList[i].Tag;
-                                treeViewData.Find(x => x.TreeNodeID == 3)?.Children.Add(new TreeDetailData(tmp ?? string.Empty, ram.RamList[i].HWPhysMemID, 3, false, new RamInfo { RamData = ram.RamList[i], SumMem = ram.SumMem }, $"{ram.RamList[i].HWPhysMemID}", null));
+                                var treeItemText = ram.RamList[i].DeviceLocator ?? ram.RamList[i].Tag;
+                                treeViewData.Find(x => x.TreeNodeID == 3)?.Children.Add(new TreeDetailData(treeItemText ?? string.Empty, ram.RamList[i].HWPhysMemID, 3, false, new RamInfo { RamData = ram.RamList[i], SumMem = ram.SumMem }, $"{ram.RamList[i].HWPhysMemID}", null));
                                 if (FocusedRowKey == rootNodeName)
                                 {
                                     FocusedRowKey = $"{ram.RamList[i].HWPhysMemID}";

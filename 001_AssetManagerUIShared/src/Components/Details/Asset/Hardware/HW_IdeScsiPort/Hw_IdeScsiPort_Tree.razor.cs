@@ -88,14 +88,14 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Hardware.HW_IdeScsiPort
             // factory, and the same task is passed to ShowError when the call fails.
             HttpClient client = await apiHttpClient.GetAuthenticatedClient();
             var res = client.GetAsync($"HWIdeScsiPort/GetByAssetId/{DetailDataInfo.PKID}");
-            var res2 = await apiHttpClient.GetFromJsonAsync<JsonResponse<List<HWIdeScsiPortIOModel>>>(res);
+            var result = await apiHttpClient.GetFromJsonAsync<JsonResponse<List<HWIdeScsiPortIOModel>>>(res);
 
-            if (res2?.IsSuccess == true)
+            if (result?.IsSuccess == true)
             {
-                var items = res2.Data?.Where(x => x.InterfaceType != null).ToList();
+                var items = result.Data?.Where(x => x.InterfaceType != null).ToList();
                 // Rows without an InterfaceType are not attached to any controller. They are
                 // grouped under category nodes at the root.
-                var items2 = res2.Data?.Where(x => x.InterfaceType == null).ToList();
+                var items2 = result.Data?.Where(x => x.InterfaceType == null).ToList();
 
                 if (items != null)
                 {
@@ -213,7 +213,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Hardware.HW_IdeScsiPort
 
                 await InvokeAsync(StateHasChanged);
             }
-            else if (res2?.ErrorCode == System.Net.HttpStatusCode.Unauthorized)
+            else if (result?.ErrorCode == System.Net.HttpStatusCode.Unauthorized)
             {
                 // On a 401 response the stored access token is removed, and a forced full reload
                 // goes to the login redirect so that no stale client state is kept.
@@ -222,7 +222,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Hardware.HW_IdeScsiPort
             }
             else
             {
-                await PopupMessageBox.ShowError(res, res2?.Message);
+                await PopupMessageBox.ShowError(res, result?.Message);
 
             }
             #endregion

@@ -88,10 +88,10 @@ public class Hw_Peripherie_Tree : ComponentBase
             _treedetail?.ClearNodes();
 
 
-            // "root" is the value of the root node; sSelectTemp keeps it so the loop can tell
+            // "root" is the value of the root node; rootNodeName keeps it so the loop can tell
             // whether a device has been picked yet.
             string sSelect = "root";
-            string sSelectTemp = sSelect;
+            string rootNodeName = sSelect;
             var client = await apiHttpClient.GetAuthenticatedClient();
             // The request task is not awaited here; it is passed on so the helper can await it and
             // the error popup can use the response.
@@ -117,7 +117,7 @@ public class Hw_Peripherie_Tree : ComponentBase
 
                         // Only the first device changes sSelect, so the first child in the
                         // returned order becomes the selected node.
-                        if (sSelect == sSelectTemp)
+                        if (sSelect == rootNodeName)
                         {
                             sSelect = rHWPeripherieIOModel.HWPeripherieID.ToString();
                         }

@@ -105,8 +105,8 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Network.NW_Access
 
             // "root" is the root node's key and doubles as the "nothing picked yet" marker for
             // selectedNode.
-            string smaxselectedNode = "root";
-            string selectedNode = smaxselectedNode;
+            string rootNodeName = "root";
+            string selectedNode = rootNodeName;
 
             try
             {
@@ -125,7 +125,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Network.NW_Access
                         // The root node (ID 0, no parent) is added only when at least one card
                         // came back, so an empty result leaves the tree empty.
                         treeViewData.Add(new TreeDetailData(Resources.LocalizationDetailRESX.NetworkCards, 
-                            0, null,  true, null, smaxselectedNode));
+                            0, null,  true, null, rootNodeName));
 
                         foreach (var item in apiResponse.Data)
                         {
@@ -137,7 +137,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Network.NW_Access
                             parent.Children.Add(new TreeDetailData(item.Descr ?? item.NWAccessID.ToString(), item.NWAccessID, 0, false, item, item.NWAccessID.ToString()));
                             // Only the first card is preselected; for cards 7 and 9, selectedNode
                             // becomes "7".
-                            if (selectedNode == smaxselectedNode)
+                            if (selectedNode == rootNodeName)
                             {
                                 selectedNode = item.NWAccessID.ToString();
                             }

@@ -99,12 +99,12 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Overview._02_TabInfo {
                 // "root" doubles as the "nothing chosen yet" marker. Each later check compares
                 // against it so that only the first applicable section becomes the default
                 // selection.
-                string sselectednode = "root";
-                treeselectedKey = sselectednode;
+                string rootNodeName = "root";
+                treeselectedKey = rootNodeName;
                 // The root gets ID 0 and no parent, and every top-level section is looked up
                 // through that ID. The fourth argument is true only for the root and the
                 // networking node, the two nodes that receive children.
-                treeViewData.Add(new TreeDetailData(LocalizationRESX.TabAssetInfo, 0, null, true, null, sselectednode));
+                treeViewData.Add(new TreeDetailData(LocalizationRESX.TabAssetInfo, 0, null, true, null, rootNodeName));
                 switch (NodeDetailInfo.AssetType_AssetGroupID) {
                     // PC情報の場合
                     case (int)TypeOfAssetGroup.DEVICE_PERSONAL_COMPUTER:
@@ -116,7 +116,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Overview._02_TabInfo {
                             }
                         }
                         // Chassis becomes the default selection for computers.
-                        if (treeselectedKey == sselectednode) {
+                        if (treeselectedKey == rootNodeName) {
                             treeselectedKey = "chassis";
                         }
 
@@ -223,7 +223,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Overview._02_TabInfo {
                                 dNode.Children.Add(new TreeDetailData(LocalizationRESX.InfoScanInformation, 10, 0, false, "scan", "scan"));
                             }
                         }
-                        if (treeselectedKey == sselectednode) {
+                        if (treeselectedKey == rootNodeName) {
                             treeselectedKey = "scan";
                         }
 
@@ -250,7 +250,7 @@ namespace AssetManagerUI.Shared.Components.Details.Asset.Overview._02_TabInfo {
 
                 // This is reached with "root" still set only when the asset group matched neither
                 // case. The key is then set to "rs" whether or not that section was added.
-                if (treeselectedKey == sselectednode) {
+                if (treeselectedKey == rootNodeName) {
                     treeselectedKey = "rs";
                 }
                 // InvokeAsync keeps the re-render on the renderer's synchronization context after
