@@ -81,7 +81,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services
                 };
             }
 
-            var isTradeNotExist = new UserAdmin
+            var newUser = new UserAdmin
             {
                 UserFullName = model?.UserFullName,
                 Email = model?.Email,
@@ -94,10 +94,10 @@ namespace DRARIRA.AssetDesk.API.BLL.Services
             if (!string.IsNullOrWhiteSpace(model?.UserPassword))
             {
                 var password = this._cryptoService.Hash(model.UserPassword);
-                isTradeNotExist.UserPasswordForWeb = password;
+                newUser.UserPasswordForWeb = password;
             }
 
-            await _useradminRepository.AddAsync(isTradeNotExist, cancellationToken, saveNow: true);
+            await _useradminRepository.AddAsync(newUser, cancellationToken, saveNow: true);
 
             var causin = await LoginAsync(new UserLoginIOModel
             {
@@ -257,7 +257,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services
 
                         await _adTrackerSetService.SetActiveDirectoryUseSSL(cancellationToken);
 
-                        var rigthids = _rightsToUserRoleRepository
+                        var rightIds = _rightsToUserRoleRepository
                             .GetAsync(x => userRoleIds.Contains(x.UserRoleID), cancellationToken)
                             .Select(x => x.RightAssetDeskID)
                             .Distinct()
@@ -275,7 +275,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services
                                 Description = user?.Description,
                                 Email = user?.Email,
                                 PhoneNumber = user?.Phone,
-                                RightsList = rigthids,
+                                RightsList = rightIds,
                                 EmployeeID = user?.EmployeeID,
                                 EmployeeFullName = user?.UserFullName
                             }

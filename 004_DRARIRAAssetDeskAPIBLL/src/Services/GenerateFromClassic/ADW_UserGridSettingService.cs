@@ -30,27 +30,27 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
         public async Task<JsonResponse> GetAsync(CancellationToken cancellationToken, int pageIndex, int pageSize)
         {
-            var _tmpQuery = _aDW_UserGridSettingRepository.GetAsync(x => true, cancellationToken);
-            int total = _tmpQuery.Count();
+            var query = _aDW_UserGridSettingRepository.GetAsync(x => true, cancellationToken);
+            int total = query.Count();
 
             if (pageSize == -1)
             {
                 return new JsonResponse()
                 {
                     IsSuccess = true,
-                    Data = (await _tmpQuery.ToListAsync()).ToADW_UserGridSettingIOModel(),
+                    Data = (await query.ToListAsync()).ToADW_UserGridSettingIOModel(),
                     PageIndex = 0,
                     PageSize = total,
                     TotalCount = total
                 };
             }
 
-            var _Itmp = await _tmpQuery.OrderBy(x => x.ADW_UserGridSettingID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var items = await query.OrderBy(x => x.ADW_UserGridSettingID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
             return new JsonResponse()
             {
                 IsSuccess = true,
-                Data = _Itmp.ToADW_UserGridSettingIOModel(),
+                Data = items.ToADW_UserGridSettingIOModel(),
                 PageIndex = pageIndex,
                 PageSize = pageSize,
                 TotalCount = total

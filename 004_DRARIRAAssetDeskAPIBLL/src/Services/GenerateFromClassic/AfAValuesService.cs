@@ -22,27 +22,27 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
         public async Task<JsonResponse> GetAsync(CancellationToken cancellationToken, int pageIndex, int pageSize)
         {
-            var _tmpQuery = _afAValuesRepository.GetAsync(x => true, cancellationToken);
-            int total = _tmpQuery.Count();
+            var query = _afAValuesRepository.GetAsync(x => true, cancellationToken);
+            int total = query.Count();
 
             if (pageSize == -1)
             {
                 return new JsonResponse()
                 {
                     IsSuccess = true,
-                    Data = (await _tmpQuery.ToListAsync()).ToAfAValuesIOModel(),
+                    Data = (await query.ToListAsync()).ToAfAValuesIOModel(),
                     PageIndex = 0,
                     PageSize = total,
                     TotalCount = total
                 };
             }
 
-            var _Itmp = await _tmpQuery.OrderBy(x => x.AfAValuesID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var items = await query.OrderBy(x => x.AfAValuesID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
             return new JsonResponse()
             {
                 IsSuccess = true,
-                Data = _Itmp.ToAfAValuesIOModel(),
+                Data = items.ToAfAValuesIOModel(),
                 PageIndex = pageIndex,
                 PageSize = pageSize,
                 TotalCount = total

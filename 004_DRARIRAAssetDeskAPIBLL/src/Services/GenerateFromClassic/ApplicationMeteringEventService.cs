@@ -22,27 +22,27 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 
         public async Task<JsonResponse> GetAsync(CancellationToken cancellationToken, int pageIndex, int pageSize)
         {
-            var _tmpQuery = _applicationMeteringEventRepository.GetAsync(x => true, cancellationToken);
-            var total = _tmpQuery.Count();
+            var query = _applicationMeteringEventRepository.GetAsync(x => true, cancellationToken);
+            var total = query.Count();
 
             if (pageSize == -1)
             {
                 return new JsonResponse()
                 {
                     IsSuccess = true,
-                    Data = (await _tmpQuery.ToListAsync()).ToApplicationMeteringEventIOModel(),
+                    Data = (await query.ToListAsync()).ToApplicationMeteringEventIOModel(),
                     PageIndex = 0,
                     PageSize = total,
                     TotalCount = total
                 };
             }
 
-            var _Itmp = await _tmpQuery.OrderBy(x => x.ApplicationMeteringEventID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+            var items = await query.OrderBy(x => x.ApplicationMeteringEventID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
             return new JsonResponse()
             {
                 IsSuccess = true,
-                Data = _Itmp.ToApplicationMeteringEventIOModel(),
+                Data = items.ToApplicationMeteringEventIOModel(),
                 PageIndex = pageIndex,
                 PageSize = pageSize,
                 TotalCount = total

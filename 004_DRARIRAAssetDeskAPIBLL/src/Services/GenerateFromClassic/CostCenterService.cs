@@ -62,9 +62,9 @@ public class CostCenterService(IRepository<CostCenter> costCenterRepository, IRe
                 // returned.
                 if (costCenter.EmployeeID.HasValue)
                 {
-                    var eployeeInfo = await _employeeRepository.GetAsync(x => x.EmployeeID == costCenter.EmployeeID, cancellationToken).FirstOrDefaultAsync(cancellationToken);
-                    if (eployeeInfo != null)
-                        costCenter.LeaderSelectInfo = new EmployeeSelectListItem() { EmployeeID = eployeeInfo.EmployeeID, Name = eployeeInfo.Name, PreName = eployeeInfo.Prename, FullName = (eployeeInfo.Prename != null && eployeeInfo.Prename != string.Empty ? eployeeInfo.Name + ", " + eployeeInfo.Prename : eployeeInfo.Name), LocationID = eployeeInfo.LocationID, BuildingID = eployeeInfo.BuildingID, DepartmentID = eployeeInfo.DepartmentID, FloorID = eployeeInfo.FloorID, RoomID = eployeeInfo.RoomID };
+                    var employeeInfo = await _employeeRepository.GetAsync(x => x.EmployeeID == costCenter.EmployeeID, cancellationToken).FirstOrDefaultAsync(cancellationToken);
+                    if (employeeInfo != null)
+                        costCenter.LeaderSelectInfo = new EmployeeSelectListItem() { EmployeeID = employeeInfo.EmployeeID, Name = employeeInfo.Name, PreName = employeeInfo.Prename, FullName = (employeeInfo.Prename != null && employeeInfo.Prename != string.Empty ? employeeInfo.Name + ", " + employeeInfo.Prename : employeeInfo.Name), LocationID = employeeInfo.LocationID, BuildingID = employeeInfo.BuildingID, DepartmentID = employeeInfo.DepartmentID, FloorID = employeeInfo.FloorID, RoomID = employeeInfo.RoomID };
                 }
 
             }

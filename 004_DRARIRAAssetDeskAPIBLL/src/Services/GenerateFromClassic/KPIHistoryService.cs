@@ -67,12 +67,12 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             {
 
                 // An unknown id gives IsSuccess true with null Data.
-                var commonDeposit =  await _kPIHistoryRepository.GetAsync(x=> x.KPIHistoryID == id, cancellationToken).FirstOrDefaultAsync();
+                var kpiHistory =  await _kPIHistoryRepository.GetAsync(x=> x.KPIHistoryID == id, cancellationToken).FirstOrDefaultAsync();
 
                 return new JsonResponse()
                 {
                     IsSuccess = true,
-                    Data = commonDeposit?.ToKPIHistoryIOModel()
+                    Data = kpiHistory?.ToKPIHistoryIOModel()
                 };
             }
             catch (Exception e)
@@ -94,12 +94,12 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                 // The asset id is matched against DeviceID, and only the first matching entry is
                 // returned. No ordering is applied here, so with several entries, which one comes
                 // first is not fixed by this query.
-                var commonDeposit = await _kPIHistoryRepository.GetAsync(x => x.DeviceID == assetid, cancellationToken).FirstOrDefaultAsync();
+                var kpiHistory = await _kPIHistoryRepository.GetAsync(x => x.DeviceID == assetid, cancellationToken).FirstOrDefaultAsync();
 
                 return new JsonResponse()
                 {
                     IsSuccess = true,
-                    Data = commonDeposit?.ToKPIHistoryIOModel()
+                    Data = kpiHistory?.ToKPIHistoryIOModel()
                 };
             }
             catch (Exception e)

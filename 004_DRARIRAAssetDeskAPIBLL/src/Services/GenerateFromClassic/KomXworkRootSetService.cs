@@ -66,12 +66,12 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             {
 
                 // An unknown id still gives IsSuccess true, with null Data.
-                var commonDeposit =  await _komXworkRootSetRepository.GetAsync(x=> x.KomXworkRootSetID == id, cancellationToken).FirstOrDefaultAsync();
+                var komXworkRootSet =  await _komXworkRootSetRepository.GetAsync(x=> x.KomXworkRootSetID == id, cancellationToken).FirstOrDefaultAsync();
 
                 return new JsonResponse()
                 {
                     IsSuccess = true,
-                    Data = commonDeposit?.ToKomXworkRootSetIOModel()
+                    Data = komXworkRootSet?.ToKomXworkRootSetIOModel()
                 };
             }
             catch (Exception e)

@@ -67,12 +67,12 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             {
 
                 // A missing id is not an error: Data is null and IsSuccess stays true.
-                var commonDeposit =  await _komXworkSetRepository.GetAsync(x=> x.KomXworkSetID == id, cancellationToken).FirstOrDefaultAsync();
+                var komXworkSet =  await _komXworkSetRepository.GetAsync(x=> x.KomXworkSetID == id, cancellationToken).FirstOrDefaultAsync();
 
                 return new JsonResponse()
                 {
                     IsSuccess = true,
-                    Data = commonDeposit?.ToKomXworkSetIOModel()
+                    Data = komXworkSet?.ToKomXworkSetIOModel()
                 };
             }
             catch (Exception e)

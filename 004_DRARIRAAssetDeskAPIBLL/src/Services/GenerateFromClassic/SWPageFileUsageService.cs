@@ -124,7 +124,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             {
                 // Only the first page-file row found for the device is used.
                 var result = await _sWPageFileUsageRepository.GetAsync(x => x.DeviceID == assetid, cancellationToken).FirstOrDefaultAsync();
-                var pru = await _deviceRepository.GetAsync(x => x.DeviceID == assetid, cancellationToken).FirstOrDefaultAsync(cancellationToken);
+                var device = await _deviceRepository.GetAsync(x => x.DeviceID == assetid, cancellationToken).FirstOrDefaultAsync(cancellationToken);
                 var data = result?.ToSWPageFileUsageIOModel();
 
                 // A model is always returned, even with no page-file row or no device.
@@ -132,7 +132,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                 // to null. DeviceID echoes the requested id.
                 SWPageFileUsageIOModel pgres = new()
                 {
-                    PhysMem = pru?.PhysMem,
+                    PhysMem = device?.PhysMem,
                     AllocatedBaseSize = data?.AllocatedBaseSize,
                     DeviceID = (int)assetid,
                     CurrentUsage = data?.CurrentUsage,

@@ -28,24 +28,24 @@ public class UserDefInfosContractService : IUserDefInfosContractService, IScoped
     public async Task<JsonResponse> GetAsync(CancellationToken cancellationToken, int pageIndex, int pageSize)
     {
 
-        var anyStatement = _userDefInfosContractRepository.GetAsync(x => true, cancellationToken);
+        var query = _userDefInfosContractRepository.GetAsync(x => true, cancellationToken);
 
         // The count is taken over the whole unfiltered query before paging, so TotalCount reports
         // all records, not the page length.
-        var totalRecord = anyStatement.Count();
+        var totalRecord = query.Count();
 
         // In the fetch-all case PageSize is set to the total count, so 0 records gives a PageSize
         // of 0.
         if (pageSize == -1)
         {
-            var items = await anyStatement.ToListAsync();
+            var items = await query.ToListAsync();
 
             return new JsonResponse { IsSuccess = true, Data = items.ToUserDefInfosContractIOModel(), PageIndex = 0, PageSize = totalRecord, TotalCount = totalRecord };
         }
 
         // Skips pageSize * pageIndex rows; with pageSize 20 and pageIndex 2 this returns rows 41
         // to 60, or an empty list past the end.
-        var data = await anyStatement.OrderBy(x => x.UserDefInfosContractID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
+        var data = await query.OrderBy(x => x.UserDefInfosContractID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
         var result = new JsonResponse
         {

@@ -51,9 +51,9 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.Loader
             {
                 var updateUser = userId;
                 // Läd die Übertragungsoptionen.
-                var psb = _transferOptionsRepo.GetQuery().ToADW_CloudTransferOptionModel().ToList();
+                var transferOptionList = _transferOptionsRepo.GetQuery().ToADW_CloudTransferOptionModel().ToList();
                 IOModels.CloudTransferOptionUpdateModel transferOptions = new IOModels.CloudTransferOptionUpdateModel();
-                transferOptions.SetItems(psb);
+                transferOptions.SetItems(transferOptionList);
                 DepartmentDependence departmentDependence = new DepartmentDependence(_departmentRepo, transferOptions.TransferDepartment);
                 LocationDependence locationDependence = new LocationDependence(_locationRepo, transferOptions.TransferLocation);
                 CostCenterDependence costCenterDependence = new CostCenterDependence(_costCenterRepo, transferOptions.TransferCostCenter);

@@ -79,10 +79,10 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.Special
                 var TPM = await _hwTpmRepository.GetAsync(x => x.DeviceID == assetid, cancellationToken).FirstOrDefaultAsync();
                 //cai nay keu list
                 var RAMs = await _hwPhysMemRepository.GetAsync(x => x.DeviceID == assetid, cancellationToken).ToListAsync();
-                var prt = await _hwCpuRepository.GetAsync(x => x.DeviceID == assetid, cancellationToken).ToListAsync();
+                var cpus = await _hwCpuRepository.GetAsync(x => x.DeviceID == assetid, cancellationToken).ToListAsync();
                 HwCpuMainboardRamTreeIOModel  tt = new HwCpuMainboardRamTreeIOModel()
                 {
-                    CPU= prt.ToHWCPUIOModel(),
+                    CPU= cpus.ToHWCPUIOModel(),
                     MainBoard= BaseBoard?.ToHWBaseBoardIOModel(),
                     RAM= RAMs?.ToHWPhysMemListIOModel(),
                     TPM= TPM?.ToHWTPMIOModel()
