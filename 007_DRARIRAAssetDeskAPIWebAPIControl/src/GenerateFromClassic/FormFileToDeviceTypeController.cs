@@ -42,8 +42,8 @@ public class FormFileToDeviceTypeController : ControllerBase
     {
         // Whatever the service returns is sent back with status 200, so a failed store is not
         // turned into an error status here.
-        var reponse = await _formfiletodevicetypeService.StoreAsync(model, cancellationToken);
-        return Ok(reponse);
+        var response = await _formfiletodevicetypeService.StoreAsync(model, cancellationToken);
+        return Ok(response);
     }
 
     // DELETE: api/FormFileToDeviceType/x

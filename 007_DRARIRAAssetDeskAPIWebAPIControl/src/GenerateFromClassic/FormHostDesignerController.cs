@@ -40,8 +40,8 @@ public class FormHostDesignerController : ControllerBase
     [HttpPut]
     public async Task<IActionResult> Put([FromBody] FormHostDesignerIOModel model, CancellationToken cancellationToken)
     {
-        var reponse = await _formhostdesignerService.StoreAsync(model, cancellationToken);
-        return Ok(reponse);
+        var response = await _formhostdesignerService.StoreAsync(model, cancellationToken);
+        return Ok(response);
     }
 
     // DELETE: api/FormHostDesigner/x

@@ -40,8 +40,8 @@ public class FormTypeController : ControllerBase
     public async Task<IActionResult> Put([FromBody] FormTypeIOModel model, CancellationToken cancellationToken)
     {
         // The service result is always wrapped in a 200 response, whatever it reports.
-        var reponse = await _formtypeService.StoreAsync(model, cancellationToken);
-        return Ok(reponse);
+        var response = await _formtypeService.StoreAsync(model, cancellationToken);
+        return Ok(response);
     }
 
     // DELETE: api/FormType/x

@@ -39,8 +39,8 @@ public class HWBaseBoardController : ControllerBase
     [HttpPut]
     public async Task<IActionResult> Put([FromBody] HWBaseBoardIOModel model, CancellationToken cancellationToken)
     {
-        var reponse = await _hwbaseboardService.StoreAsync(model, cancellationToken);
-        return Ok(reponse);
+        var response = await _hwbaseboardService.StoreAsync(model, cancellationToken);
+        return Ok(response);
     }
 
     // DELETE: api/HWBaseBoard/x

@@ -38,8 +38,8 @@ public class HWBatteryController : ControllerBase
     [HttpPut]
     public async Task<IActionResult> Put([FromBody] HWBatteryIOModel model, CancellationToken cancellationToken)
     {
-        var reponse = await _hwbatteryService.StoreAsync(model, cancellationToken);
-        return Ok(reponse);
+        var response = await _hwbatteryService.StoreAsync(model, cancellationToken);
+        return Ok(response);
     }
 
     // DELETE: api/HWBattery/x

@@ -40,8 +40,8 @@ public class HWCardController : ControllerBase
     [HttpPut]
     public async Task<IActionResult> Put([FromBody] HWCardIOModel model, CancellationToken cancellationToken)
     {
-        var reponse = await _hwcardService.StoreAsync(model, cancellationToken);
-        return Ok(reponse);
+        var response = await _hwcardService.StoreAsync(model, cancellationToken);
+        return Ok(response);
     }
 
     // DELETE: api/HWCard/x

@@ -39,8 +39,8 @@ public class HandoverCheckListController : ControllerBase
     [HttpPut]
     public async Task<IActionResult> Put([FromBody] HandoverCheckListIOModel model, CancellationToken cancellationToken)
     {
-        var reponse = await _handoverchecklistService.StoreAsync(model, cancellationToken);
-        return Ok(reponse);
+        var response = await _handoverchecklistService.StoreAsync(model, cancellationToken);
+        return Ok(response);
     }
 
     // DELETE: api/HandoverCheckList/x

@@ -42,8 +42,8 @@ public class HandoverCheckListToDeviceTypeController : ControllerBase
     {
         // The store result is returned with status 200 regardless of its content, so callers must
         // inspect the body.
-        var reponse = await _handoverchecklisttodevicetypeService.StoreAsync(model, cancellationToken);
-        return Ok(reponse);
+        var response = await _handoverchecklisttodevicetypeService.StoreAsync(model, cancellationToken);
+        return Ok(response);
     }
 
     // DELETE: api/HandoverCheckListToDeviceType/x

@@ -39,8 +39,8 @@ public class HelpdeskCostController : ControllerBase
     [HttpPut]
     public async Task<IActionResult> Put([FromBody] HelpdeskCostIOModel model, CancellationToken cancellationToken)
     {
-        var reponse = await _helpdeskcostService.StoreAsync(model, cancellationToken);
-        return Ok(reponse);
+        var response = await _helpdeskcostService.StoreAsync(model, cancellationToken);
+        return Ok(response);
     }
 
     // DELETE: api/HelpdeskCost/x

@@ -35,9 +35,9 @@ namespace DRARIRA.AssetDesk.API.WebAPI.Controllers.Loader
         [HttpGet("User/{settingId}")]
         public async Task<IActionResult> GetUser(int settingId, CancellationToken cancellationToken)
         {
-            var responser = await _graphService.GetUsersAsync(settingId, cancellationToken);
+            var response = await _graphService.GetUsersAsync(settingId, cancellationToken);
 
-            return Ok(responser);
+            return Ok(response);
         }
 
         [HttpGet("MockUser")]

@@ -30,17 +30,17 @@ namespace DRARIRA.AssetDesk.API.WebAPI.Controllers.Loader
     public async Task<IActionResult> Store(CloudExcludedModel model)
     {
       // The current user name is passed to the service with each store call.
-      var responser = await _cloudSetService.StoreAsync(model, _contextService.GetCurrentUserName(), CancellationToken.None);
+      var response = await _cloudSetService.StoreAsync(model, _contextService.GetCurrentUserName(), CancellationToken.None);
 
-      return Ok(responser);
+      return Ok(response);
     }
 
     [HttpPost("StoreAll")]
     public async Task<IActionResult> StoreAll(List<CloudExcludedModel> model)
     {
       // The whole list goes to the service in one call, together with one user name.
-      var responser = await _cloudSetService.StoreAllAsync(model, _contextService.GetCurrentUserName(), CancellationToken.None);
-      return Ok(responser);
+      var response = await _cloudSetService.StoreAllAsync(model, _contextService.GetCurrentUserName(), CancellationToken.None);
+      return Ok(response);
     }
   }
 }

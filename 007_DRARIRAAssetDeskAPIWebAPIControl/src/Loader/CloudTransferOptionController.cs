@@ -28,9 +28,9 @@ namespace DRARIRA.AssetDesk.API.WebAPI.Controllers.Loader
     [HttpGet]
     public async Task<IActionResult> Get()
     {
-      var responser = await _cloudTransferService.GetAsync(CancellationToken.None);
+      var response = await _cloudTransferService.GetAsync(CancellationToken.None);
 
-      return Ok(responser);
+      return Ok(response);
     }
 
     [HttpPost]
