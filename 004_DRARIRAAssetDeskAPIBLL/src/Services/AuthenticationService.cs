@@ -99,13 +99,11 @@ namespace DRARIRA.AssetDesk.API.BLL.Services
 
             await _useradminRepository.AddAsync(newUser, cancellationToken, saveNow: true);
 
-            var causin = await LoginAsync(new UserLoginIOModel
+            return await LoginAsync(new UserLoginIOModel
             {
                 Username = model?.UserName,
                 Password = model?.UserPassword
             }, cancellationToken);
-
-            return causin;
         }
 
         public async Task<bool> CheckPassword(UserAdminIOModel user, string password)

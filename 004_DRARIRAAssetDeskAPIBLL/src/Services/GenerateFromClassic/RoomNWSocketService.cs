@@ -32,8 +32,8 @@ public class RoomNWSocketService : IRoomNWSocketService, IScopedDependency
                 IsSuccess = true,
                 Data = (await query.ToListAsync()).ToRoomNWSocketIOModel(),
                 PageIndex = 0,
-                PageSize = (int)total,
-                TotalCount = (int)total, };
+                PageSize = total,
+                TotalCount = total, };
         }
 
         // With pageSize 50, pageIndex 1 skips 50 rows and returns rows 51 to 100.
@@ -43,7 +43,7 @@ public class RoomNWSocketService : IRoomNWSocketService, IScopedDependency
             Data = model.ToRoomNWSocketIOModel(),
             PageIndex = pageIndex,
             PageSize = pageSize,
-            TotalCount = (int)total };
+            TotalCount = total };
     }
 
     public async Task<JsonResponse> GetByIdAsync(long id, CancellationToken cancellationToken)

@@ -33,8 +33,8 @@ public class RoomNotificationEventService : IRoomNotificationEventService, IScop
                 IsSuccess = true,
                 Data = (await query.ToListAsync()).ToRoomNotificationEventIOModel(),
                 PageIndex = 0,
-                PageSize = (int)total,
-                TotalCount = (int)total, };
+                PageSize = total,
+                TotalCount = total, };
         }
 
         // With pageSize 20, pageIndex 2 skips 40 rows and returns rows 41 to 60.
@@ -44,7 +44,7 @@ public class RoomNotificationEventService : IRoomNotificationEventService, IScop
             Data = model.ToRoomNotificationEventIOModel(),
             PageIndex = pageIndex,
             PageSize = pageSize,
-            TotalCount = (int)total };
+            TotalCount = total };
     }
 
     public async Task<JsonResponse> GetByIdAsync(long id, CancellationToken cancellationToken)

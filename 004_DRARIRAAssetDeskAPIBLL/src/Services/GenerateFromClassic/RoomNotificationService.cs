@@ -32,8 +32,8 @@ public class RoomNotificationService : IRoomNotificationService, IScopedDependen
                 IsSuccess = true,
                 Data = (await query.ToListAsync()).ToRoomNotificationIOModel(),
                 PageIndex = 0,
-                PageSize = (int)total,
-                TotalCount = (int)total, };
+                PageSize = total,
+                TotalCount = total, };
         }
 
         // With pageSize 10, pageIndex 3 skips 30 rows and returns rows 31 to 40.
@@ -43,7 +43,7 @@ public class RoomNotificationService : IRoomNotificationService, IScopedDependen
             Data = model.ToRoomNotificationIOModel(),
             PageIndex = pageIndex,
             PageSize = pageSize,
-            TotalCount = (int)total };
+            TotalCount = total };
     }
 
     public async Task<JsonResponse> GetByIdAsync(long id, CancellationToken cancellationToken)
