@@ -93,7 +93,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                 {
                     // Only a partner reference type of 1 triggers the vendor lookup on
                     // PartnerRefID.
-                    if (contract.PartnerRefType == 1)
+                    if (contract.PartnerRefType == (int)TypeOfContractPartner.Vendor)
                     {
                         var vendor = _vendorRepository.GetAsync(x => x.VendorID == contract.PartnerRefID, cancellationToken).FirstOrDefault();
                     }

@@ -99,7 +99,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                 device.LastUpdateUser = curUserName;
                 device.LastUpdateLogOnUser = curUserName;
                 // An unset life status of 0 is stored as 1.
-                if (device.AssetLifeStatus == 0) device.AssetLifeStatus = 1;
+                if (device.AssetLifeStatus == 0) device.AssetLifeStatus = (int)DeviceLifeStatus.Active;
 
                 // A DeviceID of zero or below is treated as a new device, so the creation stamps
                 // are written only then.

@@ -82,7 +82,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                     bool moved = await _employeeRepository.GetAsync(x => x.EmployeeID == employee.EmployeeID && (x.LocationID != employee.LocationID || x.BuildingID != employee.BuildingID || x.FloorID != employee.FloorID || x.RoomID != employee.RoomID || x.DepartmentID != employee.DepartmentID), cancellationToken).AnyAsync(cancellationToken);
                     await _employeeRepository.UpdateAsync(employee, cancellationToken);
                     // His tree nodes show his full name ("Name, Prename").
-                    await _treeNodeRepository.UpdateAsync(x => x.RefType == 6 && x.RefID == employee.EmployeeID, x => new LogGroup { GroupName = employee.FullName() }, cancellationToken);
+                    await _treeNodeRepository.UpdateAsync(x => x.RefType == (int)ConnectedNodeType.Employee && x.RefID == employee.EmployeeID, x => new LogGroup { GroupName = employee.FullName() }, cancellationToken);
                     // A stored employee whose place changed carries his tree node and devices
                     // along, after the update, with the reason if one is given.
                     if (moved)

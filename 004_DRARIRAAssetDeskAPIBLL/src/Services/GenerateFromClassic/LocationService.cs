@@ -300,7 +300,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                                 // GetFullInfoByIdAsync looks up addresses by this type and the
                                 // location ID, so an address saved with any other type is not
                                 // returned there.
-                                dataAddress.ConnectedNodeType = 9; // Location reference type
+                                dataAddress.ConnectedNodeType = (int)ConnectedNodeType.Location; // Location reference type
                             }
                             // A node ID sent with the address is kept, and only a missing one is
                             // filled from the saved location.
@@ -366,7 +366,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                 }
 
                 // Get Address data
-				var addressData = await _addressRepository.GetAsync(x => x.ConnectedNodeID == id && x.ConnectedNodeType == 9, cancellationToken)
+				var addressData = await _addressRepository.GetAsync(x => x.ConnectedNodeID == id && x.ConnectedNodeType == (int)ConnectedNodeType.Location, cancellationToken)
 					.Include(x => x.Country).FirstOrDefaultAsync();
 
 				// AddressInfo stays null when no address of type 9 is linked to the location.

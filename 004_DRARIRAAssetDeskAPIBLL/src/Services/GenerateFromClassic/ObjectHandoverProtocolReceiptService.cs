@@ -190,7 +190,7 @@ ICurrentContextService currentContextService)
             #region Map
 // One row per receipt, with its employee's tree node (ConnectedNodeType 6) to open; the child rows list each
 // receipt's protocols under its receipt ID.
-var dt = genObjectHandoverProtocolReceiptRepositoryData.Select(x => new { x.ObjectHandoverProtocolReceiptID, x.FileName, x.FilePathName, x.StatusReceipt, x.StatusEmail, x.CreateDate, x.LastUpdate, ConnectedNodeType = 6, ConnectedNodeID = x.EmployeeID }).ToDataTable();
+var dt = genObjectHandoverProtocolReceiptRepositoryData.Select(x => new { x.ObjectHandoverProtocolReceiptID, x.FileName, x.FilePathName, x.StatusReceipt, x.StatusEmail, x.CreateDate, x.LastUpdate, ConnectedNodeType = (int)ConnectedNodeType.Employee, ConnectedNodeID = x.EmployeeID }).ToDataTable();
 resdata.Data = dt.ToListDynamic();
 resdata.DicColumnTypeCode = dt.ToDicTypeCode();
 var dtChild = genObjectHandoverProtocolReceiptRepositoryData.SelectMany(x => x.ObjectHandoverProtocolToReceipts).Select(x => new { x.ObjectHandoverProtocolReceiptID, x.ObjectHandoverProtocolID, x.ObjectHandoverProtocol.InventoryNo, x.ObjectHandoverProtocol.RefType, ObjectHandoverProtocolTargetTypeName = x.ObjectHandoverProtocol.RefType, x.ObjectHandoverProtocol.RefName, x.ObjectHandoverProtocol.RefSubtypeName }).ToDataTable();

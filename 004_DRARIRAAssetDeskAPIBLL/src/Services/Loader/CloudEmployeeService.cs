@@ -61,7 +61,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.Loader
                 // These two values must equal the ADInterfacingTypeID and ConnectedNodeType that
                 // CreateADInterfacing writes. Otherwise links stored by one import would not be
                 // found by the next.
-                int? employeeNodeType = 6;
+                int? employeeNodeType = (int)ConnectedNodeType.Employee;
                 // Hier kann eingestellt werden, welcher Typ von Extern ID genommen wird.
                 var adInterfacingType = 3;
 
@@ -312,7 +312,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.Loader
             return new ADInterfacingExternalNumber
             {
                 ADInterfacingTypeID = 3,
-                ConnectedNodeType = 6,
+                ConnectedNodeType = (int)ConnectedNodeType.Employee,
                 ExternalID = externalId,
                 UpdatedAt = DateTime.Now,
                 ConnectedNodeID = nodeId
