@@ -60,12 +60,12 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
         {
             try
             {
-                var _item = await _aDW_UserGridSettingRepository.GetAsync(x => x.ADW_UserGridSettingID == id, cancellationToken).FirstOrDefaultAsync();
+                var item = await _aDW_UserGridSettingRepository.GetAsync(x => x.ADW_UserGridSettingID == id, cancellationToken).FirstOrDefaultAsync();
 
                 return new JsonResponse()
                 {
                     IsSuccess = true,
-                    Data = _item?.ToADW_UserGridSettingIOModel()
+                    Data = item?.ToADW_UserGridSettingIOModel()
                 };
             }
             catch (Exception ex)
@@ -136,12 +136,12 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
         {
             long useradminID = _currentContextService.GetCurrentUserId();
 
-            var _item = await _aDW_UserGridSettingRepository.GetAsync(x => x.UserAdminID == useradminID && x.GridID == gridId, cancellationToken).FirstOrDefaultAsync();
+            var item = await _aDW_UserGridSettingRepository.GetAsync(x => x.UserAdminID == useradminID && x.GridID == gridId, cancellationToken).FirstOrDefaultAsync();
 
             return new JsonResponse()
             {
                 IsSuccess = true,
-                Data = _item
+                Data = item
             };
         }
     }

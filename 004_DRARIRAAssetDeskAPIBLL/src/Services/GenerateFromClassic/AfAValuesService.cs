@@ -52,12 +52,12 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
         {
             try
             {
-                var _item = await _afAValuesRepository.GetAsync(x => x.AfAValuesID == id, cancellationToken).FirstOrDefaultAsync();
+                var item = await _afAValuesRepository.GetAsync(x => x.AfAValuesID == id, cancellationToken).FirstOrDefaultAsync();
 
                 return new JsonResponse()
                 {
                     IsSuccess = true,
-                    Data = _item?.ToAfAValuesIOModel()
+                    Data = item?.ToAfAValuesIOModel()
                 };
             }
             catch (Exception ex)

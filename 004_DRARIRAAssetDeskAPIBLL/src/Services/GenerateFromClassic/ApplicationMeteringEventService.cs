@@ -52,12 +52,12 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
         {
             try
             {
-                var _item = await _applicationMeteringEventRepository.GetAsync(x => x.ApplicationMeteringEventID == id, cancellationToken).FirstOrDefaultAsync();
+                var item = await _applicationMeteringEventRepository.GetAsync(x => x.ApplicationMeteringEventID == id, cancellationToken).FirstOrDefaultAsync();
 
                 return new JsonResponse()
                 {
                     IsSuccess = true,
-                    Data = _item?.ToApplicationMeteringEventIOModel()
+                    Data = item?.ToApplicationMeteringEventIOModel()
                 };
             }
             catch (Exception ex)
@@ -75,12 +75,12 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
         {
             try
             {
-                var _item = await _applicationMeteringEventRepository.GetAsync(x => x.DeviceID == assetid, cancellationToken).FirstOrDefaultAsync();
+                var item = await _applicationMeteringEventRepository.GetAsync(x => x.DeviceID == assetid, cancellationToken).FirstOrDefaultAsync();
 
                 return new JsonResponse()
                 {
                     IsSuccess = true,
-                    Data = _item?.ToApplicationMeteringEventIOModel()
+                    Data = item?.ToApplicationMeteringEventIOModel()
                 };
             }
             catch (Exception ex)

@@ -213,13 +213,13 @@ public class AssetDisposedDataService(
         // procedure's rows become the int list of objects with a valid contract.
         var disposableObjectsResult = resultData.ToList<DisposableObjects>();
 
-        var getValidContractsStored = new List<SqlParameter>
+        var validContractsParameters = new List<SqlParameter>
         {
             new SqlParameter("@LogGroupID", id)
         };
 
         var validContracts = (await assetDisposedDataRepository
-            .ExecuteFromStoredProcedure("ADW_ContractManagement_AssetWithValidContract", getValidContractsStored.ToArray()))
+            .ExecuteFromStoredProcedure("ADW_ContractManagement_AssetWithValidContract", validContractsParameters.ToArray()))
             .ToList<int>();
 
         var response = new DisposeDataIOModel

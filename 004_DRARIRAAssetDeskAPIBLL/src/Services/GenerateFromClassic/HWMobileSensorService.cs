@@ -51,7 +51,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             // returns rows 21 to 30. A page past the end gives an empty list that still reports
             // success.
             var data = await query.OrderBy(x => x.HWMobileSensorID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
-            JsonResponse reponse = new JsonResponse()
+            JsonResponse response = new JsonResponse()
             {
                 IsSuccess = true,
                 Data = data.ToHWMobileSensorIOModel(),
@@ -59,7 +59,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                 PageSize = pageSize,
                 TotalCount = total
             };
-            return reponse;
+            return response;
         }
         public async Task<JsonResponse> GetByIdAsync(long id, CancellationToken cancellationToken)
         {
@@ -67,22 +67,22 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             {
                 // An unknown id is not an error: the response succeeds with null Data.
                 var queryrequest = await _hWMobileSensorRepository.GetAsync(x => x.HWMobileSensorID == id, cancellationToken).FirstOrDefaultAsync();
-                JsonResponse reponse = new JsonResponse()
+                JsonResponse response = new JsonResponse()
                 {
                     IsSuccess = true,
                     Data = queryrequest?.ToHWMobileSensorIOModel()
                 };
-                return reponse;
+                return response;
             }
             catch (Exception ex)
             {
-                JsonResponse reponse = new JsonResponse()
+                JsonResponse response = new JsonResponse()
                 {
                     IsSuccess = false,
                     ErrorCode = ErrorCodes.GenericError,
                     Message = ex.Message
                 };
-                return reponse;
+                return response;
             }
         }
         public async Task<JsonResponse> StoreAsync(HWMobileSensorIOModel model, CancellationToken cancellationToken)
@@ -112,11 +112,11 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
         {
             // Success is reported whether or not any row matched the id.
             await _hWMobileSensorRepository.DeleteAsync(x => x.HWMobileSensorID == id, cancellationToken, true);
-            JsonResponse reponse = new JsonResponse()
+            JsonResponse response = new JsonResponse()
             {
                 IsSuccess = true
             };
-            return reponse;
+            return response;
         }
         public async Task<JsonResponse> GetListByAssetIdAsync(long assetid, CancellationToken cancellationToken)
         {
@@ -126,22 +126,22 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                 // an empty list, not an error.
                 var queryrequest = await _hWMobileSensorRepository.GetAsync(x => x.DeviceID == assetid, cancellationToken).ToListAsync();
                 var models = queryrequest?.ToHWMobileSensorIOModel();
-                JsonResponse reponse = new JsonResponse()
+                JsonResponse response = new JsonResponse()
                 {
                     IsSuccess = true,
                     Data = models
                 };
-                return reponse;
+                return response;
             }
             catch (Exception ex)
             {
-                JsonResponse reponse = new JsonResponse()
+                JsonResponse response = new JsonResponse()
                 {
                     IsSuccess = false,
                     ErrorCode = ErrorCodes.GenericError,
                     Message = ex.Message
                 };
-                return reponse;
+                return response;
             }
         }
     }

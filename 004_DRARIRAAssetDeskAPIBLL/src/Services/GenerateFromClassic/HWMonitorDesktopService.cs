@@ -51,7 +51,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             // returns rows 76 to 100. A page past the end yields an empty list with success.
             var data = await query.OrderBy(x => x.HWMonitorDesktopID).Skip(pageSize * pageIndex).Take(pageSize).ToListAsync();
 
-            JsonResponse reponse = new JsonResponse()
+            JsonResponse response = new JsonResponse()
             {
                 IsSuccess = true,
                 Data = data.ToHWMonitorDesktopIOModel(),
@@ -61,7 +61,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             };
 
             
-            return reponse;
+            return response;
         }
         public async Task<JsonResponse> GetByIdAsync(long id, CancellationToken cancellationToken)
         {
@@ -69,22 +69,22 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
             {
                 // A missing id still succeeds, with null Data.
                 var queryrequest = await _hWMonitorDesktopRepository.GetAsync(x => x.HWMonitorDesktopID == id, cancellationToken).FirstOrDefaultAsync();
-                JsonResponse reponse = new JsonResponse()
+                JsonResponse response = new JsonResponse()
                 {
                     IsSuccess = true,
                     Data = queryrequest?.ToHWMonitorDesktopIOModel()
                 };
-                return reponse;
+                return response;
             }
             catch (Exception ex)
             {
-                JsonResponse reponse = new JsonResponse()
+                JsonResponse response = new JsonResponse()
                 {
                     IsSuccess = false,
                     ErrorCode = ErrorCodes.GenericError,
                     Message = ex.Message
                 };
-                return reponse;
+                return response;
             }
         }
         public async Task<JsonResponse> StoreAsync(HWMonitorDesktopIOModel model, CancellationToken cancellationToken)
@@ -113,11 +113,11 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
         {
             // Success is returned even when no row has this id.
             await _hWMonitorDesktopRepository.DeleteAsync(x => x.HWMonitorDesktopID == id, cancellationToken, true);
-            JsonResponse reponse = new JsonResponse()
+            JsonResponse response = new JsonResponse()
             {
                 IsSuccess = true
             };
-            return reponse;
+            return response;
         }
         public async Task<JsonResponse> GetByAssetIdAsync(long assetid, CancellationToken cancellationToken)
         {
@@ -127,22 +127,22 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
                 // exists. This differs from the mobile sensor lookup, which returns a list.
                 var queryrequest = await _hWMonitorDesktopRepository.GetAsync(x => x.DeviceID == assetid, cancellationToken).FirstOrDefaultAsync();
                 var model = queryrequest?.ToHWMonitorDesktopIOModel();
-                JsonResponse reponse = new JsonResponse()
+                JsonResponse response = new JsonResponse()
                 {
                     IsSuccess = true,
                     Data = model
                 };
-                return reponse;
+                return response;
             }
             catch (Exception ex)
             {
-                JsonResponse reponse = new JsonResponse()
+                JsonResponse response = new JsonResponse()
                 {
                     IsSuccess = false,
                     ErrorCode = ErrorCodes.GenericError,
                     Message = ex.Message
                 };
-                return reponse;
+                return response;
             }
         }
     }

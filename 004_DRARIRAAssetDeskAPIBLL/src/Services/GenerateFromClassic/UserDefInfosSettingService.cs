@@ -113,15 +113,15 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
         {
             // The stored procedure gets the current user's id and the requested table types as a
             // single filter string built from their numeric enum values.
-            var sqlParamters = new List<SqlParameter> {
+            var sqlParameters = new List<SqlParameter> {
               new SqlParameter("@UserAdminID", _currentContextService.GetCurrentUserId()),
               new SqlParameter("@UserDefInfosTableTypes", FilterIDListHelper.GetFilterStringByList(lstTableUserDefInfos.Select(x => (long)x))),
             };
 
-            var generateFromClassics = (await _userDefInfosSettingRepository.ExecuteFromStoredProcedure("AWD_Organisation_UserDefinedSettingWithRight", sqlParamters.ToArray())).ToList<UserDefInfosSettingIOModel>();
+            var settingsWithRight = (await _userDefInfosSettingRepository.ExecuteFromStoredProcedure("AWD_Organisation_UserDefinedSettingWithRight", sqlParameters.ToArray())).ToList<UserDefInfosSettingIOModel>();
             // Rows with no AbstractRight are kept, as are rows whose right is 2 or more; a right
             // of 0 or 1 drops the field. Sorting by SortNo fixes the order the caller receives.
-            var userDefInfosSettingIOModels = generateFromClassics.Where(x => !x.AbstractRight.HasValue || x.AbstractRight >= 2).OrderBy(x => x.SortNo).ToList();
+            var userDefInfosSettingIOModels = settingsWithRight.Where(x => !x.AbstractRight.HasValue || x.AbstractRight >= 2).OrderBy(x => x.SortNo).ToList();
 
             // With no table passed in, the filtered and sorted list comes back without any column
             // types set.

@@ -253,7 +253,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.Special
                 foreach (var item in model)
                 {
                     CommercialDevData assetCommercialInfoEntity = new CommercialDevData();
-                    CommercialDevData celoassetCommercialInfoEntity = new CommercialDevData();
+                    CommercialDevData updatedAssetCommercialInfoEntity = new CommercialDevData();
 
                     if (item.AssetID != null)
                        assetCommercialInfoEntity = await _commercialDevDataRepository.GetAsync(x => x.DeviceID == item.AssetID, cancellationToken).FirstOrDefaultAsync(cancellationToken);
@@ -270,21 +270,21 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.Special
 
                     // The existing entity may be null here when only AssetCommercialDataID was
                     // sent; a null result falls back to a new entity.
-                    celoassetCommercialInfoEntity = item.ToAssetCommercial(assetCommercialInfoEntity) ?? new CommercialDevData();
+                    updatedAssetCommercialInfoEntity = item.ToAssetCommercial(assetCommercialInfoEntity) ?? new CommercialDevData();
 
-                    if (celoassetCommercialInfoEntity != null)
+                    if (updatedAssetCommercialInfoEntity != null)
                     {
                         // Local server time, not UTC.
-                        celoassetCommercialInfoEntity.LastUpdate = DateTime.Now;
-                        celoassetCommercialInfoEntity.LastUpdateUser = actUser;
-                        celoassetCommercialInfoEntity.LastUpdateLogOnUser = actUser;
-                        await _commercialDevDataRepository.UpdateAsync(celoassetCommercialInfoEntity, cancellationToken);
+                        updatedAssetCommercialInfoEntity.LastUpdate = DateTime.Now;
+                        updatedAssetCommercialInfoEntity.LastUpdateUser = actUser;
+                        updatedAssetCommercialInfoEntity.LastUpdateLogOnUser = actUser;
+                        await _commercialDevDataRepository.UpdateAsync(updatedAssetCommercialInfoEntity, cancellationToken);
 
                         // AssetID 0 or null is replaced by the stored DeviceID so that the
                         // assignment steps below can find the asset.
                         if (item.AssetID == null || item.AssetID == 0)
                         {
-                            item.AssetID = celoassetCommercialInfoEntity.DeviceID;
+                            item.AssetID = updatedAssetCommercialInfoEntity.DeviceID;
                         }
                     }
 
