@@ -159,8 +159,8 @@ namespace DRARIRA.AssetDesk.Bot.Helper
                 client.Timeout = TimeSpan.FromSeconds(120);
 
                 var payload = new { model = _botLLMAPIConnectionSetting.ModelName, prompt = _userInput, stream = true };
-                string siblintContent = JsonSerializer.Serialize(payload);
-                var content = new StringContent(siblintContent, Encoding.UTF8, "application/json");
+                string jsonContent = JsonSerializer.Serialize(payload);
+                var content = new StringContent(jsonContent, Encoding.UTF8, "application/json");
 
                 var request = new HttpRequestMessage(HttpMethod.Post, _url) { Content = content };
                 // ResponseHeadersRead returns as soon as the headers arrive, so the body can be
@@ -327,8 +327,8 @@ namespace DRARIRA.AssetDesk.Bot.Helper
                 // code is checked here and the body is ignored.
                 var payload = new { model = _botLLMAPIConnectionSetting.ModelName, prompt = testPrompt, stream = false };
 
-                string siblintContent = JsonSerializer.Serialize(payload);
-                var content = new StringContent(siblintContent, Encoding.UTF8, "application/json");
+                string jsonContent = JsonSerializer.Serialize(payload);
+                var content = new StringContent(jsonContent, Encoding.UTF8, "application/json");
 
                 // No timeout is set here, so the HttpClient default applies, unlike the 120
                 // seconds used for real requests.
