@@ -303,9 +303,7 @@ namespace DRARIRA.AssetDesk.Bot.Helper
 			}
 			// This awaits the task that GetFromJsonAsync already consumed. It only gets back the
 			// finished response.
-			var resp = await response;
-
-			return (resp, resultData!);
+			return (await response, resultData!);
 		}
 
         /// <summary>
