@@ -56,7 +56,7 @@ namespace DRARIRA.AssetDesk.Bot.ADWBot.BotEditor
                     {
                         _botRAGModelInfo = jsonResponse?.Data;
                     }
-                    else if (jsonResponse != null && jsonResponse.ErrorCode == ErrorCodes.Unauhorized)
+                    else if (jsonResponse != null && jsonResponse.ErrorCode == ErrorCodes.Unauthorized)
                     {
                         // Dropping the stored token and forcing a full page load sends the user to
                         // login without the old session state.
@@ -102,7 +102,7 @@ namespace DRARIRA.AssetDesk.Bot.ADWBot.BotEditor
                     await ShowToastNotification.InvokeAsync(new() { ShowSavedDataSuccess = true });
                     result = TypeOfStoreResult.DoneAddOrEdit;
                 }
-                else if (jsonResponse != null && jsonResponse.ErrorCode == ErrorCodes.Unauhorized)
+                else if (jsonResponse != null && jsonResponse.ErrorCode == ErrorCodes.Unauthorized)
                 {
                     // Same session-expiry handling as on load: clear the token, then reload into
                     // login.
