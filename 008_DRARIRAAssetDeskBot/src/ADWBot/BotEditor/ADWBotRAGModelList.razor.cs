@@ -1,5 +1,6 @@
 namespace DRARIRA.AssetDesk.Bot.ADWBot.BotEditor
 {
+    using DRARIRA.AssetDesk.Bot.Keys;
     using DRARIRA.AssetDesk.Bot.Logging;
     using DRARIRA.AssetDesk.Controls;
     using DRARIRA.AssetDesk.Controls.Controllers;
@@ -48,7 +49,7 @@ namespace DRARIRA.AssetDesk.Bot.ADWBot.BotEditor
                     {
                         Name = "BotRAGModelList",
                         Caption = Bot.Resources.ADBotRESX.Title_RAGModelList,
-                        GridUISettingID = 801,
+                        GridUISettingID = (int)BotEditorRenderStyle.RAGModelEditor,
                         RequestUri = "ADW_BotRAGModel",
                         OnCreateColumnSetting = this.CreateColumnSetting,
                         FormDetailSet = CreateFormTemplateSetting(),

@@ -1,6 +1,7 @@
 using DevExpress.Blazor;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.Bot.Helper;
+using DRARIRA.AssetDesk.Bot.Keys;
 using DRARIRA.AssetDesk.Bot.Logging;
 using DRARIRA.AssetDesk.Bot.Resources;
 using DRARIRA.AssetDesk.Controls;
@@ -47,7 +48,7 @@ namespace DRARIRA.AssetDesk.Bot.ADWBot.BotEditor
                     {
                         Name = "BotTrainingTextList",
                         Caption = ADBotRESX.Title_TrainingTextList,
-                        GridUISettingID = 802,
+                        GridUISettingID = (int)BotEditorRenderStyle.TrainigTextsEditor,
                         RequestUri = "ADW_BotTextAndVector",
                         OnCreateColumnSetting = CreateColumnSetting,
                         FormDetailSet = CreateFormTemplateSetting(),
