@@ -358,30 +358,30 @@ namespace DRARIRA.AssetDesk.Cloud.EntraID
         /// <returns></returns>
         private List<GridColumnSetting> CreateColumnSetting()
         {
-            GridColumnSettingList gridData = new();
-            gridData.Add("Name", ADCloudRESX.Name, true, width: "150px");
-            gridData.Add("PreName", ADCloudRESX.PreName, true, width: "150px");
-            gridData.Add("GivenName", ADCloudRESX.DisplayName, true, width: "150px");
-            gridData.Add("UserName", ADCloudRESX.Username, true, width: "300");
-            gridData.Add("Email", ADCloudRESX.Email, true, width: "150px");
-            gridData.Add("ADguid", ADCloudRESX.ADguid, false, width: "150px");
-            gridData.Add("Personalnumber", ADCloudRESX.PersonalNumber, true, width: "150px");
-            gridData.Add("Mobile", ADCloudRESX.Mobile, true, width: "150px");
-            gridData.Add("Company", ADCloudRESX.Company, true, width: "150px");
-            gridData.Add("CostCenter", ADCloudRESX.CostCenter, true, width: "150px");
-            gridData.Add("Department", ADCloudRESX.Department, true, width: "150px");
-            gridData.Add("Fax", ADCloudRESX.Fax, true, width: "150px");
-            gridData.Add("Phone", ADCloudRESX.Phone, true, width: "150px");
-            gridData.Add("Remark", ADCloudRESX.Remark, false, width: "150px");
-            gridData.Add("DateIn", ADCloudRESX.DateIn, true, "d", width: "150px");
-            gridData.Add("DateOut", ADCloudRESX.DateOut, false, "d", width: "150px");
-            gridData.Add("IsADDeactivated", ADCloudRESX.ADInactive, false, width: "150px");
-            gridData.Add("OfficeLocation", ADCloudRESX.ADOfficeLocation, true, width: "150px");
-            gridData.Add("Room", ADCloudRESX.ADRoom, true, width: "150px");
-            gridData.Add("UserType", ADCloudRESX.ADUserType, true, width: "150px");
-            gridData.Add("OnPremisesSyncEnabled", ADCloudRESX.OnPremisesSyncEnabled, false, width: "150px");
+            GridColumnSettingList gridColumnSettingList = new();
+            gridColumnSettingList.Add("Name", ADCloudRESX.Name, true, width: "150px");
+            gridColumnSettingList.Add("PreName", ADCloudRESX.PreName, true, width: "150px");
+            gridColumnSettingList.Add("GivenName", ADCloudRESX.DisplayName, true, width: "150px");
+            gridColumnSettingList.Add("UserName", ADCloudRESX.Username, true, width: "300");
+            gridColumnSettingList.Add("Email", ADCloudRESX.Email, true, width: "150px");
+            gridColumnSettingList.Add("ADguid", ADCloudRESX.ADguid, false, width: "150px");
+            gridColumnSettingList.Add("Personalnumber", ADCloudRESX.PersonalNumber, true, width: "150px");
+            gridColumnSettingList.Add("Mobile", ADCloudRESX.Mobile, true, width: "150px");
+            gridColumnSettingList.Add("Company", ADCloudRESX.Company, true, width: "150px");
+            gridColumnSettingList.Add("CostCenter", ADCloudRESX.CostCenter, true, width: "150px");
+            gridColumnSettingList.Add("Department", ADCloudRESX.Department, true, width: "150px");
+            gridColumnSettingList.Add("Fax", ADCloudRESX.Fax, true, width: "150px");
+            gridColumnSettingList.Add("Phone", ADCloudRESX.Phone, true, width: "150px");
+            gridColumnSettingList.Add("Remark", ADCloudRESX.Remark, false, width: "150px");
+            gridColumnSettingList.Add("DateIn", ADCloudRESX.DateIn, true, "d", width: "150px");
+            gridColumnSettingList.Add("DateOut", ADCloudRESX.DateOut, false, "d", width: "150px");
+            gridColumnSettingList.Add("IsADDeactivated", ADCloudRESX.ADInactive, false, width: "150px");
+            gridColumnSettingList.Add("OfficeLocation", ADCloudRESX.ADOfficeLocation, true, width: "150px");
+            gridColumnSettingList.Add("Room", ADCloudRESX.ADRoom, true, width: "150px");
+            gridColumnSettingList.Add("UserType", ADCloudRESX.ADUserType, true, width: "150px");
+            gridColumnSettingList.Add("OnPremisesSyncEnabled", ADCloudRESX.OnPremisesSyncEnabled, false, width: "150px");
 
-            return gridData.LstGridColumnSetting;
+            return gridColumnSettingList.LstGridColumnSetting;
         }
         #endregion
     }
