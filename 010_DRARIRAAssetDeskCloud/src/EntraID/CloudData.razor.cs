@@ -1,5 +1,6 @@
 using DevExpress.Blazor;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Loader;
+using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Cloud.Resources;
 using DRARIRA.AssetDesk.Controls.Controllers;
@@ -149,7 +150,7 @@ namespace DRARIRA.AssetDesk.Cloud.EntraID
                     {
                         // A 401 gets its own credentials message; every other failure, including a
                         // null response, gets the generic load error.
-                        if (response?.ErrorCode == 401)
+                        if (response?.ErrorCode == ErrorCodes.Unauthorized)
                         {
                             message = ADCloudRESX.IncorrectCredentials;
                         }
@@ -181,7 +182,7 @@ namespace DRARIRA.AssetDesk.Cloud.EntraID
                     }
                     else
                     {
-                        if (response?.ErrorCode == 401)
+                        if (response?.ErrorCode == ErrorCodes.Unauthorized)
                         {
                             message = ADCloudRESX.IncorrectCredentials;
                         }

@@ -144,7 +144,7 @@ namespace DRARIRA.AssetDesk.Cloud.EntraID
                         userGridSettingId = _result.Data!.ADW_UserGridSettingID;
                     }
                 }
-                else if (_result?.ErrorCode == 401)
+                else if (_result?.ErrorCode == ErrorCodes.Unauthorized)
                 {
                     await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
 

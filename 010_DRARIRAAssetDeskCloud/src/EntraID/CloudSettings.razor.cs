@@ -67,7 +67,7 @@ public class CloudSettings : ComponentBase
 			ClientSecretNullText = STRFunctCommonFunct.PreFill(ClientSecretNullText, CloudSet.ClientSecret?.Length ?? 0, "*");
 
 		}	
-		else if (data != null && (int)data.ErrorCode == 604)
+		else if (data != null && data.ErrorCode == ErrorCodes.NotFound)
 		{
 			// Error code 604 leads to an empty CloudWeb model and an editable form, not the error
 			// block.
