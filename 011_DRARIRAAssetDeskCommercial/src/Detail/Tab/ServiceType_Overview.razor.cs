@@ -87,10 +87,10 @@ public class ServiceType_Overview : ComponentBase, IFormDetail
                 var client = await apiHttpClient.GetAuthenticatedClient(false);
                 // The request task is not awaited here. The helper awaits it, and ShowError
                 // receives the same task on failure.
-                Task<HttpResponseMessage> repsonse = client.GetAsync(
+                Task<HttpResponseMessage> response = client.GetAsync(
                 $"ServiceType/{DetailDataInfo.PKID}");
 
-                var jsonFromResponse = await apiHttpClient.GetFromJsonAsync<JsonResponse<ServiceTypeIOModel>>(repsonse);
+                var jsonFromResponse = await apiHttpClient.GetFromJsonAsync<JsonResponse<ServiceTypeIOModel>>(response);
                 if (jsonFromResponse?.IsSuccess == true)
                 {
                     ServiceTypeInfo = jsonFromResponse.Data;
@@ -114,7 +114,7 @@ public class ServiceType_Overview : ComponentBase, IFormDetail
                     // After a failed load, fields stay locked so an incomplete record cannot be
                     // saved.
                     IsReadOnly = true;
-                    await PopupMessageBox.ShowError(repsonse, jsonFromResponse?.Message);
+                    await PopupMessageBox.ShowError(response, jsonFromResponse?.Message);
                 }
             }
         }
