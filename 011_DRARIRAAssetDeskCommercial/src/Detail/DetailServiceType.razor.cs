@@ -303,8 +303,7 @@ namespace DRARIRA.AssetDesk.Commercial.Detail
             // The success toast appears only for Yes.
             if (result == TypeOfStoreResult.Yes)
             {
-                EventCallback<DRARIRAToastNotificationArguments> temp = ShowToastNotification;
-                await temp.InvokeAsync(new DRARIRAToastNotificationArguments { ShowSavedDataSuccess = true });
+                await ShowToastNotification.InvokeAsync(new DRARIRAToastNotificationArguments { ShowSavedDataSuccess = true });
             }
 
             return result;
