@@ -240,12 +240,12 @@ public partial class Contract_Assignment_ListEmployee : ComponentBase
         // non-null list still sends a PUT.
         if (addedEmployeeList != null || deletedEmployeeList != null)
         {
-            ContractAssignmentUpdateModel cAIOM = new ContractAssignmentUpdateModel();
-            cAIOM.contractAssignmentList_Add = addedEmployeeList;
-            cAIOM.contractAssignmentList_Delete = deletedEmployeeList;
+            ContractAssignmentUpdateModel contractAssignmentUpdateModel = new ContractAssignmentUpdateModel();
+            contractAssignmentUpdateModel.contractAssignmentList_Add = addedEmployeeList;
+            contractAssignmentUpdateModel.contractAssignmentList_Delete = deletedEmployeeList;
 
             var client = await apiHttpClient.GetAuthenticatedClient(false);
-            var putTask = client.PutAsJsonAsync("ContractAssignment/PutAsList", cAIOM);
+            var putTask = client.PutAsJsonAsync("ContractAssignment/PutAsList", contractAssignmentUpdateModel);
 
 
             // A null or failed response ends in NoSave. The error popup handles it unless the code

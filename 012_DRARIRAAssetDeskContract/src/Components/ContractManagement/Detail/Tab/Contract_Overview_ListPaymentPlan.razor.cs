@@ -220,23 +220,23 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
 
         private List<GridColumnSetting> CreateColumnSetting(List<Dictionary<string, object?>> lstgridData, Dictionary<string, TypeCode>? dicColumnTypeCode = null, object? lstUserDefInfosSettingIOModel = null)
         {
-            GridColumnSettingList gcSettinglist = new(lstgridData, dicColumnTypeCode);
+            GridColumnSettingList gridColumnSettingList = new(lstgridData, dicColumnTypeCode);
 
             #region "Basic"
 
             // ValueAD-Return and ValueID-Return do not have to add here, because it is an technical fieldes
 
-            gcSettinglist.Add("SortNo", ADContractRESX.PaymentPlanSortNo, true, null, "40px", true, null, null, DevExpress.Blazor.GridColumnFixedPosition.Left, GridFilterMenuButtonDisplayMode.Always, DevExpress.Blazor.GridColumnSortOrder.Ascending, 0);
-            gcSettinglist.Add("Description", ADContractRESX.PaymentPlanDescription, true);
-            gcSettinglist.Add("DateFrom", ADContractRESX.PaymentPlanDateFrom, true);
-            gcSettinglist.Add("DateTo", ADContractRESX.PaymentPlanDateTo, true);
-            gcSettinglist.Add("PaymentMethodName", ADContractRESX.PaymentPlanPaymentMethod, true);
-            gcSettinglist.Add("DateFirstPayment", ADContractRESX.PaymentPlanDateFirstPayment, true);
-            gcSettinglist.Add("PaymentValue", ADContractRESX.PaymentPlanPaymentValue, true);
-            gcSettinglist.Add("PaymentValueWithTax", ADContractRESX.PaymentPlanPaymentValueWithTax, true);
-            gcSettinglist.Add("TaxRate", ADContractRESX.PaymentPlanTaxRate);
-            gcSettinglist.Add("PaymentTotalValue", ADContractRESX.PaymentPlanPaymentTotalValue, true);
-            gcSettinglist.Add("PaymentTotalValueWithTax", ADContractRESX.PaymentPlanPaymentTotalValueWithTax, true);
+            gridColumnSettingList.Add("SortNo", ADContractRESX.PaymentPlanSortNo, true, null, "40px", true, null, null, DevExpress.Blazor.GridColumnFixedPosition.Left, GridFilterMenuButtonDisplayMode.Always, DevExpress.Blazor.GridColumnSortOrder.Ascending, 0);
+            gridColumnSettingList.Add("Description", ADContractRESX.PaymentPlanDescription, true);
+            gridColumnSettingList.Add("DateFrom", ADContractRESX.PaymentPlanDateFrom, true);
+            gridColumnSettingList.Add("DateTo", ADContractRESX.PaymentPlanDateTo, true);
+            gridColumnSettingList.Add("PaymentMethodName", ADContractRESX.PaymentPlanPaymentMethod, true);
+            gridColumnSettingList.Add("DateFirstPayment", ADContractRESX.PaymentPlanDateFirstPayment, true);
+            gridColumnSettingList.Add("PaymentValue", ADContractRESX.PaymentPlanPaymentValue, true);
+            gridColumnSettingList.Add("PaymentValueWithTax", ADContractRESX.PaymentPlanPaymentValueWithTax, true);
+            gridColumnSettingList.Add("TaxRate", ADContractRESX.PaymentPlanTaxRate);
+            gridColumnSettingList.Add("PaymentTotalValue", ADContractRESX.PaymentPlanPaymentTotalValue, true);
+            gridColumnSettingList.Add("PaymentTotalValueWithTax", ADContractRESX.PaymentPlanPaymentTotalValueWithTax, true);
 
             #endregion
 
@@ -245,16 +245,16 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
             // Budget columns are only added while the Budget license module is active.
             if (LicenseData?.GetModuleData(TypeOfLicenseModuleAssetDesk.Budget)?.IsActive ?? false)
             {
-                gcSettinglist.Add("BudgetCaption", ADBudgetRESX.BudgetCaption, true);
-                gcSettinglist.Add("BudgetInvestmentNumber", ADBudgetRESX.BudgetInvestNumber, true);
-                gcSettinglist.Add("BudgetOrderNumber", ADBudgetRESX.BudgetOrderNumber);
-                gcSettinglist.Add("BudgetOrderNumberCurrent", ADBudgetRESX.BudgetOrderNumberCurrent);
-                gcSettinglist.Add("BudgetIsCostsReserved", ADBudgetRESX.BudgetIsCostsReserved);
+                gridColumnSettingList.Add("BudgetCaption", ADBudgetRESX.BudgetCaption, true);
+                gridColumnSettingList.Add("BudgetInvestmentNumber", ADBudgetRESX.BudgetInvestNumber, true);
+                gridColumnSettingList.Add("BudgetOrderNumber", ADBudgetRESX.BudgetOrderNumber);
+                gridColumnSettingList.Add("BudgetOrderNumberCurrent", ADBudgetRESX.BudgetOrderNumberCurrent);
+                gridColumnSettingList.Add("BudgetIsCostsReserved", ADBudgetRESX.BudgetIsCostsReserved);
             }
 
             #endregion
 
-            return gcSettinglist.LstGridColumnSetting;
+            return gridColumnSettingList.LstGridColumnSetting;
 
         }
 
