@@ -274,8 +274,7 @@ public class Contract_Assignment_ListObject : ComponentBase
                 item.ContractID = Convert.ToInt32(DetailDataInfo?.PKID);
             }
 
-            TypeOfStoreResult storeResultTypeSaved = await StoreInternal(addedObjectList);
-            return storeResultTypeSaved;
+            return await StoreInternal(addedObjectList);
         }
 
         return TypeOfStoreResult.NotFoundAnythingToSave;

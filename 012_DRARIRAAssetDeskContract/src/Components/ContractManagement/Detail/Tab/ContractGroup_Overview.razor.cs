@@ -134,9 +134,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
         public async Task<TypeOfCancelResult> Cancel()
         {
             // Compares the current model with the snapshot taken at load time or at the last save.
-            var result = await EditFormWarningDataChanged.CheckForDataChangedAsync(ContractGroupInfo, ContractGroupInfoOriginal);
-
-            return result;
+            return await EditFormWarningDataChanged.CheckForDataChangedAsync(ContractGroupInfo, ContractGroupInfoOriginal);
         }
 
         public async Task<TypeOfStoreResult> Store()

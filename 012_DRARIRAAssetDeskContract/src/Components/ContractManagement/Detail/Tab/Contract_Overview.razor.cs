@@ -293,9 +293,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
         public async Task<TypeOfCancelResult> Cancel()
         {
             // New contracts compare against a null baseline.
-            TypeOfCancelResult typeOfCancelResult = await EditFormWarningDataChanged.CheckForDataChangedAsync(ContractInfo, ContractInfoOriginal);
-
-            return typeOfCancelResult;
+            return await EditFormWarningDataChanged.CheckForDataChangedAsync(ContractInfo, ContractInfoOriginal);
 
         }
 

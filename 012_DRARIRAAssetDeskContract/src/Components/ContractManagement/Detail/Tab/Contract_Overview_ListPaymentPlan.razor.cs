@@ -274,7 +274,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
 
         private FormDetailSetting CreateFormTemplateSetting()
         {
-            FormDetailSetting lvResult = new()
+            return new FormDetailSetting()
             {
                 RequestDeleteUri = "ContractPaymentPlan",
                 PKName = "ContractPaymentPlanID",
@@ -283,8 +283,6 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
                 FormDetailCaptionEdit = ADContractRESX.EditContractPaymentPlan,
                 ParentDataInfo = ContractPaymentPlan_ContractDataInfo
             };
-
-            return lvResult;
         }
         #endregion
 

@@ -493,9 +493,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
 
             // The current model is compared with the snapshot from OnParametersSetAsync to decide
             // whether unsaved changes need a warning.
-            TypeOfCancelResult returnValue = await EditFormWarningDataChanged.CheckForDataChangedAsync(ContractInfo, ContractInfoOriginal);
-
-            return returnValue;
+            return await EditFormWarningDataChanged.CheckForDataChangedAsync(ContractInfo, ContractInfoOriginal);
         }
 
 

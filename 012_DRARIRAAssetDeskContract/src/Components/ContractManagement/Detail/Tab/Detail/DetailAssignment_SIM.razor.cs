@@ -128,8 +128,7 @@ public class DetailAssignment_SIM : DRARIRAEditFormTemplateAPI, IFormDetail
 
     public async Task<TypeOfCancelResult> Cancel()
     {
-        var ret = await EditFormWarningDataChanged.CheckForDataChangedAsync(ContractMobileInfo, ContractMobileInfoOriginal);
-        return ret;
+        return await EditFormWarningDataChanged.CheckForDataChangedAsync(ContractMobileInfo, ContractMobileInfoOriginal);
     }
 
     #endregion

@@ -142,9 +142,7 @@ public class DetailContractMemo : DRARIRAEditFormTemplateAPI, IFormDetail, IForm
     {
         // The current model is compared with the snapshot of the last loaded or stored state, and the result says
         // whether closing may proceed.
-        TypeOfCancelResult ret = await EditFormWarningDataChanged.CheckForDataChangedAsync(ContractMemoInfo, ContractMemoInfoOriginal);
-
-        return ret;
+        return await EditFormWarningDataChanged.CheckForDataChangedAsync(ContractMemoInfo, ContractMemoInfoOriginal);
     }
 
     [CascadingParameter]

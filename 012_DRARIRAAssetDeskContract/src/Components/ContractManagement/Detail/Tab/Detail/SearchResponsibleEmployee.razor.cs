@@ -131,9 +131,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.De
             // Suspends until ButtonApplyClick sets the selected items or PopupClosed sets null, so
             // the caller gets null whenever the popup is closed without a successful apply,
             // including Cancel.
-            var result = await _taskCompletionSource.Task;
-
-            return result;
+            return await _taskCompletionSource.Task;
         }
 
         /// <summary>
