@@ -313,7 +313,7 @@ public class Contract_Assignment_ListObject : ComponentBase
         {
             // A 401 means the token is no longer accepted. It is removed from local storage, and a
             // full reload to the login route drops the current state of the app.
-            if (returnObject?.ErrorCode == 401)
+            if (returnObject?.ErrorCode == System.Net.HttpStatusCode.Unauthorized)
             {
                 await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
 

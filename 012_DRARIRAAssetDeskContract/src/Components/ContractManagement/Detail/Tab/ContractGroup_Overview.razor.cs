@@ -112,7 +112,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
                     {
                         // On 401 the stored token is dropped, and the forced reload to the login
                         // route discards all in-memory state.
-                        if (jsonResponse?.ErrorCode == 401)
+                        if (jsonResponse?.ErrorCode == System.Net.HttpStatusCode.Unauthorized)
                         {
                             await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                             this.Navigation.NavigateTo("/redirectToLogin", true);
@@ -186,7 +186,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
                     }
                     else
                     {
-                        if (jsonResponse?.ErrorCode == 401)
+                        if (jsonResponse?.ErrorCode == System.Net.HttpStatusCode.Unauthorized)
                         {
                             await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                             this.Navigation.NavigateTo("/redirectToLogin", true);

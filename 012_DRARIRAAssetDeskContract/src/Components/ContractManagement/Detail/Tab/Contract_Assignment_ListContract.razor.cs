@@ -300,7 +300,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
                 addedContractsList?.Clear();
                 return TypeOfStoreResult.Succeeded;
             }
-            else if (rs != null && rs.ErrorCode == 401)
+            else if (rs != null && rs.ErrorCode == System.Net.HttpStatusCode.Unauthorized)
             {
                 // A 401 clears the stored token and forces a full reload to the login page;
                 // MissingData is still returned.

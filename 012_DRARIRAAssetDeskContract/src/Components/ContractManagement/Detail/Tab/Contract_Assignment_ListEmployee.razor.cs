@@ -260,7 +260,7 @@ public partial class Contract_Assignment_ListEmployee : ComponentBase
                 return TypeOfStoreResult.Saved;
             }
 
-            if (dataResult != null && (int)dataResult.ErrorCode == 401)
+            if (dataResult != null && dataResult.ErrorCode == System.Net.HttpStatusCode.Unauthorized)
             {
                 // On 401 the stored token is dropped and a full page load goes to the login route.
                 await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");

@@ -295,7 +295,7 @@ public class Contract_Assignment_ListSWLicense : ComponentBase
             addedSWLicenseList?.Clear();
             return TypeOfStoreResult.Successful_WithChanges;
         }
-        else if (apiResponse is not null && apiResponse.ErrorCode == 401)
+        else if (apiResponse is not null && apiResponse.ErrorCode == System.Net.HttpStatusCode.Unauthorized)
         {
             // A 401 drops the stored access token and forces a full page load of the login
             // redirect. The result is still Error.

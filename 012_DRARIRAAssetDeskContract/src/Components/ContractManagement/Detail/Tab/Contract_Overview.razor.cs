@@ -255,7 +255,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
                             };
 
                         }
-                        else if (response != null && (int)response.ErrorCode == 401)
+                        else if (response != null && response.ErrorCode == System.Net.HttpStatusCode.Unauthorized)
                         {
                             await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                             Navigation.NavigateTo("/redirectToLogin", true);
@@ -542,7 +542,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
                     }
                     else
                     {
-                        if (response != null && (int)response.ErrorCode == 401)
+                        if (response != null && response.ErrorCode == System.Net.HttpStatusCode.Unauthorized)
                         {
                             await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                             Navigation.NavigateTo("/redirectToLogin", true);
@@ -629,7 +629,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
                 }
                 else
                 {
-                    if (response1 != null && (int)response1.ErrorCode == 401)
+                    if (response1 != null && response1.ErrorCode == System.Net.HttpStatusCode.Unauthorized)
                     {
                         await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                         Navigation.NavigateTo("/redirectToLogin", true);

@@ -221,7 +221,7 @@ public class Contract_Overview_ListAppointment: ComponentBase
 
             // On 401 the stored access token is removed and a forced full reload goes to the login
             // page, so no stale token survives.
-            if (jsonResponsePutAsListAsync?.ErrorCode == 401)
+            if (jsonResponsePutAsListAsync?.ErrorCode == System.Net.HttpStatusCode.Unauthorized)
             {
                 await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
 

@@ -175,7 +175,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
                 {
                     // A 401 removes the stored access token and forces a full page load to the
                     // login redirect. Any other failure shows the error popup.
-                    if (jsonResponse is not null && (int)jsonResponse.ErrorCode == 401)
+                    if (jsonResponse is not null && jsonResponse.ErrorCode == System.Net.HttpStatusCode.Unauthorized)
                     {
                         await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                         Navigation.NavigateTo("/redirectToLogin", true);

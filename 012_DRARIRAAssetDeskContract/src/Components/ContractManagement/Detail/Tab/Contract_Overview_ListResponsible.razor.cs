@@ -356,7 +356,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
                 addedResponsibleList?.Clear();
                 return TypeOfStoreResult.Saved;
             }
-            else if (successResponse is not null && (int)successResponse.ErrorCode == 401)
+            else if (successResponse is not null && successResponse.ErrorCode == System.Net.HttpStatusCode.Unauthorized)
             {
                 await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                 Navigation.NavigateTo("/redirectToLogin", true);

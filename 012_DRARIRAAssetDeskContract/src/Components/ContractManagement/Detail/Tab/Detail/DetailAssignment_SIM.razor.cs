@@ -93,7 +93,7 @@ public class DetailAssignment_SIM : DRARIRAEditFormTemplateAPI, IFormDetail
                 {
                     // An unauthorized answer clears the stored token and forces a full page load,
                     // which drops in-memory state before the login redirect.
-                    if (response is not null && (int)response.ErrorCode == (int)HttpStatusCode.Unauthorized)
+                    if (response is not null && response.ErrorCode == HttpStatusCode.Unauthorized)
                     {
                         await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                         Navigation.NavigateTo("/redirectToLogin", forceLoad: true);
@@ -203,7 +203,7 @@ public class DetailAssignment_SIM : DRARIRAEditFormTemplateAPI, IFormDetail
                 }
                 else
                 {
-                    if (response is not null && (int)response.ErrorCode == (int)HttpStatusCode.Unauthorized)
+                    if (response is not null && response.ErrorCode == HttpStatusCode.Unauthorized)
                     {
                         await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                         Navigation.NavigateTo("/redirectToLogin", forceLoad: true);

@@ -92,7 +92,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.De
                 {
                     // A 401 means the session expired. The stored token is removed and a forced
                     // reload goes to login, which also drops in-memory state.
-                    if (data != null && (int)data.ErrorCode == 401)
+                    if (data != null && data.ErrorCode == System.Net.HttpStatusCode.Unauthorized)
                     {
                         await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                         Navigation.NavigateTo("/redirectToLogin", true);
@@ -195,7 +195,7 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.De
                 }
                 else
                 {
-                    if (data != null && (int)data.ErrorCode == 401)
+                    if (data != null && data.ErrorCode == System.Net.HttpStatusCode.Unauthorized)
                     {
                         await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                         Navigation.NavigateTo("/redirectToLogin", true);

@@ -102,7 +102,7 @@ public class DetailContractMemo : DRARIRAEditFormTemplateAPI, IFormDetail, IForm
                     ContractMemoInfoOriginal = ContractMemoInfo.DeepClone<ContractMemoIOModel>();
                 }
                 //If the user has no rights
-                else if (jsonResponse?.ErrorCode == 401)
+                else if (jsonResponse?.ErrorCode == System.Net.HttpStatusCode.Unauthorized)
                 {
                     // The token is removed before the forced reload, so the restarted app does not
                     // reuse the expired session.
@@ -243,7 +243,7 @@ public class DetailContractMemo : DRARIRAEditFormTemplateAPI, IFormDetail, IForm
                 return TypeOfStoreResult.Stored;
             }
             //If the user has no rights
-            else if (jsonResponse?.ErrorCode == 401)
+            else if (jsonResponse?.ErrorCode == System.Net.HttpStatusCode.Unauthorized)
             {
                 await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                 Navigation.NavigateTo($"/redirectToLogin", forceLoad: true);
