@@ -229,10 +229,10 @@ namespace DRARIRA.AssetDesk.Controls
 				}
 
 				// -------
-                var cle = itemCurrent.GetType();
+                var runtimeType = itemCurrent.GetType();
                 // Public instance properties of the runtime type are read, not those of the
                 // declared type.
-                var propertyInfo = cle.GetProperties();
+                var propertyInfo = runtimeType.GetProperties();
 
                 foreach(var pi in propertyInfo)
                 {

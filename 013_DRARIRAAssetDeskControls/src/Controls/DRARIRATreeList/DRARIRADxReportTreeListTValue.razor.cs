@@ -110,7 +110,7 @@ public partial class DRARIRADxReportTreeListTValue<TValue> : DRARIRADxTreeListCo
             {
                 // Serialize layout data object to JSON string.
                 string layoutString = System.Text.Json.JsonSerializer.Serialize(e.Layout);
-                ADW_UserGridSettingIOModel? ADW_UserGridSettingIObject = new()
+                ADW_UserGridSettingIOModel? layoutModel = new()
                 {
                     GridID = gridUISettingId,
                     Setting = layoutString,
@@ -119,7 +119,7 @@ public partial class DRARIRADxReportTreeListTValue<TValue> : DRARIRADxTreeListCo
 
                 if (_apiClient == null) _apiClient = await this.apiHttpClient!.GetAuthenticatedClient();
 
-                var httpResponseMessage = await _apiClient.PutAsJsonAsync($"ADW_UserGridSetting", ADW_UserGridSettingIObject);
+                var httpResponseMessage = await _apiClient.PutAsJsonAsync($"ADW_UserGridSetting", layoutModel);
 
                 if (!httpResponseMessage.IsSuccessStatusCode)
                 {
@@ -129,15 +129,15 @@ public partial class DRARIRADxReportTreeListTValue<TValue> : DRARIRADxTreeListCo
 
                 var datax = await httpResponseMessage.Content.ReadAsStringAsync();
                 var dataGet = datax;
-                JsonResponse<string>? resutlStoreM = JsonConvert.DeserializeObject<JsonResponse<string>>(dataGet);
-                if (resutlStoreM?.Data != null)
+                JsonResponse<string>? storeResult = JsonConvert.DeserializeObject<JsonResponse<string>>(dataGet);
+                if (storeResult?.Data != null)
                 {
                     // The server returns the setting ID as a string. Parsing it here means the
                     // first PUT creates the record and later PUTs update it.
-                    userGridSettingId = long.Parse(resutlStoreM.Data);
+                    userGridSettingId = long.Parse(storeResult.Data);
                 }
 
-                ADW_UserGridSettingIObject = null;
+                layoutModel = null;
             }
         }
         catch
