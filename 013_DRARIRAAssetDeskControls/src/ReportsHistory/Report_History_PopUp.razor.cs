@@ -65,11 +65,9 @@ public partial class Report_History_PopUp
 
     public async Task<string> ShowPopup(UserChangeHistoryWriter userChangeHistoryWriter)
     {
-        var result = await ShowPopup(userChangeHistoryWriter.RefID,
+        return await ShowPopup(userChangeHistoryWriter.RefID,
             new() { userChangeHistoryWriter.UserChangeHistoryType },
             userChangeHistoryWriter.RefName);
-
-        return result;
     }
 
     /// <summary>
@@ -130,8 +128,7 @@ public partial class Report_History_PopUp
         // Awaiting the task below blocks the caller until the popup closes, so ShowPopup returns
         // only then.
         await HistoryPopup.ShowAsync();
-        string result = await _taskCompletionSource.Task;
-        return result;
+        return await _taskCompletionSource.Task;
     }
 
    

@@ -124,8 +124,7 @@ namespace DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid
             {
                 try
                 {
-                    var _gridPersitentLayout = e.Layout;
-                    string stringEncoded = System.Text.Json.JsonSerializer.Serialize(_gridPersitentLayout);
+                    string stringEncoded = System.Text.Json.JsonSerializer.Serialize(e.Layout);
 
                     ADW_UserGridSettingIOModel layoutModel = new ADW_UserGridSettingIOModel()
                     {

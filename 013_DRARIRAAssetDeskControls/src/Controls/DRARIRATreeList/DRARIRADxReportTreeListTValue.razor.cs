@@ -127,9 +127,8 @@ public partial class DRARIRADxReportTreeListTValue<TValue> : DRARIRADxTreeListCo
                     return;
                 }
 
-                var datax = await httpResponseMessage.Content.ReadAsStringAsync();
-                var dataGet = datax;
-                JsonResponse<string>? storeResult = JsonConvert.DeserializeObject<JsonResponse<string>>(dataGet);
+                var json = await httpResponseMessage.Content.ReadAsStringAsync();
+                JsonResponse<string>? storeResult = JsonConvert.DeserializeObject<JsonResponse<string>>(json);
                 if (storeResult?.Data != null)
                 {
                     // The server returns the setting ID as a string. Parsing it here means the
