@@ -100,7 +100,7 @@ namespace DRARIRA.AssetDesk.Controls
                 {
                     DictionaryForRead = result.Data;
                 }
-                else if (result?.ErrorCode == 401) // not Authorized anymore --> do Logout
+                else if (result?.ErrorCode == HttpStatusCode.Unauthorized) // not Authorized anymore --> do Logout
                 {
 
                     // The token is removed before the forced reload, so the reloaded app cannot

@@ -56,7 +56,7 @@ namespace DRARIRA.AssetDesk.Controls
 					LstLocalizationData = data.Data ?? new List<LocalizationDataFullInfoIOModel>();
 				}
 			}
-			else if (data?.ErrorCode == 401)
+			else if (data?.ErrorCode == HttpStatusCode.Unauthorized)
 			{
 				await _JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
 				_Navigation.NavigateTo("/redirectToLogin", true);

@@ -172,7 +172,7 @@ namespace DRARIRA.AssetDesk.Controls
                             }
                         }
                     }
-                    else if (httpResponse2?.ErrorCode == 401)
+                    else if (httpResponse2?.ErrorCode == HttpStatusCode.Unauthorized)
                     {
                         await _JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                         _Navigation.NavigateTo("/redirectToLogin", forceLoad: true);
@@ -216,7 +216,7 @@ namespace DRARIRA.AssetDesk.Controls
                             }
                         }
                     }
-                    else if (httpResponse2?.ErrorCode == 401)
+                    else if (httpResponse2?.ErrorCode == HttpStatusCode.Unauthorized)
                     {
                         await _JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                         _Navigation.NavigateTo("/redirectToLogin", forceLoad: true);

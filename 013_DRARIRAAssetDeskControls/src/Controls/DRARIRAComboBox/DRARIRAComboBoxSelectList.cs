@@ -106,7 +106,7 @@ namespace DRARIRA.AssetDesk.Controls.Controls.DRARIRAComboBox
             {
                 // On 401 the stored token is removed and a full page reload goes to login, so no
                 // stale token is sent again.
-                if (JsonResponse?.ErrorCode == 401) // Fehler bei der Authentifizierung
+                if (JsonResponse?.ErrorCode == HttpStatusCode.Unauthorized) // Fehler bei der Authentifizierung
                 {
                     await _JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                     _Navigation.NavigateTo("/redirectToLogin", true);

@@ -79,7 +79,7 @@ namespace DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid
                 }
                 else
                 {
-                    if (apiResponse != null && apiResponse.ErrorCode == 401)
+                    if (apiResponse != null && apiResponse.ErrorCode == HttpStatusCode.Unauthorized)
                     {
                         // On 401 the stored token is removed, and the forced navigation reloads
                         // the app on the login redirect.
@@ -259,7 +259,7 @@ namespace DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid
                 }
                 else
                 {
-                    if (apiResponse?.ErrorCode == 401)
+                    if (apiResponse?.ErrorCode == HttpStatusCode.Unauthorized)
                     {
                         await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
 
@@ -476,7 +476,7 @@ namespace DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid
                 }
                 else
                 {
-                    if (apiResponse != null && apiResponse.ErrorCode == 401)
+                    if (apiResponse != null && apiResponse.ErrorCode == HttpStatusCode.Unauthorized)
                     {
                         await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
 

@@ -92,7 +92,7 @@ namespace DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid
                     {
                         // On 401 the stored token is removed before the forced reload. Otherwise
                         // the login page would pick up the old token again.
-                        if (apiResponse != null && apiResponse.ErrorCode == 401)
+                        if (apiResponse != null && apiResponse.ErrorCode == HttpStatusCode.Unauthorized)
                         {
                             await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                             Navigation.NavigateTo("/redirectToLogin", forceLoad: true);
@@ -270,7 +270,7 @@ namespace DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid
                         }
                         else
                         {
-                            if (apiResponse != null && apiResponse.ErrorCode == 401)
+                            if (apiResponse != null && apiResponse.ErrorCode == HttpStatusCode.Unauthorized)
                             {
                                 await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                                 Navigation.NavigateTo("/redirectToLogin", forceLoad: true);
@@ -606,7 +606,7 @@ namespace DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid
             }
             else
             {
-                if (apiResponse != null && apiResponse.ErrorCode == 401)
+                if (apiResponse != null && apiResponse.ErrorCode == HttpStatusCode.Unauthorized)
                 {
                     await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                     Navigation.NavigateTo("/redirectToLogin", forceLoad: true);

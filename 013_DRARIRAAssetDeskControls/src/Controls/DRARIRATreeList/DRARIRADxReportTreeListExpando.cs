@@ -86,7 +86,7 @@ namespace DRARIRA.AssetDesk.Controls.Controls.DRARIRATreeList
                             e.TreeList.AutoFitColumnWidths();
                         }
                     }
-                    else if (response?.ErrorCode == 401)
+                    else if (response?.ErrorCode == HttpStatusCode.Unauthorized)
                     {
                         // An unauthorized reply drops the stored token and forces a full page load
                         // to the login redirect.
@@ -239,7 +239,7 @@ namespace DRARIRA.AssetDesk.Controls.Controls.DRARIRATreeList
                     }
                     else
                     {
-                        if (obj?.ErrorCode == 401)
+                        if (obj?.ErrorCode == HttpStatusCode.Unauthorized)
                         {
                             await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                             Navigation.NavigateTo("/redirectToLogin", true);
@@ -470,7 +470,7 @@ namespace DRARIRA.AssetDesk.Controls.Controls.DRARIRATreeList
             }
             else
             {
-                if (response?.ErrorCode == 401)
+                if (response?.ErrorCode == HttpStatusCode.Unauthorized)
                 {
                     await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                     Navigation.NavigateTo("/redirectToLogin", true);

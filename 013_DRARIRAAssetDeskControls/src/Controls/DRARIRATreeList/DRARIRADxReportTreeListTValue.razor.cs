@@ -82,7 +82,7 @@ public partial class DRARIRADxReportTreeListTValue<TValue> : DRARIRADxTreeListCo
                         e.TreeList.AutoFitColumnWidths();
                     }
                 }
-                else if (result?.ErrorCode == 401)
+                else if (result?.ErrorCode == HttpStatusCode.Unauthorized)
                 {
                     // On 401 the stored token is removed and the page is fully reloaded at the
                     // login redirect. The 401 branches in the load and delete methods follow the
@@ -232,7 +232,7 @@ public partial class DRARIRADxReportTreeListTValue<TValue> : DRARIRADxTreeListCo
                         this._reportDataForPrinting = null;
                         list = null;
                     }
-                    else if (result?.ErrorCode == 401)
+                    else if (result?.ErrorCode == HttpStatusCode.Unauthorized)
                     {
                         await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                         Navigation.NavigateTo("/redirectToLogin", true);
@@ -489,7 +489,7 @@ public partial class DRARIRADxReportTreeListTValue<TValue> : DRARIRADxTreeListCo
             //Refresh
             await this.LoadDataFromAPI();
         }
-        else if (result?.ErrorCode == 401)
+        else if (result?.ErrorCode == HttpStatusCode.Unauthorized)
         {
             await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
             Navigation.NavigateTo("/redirectToLogin", true);
