@@ -249,7 +249,7 @@ public partial class Report_LicenseOverview : ComponentBase
             RtReportExpandoDataChildResponseModel _rtDataChild = (RtReportExpandoDataChildResponseModel)rtExpandoData;
 
             #region  convert to  ExpandoListForBulk
-            ExpandoDataHelper expandoData = new((List<Dictionary<string, object>>)_rtDataChild.Data, _rtDataChild.DicColumnTypeCode);
+            ExpandoDataHelper expandoData = new(_rtDataChild.Data, _rtDataChild.DicColumnTypeCode);
             var lstData = expandoData.DataAsListDictionary;
 
             #region GROUP BY DATA
