@@ -149,7 +149,7 @@ namespace DRARIRA.AssetDesk.Lifecycle.EnBloc.Components.EnBloc_Asset_Overview.En
             foreach (var item in userChangeHistoryList)
             {
                 item.CurrentData = enBlocData?.Where(x => x.BaseInfo?.AssetID == item.RefID).FirstOrDefault()
-                                   ?? (object)item.CurrentData;
+                                   ?? item.CurrentData;
             }
 
             var response = httpClient.PutAsJsonAsync("Asset/StoreEnBlocPcAndServerInfo", enBlocData);
