@@ -53,8 +53,7 @@ public partial class NewChattelPopupUp : ComponentBase
         model = new NewDeviceDialogDataModel() { DeviceGroupID = (int)DeviceGroupIdEnum.Chattel };
         ParentID = parentID;
         await NewChattelPopup.ShowAsync();
-        string result = await _taskCompletionSource.Task;
-        return result;
+        return await _taskCompletionSource.Task;
     }
 
     private async void HandleValidSubmit()

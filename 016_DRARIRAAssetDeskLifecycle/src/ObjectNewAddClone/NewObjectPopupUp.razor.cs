@@ -43,8 +43,7 @@ public partial class NewObjectPopupUp : ComponentBase
         await NewObjectPopup.ShowAsync();
         // Resumes only after the popup's Closed event completes this source in PopupClosed, so the
         // caller waits for the whole dialog.
-        string result = await _taskCompletionSource.Task;
-        return result;
+        return await _taskCompletionSource.Task;
     }
 
 

@@ -73,9 +73,7 @@ namespace DRARIRA.AssetDesk.Lifecycle.EnBloc.Components
             StateHasChanged();
             await EnBlocEditPopup.ShowAsync();
             // Suspends until Save, Cancel or the close button completes the task.
-            var result = await _taskCompletionSource.Task;
-
-            return result;
+            return await _taskCompletionSource.Task;
         }
 
         private EnBloc_AssetOverview assetOverview { get; set; }

@@ -44,8 +44,7 @@ namespace DRARIRA.AssetDesk.Lifecycle.EnBloc.Components
             // would return the previous answer at once.
             _taskCompletionSource = new TaskCompletionSource<bool?>();
             await Warning_Popup.ShowAsync();
-            var result = await _taskCompletionSource.Task;
-            return result;
+            return await _taskCompletionSource.Task;
         }
 
         private async Task ButtonYesClick()

@@ -130,8 +130,7 @@ namespace DRARIRA.AssetDesk.Lifecycle.KPI.PerformanceView
 
         public async Task<List<KPIData>?> GetMOCKDataHistoryAsync()
         {
-            var assetKPIViewHistory = await Task.FromResult(_MocDataHistory);
-            return assetKPIViewHistory;
+            return await Task.FromResult(_MocDataHistory);
         }
 
         private static readonly string[] _objectTypes = { "PC", "Monitor", "PC", "Monitor", "PC", "Monitor", "Server", "Mobile", "Linux", "Notebook", "Notebook" };
