@@ -200,8 +200,7 @@ public partial class DetailCompanyCode : DRARIRAEditFormTemplateAPI, IFormDetail
 
     public async Task<TypeOfCancelResult> Cancel()
     {
-        TypeOfCancelResult result = await EditFormWarningDataChanged.CheckForDataChangedAsync(CompanyCodeInfo, CompanyCodeOriginalInfo);
-        return result;
+        return await EditFormWarningDataChanged.CheckForDataChangedAsync(CompanyCodeInfo, CompanyCodeOriginalInfo);
     }
 
 

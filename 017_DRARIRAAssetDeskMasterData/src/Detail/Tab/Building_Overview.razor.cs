@@ -324,8 +324,7 @@ public class Building_Overview : ComponentBase, IFormDetail
     /// </summary>
     public async Task<TypeOfCancelResult> Cancel()
     {
-        var result = await EditFormWarningDataChanged.CheckForDataChangedAsync(BuildingInfo, BuildingOriginalInfo);
-        return result;
+        return await EditFormWarningDataChanged.CheckForDataChangedAsync(BuildingInfo, BuildingOriginalInfo);
     }
 
     /// <summary>

@@ -277,8 +277,7 @@ namespace DRARIRA.AssetDesk.MasterData.Detail.Tab
         {
             // The comparison against the snapshot and any prompt are left to the cascaded
             // component, and its result is returned unchanged.
-            var OpetdQuestionResult = await EditFormWarningDataChanged.CheckForDataChangedAsync(DepartmentInfo, DepartmentOriginalInfo);
-            return OpetdQuestionResult;
+            return await EditFormWarningDataChanged.CheckForDataChangedAsync(DepartmentInfo, DepartmentOriginalInfo);
         }
 
         /// <summary>

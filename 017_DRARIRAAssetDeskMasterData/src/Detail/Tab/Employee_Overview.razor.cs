@@ -341,8 +341,7 @@ namespace DRARIRA.AssetDesk.MasterData.Detail.Tab
         {
             // Cancel leaves the decision to the cascading helper, which compares current and
             // original data.
-            var result = await EditFormWarningDataChanged.CheckForDataChangedAsync(EmployeeInfo, EmployeeOriginalInfo);
-            return result;
+            return await EditFormWarningDataChanged.CheckForDataChangedAsync(EmployeeInfo, EmployeeOriginalInfo);
         }
 
         #endregion "EventHandler"

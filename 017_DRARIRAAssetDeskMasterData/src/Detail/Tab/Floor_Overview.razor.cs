@@ -72,9 +72,7 @@ public partial class Floor_Overview : IFormDetail
 
     public async System.Threading.Tasks.Task<TypeOfCancelResult> Cancel()
     {
-        var returnChangeData = await EditFormWarningDataChanged.CheckForDataChangedAsync(FloorInfo, FloorOriginalInfo);
-
-        return returnChangeData;
+        return await EditFormWarningDataChanged.CheckForDataChangedAsync(FloorInfo, FloorOriginalInfo);
     }
 
     public System.Threading.Tasks.Task CheckRights()

@@ -311,10 +311,7 @@ public partial class Room_Overview : ComponentBase, IFormDetail
     public async Task<TypeOfCancelResult> Cancel()
     {
 
-        TypeOfCancelResult resultCancel = await EditFormWarningDataChanged.CheckForDataChangedAsync(RoomInfo, RoomOriginalInfo);
-
-
-        return resultCancel;
+        return await EditFormWarningDataChanged.CheckForDataChangedAsync(RoomInfo, RoomOriginalInfo);
     }
 
     public Task CheckRights()
