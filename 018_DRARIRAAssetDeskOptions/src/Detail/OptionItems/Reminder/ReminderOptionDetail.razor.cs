@@ -127,8 +127,7 @@ namespace DRARIRA.AssetDesk.Options.Detail.OptionItems.Reminder
         public async Task<TypeOfCancelResult> Cancel()
         {
             // The result depends on comparing the current model with the snapshot taken at load.
-            var result = await EditFormWarningDataChanged.CheckForDataChangedAsync(remindEmailSettingsInfo, remindEmailSettingsOriginalInfo);
-            return result;
+            return await EditFormWarningDataChanged.CheckForDataChangedAsync(remindEmailSettingsInfo, remindEmailSettingsOriginalInfo);
         }
     }
 }
