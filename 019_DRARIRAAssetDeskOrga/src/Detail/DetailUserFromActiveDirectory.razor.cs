@@ -61,8 +61,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail
                 await DxReportGridActiveDirectoryUser.LoadDataFromAPI(false, false);
             }
 
-            var result = await _taskCompletionSource.Task;
-            return result;
+            return await _taskCompletionSource.Task;
         }
 
         GridSetting gridSetting;

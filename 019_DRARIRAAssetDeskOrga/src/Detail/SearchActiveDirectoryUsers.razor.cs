@@ -54,8 +54,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail
                 await DxReportGridActiveDirectoryUser.LoadDataFromAPI();
             // Completed either by ButtonApplyClick with the chosen user or by PopupClosed with
             // null.
-            var response = await _taskCompletionSource.Task;
-            return response;
+            return await _taskCompletionSource.Task;
         }
         private GridSetting gridSetting = null!;
         private void LoadGridSetting()

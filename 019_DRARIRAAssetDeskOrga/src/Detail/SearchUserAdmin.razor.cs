@@ -60,8 +60,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail
                 await DxReportGridUserAdmin.LoadDataFromAPI();
             }
             // Waits until Apply sets the picked list or the Closed handler sets null.
-            var Result = await _taskCompletionSource.Task;
-            return Result;
+            return await _taskCompletionSource.Task;
         }
 
         private void LoadGridSetting()

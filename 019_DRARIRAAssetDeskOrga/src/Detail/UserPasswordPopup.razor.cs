@@ -48,8 +48,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail
             OldPassword_Secured = STRFunctCommonFunct.PreFill(OldPassword_Secured, oldPassword == string.Empty ? 0 : oldPassword?.Length, "*");
 
             await PasswordPopup.ShowAsync();
-            var result = await _taskCompletionSource.Task;
-            return result;
+            return await _taskCompletionSource.Task;
         }
 
         private async Task HandleValidSubmit()

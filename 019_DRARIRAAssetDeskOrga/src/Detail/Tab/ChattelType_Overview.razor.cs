@@ -226,8 +226,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
         private DRARIRAEditFormWarningDataChanged EditFormWarningDataChanged { get; set; }
         public async Task<TypeOfCancelResult> Cancel()
         {
-            var rc = await EditFormWarningDataChanged.CheckForDataChangedAsync(DeviceTypeInfo, DeviceTypeOriginalInfo);
-            return rc;
+            return await EditFormWarningDataChanged.CheckForDataChangedAsync(DeviceTypeInfo, DeviceTypeOriginalInfo);
         }
 
         bool IsReadOnly { get; set; } = true;

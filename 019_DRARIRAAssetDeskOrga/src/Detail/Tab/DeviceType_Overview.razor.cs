@@ -225,9 +225,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
         public async Task<TypeOfCancelResult> Cancel()
         {
             //Prüfe ob eine Datenänderung passiert ist
-            TypeOfCancelResult retvalue = await EditFormWarningDataChanged.CheckForDataChangedAsync(DeviceTypeInfo, DeviceTypeOriginalInfo);
-
-            return retvalue;
+            return await EditFormWarningDataChanged.CheckForDataChangedAsync(DeviceTypeInfo, DeviceTypeOriginalInfo);
         }
 
 

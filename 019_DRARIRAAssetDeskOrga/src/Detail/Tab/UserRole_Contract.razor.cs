@@ -290,8 +290,7 @@ public class UserRole_Contract : ComponentBase, IFormDetail
     {
         // Compares the edited tree with its loaded copy to decide whether to warn about unsaved
         // changes.
-        var result = await this.EditFormWarningDataChanged.CheckForDataChangedAsync(this.TreeListData, this.TreeListDataOriginal);
-        return result;
+        return await this.EditFormWarningDataChanged.CheckForDataChangedAsync(this.TreeListData, this.TreeListDataOriginal);
     }
 
     public Task CheckRights()

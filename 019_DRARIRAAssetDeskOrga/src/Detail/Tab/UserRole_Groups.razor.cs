@@ -354,8 +354,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
         {
             // Compares against the snapshot taken after loading, so the ticks restored from the
             // server do not count as changes.
-            var checkResult = await EditFormWarningDataChanged.CheckForDataChangedAsync(TreeListData, TreeListDataOriginal);
-            return checkResult;
+            return await EditFormWarningDataChanged.CheckForDataChangedAsync(TreeListData, TreeListDataOriginal);
         }
 
         public Task CheckRights()

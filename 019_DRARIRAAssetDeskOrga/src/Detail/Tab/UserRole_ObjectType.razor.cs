@@ -511,9 +511,7 @@ public partial class UserRole_ObjectType : ComponentBase, IFormDetail
     {
         // The check runs on the tree rows, whose NodeRight the handlers update alongside the
         // exception lists.
-        var returnValue = await EditFormWarningDataChanged.CheckForDataChangedAsync(TreeListData, TreeListDataOriginal);
-
-        return returnValue;
+        return await EditFormWarningDataChanged.CheckForDataChangedAsync(TreeListData, TreeListDataOriginal);
     }
 
     public Task CheckRights()

@@ -297,9 +297,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
         #region Funktion
         public async Task<TypeOfCancelResult> Cancel()
         {
-            var result = await EditFormWarningDataChanged.CheckForDataChangedAsync(UserRoleInfo, UserRoleOriginalInfo);
-
-            return result;
+            return await EditFormWarningDataChanged.CheckForDataChangedAsync(UserRoleInfo, UserRoleOriginalInfo);
         }
 
         public Task CheckRights()

@@ -325,9 +325,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
 
         public async Task<TypeOfCancelResult> Cancel()
         {
-            TypeOfCancelResult ret = await EditFormWarningDataChanged.CheckForDataChangedAsync(TreeListData, TreeListDataOriginal);
-
-            return ret;
+            return await EditFormWarningDataChanged.CheckForDataChangedAsync(TreeListData, TreeListDataOriginal);
         }
         /// <summary>
         /// Both flags depend only on the UserAdmin right. A null RightsList leaves them unchanged.

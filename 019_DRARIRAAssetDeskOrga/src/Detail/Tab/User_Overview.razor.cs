@@ -214,8 +214,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab {
                 UserInfo.ADguid = null;
                 UserInfo.ADUsername = null;
             }
-            TypeOfCancelResult result = await EditFormWarningDataChanged.CheckForDataChangedAsync(UserInfo, UserOriginalInfo);
-            return result;
+            return await EditFormWarningDataChanged.CheckForDataChangedAsync(UserInfo, UserOriginalInfo);
         }
 
         /// <summary>
