@@ -95,8 +95,7 @@ public class PrintLabel_SelectLabelFileModal: ComponentBase
                     // popup being shown. Otherwise the popup is shown below.
                     if (_taskCompletionSource.Task.IsCompleted)
                     {
-                        var result = await _taskCompletionSource.Task;
-                        return result;
+                        return await _taskCompletionSource.Task;
                     }
                 }
             }
@@ -113,8 +112,7 @@ public class PrintLabel_SelectLabelFileModal: ComponentBase
 
         await PrintingSelectFilePopup.ShowAsync();
         {
-            var result = await _taskCompletionSource.Task;
-            return result;
+            return await _taskCompletionSource.Task;
         }
     }
 

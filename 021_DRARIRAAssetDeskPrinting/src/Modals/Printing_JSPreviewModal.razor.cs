@@ -57,8 +57,7 @@ namespace DRARIRA.AssetDesk.Printing.Modals
             {
                 _taskCompletionSource.TrySetResult(null);
             }
-            var result = await _taskCompletionSource.Task;
-            return result;
+            return await _taskCompletionSource.Task;
         }
         #endregion Property
         #region Method

@@ -53,8 +53,7 @@ namespace DRARIRA.AssetDesk.Printing.Modals
 
                 if (data?.IsSuccess == true)
                 {
-                    var result = await ShowPopup(data.Data, forText);
-                    return result;
+                    return await ShowPopup(data.Data, forText);
                 }
                 else
                 {

@@ -563,8 +563,7 @@ namespace DRARIRA.AssetDesk.Printing.ProtocolHandoverReturn
       bool success = await this.Export(this.PRINT_REPXExportPDFSet);
       if (success)
       {
-        bool successPDF = await this.StorePDFProtocolReceipt(this.LstPrintDataTableByDeviceTypeID, this.PRINT_REPXExportPDFSet);
-        return successPDF;
+        return await this.StorePDFProtocolReceipt(this.LstPrintDataTableByDeviceTypeID, this.PRINT_REPXExportPDFSet);
       }
       return false;
     }
