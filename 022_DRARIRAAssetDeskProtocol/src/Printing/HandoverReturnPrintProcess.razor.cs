@@ -63,8 +63,7 @@ namespace DRARIRA.AssetDesk.Protocol.Printing
                 var printingDataTable = await Printing_FillExpandoData(lstObjectHandoverProtocolID, formType);
                 if (printingDataTable != null)
                 {
-                    var a = await DoPrint(printingDataTable, formType);
-                    return a;
+                    return await DoPrint(printingDataTable, formType);
                 }
             }
             catch (Exception ex)
