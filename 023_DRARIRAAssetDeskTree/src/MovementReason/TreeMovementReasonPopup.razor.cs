@@ -125,8 +125,7 @@ namespace DRARIRA.AssetDesk.Tree.MovementReason
                 _taskCompletionSource.SetResult(null);
             }
             
-            var _Result = await _taskCompletionSource.Task;
-            return _Result;
+            return await _taskCompletionSource.Task;
         }
 
         async Task HandleValidSubmit()
