@@ -1,4 +1,5 @@
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
+using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid;
@@ -112,7 +113,7 @@ public partial class Report_LicenseOverview : ComponentBase
             info = info.Remove(info.Length - 6); // remove "  ||  " at the end of the string
             popOverInfo = info;
         }
-        else if (_response?.ErrorCode == 401)
+        else if (_response?.ErrorCode == ErrorCodes.Unauthorized)
         {
             // On 401 the stored access token is removed, and a full page load to the login
             // redirect is forced, so no stale component state survives.
