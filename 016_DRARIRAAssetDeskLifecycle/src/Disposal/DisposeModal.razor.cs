@@ -2,6 +2,7 @@ using DevExpress.Blazor;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special.Tree;
+using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
@@ -247,7 +248,7 @@ public class DisposeModal : ComponentBase
         {
             // On 401 the stored token is removed before the forced navigation. This way the login
             // page does not pick up the rejected token again.
-            if ((int?)jsonResponse?.ErrorCode == 401)
+            if (jsonResponse?.ErrorCode == ErrorCodes.Unauthorized)
             {
                 await ShowLoadingPanel.InvokeAsync(new DRARIRALoadingPanelArguments());
                 await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");

@@ -2,6 +2,7 @@ using DevExpress.Blazor;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special.SelectBox;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special.Tree;
+using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
@@ -120,7 +121,7 @@ public partial class NewChattelPopupUp : ComponentBase
                             newDeviceModelList[i].InventoryNo = _tmpGenInv.Data[i];
                         }
                     }
-                    else if (_tmpGenInv != null && _tmpGenInv.ErrorCode == 401)
+                    else if (_tmpGenInv != null && _tmpGenInv.ErrorCode == ErrorCodes.Unauthorized)
                     {
                         // On an authentication error, the stored token is dropped and the page is
                         // fully reloaded to the login route.

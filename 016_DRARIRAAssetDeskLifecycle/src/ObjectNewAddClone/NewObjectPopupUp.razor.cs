@@ -2,6 +2,7 @@ using DevExpress.Blazor;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special.SelectBox;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special.Tree;
+using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Controls.Services;
@@ -122,7 +123,7 @@ public partial class NewObjectPopupUp : ComponentBase
                             models[i].InventoryNo = response.Data[i];
                         }
                     }
-                    else if (response is not null && response.ErrorCode == 401) //Unauthorized
+                    else if (response is not null && response.ErrorCode == ErrorCodes.Unauthorized) //Unauthorized
                     {
                         // On 401 the stored token is dropped and the page is reloaded completely
                         // on the login redirect.

@@ -109,7 +109,7 @@ namespace DRARIRA.AssetDesk.Lifecycle.EnBloc.Components.EnBloc_Asset_Overview.En
                         ModelOriginal = Model.DeepClone<PcAndServerIOModel>()!;
                     }
                 }
-                else if (result is not null && result.ErrorCode == 401)
+                else if (result is not null && result.ErrorCode == ErrorCodes.Unauthorized)
                 {
                     await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                     Navigation.NavigateTo("/redirectToLogin", forceLoad: true);
@@ -170,7 +170,7 @@ namespace DRARIRA.AssetDesk.Lifecycle.EnBloc.Components.EnBloc_Asset_Overview.En
                 return TypeOfStoreResult.Success;
             }
 
-            if (result != null && result!.ErrorCode == 401)
+            if (result != null && result!.ErrorCode == ErrorCodes.Unauthorized)
             {
                 await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                 Navigation.NavigateTo("/redirectToLogin", forceLoad: true);

@@ -100,7 +100,7 @@ public partial class EnBloc_Asset_02_SNMP
                     ModelOriginal = Model.DeepClone();
                 }
             }
-            else if (result?.ErrorCode == 401)
+            else if (result?.ErrorCode == ErrorCodes.Unauthorized)
             {
                 // A 401 drops the stored token and forces a full reload to the login page.
                 await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
@@ -158,7 +158,7 @@ public partial class EnBloc_Asset_02_SNMP
 
             return TypeOfStoreResult.Success;
         }
-        else if (result?.ErrorCode == 401)
+        else if (result?.ErrorCode == ErrorCodes.Unauthorized)
         {
             await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
             Navigation.NavigateTo("/redirectToLogin", true);

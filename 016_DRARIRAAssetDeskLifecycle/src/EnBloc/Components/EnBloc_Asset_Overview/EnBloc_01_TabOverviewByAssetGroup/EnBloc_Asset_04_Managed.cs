@@ -149,7 +149,7 @@ namespace DRARIRA.AssetDesk.Lifecycle.EnBloc.Components.EnBloc_Asset_Overview.En
                         ModelOriginal = Model.DeepClone();
                     }
                 }
-                else if (result is not null && result.ErrorCode == 401)
+                else if (result is not null && result.ErrorCode == ErrorCodes.Unauthorized)
                 {
                     // A 401 clears the stored token and forces a full page reload to the login
                     // route, so no stale client state survives.
@@ -218,7 +218,7 @@ namespace DRARIRA.AssetDesk.Lifecycle.EnBloc.Components.EnBloc_Asset_Overview.En
 
                 return TypeOfStoreResult.Stored;
             }
-            else if (result is not null && result.ErrorCode == 401)
+            else if (result is not null && result.ErrorCode == ErrorCodes.Unauthorized)
             {
                 await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                 Navigation.NavigateTo("/redirectToLogin", true);

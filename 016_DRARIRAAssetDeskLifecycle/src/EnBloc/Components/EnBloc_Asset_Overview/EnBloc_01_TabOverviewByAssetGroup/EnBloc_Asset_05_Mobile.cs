@@ -283,7 +283,7 @@ namespace DRARIRA.AssetDesk.Lifecycle.EnBloc.Components.EnBloc_Asset_Overview.En
                     ModelOriginal = Model.DeepClone();
                 }
             }
-            else if (result?.ErrorCode == 401)
+            else if (result?.ErrorCode == ErrorCodes.Unauthorized)
             {
                 //Zum Login umleiten
                 await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
@@ -334,7 +334,7 @@ namespace DRARIRA.AssetDesk.Lifecycle.EnBloc.Components.EnBloc_Asset_Overview.En
                         item.BeforChangeData = enBlocData?.Where(x => x.BaseInfo?.AssetID == item.RefID).FirstOrDefault()?.DeepClone() ?? item.BeforChangeData;
                     return TypeOfStoreResult.IsOk;
                 }
-                else if (result?.ErrorCode == 401)
+                else if (result?.ErrorCode == ErrorCodes.Unauthorized)
                 {
                     //Zum Login umleiten
                     await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");

@@ -145,7 +145,7 @@ public class EnBloc_Asset_20_Abstract : ComponentBase
              
             }
         }
-        else if (jsonResponse?.ErrorCode == 401)
+        else if (jsonResponse?.ErrorCode == ErrorCodes.Unauthorized)
         {
             // On 401 the stored token is removed and forceLoad makes a full page reload to the
             // login redirect.
@@ -197,7 +197,7 @@ public class EnBloc_Asset_20_Abstract : ComponentBase
                 item.BeforChangeData = enBlocData?.Where(x => x.BaseInfo?.AssetID == item.RefID).FirstOrDefault()?.DeepClone() ?? item.BeforChangeData;
             return TypeOfStoreResult.Ok;
         }
-        else if (jsonResponse?.ErrorCode == 401)
+        else if (jsonResponse?.ErrorCode == ErrorCodes.Unauthorized)
         {
 
             await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");

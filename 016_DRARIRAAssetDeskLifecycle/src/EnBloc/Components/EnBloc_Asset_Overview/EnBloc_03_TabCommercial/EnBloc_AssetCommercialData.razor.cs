@@ -149,7 +149,7 @@ public class EnBloc_AssetCommercialData : ComponentBase
             {
                 // 401 means the session is gone. The token is removed and forceLoad does a full
                 // page load to the login redirect, so no component state survives.
-                if (response?.ErrorCode == 401)
+                if (response?.ErrorCode == ErrorCodes.Unauthorized)
                 {
                     await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                     Navigation.NavigateTo("/redirectToLogin", true);
@@ -248,7 +248,7 @@ public class EnBloc_AssetCommercialData : ComponentBase
         }
         else
         {
-            if (response?.ErrorCode == 401)
+            if (response?.ErrorCode == ErrorCodes.Unauthorized)
             {
                 await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                 Navigation.NavigateTo("/redirectToLogin", true);

@@ -76,7 +76,7 @@ namespace DRARIRA.AssetDesk.Lifecycle.EnBloc.Components.EnBloc_Asset_Overview.En
                         ModelOriginal = Model.DeepClone();
                     }
                 }
-                else if (result?.ErrorCode == 401)
+                else if (result?.ErrorCode == ErrorCodes.Unauthorized)
                 {
                     // The loading panel is invoked with default arguments before the page leaves
                     // or before the error is shown.
@@ -265,7 +265,7 @@ namespace DRARIRA.AssetDesk.Lifecycle.EnBloc.Components.EnBloc_Asset_Overview.En
                         Model = ModelOriginal == null ? new DeviceMDLogGroupIOModel() : ModelOriginal.DeepClone();
                         StateHasChanged();
                     }
-                    else if (jsonResultUpdate != null && jsonResultUpdate.ErrorCode == 401)
+                    else if (jsonResultUpdate != null && jsonResultUpdate.ErrorCode == ErrorCodes.Unauthorized)
                     {
                         await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                         Navigation!.NavigateTo("/redirectToLogin", forceLoad: true);
@@ -282,7 +282,7 @@ namespace DRARIRA.AssetDesk.Lifecycle.EnBloc.Components.EnBloc_Asset_Overview.En
                 Model = ModelOriginal == null ? new DeviceMDLogGroupIOModel() : ModelOriginal.DeepClone();
                 StateHasChanged();
             }
-            else if (result != null && result.ErrorCode == 401)
+            else if (result != null && result.ErrorCode == ErrorCodes.Unauthorized)
             {
                 await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                 Navigation!.NavigateTo("/redirectToLogin", forceLoad: true);

@@ -137,7 +137,7 @@ namespace DRARIRA.AssetDesk.Lifecycle.EnBloc.Components.EnBloc_Asset_Overview.En
                 {
                     // A 401 means the login expired: the token is removed and a forced full page
                     // load goes to sign-in. Any other failure is shown as an error.
-                    if (response?.ErrorCode == 401)
+                    if (response?.ErrorCode == ErrorCodes.Unauthorized)
                     {
                         await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                         Navigation.NavigateTo("/redirectToLogin", true);
@@ -210,7 +210,7 @@ namespace DRARIRA.AssetDesk.Lifecycle.EnBloc.Components.EnBloc_Asset_Overview.En
                 }
                 else
                 {
-                    if (response?.ErrorCode == 401)
+                    if (response?.ErrorCode == ErrorCodes.Unauthorized)
                     {
                         await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                         Navigation.NavigateTo("/redirectToLogin", true);

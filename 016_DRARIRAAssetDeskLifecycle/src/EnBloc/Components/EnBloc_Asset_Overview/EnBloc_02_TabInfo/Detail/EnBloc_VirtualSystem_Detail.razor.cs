@@ -221,7 +221,7 @@ namespace DRARIRA.AssetDesk.Lifecycle.EnBloc.Components.EnBloc_Asset_Overview.En
                 }
             }
             else
-                if (result?.ErrorCode == 401)
+                if (result?.ErrorCode == ErrorCodes.Unauthorized)
                 {
                     // A 401 removes the stored token and forces a full page load, so the login
                     // page starts with no old session state.
@@ -292,7 +292,7 @@ namespace DRARIRA.AssetDesk.Lifecycle.EnBloc.Components.EnBloc_Asset_Overview.En
                 return TypeOfStoreResult.Successful;
             }
             else
-                if (result?.ErrorCode == 401)
+                if (result?.ErrorCode == ErrorCodes.Unauthorized)
                 {
                     await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                     Navigation.NavigateTo("/redirectToLogin", true);
