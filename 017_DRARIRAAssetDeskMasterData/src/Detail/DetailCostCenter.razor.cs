@@ -1,5 +1,6 @@
 using DRARIRA.AssetDesk.API.BLL.Extentions;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
+using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controls;
@@ -133,7 +134,7 @@ public partial class DetailCostCenter : DRARIRAEditFormTemplateAPI, IFormDetail
                         // edits to CostCenterInfo must not reach it.
                         CostCenterOriginalInfo = CostCenterInfo.DeepClone() ?? new CostCenterIOModel();                        
                     }
-                    else if (jsonResponse is not null && jsonResponse.ErrorCode == 401)
+                    else if (jsonResponse is not null && jsonResponse.ErrorCode == ErrorCodes.Unauthorized)
                     {
                         // Token ungültig. Wir müssen den Anwender ausloggen und zur Loginseite navigieren.
                         await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
@@ -239,7 +240,7 @@ public partial class DetailCostCenter : DRARIRAEditFormTemplateAPI, IFormDetail
                 {
                     errorMessage = RESX.ADMasterDataRESX.DuplicateCostCenter;
                 }
-                else if (jsonResponse is not null && jsonResponse.ErrorCode == 401)
+                else if (jsonResponse is not null && jsonResponse.ErrorCode == ErrorCodes.Unauthorized)
                 {
                     // Token ungültig. Wir müssen den Anwender ausloggen und zur Loginseite navigieren.
                     await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");

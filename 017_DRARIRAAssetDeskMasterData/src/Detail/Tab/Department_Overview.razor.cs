@@ -12,6 +12,7 @@ using System.Net.Http.Json;
 using System.Text;
 using DRARIRA.AssetDesk.API.BLL.Extentions;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special;
+using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
@@ -116,7 +117,7 @@ namespace DRARIRA.AssetDesk.MasterData.Detail.Tab
                     }
                     else
                     {
-                        if (result != null && (int)result.ErrorCode == 401)
+                        if (result != null && result.ErrorCode == ErrorCodes.Unauthorized)
                         {
                             //Unauthorized
                             await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
@@ -254,7 +255,7 @@ namespace DRARIRA.AssetDesk.MasterData.Detail.Tab
             else
             {
                 //Unauthorized
-                if (result != null && (int)result.ErrorCode == 401)
+                if (result != null && result.ErrorCode == ErrorCodes.Unauthorized)
                 {
                     await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                     Navigation.NavigateTo("/redirectToLogin",true);
