@@ -1,5 +1,6 @@
 using DRARIRA.AssetDesk.API.BLL.Extentions;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
+using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
@@ -73,7 +74,7 @@ public partial class ConnectionDetail : DRARIRAEditFormTemplateAPI, IFormDetailB
                 // password's length. An empty password passes 0.
                 Password_Secured = STRFunctCommonFunct.PreFill(Password_Secured, ADLoaderSettingsDomain.ADPassword == string.Empty ? 0 : ADLoaderSettingsDomain?.ADPassword?.Length, "*");
             }
-            else if (jsonResponse?.ErrorCode == 401)
+            else if (jsonResponse?.ErrorCode == ErrorCodes.Unauthorized)
             {
                 // A 401 clears the stored token and forces a full reload into the login page.
                 await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
@@ -155,7 +156,7 @@ public partial class ConnectionDetail : DRARIRAEditFormTemplateAPI, IFormDetailB
             });
             return TypeOfStoreResult.Succeeded;
         }
-        else if (jsonResponse?.ErrorCode == 401)
+        else if (jsonResponse?.ErrorCode == ErrorCodes.Unauthorized)
         {
             await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
             Navigation.NavigateTo("/redirectToLogin", true);

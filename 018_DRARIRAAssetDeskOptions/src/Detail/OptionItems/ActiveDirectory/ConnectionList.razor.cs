@@ -1,3 +1,4 @@
+using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
@@ -160,7 +161,7 @@ public class ConnectionList : DRARIRAEditFormTemplateAPI
                 }
             }
 
-            else if (result?.ErrorCode == 401)
+            else if (result?.ErrorCode == ErrorCodes.Unauthorized)
             {
                 await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                 Navigation.NavigateTo("/redirectToLogin", true);
@@ -241,7 +242,7 @@ public class ConnectionList : DRARIRAEditFormTemplateAPI
 
             return DRARIRA.Controls.Classes.TypeOfStoreResult.Success;
         }
-        else if (result?.ErrorCode == 401)
+        else if (result?.ErrorCode == ErrorCodes.Unauthorized)
         {
             await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
             Navigation.NavigateTo("/redirectToLogin", true);
