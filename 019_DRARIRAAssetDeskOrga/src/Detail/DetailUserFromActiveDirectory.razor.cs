@@ -10,6 +10,7 @@ using System.Net.Http.Json;
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls.Common;
 using DRARIRA.AssetDesk.Controls;
+using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.Controls.Controls.DRARIRADxBase;
 using DRARIRA.AssetDesk.Controls.Controls.DRARIRAGrid;
@@ -116,7 +117,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail
             {
                 UserRoles = jsonResponse.Data;                
             }
-            else if (jsonResponse?.ErrorCode == 401)
+            else if (jsonResponse?.ErrorCode == ErrorCodes.Unauthorized)
             {
                 // On 401 the stored token is removed and a full reload to the login page follows,
                 // so the expired token is not reused.
@@ -165,7 +166,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail
                 lstActiveDirectoryUserData = jsonResponse.Data;
                 await InvokeAsync(StateHasChanged);
             }
-            else if (jsonResponse?.ErrorCode == 401)
+            else if (jsonResponse?.ErrorCode == ErrorCodes.Unauthorized)
             {
                 await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                 Navigation.NavigateTo("/redirectToLogin", forceLoad: true);
@@ -190,7 +191,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail
             {
                 LstEmployee = jsonResponse.Data;
             }
-            else if (jsonResponse?.ErrorCode == 401)
+            else if (jsonResponse?.ErrorCode == ErrorCodes.Unauthorized)
             {
                 await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                 Navigation.NavigateTo("/redirectToLogin", forceLoad: true);
@@ -217,7 +218,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail
             {
                 LicenseInfo = jsonResponse.Data;
             }
-            else if (jsonResponse?.ErrorCode == 401)
+            else if (jsonResponse?.ErrorCode == ErrorCodes.Unauthorized)
             {
                 await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                 Navigation.NavigateTo("/redirectToLogin", forceLoad: true);
@@ -240,7 +241,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail
             {
                 return jsonResponse.Data;
             }
-            else if (jsonResponse?.ErrorCode == 401)
+            else if (jsonResponse?.ErrorCode == ErrorCodes.Unauthorized)
             {
                 await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                 Navigation.NavigateTo("/redirectToLogin", forceLoad: true);
@@ -424,7 +425,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail
                             await InvokeAsync(StateHasChanged);
 
                         }
-                        else if (jsonResponse?.ErrorCode == 401)
+                        else if (jsonResponse?.ErrorCode == ErrorCodes.Unauthorized)
                         {
                             await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                             Navigation.NavigateTo("/redirectToLogin", forceLoad: true);

@@ -1,5 +1,6 @@
 using DevExpress.Blazor;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
+using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
@@ -130,7 +131,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail
                     // Re-renders so the grid receives the new list and the loading panel hides.
                     await InvokeAsync(StateHasChanged);
                 }
-                else if (response?.ErrorCode == 401)
+                else if (response?.ErrorCode == ErrorCodes.Unauthorized)
                 {
                     // Remove the token from local storage
                     await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");

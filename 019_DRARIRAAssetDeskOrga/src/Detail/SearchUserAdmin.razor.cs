@@ -8,6 +8,7 @@ using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls.Common;
 using static DRARIRA.AssetDesk.Orga.Logging.LogToFileAssetDeskOrga;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
+using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Orga.Resources;
 using Microsoft.JSInterop;
@@ -118,7 +119,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail
                 isLoading = false;
                 await InvokeAsync(StateHasChanged);
             }
-            else if (Response?.ErrorCode == 401)
+            else if (Response?.ErrorCode == ErrorCodes.Unauthorized)
             {
                 // Drops the stored token, then forces a full page load so the app restarts on the
                 // login page.

@@ -1,6 +1,7 @@
 using DevExpress.Blazor;
 using DRARIRA.AssetDesk.API.BLL.Extentions;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
+using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Controls.Controllers;
 using DRARIRA.AssetDesk.Controls;
@@ -122,7 +123,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
                         ShowDeviceGroupSoftware = DeviceTypeInfo.DeviceGroupID == 30;
                     }
                 }
-                else if (apiResponse != null && apiResponse.ErrorCode == 401)
+                else if (apiResponse != null && apiResponse.ErrorCode == ErrorCodes.Unauthorized)
                 {
                     // The stored token is removed and forceLoad does a full page reload, which
                     // drops all in-memory component state.
@@ -196,7 +197,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
                     // the entered values are kept.
                     errorMessage = DRARIRA.AssetDesk.Orga.Resources.ADOrgaRESX.DuplicateDeviceType;
                 }
-                else if (apiResponse != null && apiResponse.ErrorCode == 401)
+                else if (apiResponse != null && apiResponse.ErrorCode == ErrorCodes.Unauthorized)
                 {
                     await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                     Navigation.NavigateTo("/redirectToLogin", forceLoad: true);

@@ -2,6 +2,7 @@
 using DevExpress.Blazor;
 using DRARIRA.AssetDesk.API.BLL.Extentions;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
+using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
@@ -272,7 +273,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
 
                             specialRightToUserRoles = RightsToUserroleRes?.Data ?? new List<RightsToUserRoleIOModel>();
                         }
-                        else if (RightsToUserroleRes != null && (int)RightsToUserroleRes.ErrorCode == 401)
+                        else if (RightsToUserroleRes != null && RightsToUserroleRes.ErrorCode == ErrorCodes.Unauthorized)
                         {
                             await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                             Navigation.NavigateTo("/redirectToLogin", true);
@@ -282,7 +283,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
                             await PopupMessageBox.ShowError(message, RightsToUserroleRes?.Message);
                         }
                     }
-                    else if (res != null && (int)res.ErrorCode == 401)
+                    else if (res != null && res.ErrorCode == ErrorCodes.Unauthorized)
                     {
                         await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                         Navigation.NavigateTo("/redirectToLogin", true);
@@ -341,7 +342,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
                         AddNodeTreeData(TreeListData, cp.CompanyCodeCode + " " + cp.CompanyCodeName, cp.CompanyCodeID, rootNodeId);
                     }
                 }
-                else if (res != null && (int)res.ErrorCode == 401)
+                else if (res != null && res.ErrorCode == ErrorCodes.Unauthorized)
                 {
                     await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                     Navigation.NavigateTo("/redirectToLogin", true);
@@ -518,7 +519,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
 
                 if (res?.IsSuccess != true)
                 {
-                    if (res != null && (int)res.ErrorCode == 401)
+                    if (res != null && res.ErrorCode == ErrorCodes.Unauthorized)
                     {
                         await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                         Navigation.NavigateTo("/redirectToLogin", true);
@@ -582,7 +583,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
 
                 if (res?.IsSuccess != true)
                 {
-                    if (res != null && (int)res.ErrorCode == 401)
+                    if (res != null && res.ErrorCode == ErrorCodes.Unauthorized)
                     {
                         await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                         Navigation.NavigateTo("/redirectToLogin", true);

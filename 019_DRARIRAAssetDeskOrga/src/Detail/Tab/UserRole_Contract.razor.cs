@@ -212,7 +212,7 @@ public class UserRole_Contract : ComponentBase, IFormDetail
                 // Snapshot that Store compares against to decide whether anything needs saving.
                 this.exceptionRoleRightsToContractOriginal = this.exceptionRoleRightsToContract.DeepClone() ?? new List<UserRoleToAbstractIOModel>();
             }
-            else if (res != null && (int)res.ErrorCode == 401)
+            else if (res != null && res.ErrorCode == ErrorCodes.Unauthorized)
             {
                 await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                 Navigation.NavigateTo("/redirectToLogin", forceLoad: true);
@@ -437,7 +437,7 @@ public class UserRole_Contract : ComponentBase, IFormDetail
         {
             return TypeOfStoreResult.CloseEditFormAfterStore;
         }
-        else if (res != null && (int)res.ErrorCode == 401)
+        else if (res != null && res.ErrorCode == ErrorCodes.Unauthorized)
         {
             await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
             Navigation.NavigateTo("/redirectToLogin", forceLoad: true);

@@ -1,6 +1,7 @@
 using DevExpress.Blazor;
 using DRARIRA.AssetDesk.API.BLL.Extentions;
 using DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic;
+using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
@@ -157,7 +158,7 @@ public partial class UserRole_ObjectType : ComponentBase, IFormDetail
                     // show a change.
                     exceptionRoleRightsToDeviceTypeOriginal = returnValue.Data?.DeepClone() ?? new();
                 }
-                else if (returnValue?.ErrorCode == 401)
+                else if (returnValue?.ErrorCode == ErrorCodes.Unauthorized)
                 {
                     // On 401 the stored token is removed and the page is fully reloaded at the
                     // login redirect.
@@ -178,7 +179,7 @@ public partial class UserRole_ObjectType : ComponentBase, IFormDetail
                     // Deep copy of the group rights, taken for the same comparison in Store.
                     exceptionRoleRightsToDeviceGroupOriginal = returnValueGroup.Data?.DeepClone() ?? new();
                 }
-                else if (returnValueGroup?.ErrorCode == 401)
+                else if (returnValueGroup?.ErrorCode == ErrorCodes.Unauthorized)
                 {
                     await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                     Navigation.NavigateTo("/redirectToLogin", true);
@@ -376,7 +377,7 @@ public partial class UserRole_ObjectType : ComponentBase, IFormDetail
                     }
                 };
             }
-            else if (returnValue?.ErrorCode == 401)
+            else if (returnValue?.ErrorCode == ErrorCodes.Unauthorized)
             {
                 await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                 Navigation.NavigateTo("/redirectToLogin", true);
@@ -457,7 +458,7 @@ public partial class UserRole_ObjectType : ComponentBase, IFormDetail
                 if (!deviceTypeHasChange)
                     return TypeOfStoreResult.IsSaved;
             }
-            else if (returnValue?.ErrorCode == 401)
+            else if (returnValue?.ErrorCode == ErrorCodes.Unauthorized)
             {
                 await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                 Navigation.NavigateTo("/redirectToLogin", true);
@@ -483,7 +484,7 @@ public partial class UserRole_ObjectType : ComponentBase, IFormDetail
             {
                 return TypeOfStoreResult.IsSaved;
             }
-            else if (returnValue?.ErrorCode == 401)
+            else if (returnValue?.ErrorCode == ErrorCodes.Unauthorized)
             {
                 await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                 Navigation.NavigateTo("/redirectToLogin", true);
