@@ -1,4 +1,5 @@
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special.Report;
+using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
@@ -135,7 +136,7 @@ namespace DRARIRA.AssetDesk.Printing.Disposal
                     {
                         // On 401 the stored token is removed before a forced full reload, so the
                         // login page starts without the old token.
-                        if ((int?)req?.ErrorCode == 401)
+                        if (req?.ErrorCode == ErrorCodes.Unauthorized)
                         {
                             await ShowLoadingPanel.InvokeAsync(new DRARIRALoadingPanelArguments { });
                             await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");

@@ -6,6 +6,7 @@ using DRARIRA.AssetDesk.Printing.Modals;
 using DRARIRA.AssetDesk.Printing.Resources;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special.Report;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special.Tree;
+using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.Controls.Controls.Common;
 using DRARIRA.CommonFunct.Classes;
@@ -167,7 +168,7 @@ namespace DRARIRA.AssetDesk.Printing.Label
           {
             // On an expired login, the stored token is removed and a full page reload goes to the
             // login page.
-            if (response?.ErrorCode == 401)//Unauthorized
+            if (response?.ErrorCode == ErrorCodes.Unauthorized)//Unauthorized
             {
               // Arguments without Visible = true hide the loading panel.
               await ShowLoadingPanel.InvokeAsync(new DRARIRALoadingPanelArguments() { });

@@ -1,6 +1,7 @@
 using DevExpress.Blazor;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special.Tree;
+using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.API.Core.Response;
 using DRARIRA.AssetDesk.Controls;
 using DRARIRA.AssetDesk.Controls.Controllers;
@@ -100,7 +101,7 @@ public class PrintLabel_SelectLabelFileModal: ComponentBase
                 }
             }
         }
-        else if ((int?)jsonResponseLabelFileList?.ErrorCode == 401)
+        else if (jsonResponseLabelFileList?.ErrorCode == ErrorCodes.Unauthorized)
         {
             await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
             Navigation.NavigateTo("/redirectToLogin", true);

@@ -59,7 +59,7 @@ namespace DRARIRA.AssetDesk.Printing.Modals
                 {
                     // A 401 clears the stored access token and reloads into the login page. The
                     // caller gets null.
-                    if (data != null && data.ErrorCode == 401)
+                    if (data != null && data.ErrorCode == ErrorCodes.Unauthorized)
                     {
                         await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                         Navigation.NavigateTo("/redirectToLogin", forceLoad: true);
