@@ -101,7 +101,7 @@ public class HandoverReturnProcess : ComponentBase
                     // state is discarded after the toast.
                     Navigation!.NavigateTo($"/{treeNodeID}", true);
                 }
-                else if ((int?)result?.ErrorCode == 401)
+                else if (result?.ErrorCode == ErrorCodes.Unauthorized)
                 {
                     await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                     Navigation!.NavigateTo("/redirectToLogin", true);
@@ -163,7 +163,7 @@ public class HandoverReturnProcess : ComponentBase
                         isReturn = true;
                     }
                 }
-                else if ((int?)result?.ErrorCode == 401)
+                else if (result?.ErrorCode == ErrorCodes.Unauthorized)
                 {
                     await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                     Navigation!.NavigateTo("/redirectToLogin", true);
