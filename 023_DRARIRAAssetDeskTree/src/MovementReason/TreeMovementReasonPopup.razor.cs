@@ -80,7 +80,7 @@ namespace DRARIRA.AssetDesk.Tree.MovementReason
 
             // On 401 the token is cleared and the page fully reloads to the login route. The
             // method still returns false.
-            if (result?.ErrorCode == 401)
+            if (result?.ErrorCode == ErrorCodes.Unauthorized)
             {
                 await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                 Navigation.NavigateTo("/redirectToLogin", true);
