@@ -105,23 +105,23 @@ public partial class NewChattelPopupUp : ComponentBase
                 }
 
                 //načtení nové interní čísla a vyplnění do instancí
-                Task<HttpResponseMessage> generatedInventoryNumber = null;
+                Task<HttpResponseMessage> inventoryNumberRequest = null;
                 if (model.NameByNumberGenerator)
                 {
                     // Asks the series for count new numbers for the Chattel group in one request.
-                    generatedInventoryNumber = validHttpClient.GetAsync($"AssetNumber/GetNewAssetNumber/{(int)InventoryNumberAssetTransTypeEnum.NewAsset}/{count}/{model.DeviceGroupID}");
-                    JsonResponse<List<string>> _tmpGenInv = await apiHttpClient.GetFromJsonAsync<JsonResponse<List<string>>>(generatedInventoryNumber);
-                    if (_tmpGenInv != null && _tmpGenInv.IsSuccess && _tmpGenInv.Data != null)
+                    inventoryNumberRequest = validHttpClient.GetAsync($"AssetNumber/GetNewAssetNumber/{(int)InventoryNumberAssetTransTypeEnum.NewAsset}/{count}/{model.DeviceGroupID}");
+                    JsonResponse<List<string>> generatedInventoryNumbers = await apiHttpClient.GetFromJsonAsync<JsonResponse<List<string>>>(inventoryNumberRequest);
+                    if (generatedInventoryNumbers != null && generatedInventoryNumbers.IsSuccess && generatedInventoryNumbers.Data != null)
                     {
                         // Expects at least count numbers back. Item i gets number i as both its
                         // name and its inventory number.
                         for (int i = 0; i < count; i++)
                         {
-                            newDeviceModelList[i].ObjectName = _tmpGenInv.Data[i];
-                            newDeviceModelList[i].InventoryNo = _tmpGenInv.Data[i];
+                            newDeviceModelList[i].ObjectName = generatedInventoryNumbers.Data[i];
+                            newDeviceModelList[i].InventoryNo = generatedInventoryNumbers.Data[i];
                         }
                     }
-                    else if (_tmpGenInv != null && _tmpGenInv.ErrorCode == ErrorCodes.Unauthorized)
+                    else if (generatedInventoryNumbers != null && generatedInventoryNumbers.ErrorCode == ErrorCodes.Unauthorized)
                     {
                         // On an authentication error, the stored token is dropped and the page is
                         // fully reloaded to the login route.
@@ -132,10 +132,10 @@ public partial class NewChattelPopupUp : ComponentBase
                     else
                     {
                         await ShowLoadingPanel.InvokeAsync(new DRARIRALoadingPanelArguments());
-                        await PopupMessageBox.ShowError(generatedInventoryNumber, _tmpGenInv?.Message);
+                        await PopupMessageBox.ShowError(inventoryNumberRequest, generatedInventoryNumbers?.Message);
                         return;
                     }
-                    generatedInventoryNumber = null;
+                    inventoryNumberRequest = null;
                 }
 
                 var responseMessage = validHttpClient.PostAsJsonAsync("Device/AddNewDevice", newDeviceModelList);
