@@ -109,7 +109,7 @@ public partial class NewObjectPopupUp : ComponentBase
                 if (model.NameByNumberGenerator)
                 {
                     Task<HttpResponseMessage> responseMessage
-                        = httpClient.GetAsync($"AssetNumber/GetNewAssetNumber/{1}/{count}/{model.DeviceGroupID}/{model.DeviceTypeID}");
+                        = httpClient.GetAsync($"AssetNumber/GetNewAssetNumber/{(int)InventoryNumberAssetTransTypeEnum.NewAsset}/{count}/{model.DeviceGroupID}/{model.DeviceTypeID}");
                     JsonResponse<List<string>>? response
                         = await apiHttpClient.GetFromJsonAsync<JsonResponse<List<string>>>(responseMessage);
                     if (response is not null && response?.IsSuccess == true && response.Data is not null)
