@@ -215,7 +215,6 @@ namespace DRARIRA.AssetDesk.Protocol.Printing
             try
             {
                 await ShowLoadingPanel.InvokeAsync(new DRARIRALoadingPanelArguments { Visible = true,Caption= ADPrintingRESX.Loading });
-                DataTable? printingDataTable = null;
                 var cacheDic = new Dictionary<string, KeyValuePair<TypeCode, object>>
                     {
                         { "IsReturnProtocol", new KeyValuePair<TypeCode, object>(TypeCode.Boolean, formType== TypeOfFormType.ReturnAll) },
@@ -235,8 +234,7 @@ namespace DRARIRA.AssetDesk.Protocol.Printing
                     {
                         var iOIItems = result.Data.Data;
                         var dicDataTypes = result?.Data?.DicColumnTypeCode;
-                        printingDataTable = ListConverter.ToDataTable(iOIItems, dicDataTypes);
-                        return printingDataTable;
+                        return ListConverter.ToDataTable(iOIItems, dicDataTypes);
                     }
                 }
                 else if (result is { ErrorCode.Value: (int)HttpStatusCode.Unauthorized })
