@@ -82,18 +82,18 @@ public partial class KPI_Detail
         //**Mark DetailDataInfo as already loaded
         this.DetailDataInfo.LstNotReload.Add(this.GetType().Name);
 
-        System.Net.Http.HttpClient jsonResponse = await this.apiHttpClient.GetAuthenticatedClient(false);
+        System.Net.Http.HttpClient client = await this.apiHttpClient.GetAuthenticatedClient(false);
 
         Task<System.Net.Http.HttpResponseMessage> responseMessage =
-            jsonResponse.GetAsync($"kpi/GetAssetKPI/{this.DetailDataInfo.PKID}");
+            client.GetAsync($"kpi/GetAssetKPI/{this.DetailDataInfo.PKID}");
 
-        JsonResponse<RtAssetKPIIOModel?>? asd =
+        JsonResponse<RtAssetKPIIOModel?>? jsonResponse =
             await this.apiHttpClient.GetFromJsonAsync<JsonResponse<RtAssetKPIIOModel?>>(responseMessage);
-        if (asd?.IsSuccess == true)
+        if (jsonResponse?.IsSuccess == true)
         {
-                this.assetkpiInfo = asd.Data;
+                this.assetkpiInfo = jsonResponse.Data;
             }
-            else if (asd?.ErrorCode == StatusCodes.Status401Unauthorized)
+            else if (jsonResponse?.ErrorCode == StatusCodes.Status401Unauthorized)
             {
                 // The stored token is removed before the forced reload, so the login page starts
                 // without it.
@@ -102,7 +102,7 @@ public partial class KPI_Detail
             }
             else
             {
-                await PopupMessageBox.ShowError(responseMessage, asd?.Message);
+                await PopupMessageBox.ShowError(responseMessage, jsonResponse?.Message);
             }    
 
     }
