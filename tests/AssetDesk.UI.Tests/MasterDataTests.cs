@@ -429,10 +429,8 @@ public class OrganisationUiTests : UiTestContext
     public void ALocationsUserDefinedValuesAreStoredFromTheNewFormAloneOrNotWithAnEmptyName()
     {
         string gate = $"Gate{tag}", dock = $"Dock{tag}";
-        Add(new UserDefInfosSetting { UserDefInfosTableType = 21, ColumnName = gate, Caption = gate, SortNo = 1 });
-        Add(new UserDefInfosSetting { UserDefInfosTableType = 21, ColumnName = dock, Caption = dock, SortNo = 2 });
-        if (!Db(db => db.Set<ADManagerSet>().Any(x => x.SettingName == "NumberDisplayUserDefiniedColumns")))
-            Add(new ADManagerSet { SettingName = "NumberDisplayUserDefiniedColumns", SettingValue = "3" });
+        UserDefined(21, gate);
+        UserDefined(21, dock, 2);
         var cut = Open(401, 42, 43, 118, 23, 196);
         Button(cut, "New");
         Type(cut, 0, $"Plant {tag}");
@@ -467,9 +465,9 @@ public class OrganisationUiTests : UiTestContext
     }
 
     /// <summary>A user-defined field of the given kind, the forms set to show three columns of them.</summary>
-    private void UserDefined(int tableType, string column)
+    private void UserDefined(int tableType, string column, int sortNo = 1)
     {
-        Add(new UserDefInfosSetting { UserDefInfosTableType = tableType, ColumnName = column, Caption = column, SortNo = 1 });
+        Add(new UserDefInfosSetting { UserDefInfosTableType = tableType, ColumnName = column, Caption = column, SortNo = sortNo });
         if (!Db(db => db.Set<ADManagerSet>().Any(x => x.SettingName == "NumberDisplayUserDefiniedColumns")))
             Add(new ADManagerSet { SettingName = "NumberDisplayUserDefiniedColumns", SettingValue = "3" });
     }
