@@ -19,6 +19,21 @@ public class ApiTests(ApiFactory factory)
     }
 
     [Fact]
+    public async Task RegisteringRefusesADifferentConfirmationAndKeepsNoClearPassword()
+    {
+        var mismatch = await factory.CreateClient().PostAsJsonAsync("api/Authentication/register",
+            new UserAdminIOModel { UserName = "newcomer", UserPassword = "secret", UserPasswordForWeb = "secrets" }).ReadResponse<object>();
+        Assert.Equal(ErrorCodes.PasswordAndConfirmPasswordMismatch, (ErrorCodes)(int)mismatch.ErrorCode);
+
+        var registered = await factory.CreateClient().PostAsJsonAsync("api/Authentication/register",
+            new UserAdminIOModel { UserName = "newcomer", UserPassword = "secret", UserPasswordForWeb = "secret" }).ReadResponse<object>();
+        Assert.Equal(ErrorCodes.LicenseNoExists, (ErrorCodes)(int)registered.ErrorCode);
+        var users = await factory.ClientFor(1, "tester").GetAsync("api/UserAdmin").ReadResponse<List<UserAdminIOModel>>();
+        var stored = Assert.Single(users.Data, x => x.UserName == "newcomer");
+        Assert.NotEqual("secret", stored.UserPassword);
+    }
+
+    [Fact]
     public async Task ARequestWithoutTokenIsRefusedAndTheTokensUserIsTheCurrentUser()
     {
         Assert.Equal(HttpStatusCode.Unauthorized, (await factory.CreateClient().GetAsync("api/Building")).StatusCode);

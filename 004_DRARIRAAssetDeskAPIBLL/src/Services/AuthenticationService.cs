@@ -87,7 +87,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services
                 Email = model?.Email,
                 Phone = model?.Phone,
                 UserName = model?.UserName ?? string.Empty,
-                UserPassword = model?.UserPasswordForWeb,
+                UserPassword = PasswordEncodingHelper.PasswordEncode(model?.UserPasswordForWeb),
                 Description = model?.Description,
             };
 

@@ -27,7 +27,7 @@ namespace DRARIRA.AssetDesk.API.WebAPI.Controllers.Authentication
 				return BadRequest(ModelState);
 			}
 
-			if (model.UserPassword != model.UserPassword)
+			if (model.UserPassword != model.UserPasswordForWeb)
 			{
 				return Ok(new JsonResponse()
 				{
