@@ -42,6 +42,16 @@ public static class ModActiveDirectory
     }
 
     /// <summary>
+    /// The DNS name of the domain that holds the user with this objectGUID (the DC parts of its
+    /// distinguished name), or null when no domain has it.
+    /// </summary>
+    public static string GetUserDomain(string strADguid)
+    {
+        string strDN = GetUserAttribute(strADguid, "distinguishedName");
+        return strDN == null ? null : string.Join(".", strDN.Split(',').Select(x => x.Trim()).Where(x => x.StartsWith("DC=", StringComparison.OrdinalIgnoreCase)).Select(x => x[3..]));
+    }
+
+    /// <summary>
     /// The users of every stored domain whose account, display, first or last name or mail contains
     /// the text (* matches anything); an empty text gives all users.
     /// </summary>

@@ -206,7 +206,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services
 
                 if (string.IsNullOrEmpty(user?.UserPasswordForWeb) && !string.IsNullOrEmpty(user?.ADguid))
                 {
-                    addreturn = await CheckActiveDirectoryUser_ValidateCredentials(user, domain, model.Password);
+                    addreturn = await CheckActiveDirectoryUser_ValidateCredentials(user, ModActiveDirectory.GetUserDomain(user.ADguid), model.Password);
                     if (!addreturn.IsSuccess)
                     {
                         return addreturn;
