@@ -527,6 +527,20 @@ public class ContractTests : UiTestContext
     }
 
     [Fact]
+    public void AListThatFailsAfterAnEarlierListSavedIsReported()
+    {
+        JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult($"\"{api.TokenForStoredUser(101, 102, 103)}\"");
+        var licence = new DRARIRA.License.LicenseDataManagerAssetDesk { ModuleData = [
+            new() { Module = DRARIRA.License.TypeOfLicenseModuleAssetDesk.LmAD_AssetManagement, IsActive = true }] };
+        // A mobile contract not stored yet: the SIM list keeps its cards for later and reports success, the assets' list needs the contract's key.
+        var cut = Render<DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.Contract_Assignments>(p => p
+            .Add(x => x.DetailDataInfo, new DRARIRA.Controls.Classes.FormDetailBaseData { PKName = "ContractID" })
+            .Add(x => x.IsReadOnly, false).Add(x => x.ContractGroupTypeID, 3)
+            .AddCascadingValue(new List<int> { 101, 102, 103 }).AddCascadingValue(licence));
+        Assert.Equal(DRARIRA.Controls.Classes.TypeOfStoreResult.Failed, Renderer.Dispatcher.InvokeAsync(() => cut.Instance.Store()).GetAwaiter().GetResult());
+    }
+
+    [Fact]
     public void AMemoIsAddedToAContractOnceItHasTitleAndNotice()
     {
         var contract = SeedContract("M-1");

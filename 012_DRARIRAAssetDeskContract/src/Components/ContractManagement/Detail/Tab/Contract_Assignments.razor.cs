@@ -91,33 +91,33 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
                 // Stores run in a fixed order and every one is awaited, so each tab saves even
                 // after an earlier tab has changed data.
                 var tmpRet = await contract_Assignment_ListSIM.Store();
-                // The first result other than NotChanged wins and later ones are dropped, so the
-                // order above decides what is reported.
+                // The first result other than NotChanged wins, except that a later failure is
+                // always reported.
                 if (ret == TypeOfStoreResult.NotChanged)
                     ret = tmpRet;
             }
             if (contract_Assignment_ListContract != null)
             {
                 var tmpRet = await contract_Assignment_ListContract.Store();
-                if (ret == TypeOfStoreResult.NotChanged)
+                if (ret == TypeOfStoreResult.NotChanged || tmpRet == TypeOfStoreResult.Failed)
                     ret = tmpRet;
             }
             if (contract_Assignment_ListSWLicense != null)
             {
                 var tmpRet = await contract_Assignment_ListSWLicense.Store();
-                if (ret == TypeOfStoreResult.NotChanged)
+                if (ret == TypeOfStoreResult.NotChanged || tmpRet == TypeOfStoreResult.Failed)
                     ret = tmpRet;
             }
             if (contract_Assignment_ListObject != null)
             {
                 var tmpRet = await contract_Assignment_ListObject.Store();
-                if (ret == TypeOfStoreResult.NotChanged)
+                if (ret == TypeOfStoreResult.NotChanged || tmpRet == TypeOfStoreResult.Failed)
                     ret = tmpRet;
             }
             if (contract_Assignment_ListEmployee != null)
             {
                 var tmpRet = await contract_Assignment_ListEmployee.Store();
-                if (ret == TypeOfStoreResult.NotChanged)
+                if (ret == TypeOfStoreResult.NotChanged || tmpRet == TypeOfStoreResult.Failed)
                     ret = tmpRet;
             }
 
