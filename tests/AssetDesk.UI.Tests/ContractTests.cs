@@ -649,6 +649,18 @@ public class ContractTests : UiTestContext
     }
 
     [Fact]
+    public void AContractWithoutDatesShowsTheCancellationDeadlineItIsGiven()
+    {
+        var contract = new DRARIRA.AssetDesk.API.BLL.IOModels.GenerateFromClassic.ContractIOModel();
+        var cut = Render<DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab.Contract_Overview_Period>(p => p
+            .Add(x => x.DetailDataInfo, new DRARIRA.Controls.Classes.FormDetailBaseData { PKName = "ContractID" })
+            .Add(x => x.ContractInfo, contract).AddCascadingValue(new List<int> { 13 }));
+        // Its dates start today, the deadline too: the deadline's box is checked.
+        Assert.NotNull(contract.EndCancelPeriodDate);
+        cut.WaitForAssertion(() => Assert.True(cut.Find(".drarira-CheckableDatePicker input[type=checkbox]").HasAttribute("checked")));
+    }
+
+    [Fact]
     public void ANewContractIsStoredWithTheLicencesPickedBeforeItsFirstSave()
     {
         var contracts = new[] { SeedContract("N-1"), SeedContract("N-2") };

@@ -112,9 +112,6 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
             // Befüllung der Informationen für die Zeitdauer
             if (ContractInfo is not null)
             {
-                // The checkbox state comes from whether a deadline is currently stored.
-                EndCancelPeriodDate_IsChecked = ContractInfo.EndCancelPeriodDate != null;
-
                 // Für eine neu Erstellung des Vertrages die Dates ausfüllen
                 if (ContractInfo.ValidFrom == DateTime.Parse("1/1/0001 12:00:00 AM"))
                 {
@@ -123,6 +120,10 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
                     ContractInfo.EndCancelPeriodDate = DateTime.Now;
                     ContractInfo.EndRemindDate = DateTime.Now;
                 }
+
+                // The checkbox state comes from whether a deadline is currently stored, the
+                // defaults above included.
+                EndCancelPeriodDate_IsChecked = ContractInfo.EndCancelPeriodDate != null;
 
                 if (ContractInfo.EndCancelPeriod is not null &&
                     ContractInfo.EndCancelUnit is not null &&

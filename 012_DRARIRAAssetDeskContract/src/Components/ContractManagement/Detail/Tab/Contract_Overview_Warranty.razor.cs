@@ -51,10 +51,6 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
             // Verträgsverlängerung
             if (ContractInfo != null)
             {
-                // Rebuilt from the model on every parameter set, so the checkbox follows whether a
-                // cancel-period date exists.
-                EndCancelPeriodDate_IsChecked = ContractInfo.EndCancelPeriodDate != null ? true : false;
-
                 // A ValidFrom of 1/1/0001 marks a contract without dates, and all four dates then
                 // start at now.
                 if (ContractInfo.ValidFrom == DateTime.Parse("1/1/0001 12:00:00 AM"))
@@ -64,6 +60,10 @@ namespace DRARIRA.AssetDesk.Contract.Components.ContractManagement.Detail.Tab
                     ContractInfo.EndCancelPeriodDate = DateTime.Now;
                     ContractInfo.EndRemindDate = DateTime.Now;
                 }
+
+                // Rebuilt from the model on every parameter set, after the defaults above, so the
+                // checkbox follows whether a cancel-period date exists.
+                EndCancelPeriodDate_IsChecked = ContractInfo.EndCancelPeriodDate != null ? true : false;
 
                 if (ContractInfo.EndCancelPeriod != null && ContractInfo.EndCancelUnit != null && ContractInfo.ValidTo != null)
                 {
