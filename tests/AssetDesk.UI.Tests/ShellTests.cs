@@ -7,6 +7,7 @@ using DRARIRA.AssetDesk.Controls.Controllers;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Localization;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Options;
 using UiTexts = AssetManagerUI.Resources.LocalizationRESX;
 
 namespace AssetDesk.UI.Tests;
@@ -48,6 +49,19 @@ public class ShellTests : UiTestContext
         cut.Find("form").Submit();
         // Without a licence the API answers LicenseNoExists (622), which the page shows as its licence text.
         cut.WaitForAssertion(() => Assert.Contains(UiTexts.LicenseNotFound, cut.Markup), TimeSpan.FromSeconds(20));
+    }
+
+    [Fact]
+    public void LoginShowsAnUnreachableServerAndClearsTheLoadingPanel()
+    {
+        // Nothing listens on port 1: the request fails before any answer.
+        Services.AddSingleton(Options.Create(new ApplicationSettings { ApiUrl = "http://127.0.0.1:1/api/" }));
+        var cut = Render<Login>();
+        cut.Find("#username").Change("admin");
+        cut.Find("#password").Change("secret");
+        cut.Find("form").Submit();
+        cut.WaitForAssertion(() => Assert.Contains("127.0.0.1:1", cut.Find(".text-red-500").TextContent), TimeSpan.FromSeconds(20));
+        Assert.Empty(cut.FindAll(".drarira-loadingpanel-overlay"));
     }
 
     [Fact]

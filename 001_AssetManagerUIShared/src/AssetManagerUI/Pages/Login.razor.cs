@@ -85,8 +85,8 @@ namespace AssetManagerUI.Pages
         /// <summary>
         /// Handles a submit that passed DataAnnotations validation: posts the credentials, then
         /// either stores the token and navigates away or sets errorMessage for the panel below the
-        /// form. isLoading is cleared on every path that returns normally; if the HTTP call or
-        /// deserialization throws, it stays true and the loading panel keeps blocking the form.
+        /// form. If the HTTP call or deserialization throws, its message is set there instead.
+        /// isLoading is cleared on every path, so the loading panel stops blocking the form.
         /// </summary>
         protected async Task HandleValidSubmit()
         {
@@ -107,94 +107,104 @@ namespace AssetManagerUI.Pages
                 Password = user.Password
             };
 
-            var client = await apiHttpClient.GetAuthenticatedClient(setRequesAnonymous: true);
-
-            var response = await client.PostAsJsonAsync("Authentication/login", request);
-
-
-            if (!response.IsSuccessStatusCode)
+            try
             {
-                isLoading = false;
-                // A non-success status is shown as a slice of HttpResponseMessage.ToString(), cut
-                // by the helper at the second comma counted from the left.
-                errorMessage = response.ToString().GetStringByCharAndNumberFROMLeft(",", 2);
-                displayErrorMessage = true;
+                var client = await apiHttpClient.GetAuthenticatedClient(setRequesAnonymous: true);
 
-                // The popup reference is captured during rendering, so it can still be null if no
-                // render has completed yet; the inline message is set either way.
-                if (PopupMessageBox != null)
-                    await PopupMessageBox.ShowError(response);
-            }
-            else
-            {
-                displayErrorMessage = false;
-                var result = await response.Content.ReadAsStringAsync();
-                // An HTTP success status does not mean the login succeeded: the JSON envelope
-                // carries its own IsSuccess flag and ErrorCode.
-                var responseInfo = JsonConvert.DeserializeObject<DRARIRA.AssetDesk.API.Core.Response.JsonResponse<UserIOModel>>(result);
+                var response = await client.PostAsJsonAsync("Authentication/login", request);
 
-                if (responseInfo != null && responseInfo.IsSuccess)
+
+                if (!response.IsSuccessStatusCode)
                 {
-                    // Data or Tkn may be null, in which case null is written under "accessToken".
-                    var accessToken = responseInfo.Data?.Tkn;
-                    await LocalStorage.SetItemAsync("accessToken", accessToken);
-
-                    // The token must be stored before this call so the authentication state
-                    // provider can read it; the returned state is not used here.
-                    await AuthStateProvider.GetAuthenticationStateAsync();
-
-                    displayErrorMessage = false;
-                    // A client-side navigation without forceLoad keeps the same circuit, so the
-                    // injected services keep the state just set.
-                    NavManager.NavigateTo("/", forceLoad: false);
-                }
-                else if (responseInfo != null)
-                {
-                    // Codes not listed below fall to the default branch, which only opens the
-                    // popup and leaves errorMessage as it was, possibly an earlier message or
-                    // null.
-                    errorCode = (int)responseInfo.ErrorCode;
-                    switch (errorCode)
-                    {
-                        // 604 and 606 share one message.
-                        case 604:
-                        case 606:
-                            errorMessage = LocalizationRESX.Login_UserLoginError;
-                            break;
-                        case 622:
-                            errorMessage = LocalizationRESX.LicenseNotFound;
-                            break;
-                        case 623:
-                            errorMessage = LocalizationRESX.LicenseExpired;
-                            break;
-                        case 624:
-                            errorMessage = LocalizationRESX.LicenseBroken;
-                            break;
-                        case 625:
-                            errorMessage = LocalizationRESX.LicenseVersionInvalid;
-                            break;
-                        case 634:
-                            errorMessage = LocalizationRESX.Login_UserLoginInactive;
-                            break;
-                        // For 635 the server's own text is shown after an "Active Directory: "
-                        // prefix when present; otherwise the localized fallback is used.
-                        case 635:
-                            errorMessage = responseInfo.Message != null
-                                ? "Active Directory: " + responseInfo.Message
-                                : LocalizationRESX.Login_UserLogin_ActiveDictory_Error;
-                            break;
-                        default:
-                        {
-                            if (PopupMessageBox != null)
-                                await PopupMessageBox.ShowError(response, responseInfo.Message);
-                            break;
-                        }
-                    }
-
-                    // Set for every branch of the switch, including the default one, so the inline
-                    // box is shown even when only the popup had new text.
+                    isLoading = false;
+                    // A non-success status is shown as a slice of HttpResponseMessage.ToString(), cut
+                    // by the helper at the second comma counted from the left.
+                    errorMessage = response.ToString().GetStringByCharAndNumberFROMLeft(",", 2);
                     displayErrorMessage = true;
+
+                    // The popup reference is captured during rendering, so it can still be null if no
+                    // render has completed yet; the inline message is set either way.
+                    if (PopupMessageBox != null)
+                        await PopupMessageBox.ShowError(response);
                 }
+                else
+                {
+                    displayErrorMessage = false;
+                    var result = await response.Content.ReadAsStringAsync();
+                    // An HTTP success status does not mean the login succeeded: the JSON envelope
+                    // carries its own IsSuccess flag and ErrorCode.
+                    var responseInfo = JsonConvert.DeserializeObject<DRARIRA.AssetDesk.API.Core.Response.JsonResponse<UserIOModel>>(result);
+
+                    if (responseInfo != null && responseInfo.IsSuccess)
+                    {
+                        // Data or Tkn may be null, in which case null is written under "accessToken".
+                        var accessToken = responseInfo.Data?.Tkn;
+                        await LocalStorage.SetItemAsync("accessToken", accessToken);
+
+                        // The token must be stored before this call so the authentication state
+                        // provider can read it; the returned state is not used here.
+                        await AuthStateProvider.GetAuthenticationStateAsync();
+
+                        displayErrorMessage = false;
+                        // A client-side navigation without forceLoad keeps the same circuit, so the
+                        // injected services keep the state just set.
+                        NavManager.NavigateTo("/", forceLoad: false);
+                    }
+                    else if (responseInfo != null)
+                    {
+                        // Codes not listed below fall to the default branch, which only opens the
+                        // popup and leaves errorMessage as it was, possibly an earlier message or
+                        // null.
+                        errorCode = (int)responseInfo.ErrorCode;
+                        switch (errorCode)
+                        {
+                            // 604 and 606 share one message.
+                            case 604:
+                            case 606:
+                                errorMessage = LocalizationRESX.Login_UserLoginError;
+                                break;
+                            case 622:
+                                errorMessage = LocalizationRESX.LicenseNotFound;
+                                break;
+                            case 623:
+                                errorMessage = LocalizationRESX.LicenseExpired;
+                                break;
+                            case 624:
+                                errorMessage = LocalizationRESX.LicenseBroken;
+                                break;
+                            case 625:
+                                errorMessage = LocalizationRESX.LicenseVersionInvalid;
+                                break;
+                            case 634:
+                                errorMessage = LocalizationRESX.Login_UserLoginInactive;
+                                break;
+                            // For 635 the server's own text is shown after an "Active Directory: "
+                            // prefix when present; otherwise the localized fallback is used.
+                            case 635:
+                                errorMessage = responseInfo.Message != null
+                                    ? "Active Directory: " + responseInfo.Message
+                                    : LocalizationRESX.Login_UserLogin_ActiveDictory_Error;
+                                break;
+                            default:
+                            {
+                                if (PopupMessageBox != null)
+                                    await PopupMessageBox.ShowError(response, responseInfo.Message);
+                                break;
+                            }
+                        }
+
+                        // Set for every branch of the switch, including the default one, so the inline
+                        // box is shown even when only the popup had new text.
+                        displayErrorMessage = true;
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                // An unreachable server or an answer that is not JSON is shown in the same box as a
+                // refused login.
+                errorMessage = ex.Message;
+                displayErrorMessage = true;
             }
 
             isLoading = false;
