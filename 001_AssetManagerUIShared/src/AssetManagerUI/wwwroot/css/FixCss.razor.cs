@@ -73,62 +73,69 @@ namespace AssetManagerUI.wwwroot.css
         /// related tree here; otherwise it only prepares the client the TreeView uses to load the
         /// tree itself.
         /// </summary>
-        protected override async void OnInitialized()
+        protected override async Task OnInitializedAsync()
         {
-            if (TreeNode_ID != null || (ConnectedNode_Type != null && ConnectedNode_ID != null))
+            // Builds the initial menu with node 0 before the first await, so the first render has it
+            // and every report URL ends in "/0" until a node is selected.
+            SetGroupMenuItems(0);
+
+            try
             {
-                var client = await apiHttpClient.GetAuthenticatedClient(false);
-
-                // A client without an Authorization header means no usable login; forceLoad makes
-                // the browser do a full page load instead of in-app navigation.
-                if (client.DefaultRequestHeaders.Authorization == null)
+                if (TreeNode_ID != null || (ConnectedNode_Type != null && ConnectedNode_ID != null))
                 {
-                    Navigation.NavigateTo("/redirectToLogin", true);
-                }
+                    var client = await apiHttpClient.GetAuthenticatedClient(false);
 
-                // TreeNode_ID takes precedence; the connected-node route is used only when
-                // TreeNode_ID is null, which the guard above limits to having both type and ID.
-                var httpTask = client.GetAsync(TreeNode_ID != null ? $"LogGroup/{TreeNode_ID}/BuildRelatedTree" : $"LogGroup/{ConnectedNode_Type}/{ConnectedNode_ID}/BuildRelatedTree");
-
-                // The request task is passed in unawaited so the helper both sends it and parses
-                // the body as a JsonResponse; a null result falls through to the error branch.
-                var response = await apiHttpClient.GetFromJsonAsync<JsonResponse<SearchTreeResponseModel>>(httpTask);
-
-                if (response?.IsSuccess == true)
-                {
-                    await InvokeAsync(StateHasChanged);
-                }
-                else
-                {
-                    // A 401 reported inside the response body means the stored token is no longer
-                    // accepted, so it is removed before the forced reload to login, keeping the
-                    // stale token from being sent again.
-                    if ((int?)response?.ErrorCode == 401)
+                    // A client without an Authorization header means no usable login; forceLoad makes
+                    // the browser do a full page load instead of in-app navigation.
+                    if (client.DefaultRequestHeaders.Authorization == null)
                     {
-                        await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
                         Navigation.NavigateTo("/redirectToLogin", true);
+                    }
+
+                    // TreeNode_ID takes precedence; the connected-node route is used only when
+                    // TreeNode_ID is null, which the guard above limits to having both type and ID.
+                    var httpTask = client.GetAsync(TreeNode_ID != null ? $"LogGroup/{TreeNode_ID}/BuildRelatedTree" : $"LogGroup/{ConnectedNode_Type}/{ConnectedNode_ID}/BuildRelatedTree");
+
+                    // The request task is passed in unawaited so the helper both sends it and parses
+                    // the body as a JsonResponse; a null result falls through to the error branch.
+                    var response = await apiHttpClient.GetFromJsonAsync<JsonResponse<SearchTreeResponseModel>>(httpTask);
+
+                    if (response?.IsSuccess == true)
+                    {
+                        await InvokeAsync(StateHasChanged);
                     }
                     else
                     {
-                        await PopupMessageBox!.ShowError(httpTask, response?.Message!);
+                        // A 401 reported inside the response body means the stored token is no longer
+                        // accepted, so it is removed before the forced reload to login, keeping the
+                        // stale token from being sent again.
+                        if ((int?)response?.ErrorCode == 401)
+                        {
+                            await JsRuntime.InvokeVoidAsync("localStorage.removeItem", "accessToken");
+                            Navigation.NavigateTo("/redirectToLogin", true);
+                        }
+                        else
+                        {
+                            await PopupMessageBox!.ShowError(httpTask, response?.Message!);
+                        }
                     }
                 }
+                else
+                {
+                    // Cleared so the detail form starts with no fields exempt from reset when the tree
+                    // is loaded fresh.
+                    DetailBaseData.LstNotReload.Clear();
+
+                    httpClientForTreeLoading = await apiHttpClient.GetAuthenticatedClient(false);
+
+                    // Re-render so the TreeView receives the client assigned after the await.
+                    await InvokeAsync(StateHasChanged);
+                }
             }
-            else
+            catch (Exception ex)
             {
-                // Cleared so the detail form starts with no fields exempt from reset when the tree
-                // is loaded fresh.
-                DetailBaseData.LstNotReload.Clear();
-
-                httpClientForTreeLoading = await apiHttpClient.GetAuthenticatedClient(false);
-
-                // Re-render so the TreeView receives the client assigned after the await.
-                await InvokeAsync(StateHasChanged);
+                await PopupMessageBox!.ShowError(ex.Message);
             }
-
-            // Builds the initial menu with node 0, so every report URL ends in "/0" until a node
-            // is selected.
-            SetGroupMenuItems(0);
         }
         private NodeDetailData? NodeDetailInfo { get; set; }
 
