@@ -42,6 +42,7 @@ namespace AssetManagerUI.wwwroot.css
 
         [CascadingParameter]
         private DRARIRAPopupMessageBox PopupMessageBox { get; set; } = null!;
+        [Inject] protected DRARIRA.AssetDesk.Controls.Services.SearchEventService? searchEventService { get; set; }
         /// <summary>
         /// One report group in the menu: a title, an icon, the user right that gates it, and its
         /// entries.
@@ -102,6 +103,9 @@ namespace AssetManagerUI.wwwroot.css
 
                     if (response?.IsSuccess == true)
                     {
+                        // Hands the related tree to the TreeView, which subscribes to the search
+                        // event service.
+                        searchEventService?.Publish(response.Data);
                         await InvokeAsync(StateHasChanged);
                     }
                     else
