@@ -210,7 +210,8 @@ public class CloudTests : UiTestContext
     {
         long settingId = await CloudSettings();
         await MatchBy("CheckForUserName", "TransferRoom");
-        Seed(new RoomType { RoomTypeID = 1, TypeName = "Office" }, new Employee { Name = "Stored", Prename = "Nouser" });
+        OfficeRoomType();
+        Seed(new Employee { Name = "Stored", Prename = "Nouser" });
         CloudEmployeeModel ann = new() { ADguid = "g-ann", Name = "Lee", PreName = "Ann", Room = "R 101" };
 
         // No user name matches no one: new, and the stored employee without one is left as it is.
@@ -218,6 +219,31 @@ public class CloudTests : UiTestContext
         await Post($"Cloud/Store/{settingId}", ann);
         Assert.Equal("R 101", Db(c => c.Set<Employee>().Where(e => e.Name == "Lee").Select(e => e.Room.RoomName).Single()));
         Assert.Equal("Nouser", Db(c => c.Set<Employee>().Single(e => e.Name == "Stored").Prename));
+    }
+
+    [Fact]
+    public async Task StoredEmployeesMovingAlikeAreComparedAlike()
+    {
+        long settingId = await CloudSettings();
+        await MatchBy("CheckForUserName", "TransferLocation", "TransferRoom");
+        OfficeRoomType();
+        var hq = new Location { ShortName = "Main" };
+        var room = new Room { RoomName = "R 1", RoomTypeID = 1, Location = hq };
+        Seed(new Employee { Name = "Move", Prename = "Amy", UserName = "amove", Location = hq, Room = room },
+            new Employee { Name = "Move", Prename = "Bob", UserName = "bmove", Location = hq, Room = room });
+        CloudEmployeeModel amy = new() { ADguid = "g-amy", Name = "Move", PreName = "Amy", UserName = "amove", OfficeLocation = "Berlin", Room = "R 1" },
+            bob = new() { ADguid = "g-bob", Name = "Move", PreName = "Bob", UserName = "bmove", OfficeLocation = "Berlin", Room = "R 1" };
+
+        // Both move to the same new office: the comparison shows both the same changes.
+        var diff = await Post($"Cloud/Differences/{settingId}", amy, bob);
+        Assert.Equal(diff.Where(d => d.DisplayValue == "Move, Amy").Select(d => d.Property), diff.Where(d => d.DisplayValue == "Move, Bob").Select(d => d.Property));
+    }
+
+    /// <summary>The room type that the loader gives the rooms it creates.</summary>
+    private void OfficeRoomType()
+    {
+        if (Db(c => c.Set<RoomType>().Find(1)) == null)
+            Seed(new RoomType { RoomTypeID = 1, TypeName = "Office" });
     }
 
     [Fact]

@@ -100,11 +100,12 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.Loader.EmployeeDependence
                     {
                         _repository.Add(newCostCenter, true);
                         existEmployee.CostCenterID = newCostCenter.CostCenterID;
+
+                        // Added to the cached list so later employees with the same name find it
+                        // instead of creating a duplicate; an unsaved one has no ID to link them to.
+                        costCenters.Add(newCostCenter);
                     }
 
-                    // Added to the cached list so later employees with the same name find it
-                    // instead of creating a duplicate.
-                    costCenters.Add(newCostCenter);
                     Difference.ExistValue = oldCostCenter?.CostCenterName;
                     Difference.NewValue = cloudEmployee.CostCenter;
                 }

@@ -82,10 +82,12 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.Loader.EmployeeDependence
                     {
                         _departmentRepo.Add(newDepartment, true);
                         existEmployee.DepartmentID = newDepartment.DepartmentID;
+
+                        // Cached so a second employee with the same new name reuses this department;
+                        // an unsaved one has no ID to link it to.
+                        departments.Add(newDepartment);
                     }
 
-                    // Cached so a second employee with the same new name reuses this department.
-                    departments.Add(newDepartment);
                     Difference.ExistValue = oldDepartment?.DepartmentName;
                     Difference.NewValue = cloudEmployee.Department;
                 }

@@ -85,11 +85,12 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.Loader.EmployeeDependence
                     {
                         _repository.Add(newLocation, true);
                         existEmployee.LocationID = newLocation.LocationID;
+
+                        // Cached so later employees with the same office location match it rather
+                        // than creating another; an unsaved one has no ID to link them to.
+                        locations.Add(newLocation);
                     }
 
-                    // Cached so later employees with the same office location match it rather than
-                    // creating another.
-                    locations.Add(newLocation);
                     Difference.ExistValue = oldLocation?.ShortName;
                     Difference.NewValue = cloudEmployee.OfficeLocation;
                 }

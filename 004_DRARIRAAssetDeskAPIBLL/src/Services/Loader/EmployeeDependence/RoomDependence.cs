@@ -100,9 +100,11 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.Loader.EmployeeDependence
                         // The employee takes the new room's location, which is empty when the
                         // location transfer is off.
                         existEmployee.LocationID = newRoom.LocationID;
+
+                        // An unsaved room has no ID to link later employees to.
+                        rooms.Add(newRoom);
                     }
 
-                    rooms.Add(newRoom);
                     Difference.ExistValue = oldRoom?.RoomName;
                     Difference.NewValue = cloudEmployee.Room;
                 }
