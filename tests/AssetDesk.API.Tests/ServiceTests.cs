@@ -250,6 +250,16 @@ public class ServiceTests(ApiFactory factory)
     }
 
     [Fact]
+    public async Task ADeletedDomainIsNoLongerAmongTheKeptDomains()
+    {
+        var id = (await client.PutAsJsonAsync("api/ADLoaderSettingsDomain", new ADLoaderSettingsDomainIOModel { ADDomain = "gone.local", ADServer = "127.0.0.1" }).ReadResponse<int>()).Data;
+        Assert.Contains(DRARIRA.ActiveDirectory.DomainConfigManager.GetDomainConfigs(), x => x.Domain == "gone.local");
+
+        Assert.True((await client.DeleteAsync($"api/ADLoaderSettingsDomain/{id}").ReadResponse<object>()).IsSuccess);
+        Assert.DoesNotContain(DRARIRA.ActiveDirectory.DomainConfigManager.GetDomainConfigs(), x => x.Domain == "gone.local");
+    }
+
+    [Fact]
     public async Task TheLicenceInfoAnswersItsErrorWithoutALicence()
         => Assert.False((await client.GetAsync("api/AssetDeskLicense/GetInfo").ReadResponse<object>()).IsSuccess);
 

@@ -11,7 +11,7 @@ using Microsoft.EntityFrameworkCore;
 namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
 {
     /// <summary>
-    /// Scoped service over the domain import settings; every save also clears the process-wide
+    /// Scoped service over the domain import settings; every save and delete also clears the process-wide
     /// domain configuration cache so later lookups rebuild from the stored rows.
     /// </summary>
     public class ADLoaderSettingsDomainService(IRepository<ADLoaderSettingsDomain> aDLoaderSettingsDomainRepository, ICurrentContextService currentContextService) : IADLoaderSettingsDomainService, IScopedDependency
@@ -116,6 +116,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.GenerateFromClassic
         {
             // Reports success even when no row matches the id.
             await _aDLoaderSettingsDomainRepository.DeleteAsync(x => x.ADLoaderSettingsDomainID == id, cancellationToken, saveNow: true);
+            DRARIRA.ActiveDirectory.DomainConfigManager.ResetStaticDic();
 
             return new JsonResponse
             {
