@@ -22,7 +22,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Public
 
         /// <summary>
         /// The device data repository is optional; without it, inventory and service numbers are
-        /// never added to the result.
+        /// not checked against the devices.
         /// </summary>
         public AssetNumberHelper(
                 IRepository<Model.Entities.GenerateFromClassic.AssetNumber> assetNumberRepository,
@@ -46,7 +46,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Public
                 try
                 {
 
-                    List<CommercialDevData> lstCommercialDevData = null;
+                    List<CommercialDevData> lstCommercialDevData = _commercialDevDataRepository == null ? new List<CommercialDevData>() : null;
                     List<Model.Entities.GenerateFromClassic.AssetNumber> lstAssetNumber = this.GetAssetNumberRow(assetNumberType, cancellationToken, groupID, deviceTypeID);
                     if (lstAssetNumber.Count > 0)
                     {
