@@ -222,7 +222,7 @@ public class CloudTests : UiTestContext
     }
 
     [Fact]
-    public async Task StoredEmployeesMovingAlikeAreComparedAlike()
+    public async Task StoredEmployeesMovingAlikeAreComparedAlikeAndKeepTheirLocationInANewRoom()
     {
         long settingId = await CloudSettings();
         await MatchBy("CheckForUserName", "TransferLocation", "TransferRoom");
@@ -237,6 +237,12 @@ public class CloudTests : UiTestContext
         // Both move to the same new office: the comparison shows both the same changes.
         var diff = await Post($"Cloud/Differences/{settingId}", amy, bob);
         Assert.Equal(diff.Where(d => d.DisplayValue == "Move, Amy").Select(d => d.Property), diff.Where(d => d.DisplayValue == "Move, Bob").Select(d => d.Property));
+
+        // Without the location transfer, a new room is created where the employee is, who stays there.
+        await MatchBy("CheckForUserName", "TransferRoom");
+        amy.Room = "R 2";
+        await Post($"Cloud/Store/{settingId}", amy);
+        Assert.Equal(["R 2", "Main", "Main"], Db(c => c.Set<Employee>().Where(e => e.UserName == "amove").Select(e => new[] { e.Room.RoomName, e.Room.Location.ShortName, e.Location.ShortName }).Single()));
     }
 
     /// <summary>The room type that the loader gives the rooms it creates.</summary>

@@ -87,7 +87,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.Loader.EmployeeDependence
                     {
                         RoomName = cloudEmployee.Room,
                         RoomTypeID = 1,
-                        LocationID = locationActivated ? existEmployee.LocationID : null,
+                        LocationID = existEmployee.LocationID,
                         Description = "Cloud Import: " + cloudEmployee.Room,
                         LastUpdate = DateTime.Now,
                         LastUpdateUser = userId,
@@ -97,8 +97,7 @@ namespace DRARIRA.AssetDesk.API.BLL.Services.Loader.EmployeeDependence
                     {
                         _repository.Add(newRoom, true);
                         existEmployee.RoomID = newRoom.RoomID;
-                        // The employee takes the new room's location, which is empty when the
-                        // location transfer is off.
+                        // The employee takes the new room's location, which is its own.
                         existEmployee.LocationID = newRoom.LocationID;
 
                         // An unsaved room has no ID to link later employees to.
