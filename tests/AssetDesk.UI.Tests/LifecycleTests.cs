@@ -359,6 +359,23 @@ public class LifecycleTests : UiTestContext
     }
 
     [Fact]
+    public async Task AnArticleAloneChosenInTheEnBlocEditIsStoredForEachAsset()
+    {
+        var (_, devices, _) = NodeWithDevices(1, "a", "b");
+        Stored(devices.Select(d => new CommercialDevData { DeviceID = d.DeviceID, Description = "old", LastUpdate = DateTime.Now }).ToArray());
+        var article = Stored(new Article { ArticleNo = tag + "-art", ArticleName = "Desk", IsDeactivated = false, LastUpdate = DateTime.Now,
+            ArticleGroup = new ArticleGroup { ArticleGroupName = tag, LastUpdate = DateTime.Now } })[0];
+        var cut = EnBloc(100, 2, "a", "b");
+        cut.WaitForAssertion(() => Assert.Equal("old", cut.Find("#Commercial-description").GetAttribute("value")), Wait);
+        cut.WaitForAssertion(() => Assert.Contains(tag + "-art", cut.Find("label[for='Commercial-articleno'] + input + datalist").InnerHtml), Wait);
+        cut.Find("label[for='Commercial-articleno'] + input").Change(tag + "-art");
+        cut.FindAll(".EnBlocModal button").First(x => x.TextContent.Trim() == ADLifecycleRESX.Save).Click();
+        cut.WaitForAssertion(() => Assert.Empty(cut.FindAll(".EnBlocModal")), Wait);
+        var ids = devices.Select(d => (int?)d.DeviceID).ToList();
+        Assert.Equal([article.ArticleID, article.ArticleID], await Db(db => db.Set<CommercialDevData>().Where(x => ids.Contains(x.DeviceID)).Select(x => x.ArticleID).ToListAsync()));
+    }
+
+    [Fact]
     public async Task AnsweringNoToTheWarningEditsTheAssetsOfEveryGroupWithoutAGroupOverview()
     {
         var (_, _, nodesA) = NodeWithDevices(1, "a");

@@ -206,20 +206,20 @@ public class EnBloc_AssetCommercialData : ComponentBase
     /// </summary>
     public async Task<TypeOfStoreResult> Store()
     {
+        // The article ids are written into the model before the change check, so an article
+        // change counts as a change. 0 is saved as null.
+        if (Model?.AssetCommercialProcurementInfo != null)
+        {
+            Model!.AssetCommercialProcurementInfo.ArticleID = ArticleID == 0 ? null : ArticleID;
+            Model!.AssetCommercialProcurementInfo.Article_ArticleNo = Article_ArticleNo;
+        }
+
         if (!DataIsChangedHelper.HasPropItemChanged(Model!, ModelOriginal!))
         {
             return TypeOfStoreResult.NoChanges;
         }
 
         var httpClient = await apiHttpClient.GetAuthenticatedClient();
-
-        // The article ids are written into the model only after the change check. 0 is saved as
-        // null.
-        if (Model?.AssetCommercialProcurementInfo != null)
-        {
-            Model!.AssetCommercialProcurementInfo.ArticleID = ArticleID == 0 ? null : ArticleID;
-            Model!.AssetCommercialProcurementInfo.Article_ArticleNo = Article_ArticleNo;
-        }
 
         // Spreads the edited display model back into each per-asset row. This must happen before
         // serialization, which reads enBlocData.
