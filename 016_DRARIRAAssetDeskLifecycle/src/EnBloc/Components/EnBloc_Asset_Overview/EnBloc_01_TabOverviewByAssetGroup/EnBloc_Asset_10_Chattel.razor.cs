@@ -150,9 +150,9 @@ namespace DRARIRA.AssetDesk.Lifecycle.EnBloc.Components.EnBloc_Asset_Overview.En
             if (RightsList == null)
                 return;
 
-            // Edit rights come from the EbCopyMoveFromXrefHost right, and read rights from
+            // Edit rights come from the chattel's edit right, and read rights from
             // AssetChattelReadable.
-            Right_Editable = RightsList.Contains((int)TypeOfAccessRights.EbCopyMoveFromXrefHost);
+            Right_Editable = RightsList.Contains((int)UserRights.AssetChattelDetailEdit);
             Right_Readable = RightsList.Contains((int)TypeOfAccessRights.AssetChattelReadable);
         }
 
