@@ -2,7 +2,6 @@ using AssetManagerUI.Pages;
 using Bunit;
 using Bunit.TestDoubles;
 using DevExpress.Blazor.Reporting;
-using DevExpress.XtraReports.Services;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special.Tree;
 using DRARIRA.AssetDesk.API.Core.Data;
@@ -13,7 +12,6 @@ using DRARIRA.AssetDesk.Lifecycle.KPI;
 using DRARIRA.AssetDesk.Lifecycle.KPI.PerformanceView;
 using DRARIRA.AssetDesk.Lifecycle.ObjectNewAddClone;
 using DRARIRA.AssetDesk.Lifecycle.Resources;
-using DRARIRA.AssetDesk.Printing.Modals;
 using DRARIRA.Blazor.KPIView.Interfaces;
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls.Common;
@@ -48,7 +46,6 @@ public class LifecycleTests : UiTestContext
             role = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>().Set<UserRole>().Max(x => x.UserRoleID);
         Services.AddScoped<IKPIDataService, KPIDataService>();
         Services.AddDevExpressBlazorReporting();
-        Services.AddScoped<IReportProvider, Printing_JSCustomReportProvider>();
         AddAuthorization().SetAuthorized("admin");
         messageBox = Render<DRARIRAPopupMessageBox>();
     }

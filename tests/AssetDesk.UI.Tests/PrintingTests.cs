@@ -2,11 +2,13 @@ using Bunit;
 using Bunit.TestDoubles;
 using DevExpress.Blazor.Reporting;
 using DevExpress.XtraReports.Services;
+using DevExpress.XtraReports.UI;
 using DRARIRA.AssetDesk.API.BLL.IOModels.Special.Tree;
 using DRARIRA.AssetDesk.API.Core.Data;
 using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
 using DRARIRA.AssetDesk.PdfViewer.Modals;
 using DRARIRA.AssetDesk.Printing.Disposal;
+using DRARIRA.AssetDesk.Printing.ExportPrintSetting;
 using DRARIRA.AssetDesk.Printing.Label;
 using DRARIRA.AssetDesk.Printing.Modals;
 using DRARIRA.AssetDesk.Printing.Resources;
@@ -32,7 +34,6 @@ public class PrintingTests : UiTestContext
     {
         Services.AddDevExpressServerSideBlazorPdfViewer();
         Services.AddDevExpressBlazorReporting();
-        Services.AddScoped<IReportProvider, Printing_JSCustomReportProvider>();
         JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult($"\"{api.TokenForStoredUser()}\"");
         using (var scope = api.Services.CreateScope())
         {
@@ -138,6 +139,20 @@ public class PrintingTests : UiTestContext
 
         cut.FindAll(".dxbl-modal-header button").Last().Click();
         await printing;
+    }
+
+    [Fact]
+    public void PreviewsThatTwoUsersOpenAtOnceEachKeepTheirOwnReport()
+    {
+        // The second user works in a circuit of their own, set up as this one.
+        using var otherUser = new PrintingTests(api);
+        var mine = Render<Printing_JSPreviewModal>();
+        var theirs = otherUser.Render<Printing_JSPreviewModal>();
+        var report = new XtraReport();
+        _ = mine.InvokeAsync(() => mine.Instance.ShowPopup(new PRINT_REPXExportPDFSubSetting { XtraReportPageForExportPDF = report }));
+        _ = theirs.InvokeAsync(() => theirs.Instance.ShowPopup(new PRINT_REPXExportPDFSubSetting { XtraReportPageForExportPDF = new XtraReport() }));
+        // The browser's viewer asks its circuit's report provider for the report when it loads the document.
+        Assert.Same(report, Services.GetRequiredService<IReportProvider>().GetReport(null, new ReportProviderContext()));
     }
 
     [Fact]

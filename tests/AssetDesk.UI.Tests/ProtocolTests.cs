@@ -6,11 +6,9 @@ using AngleSharp.Dom;
 using Bunit;
 using Bunit.TestDoubles;
 using DevExpress.Blazor.Reporting;
-using DevExpress.XtraReports.Services;
 using DRARIRA.AssetDesk.API.Core.Data;
 using DRARIRA.AssetDesk.API.Core.Setting;
 using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
-using DRARIRA.AssetDesk.Printing.Modals;
 using DRARIRA.AssetDesk.Printing.Resources;
 using DRARIRA.AssetDesk.Protocol.HandoverReturn;
 using DRARIRA.AssetDesk.Protocol.Report;
@@ -47,7 +45,6 @@ public class ProtocolTests : UiTestContext
     {
         Services.AddDevExpressServerSideBlazorPdfViewer();
         Services.AddDevExpressBlazorReporting();
-        Services.AddScoped<IReportProvider, Printing_JSCustomReportProvider>();
         folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), tag)).FullName + Path.DirectorySeparatorChar;
         employee = Stored(new Employee { Name = "Doe" + tag, Prename = "Jane" })[0];
         var clerk = Stored(new Employee { Name = "Clerk" + tag })[0];

@@ -145,6 +145,7 @@ public abstract class UiTestContext : BunitContext, IClassFixture<UiApi>
         Services.AddScoped<ADManagerSetHelper>();
         Services.AddScoped<SearchEventService>();
         Services.AddScoped<SaleTaxHelper>();
+        Services.AddScoped<DevExpress.XtraReports.Services.IReportProvider, DRARIRA.AssetDesk.Printing.Modals.Printing_JSCustomReportProvider>();
         Services.AddLocalization();
         Services.AddScoped<AuthenticationStateProvider, CustomAuthStateProvider>();
     }

@@ -5,9 +5,10 @@ namespace DRARIRA.AssetDesk.Printing.Modals
 {
     public class Printing_JSCustomReportProvider : IReportProvider
     {
-        public static XtraReport print_XtraReport;
+        public XtraReport print_XtraReport;
         /// <summary>
-        /// Ignores id and context; every request gets the report last stored in print_XtraReport.
+        /// Ignores id and context; every request of the circuit (the provider is scoped) gets the report last stored in
+        /// print_XtraReport.
         /// </summary>
         public XtraReport GetReport(string id, ReportProviderContext context)
         {

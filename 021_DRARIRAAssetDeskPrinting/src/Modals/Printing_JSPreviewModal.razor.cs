@@ -27,6 +27,8 @@ namespace DRARIRA.AssetDesk.Printing.Modals
         private HttpClient httpClient { get; set; }
         [Inject]
         private ApiHttpClientFactory apiHttpClient { get; set; }
+        [Inject]
+        private IReportProvider ReportProvider { get; set; }
 
         DxPopup? PrintingPreviewPopup { get; set; }
         /// <summary>
@@ -48,9 +50,9 @@ namespace DRARIRA.AssetDesk.Printing.Modals
             if (pRINT_REPXExportPDFSubSet.XtraReportPageForExportPDF != null)
             {
                 _PRINT_REPXExportPDFSubSet = pRINT_REPXExportPDFSubSet;
-                // Stored before the popup opens so the provider already returns this report when
-                // the viewer renders.
-                Printing_JSCustomReportProvider.print_XtraReport = pRINT_REPXExportPDFSubSet.XtraReportPageForExportPDF;
+                // Stored before the popup opens so the circuit's provider already returns this
+                // report when the viewer renders.
+                ((Printing_JSCustomReportProvider)ReportProvider).print_XtraReport = pRINT_REPXExportPDFSubSet.XtraReportPageForExportPDF;
                 await PrintingPreviewPopup.ShowAsync();
             }
             else
