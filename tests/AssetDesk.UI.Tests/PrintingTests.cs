@@ -156,6 +156,26 @@ public class PrintingTests : UiTestContext
     }
 
     [Fact]
+    public async Task EachSignedReceiptGetsThePdfExportedFromItsOwnPreview()
+    {
+        var cut = Render<Printing_JSPreviewModal>();
+        async Task<byte[]> Previewed(byte[] exported)
+        {
+            var group = new PRINT_REPXExportPDFSubSetting { XtraReportPageForExportPDF = new XtraReport() };
+            var showing = cut.InvokeAsync(() => cut.Instance.ShowPopup(group));
+            cut.FindAll(".dxbl-modal-header button").Last().Click();
+            // The browser's viewer exports on the server a while after closing asked for it; the logger then gets the PDF.
+            await Task.WhenAny(showing, Task.Delay(1000));
+            new Printing_JSCustomOperationLogger().DocumentExported("document", DevExpress.XtraPrinting.ExportFormat.Pdf, exported);
+            await showing;
+            return group.PDFFileContentForExport;
+        }
+
+        Assert.Equal("first"u8.ToArray(), await Previewed("first"u8.ToArray()));
+        Assert.Equal("second"u8.ToArray(), await Previewed("second"u8.ToArray()));
+    }
+
+    [Fact]
     public async Task StoredPdfIsShownInTheViewer()
     {
         string file = Path.Combine(Path.GetTempPath(), tag + ".pdf");

@@ -73,6 +73,7 @@ namespace DRARIRA.AssetDesk.Printing.Modals
 
             // The flag is on only for the length of this export and is cleared afterwards.
             Printing_JSCustomOperationLogger.ExportToFileContent = true;
+            Printing_JSCustomOperationLogger.PDFFileContent = null;
             await JsRuntime.InvokeVoidAsync("exportToPDF");
             int counter= 0;
 
