@@ -662,9 +662,6 @@ namespace DRARIRA.AssetDesk.Printing.ProtocolHandoverReturn
                    
                   }
                   result = true;
-                  // The report is disposed before the signature scan below reads its pages, so the
-                  // scan works on a disposed report.
-                  pRINT_REPXExportPDFSubSetting.XtraReportPageForExportPDF.Dispose();
 
                   #region DigiSignature TEST
 
@@ -698,6 +695,8 @@ namespace DRARIRA.AssetDesk.Printing.ProtocolHandoverReturn
 
                   }
                   #endregion
+                  // The report is disposed once the signature scan above has read its pages.
+                  pRINT_REPXExportPDFSubSetting.XtraReportPageForExportPDF.Dispose();
                   // The network connection opened for this group is closed again after its file is
                   // written.
                   if (oEstablishConnection != null)
