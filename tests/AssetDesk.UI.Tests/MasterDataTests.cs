@@ -6,6 +6,7 @@ using Bunit.TestDoubles;
 using DRARIRA.AssetDesk.API.Core.Data;
 using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
 using DRARIRA.AssetDesk.Controls.Class;
+using DRARIRA.AssetDesk.Controls.Controls;
 using DRARIRA.AssetDesk.MasterData.Detail.Tab;
 using DRARIRA.AssetDesk.MasterData.Resources;
 using DRARIRA.AssetDesk.Tree.Resources;
@@ -385,6 +386,22 @@ public class OrganisationUiTests : UiTestContext
         cut.WaitForAssertion(() => Assert.Equal($"/7/{building.BuildingID}", NavigatedTo), Wait);
         Assert.DoesNotContain(ADTreeRESX.ReasonDialog, cut.Markup);
         Assert.Equal($"New town {tag}", Db(db => db.Set<Building>().Where(x => x.BuildingID == building.BuildingID).Select(x => x.Location.ShortName).Single()));
+    }
+
+    [Fact]
+    public void ABuildingWithoutAnAddressLeftAsItIsHasNothingToAskOrStore()
+    {
+        var place = Add(new Location { ShortName = $"Farm {tag}", LastUpdate = DateTime.Now });
+        var building = Add(new Building { BuildingName = $"Barn {tag}", LocationID = place.LocationID, LastUpdate = DateTime.Now });
+        JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult($"\"{api.TokenForStoredUser()}\"");
+        var cut = Render<Building_Overview>(p => p
+            .Add(x => x.DetailDataInfo, new FormDetailBaseData { PKName = "BuildingID", PKID = building.BuildingID })
+            .AddCascadingValue(new List<int> { 28, 44, 119 })
+            .AddCascadingValue("EditFormWarningDataChanged", new DRARIRAEditFormWarningDataChanged()));
+        cut.WaitForAssertion(() => Assert.Equal(building.BuildingName, cut.Find("input").GetAttribute("value")), Wait);
+
+        Assert.Equal(TypeOfCancelResult.NotShow, cut.InvokeAsync(cut.Instance.Cancel).Result);
+        Assert.Equal(TypeOfStoreResult.SuccessWithoutChanges, cut.InvokeAsync(cut.Instance.Store).Result);
     }
 
     [Fact]

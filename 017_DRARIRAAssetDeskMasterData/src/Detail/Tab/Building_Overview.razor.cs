@@ -121,14 +121,15 @@ public class Building_Overview : ComponentBase, IFormDetail
                     }
 
                     BuildingInfo = response.Data;
-                    // The snapshot is a separate copy, so edits to BuildingInfo never reach it.
-                    // Store and Cancel compare against it.
-                    BuildingOriginalInfo = DataHelper.DeepClone(BuildingInfo);
 
                     if (BuildingInfo is not null)
                     {
                         BuildingInfo.AddressInfo ??= new API.BLL.IOModels.GenerateFromClassic.AddressIOModel();
                     }
+                    // The snapshot is a separate copy, so edits to BuildingInfo never reach it.
+                    // Store and Cancel compare against it. It is taken after the empty address is
+                    // filled in, so both sides have the same shape.
+                    BuildingOriginalInfo = DataHelper.DeepClone(BuildingInfo);
                 }
                 else if (response?.ErrorCode == API.Core.Enums.ErrorCodes.TokenInvalid)
                 {
