@@ -264,12 +264,13 @@ public class OptionsTests : UiTestContext
     public void ReminderEmailsAreSwitchedOnListedAndEditedWithTheDefaultTexts()
     {
         Db(db => db.AddRange(new ADMRemindEmailSettings { ReminderType = 3, ReminderSubType = 12, IsActive = false, EmailAddress = "it@example.org", EmailSubject = "Wartung fällig", EmailContent = Encoding.UTF8.GetBytes("Bitte warten.") },
-            new ADMRemindEmailSettings { ReminderType = 1, ReminderSubType = 1, IsActive = true }));
+            new ADMRemindEmailSettings { ReminderType = 1, ReminderSubType = 1, IsActive = true }, new ADMRemindEmailSettings { ReminderType = 2, ReminderSubType = 7, IsActive = true }));
         var cut = Open("/start/2");
         // A type without its own texts lists the default texts of its type; the types are sorted, the subtype within the type.
         string Grid() => cut.Find(".dxbl-grid-table tbody").TextContent;
         cut.WaitForAssertion(() => Assert.Matches($"{ADReminderRESX.RemindEmailSettingsContractWarrantySubject}.*Wartung fällig", Grid()), TimeSpan.FromSeconds(10));
         Assert.Contains(ADReminderRESX.RemindEmailSettingsContractWarrantyContent, Grid());
+        Assert.Contains(ADReminderRESX.RemindEmailSettingsOrderComplaintContent, Grid()); // an order complaint's, not a device complaint's
 
         // The types can be edited only while the e-mails are switched on.
         Assert.DoesNotContain(cut.FindAll(".drarira-toolbar button"), b => b.TextContent == "Edit");

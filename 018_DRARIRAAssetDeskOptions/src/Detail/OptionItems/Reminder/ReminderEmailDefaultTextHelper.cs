@@ -130,8 +130,8 @@ namespace DRARIRA.AssetDesk.Options.Detail.OptionItems.Reminder
                         {
                             case 6:  // Order open positions
                                 return ADReminderRESX.RemindEmailSettingsOrderContent;
-                            case 7: // Device complaint
-                                return ADReminderRESX.RemindEmailSettingsDeviceComplaintContent;
+                            case 7: // Order complaint
+                                return ADReminderRESX.RemindEmailSettingsOrderComplaintContent;
                         }
                         break;
 

@@ -27,6 +27,7 @@ namespace DRARIRA.AssetDesk.Options.Detail.OptionItems.Reminder.Resources {
         public static string RemindEmailSettingsDeviceMaintenanceSubject => ResourceManager.GetString("RemindEmailSettingsDeviceMaintenanceSubject");
         public static string RemindEmailSettingsDeviceWarrantyContent => ResourceManager.GetString("RemindEmailSettingsDeviceWarrantyContent");
         public static string RemindEmailSettingsDeviceWarrantySubject => ResourceManager.GetString("RemindEmailSettingsDeviceWarrantySubject");
+        public static string RemindEmailSettingsOrderComplaintContent => ResourceManager.GetString("RemindEmailSettingsOrderComplaintContent");
         public static string RemindEmailSettingsOrderComplaintSubject => ResourceManager.GetString("RemindEmailSettingsOrderComplaintSubject");
         public static string RemindEmailSettingsOrderContent => ResourceManager.GetString("RemindEmailSettingsOrderContent");
         public static string RemindEmailSettingsOrderSubject => ResourceManager.GetString("RemindEmailSettingsOrderSubject");
