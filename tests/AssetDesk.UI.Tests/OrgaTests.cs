@@ -10,6 +10,7 @@ using Bunit.TestDoubles;
 using DRARIRA.AssetDesk.API.Core.Data;
 using DRARIRA.AssetDesk.API.Core.Setting;
 using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
+using DRARIRA.AssetDesk.Controls.Controls;
 using DRARIRA.AssetDesk.Orga.Detail;
 using DRARIRA.Controls.Classes;
 using DRARIRA.License;
@@ -274,6 +275,24 @@ public class OrgaTests : UiTestContext
         var fields = Get(member, "Employee/GetFullInfoList")["data"]["userDefInfosSettings"].AsArray().Where(x => x["columnName"].ToString() is "ShoeSize" or "Salary").ToList();
         Assert.Equal(["ShoeSize"], fields.Select(x => x["columnName"].ToString()));
         Assert.Equal(2, (int)fields[0]["abstractRight"]);
+    }
+
+    [Fact]
+    public void ARolesUnsavedContractRightsAreAskedAboutOnCancel()
+    {
+        var role = Add(new UserRole { UserRoleName = "Lessees", LastUpdate = DateTime.Now });
+        Add(new ContractGroup { ShortName = "Rentals", LastUpdate = DateTime.Now });
+        JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult($"\"{api.TokenForStoredUser(13)}\"");
+        var licence = new LicenseDataManagerAssetDesk { ModuleData = [new LicenseModuleData { Module = TypeOfLicenseModuleAssetDesk.Contracts, IsActive = true }] };
+        IRenderedComponent<IComponent> cut = Render<DetailUserRole>(p => p
+            .Add(x => x.DetailDataInfo, new FormDetailBaseData { PKName = "UserRoleID", PKID = role.UserRoleID })
+            .AddCascadingValue(new List<int> { 13 })
+            .AddCascadingValue(licence)
+            .AddCascadingValue(new DRARIRAEditFormWarningDataChanged()));
+        cut.WaitForAssertion(() => Assert.Equal("Lessees", cut.Find("#user-name").GetAttribute("value")), TimeSpan.FromSeconds(10));
+        Choose(cut, "Rentals", "Hide");
+        // The warning, not rendered here, has no popup to ask with: the changed tab keeps the form open.
+        Assert.Equal(TypeOfCancelResult.GoBack, cut.InvokeAsync(((DetailUserRole)cut.Instance).Cancel).Result);
     }
 
     /// <summary>Ticks the role in the open form's role box.</summary>

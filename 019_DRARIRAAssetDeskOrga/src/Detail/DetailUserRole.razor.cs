@@ -182,6 +182,9 @@ namespace DRARIRA.AssetDesk.Orga.Detail
             if (resultStateOverview == TypeOfCancelResult.SuccessfullyClosed && userRole_UserDefinedFields != null)
                 resultStateOverview = await userRole_UserDefinedFields.Cancel();
 
+            if (resultStateOverview == TypeOfCancelResult.SuccessfullyClosed && userRole_Contract != null)
+                resultStateOverview = await userRole_Contract.Cancel();
+
             return resultStateOverview;
         }
         /// <summary>
@@ -340,7 +343,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail
                 tabs.CloseComponent();
 
                 // Missing license data or a missing module hides the tab. userRole_Contract then
-                // stays null and Store skips it.
+                // stays null and Store and Cancel skip it.
                 if (LicenseData?.GetModuleData(TypeOfLicenseModuleAssetDesk.Contracts)?.IsActive ?? false)
                 {
                     // Sequence numbers in this conditional block are fixed, so the Blazor diff can
