@@ -12,6 +12,7 @@ using DRARIRA.AssetDesk.API.Core.Setting;
 using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
 using DRARIRA.AssetDesk.Controls.Controls;
 using DRARIRA.AssetDesk.Orga.Detail;
+using DRARIRA.Controls.Controls.Common;
 using DRARIRA.Controls.Classes;
 using DRARIRA.License;
 using Microsoft.AspNetCore.Components;
@@ -293,6 +294,30 @@ public class OrgaTests : UiTestContext
         Choose(cut, "Rentals", "Hide");
         // The warning, not rendered here, has no popup to ask with: the changed tab keeps the form open.
         Assert.Equal(TypeOfCancelResult.GoBack, cut.InvokeAsync(((DetailUserRole)cut.Instance).Cancel).Result);
+    }
+
+    [Fact]
+    public void ARoleWhoseOtherTabFailsToSaveIsNotReportedSaved()
+    {
+        var role = Add(new UserRole { UserRoleName = "Kiosk staff", LastUpdate = DateTime.Now });
+        ChattelGroup();
+        var turnstile = Add(new DeviceType { TypeName = "Turnstile", DeviceGroupID = 10, LastUpdate = DateTime.Now });
+        JSInterop.Setup<string>("localStorage.getItem", "accessToken").SetResult($"\"{api.TokenForStoredUser(13)}\"");
+        var box = Render<DRARIRAPopupMessageBox>();
+        IRenderedComponent<IComponent> cut = Render<DetailUserRole>(p => p
+            .Add(x => x.DetailDataInfo, new FormDetailBaseData { PKName = "UserRoleID", PKID = role.UserRoleID })
+            .AddCascadingValue(new List<int> { 13 })
+            .AddCascadingValue(box.Instance));
+        cut.WaitForAssertion(() => Assert.Equal("Kiosk staff", cut.Find("#user-name").GetAttribute("value")), TimeSpan.FromSeconds(10));
+        cut.Find("#user-name").Change("Kiosk team");
+        cut.WaitForAssertion(() => cut.FindAll("tr").Last(r => r.QuerySelector("td")?.TextContent.Contains("Chattels") == true).QuerySelector("span").Click(), TimeSpan.FromSeconds(10)); // opens the group
+        Choose(cut, "Turnstile", "Hide");
+        Db(c => { c.Remove(c.Set<DeviceType>().Find(turnstile.DeviceTypeID)); return c.SaveChanges(); }); // removed meanwhile: the object types' save fails
+
+        var store = cut.InvokeAsync(((DetailUserRole)cut.Instance).Store);
+        box.WaitForAssertion(() => box.Find(".drarira-messagebox button").Click(), TimeSpan.FromSeconds(10));
+        Assert.Equal(TypeOfStoreResult.Error, store.Result);
+        Assert.Equal("Kiosk team", Db(c => c.Set<UserRole>().Find(role.UserRoleID).UserRoleName)); // the name's tab saved
     }
 
     /// <summary>Ticks the role in the open form's role box.</summary>

@@ -94,9 +94,11 @@ namespace DRARIRA.AssetDesk.Orga.Detail
         public async Task<TypeOfStoreResult> Store()
         {
             // Starts as Error and takes the first result that is not Error; later tab results
-            // never replace it. An Overview Error (a missing or taken name) ends the store, so
-            // the form stays open with its message.
+            // never replace it, but an Error of any later tab makes the combined result Error.
+            // An Overview Error (a missing or taken name) ends the store, so the form stays open
+            // with its message.
             TypeOfStoreResult resultState = TypeOfStoreResult.Error;
+            bool tabFailed = false;
             if (userRole_Overview != null)
             {
                 TypeOfStoreResult loopResult = await userRole_Overview.Store();
@@ -109,12 +111,14 @@ namespace DRARIRA.AssetDesk.Orga.Detail
             if (userRole_Rights != null)
             {
                 TypeOfStoreResult loopResult = await userRole_Rights.Store();
+                tabFailed |= loopResult == TypeOfStoreResult.Error;
                 if (resultState == TypeOfStoreResult.Error)
                     resultState = loopResult;
             }
             if (userRole_CompanyCode != null)
             {
                 TypeOfStoreResult loopResult = await userRole_CompanyCode.Store();
+                tabFailed |= loopResult == TypeOfStoreResult.Error;
                 if (resultState == TypeOfStoreResult.Error)
                     resultState = loopResult;
             }
@@ -125,6 +129,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail
                 if (!HasRightOnAllLogGroups || resultState != TypeOfStoreResult.Error)
                 {
                     TypeOfStoreResult loopResult = await userRole_Groups.Store();
+                    tabFailed |= loopResult == TypeOfStoreResult.Error;
                     if (resultState == TypeOfStoreResult.Error)
                         resultState = loopResult;
                 }
@@ -132,21 +137,27 @@ namespace DRARIRA.AssetDesk.Orga.Detail
             if (userRole_ObjectType != null)
             {
                 TypeOfStoreResult loopResult = await userRole_ObjectType.Store();
+                tabFailed |= loopResult == TypeOfStoreResult.Error;
                 if (resultState == TypeOfStoreResult.Error)
                     resultState = loopResult;
             }
             if (userRole_UserDefinedFields != null)
             {
                 TypeOfStoreResult loopResult = await userRole_UserDefinedFields.Store();
+                tabFailed |= loopResult == TypeOfStoreResult.Error;
                 if (resultState == TypeOfStoreResult.Error)
                     resultState = loopResult;
             }
             if (userRole_Contract != null)
             {
                 TypeOfStoreResult loopResult = await userRole_Contract.Store();
+                tabFailed |= loopResult == TypeOfStoreResult.Error;
                 if (resultState == TypeOfStoreResult.Error)
                     resultState = loopResult;
             }
+
+            if (tabFailed)
+                resultState = TypeOfStoreResult.Error;
 
             // The saved notice appears only when the combined result is SuccessfullySaved.
             if (resultState == TypeOfStoreResult.SuccessfullySaved)

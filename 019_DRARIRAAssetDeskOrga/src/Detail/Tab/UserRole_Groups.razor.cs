@@ -312,7 +312,7 @@ namespace DRARIRA.AssetDesk.Orga.Detail.Tab
                 LogToFileAssetDeskOrga.LOGFILE._LogToFile(ex.ToString());
             }
             // Reached after a failed save or an exception.
-            return TypeOfStoreResult.Nothing;
+            return TypeOfStoreResult.Error;
         }
 
         private void GetAllNodesGroupRights(int treeNodeID, UserRoleToLogGroupUpdateModel updateModel)
