@@ -176,6 +176,36 @@ public class PrintingTests : UiTestContext
     }
 
     [Fact]
+    public async Task PreviewsThatTwoUsersCloseAtOnceEachGetTheirOwnPdf()
+    {
+        using var otherUser = new PrintingTests(api);
+        var mine = new PRINT_REPXExportPDFSubSetting { XtraReportPageForExportPDF = new XtraReport() };
+        var theirs = new PRINT_REPXExportPDFSubSetting { XtraReportPageForExportPDF = new XtraReport() };
+        Task Closed(PrintingTests user, PRINT_REPXExportPDFSubSetting group)
+        {
+            var cut = user.Render<Printing_JSPreviewModal>();
+            var showing = cut.InvokeAsync(() => cut.Instance.ShowPopup(group));
+            cut.FindAll(".dxbl-modal-header button").Last().Click();
+            return showing;
+        }
+        // The browser's viewer exports once closing has asked it to; the logger then gets that viewer's PDF.
+        async Task Exported(PrintingTests user, byte[] pdf)
+        {
+            while (!user.JSInterop.Invocations["exportToPDF"].Any()) await Task.Delay(10);
+            new Printing_JSCustomOperationLogger().DocumentExported("document", DevExpress.XtraPrinting.ExportFormat.Pdf, pdf);
+        }
+
+        var myShowing = Closed(this, mine);
+        var theirShowing = Closed(otherUser, theirs);
+        await Exported(this, "mine"u8.ToArray());
+        await myShowing;
+        await Exported(otherUser, "theirs"u8.ToArray());
+        await theirShowing;
+        Assert.Equal("mine"u8.ToArray(), mine.PDFFileContentForExport);
+        Assert.Equal("theirs"u8.ToArray(), theirs.PDFFileContentForExport);
+    }
+
+    [Fact]
     public async Task StoredPdfIsShownInTheViewer()
     {
         string file = Path.Combine(Path.GetTempPath(), tag + ".pdf");

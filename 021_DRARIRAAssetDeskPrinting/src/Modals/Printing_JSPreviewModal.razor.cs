@@ -64,6 +64,8 @@ namespace DRARIRA.AssetDesk.Printing.Modals
         #endregion Property
         #region Method
 
+        private static readonly SemaphoreSlim ExportLock = new SemaphoreSlim(1, 1);
+
         private async Task ExportToPdfContent()
         {
             if (_PRINT_REPXExportPDFSubSet == null)
@@ -71,22 +73,32 @@ namespace DRARIRA.AssetDesk.Printing.Modals
                 return;
             }
 
-            // The flag is on only for the length of this export and is cleared afterwards.
-            Printing_JSCustomOperationLogger.ExportToFileContent = true;
-            Printing_JSCustomOperationLogger.PDFFileContent = null;
-            await JsRuntime.InvokeVoidAsync("exportToPDF");
-            int counter= 0;
+            // The logger's flag and buffer are shared by every circuit, so one export at a time
+            // uses them.
+            await ExportLock.WaitAsync();
+            try
+            {
+                // The flag is on only for the length of this export and is cleared afterwards.
+                Printing_JSCustomOperationLogger.ExportToFileContent = true;
+                Printing_JSCustomOperationLogger.PDFFileContent = null;
+                await JsRuntime.InvokeVoidAsync("exportToPDF");
+                int counter= 0;
 
-            await Task.Delay(100);
-            // Polls every 100 ms up to 1000 times, so it gives up after about 100 s. On timeout
-            // the line below copies whatever PDFFileContent holds, possibly null.
-            while (Printing_JSCustomOperationLogger.PDFFileContent == null && counter < 1000)
-            { 
                 await Task.Delay(100);
-                counter++;
-            }           
-            _PRINT_REPXExportPDFSubSet.PDFFileContentForExport = Printing_JSCustomOperationLogger.PDFFileContent;
-            Printing_JSCustomOperationLogger.ExportToFileContent = false;
+                // Polls every 100 ms up to 1000 times, so it gives up after about 100 s. On timeout
+                // the line below copies whatever PDFFileContent holds, possibly null.
+                while (Printing_JSCustomOperationLogger.PDFFileContent == null && counter < 1000)
+                { 
+                    await Task.Delay(100);
+                    counter++;
+                }           
+                _PRINT_REPXExportPDFSubSet.PDFFileContentForExport = Printing_JSCustomOperationLogger.PDFFileContent;
+                Printing_JSCustomOperationLogger.ExportToFileContent = false;
+            }
+            finally
+            {
+                ExportLock.Release();
+            }
         }
 
         /// <summary>
