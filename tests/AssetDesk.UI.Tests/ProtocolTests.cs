@@ -299,15 +299,20 @@ public class ProtocolTests : UiTestContext
         cut.WaitForAssertion(() => Assert.Equal($"/6/{employee.EmployeeID}", JSInterop.Invocations["open"].Single().Arguments[0]));
 
         // Add opens the browser's file dialog on the hidden input. The signed copy replaces the printed one and moves it on
-        // to signed; a new file becomes a receipt of its own; a text file is skipped.
+        // to signed; a new file becomes a receipt of its own, under the next free name when another employee's file has its
+        // name, which keeps its bytes; a text file is skipped.
+        File.WriteAllText(folder + tag + "-taken.pdf", "%PDF-1.4 theirs");
         Click(cut, () => Button(cut, ADProtocolRESX.Add));
         cut.WaitForAssertion(() => Assert.Equal(cut.FindComponent<InputFile>().Instance.Element, JSInterop.VerifyInvoke("DxBlazor.click").Arguments[0]));
         cut.FindComponent<InputFile>().UploadFiles(InputFileContent.CreateFromText("%PDF-1.4 signed", printed.FileName),
-            InputFileContent.CreateFromText("%PDF-1.4 new", tag + "-new.pdf"), InputFileContent.CreateFromText("note", tag + "-note.txt"));
-        cut.WaitForAssertion(() => Assert.NotNull(Row(cut, tag + "-new.pdf")), TimeSpan.FromSeconds(10));
+            InputFileContent.CreateFromText("%PDF-1.4 new", tag + "-new.pdf"), InputFileContent.CreateFromText("%PDF-1.4 mine", tag + "-taken.pdf"),
+            InputFileContent.CreateFromText("note", tag + "-note.txt"));
+        cut.WaitForAssertion(() => Assert.NotNull(Row(cut, tag + "-taken")), TimeSpan.FromSeconds(10));
+        Assert.Equal("%PDF-1.4 theirs", File.ReadAllText(folder + tag + "-taken.pdf"));
+        Assert.Equal("%PDF-1.4 mine", File.ReadAllText(folder + tag + "-taken_2.pdf"));
         Assert.Equal("%PDF-1.4 signed", File.ReadAllText(printed.FilePathName));
-        Assert.Equal([(printed.FileName, 2), (other.FileName, 0), (tag + "-new.pdf", 0)], Receipts().Select(r => (r.FileName, r.StatusReceipt)));
-        Assert.Equal(folder + tag + "-new.pdf", Receipts().Last().FilePathName);
+        Assert.Equal([(printed.FileName, 2), (other.FileName, 0), (tag + "-new.pdf", 0), (tag + "-taken_2.pdf", 0)], Receipts().Select(r => (r.FileName, r.StatusReceipt)));
+        Assert.Equal([folder + tag + "-new.pdf", folder + tag + "-taken_2.pdf"], Receipts().Skip(2).Select(r => r.FilePathName));
 
         Click(cut, () => Row(cut, other.FileName).Children[2]);
         Click(cut, () => Button(cut, ADProtocolRESX.Delete));

@@ -837,7 +837,16 @@ namespace DRARIRA.AssetDesk.Protocol.Report
                                 }
                             }
 
-                            // An existing file with the same name is overwritten.
+                            // An existing receipt's own file is overwritten. A new receipt never
+                            // overwrites an existing file: suffixes count up from 2, so "x.pdf"
+                            // becomes "x_2.pdf", then "x_3.pdf", in FileName and FilePathName.
+                            int iCheckFiles = 2;
+                            while (objectHandoverProtocolReceiptInfo.ObjectHandoverProtocolReceiptID == 0 && File.Exists(objectHandoverProtocolReceiptInfo.FilePathName))
+                            {
+                                objectHandoverProtocolReceiptInfo.FileName = Path.GetFileNameWithoutExtension(fileName) + "_" + iCheckFiles.ToString() + Path.GetExtension(fileName);
+                                objectHandoverProtocolReceiptInfo.FilePathName = handoverReturnReceiptPath + objectHandoverProtocolReceiptInfo.FileName;
+                                iCheckFiles += 1;
+                            }
                             File.WriteAllBytes(objectHandoverProtocolReceiptInfo.FilePathName, sourceStream.ToArray());
                             sourceStream.Close();
 
