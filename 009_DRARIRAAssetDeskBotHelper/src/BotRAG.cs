@@ -220,7 +220,7 @@ namespace DRARIRA.AssetDesk.Bot.Helper
 
 		/// <summary>
 		/// Splits at the first colon only, so "Drucker: Toner: leer" gives purpose "Drucker" and
-		/// text "Toner: leer". A text without a purpose that contains a colon gets split too.
+		/// text "Toner: leer". A text without a purpose is stored whole, colons and all.
 		/// </summary>
 		private async Task SplitAndSaveTextAndVectorAsync(BotTextAndVector_MergedText botTextAndVector_MergedText, float[] vector)
 		{
@@ -231,7 +231,7 @@ namespace DRARIRA.AssetDesk.Bot.Helper
 			string? purpose = null;
 			string cleanText = mergedText;
 
-			if (mergedText.Contains(':'))
+			if (!string.IsNullOrWhiteSpace(botTextAndVector_MergedText.Purpose))
 			{
 				var parts = mergedText.Split([':'], 2);
 				purpose = parts[0].Trim();
@@ -276,7 +276,7 @@ namespace DRARIRA.AssetDesk.Bot.Helper
 			string? purpose = null;
 			string cleanText = mergedText;
 
-			if (mergedText.Contains(':'))
+			if (!string.IsNullOrWhiteSpace(model.Purpose))
 			{
 				var parts = mergedText.Split([':'], 2);
 				purpose = parts[0].Trim();
@@ -331,6 +331,7 @@ namespace DRARIRA.AssetDesk.Bot.Helper
                     MergedText = string.IsNullOrWhiteSpace(item.Purpose)
                         ? item.TextContent
                         : item.Purpose + ": " + item.TextContent,
+                    Purpose = item.Purpose,
                     ADW_BotTextAndVectorID = item.ADW_BotTextAndVectorID
                 })
                 .ToList();
@@ -446,5 +447,6 @@ namespace DRARIRA.AssetDesk.Bot.Helper
 	{
         public long ADW_BotTextAndVectorID { get; set; }
         public string MergedText { get; set; } = string.Empty;
+        public string? Purpose { get; set; }
     }
 }

@@ -204,6 +204,22 @@ public class BotTests : UiTestContext
         Press(cut, "Delete");
         cut.WaitForAssertion(() => Assert.DoesNotContain("Zum Abmelden", Grid(cut)), TimeSpan.FromSeconds(10));
         Assert.Single(Rows<ADW_BotTextAndVector>());
+
+        // A text without a purpose keeps its colon, when the form saves it and when the list trains again.
+        const string desk = "Printer toner: order at the front desk";
+        Press(cut, "New");
+        cut.Find("#trainingtext-text").Change(desk);
+        Press(cut, "Save");
+        cut.WaitForAssertion(() => Assert.Contains("front desk", Grid(cut)), TimeSpan.FromSeconds(10));
+        var saved = Rows<ADW_BotTextAndVector>().Single(t => t.TextContent.Contains("front desk"));
+        Assert.Equal((desk, ""), (saved.TextContent, saved.Purpose ?? ""));
+        Press(cut, "Bot mit aktiven Texten trainieren");
+        cut.WaitForAssertion(() =>
+        {
+            var trained = Rows<ADW_BotTextAndVector>().Single(t => t.ADW_BotTextAndVectorID == saved.ADW_BotTextAndVectorID);
+            Assert.NotEqual(saved.DateAdded, trained.DateAdded); // stored again by the training
+            Assert.Equal((desk, ""), (trained.TextContent, trained.Purpose ?? ""));
+        }, TimeSpan.FromSeconds(20));
     }
 
     [Fact]
