@@ -7,12 +7,15 @@ using Bunit;
 using Bunit.TestDoubles;
 using DevExpress.Blazor.Reporting;
 using DRARIRA.AssetDesk.API.Core.Data;
+using DRARIRA.AssetDesk.API.Core.Enums;
 using DRARIRA.AssetDesk.API.Core.Setting;
 using DRARIRA.AssetDesk.API.Model.Entities.GenerateFromClassic;
 using DRARIRA.AssetDesk.Printing.Resources;
 using DRARIRA.AssetDesk.Protocol.HandoverReturn;
+using DRARIRA.AssetDesk.Protocol.Printing;
 using DRARIRA.AssetDesk.Protocol.Report;
 using DRARIRA.AssetDesk.Protocol.Resources;
+using DRARIRA.CommonFunct.Classes;
 using DRARIRA.Controls.Classes;
 using DRARIRA.Controls.Controls.Common;
 using Microsoft.AspNetCore.Components;
@@ -244,6 +247,25 @@ public class ProtocolTests : UiTestContext
         Click(cut, () => Button(cut, ADProtocolRESX.OpenReceipt));
         cut.WaitForAssertion(() => Assert.Equal("data:application/pdf;base64," + Convert.ToBase64String(File.ReadAllBytes(receipt.FilePathName)),
             cut.Find("iframe.dxrv-pdf").GetAttribute("src")));
+    }
+
+    [Fact]
+    public async Task AGroupWithoutAnEmployeeNameLeavesTheNextGroupsReceiptToItsOwnEmployeeAndProtocols()
+    {
+        var (_, devices) = EmployeeWithDevices(true, "-f", "-g");
+        var nameless = Stored(new Employee { Name = "Nameless" + tag })[0];
+        var first = Protocol(devices[0]);
+        (first.EmployeeID, first.Employee) = (nameless.EmployeeID, null);
+        var handovers = Stored(first, Protocol(devices[1]));
+        var cut = Rendered<HandoverReturnPrintProcess>();
+
+        var printing = cut.InvokeAsync(() => cut.Instance.DoPrint(handovers.ToDataTable(), TypeOfFormType.HandoverProtocol));
+        PreviewedAndSaved(cut);
+        Assert.True(await printing);
+        var receipt = Assert.Single(Receipts());
+        Assert.StartsWith("%PDF", File.ReadAllText(receipt.FilePathName));
+        Assert.Equal([handovers[1].ObjectHandoverProtocolID], receipt.ObjectHandoverProtocolToReceipts.Select(x => x.ObjectHandoverProtocolID));
+        Assert.Empty(Db(db => db.Set<ObjectHandoverProtocolReceipt>().Where(r => r.EmployeeID == nameless.EmployeeID).ToList()));
     }
 
     [Fact]

@@ -318,8 +318,9 @@ namespace DRARIRA.AssetDesk.Printing.ProtocolHandoverReturn
                 Password = decodedPassword
               };
 
-              // With no receipt path configured CreatePDFFileName returns null and the group gets
-              // no sub-setting, which is what shifts the index pairing noted above.
+              // With no receipt path configured CreatePDFFileName returns null and no group gets a
+              // sub-setting. A group without an employee name gets none either; Printing_FillXtraReport
+              // and StorePDFProtocolReceipt pass it over, so the index pairing stays in lockstep.
               if (pRINT_REPXExportPDFSubSetting.PDFFileName != null)
               {
                 pRINT_REPXExportPDFSetting.LstREPXExportPDFSubSetting.Add(pRINT_REPXExportPDFSubSetting);
@@ -446,16 +447,23 @@ namespace DRARIRA.AssetDesk.Printing.ProtocolHandoverReturn
         print_XtraReportPage.CreateDocument();
         print_XtraReportPage.PrintingSystem.ShowMarginsWarning = false;
 
-        // The sub-settings list is matched to report pages by position, so iCounter must advance
-        // in lockstep with lstPrintDataTableByDeviceTypeID. A group whose sub-setting was skipped
-        // for a missing employee name or file name shifts every later pairing.
-        AddXtraReportPageLstForExportPDF(pRINT_REPXExportPDFSetting, iCounter, print_XtraReportPage);
+        // The sub-settings list is matched to report pages by position. Only a group whose first
+        // row has an employee name got a sub-setting, so only such a group takes its page and
+        // advances iCounter, which keeps the pairing in lockstep.
+        bool bHasSubSetting = keyPairFileHandoverProtocolDataTable.Value.Columns.Contains("Employee") && keyPairFileHandoverProtocolDataTable.Value.Rows[0]["Employee"] is string;
+        if (bHasSubSetting)
+        {
+          AddXtraReportPageLstForExportPDF(pRINT_REPXExportPDFSetting, iCounter, print_XtraReportPage);
+        }
         
         // Each group is rendered on its own and its pages are appended to the combined preview
         // report. The page report itself is also kept in the export settings, so one PDF per group
         // can be written.
         print_XtraReport.Pages.AddRange(print_XtraReportPage.Pages);
-        iCounter++;
+        if (bHasSubSetting)
+        {
+          iCounter++;
+        }
       }
       print_XtraReport.PrintingSystem.ContinuousPageNumbering = true;
       return print_XtraReport;
@@ -740,8 +748,13 @@ namespace DRARIRA.AssetDesk.Printing.ProtocolHandoverReturn
             foreach (KeyValuePair<string, DataTable> keyPairFileHandoverProtocolDataTable in lstPrintDataTableByDeviceTypeID)
             {
               // Receipts are paired with groups by index, the same order
-              // GetPRINT_REPXExportPDFSetting and Printing_FillXtraReport used; stop once the
-              // sub-settings run out.
+              // GetPRINT_REPXExportPDFSetting and Printing_FillXtraReport used; a group without an
+              // employee name got no sub-setting and takes no index. Stop once the sub-settings run
+              // out.
+              if (!keyPairFileHandoverProtocolDataTable.Value.Columns.Contains("Employee") || keyPairFileHandoverProtocolDataTable.Value.Rows[0]["Employee"] is not string)
+              {
+                continue;
+              }
               if (pRINT_REPXExportPDFSetting.LstREPXExportPDFSubSetting.Count <= counter)
               {
                 break;
